@@ -1,0 +1,9 @@
+using SELRAZO.AccesoDatos;
+
+
+namespace SELRAZO.ReglasNegocio    
+{
+    class ConsumosEstudiante
+    {
+    }
+}
