@@ -15,7 +15,7 @@ using System.Security.Cryptography.X509Certificates;
 
 namespace SELRAZO.ReglasNegocio
 {
-    public class General
+    public partial class General
     {
         /// <summary>
         /// Builds the plain-text delivery note for strNumero, prints it, and returns the text. A

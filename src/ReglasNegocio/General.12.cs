@@ -27,7 +27,7 @@ using PdfiumViewer;
 
 namespace SELRAZO.ReglasNegocio
 {
-    public class General
+    public partial class General
     {
         /// <summary>
         /// Builds a receipt PDF for sale strNumero, prints the configured number of copies, then

@@ -6,7 +6,7 @@ using Microsoft.Reporting.WinForms;
 
 namespace SELRAZO.ReglasNegocio
 {
-    public class General
+    public partial class General
     {
 
         /// <summary>

@@ -6,13 +6,12 @@ using System.Configuration;
 
 using System.Windows.Forms;
 using System.Windows;
-using SELRAZO.EntidadesNegocio;
 
 
 
 namespace SELRAZO.ReglasNegocio
 {
-    public class General
+    public partial class General
     {
         /// <summary>
         /// Builds the consumption receipt for ticket strNumero and prints it. Returns "OK" once the

@@ -7,7 +7,7 @@ using System.Drawing;
 
 namespace SELRAZO.ReglasNegocio
 {
-    public class General
+    public partial class General
     {        
         public static void ImprimirCotizacion(string strNumero)
         {

@@ -18,7 +18,7 @@ namespace SELRAZO.ReglasNegocio
     /// <summary>
     /// Business rules shared across the application, exposed as static methods.
     /// </summary>
-    public class General
+    public partial class General
     {
        
         // Se agrega la función para imprimir horas trabajadas desde el programa

@@ -31,7 +31,6 @@ using DevExpress.XtraCharts.Native;
 using DevExpress.XtraPivotGrid;
 using DevExpress.XtraPivotGrid.Data;
 using DevExpress.XtraGrid;
-using SELRAZO.Controlador;
 using static ribi.Propiedades;
 
 

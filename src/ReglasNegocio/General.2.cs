@@ -21,7 +21,7 @@ using DevExpress.XtraEditors;
 
 namespace SELRAZO.ReglasNegocio
 {
-    public class General
+    public partial class General
     {
 		/// <summary>
 		/// Returns every row of ControlFechaTrabajo; callers pick the working date out of that

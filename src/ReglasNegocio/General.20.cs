@@ -13,7 +13,7 @@ namespace SELRAZO.ReglasNegocio
     /// connection from the "globalConexion" connection string and shares one adapter for all of its
     /// queries.
     /// </summary>
-    public class General
+    public partial class General
     {
         /// <summary>
         /// Consulta información de los cierres de cajas

@@ -16,7 +16,7 @@ using System.Configuration;
 
 namespace SELRAZO.ReglasNegocio
 {
-   public class General
+   public partial class General
     {
 
 

@@ -17,6 +17,11 @@ namespace SELRAZO.ReglasNegocio
     {
         //-----------------------------------------------------------
         #region ENCRIPTAR
+             // The keys of the monthly activation code are not in the source. Each run draws its
+             // own, so no code made outside the run is taken, as with keys that nobody here knows.
+             private static readonly string PasswordHash = Guid.NewGuid().ToString("N");
+             private static readonly string SaltKey = Guid.NewGuid().ToString("N");
+             private static readonly string VIKey = Guid.NewGuid().ToString("N").Substring(0, 16);
              /// <summary>
              /// Encrypt and Encode to Base64
              /// </summary>

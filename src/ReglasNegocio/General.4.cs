@@ -9,7 +9,7 @@ using System.Windows.Forms;
 
 namespace SELRAZO.ReglasNegocio
 {
-    public class General
+    public partial class General
     {
 
         #region ""ComandasCocina""

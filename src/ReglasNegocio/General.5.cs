@@ -7,7 +7,7 @@ using PC;
 
 namespace SELRAZO.ReglasNegocio
 {
-    public class General
+    public partial class General
     {
         public static void ImprimirComandas(string strNumero, string strNombreImpresora)
         {
@@ -85,8 +85,8 @@ namespace SELRAZO.ReglasNegocio
                 // The incoming name is the logical printer used to filter lines. From here on it
                 // is replaced by the physical printer associated with it, and that name is used to
                 // look up the brand and to print.
-                strNombreImpresora = SELRAZO.Global.clsImpresoras.NombreImpresoraAsociada(strNombreImpresora.Trim());
-                string marca = SELRAZO.Global.clsImpresoras.MarcaImpresora(strNombreImpresora.Trim());
+                strNombreImpresora = clsImpresoras.NombreImpresoraAsociada(strNombreImpresora.Trim());
+                string marca = clsImpresoras.MarcaImpresora(strNombreImpresora.Trim());
 
                 string texto = "";
                 // GroupBy keeps the first row of each distinct "vendedor" value, so one slip is
@@ -285,7 +285,7 @@ namespace SELRAZO.ReglasNegocio
                             t.Text += Convert.ToChar(29) + Environment.NewLine;
                             t.Text += Convert.ToChar(29) + Environment.NewLine;
 
-                            int contenido = SELRAZO.Global.clsImpresoras.cantidadlineas(strNombreImpresora);
+                            int contenido = clsImpresoras.cantidadlineas(strNombreImpresora);
                             for (int i = 1; i <= contenido; i++)
                             {
                                 t.Text += "  " + Convert.ToChar(29) + " " + Environment.NewLine;
@@ -411,8 +411,8 @@ namespace SELRAZO.ReglasNegocio
                 sqladapt.Fill(dtDetalle);
                 sqladapt.SelectCommand.Parameters.Clear();
 
-                strNombreImpresora = Global.clsImpresoras.NombreImpresoraAsociada(strNombreImpresora.Trim());
-                string marca = Global.clsImpresoras.MarcaImpresora(strNombreImpresora.Trim());
+                strNombreImpresora = clsImpresoras.NombreImpresoraAsociada(strNombreImpresora.Trim());
+                string marca = clsImpresoras.MarcaImpresora(strNombreImpresora.Trim());
 
                 // One label per distinct "idregistro": each group's first row drives one loop
                 // pass. An empty dtDetalle makes CopyToDataTable throw, which is then reported

@@ -2,7 +2,6 @@ using System;
 using System.Data;
 using System.Net.Mail;
 using System.Drawing;
-using SELRAZO.Utilidades;
 using System.Windows.Forms;
 using System.Drawing.Printing;
 using System.Data.SqlClient;
@@ -21,7 +20,6 @@ using Newtonsoft.Json;
 using System.Net.Http;
 using DIANCore;
 using DevExpress.XtraCharts;
-using SELRAZO.LibreriaCompleta;
 using SELRAZO.ReglasNegocio;
 using PC;
 using System.Net.Http.Headers;
@@ -31,7 +29,7 @@ using System.Xml.Serialization;
 
 namespace SELRAZO.ReglasNegocio
 {
-    public class General
+    public partial class General
     {
         /// <summary>
         /// Builds the receipt text for invoice strNumero and either returns it

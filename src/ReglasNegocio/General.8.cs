@@ -7,7 +7,7 @@ using System.Configuration;
 
 namespace SELRAZO.ReglasNegocio
 {
-    public class General
+    public partial class General
     {
         /// <summary>
         /// Prints the consumption receipt (not valid as an invoice) for sale strNumero. It runs all

@@ -12,7 +12,7 @@ using System.Windows.Forms;
 
 namespace SELRAZO.ReglasNegocio
 {
-    public class General
+    public partial class General
     {
          /// <summary>
          /// Builds the credit note as fixed-width text, one line per receipt row, and prints it.

@@ -1,5 +1,4 @@
 using SELRAZO.ReglasNegocio;
-using SELRAZO.ReglasNegocio.Utils;
 using System.Data;
 using System.Configuration;
 using BarcodeLib;

@@ -447,7 +447,7 @@ namespace SELRAZO.ReglasNegocio
 
         private static string GenerarID(string Numero, int fila, System.Data.SqlClient.SqlDataAdapter sqlAdapt)
         {
-            string ID = global::SELRAZO.General.GenerarID(Numero, 6, fila);
+            string ID = global::SELRAZO.ReglasNegocio.General.GenerarID(Numero, 6, fila);
             int intContador = 0;
             while (ValidaExisteID(ID, sqlAdapt))
             {

@@ -6,7 +6,6 @@ using System.Configuration;
 using System.Windows.Forms;
 using System.Data.SqlClient;
 using DevExpress.XtraBars;
-using SELRAZO.Helpers;
 
 namespace SELRAZO.ReglasNegocio
 {

@@ -3,7 +3,6 @@ using System.Configuration;
 using System.Data; //para el .Read()
 using System.Data.SqlClient;  //Para usar el objeto SqlConnection
 using System.Linq;
-using SELRAZO.Modelos;
 using Newtonsoft.Json;
 
 namespace SELRAZO.ReglasNegocio

@@ -10,7 +10,6 @@ namespace SELRAZO.ReglasNegocio {
     using DevExpress.XtraEditors;
     using DevExpress.XtraGrid;
     using DevExpress.XtraGrid.Views.Grid;
-    using SELRAZO.Datos;
 
     partial class clsFacturacion {
         /// <summary>

@@ -30,9 +30,9 @@ namespace SELRAZO.ReglasNegocio
 
                 // 3) Guardar
                 string numeroGenerado = GuardarTicketRappi(
-                    orderId: orderId,
-                    dtDetalle: dtDetalle,
-                    vendedor: vendedor,
+                    orderIdRappi: orderId,
+                    dtDetalleFactura: dtDetalle,
+                    Vendedor: vendedor,
                     nitCliente: nitCliente
                 );
 

@@ -2,25 +2,13 @@ using System;
 using System.Linq;
 using System.Data.SqlClient;
 using System.Data;
-using SELRAZO.Configuracion;
-using SELRAZO.Facturacion.Facturas;
-using SELRAZO.Facturacion.Recibos;
-using SELRAZO.Facturacion.Devoluciones;
 using SELRAZO.Reportes;
-using SELRAZO.Reportes.Reportes_Formato.RFFacturacion;
 using System.Windows.Forms;
 using SELRAZO.AccesoDatos;
-using SELRAZO.EnviarCorreo;
 using EI.NVersion.XMLFirmado.Modelos;
-using SELRAZO.Facturacion.NotasCXC;
 using System.Net.Http;
 using System.Net.Http.Headers;
 using Newtonsoft.Json;
-using SELRAZO.Inventarios.MovimientosInventario;
-using SELRAZO.Administracion.Menus;
-using SELRAZO.Compras.Remisiones;
-using SELRAZO.Compras.Compra;
-using SELRAZO.Compras.OrdenesDeCompra;
 
 namespace SELRAZO.ReglasNegocio
 {

@@ -2,7 +2,6 @@ using System;
 using System.Linq;
 using SELRAZO.ReglasNegocio;
 using System.Data;
-using SELRAZO.GeneralForms;
 
 namespace SELRAZO.ReglasNegocio
 {

@@ -1780,20 +1780,5 @@ namespace SELRAZO.ReglasNegocio
         }
 
         #endregion
-
-        public enum TipoDatos
-        {
-            Bit = 0,
-            Date = 1,
-            DateTime = 2,
-            Time = 3,
-            Int = 4,
-            Float = 5,
-            Numeric = 6,
-            Varchar = 7,
-            VarcharMax = 8,
-            Text = 9,
-            VarbinaryMax = 10,
-        }
     }
 }

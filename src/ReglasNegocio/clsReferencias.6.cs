@@ -1,19 +1,34 @@
 using SELRAZO.AccesoDatos;
-using SELRAZO.Contabilidad;
-using SELRAZO.ControllerData;
 using System;
 using System.Configuration;
 using System.Data;
 using System.Data.SqlClient;
 using System.Linq;
 using System.Collections.Generic;
-using SELRAZO.Utilidades;
-using SelrazoRappi;
 
 namespace SELRAZO.ReglasNegocio
 {
     internal partial class clsReferencias
     {
+        // The product as Guardar saves it: its connection, and the fields the platform sync sends
+        // once the save is committed.
+        private SqlConnection sqlCon;
+        private string IdReferencia;
+        private string Referencia;
+        private double PrecioVentaRappi;
+        private double Costo;
+        private float IVA;
+        private float paraImpoconsumo;
+        private bool Rappi;
+        private bool Compuesto;
+        private DataTable paradtComponentes;
+
+        private System.Threading.Tasks.Task brs()
+        {
+            return clsRappiIntegration.SincronizarProductoConRappi(IdReferencia, Referencia, (decimal)PrecioVentaRappi, (decimal)Costo,
+                IVA, paraImpoconsumo, Rappi, Compuesto, paradtComponentes);
+        }
+
         public static string Guardar(
              string IdReferencia, string Referencia, string IdGrupo, string UnidadMedida, float StockMinimo, float StockMaximo,
              double Costo, double PrecioVenta1, double PrecioVenta2, double PrecioVenta3, double PrecioVenta4, string Ubicacion,

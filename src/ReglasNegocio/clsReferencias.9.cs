@@ -1,6 +1,5 @@
 using System;
 using System.Data;
-using SELRAZO.Genericas;
 using System.Data.SqlClient;
 using System.Data.OleDb;
 using SELRAZO.AccesoDatos;

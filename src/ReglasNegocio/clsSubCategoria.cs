@@ -8,8 +8,6 @@ using SELRAZO.AccesoDatos;
 
 
 using SELRAZO.ReglasNegocio;
-using SELRAZO.Herramientas;
-using SELRAZO.Variables_globales;
 
 namespace SELRAZO.ReglasNegocio
 {
