@@ -20,6 +20,7 @@ using System.Windows.Forms;
 using ExcelDataReader;
 using SpireDev = Spire.Pdf;
 using System.Configuration;
+using RawPrint;
 
 
 namespace SELRAZO.ReglasNegocio

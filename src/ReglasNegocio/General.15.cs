@@ -4,6 +4,7 @@ using System.Data.SqlClient;
 using System.Configuration;
 using PC;
 using System.Drawing;
+using RawPrint;
 
 namespace SELRAZO.ReglasNegocio
 {

@@ -12,6 +12,7 @@ using DevExpress.Data;
 using DevExpress.Data.Filtering;
 using DevExpress.XtraEditors;
 using System.Configuration;
+using RawPrint;
 
 
 namespace SELRAZO.ReglasNegocio

@@ -1,6 +1,6 @@
 using System;
 using System.Windows.Forms;
-using SELRAZO.PC;
+using PC;
 using SELRAZO.Formularios;
 using DevExpress.XtraBars;
 using DevExpress.XtraBars.Ribbon;
@@ -10,6 +10,7 @@ using System.Text;
 using System.Configuration;
 using System.Data.SqlClient;
 using System.Data;
+using RawPrint;
 
 namespace SELRAZO.ReglasNegocio
 {

@@ -6,6 +6,7 @@ using System.Data;
 using System.Data.SqlClient;
 using System.Drawing;
 using System.Windows.Forms;
+using RawPrint;
 
 namespace SELRAZO.ReglasNegocio
 {

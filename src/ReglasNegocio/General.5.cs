@@ -4,6 +4,7 @@ using System.Data;
 using System.Data.SqlClient;
 using System.Linq;
 using PC;
+using RawPrint;
 
 namespace SELRAZO.ReglasNegocio
 {

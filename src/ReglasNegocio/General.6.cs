@@ -15,7 +15,7 @@ using System.Net.Http;
 using System.ServiceModel;
 using System.IO.Ports;
 using DevExpress.XtraEditors;
-using LogCore;
+using RawPrint;
 
 
 

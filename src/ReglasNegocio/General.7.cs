@@ -26,6 +26,7 @@ using System.Net.Http.Headers;
 using SELRAZO.Reportes;
 using System.Web.Services.Description;
 using System.Xml.Serialization;
+using RawPrint;
 
 namespace SELRAZO.ReglasNegocio
 {
@@ -38,7 +39,7 @@ namespace SELRAZO.ReglasNegocio
         /// empty string, so callers cannot tell a printed receipt from a failure by the result
         /// alone.
         /// </summary>
-        public static string ImprimirFacturaTexto(string strNumero, string bd_Admin, bool pImpresionEnPantalla)
+        public static string ImprimirFacturaTexto(string strNumero, string bd_Admin, bool pImpresionEnPantalla = false)
         {
 
             SqlConnection DECConeccionLocal = new SqlConnection();

@@ -4,6 +4,7 @@ using System.Data.SqlClient;
 using System.Data;
 using System.Windows.Forms;
 using System.Configuration;
+using RawPrint;
 
 namespace SELRAZO.ReglasNegocio
 {

@@ -8,6 +8,7 @@ using System.Drawing;
 using System.Net.Http;
 using System.Net.Http.Headers;
 using System.Windows.Forms;
+using RawPrint;
 
 
 namespace SELRAZO.ReglasNegocio

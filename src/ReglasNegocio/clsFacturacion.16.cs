@@ -361,7 +361,7 @@ namespace SELRAZO.ReglasNegocio
         /// month, sets the void flag and observations, and voids its payments, all in one
         /// transaction. Returns "OK" on commit.
         /// </summary>
-        public static string GuardarAnularFactura(string Numero, bool Anulado, string Observaciones, string bd_Admin)
+        public static string GuardarAnularFactura(string Numero, bool Anulado, string Observaciones, string bd_Admin = "")
         {
             SqlConnection conn = new SqlConnection();
             SqlTransaction transaction = null;

@@ -5,7 +5,6 @@ using System.Data;
 using SELRAZO.Reportes;
 using System.Windows.Forms;
 using SELRAZO.AccesoDatos;
-using EI.NVersion.XMLFirmado.Modelos;
 using System.Net.Http;
 using System.Net.Http.Headers;
 using Newtonsoft.Json;

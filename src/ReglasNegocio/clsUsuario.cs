@@ -579,7 +579,7 @@ namespace SELRAZO.ReglasNegocio
             }
         }
 
-        public static bool reimprimirfacturaspos(string pidusuario, string bd_Admin)
+        public static bool reimprimirfacturaspos(string pidusuario, string bd_Admin = "")
         {
             SqlConnection cn = new SqlConnection();
             SqlDataAdapter da = new SqlDataAdapter();
