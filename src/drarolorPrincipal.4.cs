@@ -21,7 +21,7 @@ namespace SELRAZO {
                     // Without this, HttpClient waits up to its default of 100 seconds; a timeout
                     // surfaces as an exception and ends in the catch returning null.
                     client.Timeout = TimeSpan.FromSeconds(30);
-                    string url = $"http://203.0.113.10:97/api/obtener-terminos";
+                    string url = System.Configuration.ConfigurationManager.AppSettings["urlterminos"] + "/api/obtener-terminos";
                     var response = await client.GetAsync(url);
                     
                     // Any non-2xx status falls through to return null, so callers must treat null

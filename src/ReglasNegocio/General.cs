@@ -518,7 +518,7 @@ namespace SELRAZO.ReglasNegocio
                                 smtp.Send(message);
 
                                 SELRAZO.WSMIG.LorvaRen servidor = new SELRAZO.WSMIG.LorvaRen();
-                                servidor.Url = "http://203.0.113.10/MIGREGISTROEMPRESAS/";
+                                servidor.Url = ConfigurationManager.AppSettings["urlwsregistroempresas"];
                                 string lictemporal = "NO";
                                 if (licenciatemporal) lictemporal = "SI";
                                 string resultado = servidor.RegistrarLicencia("admin", "<password>", nit, nombreempresa, nombrecomercial, direccionempresa, telefonoempresa, celularempresa, departamento, ciudad, lictemporal, responsable, correoresponsable, telefonoresponsable, motivo, claveproducto, clavemes, nombreequipo, nombreso);
@@ -563,7 +563,7 @@ namespace SELRAZO.ReglasNegocio
                                 if (resultado == "OK")
                                 {
                                     SELRAZO.WSMIG.LorvaRen servidor = new SELRAZO.WSMIG.LorvaRen();
-                                    servidor.Url = "http://203.0.113.10/MIGREGISTROEMPRESAS/";
+                                    servidor.Url = ConfigurationManager.AppSettings["urlwsregistroempresas"];
                                     string lictemporal = "NO";
                                     if (licenciatemporal) lictemporal = "SI";
                                     string resultado1 = servidor.RegistrarLicencia("admin", "<password>", nit, nombreempresa, nombrecomercial, direccionempresa, telefonoempresa, celularempresa, departamento, ciudad, lictemporal, responsable, correoresponsable, telefonoresponsable, motivo, claveproducto, clavemes, nombreequipo, nombreso);
@@ -743,7 +743,7 @@ namespace SELRAZO.ReglasNegocio
                                     if (Decrypt(dtActivacionMensual.Rows[0]["controlmensual"].ToString()) != dt3.Rows[0]["Nit"].ToString() + hoy.ToString("MM"))
                                     {
                                         SELRAZO.WSMIG.LorvaRen servidorregistroempresas = new SELRAZO.WSMIG.LorvaRen();
-                                        servidorregistroempresas.Url = "http://203.0.113.10/MIGREGISTROEMPRESAS/";
+                                        servidorregistroempresas.Url = ConfigurationManager.AppSettings["urlwsregistroempresas"];
                                         string clavemensual = servidorregistroempresas.ValidarLicenciaMensual("admin", "<password>", dt3.Rows[0]["Nit"].ToString());
                                         if (Decrypt(clavemensual) == dt3.Rows[0]["Nit"].ToString() + hoy.ToString("MM"))
                                         {
@@ -826,7 +826,7 @@ namespace SELRAZO.ReglasNegocio
                 if (dtActivacionMensual.Rows.Count > 0)
                 {
                     SELRAZO.WSMIG.LorvaRen servidorregistroempresas = new SELRAZO.WSMIG.LorvaRen();
-                    servidorregistroempresas.Url = "http://203.0.113.10/MIGREGISTROEMPRESAS/";
+                    servidorregistroempresas.Url = ConfigurationManager.AppSettings["urlwsregistroempresas"];
                     DataTable dtetiquetaprecio = servidorregistroempresas.ValidarEmpresa("admin", "<password>", dt3.Rows[0]["Nit"].ToString());
                     string clave = System.Configuration.ConfigurationManager.AppSettings["claveproducto"];
 

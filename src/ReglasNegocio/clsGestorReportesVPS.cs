@@ -29,7 +29,7 @@ namespace SELRAZO.ReglasNegocio
             try
             {
                 // 🎯 URL actualizada al servidor VPS
-                WEB_API_URL = ConfigurationManager.AppSettings["WebReportesURL"] ?? "http://203.0.113.10:96/api";
+                WEB_API_URL = ConfigurationManager.AppSettings["WebReportesURL"] ?? "http://127.0.0.1:7120/reportes";
                 // One HttpClient is shared by every call and released only in Dispose; its
                 // 30-second timeout surfaces as TaskCanceledException, which RealizarEnvioHTTP
                 // maps to a retryable result.

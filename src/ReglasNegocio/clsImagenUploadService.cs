@@ -22,7 +22,7 @@ namespace SELRAZO.ReglasNegocio
         {
             _httpClient = new HttpClient();
             // With no "ServidorImagenes" app setting, requests go to this fixed address.
-            _serverUrl = ConfigurationManager.AppSettings["ServidorImagenes"] ?? "http://203.0.113.10:91";
+            _serverUrl = ConfigurationManager.AppSettings["ServidorImagenes"] ?? "http://127.0.0.1:7120/imagenes";
             _uploadScript = "/api/upload_image.php";
         }
 
