@@ -11,6 +11,8 @@ string carpeta = args.Length > 1 ? args[1] : Path.Combine("run", "services");
 var builder = WebApplication.CreateSlimBuilder();
 builder.WebHost.ConfigureKestrel(k => k.Listen(System.Net.IPAddress.Loopback, puerto));
 builder.Logging.ClearProviders();
+// The program reads the JSON answers with the property names as written (ReporteID, Mensaje, ...).
+builder.Services.ConfigureHttpJsonOptions(o => o.SerializerOptions.PropertyNamingPolicy = null);
 var app = builder.Build();
 
 var almacen = new Almacen(carpeta);

@@ -249,6 +249,7 @@ sealed class ServiciosSoap
         correo.Subject = asunto;
         correo.Body = cuerpo;
         correo.BodyEncoding = System.Text.Encoding.UTF8;
+        correo.BodyTransferEncoding = System.Net.Mime.TransferEncoding.QuotedPrintable;
         correo.SubjectEncoding = System.Text.Encoding.UTF8;
 
         using var envio = new SmtpClient
