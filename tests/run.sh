@@ -1,0 +1,21 @@
+#!/usr/bin/env bash
+# The test command: builds the program, its stand-ins and the tests, starts the stand-ins the
+# tests need (on a new database), runs the tests under Mono and Xvfb, then stops the stand-ins.
+set -u
+cd "$(dirname "$0")/.."
+. stubs/standins.sh
+dotnet build tests/SELRAZO.Tests.csproj -c Release -nologo -v q || exit 1
+build_standins || exit 1
+start_standins "run/tests" || { stop_standins; exit 1; }
+runner=$(ls -d "${NUGET_PACKAGES:-$HOME/.nuget/packages}"/xunit.runner.console/2.9.3/tools/net48 | head -n 1)
+MONO_IOMAP=all xvfb-run -a mono "$runner/xunit.console.exe" tests/bin/Release/net48/SELRAZO.Tests.dll -noshadow | tee run/tests/xunit.log
+status=${PIPESTATUS[0]}
+stop_standins
+summary=$(grep -E "Total: [0-9]+" run/tests/xunit.log | tail -n 1)
+total=$(echo "$summary" | sed -E 's/.*Total: ([0-9]+).*/\1/')
+failed=$(echo "$summary" | sed -E 's/.*Failed: ([0-9]+).*/\1/')
+errors=$(echo "$summary" | sed -E 's/.*Errors: ([0-9]+).*/\1/')
+skipped=$(echo "$summary" | sed -E 's/.*Skipped: ([0-9]+).*/\1/')
+[ -n "$total" ] || { echo "0 passed, 1 failed"; exit 1; }
+echo "$((total - failed - skipped)) passed, $((failed + errors)) failed"
+exit $status
