@@ -1,0 +1,33 @@
+using SELRAZO.ReglasNegocio;
+using Xunit;
+
+namespace SELRAZO.Tests.Reglas
+{
+    /// <summary>
+    /// The cash a box must hold when it is closed (clsCajas.EfectivoCaja): its opening base, the
+    /// cash taken by its sales less the change given, and its other incomes less its expenses.
+    /// </summary>
+    [Collection("Reglas")]
+    public class CajaTests
+    {
+        [Fact]
+        public void El_efectivo_del_cierre_suma_base_ventas_en_efectivo_e_ingresos_y_resta_salidas()
+        {
+            Datos.Sesion("1");
+            Datos.Consecutivo("9301", "POS", "FD", 1, 999);
+            Datos.Bodega("B31");
+            Datos.Referencia("S31", 10000m, 0m, servicio: true);
+            Venta.Terceros("N31", "V31");
+
+            clsCajas.AbrirCaja("B31", "C31", 50000, 0, "1", "CAJERO");
+            string apertura = clsCajas.ConsultarIdCajaApertura("1", "C31");
+            new Venta().Linea("S31", 2m, 10000m, 0m).Pago("10", 30000m, 10000m).Guardar("9301", "B31", "C31", "N31", "V31", 20000m, 0, 0, 20000m);
+            new Venta().Linea("S31", 1m, 10000m, 0m).Pago("CR", 10000m).Guardar("9301", "B31", "C31", "N31", "V31", 10000m, 0, 0, 10000m);
+            clsCajas.GuardarMovimientoCaja("C31", "B31", apertura, "1", "CAMBIO", 5000m, "ingreso", "", "10");
+            clsCajas.GuardarMovimientoCaja("C31", "B31", apertura, "1", "ASEO", 2000m, "salida", "", "10");
+
+            Assert.Equal(50000d + 20000d + 5000d - 2000d, clsCajas.EfectivoCaja(apertura));
+            Assert.Equal(apertura, Datos.Tabla("select numerocajaapertura from Facturas1 where Numero='FD1'").Rows[0][0].ToString());
+        }
+    }
+}

@@ -1,0 +1,132 @@
+using System;
+using System.Data;
+using System.IO;
+using System.Linq;
+using SELRAZO.ReglasNegocio;
+using Xunit;
+
+namespace SELRAZO.Tests.Reglas
+{
+    /// <summary>
+    /// The POS invoice: what clsFacturacion.GuardarPOS leaves in the database, and the receipt
+    /// that General.ImprimirFacturaTexto lays out for it.
+    /// </summary>
+    [Collection("Reglas")]
+    public class FacturaTests
+    {
+        private static void Configuracion(string definicion, string valor)
+        {
+            Datos.Ejecutar("delete from Configuracion where Definicion=@p0", definicion);
+            Datos.Ejecutar("insert into Configuracion(Definicion, Valor) values(@p0, @p1)", definicion, valor);
+        }
+
+        /// <summary>
+        /// Two units of a product at 11,900 with 19% VAT inside and a 10% discount, and a service
+        /// at 5,000 without VAT: 28,800 of lines, 2,380 of discount, a VAT base of 18,000 with
+        /// 3,420 of VAT, 26,420 to pay, paid with 30,000 in cash.
+        /// </summary>
+        private static string VentaConIva(string sufijo, string consecutivo)
+        {
+            Datos.Sesion("1");
+            Datos.Consecutivo(consecutivo, "POS", "F" + sufijo, 7, 999);
+            Datos.Bodega("B" + sufijo);
+            Datos.Referencia("R" + sufijo, 11900m, 19m);
+            Datos.Referencia("S" + sufijo, 5000m, 0m, servicio: true);
+            Datos.SaldoInicial("B" + sufijo, "R" + sufijo, 10m);
+            Venta.Terceros("N" + sufijo, "V" + sufijo);
+            return new Venta().Linea("R" + sufijo, 2m, 11900m, 19m, 10m).Linea("S" + sufijo, 1m, 5000m, 0m).Pago("10", 30000m, 3580m)
+                .Guardar(consecutivo, "B" + sufijo, "C" + sufijo, "N" + sufijo, "V" + sufijo, 23000m, 2380m, 3420m, 26420m);
+        }
+
+        [Fact]
+        public void Una_venta_guarda_sus_lineas_sus_totales_y_su_pago_y_rebaja_el_inventario()
+        {
+            string numero = VentaConIva("41", "9401");
+
+            Assert.Equal("F417", numero);
+            DataTable factura = Datos.Tabla("select total, valoriva, valordescuento, Nit, IdBodega from Facturas1 where Numero=@p0", numero);
+            Assert.Equal(26420m, Convert.ToDecimal(factura.Rows[0]["total"]));
+            Assert.Equal(3420m, Convert.ToDecimal(factura.Rows[0]["valoriva"]));
+            Assert.Equal(2380m, Convert.ToDecimal(factura.Rows[0]["valordescuento"]));
+            Assert.Equal(2, Datos.Tabla("select * from Facturas2 where Numero=@p0", numero).Rows.Count);
+            Assert.Equal(3580m, Datos.Numero("select Devuelta from FormasPago where Numero=@p0 and MedioPago='10'", numero));
+            Assert.Equal(8m, clsSaldosBodega.ConsultarSaldosBodega("R41", "B41", ""));
+            Assert.Equal(0, Datos.Tabla("select * from SaldosBodega where IdReferencia='S41'").Rows.Count);
+            Assert.Equal(8m, Datos.Numero("select Actual from Consecutivos where IdConsecutivo='9401'"));
+        }
+
+        [Fact]
+        public void Una_venta_a_credito_deja_su_saldo_por_cobrar()
+        {
+            Datos.Sesion("1");
+            Datos.Consecutivo("9402", "POS", "FB", 1, 999);
+            Datos.Bodega("B42");
+            Datos.Referencia("S42", 10000m, 0m, servicio: true);
+            Venta.Terceros("N42", "V42");
+
+            string numero = new Venta().Linea("S42", 1m, 10000m, 0m).Pago("CR", 10000m)
+                .Guardar("9402", "B42", "C42", "N42", "V42", 10000m, 0, 0, 10000m);
+
+            DataTable cxc = Datos.Tabla("select Nit, SaldoInicial from CxC where Numero=@p0", numero);
+            Assert.Equal("N42", cxc.Rows[0]["Nit"].ToString().Trim());
+            Assert.Equal(10000m, Convert.ToDecimal(cxc.Rows[0]["SaldoInicial"]));
+        }
+
+        [Fact]
+        public void Una_venta_sin_saldo_no_deja_nada_y_devuelve_el_numero()
+        {
+            Datos.Sesion("1");
+            Configuracion("FacturaNegativos", "0");
+            Datos.Consecutivo("9403", "POS", "FC", 3, 999);
+            Datos.Bodega("B43");
+            Datos.Referencia("R43", 1000m, 0m);
+            Datos.SaldoInicial("B43", "R43", 1m);
+            Venta.Terceros("N43", "V43");
+
+            Exception error = Assert.Throws<Exception>(() => new Venta().Linea("R43", 2m, 1000m, 0m).Pago("10", 2000m)
+                .Guardar("9403", "B43", "C43", "N43", "V43", 2000m, 0, 0, 2000m));
+
+            Assert.Contains("no tiene inventario disponible", error.Message);
+            Assert.Equal(3m, Datos.Numero("select Actual from Consecutivos where IdConsecutivo='9403'"));
+            Assert.Equal(0, Datos.Tabla("select * from Facturas1 where Numero='FC3'").Rows.Count);
+            Assert.Equal(1m, clsSaldosBodega.ConsultarSaldosBodega("R43", "B43", ""));
+        }
+
+        [Fact]
+        public void El_tiquete_lleva_las_lineas_el_descuento_los_impuestos_por_tarifa_y_el_total()
+        {
+            Datos.Ejecutar("update InformacionEmpresa set TipoEmpresa='RC'");
+            string numero = VentaConIva("44", "9404");
+
+            string texto = General.ImprimirFacturaTexto(numero, "", true);
+            string[] lineas = texto.Replace("\r", "").Split('\n');
+
+            Assert.Contains(lineas, l => l.StartsWith("R44") && l.Contains("ARTICULO R44"));
+            Assert.Contains(lineas, l => l.StartsWith("SUBTOTAL:") && l.EndsWith(28800m.ToString("c0")));
+            Assert.Contains(lineas, l => l.StartsWith("DESCUENTO:") && l.EndsWith(2380m.ToString("c0")));
+            Assert.Contains(lineas, l => l.StartsWith("TOTAL:") && l.TrimEnd().EndsWith(26420m.ToString("c0")));
+            // VAT is worked out from the tax-inclusive prices, after the discount, rate by rate.
+            string iva = lineas.Single(l => l.StartsWith("19"));
+            Assert.Contains(18000m.ToString("c0"), iva);
+            Assert.Contains(3420m.ToString("c0"), iva);
+            Assert.Contains(lineas, l => l.StartsWith("0") && l.Contains("%") && l.Contains(5000m.ToString("c0")));
+        }
+
+        [Fact]
+        public void La_factura_impresa_sale_por_la_impresora_de_tiquetes()
+        {
+            string numero = VentaConIva("45", "9405");
+            string carpeta = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "spool");
+            DateTime desde = DateTime.Now.AddSeconds(-1);
+
+            General.ImprimirFacturaTexto(numero, "", false);
+
+            // The receipt text goes as one job and the paper cut as the next.
+            string[] impresos = Directory.GetFiles(carpeta).Where(f => File.GetLastWriteTime(f) >= desde)
+                .Select(f => File.ReadAllText(f, System.Text.Encoding.GetEncoding(1252))).ToArray();
+            string tiquete = impresos.Single(t => t.Contains(numero));
+            Assert.Contains("ARTICULO R45", tiquete);
+            Assert.Contains(impresos, t => t == "\u001b@\u001dV\u0001");
+        }
+    }
+}

@@ -1,0 +1,102 @@
+using System;
+using System.Data;
+using SELRAZO.ReglasNegocio;
+using Xunit;
+
+namespace SELRAZO.Tests.Reglas
+{
+    /// <summary>
+    /// Stock per warehouse through the exits document (clsSalidas.Guardar, as the exits screen
+    /// saves it): the document takes its number from its sequence, and each product line moves
+    /// the balance of its warehouse.
+    /// </summary>
+    [Collection("Reglas")]
+    public class InventarioTests
+    {
+        private static DataTable Detalle(string referencia, decimal cantidad, decimal valor)
+        {
+            DataTable dt = new DataTable();
+            foreach (string c in new[] { "ID", "IdReferencia", "Descripcion", "lote", "idunidad" })
+                dt.Columns.Add(c, typeof(string));
+            foreach (string c in new[] { "Cantidad", "Valor", "IVA", "Descuento", "impoconsumo", "ipc", "imp_ibua", "imp_icui" })
+                dt.Columns.Add(c, typeof(decimal));
+            dt.Rows.Add("", referencia, "ARTICULO " + referencia, "", "UND", cantidad, valor, 0m, 0m, 0m, 0m, 0m, 0m);
+            return dt;
+        }
+
+        private static string Salida(string consecutivo, string bodega, string referencia, decimal cantidad)
+        {
+            return clsSalidas.Guardar(consecutivo, "", false, bodega, "", "", "prueba", Detalle(referencia, cantidad, 1000m), "", "",
+                DateTime.Now, DateTime.Now, null, 1000m * cantidad, 0, 0, 0, 0, 0, 1000m * cantidad);
+        }
+
+        [Fact]
+        public void Una_salida_rebaja_el_saldo_de_su_bodega()
+        {
+            Datos.Sesion("1");
+            Datos.Consecutivo("9201", "SAL", "SA", 1, 999);
+            Datos.Bodega("B21");
+            Datos.Referencia("R21", 1000m, 0m);
+            Datos.SaldoInicial("B21", "R21", 10m);
+
+            string numero = Salida("9201", "B21", "R21", 3m);
+
+            Assert.Equal("SA1", numero);
+            Assert.Equal(7m, clsSaldosBodega.ConsultarSaldosBodega("R21", "B21", ""));
+            Assert.Equal(3m, Datos.Numero("select Salidas from SaldosBodega where IdBodega='B21' and IdReferencia='R21'"));
+            Assert.Equal(3m, Datos.Numero("select Cantidad from Salidas2 where Numero=@p0", numero));
+        }
+
+        [Fact]
+        public void El_numero_tomado_dos_veces_da_dos_numeros_seguidos()
+        {
+            Datos.Sesion("1");
+            Datos.Consecutivo("9202", "SAL", "SB", 41, 999);
+            Datos.Bodega("B22");
+            Datos.Referencia("S22", 1000m, 0m, servicio: true);
+
+            string primero = Salida("9202", "B22", "S22", 1m);
+            string segundo = Salida("9202", "B22", "S22", 1m);
+
+            Assert.Equal("SB41", primero);
+            Assert.Equal("SB42", segundo);
+            Assert.Equal(43m, Datos.Numero("select Actual from Consecutivos where IdConsecutivo='9202'"));
+            // A service moves no stock.
+            Assert.Equal(0, Datos.Tabla("select * from SaldosBodega where IdReferencia='S22'").Rows.Count);
+        }
+
+        [Fact]
+        public void Una_salida_sin_saldo_no_deja_nada_y_devuelve_el_numero()
+        {
+            Datos.Sesion("1");
+            Datos.Consecutivo("9203", "SAL", "SC", 5, 999);
+            Datos.Bodega("B23");
+            Datos.Referencia("R23", 1000m, 0m);
+            Datos.SaldoInicial("B23", "R23", 2m);
+
+            Exception error = Assert.Throws<Exception>(() => Salida("9203", "B23", "R23", 3m));
+
+            Assert.Contains("no tiene inventario disponible", error.Message);
+            Assert.Equal(5m, Datos.Numero("select Actual from Consecutivos where IdConsecutivo='9203'"));
+            Assert.Equal(0, Datos.Tabla("select * from Salidas1 where Numero='SC5'").Rows.Count);
+            Assert.Equal(2m, clsSaldosBodega.ConsultarSaldosBodega("R23", "B23", ""));
+        }
+
+        [Fact]
+        public void La_salida_de_un_compuesto_que_maneja_inventario_rebaja_sus_partes()
+        {
+            Datos.Sesion("1");
+            Datos.Consecutivo("9204", "SAL", "SD", 1, 999);
+            Datos.Bodega("B24");
+            Datos.Referencia("K24", 5000m, 0m, compuesto: true, manejaInventario: true);
+            Datos.Referencia("P24", 1000m, 0m);
+            Datos.Componente("K24", "P24", 2m);
+            Datos.SaldoInicial("B24", "P24", 10m);
+
+            Salida("9204", "B24", "K24", 3m);
+
+            Assert.Equal(4m, clsSaldosBodega.ConsultarSaldosBodega("P24", "B24", ""));
+            Assert.Equal(0, Datos.Tabla("select * from SaldosBodega where IdReferencia='K24'").Rows.Count);
+        }
+    }
+}
