@@ -8,7 +8,6 @@ using System.Windows.Forms;
 using System.Configuration;
 using DevExpress.XtraGrid;
 using Spire.Pdf;
-using Spire.Pdf.Graphics;
 using SELRAZO.WSImportar;
 using System.Data.SqlClient;
 using SELRAZO.Formularios;

@@ -9,10 +9,8 @@ using SELRAZO.ReglasNegocio;
 using SELRAZO.AccesoDatos;
 using SELRAZO.Properties;
 using ribiLicencia;
-using ribiLicencia.Viewer;
 using SELRAZO.CapaNegocioDatos.Res14080;
 using DIANCore;
-using DIANCore.Models.Responses;
 
 namespace SELRAZO.Formularios
 {

@@ -11,7 +11,6 @@ namespace SELRAZO.Formularios
     using DevExpress.XtraGrid.Views.Grid.ViewInfo;
     using DevExpress.XtraLayout;
     using DevExpress.XtraLayout.Utils;
-    using HidScales;
     using SELRAZO.AccesoDatos;
     using SELRAZO.Clases;
     using SELRAZO.ReglasNegocio;

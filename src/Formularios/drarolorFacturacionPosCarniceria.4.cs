@@ -12,7 +12,6 @@ using DPFP.Capture;
 using System.Windows.Forms;
 using BarcodeLib;
 using Spire.Pdf;
-using Spire.Pdf.Graphics;
 using System.Media;
 using Newtonsoft.Json;
 using RawPrint;

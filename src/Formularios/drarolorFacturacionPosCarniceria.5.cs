@@ -21,7 +21,6 @@ using SELRAZO.Recursos;
 using BarcodeLib;
 using static System.Windows.Forms.VisualStyles.VisualStyleElement;
 using DevExpress.XtraPrintingLinks;
-using LicenciaCliente;
 using System.Media;
 using System.Threading.Tasks;
 using System.Timers;

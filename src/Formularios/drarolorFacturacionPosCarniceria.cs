@@ -12,10 +12,8 @@ using System.Data.OleDb;
 using System.Data.SqlClient;
 using System.Configuration;
 using DIANCore;
-using DIANCore.Models;
 using Newtonsoft.Json;
 using ExcelDataReader;//nugget de excel
-using DIANCore.DataModel;
 using System.Globalization;
 using System.Media;
 

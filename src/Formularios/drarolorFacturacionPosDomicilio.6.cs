@@ -10,7 +10,6 @@ using System.Linq;
 using System.Net.Http;
 using System.Globalization;
 using DevExpress.XtraEditors;
-using SELRAZOAplicacion.Metodos;
 
 
 namespace SELRAZO.Formularios

@@ -1,9 +1,7 @@
-using IntegradorTransacciones;
 using SELRAZO.ReglasNegocio;
 using SELRAZO.IntegradorTransacciones;
 using SELRAZO.IntegradorTransacciones.Eventos;
 using SELRAZO.IntegradorTransacciones.Modelo;
-using SistFacturacion;
 using System;
 using System.Data;
 using System.Drawing;
@@ -14,7 +12,6 @@ using System.Linq;
 using System.Windows.Forms;
 using System.Xml.XPath;
 using DevExpress.XtraEditors;
-using SistFacturacion.Configuraciones;
 
 namespace SELRAZO.Formularios
 {

@@ -12,7 +12,6 @@ using System.ServiceModel.Security;
 
 using DPFP;
 using DPFP.Capture;
-using DPFP.Template;
 using DPFP.Verification;
 
 

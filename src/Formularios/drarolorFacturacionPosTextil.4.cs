@@ -16,7 +16,6 @@ using DevExpress.XtraBars;
 using DevExpress.XtraGrid;
 using SELRAZO.Clases;
 using SELRAZO.ReglasNegocio;
-using AxWMPLib;
 
 namespace SELRAZO.Formularios
 {

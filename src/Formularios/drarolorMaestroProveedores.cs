@@ -5,9 +5,7 @@ using System.Linq;
 using System.Collections.Generic;
 using DevExpress.XtraEditors.Repository;
 using SELRAZO.ReglasNegocio;
-using twUtilitarios.Formularios;
 using SELRAZO.Informes;
-using dllFacturaElectronica;
 using SELRAZO.Informes.Contabilidad;
 
 namespace SELRAZO.Formularios

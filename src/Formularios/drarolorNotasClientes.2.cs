@@ -7,7 +7,6 @@ using DevExpress.XtraEditors;
 using DevExpress.XtraGrid.Columns;
 using DevExpress.XtraGrid.Views.Layout.ViewInfo;
 using SELRAZO.ReglasNegocio;
-using ReglasdeNegocio.Punto_de_Venta;
 using DevExpress.XtraEditors.Repository;
 namespace SELRAZO.Formularios
 {

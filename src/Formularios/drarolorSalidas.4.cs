@@ -17,7 +17,6 @@ using ExcelDataReader;
 using DevExpress.XtraBars;
 using System.Security.Cryptography;
 using BarcodeLib;
-using Barcode;
 using System.Drawing.Imaging;
 using DIANCore;
 using DevExpress.XtraPrinting;
@@ -27,15 +26,12 @@ using System.Data.OleDb;
 using System.Net.Sockets;
 using System.Web.Services;
 using DevExpress.XtraPdfViewer.Dialogs;
-using DIAN;
 using System.Security.Authentication;
 using DevExpress.XtraPrinting.DataNodes;
 using DevExpress.Data.Filtering;
 using System.IO.Ports;
-using DIANWS;
 using ribiLicencia;
 using Microsoft.VisualBasic.FileIO;
-using ribbm;
 
 
 namespace SELRAZO.Formularios

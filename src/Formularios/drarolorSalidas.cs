@@ -10,11 +10,9 @@ using SELRAZO.Popup;
 using System.Linq;
 using System.Reflection;
 using DevExpress.XtraEditors.Repository;
-using FiscalToquePro.WSMandatos;
 using System.Collections.Generic;
 using System.Net.Http;
 using DevExpress.XtraEditors.DXErrorProvider;
-using FiscalToquePro.Helpers;
 namespace SELRAZO.Formularios
 {
     public partial class drarolorSalidas : DevExpress.XtraBars.Ribbon.RibbonForm

@@ -5,7 +5,6 @@ using System.Data.SqlClient;
 using System.IO.Compression;
 using System.Windows.Forms;
 using SELRAZO.Reportes;
-using DIAN.DataBase;
 
 namespace SELRAZO.Formularios
 {

@@ -18,7 +18,6 @@ using iTextSharp.text.pdf;
 using iTextSharp.text;
 
 using SELRAZO.ReglasNegocio;
-using ADS.Compresion;
 using System.Drawing.Printing;
 using DevExpress.XtraEditors.Repository;
 

@@ -14,7 +14,6 @@ using System.Linq;
 using System.Windows.Forms;
 using Microsoft.Reporting.WinForms;
 using PC;
-using Vence;
 using System.Configuration;
 using PdfiumViewer;
 using RawPrint;
@@ -32,7 +31,6 @@ using DevExpress.XtraPivotGrid;
 using DevExpress.XtraPivotGrid.Data;
 using DevExpress.XtraGrid;
 using SELRAZO.Controlador;
-using static ribi.Propiedades;
 
 
 namespace SELRAZO.ReglasNegocio

@@ -17,7 +17,6 @@ using System.ServiceModel;
 using SELRAZO.FacturacionElectronica;
 using System.IO.Ports;
 using DevExpress.XtraEditors;
-using LogCore;
 
 
 

@@ -2,7 +2,6 @@ using System;
 using System.Linq;
 using SELRAZO.AccesoDatos;
 using System.Windows.Forms;
-using ribStringFunciones;
 using System.Data;
 using System.Data.SqlClient;
 using System.Configuration;

@@ -4,7 +4,6 @@ using System.Data;
 using System.Data.SqlClient;
 using System.Configuration;
 using System.Windows.Forms;
-using DRAROLOR.Data;
 using SELRAZO.Modelo;
 using System.Web.Services.Protocols;
 

@@ -11,7 +11,6 @@ using SELRAZO.Reportes.Reportes_Formato.RFFacturacion;
 using System.Windows.Forms;
 using SELRAZO.AccesoDatos;
 using SELRAZO.EnviarCorreo;
-using EI.NVersion.XMLFirmado.Modelos;
 using SELRAZO.Facturacion.NotasCXC;
 using System.Net.Http;
 using System.Net.Http.Headers;

@@ -8,7 +8,6 @@ using System.Data.SqlClient;
 using System.Linq;
 using System.Collections.Generic;
 using SELRAZO.Utilidades;
-using SelrazoRappi;
 
 namespace SELRAZO.ReglasNegocio
 {

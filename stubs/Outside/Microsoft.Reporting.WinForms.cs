@@ -9,6 +9,7 @@ using System.Collections.Generic;
 using System.Collections.ObjectModel;
 using System.ComponentModel;
 using System.Data;
+using System.Drawing.Printing;
 using System.IO;
 using System.Linq;
 using System.Windows.Forms;
@@ -320,6 +321,7 @@ namespace Microsoft.Reporting.WinForms
         public ReportViewer()
         {
             LocalReport = new LocalReport();
+            PrinterSettings = new PrinterSettings();
             ToolStrip barra = new ToolStrip { Dock = DockStyle.Top };
             barra.Items.Add("Exportar PDF", null, (s, e) => Exportar("PDF", "PDF (*.pdf)|*.pdf"));
             barra.Items.Add("Exportar Excel", null, (s, e) => Exportar("EXCELOPENXML", "Excel (*.xlsx)|*.xlsx"));
@@ -332,6 +334,11 @@ namespace Microsoft.Reporting.WinForms
         public LocalReport LocalReport { get; private set; }
 
         public bool ShowParameterPrompts { get; set; }
+
+        /// <summary>The printer chosen for the report.</summary>
+        [Browsable(false)]
+        [DesignerSerializationVisibility(DesignerSerializationVisibility.Hidden)]
+        public PrinterSettings PrinterSettings { get; set; }
 
         public event DrillthroughEventHandler Drillthrough;
 

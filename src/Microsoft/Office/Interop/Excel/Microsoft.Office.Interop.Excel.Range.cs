@@ -11,11 +11,12 @@ namespace Microsoft.Office.Interop.Excel
     {
         /// <summary>
         /// Default member, DispId 0. Both indexes are optional VARIANTs, so a call may pass just a
-        /// row or a row and a column.
+        /// row or a row and a column. The VARIANT result is dynamic, as the compiler types it for
+        /// embedded interop types, so members of the cell are reached at run time.
         /// </summary>
         [global::System.Runtime.CompilerServices.IndexerName("_Default")]
         [global::System.Runtime.InteropServices.DispId(0)]
-        object this[[global::System.Runtime.InteropServices.In][global::System.Runtime.InteropServices.Optional][global::System.Runtime.InteropServices.MarshalAs(global::System.Runtime.InteropServices.UnmanagedType.Struct)] object RowIndex, [global::System.Runtime.InteropServices.In][global::System.Runtime.InteropServices.Optional][global::System.Runtime.InteropServices.MarshalAs(global::System.Runtime.InteropServices.UnmanagedType.Struct)] object ColumnIndex]
+        dynamic this[[global::System.Runtime.InteropServices.In][global::System.Runtime.InteropServices.Optional][global::System.Runtime.InteropServices.MarshalAs(global::System.Runtime.InteropServices.UnmanagedType.Struct)] object RowIndex, [global::System.Runtime.InteropServices.In][global::System.Runtime.InteropServices.Optional][global::System.Runtime.InteropServices.MarshalAs(global::System.Runtime.InteropServices.UnmanagedType.Struct)] object ColumnIndex]
         {
             // PreserveSig plus InternalCall means the call runs through the COM runtime and
             // returns the raw result without HRESULT-to-exception mapping.

@@ -10,12 +10,12 @@ namespace Microsoft.Office.Interop.Excel
     public interface Sheets : global::System.Collections.IEnumerable
     {
         /// <summary>
-        /// Returns the sheet as a late-bound IDispatch object, so callers must cast it. The index
-        /// can be a position or a sheet name.
+        /// Returns the sheet as a late-bound IDispatch object, typed dynamic as the compiler types
+        /// it for embedded interop types. The index can be a position or a sheet name.
         /// </summary>
         [global::System.Runtime.CompilerServices.IndexerName("_Default")]
         [global::System.Runtime.InteropServices.DispId(0)]
-        object this[[global::System.Runtime.InteropServices.In][global::System.Runtime.InteropServices.MarshalAs(global::System.Runtime.InteropServices.UnmanagedType.Struct)] object Index]
+        dynamic this[[global::System.Runtime.InteropServices.In][global::System.Runtime.InteropServices.MarshalAs(global::System.Runtime.InteropServices.UnmanagedType.Struct)] object Index]
         {
             [global::System.Runtime.CompilerServices.MethodImpl(global::System.Runtime.CompilerServices.MethodImplOptions.InternalCall)]
             [global::System.Runtime.InteropServices.DispId(0)]

@@ -31,4 +31,14 @@ namespace Microsoft.Office.Interop.Excel
             get;
         }
     }
+
+    /// <summary>
+    /// The Workbook interface that Workbooks.Open and the Workbooks indexer hand out. Here it is
+    /// served by WorkbookClass, the stand-in that reads the workbook without Excel.
+    /// </summary>
+    [global::System.Runtime.InteropServices.ComImport]
+    [global::System.Runtime.InteropServices.Guid("00020819-0000-0000-C000-000000000046")]
+    public interface Workbook : _Workbook
+    {
+    }
 }
