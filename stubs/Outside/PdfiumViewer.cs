@@ -167,7 +167,7 @@ namespace PdfiumViewer
 
         /// <summary>
         /// A print document with one printed page per PDF page. Each text run is drawn at its
-        /// place, the PDF page scaled to fit the printable area.
+        /// place, the PDF page scaled to fit the printed page.
         /// </summary>
         public PrintDocument CrearDocumentoImpresion()
         {
@@ -182,8 +182,9 @@ namespace PdfiumViewer
                     return;
                 }
                 Pagina pagina = paginas[siguiente++];
-                RectangleF area = e.PageSettings.PrintableArea;
-                float escala = Math.Min(area.Width / Math.Max(pagina.Ancho * 100 / 72, 1), area.Height / Math.Max(pagina.Alto * 100 / 72, 1)) * 100 / 72;
+                // The PDF page (in points, 1/72 inch) is scaled to the printed page (1/100 inch).
+                Rectangle area = e.PageBounds;
+                float escala = Math.Min(area.Width / Math.Max(pagina.Ancho, 1), area.Height / Math.Max(pagina.Alto, 1));
                 foreach (Linea linea in pagina.Lineas)
                 {
                     using (Font fuente = new Font(FontFamily.GenericSansSerif, Math.Max(linea.Tamano * escala * 72 / 100, 1), GraphicsUnit.Point))
