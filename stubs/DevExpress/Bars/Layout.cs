@@ -40,10 +40,22 @@ namespace DevExpress.XtraLayout
         public void BeginInit() { iniciando = true; }
         public void EndInit() { iniciando = false; Organizar(); }
 
-        /// <summary>Shows and hides the controls and captions of the items after their visibility.</summary>
+        private bool pendiente;
+
+        /// <summary>Shows and hides the controls and captions of the items after their visibility (after the current event once the control has a window).</summary>
         internal void Organizar()
         {
-            if (iniciando || root == null) return;
+            if (iniciando || root == null || pendiente) return;
+            if (IsHandleCreated)
+            {
+                pendiente = true;
+                BeginInvoke((Action)(() => { pendiente = false; if (!IsDisposed) Rehacer(); }));
+            }
+            else Rehacer();
+        }
+
+        private void Rehacer()
+        {
             Recorrer(root, true);
             foreach (var h in HiddenItems) Recorrer(h, false);
         }

@@ -158,10 +158,19 @@ namespace DevExpress.XtraBars.Navigation
             ElementClick?.Invoke(this, new ElementClickEventArgs(el));
         }
 
-        /// <summary>Lays the visible elements out again, keeping which groups are open.</summary>
+        private bool pendiente;
+
+        /// <summary>Lays the control out again after the current event (at once before it has a window).</summary>
         internal void Reconstruir()
         {
-            if (iniciando || IsDisposed || !IsHandleCreated) return;
+            if (iniciando || IsDisposed || !IsHandleCreated || pendiente) return;
+            pendiente = true;
+            BeginInvoke((Action)(() => { pendiente = false; if (!IsDisposed) Rehacer(); }));
+        }
+
+        /// <summary>Lays the visible elements out again, keeping which groups are open.</summary>
+        private void Rehacer()
+        {
             arbol.BeginUpdate();
             arbol.Nodes.Clear();
             Agregar(arbol.Nodes, Elements);
@@ -272,9 +281,18 @@ namespace DevExpress.XtraBars.Navigation
         public void EndInit() { iniciando = false; Reconstruir(); }
         protected override void OnHandleCreated(EventArgs e) { base.OnHandleCreated(e); Reconstruir(); }
 
+        private bool pendiente;
+
+        /// <summary>Lays the control out again after the current event (at once before it has a window).</summary>
         internal void Reconstruir()
         {
-            if (iniciando || IsDisposed || !IsHandleCreated) return;
+            if (iniciando || IsDisposed || !IsHandleCreated || pendiente) return;
+            pendiente = true;
+            BeginInvoke((Action)(() => { pendiente = false; if (!IsDisposed) Rehacer(); }));
+        }
+
+        private void Rehacer()
+        {
             Ribbon.RibbonControl.Vaciar(cabecera);
             if (selectedPage == null && Pages.Count > 0) selectedPage = Pages[0];
             foreach (var p in Pages)

@@ -102,6 +102,8 @@ namespace DevExpress.XtraSplashScreen
             var zona = padre != null && padre.Visible ? padre.Bounds : Screen.PrimaryScreen.WorkingArea;
             forma.Location = new Point(zona.Left + (zona.Width - forma.Width) / 2, zona.Top + (zona.Height - forma.Height) / 2);
             forma.Show();
+            // The caller works on this thread right after; let the window map and paint first.
+            Application.DoEvents();
             forma.Refresh();
         }
 

@@ -99,10 +99,19 @@ namespace DevExpress.XtraBars.Ribbon
         private static bool Grande(BarItem i) =>
             (i.RibbonStyle & RibbonItemStyles.Large) != 0 || (i.RibbonStyle == RibbonItemStyles.Default && i.LargeGlyph != null);
 
-        /// <summary>Lays the page headers and the selected page's groups out again.</summary>
+        private bool pendiente;
+
+        /// <summary>Lays the control out again after the current event (at once before it has a window).</summary>
         internal void Reconstruir()
         {
-            if (iniciando || IsDisposed || !IsHandleCreated) return;
+            if (iniciando || IsDisposed || !IsHandleCreated || pendiente) return;
+            pendiente = true;
+            BeginInvoke((Action)(() => { pendiente = false; if (!IsDisposed) Rehacer(); }));
+        }
+
+        /// <summary>Lays the page headers and the selected page's groups out again.</summary>
+        private void Rehacer()
+        {
             Vaciar(cabecera);
             Vaciar(contenido);
             var visibles = Pages.Where(p => p.Visible).ToList();
@@ -119,7 +128,7 @@ namespace DevExpress.XtraBars.Ribbon
                 foreach (var g in selectedPage.Groups.Where(g => g.Visible))
                 {
                     if (contenido.Items.Count > 0) contenido.Items.Add(new ToolStripSeparator());
-                    foreach (var l in g.ItemLinks)
+                    foreach (var l in g.ItemLinks.Where(x => x.Visible))
                     {
                         if (l.BeginGroup && contenido.Items.Count > 0) contenido.Items.Add(new ToolStripSeparator());
                         contenido.Items.Add(l.Item.CrearVista(l, Grande(l.Item)));

@@ -151,7 +151,7 @@ namespace DevExpress.XtraBars
         public RibbonControl Ribbon { get; internal set; }
         public string Caption { get => caption; set { caption = value ?? ""; Actualizar(); } }
         public bool Enabled { get => enabled; set { enabled = value; Actualizar(); } }
-        public BarItemVisibility Visibility { get => visibility; set { visibility = value; Actualizar(); } }
+        public BarItemVisibility Visibility { get => visibility; set { visibility = value; Actualizar(); Ribbon?.Reconstruir(); } }
         public Image Glyph { get => glyph; set { glyph = value; Actualizar(); } }
         public Image LargeGlyph { get => largeGlyph; set { largeGlyph = value; Actualizar(); } }
 
@@ -205,6 +205,7 @@ namespace DevExpress.XtraBars
         {
             vistas.Add(v);
             v.Disposed += (s, e) => vistas.Remove(v);
+            if (v is ToolStripControlHost) v.OwnerChanged += (s, e) => { if (v.Owner != null) Aplicar(v); };
             Aplicar(v);
         }
 
@@ -216,7 +217,9 @@ namespace DevExpress.XtraBars
             if (!(v is ToolStripControlHost)) v.Text = caption;
             v.ToolTipText = string.IsNullOrEmpty(Hint) ? Description : Hint;
             v.Enabled = enabled;
-            v.Available = visibility != BarItemVisibility.Never && visibility != BarItemVisibility.OnlyInCustomizing;
+            // A hosted editor is parented only when its entry is available as it joins a strip.
+            if (!(v is ToolStripControlHost) || v.Owner != null)
+                v.Available = visibility != BarItemVisibility.Never && visibility != BarItemVisibility.OnlyInCustomizing;
             var img = large ? (largeGlyph ?? glyph) : (glyph ?? largeGlyph);
             if (!(v is ToolStripControlHost))
             {
