@@ -148,12 +148,8 @@ namespace DevExpress.XtraBars.Navigation
         private void Pulsar(TreeNode nodo)
         {
             var el = (AccordionControlElement)nodo.Tag;
-            if (el.Style == ElementStyle.Group)
-            {
-                el.Expanded = !nodo.IsExpanded;
-                return;
-            }
             if (!el.Enabled) return;
+            if (el.Style == ElementStyle.Group) el.Expanded = !nodo.IsExpanded;
             el.OnClick();
             ElementClick?.Invoke(this, new ElementClickEventArgs(el));
         }

@@ -87,14 +87,18 @@ namespace DevExpress.XtraBars
 
     public class BarItemLink
     {
+        private string userCaption;
         internal BarItemLink(BarItem item, bool beginGroup) { Item = item; BeginGroup = beginGroup; }
         public BarItem Item { get; }
         public bool BeginGroup { get; set; }
-        public string Caption => Item.Caption;
+        /// <summary>The item's caption, or one set on this link alone.</summary>
+        public string Caption { get => userCaption ?? Item.Caption; set { userCaption = value; Item.Actualizar(); } }
         public bool Visible => Item.Visibility != BarItemVisibility.Never;
     }
 
-    public class BarItemLinkCollection : ChangeCollection<BarItemLink>
+    public class BarItemLinkReadOnlyCollection : ChangeCollection<BarItemLink> { }
+
+    public class BarItemLinkCollection : BarItemLinkReadOnlyCollection
     {
         public BarItemLink Add(BarItem item) => Add(item, false);
         public BarItemLink Add(BarItem item, bool beginGroup)
@@ -104,11 +108,6 @@ namespace DevExpress.XtraBars
             return link;
         }
         public void AddRange(BarItem[] items) { foreach (var i in items) Add(i); }
-    }
-
-    public class BarItemLinkReadOnlyCollection : ReadOnlyCollection<BarItemLink>
-    {
-        internal BarItemLinkReadOnlyCollection(IList<BarItemLink> links) : base(links) { }
     }
 
     public class LinkPersistInfo
@@ -170,10 +169,12 @@ namespace DevExpress.XtraBars
         }
 
         /// <summary>A tool strip entry for this item; large puts the large glyph above the text.</summary>
+        private sealed class Vista { public BarItemLink Link; public bool Large; }
+
         internal ToolStripItem CrearVista(BarItemLink link, bool large)
         {
             var v = CrearEntrada(link, large);
-            v.Tag = large;
+            v.Tag = new Vista { Link = link, Large = large };
             Registrar(v);
             return v;
         }
@@ -182,7 +183,7 @@ namespace DevExpress.XtraBars
         internal ToolStripItem CrearEntradaMenu(BarItemLink link)
         {
             var v = CrearMenu(link);
-            v.Tag = false;
+            v.Tag = new Vista { Link = link };
             Registrar(v);
             return v;
         }
@@ -209,12 +210,13 @@ namespace DevExpress.XtraBars
             Aplicar(v);
         }
 
-        protected void Actualizar() { foreach (var v in vistas.ToArray()) Aplicar(v); }
+        protected internal void Actualizar() { foreach (var v in vistas.ToArray()) Aplicar(v); }
 
         protected virtual void Aplicar(ToolStripItem v)
         {
-            bool large = v.Tag is bool b && b;
-            if (!(v is ToolStripControlHost)) v.Text = caption;
+            var info = v.Tag as Vista;
+            bool large = info != null && info.Large;
+            if (!(v is ToolStripControlHost)) v.Text = info?.Link?.Caption ?? caption;
             v.ToolTipText = string.IsNullOrEmpty(Hint) ? Description : Hint;
             v.Enabled = enabled;
             // A hosted editor is parented only when its entry is available as it joins a strip.
@@ -361,7 +363,7 @@ namespace DevExpress.XtraBars
             editores.Add(c);
             c.Disposed += (s, e) => editores.Remove(c);
             Mostrar(c);
-            return new ToolStripControlHost(c) { AutoSize = false, Width = EditWidth, Height = 22 };
+            return Menus.Alojar(c, new Size(EditWidth, 22));
         }
 
         private void Mostrar(Control c)
@@ -387,6 +389,17 @@ namespace DevExpress.XtraBars
     /// <summary>Fills tool strip item lists from item links.</summary>
     internal static class Menus
     {
+        /// <summary>
+        /// A tool strip entry holding a control. Its finalizer is suppressed: Mono's disposes the
+        /// hosted control from the finalizer thread and fails at exit; the entry is disposed with its strip.
+        /// </summary>
+        internal static ToolStripControlHost Alojar(Control c, Size size)
+        {
+            var h = new ToolStripControlHost(c) { AutoSize = false, Size = size, Margin = Padding.Empty, Padding = Padding.Empty };
+            GC.SuppressFinalize(h);
+            return h;
+        }
+
         internal static void Llenar(ToolStripItemCollection destino, IEnumerable<BarItemLink> links)
         {
             foreach (var l in links)
@@ -450,7 +463,7 @@ namespace DevExpress.XtraBars
                 Parent?.Controls.Remove(this);
                 Visible = true;
                 desplegable = new ToolStripDropDown { Padding = Padding.Empty };
-                desplegable.Items.Add(new ToolStripControlHost(this) { AutoSize = false, Size = Size, Margin = Padding.Empty, Padding = Padding.Empty });
+                desplegable.Items.Add(Menus.Alojar(this, Size));
                 desplegable.Closing += (s, e) =>
                 {
                     if (e.CloseReason == ToolStripDropDownCloseReason.AppClicked && !CloseOnOuterMouseClick) e.Cancel = true;
