@@ -514,7 +514,7 @@ GO
 CREATE TABLE [Configuracion] (
     [Definicion] NVARCHAR(255) NULL,
     [Descripcion] NVARCHAR(500) NULL,
-    [Valor] DECIMAL(18,2) NULL DEFAULT 0
+    [Valor] NVARCHAR(255) NULL
 );
 GO
 CREATE TABLE [configuracionapiconsumos] (
@@ -725,7 +725,7 @@ GO
 CREATE TABLE [contabilidadParametrizacion] (
     [Definicion] NVARCHAR(255) NULL,
     [Descripcion] NVARCHAR(500) NULL,
-    [valor] NVARCHAR(255) NULL
+    [Valor] NVARCHAR(255) NULL
 );
 GO
 CREATE TABLE [Contratos1] (
@@ -1089,13 +1089,13 @@ CREATE TABLE [Egresos2] (
 );
 GO
 CREATE TABLE [Egresos2_2000] (
-    [Valor] DECIMAL(18,2) NULL DEFAULT 0,
-    [Numero] NVARCHAR(50) NULL,
-    [Naturaleza] NVARCHAR(255) NULL,
+    [numero] NVARCHAR(50) NULL,
     [cuentacontable] NVARCHAR(50) NULL,
     [factura] NVARCHAR(50) NULL,
     [Nit] NVARCHAR(50) NULL,
     [Descripcion] NVARCHAR(500) NULL,
+    [Naturaleza] NVARCHAR(255) NULL,
+    [Valor] DECIMAL(18,2) NULL DEFAULT 0,
     [CONCEPTOCONTABLE] NVARCHAR(500) NULL,
     [Anulado] BIT NULL DEFAULT 0
 );
@@ -1706,7 +1706,7 @@ CREATE TABLE [GrupoUsuarios] (
 GO
 CREATE TABLE [impresoras] (
     [nombre] NVARCHAR(255) NULL,
-    [impresora] BIT NULL DEFAULT 0,
+    [impresora] NVARCHAR(255) NULL,
     [redireccionada] BIT NULL DEFAULT 0,
     [marca] NVARCHAR(50) NULL,
     [comandaenpantalla] BIT NULL DEFAULT 0
@@ -1934,8 +1934,7 @@ CREATE TABLE [MediosPago] (
     [visiblepos] BIT NULL DEFAULT 0,
     [validapagoqr] BIT NULL DEFAULT 0,
     [validasaldoconsumo] BIT NULL DEFAULT 0,
-    [bono] BIT NULL DEFAULT 0,
-    [formapago] INT NULL
+    [bono] BIT NULL DEFAULT 0
 );
 GO
 CREATE TABLE [Modelos] (
@@ -2209,7 +2208,7 @@ CREATE TABLE [OrdenesCompra2] (
 );
 GO
 CREATE TABLE [OrdenServicio1] (
-    [Cotizacion] NVARCHAR(50) NULL
+    [cotizacion] NVARCHAR(50) NULL
 );
 GO
 CREATE TABLE [Paises] (
@@ -2590,8 +2589,8 @@ CREATE TABLE [Referencias] (
 );
 GO
 CREATE TABLE [Referencias_Proveedores] (
-    [costo] DECIMAL(18,4) NULL DEFAULT 0,
-    [IdReferencia] NVARCHAR(50) NULL
+    [IdReferencia] NVARCHAR(50) NULL,
+    [costo] DECIMAL(18,4) NULL DEFAULT 0
 );
 GO
 CREATE TABLE [ReferenciasArticulos1] (
@@ -2962,7 +2961,7 @@ CREATE TABLE [textoenfactura] (
 );
 GO
 CREATE TABLE [Ticket1] (
-    [numero] NVARCHAR(15) NULL DEFAULT '1',
+    [Numero] NVARCHAR(15) NULL DEFAULT '1',
     [anulado] BIT NULL DEFAULT 0,
     [IdBodega] NVARCHAR(20) NULL,
     [Nit] NVARCHAR(50) NULL,
@@ -3327,8 +3326,7 @@ CREATE TABLE [Vendedores] (
     [Operario] BIT NULL DEFAULT 0,
     [fechacreacion] DATETIME NULL,
     [huellas] VARBINARY(MAX) NULL,
-    [ingresohuella] BIT NULL DEFAULT 0,
-    [vendedor] NVARCHAR(255) NULL
+    [ingresohuella] BIT NULL DEFAULT 0
 );
 GO
 

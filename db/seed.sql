@@ -73,14 +73,14 @@ VALUES ('222222222222', 'CONSUMIDOR FINAL', '', '', '', '', 1, '001', '05', '13'
     'CONSUMIDOR', '', 'FINAL', '', '', 0, '01', 0, 0, '', 0, GETDATE(), '169', 2, 'R-99-PN');
 
 -- Payment methods (code 03 is the credit one: it generates an account receivable)
-INSERT INTO MediosPago (Codigo, Descripcion, Comision, Estado, Retencion, GeneraCxC, Cuenta, muevebancos, idbanco, visiblepos, validapagoqr, validasaldoconsumo, bono, formapago)
-VALUES ('01', 'EFECTIVO', 0, 1, 0, 0, '', 0, '', 1, 0, 0, 0, 1);
-INSERT INTO MediosPago (Codigo, Descripcion, Comision, Estado, Retencion, GeneraCxC, Cuenta, muevebancos, idbanco, visiblepos, validapagoqr, validasaldoconsumo, bono, formapago)
-VALUES ('02', 'TARJETA', 0, 1, 0, 0, '', 0, '', 1, 0, 0, 0, 1);
-INSERT INTO MediosPago (Codigo, Descripcion, Comision, Estado, Retencion, GeneraCxC, Cuenta, muevebancos, idbanco, visiblepos, validapagoqr, validasaldoconsumo, bono, formapago)
-VALUES ('03', 'CREDITO', 0, 1, 0, 1, '', 0, '', 1, 0, 0, 0, 2);
-INSERT INTO MediosPago (Codigo, Descripcion, Comision, Estado, Retencion, GeneraCxC, Cuenta, muevebancos, idbanco, visiblepos, validapagoqr, validasaldoconsumo, bono, formapago)
-VALUES ('04', 'TRANSFERENCIA', 0, 1, 0, 0, '', 0, '', 1, 0, 0, 0, 1);
+INSERT INTO MediosPago (Codigo, Descripcion, Comision, Estado, Retencion, GeneraCxC, Cuenta, muevebancos, idbanco, visiblepos, validapagoqr, validasaldoconsumo, bono)
+VALUES ('01', 'EFECTIVO', 0, 1, 0, 0, '', 0, '', 1, 0, 0, 0);
+INSERT INTO MediosPago (Codigo, Descripcion, Comision, Estado, Retencion, GeneraCxC, Cuenta, muevebancos, idbanco, visiblepos, validapagoqr, validasaldoconsumo, bono)
+VALUES ('02', 'TARJETA', 0, 1, 0, 0, '', 0, '', 1, 0, 0, 0);
+INSERT INTO MediosPago (Codigo, Descripcion, Comision, Estado, Retencion, GeneraCxC, Cuenta, muevebancos, idbanco, visiblepos, validapagoqr, validasaldoconsumo, bono)
+VALUES ('03', 'CREDITO', 0, 1, 0, 1, '', 0, '', 1, 0, 0, 0);
+INSERT INTO MediosPago (Codigo, Descripcion, Comision, Estado, Retencion, GeneraCxC, Cuenta, muevebancos, idbanco, visiblepos, validapagoqr, validasaldoconsumo, bono)
+VALUES ('04', 'TRANSFERENCIA', 0, 1, 0, 0, '', 0, '', 1, 0, 0, 0);
 GO
 
 -- Document sequences, one for each document type clsConsecutivos.SeleccionarFormularios lists.
