@@ -71,10 +71,10 @@ CREATE TABLE [Atributos2] (
 );
 GO
 CREATE TABLE [AuditoriaReferencias] (
-    [Id] INT IDENTITY(1,1) PRIMARY KEY,
+    [Id] BIGINT IDENTITY(1,1) PRIMARY KEY,
     [IdReferencia] NVARCHAR(50) NULL,
     [Usuario] NVARCHAR(50) NULL,
-    [FechaHora] DATETIME2 NULL DEFAULT GETDATE(),
+    [FechaHora] DATETIME NULL DEFAULT GETDATE(),
     [TipoOperacion] NVARCHAR(20) NULL,
     [Campo] NVARCHAR(100) NULL,
     [ValorAnterior] NVARCHAR(MAX) NULL,
