@@ -3257,7 +3257,7 @@ CREATE TABLE [Usuarios] (
     [cierrecajaciegassinimprimir] BIT NULL DEFAULT 0,
     [cierrecajaciegasconimprimir] BIT NULL DEFAULT 0,
     [eliminarproductos] BIT NULL DEFAULT 0,
-    [verotrasempresas] BIT NULL DEFAULT 0,
+    [verotrasempresas] NVARCHAR(255) NULL,
     [ocultarsaldoinventario] BIT NULL DEFAULT 0,
     [modificapropina] BIT NULL DEFAULT 0,
     [vertodosloscierres] BIT NULL DEFAULT 0,
