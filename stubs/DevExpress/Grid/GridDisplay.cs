@@ -93,7 +93,6 @@ namespace DevExpress.XtraGrid.Views.Base
         internal void ApplyOptions()
         {
             if (grid == null) return;
-            grid.ReadOnly = !Editable;
             grid.MultiSelect = OptionsSelection.MultiSelect;
             grid.SelectionMode = OptionsSelection.MultiSelect && OptionsSelection.MultiSelectMode == GridMultiSelectMode.CellSelect ? DataGridViewSelectionMode.CellSelect : DataGridViewSelectionMode.FullRowSelect;
             grid.RowHeadersVisible = OptionsView.ShowIndicator;
@@ -140,7 +139,7 @@ namespace DevExpress.XtraGrid.Views.Base
                     dc.ValueType = t;
                     dc.Width = Math.Max(c.Width, 5);
                     dc.SortMode = DataGridViewColumnSortMode.Programmatic;
-                    dc.ReadOnly = !CanEditColumn(c);
+                    if (Appearance.HeaderPanel.Font != null) dc.HeaderCell.Style.Font = Appearance.HeaderPanel.Font;
                     grid.Columns.Add(dc);
                     c.gridColumn = dc;
                 }
@@ -151,7 +150,7 @@ namespace DevExpress.XtraGrid.Views.Base
 
         void ApplyColumnOrder()
         {
-            if (grid == null) return;
+            if (grid == null || columnLock > 0) return;
             sync++;
             try
             {
@@ -262,9 +261,7 @@ namespace DevExpress.XtraGrid.Views.Base
         {
             if (activeEditor == null) { OpenEditor(null); }
             if (activeEditor == null) return;
-            object value = e.Value;
-            if (!CommitEditorValue(value)) return;
-            editOldValue = GetRowCellValue(editHandle, editColumn);
+            CommitEditorValue(e.Value);
         }
 
         void OnGridCellValidating(object sender, DataGridViewCellValidatingEventArgs e)
@@ -303,6 +300,7 @@ namespace DevExpress.XtraGrid.Views.Base
 
         void ApplyCellStyle(int h, GridColumn c, DataGridViewCellStyle style)
         {
+            Apply(Appearance.Row, style);
             Apply(c.AppearanceCell, style);
             if (c.AppearanceCell.TextOptions.HAlignment == HorzAlignment.Far) style.Alignment = DataGridViewContentAlignment.MiddleRight;
             else if (c.AppearanceCell.TextOptions.HAlignment == HorzAlignment.Center) style.Alignment = DataGridViewContentAlignment.MiddleCenter;
@@ -327,7 +325,7 @@ namespace DevExpress.XtraGrid.Views.Base
         {
             if (a.BackColor != Color.Empty) style.BackColor = a.BackColor;
             if (a.ForeColor != Color.Empty) style.ForeColor = a.ForeColor;
-            if (a.Font != null && a.Options.UseFont) style.Font = a.Font;
+            if (a.Font != null) style.Font = a.Font;
         }
 
         static bool IsNumeric(Type t) { return t == typeof(decimal) || t == typeof(double) || t == typeof(float) || t == typeof(int) || t == typeof(long) || t == typeof(short); }
@@ -429,14 +427,14 @@ namespace DevExpress.XtraGrid.Views.Base
 
         void LayoutStrips()
         {
-            if (grid == null) return;
+            if (grid == null || sync > 0 || columnLock > 0) return;
             int offset = grid.RowHeadersVisible ? grid.RowHeadersWidth : 0;
             var controls = filterBoxes.Select(p => new KeyValuePair<GridColumn, Control>(p.Key, p.Value))
                 .Concat(footerLabels.Select(p => new KeyValuePair<GridColumn, Control>(p.Key, p.Value)));
             foreach (var kv in controls)
             {
                 var dc = kv.Key.gridColumn;
-                if (dc == null || !dc.Visible) { kv.Value.Visible = false; continue; }
+                if (dc == null || !dc.Visible || dc.DataGridView != grid) { kv.Value.Visible = false; continue; }
                 Rectangle r = grid.GetColumnDisplayRectangle(dc.Index, false);
                 kv.Value.Visible = r.Width > 0;
                 kv.Value.SetBounds(r.X, 0, r.Width, kv.Value.Parent == null ? 20 : kv.Value.Parent.Height);
@@ -499,7 +497,7 @@ namespace DevExpress.XtraGrid.Views.Base
         public GridColumn this[string fieldName] { get { return ColumnByFieldName(fieldName) ?? ColumnByName(fieldName); } }
         public GridColumn ColumnByFieldName(string fieldName) { return this.FirstOrDefault(c => string.Equals(c.FieldName, fieldName, StringComparison.OrdinalIgnoreCase)); }
         public GridColumn ColumnByName(string columnName) { return this.FirstOrDefault(c => c.Name == columnName); }
-        public void AddRange(GridColumn[] columns) { foreach (var c in columns) Add(c); }
+        public void AddRange(GridColumn[] columns) { view.columnLock++; try { foreach (var c in columns) Add(c); } finally { view.columnLock--; } view.OnColumnLayoutChanged(); }
         public GridColumn AddField(string fieldName) { var c = new GridColumn { FieldName = fieldName, Name = "col" + fieldName }; Add(c); return c; }
         public GridColumn AddVisible(string fieldName) { var c = AddField(fieldName); c.Visible = true; return c; }
         public GridColumn AddVisible(string fieldName, string caption) { var c = AddVisible(fieldName); c.Caption = caption; return c; }

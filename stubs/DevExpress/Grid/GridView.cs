@@ -612,17 +612,24 @@ namespace DevExpress.XtraGrid.Views.Base
             c.view = null; c.gridColumn = null;
             OnColumnLayoutChanged();
         }
-        internal void OnColumnLayoutChanged() { SyncGridColumns(); }
+        internal int columnLock;
+        internal void OnColumnLayoutChanged() { if (columnLock == 0) SyncGridColumns(); }
 
         /// <summary>Creates a visible column for each field of the data source.</summary>
         public void PopulateColumns()
         {
-            Columns.Clear();
-            foreach (PropertyDescriptor pd in props)
+            columnLock++;
+            try
             {
-                if (typeof(IList).IsAssignableFrom(pd.PropertyType) && pd.PropertyType != typeof(byte[])) continue;
-                Columns.Add(new GridColumn { FieldName = pd.Name, Name = "col" + pd.Name, Visible = true });
+                Columns.Clear();
+                foreach (PropertyDescriptor pd in props)
+                {
+                    if (typeof(IList).IsAssignableFrom(pd.PropertyType) && pd.PropertyType != typeof(byte[])) continue;
+                    Columns.Add(new GridColumn { FieldName = pd.Name, Name = "col" + pd.Name, Visible = true });
+                }
             }
+            finally { columnLock--; }
+            OnColumnLayoutChanged();
         }
         public void PopulateColumns(object dataSource)
         {
@@ -858,8 +865,11 @@ namespace DevExpress.XtraGrid.Views.Base
                 }
                 value = ve.Value;
             }
+            if (value is string text && GetColumnType(editColumn) != typeof(string) && GetColumnType(editColumn) != typeof(object) && text.Trim().Length > 0)
+                try { value = ParseText(text, GetColumnType(editColumn)); } catch (FormatException) { } catch (OverflowException) { }
             if (!Equals(value, editOldValue) && !(IsEmpty(value) && IsEmpty(editOldValue)))
                 SetRowCellValue(editHandle, editColumn, value);
+            editOldValue = GetRowCellValue(editHandle, editColumn);
             return true;
         }
 
@@ -875,10 +885,7 @@ namespace DevExpress.XtraGrid.Views.Base
                 try { if (!grid.CommitEdit(DataGridViewDataErrorContexts.Commit)) return false; }
                 finally { sync--; }
             }
-            object value = activeEditor.EditValue;
-            if (!CommitEditorValue(value)) return false;
-            editOldValue = GetRowCellValue(editHandle, editColumn);
-            return true;
+            return CommitEditorValue(activeEditor.EditValue);
         }
 
         /// <summary>Posts and closes the editor.</summary>

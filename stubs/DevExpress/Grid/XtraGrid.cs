@@ -78,12 +78,12 @@ namespace DevExpress.XtraGrid
 
         void Rebind()
         {
-            if (initCount > 0 || mainView == null) return;
-            mainView.Bind(dataSource, dataMember);
+            if (initCount > 0) return;
+            MainView.Bind(dataSource, dataMember);
         }
 
         /// <summary>Builds the columns and rows now instead of when the control is first shown.</summary>
-        public void ForceInitialize() { if (mainView == null) MainView = new GridView(this); else Rebind(); }
+        public void ForceInitialize() { Rebind(); }
         public void RefreshDataSource() { if (mainView != null) mainView.RefreshData(); }
         public void BeginInit() { initCount++; }
         public void EndInit() { if (initCount > 0) initCount--; Rebind(); }
