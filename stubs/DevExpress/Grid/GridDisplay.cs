@@ -229,7 +229,13 @@ namespace DevExpress.XtraGrid.Views.Base
             int h = HandleOfGridRow(grid.CurrentCell.RowIndex);
             var c = ColumnOf(grid.CurrentCell.ColumnIndex);
             if (c != focusedColumn) { focusedColumn = c; FocusedColumnChanged?.Invoke(this, EventArgs.Empty); }
-            if (h != focused) MoveFocus(h, focused);
+            if (h == focused) return;
+            if (!CloseEditor() || !CommitFocusedRow())
+            {
+                if (grid.IsHandleCreated) grid.BeginInvoke((Action)SyncGridFocus);
+                return;
+            }
+            MoveFocus(h, focused);
         }
 
         void OnGridRowValidating(object sender, DataGridViewCellCancelEventArgs e)
@@ -434,7 +440,7 @@ namespace DevExpress.XtraGrid.Views.Base
             foreach (var kv in controls)
             {
                 var dc = kv.Key.gridColumn;
-                if (dc == null || !dc.Visible || dc.DataGridView != grid) { kv.Value.Visible = false; continue; }
+                if (dc == null || !dc.Visible || !grid.Columns.Contains(dc)) { kv.Value.Visible = false; continue; }
                 Rectangle r = grid.GetColumnDisplayRectangle(dc.Index, false);
                 kv.Value.Visible = r.Width > 0;
                 kv.Value.SetBounds(r.X, 0, r.Width, kv.Value.Parent == null ? 20 : kv.Value.Parent.Height);
@@ -509,7 +515,10 @@ namespace DevExpress.XtraGrid.Views.Base
         {
             var old = this.ToList();
             base.ClearItems();
-            foreach (var c in old) view.OnColumnRemoved(c);
+            view.columnLock++;
+            try { foreach (var c in old) view.OnColumnRemoved(c); }
+            finally { view.columnLock--; }
+            view.OnColumnLayoutChanged();
         }
     }
 
