@@ -155,7 +155,9 @@ namespace DevExpress.XtraPrinting
             var pages = new List<Bitmap>();
             PageSettings settings = doc.DefaultPageSettings;
             Size size = new Size(827, 1169);
-            Margins margins = settings.Margins;
+            Margins margins = new Margins(50, 50, 50, 50);
+            try { margins = settings.Margins; }
+            catch (InvalidPrinterException) { }
             try { if (settings.PaperSize != null && settings.PaperSize.Width > 0) size = new Size(settings.PaperSize.Width, settings.PaperSize.Height); }
             catch (InvalidPrinterException) { }
             try { if (settings.Landscape) size = new Size(size.Height, size.Width); }

@@ -145,6 +145,7 @@ namespace DevExpress.XtraGrid.Views.Base
                 }
             }
             finally { sync--; }
+            SyncGridRows();
             ApplyColumnOrder();
         }
 
@@ -169,7 +170,7 @@ namespace DevExpress.XtraGrid.Views.Base
             sync++;
             try
             {
-                int count = rows.Count + (ShowsNewRow ? 1 : 0);
+                int count = grid.ColumnCount == 0 ? 0 : rows.Count + (ShowsNewRow ? 1 : 0);
                 if (grid.IsCurrentCellInEditMode && activeEditor == null) grid.CancelEdit();
                 if (grid.RowCount != count)
                 {
@@ -179,6 +180,7 @@ namespace DevExpress.XtraGrid.Views.Base
                 grid.Invalidate();
             }
             catch (InvalidOperationException) { }
+            catch (ArgumentOutOfRangeException) { }
             finally { sync--; }
             SyncGridFocus();
             SyncGridSelection();
