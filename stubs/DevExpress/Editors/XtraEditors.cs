@@ -45,6 +45,7 @@ namespace DevExpress.XtraEditors
 
     public class XtraForm : Form
     {
+        public XtraForm() { Appearance.Changed += (s, e) => Appearance.ApplyTo(this); }
         public UserLookAndFeel LookAndFeel { get; } = new UserLookAndFeel();
         public AppearanceObject Appearance { get; } = new AppearanceObject();
         public bool AllowFormSkin { get; set; } = true;
@@ -52,6 +53,7 @@ namespace DevExpress.XtraEditors
 
     public class XtraUserControl : UserControl
     {
+        public XtraUserControl() { Appearance.Changed += (s, e) => Appearance.ApplyTo(this); }
         public UserLookAndFeel LookAndFeel { get; } = new UserLookAndFeel();
         public AppearanceObject Appearance { get; } = new AppearanceObject();
     }
@@ -140,11 +142,16 @@ namespace DevExpress.XtraEditors
         protected override void OnKeyUp(KeyEventArgs e) { base.OnKeyUp(e); properties.RaiseKeyUp(this, e); }
         protected override void OnClick(EventArgs e) { base.OnClick(e); properties.RaiseClick(this, e); }
         protected override void OnDoubleClick(EventArgs e) { base.OnDoubleClick(e); properties.RaiseDoubleClick(this, e); }
-        protected override void OnEnter(EventArgs e) { base.OnEnter(e); properties.RaiseEnter(this, e); }
-        protected override void OnLeave(EventArgs e) { base.OnLeave(e); properties.RaiseLeave(this, e); }
+        // Focus passes from the editor to its inner control; Mono then raises Enter once more.
+        bool entered;
+        protected override void OnEnter(EventArgs e) { if (entered) return; entered = true; base.OnEnter(e); properties.RaiseEnter(this, e); }
+        protected override void OnLeave(EventArgs e) { entered = false; base.OnLeave(e); properties.RaiseLeave(this, e); }
         protected override void OnValidating(CancelEventArgs e) { base.OnValidating(e); properties.RaiseValidating(this, e); }
         protected override void OnEnabledChanged(EventArgs e) { base.OnEnabledChanged(e); ApplyProperties(); }
         protected override void OnFontChanged(EventArgs e) { base.OnFontChanged(e); if (inner != null) inner.Font = Font; }
+        // Mono does not always lay out a plain Control's docked children again when it is resized.
+        protected override void OnSizeChanged(EventArgs e) { base.OnSizeChanged(e); PerformLayout(); }
+        protected override void OnVisibleChanged(EventArgs e) { base.OnVisibleChanged(e); PerformLayout(); }
 
         public RepositoryItem Properties => properties;
         public virtual string EditorTypeName => GetType().Name;
@@ -337,6 +344,7 @@ namespace DevExpress.XtraEditors
         {
             var t = (TextBox)base.CreateInnerControl();
             t.Multiline = true;
+            t.AutoSize = false;
             t.AcceptsReturn = true;
             t.ScrollBars = ScrollBars.Vertical;
             return t;
@@ -379,7 +387,7 @@ namespace DevExpress.XtraEditors
             {
                 if (!b.Visible) continue;
                 if (InnerShowsDropDown && (b.Kind == ButtonPredefines.Combo || b.Kind == ButtonPredefines.DropDown)) continue;
-                var btn = new Button { Text = b.DisplayText, Image = b.Image, Enabled = b.Enabled, TabStop = false, Width = b.Width > 0 ? b.Width : 22, Dock = DockStyle.Left, FlatStyle = FlatStyle.System };
+                var btn = new EditorButtonView { Glyph = b.DisplayText, Image = b.Image, Enabled = b.Enabled, TabStop = false, Width = b.Width > 0 ? b.Width : 20, Dock = DockStyle.Left };
                 var eb = b;
                 btn.MouseDown += (s, e) => { if (e.Button == MouseButtons.Left) Properties.RaiseButtonPressed(this, new ButtonPressedEventArgs(eb)); };
                 btn.Click += (s, e) => OnEditorButtonClick(eb);
@@ -409,6 +417,20 @@ namespace DevExpress.XtraEditors
 
         public event ButtonPressedEventHandler ButtonClick { add => Properties.ButtonClick += value; remove => Properties.ButtonClick -= value; }
         public event ButtonPressedEventHandler ButtonPressed { add => Properties.ButtonPressed += value; remove => Properties.ButtonPressed -= value; }
+    }
+
+    // A button of a ButtonEdit; draws its glyph itself, as the editor is often too low for the
+    // Button's own text margins.
+    sealed class EditorButtonView : Button
+    {
+        internal string Glyph = "";
+        protected override void OnPaint(PaintEventArgs e)
+        {
+            base.OnPaint(e);
+            if (Image == null && Glyph.Length > 0)
+                TextRenderer.DrawText(e.Graphics, Glyph, Font, ClientRectangle, Enabled ? ForeColor : SystemColors.GrayText,
+                    TextFormatFlags.HorizontalCenter | TextFormatFlags.VerticalCenter | TextFormatFlags.NoPadding | TextFormatFlags.NoClipping);
+        }
     }
 
     // An editor with a drop-down: its Combo button (or the inner control's arrow) opens the popup.
@@ -651,7 +673,6 @@ namespace DevExpress.XtraEditors
             c.DropDownClosed += (s, e) => OnPopupClosed(PopupCloseMode.Normal);
             c.Validating += (s, e) => MatchTypedText();
             c.KeyDown += (s, e) => { if (e.KeyCode == Keys.Enter) MatchTypedText(); };
-            c.TextUpdate += (s, e) => { if (Properties.ImmediatePopup && !c.DroppedDown && c.Focused) c.DroppedDown = true; };
             return c;
         }
         public new RepositoryItemLookUpEditBase Properties => (RepositoryItemLookUpEditBase)base.Properties;
@@ -696,6 +717,7 @@ namespace DevExpress.XtraEditors
             var p = Properties;
             if (!ReferenceEquals(listSource, p.ListStamp)) { listSource = p.ListStamp; RefreshEntries(); }
             Combo.DropDownStyle = p.TextEditStyleValue == TextEditStyles.Standard && !p.ReadOnly ? ComboBoxStyle.DropDown : ComboBoxStyle.DropDownList;
+            if (Combo.DropDownStyle == ComboBoxStyle.DropDown) { Combo.AutoCompleteSource = AutoCompleteSource.ListItems; Combo.AutoCompleteMode = AutoCompleteMode.SuggestAppend; }
             Combo.Enabled = Enabled && !p.ReadOnly;
             if (p.DropDownRows > 0) Combo.MaxDropDownItems = p.DropDownRows;
         }
@@ -708,7 +730,11 @@ namespace DevExpress.XtraEditors
                 for (int i = 0; i < entries.Length && index < 0; i++)
                     if (EditorHelpers.ValuesMatch(entries[i].Value, EditValue)) index = i;
             c.SelectedIndex = index;
-            if (index < 0 && c.DropDownStyle == ComboBoxStyle.DropDown) c.Text = EditValue == null ? Properties.NullTextValue : "";
+            if (c.DropDownStyle == ComboBoxStyle.DropDown)
+            {
+                string text = index >= 0 ? entries[index].Text : EditValue == null ? Properties.NullTextValue : "";
+                if (c.Text != text) c.Text = text;
+            }
         }
 
         protected override void OpenPopup() { Combo.Focus(); Combo.DroppedDown = true; }
@@ -772,6 +798,7 @@ namespace DevExpress.XtraEditors
         {
             var c = new CheckBox { AutoSize = false, AutoCheck = true };
             c.CheckStateChanged += (s, e) => { if (!updating) SetEditValue(ValueOfState(c.CheckState), false); };
+            c.CheckedChanged += (s, e) => { if (!updating) SetEditValue(ValueOfState(c.CheckState), false); };
             return c;
         }
         public CheckEdit() { base.EditValue = Properties.ValueUnchecked; ShowEditValue(); }
