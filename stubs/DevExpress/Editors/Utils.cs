@@ -54,7 +54,8 @@ namespace DevExpress.Utils
         public Color BackColor2 { get => backColor2; set { backColor2 = value; OnChanged(); } }
         public Color ForeColor { get => foreColor; set { foreColor = value; Options.UseForeColor = !value.IsEmpty; OnChanged(); } }
         public Color BorderColor { get => borderColor; set { borderColor = value; Options.UseBorderColor = !value.IsEmpty; OnChanged(); } }
-        public Font Font { get => font; set { font = value; Options.UseFont = value != null; OnChanged(); } }
+        // Unset, the font is the default control font (so that new Font(Font, style) works).
+        public Font Font { get => font ?? Control.DefaultFont; set { font = value; Options.UseFont = value != null; OnChanged(); } }
         public Image Image { get; set; }
         public System.Drawing.Drawing2D.LinearGradientMode GradientMode { get; set; }
 

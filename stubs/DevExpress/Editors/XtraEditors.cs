@@ -217,7 +217,7 @@ namespace DevExpress.XtraEditors
         {
             if (inner == null) return;
             var a = properties.Appearance;
-            inner.Font = a.Options.UseFont && a.Font != null ? a.Font : Font;
+            inner.Font = a.Options.UseFont ? a.Font : Font;
             if (a.Options.UseForeColor && !a.ForeColor.IsEmpty) inner.ForeColor = a.ForeColor;
             if (a.Options.UseBackColor && !a.BackColor.IsEmpty) inner.BackColor = a.BackColor;
         }
@@ -367,10 +367,10 @@ namespace DevExpress.XtraEditors
     {
         readonly Panel buttonPanel = new Panel { Dock = DockStyle.Right, Width = 0 };
 
+        EditorButtonCollection shownButtons;
         public ButtonEdit()
         {
             Controls.Add(buttonPanel);
-            Properties.Buttons.Changed += (s, e) => BuildButtons();
             BuildButtons();
         }
         protected override RepositoryItem CreateRepositoryItem() => new RepositoryItemButtonEdit();
@@ -379,8 +379,15 @@ namespace DevExpress.XtraEditors
         // True when the inner control draws its own drop-down arrow (combo, date picker).
         protected virtual bool InnerShowsDropDown => false;
 
+        void OnButtonsChanged(object sender, EventArgs e) => BuildButtons();
         internal void BuildButtons()
         {
+            if (!ReferenceEquals(shownButtons, Properties.Buttons))
+            {
+                if (shownButtons != null) shownButtons.Changed -= OnButtonsChanged;
+                shownButtons = Properties.Buttons;
+                shownButtons.Changed += OnButtonsChanged;
+            }
             buttonPanel.Controls.Clear();
             int x = 0;
             foreach (EditorButton b in Properties.Buttons)
@@ -411,6 +418,7 @@ namespace DevExpress.XtraEditors
         protected override void ApplyPropertiesCore()
         {
             base.ApplyPropertiesCore();
+            if (!ReferenceEquals(shownButtons, Properties.Buttons)) BuildButtons();
             if (TextBox != null) TextBox.Visible = Properties.TextEditStyleValue != TextEditStyles.HideTextEditor;
             buttonPanel.Enabled = !Properties.ReadOnly;
         }
@@ -697,11 +705,20 @@ namespace DevExpress.XtraEditors
             else ShowEditValue();
         }
 
-        // Refills the entries when the data source or its members change.
+        // Refills the entries when the data source or its members change, and again whenever the
+        // bound list (a DataTable's view) changes its rows.
+        IBindingList watched;
         void RefreshEntries()
         {
+            var rows = Properties.GetRows();
+            if (!ReferenceEquals(watched, rows))
+            {
+                if (watched != null) watched.ListChanged -= OnListChanged;
+                watched = rows as IBindingList;
+                if (watched != null) watched.ListChanged += OnListChanged;
+            }
             var list = new List<LookUpListItem>();
-            foreach (var row in Properties.GetRows())
+            foreach (var row in rows)
                 list.Add(new LookUpListItem(Properties.GetRowValue(row, Properties.ValueMember), Properties.GetRowDisplayText(row), row));
             entries = list.ToArray();
             var c = Combo;
@@ -709,6 +726,14 @@ namespace DevExpress.XtraEditors
             c.Items.Clear();
             c.Items.AddRange(entries);
             c.EndUpdate();
+        }
+
+        void OnListChanged(object sender, ListChangedEventArgs e)
+        {
+            if (IsDisposed) return;
+            bool was = updating;
+            updating = true;
+            try { RefreshEntries(); UpdateInner(); } finally { updating = was; }
         }
 
         protected override void ApplyPropertiesCore()
@@ -1256,7 +1281,8 @@ namespace DevExpress.XtraEditors
         public Padding CaptionImagePadding { get; set; }
         public Image CaptionImage { get; set; }
 
-        int CaptionHeight => showCaption ? (AppearanceCaption.Font ?? Font).Height + 8 : 0;
+        Font CaptionFont => AppearanceCaption.Options.UseFont ? AppearanceCaption.Font : Font;
+        int CaptionHeight => showCaption ? CaptionFont.Height + 8 : 0;
         public override Rectangle DisplayRectangle
         {
             get { var r = base.DisplayRectangle; int h = CaptionHeight; return new Rectangle(r.X, r.Y + h, r.Width, Math.Max(0, r.Height - h)); }
@@ -1270,7 +1296,7 @@ namespace DevExpress.XtraEditors
             var back = AppearanceCaption.Options.UseBackColor && !AppearanceCaption.BackColor.IsEmpty ? AppearanceCaption.BackColor : SystemColors.ControlLight;
             using (var b = new SolidBrush(back)) e.Graphics.FillRectangle(b, r);
             var fore = AppearanceCaption.Options.UseForeColor && !AppearanceCaption.ForeColor.IsEmpty ? AppearanceCaption.ForeColor : ForeColor;
-            TextRenderer.DrawText(e.Graphics, Text, AppearanceCaption.Font ?? Font, new Rectangle(r.X + 4, r.Y, r.Width - 8, r.Height), fore, TextFormatFlags.VerticalCenter | TextFormatFlags.Left | TextFormatFlags.EndEllipsis);
+            TextRenderer.DrawText(e.Graphics, Text, CaptionFont, new Rectangle(r.X + 4, r.Y, r.Width - 8, r.Height), fore, TextFormatFlags.VerticalCenter | TextFormatFlags.Left | TextFormatFlags.EndEllipsis);
         }
     }
     public enum Locations { Default, Top, Bottom, Left, Right }
