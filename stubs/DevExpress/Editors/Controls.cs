@@ -25,13 +25,11 @@ namespace DevExpress.XtraEditors.Controls
     {
         public EditorButton() : this(ButtonPredefines.Ellipsis) { }
         public EditorButton(ButtonPredefines kind) { Kind = kind; }
-        public EditorButton(ButtonPredefines kind, string caption) : this(kind) { Caption = caption; }
         public ButtonPredefines Kind { get; set; }
         public string Caption { get; set; } = "";
         public Image Image { get; set; }
         public bool Visible { get; set; } = true;
         public bool Enabled { get; set; } = true;
-        public bool IsLeft { get; set; }
         public int Width { get; set; } = -1;
         public string ToolTip { get; set; } = "";
         public object Tag { get; set; }
@@ -71,8 +69,6 @@ namespace DevExpress.XtraEditors.Controls
         public EditorButton this[int index] => (EditorButton)List[index];
         public int Add(EditorButton button) { button.Collection = this; int i = List.Add(button); Changed?.Invoke(this, EventArgs.Empty); return i; }
         public void AddRange(EditorButton[] buttons) { foreach (var b in buttons) { b.Collection = this; List.Add(b); } Changed?.Invoke(this, EventArgs.Empty); }
-        public void Insert(int index, EditorButton button) { button.Collection = this; List.Insert(index, button); Changed?.Invoke(this, EventArgs.Empty); }
-        public void Remove(EditorButton button) { List.Remove(button); Changed?.Invoke(this, EventArgs.Empty); }
         public int IndexOf(EditorButton button) => List.IndexOf(button);
         protected override void OnClearComplete() => Changed?.Invoke(this, EventArgs.Empty);
     }
@@ -80,11 +76,8 @@ namespace DevExpress.XtraEditors.Controls
     // A column of a LookUpEdit's list.
     public class LookUpColumnInfo
     {
-        public LookUpColumnInfo() { }
         public LookUpColumnInfo(string fieldName) { FieldName = fieldName; Caption = fieldName; }
         public LookUpColumnInfo(string fieldName, string caption) { FieldName = fieldName; Caption = caption; }
-        public LookUpColumnInfo(string fieldName, string caption, int width) : this(fieldName, caption) { Width = width; }
-        public LookUpColumnInfo(string fieldName, int width) : this(fieldName) { Width = width; }
         public string FieldName { get; set; } = "";
         public string Caption { get; set; } = "";
         public bool Visible { get; set; } = true;
@@ -102,16 +95,12 @@ namespace DevExpress.XtraEditors.Controls
         }
         public int Add(LookUpColumnInfo column) => List.Add(column);
         public void AddRange(LookUpColumnInfo[] columns) { foreach (var c in columns) List.Add(c); }
-        public void Remove(LookUpColumnInfo column) => List.Remove(column);
-        public int VisibleCount { get { int n = 0; foreach (LookUpColumnInfo c in List) if (c.Visible) n++; return n; } }
     }
 
     // An option of a RadioGroup: the value it gives and the text it shows.
     public class RadioGroupItem
     {
-        public RadioGroupItem() { }
         public RadioGroupItem(object value, string description) { Value = value; Description = description; }
-        public RadioGroupItem(object value, string description, bool enabled) : this(value, description) { Enabled = enabled; }
         public object Value { get; set; }
         public string Description { get; set; } = "";
         public bool Enabled { get; set; } = true;
@@ -124,7 +113,6 @@ namespace DevExpress.XtraEditors.Controls
         public RadioGroupItem this[int index] => (RadioGroupItem)List[index];
         public int Add(RadioGroupItem item) { int i = List.Add(item); Changed?.Invoke(this, EventArgs.Empty); return i; }
         public void AddRange(RadioGroupItem[] items) { foreach (var i in items) List.Add(i); Changed?.Invoke(this, EventArgs.Empty); }
-        public void Remove(RadioGroupItem item) { List.Remove(item); Changed?.Invoke(this, EventArgs.Empty); }
         protected override void OnClearComplete() => Changed?.Invoke(this, EventArgs.Empty);
         public int GetItemIndexByValue(object value)
         {
@@ -137,18 +125,6 @@ namespace DevExpress.XtraEditors.Controls
             if (a == null || b == null || a == DBNull.Value || b == DBNull.Value) return false;
             return string.Equals(Convert.ToString(a, System.Globalization.CultureInfo.InvariantCulture), Convert.ToString(b, System.Globalization.CultureInfo.InvariantCulture));
         }
-    }
-
-    // Items of a combo box or checked list: plain objects with their description.
-    public class ComboBoxItemCollection : CollectionBase
-    {
-        internal event EventHandler Changed;
-        public object this[int index] { get => List[index]; set { List[index] = value; Changed?.Invoke(this, EventArgs.Empty); } }
-        public int Add(object item) { int i = List.Add(item); Changed?.Invoke(this, EventArgs.Empty); return i; }
-        public void AddRange(object[] items) { foreach (var i in items) List.Add(i); Changed?.Invoke(this, EventArgs.Empty); }
-        public void Remove(object item) { List.Remove(item); Changed?.Invoke(this, EventArgs.Empty); }
-        public int IndexOf(object item) => List.IndexOf(item);
-        protected override void OnClearComplete() => Changed?.Invoke(this, EventArgs.Empty);
     }
 
     public class ChangingEventArgs : CancelEventArgs
@@ -187,10 +163,8 @@ namespace DevExpress.XtraEditors.Controls
         public InvalidValueExceptionEventArgs(string errorText, object value) { ErrorText = errorText; Value = value; }
         public string ErrorText { get; set; }
         public object Value { get; }
-        public Exception Exception { get; set; }
         public ExceptionMode ExceptionMode { get; set; } = ExceptionMode.DisplayError;
         public string WindowCaption { get; set; } = "Error";
-        public string WindowText { get; set; }
     }
     public delegate void InvalidValueExceptionEventHandler(object sender, InvalidValueExceptionEventArgs e);
 }
@@ -209,12 +183,6 @@ namespace DevExpress.XtraEditors.Mask
         public MaskType MaskType { get => maskType; set { maskType = value; Changed?.Invoke(this, EventArgs.Empty); } }
         public string EditMask { get => editMask; set { editMask = value ?? ""; Changed?.Invoke(this, EventArgs.Empty); } }
         public bool UseMaskAsDisplayFormat { get => useMaskAsDisplayFormat; set { useMaskAsDisplayFormat = value; Changed?.Invoke(this, EventArgs.Empty); } }
-        public bool IgnoreMaskBlank { get; set; } = true;
-        public bool SaveLiteral { get; set; } = true;
-        public bool ShowPlaceHolders { get; set; } = true;
-        public char PlaceHolder { get; set; } = '_';
-        public bool BeepOnError { get; set; }
-        public System.Globalization.CultureInfo Culture { get; set; }
         internal bool IsNumeric => maskType == MaskType.Numeric;
         internal bool IsDateTime => maskType == MaskType.DateTime || maskType == MaskType.DateTimeAdvancingCaret;
     }

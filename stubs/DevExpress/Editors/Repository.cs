@@ -30,12 +30,9 @@ namespace DevExpress.XtraEditors.Repository
         public string Name { get; set; }
         public object Tag { get; set; }
         public BaseEdit OwnerEdit { get; internal set; }
-        public virtual string EditorTypeName => GetType().Name.Replace("RepositoryItem", "");
 
         public AppearanceObject Appearance { get; } = new AppearanceObject();
         public AppearanceObject AppearanceDisabled { get; } = new AppearanceObject();
-        public AppearanceObject AppearanceFocused { get; } = new AppearanceObject();
-        public AppearanceObject AppearanceReadOnly { get; } = new AppearanceObject();
         public FormatInfo DisplayFormat { get; }
         public FormatInfo EditFormat { get; }
 
@@ -43,17 +40,11 @@ namespace DevExpress.XtraEditors.Repository
         public bool ReadOnly { get => readOnly; set { readOnly = value; OnPropertiesChanged(); } }
         BorderStyles borderStyle;
         public BorderStyles BorderStyle { get => borderStyle; set { borderStyle = value; OnPropertiesChanged(); } }
-        string nullText = "";
-        public string NullText { get => nullText; set { nullText = value ?? ""; OnPropertiesChanged(); } }
-        internal string NullTextValue => nullText == "[EditValue is null]" ? "" : nullText;
         public bool AutoHeight { get; set; } = true;
-        public bool AllowFocused { get; set; } = true;
         public bool AllowMouseWheel { get; set; } = true;
         public DefaultBoolean AllowNullInput { get; set; } = DefaultBoolean.Default;
         public bool ValidateOnEnterKey { get; set; }
         public EditValueChangedFiringMode EditValueChangedFiringMode { get; set; }
-        public int EditValueChangedDelay { get; set; }
-        public bool ExportMode { get; set; }
 
         // Tells the editor that uses this item to take up the changed settings.
         protected internal void OnPropertiesChanged()
@@ -62,8 +53,6 @@ namespace DevExpress.XtraEditors.Repository
         }
         public void BeginInit() { initCount++; }
         public void EndInit() { if (initCount > 0 && --initCount == 0) OnPropertiesChanged(); }
-        public void BeginUpdate() => BeginInit();
-        public void EndUpdate() => EndInit();
 
         // The text shown for a value when the editor is not being edited.
         public virtual string GetDisplayText(object editValue) => DisplayFormat.GetDisplayText(editValue);
@@ -88,7 +77,6 @@ namespace DevExpress.XtraEditors.Repository
         public event EventHandler DoubleClick;
         public event EventHandler Enter;
         public event EventHandler Leave;
-        public event CancelEventHandler Validating;
 
         protected internal void RaiseEditValueChanged(object sender, EventArgs e) => EditValueChanged?.Invoke(sender, e);
         protected internal void RaiseEditValueChanging(object sender, ChangingEventArgs e) => EditValueChanging?.Invoke(sender, e);
@@ -96,10 +84,12 @@ namespace DevExpress.XtraEditors.Repository
         protected internal void RaiseKeyPress(object sender, KeyPressEventArgs e) => KeyPress?.Invoke(sender, e);
         protected internal void RaiseKeyUp(object sender, KeyEventArgs e) => KeyUp?.Invoke(sender, e);
         protected internal void RaiseClick(object sender, EventArgs e) => Click?.Invoke(sender, e);
+        // Raised for the editor that uses this item (a grid cell without one: the item itself).
+        protected internal void RaiseClick(EventArgs e) => Click?.Invoke((object)OwnerEdit ?? this, e);
+        protected internal void RaiseEditValueChanged(EventArgs e) => EditValueChanged?.Invoke((object)OwnerEdit ?? this, e);
         protected internal void RaiseDoubleClick(object sender, EventArgs e) => DoubleClick?.Invoke(sender, e);
         protected internal void RaiseEnter(object sender, EventArgs e) => Enter?.Invoke(sender, e);
         protected internal void RaiseLeave(object sender, EventArgs e) => Leave?.Invoke(sender, e);
-        protected internal void RaiseValidating(object sender, CancelEventArgs e) => Validating?.Invoke(sender, e);
     }
 
     public class RepositoryItemTextEdit : RepositoryItem
@@ -110,14 +100,6 @@ namespace DevExpress.XtraEditors.Repository
         public int MaxLength { get => maxLength; set { maxLength = value; OnPropertiesChanged(); } }
         CharacterCasing characterCasing;
         public CharacterCasing CharacterCasing { get => characterCasing; set { characterCasing = value; OnPropertiesChanged(); } }
-        char passwordChar;
-        public char PasswordChar { get => passwordChar; set { passwordChar = value; OnPropertiesChanged(); } }
-        bool useSystemPasswordChar;
-        public bool UseSystemPasswordChar { get => useSystemPasswordChar; set { useSystemPasswordChar = value; OnPropertiesChanged(); } }
-        public string NullValuePrompt { get; set; } = "";
-        public bool NullValuePromptShowForEmptyValue { get; set; }
-        public bool HideSelection { get; set; } = true;
-        public bool AutoComplete { get; set; }
         internal virtual TextEditStyles TextEditStyleValue => TextEditStyles.Standard;
         protected override BaseEdit CreateEditorCore() => new TextEdit();
 
@@ -198,11 +180,6 @@ namespace DevExpress.XtraEditors.Repository
 
     public class RepositoryItemMemoEdit : RepositoryItemTextEdit
     {
-        public ScrollBars ScrollBars { get; set; } = ScrollBars.Vertical;
-        public bool WordWrap { get; set; } = true;
-        public bool AcceptsTab { get; set; }
-        public bool AcceptsReturn { get; set; } = true;
-        public int LinesCount { get; set; }
         protected override BaseEdit CreateEditorCore() => new MemoEdit();
     }
 
@@ -217,17 +194,13 @@ namespace DevExpress.XtraEditors.Repository
         protected override BaseEdit CreateEditorCore() => new ButtonEdit();
 
         public event ButtonPressedEventHandler ButtonClick;
-        public event ButtonPressedEventHandler ButtonPressed;
         protected internal void RaiseButtonClick(object sender, ButtonPressedEventArgs e) => ButtonClick?.Invoke(sender, e);
-        protected internal void RaiseButtonPressed(object sender, ButtonPressedEventArgs e) => ButtonPressed?.Invoke(sender, e);
+        protected internal void RaiseButtonClick(ButtonPressedEventArgs e) => ButtonClick?.Invoke((object)OwnerEdit ?? this, e);
     }
 
     public class RepositoryItemPopupBase : RepositoryItemButtonEdit
     {
         public Size PopupFormSize { get; set; }
-        public Size PopupFormMinSize { get; set; }
-        public bool ShowDropDown { get; set; } = true;
-        public bool PopupSizeable { get; set; } = true;
         public bool CloseOnOuterMouseClick { get; set; } = true;
         public bool SuppressMouseEventOnOuterMouseClick { get; set; }
         protected override BaseEdit CreateEditorCore() => new PopupBaseEdit();
@@ -235,11 +208,9 @@ namespace DevExpress.XtraEditors.Repository
         public event CancelEventHandler QueryPopUp;
         public event EventHandler Popup;
         public event ClosedEventHandler Closed;
-        public event EventHandler CloseUp;
         protected internal void RaiseQueryPopUp(object sender, CancelEventArgs e) => QueryPopUp?.Invoke(sender, e);
         protected internal void RaisePopup(object sender, EventArgs e) => Popup?.Invoke(sender, e);
         protected internal void RaiseClosed(object sender, ClosedEventArgs e) => Closed?.Invoke(sender, e);
-        protected internal void RaiseCloseUp(object sender, EventArgs e) => CloseUp?.Invoke(sender, e);
     }
 
     public class RepositoryItemDateEdit : RepositoryItemPopupBase
@@ -247,12 +218,7 @@ namespace DevExpress.XtraEditors.Repository
         public RepositoryItemTimeEdit CalendarTimeProperties { get; } = new RepositoryItemTimeEdit();
         public DefaultBoolean CalendarTimeEditing { get; set; }
         public DefaultBoolean VistaDisplayMode { get; set; }
-        public DefaultBoolean VistaEditTime { get; set; }
         public CalendarView CalendarView { get; set; }
-        public DateTime MinValue { get; set; }
-        public DateTime MaxValue { get; set; }
-        public bool ShowClear { get; set; } = true;
-        public bool ShowToday { get; set; } = true;
         protected override BaseEdit CreateEditorCore() => new DateEdit();
 
         // The .NET format that shows a date: the mask's when it is the display format, else
@@ -292,7 +258,6 @@ namespace DevExpress.XtraEditors.Repository
     public class RepositoryItemTimeEdit : RepositoryItemButtonEdit
     {
         public SpinStyles SpinStyle { get; set; }
-        public DevExpress.Utils.DefaultBoolean TimeEditStyle { get; set; }
         protected override BaseEdit CreateEditorCore() => new TimeEdit();
         internal string TimeFormatString
         {
@@ -315,8 +280,6 @@ namespace DevExpress.XtraEditors.Repository
     {
         public bool ShowSystemColors { get; set; } = true;
         public bool ShowCustomColors { get; set; } = true;
-        public bool ShowWebColors { get; set; } = true;
-        public bool StoreColorAsInteger { get; set; }
         protected override BaseEdit CreateEditorCore() => new ColorEdit();
         public override string GetDisplayText(object editValue)
         {
@@ -339,9 +302,6 @@ namespace DevExpress.XtraEditors.Repository
         void Changed() { ListStamp = new object(); OnPropertiesChanged(); }
         public bool ImmediatePopup { get; set; }
         public PopupFilterMode PopupFilterMode { get; set; }
-        public int DropDownRows { get; set; }
-        public int PopupWidth { get; set; }
-        public string KeyMember { get => valueMember; set => ValueMember = value; }
         protected override BaseEdit CreateEditorCore() => new LookUpEditBase();
 
         // The rows of the data source, each as the list gives it (DataRowView for a DataTable).
@@ -380,21 +340,10 @@ namespace DevExpress.XtraEditors.Repository
                 if (DevExpress.XtraEditors.EditorHelpers.ValuesMatch(GetRowValue(row, valueMember), keyValue)) return row;
             return null;
         }
-        public object GetDataSourceRowByKeyValue(object keyValue) => GetRowByKeyValue(keyValue);
-        public object GetDisplayValueByKeyValue(object keyValue)
-        {
-            var row = GetRowByKeyValue(keyValue);
-            return row == null ? null : GetRowValue(row, string.IsNullOrEmpty(displayMember) ? valueMember : displayMember);
-        }
-        public object GetKeyValueByDisplayText(string displayText)
-        {
-            foreach (var row in GetRows()) if (GetRowDisplayText(row) == displayText) return GetRowValue(row, valueMember);
-            return null;
-        }
 
         public override string GetDisplayText(object editValue)
         {
-            if (editValue == null || editValue == DBNull.Value) return NullTextValue;
+            if (editValue == null || editValue == DBNull.Value) return "";
             var row = GetRowByKeyValue(editValue);
             return row == null ? "" : GetRowDisplayText(row);
         }
@@ -403,12 +352,7 @@ namespace DevExpress.XtraEditors.Repository
     public class RepositoryItemLookUpEdit : RepositoryItemLookUpEditBase
     {
         public LookUpColumnInfoCollection Columns { get; } = new LookUpColumnInfoCollection();
-        public bool ShowHeader { get; set; } = true;
         public bool ShowFooter { get; set; } = true;
-        public bool ShowLines { get; set; } = true;
-        public int AutoSearchColumnIndex { get; set; }
-        public BestFitMode BestFitMode { get; set; }
-        public SearchMode SearchMode { get; set; }
         protected override BaseEdit CreateEditorCore() => new LookUpEdit();
 
         // Makes one column for each field of the data source.
@@ -421,8 +365,6 @@ namespace DevExpress.XtraEditors.Repository
                 Columns.Add(new LookUpColumnInfo(p.Name, p.DisplayName));
         }
     }
-    public enum BestFitMode { None, BestFit, BestFitResizePopup }
-    public enum SearchMode { OnlyInPopup, AutoComplete, AutoFilter, AutoSearch }
 
     public class RepositoryItemGridLookUpEditBase : RepositoryItemLookUpEditBase
     {
@@ -455,12 +397,6 @@ namespace DevExpress.XtraEditors.Repository
     {
         string caption = "";
         public string Caption { get => caption; set { caption = value ?? ""; OnPropertiesChanged(); } }
-        public object ValueChecked { get; set; } = true;
-        public object ValueUnchecked { get; set; } = false;
-        public object ValueGrayed { get; set; }
-        public bool AllowGrayed { get; set; }
-        public HorzAlignment GlyphAlignment { get; set; }
-        public DevExpress.XtraEditors.Controls.CheckStyles CheckStyle { get; set; }
         protected override BaseEdit CreateEditorCore() => new CheckEdit();
         public override string GetDisplayText(object editValue) => "";
         public event EventHandler CheckedChanged;
@@ -472,13 +408,8 @@ namespace DevExpress.XtraEditors.Repository
         string onText = "On", offText = "Off";
         public string OnText { get => onText; set { onText = value ?? ""; OnPropertiesChanged(); } }
         public string OffText { get => offText; set { offText = value ?? ""; OnPropertiesChanged(); } }
-        public bool ShowText { get; set; } = true;
-        public object ValueOn { get; set; } = true;
-        public object ValueOff { get; set; } = false;
-        public HorzAlignment GlyphAlignment { get; set; }
         protected override BaseEdit CreateEditorCore() => new ToggleSwitch();
-        public override string GetDisplayText(object editValue) =>
-            DevExpress.XtraEditors.EditorHelpers.ValuesMatch(editValue, ValueOn) ? OnText : OffText;
+        public override string GetDisplayText(object editValue) => ToggleSwitch.IsTrue(editValue) ? OnText : OffText;
         public event EventHandler Toggled;
         protected internal void RaiseToggled(object sender, EventArgs e) => Toggled?.Invoke(sender, e);
     }
@@ -487,7 +418,6 @@ namespace DevExpress.XtraEditors.Repository
     {
         public RadioGroupItemCollection Items { get; } = new RadioGroupItemCollection();
         public int Columns { get; set; }
-        public bool EnableFocusRect { get; set; }
         protected override BaseEdit CreateEditorCore() => new RadioGroup();
         public override string GetDisplayText(object editValue)
         {
@@ -502,29 +432,14 @@ namespace DevExpress.XtraEditors.Repository
     {
         PictureSizeMode sizeMode;
         public PictureSizeMode SizeMode { get => sizeMode; set { sizeMode = value; OnPropertiesChanged(); } }
-        public ContentAlignment PictureAlignment { get; set; } = ContentAlignment.MiddleCenter;
         public CameraMenuItemVisibility ShowCameraMenuItem { get; set; }
-        public bool ShowMenu { get; set; } = true;
-        public int PictureStoreMode { get; set; }
         protected override BaseEdit CreateEditorCore() => new PictureEdit();
         public override string GetDisplayText(object editValue) => "";
     }
 
     public class RepositoryItemProgressBar : RepositoryItem
     {
-        int minimum, maximum = 100;
-        public int Minimum { get => minimum; set { minimum = value; OnPropertiesChanged(); } }
-        public int Maximum { get => maximum; set { maximum = value; OnPropertiesChanged(); } }
-        public int Step { get; set; } = 10;
         public bool ShowTitle { get; set; }
-        public bool PercentView { get; set; } = true;
-        public Color StartColor { get; set; }
-        public Color EndColor { get; set; }
         protected override BaseEdit CreateEditorCore() => new ProgressBarControl();
     }
-}
-
-namespace DevExpress.XtraEditors.Controls
-{
-    public enum CheckStyles { Standard, Radio, UserDefined }
 }

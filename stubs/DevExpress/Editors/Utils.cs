@@ -13,7 +13,6 @@ namespace DevExpress.Utils
     public enum HorzAlignment { Default, Near, Center, Far }
     public enum VertAlignment { Default, Top, Center, Bottom }
     public enum WordWrap { Default, Wrap, NoWrap }
-    public enum Trimming { Default, None, Character, Word, EllipsisCharacter, EllipsisWord, EllipsisPath }
 
     public class AppearanceOptions
     {
@@ -30,9 +29,7 @@ namespace DevExpress.Utils
         internal AppearanceObject Owner;
         HorzAlignment hAlignment;
         public HorzAlignment HAlignment { get => hAlignment; set { hAlignment = value; Owner?.OnChanged(); } }
-        public VertAlignment VAlignment { get; set; }
         public WordWrap WordWrap { get; set; }
-        public Trimming Trimming { get; set; }
 
         // The WinForms alignment of a text box or label for this horizontal alignment.
         internal static HorizontalAlignment ToHorizontal(HorzAlignment a) =>
@@ -56,8 +53,6 @@ namespace DevExpress.Utils
         public Color BorderColor { get => borderColor; set { borderColor = value; Options.UseBorderColor = !value.IsEmpty; OnChanged(); } }
         // Unset, the font is the default control font (so that new Font(Font, style) works).
         public Font Font { get => font ?? Control.DefaultFont; set { font = value; Options.UseFont = value != null; OnChanged(); } }
-        public Image Image { get; set; }
-        public System.Drawing.Drawing2D.LinearGradientMode GradientMode { get; set; }
 
         // Copies the colors and font that are set onto a Windows Forms control.
         internal void ApplyTo(Control c)
@@ -74,7 +69,6 @@ namespace DevExpress.Utils
     {
         public FormatType FormatType { get; set; }
         public string FormatString { get; set; } = "";
-        public IFormatProvider Format { get; set; }
         public bool IsEmpty => FormatType == FormatType.None || string.IsNullOrEmpty(FormatString);
 
         public string GetDisplayText(object value)
@@ -85,7 +79,7 @@ namespace DevExpress.Utils
             object v = value;
             if (FormatType == FormatType.Numeric && v is string s && decimal.TryParse(s, NumberStyles.Any, CultureInfo.CurrentCulture, out var d)) v = d;
             if (FormatType == FormatType.DateTime && v is string t && DateTime.TryParse(t, CultureInfo.CurrentCulture, DateTimeStyles.None, out var dt)) v = dt;
-            try { return string.Format(Format ?? CultureInfo.CurrentCulture, fmt, v); }
+            try { return string.Format(CultureInfo.CurrentCulture, fmt, v); }
             catch (FormatException) { return Convert.ToString(value, CultureInfo.CurrentCulture); }
         }
     }
@@ -94,9 +88,6 @@ namespace DevExpress.Utils
     // disposed.
     public class WaitDialogForm : Form
     {
-        readonly Label label;
-        public WaitDialogForm() : this("Cargando...", "") { }
-        public WaitDialogForm(string caption) : this(caption, "") { }
         public WaitDialogForm(string caption, string title)
         {
             Text = title;
@@ -106,13 +97,11 @@ namespace DevExpress.Utils
             StartPosition = FormStartPosition.CenterScreen;
             TopMost = true;
             ClientSize = new Size(300, 70);
-            label = new Label { Dock = DockStyle.Fill, TextAlign = ContentAlignment.MiddleCenter, Text = caption };
+            var label = new Label { Dock = DockStyle.Fill, TextAlign = ContentAlignment.MiddleCenter, Text = caption };
             Controls.Add(label);
             Show();
             Refresh();
         }
-        public string Caption { get => label.Text; set => SetCaption(value); }
-        public void SetCaption(string caption) { label.Text = caption; label.Refresh(); }
     }
 }
 
@@ -135,12 +124,11 @@ namespace DevExpress.LookAndFeel
 
     public class UserLookAndFeel
     {
-        public static UserLookAndFeel Default { get; } = new UserLookAndFeel();
+        public UserLookAndFeel() { }
+        public UserLookAndFeel(object ownerControl) { }
         public string SkinName { get; set; } = "";
         public LookAndFeelStyle Style { get; set; } = LookAndFeelStyle.Skin;
         public bool UseDefaultLookAndFeel { get; set; } = true;
-        public bool UseWindowsXPTheme { get; set; }
-        public void SetSkinStyle(string skinName) { SkinName = skinName; }
     }
 }
 

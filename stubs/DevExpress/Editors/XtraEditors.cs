@@ -17,12 +17,12 @@ using DevExpress.XtraEditors.Repository;
 
 namespace DevExpress.XtraEditors
 {
-    public enum ImageAlignToText { None, LeftCenter, RightCenter, TopCenter, BottomCenter, LeftTop, RightTop, LeftBottom, RightBottom }
-    public enum ImageLocation { Default, MiddleCenter, MiddleLeft, MiddleRight, TopCenter, TopLeft, TopRight, BottomCenter, BottomLeft, BottomRight }
+    public enum ImageAlignToText { None, LeftCenter, RightCenter, TopCenter, BottomCenter }
+    public enum ImageLocation { Default, MiddleCenter, MiddleLeft, MiddleRight, TopCenter, TopLeft }
     public enum LineLocation { Default, Top, Bottom, Left, Right, Center }
     public enum LabelAutoSizeMode { Default, None, Horizontal, Vertical }
     public enum LabelLineOrientation { Default, Horizontal, Vertical }
-    public enum PopupCloseMode { Normal, Immediate, Cancel, ButtonClick, CloseUpKey }
+    public enum PopupCloseMode { Normal, Immediate }
     public enum PopupFilterMode { Default, StartsWith, Contains }
 
     // Tool tips and error marks shared by all the stand-in controls.
@@ -48,7 +48,6 @@ namespace DevExpress.XtraEditors
         public XtraForm() { Appearance.Changed += (s, e) => Appearance.ApplyTo(this); }
         public UserLookAndFeel LookAndFeel { get; } = new UserLookAndFeel();
         public AppearanceObject Appearance { get; } = new AppearanceObject();
-        public bool AllowFormSkin { get; set; } = true;
     }
 
     public class XtraUserControl : UserControl
@@ -68,7 +67,6 @@ namespace DevExpress.XtraEditors
     {
         string toolTip = "";
         public string ToolTip { get => toolTip; set { toolTip = value ?? ""; EditorHelpers.SetToolTip(this, toolTip); } }
-        public string ToolTipTitle { get; set; } = "";
         public UserLookAndFeel LookAndFeel { get; } = new UserLookAndFeel();
         public virtual void BeginInit() { }
         public virtual void EndInit() { }
@@ -133,7 +131,6 @@ namespace DevExpress.XtraEditors
             base.OnGotFocus(e);
         }
         protected override void OnLostFocus(EventArgs e) { if (ownFocus || inner == null) base.OnLostFocus(e); }
-        public override bool Focused => ContainsFocus;
         public new bool TabStop { get => inner == null ? base.TabStop : inner.TabStop; set { if (inner == null) base.TabStop = value; else inner.TabStop = value; } }
         protected virtual void OnInnerFocusChanged() { }
 
@@ -146,7 +143,6 @@ namespace DevExpress.XtraEditors
         bool entered;
         protected override void OnEnter(EventArgs e) { if (entered) return; entered = true; base.OnEnter(e); properties.RaiseEnter(this, e); }
         protected override void OnLeave(EventArgs e) { entered = false; base.OnLeave(e); properties.RaiseLeave(this, e); }
-        protected override void OnValidating(CancelEventArgs e) { base.OnValidating(e); properties.RaiseValidating(this, e); }
         protected override void OnEnabledChanged(EventArgs e) { base.OnEnabledChanged(e); ApplyProperties(); }
         protected override void OnFontChanged(EventArgs e) { base.OnFontChanged(e); if (inner != null) inner.Font = Font; }
         // Mono does not always lay out a plain Control's docked children again when it is resized.
@@ -154,7 +150,6 @@ namespace DevExpress.XtraEditors
         protected override void OnVisibleChanged(EventArgs e) { base.OnVisibleChanged(e); PerformLayout(); }
 
         public RepositoryItem Properties => properties;
-        public virtual string EditorTypeName => GetType().Name;
 
         // Lets an editor made from a repository item use that item (and its handlers).
         internal void UseRepositoryItem(RepositoryItem item)
@@ -171,7 +166,6 @@ namespace DevExpress.XtraEditors
             set => SetEditValue(value, true);
         }
         public object OldEditValue { get; private set; }
-        public bool IsModified { get; set; }
 
         // Changes the value: EditValueChanging may cancel it, EditValueChanged follows. A value set
         // by the user (showValue false) is already on the inner control.
@@ -188,7 +182,6 @@ namespace DevExpress.XtraEditors
             if (changing.Cancel) { ShowEditValue(); return false; }
             OldEditValue = editValue;
             editValue = changing.NewValue == DBNull.Value ? null : changing.NewValue;
-            if (!showValue) IsModified = true;
             if (showValue || !ReferenceEquals(changing.NewValue, value)) ShowEditValue();
             OnEditValueChanged();
             properties.RaiseEditValueChanged(this, EventArgs.Empty);
@@ -235,10 +228,8 @@ namespace DevExpress.XtraEditors
         public bool EnterMoveNextControl { get; set; }
         public IDXMenuManager MenuManager { get; set; }
         public BorderStyles BorderStyle { get => properties.BorderStyle; set => properties.BorderStyle = value; }
-        public bool InplaceType { get; set; }
         string errorText = "";
         public string ErrorText { get => errorText; set { errorText = value ?? ""; EditorHelpers.SetError(this, errorText); } }
-        public bool EditorContainsFocus => ContainsFocus;
 
         // Checks the value as leaving the editor would; false when a Validating handler cancels.
         public bool DoValidate()
@@ -248,13 +239,10 @@ namespace DevExpress.XtraEditors
             if (!e.Cancel) OnValidated(EventArgs.Empty);
             return !e.Cancel;
         }
-        public virtual void Reset() { EditValue = null; }
         public virtual void SelectAll() { }
 
         public event EventHandler EditValueChanged { add => properties.EditValueChanged += value; remove => properties.EditValueChanged -= value; }
         public event ChangingEventHandler EditValueChanging { add => properties.EditValueChanging += value; remove => properties.EditValueChanging -= value; }
-        public event InvalidValueExceptionEventHandler InvalidValue;
-        public event EventHandler Modified;
     }
 
     // Text editor on a TextBox. With a numeric or date mask, EditValue is the number or date that
@@ -311,8 +299,6 @@ namespace DevExpress.XtraEditors
             t.ReadOnly = p.ReadOnly || p.TextEditStyleValue != TextEditStyles.Standard;
             t.MaxLength = p.MaxLength > 0 ? p.MaxLength : 32767;
             t.CharacterCasing = p.CharacterCasing;
-            t.UseSystemPasswordChar = p.UseSystemPasswordChar;
-            t.PasswordChar = p.PasswordChar;
             t.BorderStyle = p.BorderStyle == BorderStyles.NoBorder ? System.Windows.Forms.BorderStyle.None : System.Windows.Forms.BorderStyle.Fixed3D;
             if (p.Appearance.Options.UseTextOptions) t.TextAlign = DevExpress.Utils.TextOptions.ToHorizontal(p.Appearance.TextOptions.HAlignment);
         }
@@ -327,14 +313,6 @@ namespace DevExpress.XtraEditors
             }
         }
         public override void SelectAll() { TextBox?.SelectAll(); }
-        public void Select(int start, int length) { TextBox?.Select(start, length); }
-        public void DeselectAll() { TextBox?.DeselectAll(); }
-        public void ScrollToCaret() { TextBox?.ScrollToCaret(); }
-        public void AppendText(string text) { Text = Text + text; }
-        public int SelectionStart { get => TextBox?.SelectionStart ?? 0; set { if (TextBox != null) TextBox.SelectionStart = value; } }
-        public int SelectionLength { get => TextBox?.SelectionLength ?? 0; set { if (TextBox != null) TextBox.SelectionLength = value; } }
-        public string SelectedText { get => TextBox?.SelectedText ?? ""; set { if (TextBox != null) TextBox.SelectedText = value; } }
-        public int MaxLength { get => Properties.MaxLength; set => Properties.MaxLength = value; }
     }
 
     public class MemoEdit : TextEdit
@@ -351,15 +329,6 @@ namespace DevExpress.XtraEditors
         }
         public new RepositoryItemMemoEdit Properties => (RepositoryItemMemoEdit)base.Properties;
         protected override Size DefaultSize => new Size(100, 96);
-        protected override void ApplyPropertiesCore()
-        {
-            base.ApplyPropertiesCore();
-            if (TextBox == null) return;
-            TextBox.ScrollBars = Properties.ScrollBars;
-            TextBox.WordWrap = Properties.WordWrap;
-            TextBox.AcceptsTab = Properties.AcceptsTab;
-        }
-        public string[] Lines { get => TextBox.Lines; set => Text = string.Join(Environment.NewLine, value); }
     }
 
     // Text editor with buttons beside the text; a button's click raises ButtonClick.
@@ -396,7 +365,6 @@ namespace DevExpress.XtraEditors
                 if (InnerShowsDropDown && (b.Kind == ButtonPredefines.Combo || b.Kind == ButtonPredefines.DropDown)) continue;
                 var btn = new EditorButtonView { Glyph = b.DisplayText, Image = b.Image, Enabled = b.Enabled, TabStop = false, Width = b.Width > 0 ? b.Width : 20, Dock = DockStyle.Left };
                 var eb = b;
-                btn.MouseDown += (s, e) => { if (e.Button == MouseButtons.Left) Properties.RaiseButtonPressed(this, new ButtonPressedEventArgs(eb)); };
                 btn.Click += (s, e) => OnEditorButtonClick(eb);
                 if (!string.IsNullOrEmpty(b.ToolTip)) EditorHelpers.SetToolTip(btn, b.ToolTip);
                 buttonPanel.Controls.Add(btn);
@@ -424,7 +392,6 @@ namespace DevExpress.XtraEditors
         }
 
         public event ButtonPressedEventHandler ButtonClick { add => Properties.ButtonClick += value; remove => Properties.ButtonClick -= value; }
-        public event ButtonPressedEventHandler ButtonPressed { add => Properties.ButtonPressed += value; remove => Properties.ButtonPressed -= value; }
     }
 
     // A button of a ButtonEdit; draws its glyph itself, as the editor is often too low for the
@@ -469,7 +436,6 @@ namespace DevExpress.XtraEditors
         protected virtual void OpenPopup() { }
 
         public void ClosePopup() => ClosePopup(PopupCloseMode.Normal);
-        public void CancelPopup() => ClosePopup(PopupCloseMode.Cancel);
         internal void ClosePopup(PopupCloseMode mode)
         {
             if (!IsPopupOpen) return;
@@ -481,14 +447,12 @@ namespace DevExpress.XtraEditors
         {
             if (!IsPopupOpen) return;
             IsPopupOpen = false;
-            Properties.RaiseCloseUp(this, EventArgs.Empty);
             Properties.RaiseClosed(this, new ClosedEventArgs(mode));
         }
 
         public event CancelEventHandler QueryPopUp { add => Properties.QueryPopUp += value; remove => Properties.QueryPopUp -= value; }
         public event EventHandler Popup { add => Properties.Popup += value; remove => Properties.Popup -= value; }
         public event ClosedEventHandler Closed { add => Properties.Closed += value; remove => Properties.Closed -= value; }
-        public event EventHandler CloseUp { add => Properties.CloseUp += value; remove => Properties.CloseUp -= value; }
     }
 
     // Date editor on a DateTimePicker. EditValue is a DateTime, or null (then the picker is blank
@@ -630,7 +594,7 @@ namespace DevExpress.XtraEditors
                 {
                     try { value = int.TryParse(s, out int argb) ? Color.FromArgb(argb) : ColorTranslator.FromHtml(s); } catch (Exception) { }
                 }
-                else if (value is int i && !Properties.StoreColorAsInteger) value = Color.FromArgb(i);
+                else if (value is int i) value = Color.FromArgb(i);
                 base.EditValue = value;
             }
         }
@@ -649,7 +613,7 @@ namespace DevExpress.XtraEditors
             using (var dlg = new ColorDialog { Color = Color.IsEmpty ? Color.White : Color, FullOpen = Properties.ShowCustomColors })
             {
                 if (dlg.ShowDialog(FindForm()) == DialogResult.OK)
-                    EditValue = Properties.StoreColorAsInteger ? (object)dlg.Color.ToArgb() : dlg.Color;
+                    EditValue = dlg.Color;
             }
             OnPopupClosed(PopupCloseMode.Normal);
         }
@@ -744,7 +708,6 @@ namespace DevExpress.XtraEditors
             Combo.DropDownStyle = p.TextEditStyleValue == TextEditStyles.Standard && !p.ReadOnly ? ComboBoxStyle.DropDown : ComboBoxStyle.DropDownList;
             if (Combo.DropDownStyle == ComboBoxStyle.DropDown) { Combo.AutoCompleteSource = AutoCompleteSource.ListItems; Combo.AutoCompleteMode = AutoCompleteMode.SuggestAppend; }
             Combo.Enabled = Enabled && !p.ReadOnly;
-            if (p.DropDownRows > 0) Combo.MaxDropDownItems = p.DropDownRows;
         }
 
         protected override void UpdateInner()
@@ -757,7 +720,7 @@ namespace DevExpress.XtraEditors
             c.SelectedIndex = index;
             if (c.DropDownStyle == ComboBoxStyle.DropDown)
             {
-                string text = index >= 0 ? entries[index].Text : EditValue == null ? Properties.NullTextValue : "";
+                string text = index >= 0 ? entries[index].Text : "";
                 if (c.Text != text) c.Text = text;
             }
         }
@@ -775,16 +738,6 @@ namespace DevExpress.XtraEditors
 
         // The data source row (a DataRowView for a DataTable) whose value is EditValue.
         public object GetSelectedDataRow() => Properties.GetRowByKeyValue(EditValue);
-        public int ItemIndex
-        {
-            get { for (int i = 0; i < entries.Length; i++) if (EditorHelpers.ValuesMatch(entries[i].Value, EditValue)) return i; return -1; }
-            set => EditValue = value >= 0 && value < entries.Length ? entries[value].Value : null;
-        }
-        public object GetColumnValue(string fieldName)
-        {
-            var row = GetSelectedDataRow();
-            return row == null ? null : Properties.GetRowValue(row, fieldName);
-        }
     }
 
     // An entry of a lookup's list: the row, its value and the text it shows.
@@ -815,51 +768,31 @@ namespace DevExpress.XtraEditors
         public new RepositoryItemGridLookUpEdit Properties => (RepositoryItemGridLookUpEdit)base.Properties;
     }
 
-    // Check box editor. EditValue is Properties.ValueChecked or ValueUnchecked (true/false).
+    // Check box editor on a CheckBox. EditValue is true or false (1, "1" and "true" read as true).
     public class CheckEdit : BaseEdit
     {
         protected override RepositoryItem CreateRepositoryItem() => new RepositoryItemCheckEdit();
         protected override Control CreateInnerControl()
         {
             var c = new CheckBox { AutoSize = false, AutoCheck = true };
-            c.CheckStateChanged += (s, e) => { if (!updating) SetEditValue(ValueOfState(c.CheckState), false); };
-            c.CheckedChanged += (s, e) => { if (!updating) SetEditValue(ValueOfState(c.CheckState), false); };
+            c.CheckedChanged += (s, e) => { if (!updating) SetEditValue(c.Checked, false); };
             return c;
         }
-        public CheckEdit() { base.EditValue = Properties.ValueUnchecked; ShowEditValue(); }
+        public CheckEdit() { base.EditValue = false; ShowEditValue(); }
         public new RepositoryItemCheckEdit Properties => (RepositoryItemCheckEdit)base.Properties;
         CheckBox Box => (CheckBox)inner;
 
-        object ValueOfState(CheckState s) => s == CheckState.Checked ? Properties.ValueChecked : s == CheckState.Unchecked ? Properties.ValueUnchecked : Properties.ValueGrayed;
+        public bool Checked { get => ToggleSwitch.IsTrue(EditValue); set => EditValue = value; }
 
-        public CheckState CheckState
-        {
-            get
-            {
-                var v = EditValue;
-                if (EditorHelpers.ValuesMatch(v, Properties.ValueChecked) || (v is bool b && b) || (v is string s && (s == "1" || s.Equals("true", StringComparison.OrdinalIgnoreCase)))
-                    || (v != null && !(v is bool) && !(v is string) && IsNumberOne(v))) return CheckState.Checked;
-                if (v == null && Properties.AllowGrayed) return CheckState.Indeterminate;
-                return CheckState.Unchecked;
-            }
-            set => EditValue = ValueOfState(value);
-        }
-        static bool IsNumberOne(object v) { try { return Convert.ToDecimal(v) == 1; } catch (Exception) { return false; } }
-
-        public bool Checked { get => CheckState == CheckState.Checked; set => CheckState = value ? CheckState.Checked : CheckState.Unchecked; }
-
-        protected override void UpdateInner() { Box.CheckState = CheckState; }
-        protected override void OnEditValueChanged() { OnCheckedChanged(EventArgs.Empty); }
-        protected virtual void OnCheckedChanged(EventArgs e) { CheckedChanged?.Invoke(this, e); Properties.RaiseCheckedChanged(this, e); }
+        protected override void UpdateInner() { Box.Checked = Checked; }
+        protected override void OnEditValueChanged() { CheckedChanged?.Invoke(this, EventArgs.Empty); Properties.RaiseCheckedChanged(this, EventArgs.Empty); }
 
         protected override void ApplyPropertiesCore()
         {
             base.ApplyPropertiesCore();
             Box.Text = Properties.Caption;
             Box.AutoCheck = !Properties.ReadOnly;
-            Box.ThreeState = Properties.AllowGrayed;
             if (Properties.Appearance.Options.UseTextOptions && Properties.Appearance.TextOptions.HAlignment == HorzAlignment.Far) Box.CheckAlign = ContentAlignment.MiddleRight;
-            if (Properties.GlyphAlignment == HorzAlignment.Center) Box.CheckAlign = ContentAlignment.MiddleCenter;
         }
 
         public override string Text { get => Properties.Caption; set => Properties.Caption = value; }
@@ -873,24 +806,28 @@ namespace DevExpress.XtraEditors
         protected override Control CreateInnerControl()
         {
             var c = new CheckBox { Appearance = System.Windows.Forms.Appearance.Button, TextAlign = ContentAlignment.MiddleCenter };
-            c.CheckedChanged += (s, e) => { if (!updating) SetEditValue(c.Checked ? Properties.ValueOn : Properties.ValueOff, false); };
+            c.CheckedChanged += (s, e) => { if (!updating) SetEditValue(c.Checked, false); };
             return c;
         }
-        public ToggleSwitch() { base.EditValue = Properties.ValueOff; ShowEditValue(); }
+        public ToggleSwitch() { base.EditValue = false; ShowEditValue(); }
         public new RepositoryItemToggleSwitch Properties => (RepositoryItemToggleSwitch)base.Properties;
         CheckBox Box => (CheckBox)inner;
 
-        public bool IsOn
+        // True for true, 1 and the texts "1"/"true".
+        internal static bool IsTrue(object v)
         {
-            get { var v = EditValue; return EditorHelpers.ValuesMatch(v, Properties.ValueOn) || (v is bool b && b) || (v is string s && (s == "1" || s.Equals("true", StringComparison.OrdinalIgnoreCase))); }
-            set => EditValue = value ? Properties.ValueOn : Properties.ValueOff;
+            if (v is bool b) return b;
+            if (v is string s) return s == "1" || s.Equals("true", StringComparison.OrdinalIgnoreCase);
+            if (v == null || v == DBNull.Value) return false;
+            try { return Convert.ToDecimal(v, CultureInfo.InvariantCulture) == 1; } catch (Exception) { return false; }
         }
-        public void Toggle() { IsOn = !IsOn; }
+
+        public bool IsOn { get => IsTrue(EditValue); set => EditValue = value; }
 
         protected override void UpdateInner()
         {
             Box.Checked = IsOn;
-            Box.Text = Properties.ShowText ? (IsOn ? Properties.OnText : Properties.OffText) : "";
+            Box.Text = IsOn ? Properties.OnText : Properties.OffText;
         }
         protected override void OnEditValueChanged() { Toggled?.Invoke(this, EventArgs.Empty); Properties.RaiseToggled(this, EventArgs.Empty); }
         protected override void ApplyPropertiesCore() { base.ApplyPropertiesCore(); Box.AutoCheck = !Properties.ReadOnly; }
@@ -1015,46 +952,26 @@ namespace DevExpress.XtraEditors
             {
                 case PictureSizeMode.Stretch: case PictureSizeMode.StretchHorizontal: case PictureSizeMode.StretchVertical: Box.SizeMode = PictureBoxSizeMode.StretchImage; break;
                 case PictureSizeMode.Zoom: case PictureSizeMode.Squeeze: Box.SizeMode = PictureBoxSizeMode.Zoom; break;
-                default: Box.SizeMode = Properties.PictureAlignment == ContentAlignment.MiddleCenter ? PictureBoxSizeMode.CenterImage : PictureBoxSizeMode.Normal; break;
+                default: Box.SizeMode = PictureBoxSizeMode.CenterImage; break;
             }
             Box.BorderStyle = Properties.BorderStyle == BorderStyles.NoBorder ? System.Windows.Forms.BorderStyle.None : System.Windows.Forms.BorderStyle.FixedSingle;
         }
-        public void LoadImage() { using (var dlg = new OpenFileDialog()) if (dlg.ShowDialog() == DialogResult.OK) Image = Image.FromFile(dlg.FileName); }
     }
 
-    // Progress bar on a ProgressBar. EditValue (Position) is clamped between Minimum and Maximum.
+    // Progress bar on a ProgressBar; EditValue is the position, 0 to 100.
     public class ProgressBarControl : BaseEdit
     {
         protected override RepositoryItem CreateRepositoryItem() => new RepositoryItemProgressBar();
-        protected override Control CreateInnerControl() => new ProgressBar();
+        protected override Control CreateInnerControl() => new ProgressBar { Minimum = 0, Maximum = 100 };
         public ProgressBarControl() { base.EditValue = 0; }
         public new RepositoryItemProgressBar Properties => (RepositoryItemProgressBar)base.Properties;
-        ProgressBar Bar => (ProgressBar)inner;
         protected override Size DefaultSize => new Size(100, 18);
-
-        public int Position
-        {
-            get { try { return EditValue == null ? Properties.Minimum : Convert.ToInt32(EditValue, CultureInfo.CurrentCulture); } catch (FormatException) { return Properties.Minimum; } }
-            set => EditValue = Math.Max(Properties.Minimum, Math.Min(Properties.Maximum, value));
-        }
-        public void PerformStep() { Position += Properties.Step; }
-        public void Increment(int value) { Position += value; }
-        public void Reset() { Position = Properties.Minimum; }
 
         protected override void UpdateInner()
         {
-            Bar.Minimum = Math.Min(Properties.Minimum, Properties.Maximum);
-            Bar.Maximum = Properties.Maximum;
-            Bar.Value = Math.Max(Bar.Minimum, Math.Min(Bar.Maximum, Position));
-        }
-        public override string Text
-        {
-            get
-            {
-                int range = Properties.Maximum - Properties.Minimum;
-                return Properties.PercentView && range > 0 ? (Position - Properties.Minimum) * 100 / range + "%" : Position.ToString(CultureInfo.CurrentCulture);
-            }
-            set => base.Text = value;
+            int v = 0;
+            try { if (EditValue != null) v = Convert.ToInt32(EditValue, CultureInfo.CurrentCulture); } catch (FormatException) { }
+            ((ProgressBar)inner).Value = Math.Max(0, Math.Min(100, v));
         }
     }
 
@@ -1071,7 +988,6 @@ namespace DevExpress.XtraEditors
         public AppearanceObject Appearance { get; } = new AppearanceObject();
         public AppearanceObject AppearanceDisabled { get; } = new AppearanceObject();
         public AppearanceObject AppearanceHovered { get; } = new AppearanceObject();
-        public AppearanceObject AppearancePressed { get; } = new AppearanceObject();
 
         void ApplyAppearance()
         {
@@ -1092,10 +1008,7 @@ namespace DevExpress.XtraEditors
         public LabelLineOrientation LineOrientation { get; set; }
         public LineLocation LineLocation { get; set; }
         public Color LineColor { get; set; }
-        public System.Drawing.Drawing2D.DashStyle LineStyle { get; set; }
         public ImageAlignToText ImageAlignToText { get; set; }
-        public bool AllowHtmlString { get; set; }
-        public bool ShowLineShadow { get; set; }
         public UserLookAndFeel LookAndFeel { get; } = new UserLookAndFeel();
         string toolTip = "";
         public string ToolTip { get => toolTip; set { toolTip = value ?? ""; EditorHelpers.SetToolTip(this, toolTip); } }
@@ -1129,11 +1042,7 @@ namespace DevExpress.XtraEditors
     public class HyperlinkLabelControl : LabelControl
     {
         public HyperlinkLabelControl() { ForeColor = Color.Blue; Cursor = Cursors.Hand; }
-        protected override void OnClick(EventArgs e) { base.OnClick(e); HyperlinkClick?.Invoke(this, new HyperlinkClickEventArgs { Text = Text, Link = Text }); }
-        public event HyperlinkClickEventHandler HyperlinkClick;
     }
-    public class HyperlinkClickEventArgs : EventArgs { public string Text { get; set; } public string Link { get; set; } }
-    public delegate void HyperlinkClickEventHandler(object sender, HyperlinkClickEventArgs e);
 
     // Button on a Button: Appearance, image placement and tool tip as DevExpress sets them.
     public class SimpleButton : Button, ISupportInitialize
@@ -1149,13 +1058,9 @@ namespace DevExpress.XtraEditors
         public AppearanceObject Appearance { get; } = new AppearanceObject();
         public AppearanceObject AppearanceDisabled { get; } = new AppearanceObject();
         public AppearanceObject AppearanceHovered { get; } = new AppearanceObject();
-        public AppearanceObject AppearancePressed { get; } = new AppearanceObject();
         public UserLookAndFeel LookAndFeel { get; } = new UserLookAndFeel();
         string toolTip = "";
         public string ToolTip { get => toolTip; set { toolTip = value ?? ""; EditorHelpers.SetToolTip(this, toolTip); } }
-        public string ToolTipTitle { get; set; } = "";
-        public bool AllowFocus { get => GetStyle(ControlStyles.Selectable); set { SetStyle(ControlStyles.Selectable, value); TabStop = value && TabStop; } }
-        public bool ShowFocusRectangle { get; set; }
 
         public BorderStyles ButtonStyle
         {
@@ -1176,8 +1081,7 @@ namespace DevExpress.XtraEditors
                 imageLocation = value;
                 switch (value)
                 {
-                    case ImageLocation.TopCenter: case ImageLocation.TopLeft: case ImageLocation.TopRight: TextImageRelation = TextImageRelation.ImageAboveText; ImageAlign = ContentAlignment.TopCenter; break;
-                    case ImageLocation.BottomCenter: case ImageLocation.BottomLeft: case ImageLocation.BottomRight: TextImageRelation = TextImageRelation.TextAboveImage; ImageAlign = ContentAlignment.BottomCenter; break;
+                    case ImageLocation.TopCenter: case ImageLocation.TopLeft: TextImageRelation = TextImageRelation.ImageAboveText; ImageAlign = ContentAlignment.TopCenter; break;
                     case ImageLocation.MiddleLeft: TextImageRelation = TextImageRelation.ImageBeforeText; ImageAlign = ContentAlignment.MiddleLeft; break;
                     case ImageLocation.MiddleRight: TextImageRelation = TextImageRelation.TextBeforeImage; ImageAlign = ContentAlignment.MiddleRight; break;
                     case ImageLocation.MiddleCenter: TextImageRelation = TextImageRelation.Overlay; ImageAlign = ContentAlignment.MiddleCenter; break;
@@ -1216,17 +1120,12 @@ namespace DevExpress.XtraEditors
                 if (isChecked == value) return;
                 isChecked = value;
                 FlatStyle = value ? FlatStyle.Flat : FlatStyle.Standard;
-                if (value && GroupIndex >= 0 && Parent != null)
-                    foreach (Control c in Parent.Controls)
-                        if (c != this && c is CheckButton other && other.GroupIndex == GroupIndex) other.Checked = false;
                 CheckedChanged?.Invoke(this, EventArgs.Empty);
             }
         }
-        public int GroupIndex { get; set; } = -1;
-        public bool AllowAllUnchecked { get; set; } = true;
         protected override void OnClick(EventArgs e)
         {
-            if (!(Checked && GroupIndex >= 0 && !AllowAllUnchecked)) Checked = !Checked;
+            Checked = !Checked;
             base.OnClick(e);
         }
         public event EventHandler CheckedChanged;
@@ -1237,16 +1136,11 @@ namespace DevExpress.XtraEditors
     {
         public IDXDropDownControl DropDownControl { get; set; }
         public IDXMenuManager MenuManager { get; set; }
-        public bool ActAsDropDown { get; set; }
-        public bool ShowArrowButton { get; set; } = true;
         protected override void OnClick(EventArgs e)
         {
             base.OnClick(e);
-            ShowDropDown();
+            DropDownControl?.Show(MenuManager, this, new Point(0, Height));
         }
-        public void ShowDropDown() { DropDownControl?.Show(MenuManager, this, new Point(0, Height)); }
-        public void HideDropDown() { DropDownControl?.HidePopup(); }
-        public event EventHandler ArrowButtonClick;
     }
 
     // Panel with a border.
@@ -1277,9 +1171,6 @@ namespace DevExpress.XtraEditors
         public GroupControl() { AppearanceCaption.Changed += (s, e) => { PerformLayout(); Invalidate(); }; }
         public AppearanceObject AppearanceCaption { get; } = new AppearanceObject();
         public bool ShowCaption { get => showCaption; set { showCaption = value; PerformLayout(); Invalidate(); } }
-        public Locations CaptionLocation { get; set; }
-        public Padding CaptionImagePadding { get; set; }
-        public Image CaptionImage { get; set; }
 
         Font CaptionFont => AppearanceCaption.Options.UseFont ? AppearanceCaption.Font : Font;
         int CaptionHeight => showCaption ? CaptionFont.Height + 8 : 0;
@@ -1299,62 +1190,23 @@ namespace DevExpress.XtraEditors
             TextRenderer.DrawText(e.Graphics, Text, CaptionFont, new Rectangle(r.X + 4, r.Y, r.Width - 8, r.Height), fore, TextFormatFlags.VerticalCenter | TextFormatFlags.Left | TextFormatFlags.EndEllipsis);
         }
     }
-    public enum Locations { Default, Top, Bottom, Left, Right }
-
-    public enum SplitFixedPanel { None, Panel1, Panel2 }
-    public enum SplitPanelVisibility { Both, Panel1, Panel2 }
 
     // Split container on a SplitContainer. Horizontal (the default) puts the panels side by side.
     public class SplitContainerControl : SplitContainer
     {
         bool horizontal = true;
-        SplitFixedPanel fixedPanel = SplitFixedPanel.Panel1;
         public SplitContainerControl() { Orientation = Orientation.Vertical; }
         public bool Horizontal { get => horizontal; set { horizontal = value; Orientation = value ? Orientation.Vertical : Orientation.Horizontal; } }
         public int SplitterPosition
         {
-            get => fixedPanel == SplitFixedPanel.Panel2 ? (horizontal ? Width : Height) - SplitterDistance - SplitterWidth : SplitterDistance;
-            set
-            {
-                int d = fixedPanel == SplitFixedPanel.Panel2 ? (horizontal ? Width : Height) - value - SplitterWidth : value;
-                if (d >= Panel1MinSize) try { SplitterDistance = d; } catch (InvalidOperationException) { } catch (ArgumentOutOfRangeException) { }
-            }
+            get => SplitterDistance;
+            set { if (value >= Panel1MinSize) try { SplitterDistance = value; } catch (InvalidOperationException) { } catch (ArgumentOutOfRangeException) { } }
         }
-        public new SplitFixedPanel FixedPanel
-        {
-            get => fixedPanel;
-            set { fixedPanel = value; base.FixedPanel = value == SplitFixedPanel.Panel1 ? System.Windows.Forms.FixedPanel.Panel1 : value == SplitFixedPanel.Panel2 ? System.Windows.Forms.FixedPanel.Panel2 : System.Windows.Forms.FixedPanel.None; }
-        }
-        public SplitPanelVisibility PanelVisibility
-        {
-            get => Panel1Collapsed ? SplitPanelVisibility.Panel2 : Panel2Collapsed ? SplitPanelVisibility.Panel1 : SplitPanelVisibility.Both;
-            set { Panel1Collapsed = value == SplitPanelVisibility.Panel2; Panel2Collapsed = value == SplitPanelVisibility.Panel1; }
-        }
-        public bool Collapsed { get => fixedPanel == SplitFixedPanel.Panel2 ? Panel2Collapsed : Panel1Collapsed; set { if (fixedPanel == SplitFixedPanel.Panel2) Panel2Collapsed = value; else Panel1Collapsed = value; } }
         public UserLookAndFeel LookAndFeel { get; } = new UserLookAndFeel();
         public AppearanceObject Appearance { get; } = new AppearanceObject();
     }
 
-    public class ListBoxControl : ListBox
-    {
-        public AppearanceObject Appearance { get; } = new AppearanceObject();
-        public UserLookAndFeel LookAndFeel { get; } = new UserLookAndFeel();
-        public int ItemCount => Items.Count;
-        public object GetItemValue(int index) => GetItemValueCore(this, index);
-        public string GetItemText(int index) => GetItemText(Items[index]);
-        internal static object GetItemValueCore(ListControl list, int index)
-        {
-            var items = list is ListBox lb ? lb.Items : null;
-            if (items == null || index < 0 || index >= items.Count) return null;
-            var item = items[index];
-            return string.IsNullOrEmpty(list.ValueMember) ? item : FilterValue(item, list.ValueMember);
-        }
-        static object FilterValue(object item, string member)
-        {
-            var prop = TypeDescriptor.GetProperties(item).Find(member, true);
-            return prop == null ? item : prop.GetValue(item);
-        }
-    }
+    public class ListBoxControl : ListBox { }
 
     // Checked list on a CheckedListBox; items come from DataSource (DisplayMember/ValueMember) or
     // Items.
@@ -1364,10 +1216,24 @@ namespace DevExpress.XtraEditors
         public AppearanceObject Appearance { get; } = new AppearanceObject();
         public UserLookAndFeel LookAndFeel { get; } = new UserLookAndFeel();
         public int ItemCount => Items.Count;
-        public object GetItemValue(int index) => ListBoxControl.GetItemValueCore(this, index);
-        public CheckState GetItemCheckState(int index, bool unused) => GetItemCheckState(index);
-        public void CheckAll() { for (int i = 0; i < Items.Count; i++) SetItemChecked(i, true); }
-        public void UnCheckAll() { for (int i = 0; i < Items.Count; i++) SetItemChecked(i, false); }
+        // The ValueMember value of an item (the item itself when no member is named).
+        public object GetItemValue(int index)
+        {
+            if (index < 0 || index >= Items.Count) return null;
+            var item = Items[index];
+            var prop = string.IsNullOrEmpty(ValueMember) ? null : TypeDescriptor.GetProperties(item).Find(ValueMember, true);
+            return prop == null ? item : prop.GetValue(item);
+        }
+        // The checked items; bound to a data source, their ValueMember values.
+        public new System.Collections.IList CheckedItems
+        {
+            get
+            {
+                var list = new System.Collections.ArrayList();
+                foreach (int i in CheckedIndices) list.Add(DataSource != null && !string.IsNullOrEmpty(ValueMember) ? GetItemValue(i) : Items[i]);
+                return list;
+            }
+        }
         public void ForceInitialize() { CreateControl(); }
         public void BeginInit() { }
         public void EndInit() { }
@@ -1378,8 +1244,6 @@ namespace DevExpress.XtraEditors
     {
         public TileGroupCollection Groups { get; } = new TileGroupCollection();
         public AppearanceObject AppearanceText { get; } = new AppearanceObject();
-        public event TileItemClickEventHandler ItemClick;
-        internal void RaiseItemClick(TileItem item) => ItemClick?.Invoke(this, new TileItemEventArgs { Item = item });
     }
     public class TileGroup : Component
     {
@@ -1409,7 +1273,6 @@ namespace DevExpress.XtraEditors
         public TileItemAppearances AppearanceItem { get; } = new TileItemAppearances();
         public TileItemElementCollection Elements { get; } = new TileItemElementCollection();
         public TileItemFrameCollection Frames { get; } = new TileItemFrameCollection();
-        public event TileItemClickEventHandler ItemClick;
     }
     public class TileItemElement
     {
@@ -1424,13 +1287,10 @@ namespace DevExpress.XtraEditors
         public Image Image { get; set; }
         public TileItemElementCollection Elements { get; } = new TileItemElementCollection();
         public bool UseImage { get; set; }
-        public bool UseText { get; set; } = true;
     }
     public class TileItemFrameCollection : System.Collections.ObjectModel.Collection<TileItemFrame> { }
-    public enum TileItemImageScaleMode { Default, NoScale, Squeeze, Stretch, ZoomInside, ZoomOutside }
+    public enum TileItemImageScaleMode { Default, Squeeze }
     public enum TileItemSize { Default, Small, Medium, Wide, Large }
-    public class TileItemEventArgs : EventArgs { public TileItem Item { get; set; } }
-    public delegate void TileItemClickEventHandler(object sender, TileItemEventArgs e);
 
     // Message box on MessageBox: shows the text and gives back the answer.
     public static class XtraMessageBox
