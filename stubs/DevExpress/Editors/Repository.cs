@@ -51,7 +51,8 @@ namespace DevExpress.XtraEditors.Repository
         {
             if (initCount == 0) OwnerEdit?.ApplyProperties();
         }
-        public void BeginInit() { initCount++; }
+        public void BeginInit() { initCount++; OnBeginInit(); }
+        protected virtual void OnBeginInit() { }
         public void EndInit() { if (initCount > 0 && --initCount == 0) OnPropertiesChanged(); }
 
         // The text shown for a value when the editor is not being edited.
@@ -185,7 +186,19 @@ namespace DevExpress.XtraEditors.Repository
 
     public class RepositoryItemButtonEdit : RepositoryItemTextEdit
     {
-        public RepositoryItemButtonEdit() { Buttons.Changed += (s, e) => OnPropertiesChanged(); }
+        // A new item has one button (Combo for popup editors, else Ellipsis); designer code that
+        // initializes the item lists its buttons itself, so the default one goes at BeginInit.
+        readonly EditorButton defaultButton;
+        public RepositoryItemButtonEdit()
+        {
+            defaultButton = new EditorButton(this is RepositoryItemPopupBase ? ButtonPredefines.Combo : ButtonPredefines.Ellipsis);
+            Buttons.Add(defaultButton);
+            Buttons.Changed += (s, e) => OnPropertiesChanged();
+        }
+        protected override void OnBeginInit()
+        {
+            if (Buttons.Count == 1 && ReferenceEquals(Buttons[0], defaultButton)) Buttons.Clear();
+        }
         public EditorButtonCollection Buttons { get; } = new EditorButtonCollection();
         public BorderStyles ButtonsStyle { get; set; }
         TextEditStyles textEditStyle;
