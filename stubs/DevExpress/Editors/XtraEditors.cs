@@ -300,6 +300,7 @@ namespace DevExpress.XtraEditors
             t.MaxLength = p.MaxLength > 0 ? p.MaxLength : 32767;
             t.CharacterCasing = p.CharacterCasing;
             t.BorderStyle = p.BorderStyle == BorderStyles.NoBorder ? System.Windows.Forms.BorderStyle.None : System.Windows.Forms.BorderStyle.Fixed3D;
+            if (!t.Multiline && t.AutoSize != p.AutoHeight) { t.AutoSize = p.AutoHeight; PerformLayout(); }
             if (p.Appearance.Options.UseTextOptions) t.TextAlign = DevExpress.Utils.TextOptions.ToHorizontal(p.Appearance.TextOptions.HAlignment);
         }
 
