@@ -300,7 +300,9 @@ namespace DevExpress.XtraEditors
             t.MaxLength = p.MaxLength > 0 ? p.MaxLength : 32767;
             t.CharacterCasing = p.CharacterCasing;
             t.BorderStyle = p.BorderStyle == BorderStyles.NoBorder ? System.Windows.Forms.BorderStyle.None : System.Windows.Forms.BorderStyle.Fixed3D;
-            if (!t.Multiline && t.AutoSize != p.AutoHeight) { t.AutoSize = p.AutoHeight; PerformLayout(); }
+            // Mono keeps a one-line TextBox at its font's height, so a text editor that fills a
+            // taller box (AutoHeight off) is a multi-line TextBox that takes no Enter.
+            if (!(this is MemoEdit) && t.Multiline == p.AutoHeight) { t.Multiline = !p.AutoHeight; t.WordWrap = false; t.AutoSize = p.AutoHeight; PerformLayout(); }
             if (p.Appearance.Options.UseTextOptions) t.TextAlign = DevExpress.Utils.TextOptions.ToHorizontal(p.Appearance.TextOptions.HAlignment);
         }
 
