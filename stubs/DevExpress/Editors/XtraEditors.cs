@@ -50,17 +50,11 @@ namespace DevExpress.XtraEditors
         public AppearanceObject Appearance { get; } = new AppearanceObject();
     }
 
-    public class XtraUserControl : UserControl
-    {
-        public XtraUserControl() { Appearance.Changed += (s, e) => Appearance.ApplyTo(this); }
-        public UserLookAndFeel LookAndFeel { get; } = new UserLookAndFeel();
-        public AppearanceObject Appearance { get; } = new AppearanceObject();
-    }
+    public class XtraUserControl : UserControl { }
 
     public class XtraScrollableControl : ScrollableControl
     {
-        public UserLookAndFeel LookAndFeel { get; } = new UserLookAndFeel();
-        public AppearanceObject Appearance { get; } = new AppearanceObject();
+        public XtraScrollableControl() { AutoScroll = true; }
     }
 
     public class BaseControl : Control, ISupportInitialize
@@ -72,12 +66,7 @@ namespace DevExpress.XtraEditors
         public virtual void EndInit() { }
     }
 
-    public class BaseStyleControl : BaseControl
-    {
-        public BaseStyleControl() { Appearance.Changed += (s, e) => Appearance.ApplyTo(this); }
-        public AppearanceObject Appearance { get; } = new AppearanceObject();
-        public BorderStyles BorderStyle { get; set; }
-    }
+    public class BaseStyleControl : BaseControl { }
 
     // An editor: a Control hosting one Windows Forms control (the inner control) that shows the
     // value. Keys, clicks and focus of the inner control are the editor's own.
@@ -526,7 +515,8 @@ namespace DevExpress.XtraEditors
             Picker.ShowUpDown = false;
         }
 
-        protected override void OpenPopup() { Picker.Focus(); SendKeys.Send("%{DOWN}"); }
+        // The picker's calendar opens only from its arrow: the editor takes the focus instead.
+        protected override void OpenPopup() { Picker.Focus(); OnPopupClosed(PopupCloseMode.Normal); }
     }
 
     // Time editor on a DateTimePicker with up/down buttons; EditValue is a DateTime.
@@ -989,8 +979,6 @@ namespace DevExpress.XtraEditors
             Appearance.Changed += (s, e) => ApplyAppearance();
         }
         public AppearanceObject Appearance { get; } = new AppearanceObject();
-        public AppearanceObject AppearanceDisabled { get; } = new AppearanceObject();
-        public AppearanceObject AppearanceHovered { get; } = new AppearanceObject();
 
         void ApplyAppearance()
         {
@@ -1059,8 +1047,6 @@ namespace DevExpress.XtraEditors
             UseVisualStyleBackColor = true;
         }
         public AppearanceObject Appearance { get; } = new AppearanceObject();
-        public AppearanceObject AppearanceDisabled { get; } = new AppearanceObject();
-        public AppearanceObject AppearanceHovered { get; } = new AppearanceObject();
         public UserLookAndFeel LookAndFeel { get; } = new UserLookAndFeel();
         string toolTip = "";
         public string ToolTip { get => toolTip; set { toolTip = value ?? ""; EditorHelpers.SetToolTip(this, toolTip); } }
