@@ -969,7 +969,7 @@ namespace DevExpress.XtraEditors
     }
 
     // Label on a Label, with an optional line drawn beside its text.
-    public class LabelControl : Label, ISupportInitialize
+    public class LabelControl : Label
     {
         LabelAutoSizeMode autoSizeMode;
         bool lineVisible;
@@ -1003,8 +1003,6 @@ namespace DevExpress.XtraEditors
         public UserLookAndFeel LookAndFeel { get; } = new UserLookAndFeel();
         string toolTip = "";
         public string ToolTip { get => toolTip; set { toolTip = value ?? ""; EditorHelpers.SetToolTip(this, toolTip); } }
-        public void BeginInit() { }
-        public void EndInit() { }
 
         // The line: vertical labels get a line down the middle, others one across after the text.
         protected override void OnPaint(PaintEventArgs e)
@@ -1036,7 +1034,7 @@ namespace DevExpress.XtraEditors
     }
 
     // Button on a Button: Appearance, image placement and tool tip as DevExpress sets them.
-    public class SimpleButton : Button, ISupportInitialize
+    public class SimpleButton : Button
     {
         ImageLocation imageLocation;
         ImageAlignToText imageToTextAlignment;
