@@ -7,7 +7,6 @@ using System.Data.OleDb;
 using System.Configuration;
 using System.Data.SqlClient;
 using DevExpress.Export;
-using DevExpress.Data.PivotGrid;
 using DevExpress.XtraEditors.Repository;
 using DevExpress.Export.Xl;
 using System.Diagnostics;

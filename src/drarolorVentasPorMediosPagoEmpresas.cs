@@ -19,7 +19,6 @@ using DevExpress.Export;
 using DevExpress.Export.Xl;
 using DevExpress.XtraGrid.Views.Base;
 using DevExpress.Printing.ExportHelpers;
-using DevExpress.XtraPivotGrid;
 
 namespace SELRAZO
 {

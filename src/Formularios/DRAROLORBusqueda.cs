@@ -8,8 +8,6 @@ using SELRAZO.ReglasNegocio;
 using DevExpress.XtraGrid;
 using DevExpress.XtraGrid.Columns;
 using DevExpress.XtraGrid.Views.Grid;
-using DevExpress.XtraPivotGrid;
-using DevExpress.XtraGrid.Views.Layout;
 using DevExpress.XtraEditors.Repository;
 
 namespace SELRAZO.Formularios

@@ -9,10 +9,8 @@ using DevExpress.XtraSplashScreen;
 using SELRAZO.AccesoDatos;
 using static SELRAZO.ReglasNegocio.clsenlances;
 using DevExpress.XtraSplashScreen;
-using DevExpress.XtraCharts;
 using SELRAZO.AccesoDatos;
 using DevExpress.XtraGrid.Columns;
-using DevExpress.XtraPivotGrid;
 using Newtonsoft.Json;
 using System.IO.Compression;
 namespace SELRAZO.Formularios

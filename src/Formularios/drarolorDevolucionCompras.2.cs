@@ -11,7 +11,6 @@ using System.Windows.Forms;
 using System.Data.SqlClient;
 using DevExpress.XtraBars;
 using DevExpress.XtraGrid.Views.Base;
-using DevExpress.XtraGrid.Repository;
 using DevExpress.XtraNavBar;
 using DIANCore;
 using System.Xml.Xsl;

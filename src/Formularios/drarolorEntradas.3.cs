@@ -7,7 +7,6 @@ using System.Data;
 using System.Windows.Forms;
 using DevExpress.XtraGrid.Columns;
 using SELRAZO.ReglasNegocio;
-using DevExpress.XtraGrid.Menu;
 
 namespace SELRAZO.Formularios
 {

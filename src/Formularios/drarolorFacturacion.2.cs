@@ -6,7 +6,6 @@ using DevExpress.XtraEditors;
 using DevExpress.XtraGrid.Columns;
 using DevExpress.XtraGrid.Views.Grid;
 using System.Data.SqlClient;
-using DevExpress.XtraPrintingLinks;
 using SELRAZO.ReglasNegocio;
 using DevExpress.XtraGrid.Views.Base;
 using System.Xml.XPath;

@@ -10,7 +10,6 @@ using DevExpress.XtraEditors.Controls;
 using DevExpress.XtraGrid.Views.Grid;
 using DevExpress.XtraEditors;
 using SELRAZO;
-using DevExpress.XtraPrinting.Drawing;
 using DevExpress.XtraPrinting;
 using System.Drawing.Drawing2D;
 using SELRAZO.ReglasNegocio;

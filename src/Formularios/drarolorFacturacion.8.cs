@@ -12,7 +12,6 @@ using DevExpress.XtraGrid.Columns;
 using DevExpress.Data;
 using DevExpress.XtraGrid.Views.Grid.ViewInfo;
 using DevExpress.XtraGrid.Views.Grid;
-using DevExpress.XtraPivotGrid;
 using DevExpress.XtraPrinting;
 using DevExpress.XtraBars;
 using System.Xml.Serialization;

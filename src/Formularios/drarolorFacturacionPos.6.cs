@@ -7,7 +7,6 @@ using DevExpress.XtraBars;
 using DevExpress.XtraEditors;
 using DevExpress.XtraEditors.Controls;
 using DevExpress.XtraGrid.Columns;
-using DevExpress.XtraGrid.Views.BandedGrid;
 using SELRAZO.ReglasNegocio;
 using Cursor = System.Windows.Forms.Cursor;
 using PrintDialog = System.Windows.Forms.PrintDialog;

@@ -1,5 +1,4 @@
 using DevExpress.Utils;
-using DevExpress.Utils.Drawing;
 using DevExpress.XtraGrid.Views.Base;
 using SELRAZO.ReglasNegocio;
 using System;

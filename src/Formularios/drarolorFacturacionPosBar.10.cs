@@ -7,11 +7,9 @@ using System.Drawing.Printing;
 using System.Windows.Forms;
 
 using DevExpress.Utils;
-using DevExpress.XtraPdfViewer;
 using DevExpress.XtraEditors;
 using DevExpress.XtraGrid;
 using DevExpress.XtraGrid.Columns;
-using DevExpress.XtraGrid.Registrator;
 using DevExpress.XtraGrid.Views.Base;
 using DevExpress.XtraGrid.Views.Grid;
 using DevExpress.XtraBars;

@@ -6,13 +6,9 @@ using DevExpress.XtraEditors;
 
 
 using DevExpress.XtraPrinting;
-using DevExpress.XtraPrinting.Localization;
 
-using DevExpress.XtraCharts.Localization;
-using DevExpress.XtraPrintingLinks;
 
 using SELRAZO.ReglasNegocio;
-using DevExpress.XtraGrid.Scrolling;
 using System.Net.Mail;
 
 using System.Drawing.Printing;

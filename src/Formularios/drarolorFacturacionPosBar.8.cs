@@ -14,7 +14,6 @@ using Newtonsoft.Json;
 using Microsoft.Win32;
 using System.Media;
 using DevExpress.XtraEditors.Controls;
-using DevExpress.XtraGrid.Views.Layout.ViewInfo;
 using System.Web.Services;
 using System.Net.Sockets;
 using System.ServiceModel;

@@ -10,7 +10,6 @@ using DevExpress.XtraGrid;
 using DevExpress.XtraBars;
 using DevExpress.XtraEditors;
 using System.Configuration;
-using DevExpress.XtraGrid.Views.Layout;
 using System.IO;
 using DIANCore;
 

@@ -11,11 +11,8 @@ using SELRAZO.ReglasNegocio;
 using SELRAZO.Componentes;
 using System.Configuration;
 
-using DevExpress.XtraReports.UI;
 
 using System.Drawing.Printing;
-using DevExpress.Charts.Model;
-using DevExpress.XtraCharts;
 
 namespace SELRAZO.Formularios
 {

@@ -8,7 +8,6 @@ using DevExpress.XtraGrid;
 using DevExpress.XtraBars.Ribbon;
 using DevExpress.XtraBars;
 using DevExpress.XtraEditors.Repository;
-using DevExpress.XtraGrid.Repository;
 using System.Resources;
 using System.Drawing;
 using DevExpress.Utils;

@@ -3,14 +3,11 @@ using System.Collections.Generic;
 using System.ComponentModel;
 using System.Drawing;
 using System.Drawing.Drawing2D;
-using DevExpress.XtraGrid.Views.BandedGrid;
 using DevExpress.XtraNavBar;
 using DevExpress.XtraPrinting;
-using DevExpress.XtraPrintingLinks;
 using SELRAZO.Negocios.Modelo;
 using SELRAZO.Negocios.Managers;
 using DevExpress.XtraBars;
-using DevExpress.XtraPivotGrid;
 namespace SELRAZO.Formularios
 {
     public partial class drarolorMaestroReferencias : DevExpress.XtraBars.Ribbon.RibbonForm

@@ -3,8 +3,6 @@ using System.Data;
 using System.Windows.Forms;
 using System.Data.SqlClient;
 using DevExpress.Data.Filtering;
-using DevExpress.XtraCharts.Native;
-using DevExpress.Utils.Win;
 using SELRAZO;
 using SELRAZO.Clases;
 using System.Runtime.Serialization.Json;

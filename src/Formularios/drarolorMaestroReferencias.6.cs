@@ -16,7 +16,6 @@ using System.Collections.Generic;
 using DevExpress.XtraGrid.Columns;
 using DevExpress.XtraGrid.Views.Grid;
 using DevExpress.XtraGrid;
-using DevExpress.XtraGrid.Views.Layout;
 using ExcelDataReader;
 
 namespace SELRAZO.Formularios

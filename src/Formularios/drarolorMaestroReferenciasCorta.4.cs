@@ -3,7 +3,6 @@
 using System;
 using System.Windows.Forms;
 using DevExpress.XtraBars;
-using DevExpress.XtraBars.Helpers;
 #endregion
 namespace SELRAZO.Formularios
 {

@@ -5,7 +5,6 @@ using System.Data;
 using DevExpress.XtraSplashScreen;
 using DevExpress.XtraEditors;
 using DevExpress.XtraGrid.Columns;
-using DevExpress.XtraGrid.Views.Layout.ViewInfo;
 using SELRAZO.ReglasNegocio;
 using DevExpress.XtraEditors.Repository;
 namespace SELRAZO.Formularios

@@ -5,10 +5,8 @@ using System.Drawing;
 using System.Windows.Forms;
 using DevExpress.XtraEditors.DXErrorProvider;
 using SELRAZO.ReglasNegocio;
-using DevExpress.Data.Linq;
 using SELRAZO.Clases;
 using System.Xml.Linq;
-using DevExpress.XtraDataLayout;
 using SELRAZO.Tipos;
 
 namespace SELRAZO.Formularios

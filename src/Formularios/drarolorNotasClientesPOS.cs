@@ -10,7 +10,6 @@ using DevExpress.XtraEditors.Controls;
 using DevExpress.XtraGrid;  
 using SELRAZO.Presentacion;  
 using SELRAZO.ReglasNegocio;  
-using DevExpress.Utils.Drawing;  
 
 namespace SELRAZO.Formularios  
 {  

@@ -4,7 +4,6 @@ using System.Data;
 using DevExpress.XtraBars;
 using DevExpress.XtraGrid;
 using DevExpress.Utils;
-using DevExpress.XtraPivotGrid;
 using DevExpress.XtraEditors;
 using DevExpress.XtraEditors.Repository;
 using ns = SELRAZO.ReglasNegocio;

@@ -4,14 +4,12 @@ using System.Drawing;
 using System.Data;
 using DevExpress.XtraBars;
 using DevExpress.XtraLayout;
-using DevExpress.XtraDataLayout;
 using DevExpress.XtraEditors;
 using DevExpress.XtraEditors.Controls;
 using DevExpress.XtraGrid;
 using DevExpress.XtraGrid.Columns;
 using DevExpress.XtraGrid.Views.Grid;
 
-using DevExpress.XtraGrid.Views.BandedGrid;
 
 using SELRAZO.ReglasNegocio;
 using DevExpress.XtraPrinting;

@@ -4,7 +4,6 @@ using SELRAZO.ReglasNegocios;
 using SELRAZO.ReglasNegocios.Exceptions;
 using DevExpress.XtraLayout.Utils;
 using DevExpress.XtraNavBar;
-using DevExpress.XtraCharts;
 using DevExpress.XtraEditors;
 
 namespace SELRAZO.Formularios

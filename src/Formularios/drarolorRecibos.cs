@@ -15,7 +15,6 @@ using ribiLicencia;
 using DevExpress.XtraGrid.Views.Grid;
 using DevExpress.XtraBars.Ribbon;
 using DevExpress.XtraGrid;
-using DevExpress.XtraGrid.Repository;
 using DevExpress.XtraGrid.Views.Base;
 using DevExpress.XtraGrid.Columns;
 using System.Text;

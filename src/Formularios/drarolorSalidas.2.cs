@@ -5,8 +5,6 @@ using DevExpress.XtraGrid.Views.Grid;
 using DevExpress.XtraGrid.Columns;
 using DevExpress.XtraBars.Ribbon;
 using DevExpress.XtraEditors.Repository;
-using DevExpress.XtraPivotGrid;
-using DevExpress.XtraGrid.Views.Layout;
 using SELRAZO.ReglasNegocio;
 using System.Linq;
 

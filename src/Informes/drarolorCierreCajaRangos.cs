@@ -6,10 +6,8 @@ using DevExpress.XtraEditors;
 using DevExpress.XtraEditors.Controls;
 using System.Drawing.Text;
 using System.Drawing.Printing;
-using DevExpress.XtraPrinting.Localization;
 using DevExpress.XtraBars;
 using DevExpress.XtraGrid;
-using DevExpress.XtraGrid.Views.Layout;
 using System.Diagnostics;
 
 namespace SELRAZO.Informes

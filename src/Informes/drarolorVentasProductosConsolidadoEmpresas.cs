@@ -13,11 +13,8 @@ using DevExpress.Export;
 using DevExpress.Export.Xl;
 using SELRAZO.Formularios;
 using SELRAZO.ReglasNegocio;
-using DevExpress.Utils.Serializing;
 using DevExpress.Data;
 using DevExpress.XtraEditors;
-using DevExpress.XtraCharts;
-using DevExpress.XtraPivotGrid;
 
 
 namespace SELRAZO.Informes

@@ -1,14 +1,12 @@
 using System;
 using System.Linq;
 using System.Data;
-using DevExpress.Utils.Win;
 using DevExpress.XtraEditors;
 using DevExpress.XtraLayout;
 using DIANCore;
 using System.ServiceModel;
 using System.Net.Http;
 
-using DevExpress.XtraCharts;
 using SELRAZO.Formularios;
 using DevExpress.Data;
 using System.Runtime.Serialization.Formatters.Binary;

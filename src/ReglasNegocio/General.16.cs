@@ -3,7 +3,6 @@ using System.Linq;
 using System.Data.SqlClient;
 using System.Windows.Forms;
 using DevExpress.XtraBars;
-using DevExpress.XtraPivotGrid;
 using System.IO;
 using System.Data;
 using DevExpress.XtraEditors.Repository;

@@ -6,8 +6,6 @@ using System.Windows.Forms;
 using System.Collections.Generic;
 using System.Data.SqlClient;
 using System.Configuration;
-using DevExpress.XtraCharts;
-using DevExpress.XtraPivotGrid;
 using DevExpress.XtraLayout.Utils;
 using System.Net.Mail;
 using System.Net.NetworkInformation;

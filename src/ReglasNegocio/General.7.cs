@@ -20,7 +20,6 @@ using StringBuilder = System.Text.StringBuilder;
 using Newtonsoft.Json;
 using System.Net.Http;
 using DIANCore;
-using DevExpress.XtraCharts;
 using SELRAZO.LibreriaCompleta;
 using SELRAZO.ReglasNegocio;
 using PC;

@@ -7,7 +7,6 @@ using System.Configuration;
 using SELRAZO.Formularios;
 using System.Data.SqlClient;
 using System.IO;
-using DevExpress.XtraPdfViewer;
 using System.Windows.Forms;
 using DevExpress.XtraPrinting.Preview;
 using DevExpress.XtraPrinting;

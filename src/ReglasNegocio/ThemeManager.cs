@@ -1,4 +1,4 @@
-using DevExpress.LookAndFeel;using DevExpress.Skins;using System;using System.Linq;using System.Collections.Generic;using System.Configuration;using System.Data;
+using DevExpress.LookAndFeel;using System;using System.Linq;using System.Collections.Generic;using System.Configuration;using System.Data;
 namespace SELRAZO.ReglasNegocio
 {
     /// <summary>

@@ -4,7 +4,6 @@ using System.Data;
 using System.Data.SqlClient;
 using SELRAZO.AccesoDatos;
 using System.ServiceModel;
-using DevExpress.XtraGrid.Views.Layout;
 using DevExpress.XtraEditors;
 using DevExpress.XtraLayout;
 using System.Windows.Forms; //Para usar MDI frmprincipal

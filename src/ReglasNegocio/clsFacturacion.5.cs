@@ -4,7 +4,6 @@ using System.Data;
 using System.Data.OleDb;
 using System.Data.SqlClient;
 using System.Configuration;
-using DevExpress.XtraEditors.Filtering;
 using RawPrint;
 using System.Drawing.Printing;
 

@@ -34,7 +34,7 @@ namespace DevExpress.XtraBars.Ribbon
     }
 
     /// <summary>Page headers on top, the selected page's groups of item links below.</summary>
-    public class RibbonControl : Control, ISupportInitialize
+    public class RibbonControl : Control, ISupportInitialize, DevExpress.Utils.Menu.IDXMenuManager
     {
         private readonly ToolStrip cabecera = new ToolStrip { Dock = DockStyle.Top, GripStyle = ToolStripGripStyle.Hidden };
         private readonly ToolStrip contenido = new ToolStrip { Dock = DockStyle.Top, GripStyle = ToolStripGripStyle.Hidden };

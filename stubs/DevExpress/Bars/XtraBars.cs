@@ -12,6 +12,7 @@ using DevExpress.XtraEditors.Repository;
 
 namespace DevExpress.XtraBars
 {
+    using DevExpress.Utils.Menu;
     /// <summary>Collection with AddRange that tells its owner when it changes.</summary>
     public class ChangeCollection<T> : Collection<T>
     {
@@ -41,13 +42,7 @@ namespace DevExpress.XtraBars
     public delegate void ItemClickEventHandler(object sender, ItemClickEventArgs e);
 
     /// <summary>Something that pops up under a drop-down item (a PopupMenu or a PopupControlContainer).</summary>
-    public interface IPopupControl
-    {
-        void ShowPopup(Point point);
-        void HidePopup();
-    }
-
-    public class BarManager : Component, ISupportInitialize
+    public class BarManager : Component, ISupportInitialize, IDXMenuManager
     {
         public BarManager() { Items.Added += i => i.Manager = this; }
         public BarManager(IContainer container) : this() { container?.Add(this); }
@@ -240,7 +235,7 @@ namespace DevExpress.XtraBars
         public BarButtonItem() { }
         public BarButtonItem(BarManager manager, string caption) : base(manager, caption) { }
         public BarButtonStyle ButtonStyle { get; set; }
-        public IPopupControl DropDownControl { get; set; }
+        public IDXDropDownControl DropDownControl { get; set; }
         public bool Down { get => down; set { down = value; Actualizar(); } }
 
         protected internal override void OnClick(BarItemLink link)
@@ -258,7 +253,7 @@ namespace DevExpress.XtraBars
             b.DropDownOpening += (s, e) =>
             {
                 var r = b.Bounds;
-                DropDownControl?.ShowPopup(b.Owner.PointToScreen(new Point(r.Left, r.Bottom)));
+                DropDownControl?.Show(Manager, b.Owner, new Point(r.Left, r.Bottom));
             };
             b.DropDownItems.Add(new ToolStripSeparator { Visible = false });
             b.DropDown.Opening += (s, e) => e.Cancel = true;
@@ -411,7 +406,7 @@ namespace DevExpress.XtraBars
     }
 
     /// <summary>A context menu of its item links.</summary>
-    public class PopupMenu : Component, ISupportInitialize, IPopupControl
+    public class PopupMenu : Component, ISupportInitialize, IDXDropDownControl
     {
         private ContextMenuStrip menu;
         public PopupMenu() { }
@@ -433,13 +428,14 @@ namespace DevExpress.XtraBars
         }
 
         public void HidePopup() => menu?.Close();
+        void IDXDropDownControl.Show(IDXMenuManager manager, Control control, Point pos) => ShowPopup(control.PointToScreen(pos));
         public void BeginInit() { }
         public void EndInit() { }
         protected override void Dispose(bool disposing) { if (disposing) menu?.Dispose(); base.Dispose(disposing); }
     }
 
     /// <summary>A panel of controls that pops up under a drop-down button.</summary>
-    public class PopupControlContainer : Panel, ISupportInitialize, IPopupControl
+    public class PopupControlContainer : Panel, ISupportInitialize, IDXDropDownControl
     {
         private ToolStripDropDown desplegable;
         private Control padreOriginal;
@@ -475,6 +471,7 @@ namespace DevExpress.XtraBars
         }
 
         public void HidePopup() => desplegable?.Close();
+        void IDXDropDownControl.Show(IDXMenuManager manager, Control control, Point pos) => ShowPopup(control.PointToScreen(pos));
         public void BeginInit() { }
         public void EndInit() { }
         protected override void Dispose(bool disposing)
