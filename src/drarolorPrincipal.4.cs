@@ -1,7 +1,6 @@
 using DevExpress.XtraBars.Navigation;
 using DevExpress.XtraBars.Ribbon;
 using SELRAZO.Clases;
-using SELRAZO.Frm;
 using SELRAZO.ReglasNegocio;
 using System;
 using System.Net.Http;

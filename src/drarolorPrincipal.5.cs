@@ -2,7 +2,6 @@ using System;
 using System.Collections.Generic;
 using System.Windows.Forms;
 using DevExpress.XtraBars.Ribbon;
-using SELRAZO.Tables;
 using System.Drawing;
 using SELRAZO.Properties;
 
@@ -841,7 +840,7 @@ namespace SELRAZO
             this.WindowState = System.Windows.Forms.FormWindowState.Maximized;
             this.FormClosing += new System.Windows.Forms.FormClosingEventHandler(this.drarolorPrincipal_FormClosing);
             this.FormClosed += new System.Windows.Forms.FormClosedEventHandler(this.drarolorPrincipal_FormClosed);
-            this.Load += new System.EventHandler(this.drarolorPrincipal_Load);
+            this.Load += new System.EventHandler(this.drarolorPrincipal_Load_1);
             this.KeyDown += new System.Windows.Forms.KeyEventHandler(this.drarolorPrincipal_KeyDown);
             ((System.ComponentModel.ISupportInitialize)(this.ribbon)).EndInit();
             ((System.ComponentModel.ISupportInitialize)(this.repositoryItemTextEdit1)).EndInit();
@@ -856,5 +855,62 @@ namespace SELRAZO
             this.PerformLayout();
 
         }
+
+        private System.ComponentModel.IContainer components = null;
+        private DevExpress.XtraBars.Ribbon.RibbonControl ribbon;
+        private DevExpress.XtraBars.BarButtonItem btmodulo;
+        private DevExpress.XtraBars.BarButtonItem btUsuario;
+        private DevExpress.XtraBars.BarButtonItem btFechaTrabajo;
+        private DevExpress.XtraBars.BarButtonItem bbMesas;
+        private DevExpress.XtraBars.BarButtonItem bbAperturaCaja;
+        private DevExpress.XtraBars.BarButtonItem bbHistoricoCierres;
+        private DevExpress.XtraBars.BarButtonItem bbCerrarCaja;
+        private DevExpress.XtraBars.BarButtonItem bbDesbloquearMesas;
+        private DevExpress.XtraBars.BarButtonItem btnit;
+        private DevExpress.XtraBars.BarButtonItem btrazonsocial;
+        private DevExpress.XtraBars.BarStaticItem barStaticItem1;
+        private DevExpress.XtraEditors.Repository.RepositoryItemTextEdit repositoryItemTextEdit1;
+        private DevExpress.XtraEditors.Repository.RepositoryItemDateEdit repositoryItemDateEdit1;
+        private DevExpress.XtraBars.Ribbon.RibbonStatusBar ribbonStatusBar;
+        private DevExpress.XtraBars.BarButtonItem btModo;
+        private DevExpress.XtraNavBar.NavBarItem navBarItem1;
+        private DevExpress.XtraBars.Navigation.TileNavPane tileNavPane1;
+        private DevExpress.XtraBars.Navigation.NavButton tnvcTPV;
+        private DevExpress.XtraBars.Navigation.NavButton tnvcMaestros;
+        private DevExpress.XtraBars.Navigation.NavButton tnvcAdministrativo;
+        private DevExpress.XtraBars.Navigation.NavButton tnvcInventario;
+        private DevExpress.XtraBars.Navigation.NavButton tnvcInformes;
+        private DevExpress.XtraBars.Navigation.NavButton tnvcCubos;
+        private DevExpress.XtraBars.Navigation.NavButton tnvcLicencia;
+        private DevExpress.XtraBars.Navigation.NavButton nvbBackup;
+        private DevExpress.XtraBars.Navigation.NavButton tnvcRappi;
+        private DevExpress.XtraBars.Navigation.NavButton tnvcConfiguracion;
+        private DevExpress.XtraBars.Navigation.NavButton nvbCerrar;
+        private DevExpress.XtraEditors.TileGroup tileGroup3;
+        private DevExpress.XtraEditors.SplitContainerControl splitContainerControl1;
+        private DevExpress.XtraEditors.HyperlinkLabelControl hyperlinkLicencia;
+        private DevExpress.XtraEditors.HyperlinkLabelControl hyperlinkTerminosCondiciones;
+        private DevExpress.XtraEditors.PictureEdit pictureEdit1;
+        private DevExpress.XtraEditors.LabelControl lblHora;
+        private DevExpress.XtraEditors.LabelControl lblFecha;
+        private DevExpress.XtraEditors.LabelControl lblBienvenido;
+        private System.Windows.Forms.Panel panelLogo;
+        private DevExpress.XtraEditors.TileGroup tileGroup5;
+        private DevExpress.XtraEditors.TileItem tileItem3;
+        private DevExpress.XtraEditors.TileGroup tileGroup2;
+        private DevExpress.XtraEditors.TileItem tileItem1;
+        private DevExpress.XtraBars.Bar bar1;
+        private DevExpress.XtraEditors.TileGroup tileGroup1;
+        private System.Windows.Forms.Timer timer1;
+        private DevExpress.XtraBars.BarManager barManager1;
+        private DevExpress.XtraBars.BarDockControl barDockControlTop;
+        private DevExpress.XtraBars.BarDockControl barDockControlBottom;
+        private DevExpress.XtraBars.BarDockControl barDockControlLeft;
+        private DevExpress.XtraBars.BarDockControl barDockControlRight;
+        private DevExpress.XtraBars.Bar bar3;
+        private DevExpress.XtraBars.Ribbon.RadialMenu radialMenu1;
+        private DevExpress.XtraBars.Bar bar2;
+        private System.Windows.Forms.Timer tmValidaLicencia;
+        private DevExpress.XtraBars.BarButtonItem barButtonItem1;
     }
 }

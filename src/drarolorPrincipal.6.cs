@@ -71,6 +71,7 @@ namespace SELRAZO
                 Application.DoEvents();
 
                 validadorVPS = new ReglasNegocio.clsValidacionEmpresaVPS();
+                gestorTerminos = new SELRAZO.ReglasNegocio.clsTerminosYCondicionesSelrazo();
 
                 bool empresaValidaSinIVA = await validadorVPS.ValidarEmpresaAlIniciar();
 

@@ -10,6 +10,256 @@ namespace SELRAZO
 {
     public partial class drarolorPrincipal : DevExpress.XtraBars.Ribbon.RibbonForm
     {
+        public drarolorPrincipal()
+        {
+            InitializeComponent();
+        }
+
+        /// <summary>
+        /// The point-of-sale button shows the radial menu of the terminal: sales screen, cash-box
+        /// opening, closing history, cash-box closing and unlocking of tables.
+        /// </summary>
+        private void tnvcTPV_ElementClick(object sender, DevExpress.XtraBars.Navigation.NavElementEventArgs e)
+        {
+            System.Drawing.Point p = this.Location;
+            p.Offset(this.Width / 2, this.Height / 2);
+            this.radialMenu1.ShowPopup(p);
+        }
+
+        /// <summary>
+        /// Opens the sales screen of the terminal type on the cash box that the user has open:
+        /// the table map or the table list for restaurants, bars, hairdressers and butchers, and
+        /// the billing screen of the type for the others.
+        /// </summary>
+        private void bbMesas_ItemClick(object sender, DevExpress.XtraBars.ItemClickEventArgs e)
+        {
+            System.Data.DataTable dtCaja = new System.Data.DataTable();
+            try
+            {
+                this.radialMenu1.HidePopup();
+                dtCaja = clsCajas.SeleccionarCajaAperturaUsuario(drarolorLogin.IdUsuario);
+                if (dtCaja.Rows.Count == 0)
+                {
+                    MessageBox.Show("El usuario no ha realizado la apertura de caja, realice la apertura de caja!", this.Text, MessageBoxButtons.OK, MessageBoxIcon.Warning);
+                    return;
+                }
+                string lsIdCaja = dtCaja.Rows[0]["Caja"].ToString();
+
+                Form lfVenta;
+                switch (drarolorLogin.Tipo_TPV)
+                {
+                    case "DOMI":
+                        lfVenta = new drarolorFacturacionPosDomicilio("DOMIC1", lsIdCaja, drarolorLogin.IdUsuario, "", 1, "");
+                        break;
+                    case "TEXT":
+                    case "ALMA":
+                        lfVenta = new drarolorFacturacionPosTextil("", lsIdCaja, drarolorLogin.IdUsuario, "", 1, "");
+                        break;
+                    case "FPOS":
+                    case "INMO":
+                        lfVenta = new drarolorFacturacionPos("", lsIdCaja, drarolorLogin.IdUsuario, "", 1, "");
+                        break;
+                    default:
+                        if (drarolorLogin.MapaMesasActivo == "1")
+                        {
+                            drarolorMapaMesas lfMapa = new drarolorMapaMesas();
+                            lfMapa.IdCaja = lsIdCaja;
+                            lfMapa.IdUsuario = drarolorLogin.IdUsuario;
+                            lfVenta = lfMapa;
+                        }
+                        else
+                        {
+                            drarolorCargarMesas lfMesas = new drarolorCargarMesas();
+                            lfMesas.IdCaja = lsIdCaja;
+                            lfMesas.IdUsuario = drarolorLogin.IdUsuario;
+                            lfVenta = lfMesas;
+                        }
+                        break;
+                }
+
+                if (!General.ValidaFormAbierto(lfVenta))
+                {
+                    lfVenta.StartPosition = FormStartPosition.CenterScreen;
+                    lfVenta.Show();
+                }
+                lfVenta.BringToFront();
+            }
+            catch (Exception ex)
+            {
+                frmErrores frm = new frmErrores(ex);
+                frm.BringToFront();
+                frm.ShowDialog(this);
+                frm.Dispose();
+            }
+            finally
+            {
+                dtCaja.Dispose();
+            }
+        }
+
+        /// <summary>
+        /// The history of cash-box openings and closings, for users with that right.
+        /// </summary>
+        private void bbHistoricoCierres_ItemClick(object sender, DevExpress.XtraBars.ItemClickEventArgs e)
+        {
+            this.radialMenu1.HidePopup();
+            if (!clsUsuario.puedeverhistoricocierres(drarolorLogin.IdUsuario))
+            {
+                MessageBox.Show("El administrador no le ha otorgado permisos para ver el histórico de cierres.", "Permiso Inválido", MessageBoxButtons.OK, MessageBoxIcon.Warning);
+                return;
+            }
+            drarolorCajasAperturadas lfHistorico = new drarolorCajasAperturadas();
+            if (!General.ValidaFormAbierto(lfHistorico))
+            {
+                lfHistorico.StartPosition = FormStartPosition.CenterScreen;
+                lfHistorico.Show();
+            }
+            lfHistorico.BringToFront();
+        }
+
+        private void tnvcMaestros_ElementClick(object sender, DevExpress.XtraBars.Navigation.NavElementEventArgs e)
+        {
+            AbrirMenu(new drarolorMenuMaestros());
+        }
+
+        private void tnvcAdministrativo_ElementClick(object sender, DevExpress.XtraBars.Navigation.NavElementEventArgs e)
+        {
+            AbrirMenu(new drarolorMenuAdministrativo());
+        }
+
+        private void tnvcInventario_ElementClick(object sender, DevExpress.XtraBars.Navigation.NavElementEventArgs e)
+        {
+            AbrirMenu(new drarolorMenuInventario());
+        }
+
+        private void tnvcInformes_ElementClick(object sender, DevExpress.XtraBars.Navigation.NavElementEventArgs e)
+        {
+            AbrirMenu(new drarolorMenuInformes());
+        }
+
+        private void tnvcCubos_ElementClick(object sender, DevExpress.XtraBars.Navigation.NavElementEventArgs e)
+        {
+            AbrirMenu(new drarolorMenuCubos());
+        }
+
+        /// <summary>
+        /// The configuration menu opens only with its security password, as in the radial menu.
+        /// </summary>
+        private void tnvcConfiguracion_ElementClick(object sender, DevExpress.XtraBars.Navigation.NavElementEventArgs e)
+        {
+            drarolorInputBoxPasswordChar formpassword = new drarolorInputBoxPasswordChar("Configuración", "Clave seguridad");
+            formpassword.ShowDialog();
+            string lsClave = formpassword.Valor;
+            formpassword.Dispose();
+            if (lsClave == null || lsClave.ToLower() != "config_password_placeholder")
+            {
+                MessageBox.Show(string.Format("Contraseña inconrrecta"), "Configuración", MessageBoxButtons.OK, MessageBoxIcon.Warning);
+                return;
+            }
+            AbrirMenu(new drarolorMenuConfiguracion());
+        }
+
+        private void AbrirMenu(Form lfMenu)
+        {
+            if (!General.ValidaFormAbierto(lfMenu))
+            {
+                lfMenu.StartPosition = FormStartPosition.CenterScreen;
+                lfMenu.Show();
+            }
+            else
+                lfMenu.BringToFront();
+            lfMenu.WindowState = FormWindowState.Normal;
+        }
+
+        private void tnvcLicencia_ElementClick(object sender, DevExpress.XtraBars.Navigation.NavElementEventArgs e)
+        {
+            hyperlinkLicencia_Click(sender, e);
+        }
+
+        private void nvbCerrar_ElementClick(object sender, DevExpress.XtraBars.Navigation.NavElementEventArgs e)
+        {
+            Close();
+        }
+
+        /// <summary>
+        /// Keeps the clock of the welcome panel.
+        /// </summary>
+        private void timer1_Tick(object sender, EventArgs e)
+        {
+            lblFecha.Text = DateTime.Now.ToString("dddd, dd MMMM yyyy");
+            lblHora.Text = DateTime.Now.ToString("h:mm tt");
+        }
+
+        private void drarolorPrincipal_FormClosed(object sender, FormClosedEventArgs e)
+        {
+            drarolorLogin.formPrincipal = null;
+        }
+
+        /// <summary>
+        /// The terminal type that the login read for the company; the company's own record when
+        /// the session has none.
+        /// </summary>
+        private string ObtenerTipoTPVConPrioridad()
+        {
+            if (!string.IsNullOrEmpty(drarolorLogin.Tipo_TPV))
+                return drarolorLogin.Tipo_TPV;
+            return clsEmpresas.SeleccionarTipoTPV();
+        }
+
+        /// <summary>
+        /// Shows the working month of the session in the status bar.
+        /// </summary>
+        private void ValidarConfiguracion()
+        {
+            btFechaTrabajo.Caption = "Mes de trabajo : " + drarolorLogin.Mes;
+        }
+
+        private void IniciarNotificacionesRappi()
+        {
+            RappiNotificationManager.Instance.IniciarServicio();
+        }
+
+        /// <summary>
+        /// Checks the company with the registration service at start, as the licence timer does
+        /// on each tick.
+        /// </summary>
+        private void wsribi()
+        {
+            General.ValidarEmpresa();
+        }
+
+        /// <summary>
+        /// Generates and sends the monthly reports that are missing.
+        /// </summary>
+        private void GenerarReporteMensual()
+        {
+            try
+            {
+                SELRAZO.Reportes.ReporteMensualManager lfReportes = new SELRAZO.Reportes.ReporteMensualManager();
+                lfReportes.VerificarReportesAlIniciar();
+            }
+            catch (Exception ex)
+            {
+                LogToFile($"Error generando reportes mensuales: {ex.Message}");
+            }
+        }
+
+        /// <summary>
+        /// Adds a line to the day's log of the main window, in the Logs folder of the program.
+        /// </summary>
+        private void LogToFile(string mensaje)
+        {
+            try
+            {
+                string logCarpeta = System.IO.Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "Logs");
+                if (!System.IO.Directory.Exists(logCarpeta))
+                    System.IO.Directory.CreateDirectory(logCarpeta);
+                string archivoLog = System.IO.Path.Combine(logCarpeta, $"Principal_{DateTime.Now:yyyyMMdd}.log");
+                System.IO.File.AppendAllText(archivoLog, $"{DateTime.Now:yyyy-MM-dd HH:mm:ss} - {mensaje}{Environment.NewLine}");
+            }
+            catch { }
+        }
+
         private void bbAperturaCaja_ItemClick(object sender, DevExpress.XtraBars.ItemClickEventArgs e)
         {
             this.radialMenu1.HidePopup();
