@@ -12,7 +12,6 @@ using System.ServiceModel.Security;
 
 using DPFP;
 using DPFP.Capture;
-using DPFP.Template;
 using DPFP.Verification;
 
 
@@ -23,16 +22,13 @@ using System.Media;
 using System.Runtime.InteropServices;
 using Newtonsoft.Json;
 
-using DevExpress.XtraPivotGrid;
 using DevExpress.XtraEditors;
 using DevExpress.XtraEditors.Controls;
 using DevExpress.XtraLayout;
 using DevExpress.XtraGrid;
 using DevExpress.XtraGrid.Columns;
 using DevExpress.XtraGrid.Views.Base;
-using DevExpress.XtraGrid.Views.Layout;
 using DevExpress.XtraGrid.Views.Grid;
-using DevExpress.XtraCharts;
 using DevExpress.Utils;
 using DevExpress.XtraNavBar;
 using DevExpress.XtraTab;

@@ -19,7 +19,6 @@ using StringBuilder = System.Text.StringBuilder;
 using Newtonsoft.Json;
 using System.Net.Http;
 using DIANCore;
-using DevExpress.XtraCharts;
 using SELRAZO.ReglasNegocio;
 using PC;
 using System.Net.Http.Headers;
