@@ -4,6 +4,7 @@ using System.Data.SqlClient;
 using System.Net;
 using System.Net.Sockets;
 using SELRAZO.AccesoDatos;
+using SELRAZO.Formularios;
 
 namespace SELRAZO.ReglasNegocio
 {

@@ -3,6 +3,7 @@ using System.Data;
 using System.Data.SqlClient;
 
 using Microsoft.Reporting.WinForms;
+using SELRAZO.Formularios;
 
 namespace SELRAZO.ReglasNegocio
 {

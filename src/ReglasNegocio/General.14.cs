@@ -7,6 +7,7 @@ using System.Configuration;
 using System.Windows.Forms;
 using System.Windows;
 using RawPrint;
+using SELRAZO.Formularios;
 
 
 

@@ -5,6 +5,7 @@ using System.Configuration;
 using PC;
 using System.Drawing;
 using RawPrint;
+using SELRAZO.Formularios;
 
 namespace SELRAZO.ReglasNegocio
 {

@@ -14,6 +14,7 @@ using PC;
 using DevExpress.XtraPrinting;
 using RawPrint;
 using System.Drawing.Printing;
+using SELRAZO.Formularios;
 
 namespace SELRAZO.ReglasNegocio
 {

@@ -72,7 +72,7 @@ namespace SELRAZO.ReglasNegocio
             
 
 
-                string nombreimpresora = clsUsuario.nombreimpresora(IdUsuario: drarolorLogin.IdUsuario);
+                string nombreimpresora = clsUsuario.nombreimpresora(drarolorLogin.IdUsuario);
 
 
 
@@ -287,7 +287,7 @@ namespace SELRAZO.ReglasNegocio
                  // The printer is chosen again here. An app setting named
                  // "nombreimpresorafacturas" overrides the user's printer, so the output can go to
                  // a different printer than the one whose width was used above.
-                 string nombreimpresora2 = clsUsuario.nombreimpresora(IdUsuario: drarolorLogin.IdUsuario);
+                 string nombreimpresora2 = clsUsuario.nombreimpresora(drarolorLogin.IdUsuario);
 
 
 

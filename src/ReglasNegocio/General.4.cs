@@ -7,6 +7,7 @@ using System.Data.SqlClient;
 using System.Drawing;
 using System.Windows.Forms;
 using RawPrint;
+using SELRAZO.Formularios;
 
 namespace SELRAZO.ReglasNegocio
 {

@@ -5,6 +5,7 @@ using System.Data.SqlClient;
 using System.Linq;
 using PC;
 using RawPrint;
+using SELRAZO.Formularios;
 
 namespace SELRAZO.ReglasNegocio
 {

@@ -5,6 +5,7 @@ using System.Data;
 using System.Windows.Forms;
 using System.Configuration;
 using RawPrint;
+using SELRAZO.Formularios;
 
 namespace SELRAZO.ReglasNegocio
 {

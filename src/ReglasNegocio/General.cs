@@ -10,6 +10,7 @@ using System.Reflection;
 using System.Configuration;
 using DevExpress.XtraBars;
 using DevExpress.XtraBars.Ribbon;
+using SELRAZO.Formularios;
 
 
 namespace SELRAZO.ReglasNegocio

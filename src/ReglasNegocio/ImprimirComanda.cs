@@ -7,6 +7,7 @@ using System;
 using System.Linq;
 using System.Drawing.Printing;
 using System.Drawing;
+using SELRAZO.Formularios;
 
 namespace SELRAZO.ReglasNegocio
 {

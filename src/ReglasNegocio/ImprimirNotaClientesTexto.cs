@@ -5,6 +5,7 @@ using System.Windows.Forms;
 using System.Data.SqlClient;
 using System.Data;
 using System.Drawing.Printing;
+using SELRAZO.Formularios;
 
 namespace SELRAZO.ReglasNegocio
 {

@@ -5,6 +5,7 @@ using System.Data;
 using System.Data.SqlClient;
 using System.Drawing.Printing;
 using RawPrint;
+using SELRAZO.Formularios;
 
 
 namespace SELRAZO.ReglasNegocio

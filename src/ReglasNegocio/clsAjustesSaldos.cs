@@ -4,6 +4,7 @@ using System.Data;
 using System.Data.SqlClient;
 using System.Windows.Forms;
 using SELRAZO.AccesoDatos;
+using SELRAZO.Formularios;
 
 namespace SELRAZO.ReglasNegocio
 {

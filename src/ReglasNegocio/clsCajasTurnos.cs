@@ -135,7 +135,7 @@ namespace SELRAZO.ReglasNegocio
 
                 objconsultasdatos.EjecutarQry(strQry, new System.Data.SqlClient.SqlParameter[] { new System.Data.SqlClient.SqlParameter("idturno", paraidturno), 
                     new System.Data.SqlClient.SqlParameter("idcaja", paraidcaja), new System.Data.SqlClient.SqlParameter("horainicio", parahorainicio), new System.Data.SqlClient.SqlParameter("horafin", parahorafin),
-                    new System.Data.SqlClient.SqlParameter("estado", paraestado), new System.Data.SqlClient.SqlParameter("idusuario", SELRAZO.drarolorLogin.IdUsuario)});
+                    new System.Data.SqlClient.SqlParameter("estado", paraestado), new System.Data.SqlClient.SqlParameter("idusuario", SELRAZO.Formularios.drarolorLogin.IdUsuario)});
 
                 return true;
             }

@@ -4,6 +4,7 @@ using System.Data.SqlClient;
 using System.Data;
 using System.Configuration;
 using SELRAZO.AccesoDatos;
+using SELRAZO.Formularios;
 
 namespace SELRAZO.ReglasNegocio
 {

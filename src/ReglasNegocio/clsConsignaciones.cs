@@ -2,6 +2,7 @@ using System;
 using System.Linq;
 using System.Data;
 using System.Data.OleDb;
+using SELRAZO.Formularios;
 namespace SELRAZO.ReglasNegocio
 {
     class clsConsignaciones

@@ -2,6 +2,7 @@ using System.Data; //IMPORTA LA BIBLIOTECA DADA PARA CONTROLAR EL ERROR INDICADO
 using System;
 using System.Linq;
 using System.Windows.Forms;
+using SELRAZO.Formularios;
 
 
 namespace SELRAZO.ReglasNegocio
@@ -382,7 +383,7 @@ namespace SELRAZO.ReglasNegocio
                 sqladapt.SelectCommand.Parameters.AddWithValue("Vendedor", Vendedor);
                 sqladapt.SelectCommand.Parameters.AddWithValue("Descuento", Descuento);
                 sqladapt.SelectCommand.Parameters.AddWithValue("Observaciones", Observaciones);
-                sqladapt.SelectCommand.Parameters.AddWithValue("IdUsuario", SELRAZO.ReglasNegocio.drarolorLogin.IdUsuario);
+                sqladapt.SelectCommand.Parameters.AddWithValue("IdUsuario", SELRAZO.Formularios.drarolorLogin.IdUsuario);
                 sqladapt.SelectCommand.Parameters.AddWithValue("FechaVencimiento", FechaVencimiento);
                 sqladapt.SelectCommand.Parameters.AddWithValue("Fecha", Fecha);
                 sqladapt.SelectCommand.Parameters.AddWithValue("IdCaja", IdCaja);

@@ -3,6 +3,7 @@ using System.Linq;
 using System.Data;
 using System.Data.SqlClient;
 using SELRAZO.AccesoDatos;
+using SELRAZO.Formularios;
 
 namespace SELRAZO.ReglasNegocio
 {

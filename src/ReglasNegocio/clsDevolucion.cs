@@ -5,6 +5,7 @@ using System.Data;
 using System.Data.SqlClient;
 
 using System.Linq;
+using SELRAZO.Formularios;
 
 
 namespace SELRAZO.ReglasNegocio

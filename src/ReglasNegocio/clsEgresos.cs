@@ -6,6 +6,7 @@ using System.Configuration;
 using System.Windows.Forms;
 using System.Data.SqlClient;
 using DevExpress.XtraBars;
+using SELRAZO.Formularios;
 
 namespace SELRAZO.ReglasNegocio
 {

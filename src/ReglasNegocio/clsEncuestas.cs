@@ -5,6 +5,7 @@ using SELRAZO.AccesoDatos;
 using System.Configuration;
 using System.Data;
 using System.Data.SqlClient;
+using SELRAZO.Formularios;
 
 namespace SELRAZO.ReglasNegocio
 {

@@ -3,6 +3,7 @@ using System.Linq;
 using SELRAZO.AccesoDatos;
 using System.Data.SqlClient;
 using System.Data;
+using SELRAZO.Formularios;
 
 namespace SELRAZO.ReglasNegocio
 {

@@ -4,6 +4,7 @@ using System.Data; //para el .Read()
 using System.Data.SqlClient;  //Para usar el objeto SqlConnection
 using System.Linq;
 using Newtonsoft.Json;
+using SELRAZO.Formularios;
 
 namespace SELRAZO.ReglasNegocio
 {

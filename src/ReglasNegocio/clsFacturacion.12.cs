@@ -10,6 +10,7 @@ namespace SELRAZO.ReglasNegocio {
     using DevExpress.XtraEditors;
     using DevExpress.XtraGrid;
     using DevExpress.XtraGrid.Views.Grid;
+    using SELRAZO.Formularios;
 
     partial class clsFacturacion {
         /// <summary>

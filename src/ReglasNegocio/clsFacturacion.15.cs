@@ -5,6 +5,7 @@ using System.Data.SqlClient;
 using System.Configuration;
 using System.Windows.Forms;
 using System.Web.Services.Protocols;
+using SELRAZO.Formularios;
 
 
 

@@ -5,6 +5,7 @@ using System.Data.SqlClient;
 using System.Configuration;
 using System.Windows.Forms;
 using ribiLicencia;
+using SELRAZO.Formularios;
 
 namespace SELRAZO.ReglasNegocio
 {

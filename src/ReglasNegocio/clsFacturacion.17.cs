@@ -3,6 +3,7 @@ using System.Linq;
 using System.Windows.Forms;
 using System.Data;
 using System.Data.SqlClient;
+using SELRAZO.Formularios;
 
 namespace SELRAZO.ReglasNegocio
 {

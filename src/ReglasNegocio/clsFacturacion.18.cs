@@ -4,6 +4,7 @@ using System.Data;
 using System.Configuration;
 using System.Data.SqlClient;
 using System.Data.OleDb;
+using SELRAZO.Formularios;
 
 namespace SELRAZO.ReglasNegocio
 {

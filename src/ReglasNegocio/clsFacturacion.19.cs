@@ -3,6 +3,7 @@ using System;
 using System.Linq;
 using System.Data;
 using System.Data.SqlClient;
+using SELRAZO.Formularios;
 
 namespace SELRAZO.ReglasNegocio
 {

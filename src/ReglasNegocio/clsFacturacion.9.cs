@@ -4,6 +4,7 @@ using System.Linq;
 using System.Data;
 using System.Data.SqlClient;
 using System.Configuration;
+using SELRAZO.Formularios;
 
 
 namespace SELRAZO.ReglasNegocio

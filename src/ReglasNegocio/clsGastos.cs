@@ -3,6 +3,7 @@ using System.Data;
 using System.Configuration;
 using SELRAZO.AccesoDatos;
 using System.Data.SqlClient;
+using SELRAZO.Formularios;
 
 namespace SELRAZO.ReglasNegocio
 {

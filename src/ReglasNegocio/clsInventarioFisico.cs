@@ -6,6 +6,7 @@ using SELRAZO.AccesoDatos;
 using System.Configuration;
 using System.Data.SqlClient;
 using System.Windows.Forms;
+using SELRAZO.Formularios;
 
 namespace SELRAZO.ReglasNegocio
 {

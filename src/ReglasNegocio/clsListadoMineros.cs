@@ -5,6 +5,7 @@ using System.Data.SqlClient;
 using System.Windows.Forms;
 using SELRAZO.AccesoDatos;
 using System.Configuration;
+using SELRAZO.Formularios;
 
 namespace SELRAZO.ReglasNegocio
 {

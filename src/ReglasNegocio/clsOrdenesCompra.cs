@@ -3,6 +3,7 @@ using System.Data;
 using System.Data.SqlClient;
 using System.Configuration;
 using SELRAZO.AccesoDatos;
+using SELRAZO.Formularios;
 
 namespace SELRAZO.ReglasNegocio
 {

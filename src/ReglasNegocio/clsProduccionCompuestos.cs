@@ -5,6 +5,7 @@ using System.Data.SqlClient;
 using DevExpress.XtraBars;
 using System.Windows.Forms;
 using System.Configuration;
+using SELRAZO.Formularios;
 
 namespace SELRAZO.ReglasNegocio
 {

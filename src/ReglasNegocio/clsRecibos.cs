@@ -4,6 +4,7 @@ using System.Data;
 using SELRAZO.AccesoDatos;
 using System.Data.SqlClient;
 using System.Configuration;
+using SELRAZO.Formularios;
 
 namespace SELRAZO.ReglasNegocio
 {

@@ -3,6 +3,7 @@ using System.Data;
 using System.Data.SqlClient;
 using SELRAZO.AccesoDatos;
 using System.Configuration;
+using SELRAZO.Formularios;
 
 namespace SELRAZO.ReglasNegocio
 {

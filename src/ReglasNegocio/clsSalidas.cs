@@ -6,6 +6,7 @@ using System.Data.SqlClient;
 using System.Configuration;
 using System.Dynamic;
 using System.Windows.Forms;
+using SELRAZO.Formularios;
 
 namespace SELRAZO.ReglasNegocio
 {

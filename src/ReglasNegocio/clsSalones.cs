@@ -3,6 +3,7 @@ using SELRAZO.AccesoDatos;
 using System.Data.SqlClient;
 using System.Data;
 using System.Data.OleDb;
+using SELRAZO.Formularios;
 
 
 namespace SELRAZO.ReglasNegocio

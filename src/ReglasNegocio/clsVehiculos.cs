@@ -5,6 +5,7 @@ using System.Data.SqlClient;
 using System.Data;
 using System.Configuration;
 using System.Data.OleDb;
+using SELRAZO.Formularios;
 
 namespace SELRAZO.ReglasNegocio
 {

@@ -1,3 +1,4 @@
+using SELRAZO.Formularios;
 using SELRAZO.ReglasNegocio;
 using Xunit;
 

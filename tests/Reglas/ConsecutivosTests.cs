@@ -1,4 +1,5 @@
 using System.Data.SqlClient;
+using SELRAZO.Formularios;
 using SELRAZO.ReglasNegocio;
 using Xunit;
 

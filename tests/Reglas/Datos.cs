@@ -2,6 +2,7 @@ using System;
 using System.Configuration;
 using System.Data;
 using System.Data.SqlClient;
+using SELRAZO.Formularios;
 using SELRAZO.ReglasNegocio;
 
 namespace SELRAZO.Tests.Reglas

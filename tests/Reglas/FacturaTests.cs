@@ -2,6 +2,7 @@ using System;
 using System.Data;
 using System.IO;
 using System.Linq;
+using SELRAZO.Formularios;
 using SELRAZO.ReglasNegocio;
 using Xunit;
 

@@ -1,5 +1,6 @@
 using System;
 using System.Data;
+using SELRAZO.Formularios;
 using SELRAZO.ReglasNegocio;
 using Xunit;
 

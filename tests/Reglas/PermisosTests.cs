@@ -1,5 +1,6 @@
 using System.Data;
 using System.Windows.Forms;
+using SELRAZO.Formularios;
 using SELRAZO.ReglasNegocio;
 using Xunit;
 
