@@ -67,19 +67,20 @@ namespace SELRAZO.Tests.Reglas
         }
 
         [Fact]
-        public void Una_salida_sin_saldo_no_deja_nada_y_devuelve_el_numero()
+        public void Una_salida_mayor_que_el_saldo_que_dejan_las_anteriores_no_deja_nada_y_devuelve_el_numero()
         {
             Datos.Sesion("1");
             Datos.Consecutivo("9203", "SAL", "SC", 5, 999);
             Datos.Bodega("B23");
             Datos.Referencia("R23", 1000m, 0m);
-            Datos.SaldoInicial("B23", "R23", 2m);
+            Datos.SaldoInicial("B23", "R23", 10m);
+            Salida("9203", "B23", "R23", 8m);
 
             Exception error = Assert.Throws<Exception>(() => Salida("9203", "B23", "R23", 3m));
 
             Assert.Contains("no tiene inventario disponible", error.Message);
-            Assert.Equal(5m, Datos.Numero("select Actual from Consecutivos where IdConsecutivo='9203'"));
-            Assert.Equal(0, Datos.Tabla("select * from Salidas1 where Numero='SC5'").Rows.Count);
+            Assert.Equal(6m, Datos.Numero("select Actual from Consecutivos where IdConsecutivo='9203'"));
+            Assert.Equal(0, Datos.Tabla("select * from Salidas1 where Numero='SC6'").Rows.Count);
             Assert.Equal(2m, clsSaldosBodega.ConsultarSaldosBodega("R23", "B23", ""));
         }
 
