@@ -31,7 +31,7 @@ sealed class Session : IDisposable
     readonly Dictionary<string, CreateProcedureStatement> procCache = new();
     readonly List<string> tableVariables = new();
     public readonly List<Output> Outputs = new();
-    public string DateFormat = "mdy";
+    public string DateFormat = "dmy";
     public int TranCount;
     public long TranId;
     bool noCount, inProc;
@@ -807,7 +807,7 @@ sealed class Session : IDisposable
         string name = s.Into.BaseIdentifier.Value;
         if (Exists(name) && !name.StartsWith('#')) throw new TsqlError(2714, $"There is already an object named '{name}' in the database.");
         if (name.StartsWith('#')) Sql($"DROP TABLE IF EXISTS temp.{Translator.Quote(name)}");
-        var defs = rs.Cols.Select((c, i) => Translator.Quote(c.Name == "" ? "Column" + (i + 1) : c.Name) + " " + c.T + (c.T.IsString ? " COLLATE NOCASE" : ""));
+        var defs = rs.Cols.Select((c, i) => Translator.Quote(c.Name == "" ? "Column" + (i + 1) : c.Name) + " " + c.T.ToString().Replace("(max)", "(-1)") + (c.T.IsString ? " COLLATE NOCASE" : ""));
         NonQuery($"CREATE {(name.StartsWith('#') ? "TEMP " : "")}TABLE {Translator.Quote(name)} ({string.Join(", ", defs)})");
         foreach (var row in rs.Rows)
         {

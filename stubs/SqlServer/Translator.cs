@@ -590,9 +590,10 @@ sealed class Translator(Session session)
         return SqlT.Parse(u) ?? throw new TsqlError(2715, $"Column, parameter, or variable: Cannot find data type {u}.");
     }
 
+    /// <summary>The type as a SQLite column declares it ("max" written as -1).</summary>
     public static string Decl(DataTypeReference d) => d is SqlDataTypeReference s
-        ? s.SqlDataTypeOption.ToString().ToLowerInvariant() + (s.Parameters.Count > 0 ? "(" + string.Join(",", s.Parameters.Select(p => p is MaxLiteral ? "max" : p.Value)) + ")" : "")
-        : Type(d).ToString();
+        ? s.SqlDataTypeOption.ToString().ToLowerInvariant() + (s.Parameters.Count > 0 ? "(" + string.Join(",", s.Parameters.Select(p => p is MaxLiteral ? "-1" : p.Value)) + ")" : "")
+        : Type(d).ToString().Replace("(max)", "(-1)");
 
     E Call(string name, IList<ScalarExpression> ps, Scope scope, FunctionCall f, OverClause over)
     {
