@@ -71,18 +71,18 @@ sealed class Session : IDisposable
         Sql("CREATE TABLE IF NOT EXISTS __viewcols (view TEXT COLLATE NOCASE, ord INTEGER, name TEXT, type TEXT)");
         const string user = "m.type IN ('table','view') AND m.name NOT LIKE 'sqlite!_%' ESCAPE '!' AND m.name NOT LIKE '!_!_%' ESCAPE '!'";
         Sql($@"CREATE TEMP VIEW ""information_schema.tables"" AS SELECT 'SELRAZO' AS TABLE_CATALOG, 'dbo' AS TABLE_SCHEMA,
-                 m.name AS TABLE_NAME, CASE m.type WHEN 'view' THEN 'VIEW' ELSE 'BASE TABLE' END AS TABLE_TYPE FROM main.sqlite_master m WHERE {user};
-            CREATE TEMP VIEW ""information_schema.columns"" AS SELECT 'SELRAZO' AS TABLE_CATALOG, 'dbo' AS TABLE_SCHEMA, m.name AS TABLE_NAME,
-                 p.name AS COLUMN_NAME, p.cid + 1 AS ORDINAL_POSITION, p.dflt_value AS COLUMN_DEFAULT,
+                 m.name COLLATE NOCASE AS TABLE_NAME, CASE m.type WHEN 'view' THEN 'VIEW' ELSE 'BASE TABLE' END AS TABLE_TYPE FROM main.sqlite_master m WHERE {user};
+            CREATE TEMP VIEW ""information_schema.columns"" AS SELECT 'SELRAZO' AS TABLE_CATALOG, 'dbo' AS TABLE_SCHEMA, m.name COLLATE NOCASE AS TABLE_NAME,
+                 p.name COLLATE NOCASE AS COLUMN_NAME, p.cid + 1 AS ORDINAL_POSITION, p.dflt_value AS COLUMN_DEFAULT,
                  CASE WHEN p.""notnull"" THEN 'NO' ELSE 'YES' END AS IS_NULLABLE, tsql_typeinfo(p.type, 'name') AS DATA_TYPE,
                  tsql_typeinfo(p.type, 'len') AS CHARACTER_MAXIMUM_LENGTH, tsql_typeinfo(p.type, 'prec') AS NUMERIC_PRECISION,
                  tsql_typeinfo(p.type, 'scale') AS NUMERIC_SCALE
                FROM main.sqlite_master m JOIN pragma_table_info(m.name, 'main') p WHERE {user};
-            CREATE TEMP VIEW ""information_schema.views"" AS SELECT 'SELRAZO' AS TABLE_CATALOG, 'dbo' AS TABLE_SCHEMA, m.name AS TABLE_NAME
+            CREATE TEMP VIEW ""information_schema.views"" AS SELECT 'SELRAZO' AS TABLE_CATALOG, 'dbo' AS TABLE_SCHEMA, m.name COLLATE NOCASE AS TABLE_NAME
                FROM main.sqlite_master m WHERE m.type = 'view';
             CREATE TEMP VIEW ""information_schema.routines"" AS SELECT 'SELRAZO' AS ROUTINE_CATALOG, 'dbo' AS ROUTINE_SCHEMA, name AS ROUTINE_NAME,
                'PROCEDURE' AS ROUTINE_TYPE FROM main.__procs;
-            CREATE TEMP VIEW ""sys.objects"" AS SELECT m.name AS name, m.rowid AS object_id, m.rowid AS id, 1 AS schema_id,
+            CREATE TEMP VIEW ""sys.objects"" AS SELECT m.name COLLATE NOCASE AS name, m.rowid AS object_id, m.rowid AS id, 1 AS schema_id,
                  CASE m.type WHEN 'view' THEN 'V' ELSE 'U' END AS type, CASE m.type WHEN 'view' THEN 'V' ELSE 'U' END AS xtype,
                  CASE m.type WHEN 'view' THEN 'VIEW' ELSE 'USER_TABLE' END AS type_desc
                FROM main.sqlite_master m WHERE {user}
@@ -90,7 +90,7 @@ sealed class Session : IDisposable
             CREATE TEMP VIEW ""sys.tables"" AS SELECT name, object_id, schema_id, type, type_desc FROM ""sys.objects"" WHERE type = 'U';
             CREATE TEMP VIEW ""sys.views"" AS SELECT name, object_id, schema_id, type, type_desc FROM ""sys.objects"" WHERE type = 'V';
             CREATE TEMP VIEW ""sys.procedures"" AS SELECT name, object_id, schema_id, type, type_desc FROM ""sys.objects"" WHERE type = 'P';
-            CREATE TEMP VIEW ""sys.columns"" AS SELECT m.rowid AS object_id, m.rowid AS id, p.name AS name, p.cid + 1 AS column_id, p.cid + 1 AS colid,
+            CREATE TEMP VIEW ""sys.columns"" AS SELECT m.rowid AS object_id, m.rowid AS id, p.name COLLATE NOCASE AS name, p.cid + 1 AS column_id, p.cid + 1 AS colid,
                  CASE WHEN p.""notnull"" THEN 0 ELSE 1 END AS is_nullable, CASE WHEN p.pk AND m.sql LIKE '%AUTOINCREMENT%' THEN 1 ELSE 0 END AS is_identity
                FROM main.sqlite_master m JOIN pragma_table_info(m.name, 'main') p WHERE {user};
             CREATE TEMP VIEW ""sys.schemas"" AS SELECT 'dbo' AS name, 1 AS schema_id;");

@@ -64,7 +64,7 @@ sealed record SqlT(string Name, int P = 0, int S = 0)
             "text" or "ntext" or "xml" => new SqlT(name, -1),
             "nvarchar" or "nchar" => new SqlT(name, Arg(0, 1)), "varchar" or "char" => new SqlT(name, Arg(0, 1)),
             "sysname" => new SqlT("nvarchar", 128),
-            "varbinary" or "binary" => new SqlT(name, Arg(0, 1)), "image" or "blob" => new SqlT("image", -1),
+            "varbinary" or "binary" => new SqlT(name, Arg(0, 1)), "image" => new SqlT("image", -1),
             "bigint" or "smallint" or "tinyint" or "bit" or "datetime" or "date" or "smalldatetime" or "datetime2"
                 or "datetimeoffset" or "time" or "uniqueidentifier" or "timestamp" => new SqlT(name),
             _ => null

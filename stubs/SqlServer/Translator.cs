@@ -539,7 +539,7 @@ sealed class Translator(Session session)
         if (b.IsString) b = a;
         if (a.IsFloat || b.IsFloat) return SqlT.Float;
         if (IsWhole(a) && IsWhole(b)) { var h = SqlT.Higher(a, b); return h.Name == "bit" ? SqlT.Int : h; }
-        if (a.Name == "money" && b.Name == "money") return SqlT.Money;
+        if (a.Name == "money" && (b.Name == "money" || IsWhole(b)) || b.Name == "money" && IsWhole(a)) return SqlT.Money;
         if (!a.IsNumeric || !b.IsNumeric) return SqlT.Higher(a, b);
         var (p1, s1) = a.Dec;
         var (p2, s2) = b.Dec;
@@ -599,7 +599,7 @@ sealed class Translator(Session session)
     {
         List<E> A() => ps.Select(p => Expr(p, scope)).ToList();
         string Part(int i) => ps[i] is ColumnReferenceExpression c ? Lit(Conv.DatePart(c.MultiPartIdentifier.Identifiers[^1].Value))
-            : ps[i] is StringLiteral s ? Lit(Conv.DatePart(s.Value)) : throw Unsupported(ps[i]);
+            : ps[i] is StringLiteral s ? Lit(Conv.DatePart(s.Value)) : ps[i] is IdentifierLiteral il ? Lit(Conv.DatePart(il.Value)) : throw Unsupported(ps[i]);
         string Rest(int from) => string.Join(", ", ps.Skip(from).Select(p => Expr(p, scope).S));
         E Str(string sql, E src) => new(sql, src.T?.IsString == true ? src.T : SqlT.NVarChar);
         string distinct = f?.UniqueRowFilter == UniqueRowFilter.Distinct ? "DISTINCT " : "";
