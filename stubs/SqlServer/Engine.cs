@@ -66,7 +66,7 @@ sealed class Session : IDisposable
                 _ => t.IsDecimal ? (long)t.S : t.IsInt ? 0L : DBNull.Value
             };
         });
-        Sql("PRAGMA journal_mode=WAL; PRAGMA synchronous=NORMAL; PRAGMA busy_timeout=20000;");
+        Sql("PRAGMA journal_mode=WAL; PRAGMA synchronous=NORMAL; PRAGMA busy_timeout=10000;");
         Sql("CREATE TABLE IF NOT EXISTS __procs (name TEXT PRIMARY KEY COLLATE NOCASE, body TEXT)");
         Sql("CREATE TABLE IF NOT EXISTS __viewcols (view TEXT COLLATE NOCASE, ord INTEGER, name TEXT, type TEXT)");
         const string user = "m.type IN ('table','view') AND m.name NOT LIKE 'sqlite!_%' ESCAPE '!' AND m.name NOT LIKE '!_!_%' ESCAPE '!'";
@@ -93,7 +93,11 @@ sealed class Session : IDisposable
             CREATE TEMP VIEW ""sys.columns"" AS SELECT m.rowid AS object_id, m.rowid AS id, p.name COLLATE NOCASE AS name, p.cid + 1 AS column_id, p.cid + 1 AS colid,
                  CASE WHEN p.""notnull"" THEN 0 ELSE 1 END AS is_nullable, CASE WHEN p.pk AND m.sql LIKE '%AUTOINCREMENT%' THEN 1 ELSE 0 END AS is_identity
                FROM main.sqlite_master m JOIN pragma_table_info(m.name, 'main') p WHERE {user};
-            CREATE TEMP VIEW ""sys.schemas"" AS SELECT 'dbo' AS name, 1 AS schema_id;");
+            CREATE TEMP VIEW ""sys.schemas"" AS SELECT 'dbo' AS name, 1 AS schema_id;
+            CREATE TEMP VIEW ""sys.databases"" AS SELECT 'SELRAZO' COLLATE NOCASE AS name, 5 AS database_id, NULL AS create_date,
+                 'SQL_Latin1_General_CP1_CI_AS' AS collation_name, 'ONLINE' AS state_desc, 'SIMPLE' AS recovery_model_desc, 160 AS compatibility_level;
+            CREATE TEMP VIEW ""sys.database_files"" AS SELECT 1 AS file_id, 'SELRAZO' AS name, 0 AS type, 'ROWS' AS type_desc,
+                 (SELECT file FROM pragma_database_list WHERE name = 'main') AS physical_name, (SELECT page_count FROM pragma_page_count()) AS size;");
         frames.Push(new(StringComparer.OrdinalIgnoreCase));
     }
 

@@ -210,8 +210,10 @@ sealed class Translator(Session session)
                 Expr(o.Expression, scope).S + (o.SortOrder == SortOrder.Descending ? " DESC" : ""))));
         if (top != null)
         {
-            if (top.Percent) throw Unsupported(top);
-            sb.Append(" LIMIT ").Append(Expr(top.Expression, scope).S);
+            // TOP 100 PERCENT (which views use to allow ORDER BY) keeps every row.
+            if (top.Percent && !(top.Expression is IntegerLiteral { Value: "100" } or ParenthesisExpression { Expression: IntegerLiteral { Value: "100" } }))
+                throw Unsupported(top);
+            if (!top.Percent) sb.Append(" LIMIT ").Append(Expr(top.Expression, scope).S);
         }
         else if (q.OffsetClause != null)
             sb.Append(" LIMIT ").Append(q.OffsetClause.FetchExpression != null ? Expr(q.OffsetClause.FetchExpression, scope).S : "-1")
@@ -653,6 +655,8 @@ sealed class Translator(Session session)
             case "error_number": r = new E("@__error_number", SqlT.Int); break;
             case "serverproperty": r = new E($"tsql_serverproperty({Rest(0)})", null); break;
             case "object_id": r = new E($"tsql_object_id({Expr(ps[0], scope).S})", SqlT.Int); break;
+            case "has_perms_by_name": r = new E("1", SqlT.Int); break;
+            case "fileproperty": r = new E("(SELECT page_count FROM pragma_page_count())", SqlT.Int); break;
             case "db_name": r = new E("'SELRAZO'", new SqlT("nvarchar", 128)); break;
             case "user_name" or "suser_name" or "suser_sname" or "system_user": r = new E("'sa'", new SqlT("nvarchar", 128)); break;
             case "host_name" or "app_name": r = new E("'SELRAZO'", new SqlT("nvarchar", 128)); break;
