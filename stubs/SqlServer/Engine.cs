@@ -34,7 +34,8 @@ sealed class Session : IDisposable
     public string DateFormat = "dmy";
     public int TranCount;
     public long TranId;
-    bool noCount, inProc;
+    bool noCount, fmtOnly;
+    (string Table, List<string> Cols)? bulk;
     long rowCount;
     object identity;
     int fetchStatus = -1;
@@ -48,7 +49,7 @@ sealed class Session : IDisposable
 
     public Session(string file)
     {
-        conn = new SqliteConnection(new SqliteConnectionStringBuilder { DataSource = file, Pooling = false, DefaultTimeout = 30 }.ToString());
+        conn = new SqliteConnection(new SqliteConnectionStringBuilder { DataSource = file, Pooling = false, DefaultTimeout = 10 }.ToString());
         conn.Open();
         // A double-quoted name that is no column must be an error, not a string.
         SQLitePCL.raw.sqlite3_db_config(conn.Handle, 1013 /* SQLITE_DBCONFIG_DQS_DML */, 0, out _);
@@ -66,7 +67,7 @@ sealed class Session : IDisposable
                 _ => t.IsDecimal ? (long)t.S : t.IsInt ? 0L : DBNull.Value
             };
         });
-        Sql("PRAGMA journal_mode=WAL; PRAGMA synchronous=NORMAL; PRAGMA busy_timeout=10000;");
+        Sql("PRAGMA journal_mode=WAL; PRAGMA synchronous=NORMAL;");
         Sql("CREATE TABLE IF NOT EXISTS __procs (name TEXT PRIMARY KEY COLLATE NOCASE, body TEXT)");
         Sql("CREATE TABLE IF NOT EXISTS __viewcols (view TEXT COLLATE NOCASE, ord INTEGER, name TEXT, type TEXT)");
         const string user = "m.type IN ('table','view') AND m.name NOT LIKE 'sqlite!_%' ESCAPE '!' AND m.name NOT LIKE '!_!_%' ESCAPE '!'";
@@ -317,7 +318,6 @@ sealed class Session : IDisposable
         var frame = new Dictionary<string, (SqlT, object)>(StringComparer.OrdinalIgnoreCase);
         foreach (var p in parameters ?? Enumerable.Empty<Param>()) frame[p.Name] = (p.T, p.Value);
         frames.Push(frame);
-        inProc = rpc;
         try
         {
             foreach (var b in script.Batches) RunStatements(b.Statements, sql);
@@ -336,7 +336,6 @@ sealed class Session : IDisposable
     public void RunProc(string name, List<Param> args)
     {
         columns.Clear();
-        inProc = true;
         var values = args.Select(a => (a.Name, (object)a.Value, a.T, a.Output)).ToList();
         int status = CallProc(name, values, out var outs);
         Outputs.Add(new ReturnStatus(status));
@@ -408,6 +407,7 @@ sealed class Session : IDisposable
             case SelectStatement s:
             {
                 var q = tr.Select(s);
+                if (fmtOnly) q = q with { Sql = $"SELECT * FROM ({q.Sql}) LIMIT 0" };
                 var rs = Query(q.Sql, q.Cols);
                 if (q.Assign != null)
                 {
@@ -429,6 +429,10 @@ sealed class Session : IDisposable
                 break;
             }
             case InsertStatement i: Insert(i.InsertSpecification, tr); break;
+            case InsertBulkStatement ib: // SqlBulkCopy: the rows follow in a bulk load message
+                bulk = (Target(new NamedTableReference { SchemaObject = ib.To }, null).Table,
+                    ib.ColumnDefinitions.Select(c => c.Column.ColumnIdentifier.Value).ToList());
+                break;
             case UpdateStatement u: Update(u.UpdateSpecification, tr); break;
             case DeleteStatement d: Delete(d.DeleteSpecification, tr); break;
             case DeclareVariableStatement d:
@@ -504,6 +508,7 @@ sealed class Session : IDisposable
             case UseStatement u: Outputs.Add(new DbChange(u.DatabaseName.Value)); break;
             case PredicateSetStatement ps:
                 if (ps.Options.HasFlag(SetOptions.NoCount)) noCount = ps.IsOn;
+                if (ps.Options.HasFlag(SetOptions.FmtOnly)) fmtOnly = ps.IsOn;
                 break;
             case SetCommandStatement sc:
                 foreach (var c in sc.Commands.OfType<GeneralSetCommand>())
@@ -803,6 +808,24 @@ sealed class Session : IDisposable
         Write(sql + ret, rcols, CmdDelete);
     }
 
+    /// <summary>The rows of a bulk load message, into the table that INSERT BULK named.</summary>
+    public void BulkInsert(List<object[]> rows)
+    {
+        var (table, names) = bulk ?? throw new TsqlError(4804, "While reading current row from host, a premature end-of-message was encountered.");
+        bulk = null;
+        var all = Columns(table);
+        var types = names.Select(n => all.FirstOrDefault(c => Scope.Same(c.Name, n))?.T).ToList();
+        string sql = $"INSERT INTO {Translator.Quote(table)} ({string.Join(", ", names.Select(Translator.Quote))}) VALUES ({string.Join(", ", names.Select((_, i) => "$p" + i))})";
+        foreach (var row in rows)
+        {
+            using var c = conn.CreateCommand();
+            c.CommandText = sql;
+            for (int i = 0; i < names.Count; i++) c.Parameters.AddWithValue("$p" + i, Conv.To(i < row.Length ? row[i] : null, types[i], -1, null, DateFormat) ?? DBNull.Value);
+            Run(() => c.ExecuteNonQuery());
+        }
+        Count(rows.Count, CmdInsert);
+    }
+
     void SelectInto(SelectStatement s)
     {
         var tr = new Translator(this);
@@ -959,6 +982,18 @@ sealed class Session : IDisposable
     {
         outs = new(StringComparer.OrdinalIgnoreCase);
         if (Scope.Same(name, "sp_rename")) { Rename(args); return 0; }
+        if (name.StartsWith("sp_tablecollations", StringComparison.OrdinalIgnoreCase))
+        {
+            // SqlBulkCopy asks for the collation of each column of its target table.
+            string t = Convert.ToString(args[0].Value, CultureInfo.InvariantCulture).Split('.')[^1].Trim('[', ']');
+            var cols = Columns(t) ?? throw new TsqlError(208, $"Invalid object name '{t}'.");
+            var rows = cols.Select((c, i) => new object[] { (long)(i + 1), c.Name, c.T?.IsString == true ? new byte[] { 0x09, 0x04, 0xD0, 0x00, 0x34 } : null,
+                c.T?.IsString == true ? "SQL_Latin1_General_CP1_CI_AS" : null }).ToList();
+            Outputs.Add(new ResultSet(new List<Col> { new("colid", SqlT.Int), new("name", new SqlT("nvarchar", 128)),
+                new("tds_collation_100", new SqlT("varbinary", 5)), new("collation_name", new SqlT("nvarchar", 128)) }, rows));
+            Count(rows.Count, CmdSelect);
+            return 0;
+        }
         if (Scope.Same(name, "sp_executesql"))
         {
             var ps = args.Skip(2).Select(a => new Param(a.Name, a.T, a.Value, a.Output)).ToList();

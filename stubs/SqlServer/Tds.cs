@@ -9,7 +9,7 @@ namespace SqlServerStandIn;
 
 sealed class TdsConnection(TcpClient client, string dbFile)
 {
-    const byte SqlBatch = 1, Rpc = 3, Reply = 4, Attention = 6, TransactionManager = 14, Login7 = 16, PreLogin = 18;
+    const byte SqlBatch = 1, Rpc = 3, Reply = 4, Attention = 6, BulkLoad = 7, TransactionManager = 14, Login7 = 16, PreLogin = 18;
     static readonly byte[] Collation = { 0x09, 0x04, 0xD0, 0x00, 0x34 }; // SQL_Latin1_General_CP1_CI_AS
     readonly NetworkStream stream = client.GetStream();
     int packetSize = 4096;
@@ -30,6 +30,7 @@ sealed class TdsConnection(TcpClient client, string dbFile)
                     case SqlBatch: Batch(data); break;
                     case Rpc: RpcCall(data); break;
                     case TransactionManager: Transaction(data); break;
+                    case BulkLoad: Bulk(data); break;
                     case Attention: { var w = new Tokens(); w.Done(0x20, 0, 0); Send(w); break; }
                     default: throw new IOException($"unknown TDS message type {type}");
                 }
@@ -190,6 +191,33 @@ sealed class TdsConnection(TcpClient client, string dbFile)
         }
     }
 
+    /// <summary>The rows that SqlBulkCopy sends after its INSERT BULK statement.</summary>
+    void Bulk(byte[] d)
+    {
+        var r = new Reader(d, 0);
+        var rows = new List<object[]>();
+        var cols = new List<Reader.TypeInfo>();
+        while (r.Pos < d.Length)
+        {
+            byte token = r.U8();
+            if (token == 0x81)
+            {
+                cols.Clear();
+                for (int n = r.U16(), i = 0; i < n; i++) { r.I32(); r.U16(); cols.Add(r.Type(true)); r.Str(r.U8()); }
+            }
+            else if (token is 0xD1 or 0xD2)
+            {
+                var nulls = token == 0xD2 ? r.Take((cols.Count + 7) / 8) : null;
+                var row = new object[cols.Count];
+                for (int i = 0; i < cols.Count; i++)
+                    row[i] = nulls != null && (nulls[i / 8] >> (i % 8) & 1) != 0 ? null : Conv.Normal(r.Value(cols[i], true));
+                rows.Add(row);
+            }
+            else break; // DONE
+        }
+        Respond(false, () => session.BulkInsert(rows));
+    }
+
     void Transaction(byte[] d)
     {
         var r = new Reader(d, SkipHeaders(d));
@@ -279,93 +307,131 @@ sealed class TdsConnection(TcpClient client, string dbFile)
         /// <summary>A parameter's TYPE_INFO and value.</summary>
         public (SqlT, object) TypedValue()
         {
-            byte type = U8();
-            switch (type)
+            var ti = Type(false);
+            return (ti.T, Value(ti, false));
+        }
+
+        /// <summary>A TYPE_INFO: the TDS type, its length, precision and scale, and the T-SQL type.</summary>
+        public sealed record TypeInfo(byte Code, int Max, int Scale, SqlT T);
+
+        public TypeInfo Type(bool column)
+        {
+            byte c = U8();
+            TypeInfo F(int max, SqlT t) => new(c, max, 0, t);
+            switch (c)
             {
-                case 0x26: { int max = U8(), n = U8(); var t = max switch { 1 => new SqlT("tinyint"), 2 => new SqlT("smallint"), 8 => SqlT.BigInt, _ => SqlT.Int };
-                    return (t, n == 0 ? null : n switch { 1 => (object)(long)U8(), 2 => (long)(short)U16(), 4 => (long)I32(), _ => LE(Take(8)) }); }
-                case 0x30: return (new SqlT("tinyint"), (long)U8());
-                case 0x34: return (new SqlT("smallint"), (long)(short)U16());
-                case 0x38: return (SqlT.Int, (long)I32());
-                case 0x7F: return (SqlT.BigInt, LE(Take(8)));
-                case 0x32: return (SqlT.Bit, U8() != 0);
-                case 0x68: { U8(); int n = U8(); return (SqlT.Bit, n == 0 ? null : U8() != 0); }
-                case 0x6A or 0x6C:
-                {
-                    U8(); int p = U8(), s = U8(), n = U8();
-                    if (n == 0) return (SqlT.Decimal(p, s), null);
-                    bool pos = U8() == 1;
-                    var mag = new BigInteger(Take(n - 1), isUnsigned: true);
-                    var v = (decimal)mag / (decimal)BigInteger.Pow(10, s);
-                    return (SqlT.Decimal(p, s), pos ? v : -v);
-                }
-                case 0x6D: { U8(); int n = U8(); return (SqlT.Float, n == 0 ? null : n == 4 ? BitConverter.ToSingle(Take(4)) : (object)BitConverter.ToDouble(Take(8))); }
-                case 0x3E: return (SqlT.Float, BitConverter.ToDouble(Take(8)));
-                case 0x3B: return (new SqlT("real"), (double)BitConverter.ToSingle(Take(4)));
-                case 0x6E or 0x3C or 0x7A:
-                {
-                    int n = type == 0x3C ? 8 : type == 0x7A ? 4 : (U8() is var _ ? U8() : 0);
-                    if (n == 0) return (SqlT.Money, null);
-                    long raw = n == 4 ? I32() : ((long)I32() << 32) | (uint)I32();
-                    return (SqlT.Money, raw / 10000m);
-                }
-                case 0x6F or 0x3D or 0x3A:
-                {
-                    int n = type == 0x3D ? 8 : type == 0x3A ? 4 : (U8() is var _ ? U8() : 0);
-                    if (n == 0) return (SqlT.DateTime, null);
-                    if (n == 4) { int days = U16(), mins = U16(); return (SqlT.DateTime, new DateTime(1900, 1, 1).AddDays(days).AddMinutes(mins)); }
-                    int dd = I32(); uint ticks = (uint)I32();
-                    return (SqlT.DateTime, new DateTime(1900, 1, 1).AddDays(dd).AddMilliseconds(Math.Round(ticks * 10 / 3.0)));
-                }
-                case 0x28: { int n = U8(); return (SqlT.Date, n == 0 ? null : Days((int)LE(Take(3)), 0, 7)); }
-                case 0x29: { int s = U8(), n = U8(); return (new SqlT("time"), n == 0 ? null : (object)new DateTime(1900, 1, 1).AddTicks(LE(Take(n)) * (long)Math.Pow(10, 7 - s)).ToString("HH:mm:ss.FFFFFFF")); }
-                case 0x2A or 0x2B:
-                {
-                    int s = U8(), n = U8();
-                    if (n == 0) return (new SqlT("datetime2"), null);
-                    int tl = n - 3 - (type == 0x2B ? 2 : 0);
-                    long time = LE(Take(tl));
-                    var dt = Days((int)LE(Take(3)), time, s);
-                    if (type == 0x2B) U16();
-                    return (new SqlT("datetime2"), dt);
-                }
-                case 0x24: { U8(); int n = U8(); return (SqlT.Guid, n == 0 ? null : new Guid(Take(16))); }
+                case 0x30: return F(1, new SqlT("tinyint"));
+                case 0x34: return F(2, new SqlT("smallint"));
+                case 0x38: return F(4, SqlT.Int);
+                case 0x7F: return F(8, SqlT.BigInt);
+                case 0x32: return F(1, SqlT.Bit);
+                case 0x3E: return F(8, SqlT.Float);
+                case 0x3B: return F(4, new SqlT("real"));
+                case 0x3C: return F(8, SqlT.Money);
+                case 0x7A: return F(4, SqlT.Money);
+                case 0x3D: return F(8, SqlT.DateTime);
+                case 0x3A: return F(4, SqlT.DateTime);
+                case 0x1F: return F(0, null);
+                case 0x26: { int n = U8(); return F(n, n switch { 1 => new SqlT("tinyint"), 2 => new SqlT("smallint"), 8 => SqlT.BigInt, _ => SqlT.Int }); }
+                case 0x68: U8(); return F(1, SqlT.Bit);
+                case 0x6D: { int n = U8(); return F(n, n == 4 ? new SqlT("real") : SqlT.Float); }
+                case 0x6E: return F(U8(), SqlT.Money);
+                case 0x6F: return F(U8(), SqlT.DateTime);
+                case 0x24: return F(U8(), SqlT.Guid);
+                case 0x6A or 0x6C: { int n = U8(), p = U8(), sc = U8(); return new(c, n, sc, SqlT.Decimal(p, sc)); }
+                case 0x28: return F(3, SqlT.Date);
+                case 0x29: return new(c, 0, U8(), new SqlT("time"));
+                case 0x2A or 0x2B: return new(c, 0, U8(), new SqlT("datetime2"));
                 case 0xA7 or 0xAF or 0xE7 or 0xEF:
                 {
-                    ushort max = U16(); Take(5);
-                    bool wide = type is 0xE7 or 0xEF;
-                    var t = new SqlT(type switch { 0xA7 => "varchar", 0xAF => "char", 0xE7 => "nvarchar", _ => "nchar" }, max == 0xFFFF ? -1 : wide ? max / 2 : max);
-                    byte[] b;
-                    if (max == 0xFFFF) b = Plp();
-                    else { ushort n = U16(); b = n == 0xFFFF ? null : Take(n); }
-                    return (t, b == null ? null : wide ? Encoding.Unicode.GetString(b) : Encoding.Latin1.GetString(b));
+                    int max = U16(); Take(5);
+                    bool wide = c is 0xE7 or 0xEF;
+                    return F(max, new SqlT(c switch { 0xA7 => "varchar", 0xAF => "char", 0xE7 => "nvarchar", _ => "nchar" }, max == 0xFFFF ? -1 : wide ? max / 2 : max));
                 }
-                case 0xA5 or 0xAD:
+                case 0xA5 or 0xAD: { int max = U16(); return F(max, new SqlT("varbinary", max == 0xFFFF ? -1 : max)); }
+                case 0x23 or 0x63 or 0x22:
                 {
-                    ushort max = U16();
+                    int max = I32();
+                    if (c != 0x22) Take(5);
+                    if (column) for (int parts = U8(), i = 0; i < parts; i++) Str(U16()); // table name
+                    return F(max, c == 0x22 ? new SqlT("image", -1) : new SqlT(c == 0x63 ? "ntext" : "text", -1));
+                }
+                case 0xF1:
+                    if (U8() != 0) { Str(U8()); Str(U8()); Str(U16()); }
+                    return F(0xFFFF, new SqlT("xml", -1));
+            }
+            throw new TsqlError(8016, $"The SQL Server stand-in does not read values of TDS type 0x{c:X2}.");
+        }
+
+        /// <summary>A value of the given type, from an RPC parameter or a bulk load row.</summary>
+        public object Value(TypeInfo ti, bool row)
+        {
+            byte c = ti.Code;
+            int Len() => c is 0x30 or 0x34 or 0x38 or 0x7F or 0x32 or 0x3E or 0x3B or 0x3C or 0x7A or 0x3D or 0x3A ? ti.Max : c == 0x1F ? 0 : U8();
+            switch (c)
+            {
+                case 0x30 or 0x34 or 0x38 or 0x7F or 0x26:
+                {
+                    int n = Len();
+                    return n == 0 ? null : n switch { 1 => (object)(long)U8(), 2 => (long)(short)U16(), 4 => (long)I32(), _ => LE(Take(8)) };
+                }
+                case 0x32 or 0x68: { int n = Len(); return n == 0 ? null : U8() != 0; }
+                case 0x6A or 0x6C:
+                {
+                    int n = U8();
+                    if (n == 0) return null;
+                    bool pos = U8() == 1;
+                    var v = (decimal)new BigInteger(Take(n - 1), isUnsigned: true) / (decimal)BigInteger.Pow(10, ti.Scale);
+                    return pos ? v : -v;
+                }
+                case 0x3E or 0x3B or 0x6D: { int n = Len(); return n == 0 ? null : n == 4 ? BitConverter.ToSingle(Take(4)) : BitConverter.ToDouble(Take(8)); }
+                case 0x3C or 0x7A or 0x6E:
+                {
+                    int n = Len();
+                    if (n == 0) return null;
+                    long raw = n == 4 ? I32() : ((long)I32() << 32) | (uint)I32();
+                    return raw / 10000m;
+                }
+                case 0x3D or 0x3A or 0x6F:
+                {
+                    int n = Len();
+                    if (n == 0) return null;
+                    if (n == 4) { int days = U16(), mins = U16(); return new DateTime(1900, 1, 1).AddDays(days).AddMinutes(mins); }
+                    int dd = I32(); uint ticks = (uint)I32();
+                    return new DateTime(1900, 1, 1).AddDays(dd).AddMilliseconds(Math.Round(ticks * 10 / 3.0));
+                }
+                case 0x28: { int n = U8(); return n == 0 ? null : Days((int)LE(Take(3)), 0, 7); }
+                case 0x29: { int n = U8(); return n == 0 ? null : new DateTime(1900, 1, 1).AddTicks(LE(Take(n)) * (long)Math.Pow(10, 7 - ti.Scale)).ToString("HH:mm:ss.FFFFFFF"); }
+                case 0x2A or 0x2B:
+                {
+                    int n = U8();
+                    if (n == 0) return null;
+                    long time = LE(Take(n - 3 - (c == 0x2B ? 2 : 0)));
+                    var dt = Days((int)LE(Take(3)), time, ti.Scale);
+                    if (c == 0x2B) U16();
+                    return dt;
+                }
+                case 0x24: { int n = U8(); return n == 0 ? null : new Guid(Take(16)); }
+                case 0xA7 or 0xAF or 0xE7 or 0xEF or 0xA5 or 0xAD or 0xF1:
+                {
                     byte[] b;
-                    if (max == 0xFFFF) b = Plp();
+                    if (ti.Max == 0xFFFF) b = Plp();
                     else { ushort n = U16(); b = n == 0xFFFF ? null : Take(n); }
-                    return (SqlT.VarBinary, b);
+                    if (b == null || c is 0xA5 or 0xAD) return b;
+                    return c is 0xE7 or 0xEF or 0xF1 ? Encoding.Unicode.GetString(b) : Encoding.Latin1.GetString(b);
                 }
                 case 0x23 or 0x63 or 0x22:
                 {
-                    I32();
-                    if (type != 0x22) Take(5);
-                    int n = I32();
-                    var b = n < 0 ? null : Take(n);
-                    return type == 0x22 ? (new SqlT("image", -1), b)
-                        : (new SqlT(type == 0x63 ? "ntext" : "text", -1), b == null ? null : type == 0x63 ? Encoding.Unicode.GetString(b) : Encoding.Latin1.GetString(b));
+                    int n;
+                    if (row) { int ptr = U8(); if (ptr == 0) return null; Take(ptr + 8); n = I32(); }
+                    else n = I32();
+                    if (n < 0) return null;
+                    var b = Take(n);
+                    return c == 0x22 ? b : c == 0x63 ? Encoding.Unicode.GetString(b) : Encoding.Latin1.GetString(b);
                 }
-                case 0xF1:
-                {
-                    if (U8() != 0) { Str(U8()); Str(U8()); Str(U16()); }
-                    var b = Plp();
-                    return (new SqlT("xml", -1), b == null ? null : Encoding.Unicode.GetString(b));
-                }
-                case 0x1F: return (null, null);
+                case 0x1F: return null;
             }
-            throw new TsqlError(8016, $"The SQL Server stand-in does not read parameters of TDS type 0x{type:X2}.");
+            throw new TsqlError(8016, $"The SQL Server stand-in does not read values of TDS type 0x{c:X2}.");
         }
     }
 }
@@ -422,8 +488,8 @@ sealed class Tokens
         if (t.Name == "real") return (Wire.Real, t);
         if (t.IsDate) return (Wire.DateTime, t);
         if (t.Name == "uniqueidentifier") return (Wire.Guid, t);
-        if (t.IsBinary) return (values.Any(v => v is byte[] b && b.Length > 8000) ? Wire.VarBinaryMax : Wire.VarBinary, t);
-        return (values.Any(v => v != null && Text(v).Length > 4000) ? Wire.NVarCharMax : Wire.NVarChar, t);
+        if (t.IsBinary) return (t.P < 0 || values.Any(v => v is byte[] b && b.Length > 8000) ? Wire.VarBinaryMax : Wire.VarBinary, t);
+        return (t.P < 0 || values.Any(v => v != null && Text(v).Length > 4000) ? Wire.NVarCharMax : Wire.NVarChar, t);
     }
 
     static string Text(object v) => v switch
