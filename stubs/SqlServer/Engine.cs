@@ -70,6 +70,8 @@ sealed class Session : IDisposable
         Sql("PRAGMA journal_mode=WAL; PRAGMA synchronous=NORMAL;");
         Sql("CREATE TABLE IF NOT EXISTS __procs (name TEXT PRIMARY KEY COLLATE NOCASE, body TEXT)");
         Sql("CREATE TABLE IF NOT EXISTS __viewcols (view TEXT COLLATE NOCASE, ord INTEGER, name TEXT, type TEXT)");
+        // Defaults that SQLite can't hold in the column: ALTER TABLE ... ADD CONSTRAINT ... DEFAULT ... FOR column.
+        Sql("CREATE TABLE IF NOT EXISTS __defaults (tbl TEXT COLLATE NOCASE, col TEXT COLLATE NOCASE, expr TEXT, name TEXT COLLATE NOCASE)");
         const string user = "m.type IN ('table','view') AND m.name NOT LIKE 'sqlite!_%' ESCAPE '!' AND m.name NOT LIKE '!_!_%' ESCAPE '!'";
         Sql($@"CREATE TEMP VIEW ""information_schema.tables"" AS SELECT 'SELRAZO' AS TABLE_CATALOG, 'dbo' AS TABLE_SCHEMA,
                  m.name COLLATE NOCASE AS TABLE_NAME, CASE m.type WHEN 'view' THEN 'VIEW' ELSE 'BASE TABLE' END AS TABLE_TYPE FROM main.sqlite_master m WHERE {user};
@@ -557,8 +559,13 @@ sealed class Session : IDisposable
             }
             case AlterTableAddTableElementStatement at: AlterAdd(at); break;
             case AlterTableDropTableElementStatement ad:
-                foreach (var el in ad.AlterTableDropTableElements.Where(e => e.TableElementType == TableElementType.Column))
-                    NonQuery($"ALTER TABLE {Translator.TableName(ad.SchemaObjectName)} DROP COLUMN {Translator.Quote(el.Name.Value)}");
+                foreach (var el in ad.AlterTableDropTableElements)
+                    if (el.TableElementType == TableElementType.Column)
+                    {
+                        NonQuery($"ALTER TABLE {Translator.TableName(ad.SchemaObjectName)} DROP COLUMN {Translator.Quote(el.Name.Value)}");
+                        NonQuery($"DELETE FROM __defaults WHERE tbl = {Translator.Lit(ad.SchemaObjectName.BaseIdentifier.Value)} AND col = {Translator.Lit(el.Name.Value)}");
+                    }
+                    else NonQuery($"DELETE FROM __defaults WHERE name = {Translator.Lit(el.Name.Value)}");
                 columns.Clear();
                 break;
             case AlterTableAlterColumnStatement or AlterTableConstraintModificationStatement: break; // SQLite keeps any type in any column
@@ -579,7 +586,7 @@ sealed class Session : IDisposable
                 NonQuery($"CREATE {(ci.Unique ? "UNIQUE " : "")}INDEX IF NOT EXISTS {Translator.Quote(ci.OnName.BaseIdentifier.Value + "_" + ci.Name.Value)} ON {Translator.TableName(ci.OnName)} ("
                     + string.Join(", ", ci.Columns.Select(c => Translator.Quote(c.Column.MultiPartIdentifier.Identifiers[^1].Value) + (c.SortOrder == SortOrder.Descending ? " DESC" : ""))) + ")");
                 break;
-            case DropIndexStatement: break;
+            case DropIndexStatement or CreateDatabaseStatement or AlterDatabaseSetStatement or AlterDatabaseModifyNameStatement: break; // one database, no indexes to keep
             case CreateViewStatement cv: CreateView(cv.SchemaObjectName, cv.Columns, cv.SelectStatement, false); break;
             case AlterViewStatement av: CreateView(av.SchemaObjectName, av.Columns, av.SelectStatement, true); break;
             case CreateOrAlterViewStatement cav: CreateView(cav.SchemaObjectName, cav.Columns, cav.SelectStatement, true); break;
@@ -705,6 +712,7 @@ sealed class Session : IDisposable
         var types = names.Select(n => all.FirstOrDefault(c => Scope.Same(c.Name, n))?.T
             ?? throw new TsqlError(207, $"Invalid column name '{n}'.")).ToList();
         string source;
+        List<List<string>> valueRows = null;
         switch (spec.InsertSource)
         {
             case ValuesInsertSource { IsDefaultValues: true }: source = "DEFAULT VALUES"; names.Clear(); break;
@@ -717,6 +725,7 @@ sealed class Session : IDisposable
                 for (int i = names.Count - 1; i >= 0; i--)
                     if (rows.All(r => r[i] == null)) { names.RemoveAt(i); foreach (var r in rows) r.RemoveAt(i); }
                 source = "VALUES " + string.Join(", ", rows.Select(r => "(" + string.Join(", ", r.Select(x => x ?? "NULL")) + ")"));
+                valueRows = names.Count > 0 ? rows : null;
                 if (names.Count == 0) source = "DEFAULT VALUES";
                 break;
             }
@@ -740,6 +749,18 @@ sealed class Session : IDisposable
                 return;
             }
             default: throw new TsqlError(102, "The SQL Server stand-in does not support this INSERT source.");
+        }
+        var extra = Defaults(table).Where(d => !names.Contains(d.Col, StringComparer.OrdinalIgnoreCase)).ToList();
+        if (extra.Count > 0 && spec.InsertSource is ValuesInsertSource)
+        {
+            // Columns left out take their kept default.
+            source = "VALUES " + string.Join(", ", (valueRows ?? new() { new() }).Select(r => "(" + string.Join(", ", r.Select(x => x ?? "NULL").Concat(extra.Select(d => d.Expr))) + ")"));
+            names.AddRange(extra.Select(d => d.Col));
+        }
+        else if (extra.Count > 0 && spec.InsertSource is SelectInsertSource)
+        {
+            source = $"SELECT *, {string.Join(", ", extra.Select(d => d.Expr))} FROM ({source})";
+            names.AddRange(extra.Select(d => d.Col));
         }
         var ret = Returning(spec.OutputClause, table, out var rcols);
         string cols = names.Count > 0 ? " (" + string.Join(", ", names.Select(Translator.Quote)) + ") " : " ";
@@ -913,8 +934,35 @@ sealed class Session : IDisposable
                 throw new TsqlError(2705, $"Column names in each table must be unique. Column name '{c.ColumnIdentifier.Value}' in table '{Unquote(table)}' is specified more than once.");
             NonQuery($"ALTER TABLE {table} ADD COLUMN {ColumnDef(c, false, true, tr)}");
             columns.Clear();
+            if (c.DefaultConstraint != null && Default(c.DefaultConstraint.Expression, Translator.Type(c.DataType), true) == null)
+                AddDefault(Unquote(table), c.ColumnIdentifier.Value, c.DefaultConstraint.Expression, c.DefaultConstraint.ConstraintIdentifier?.Value,
+                    c.DefaultConstraint.WithValues || c.Constraints.OfType<NullableConstraintDefinition>().Any(x => !x.Nullable));
         }
-        // Table constraints (keys, defaults added by name) have nothing to do in SQLite.
+        foreach (var d in at.Definition.TableConstraints.OfType<DefaultConstraintDefinition>().Where(d => d.Column != null))
+            AddDefault(Unquote(table), d.Column.Value, d.Expression, d.ConstraintIdentifier?.Value, false);
+        // Other table constraints (keys, checks) have nothing to do in SQLite.
+    }
+
+    /// <summary>Keeps a default for later inserts; existing rows take it when told (WITH VALUES, NOT NULL).</summary>
+    void AddDefault(string table, string col, ScalarExpression e, string name, bool fill)
+    {
+        var t = Columns(table)?.FirstOrDefault(c => Scope.Same(c.Name, col))?.T;
+        string expr = Translator.Coerce(new Translator(this).Expr(e, null), t).S;
+        NonQuery($"DELETE FROM __defaults WHERE tbl = {Translator.Lit(table)} AND col = {Translator.Lit(col)}");
+        NonQuery($"INSERT INTO __defaults VALUES ({Translator.Lit(table)}, {Translator.Lit(col)}, {Translator.Lit(expr)}, {Translator.Lit(name ?? "DF_" + table + "_" + col)})");
+        if (fill) NonQuery($"UPDATE {Translator.Quote(table)} SET {Translator.Quote(col)} = {expr} WHERE {Translator.Quote(col)} IS NULL");
+    }
+
+    /// <summary>The kept defaults of a table's columns, as SQLite expressions.</summary>
+    List<(string Col, string Expr)> Defaults(string table)
+    {
+        using var c = conn.CreateCommand();
+        c.CommandText = "SELECT col, expr FROM __defaults WHERE tbl = $t";
+        c.Parameters.AddWithValue("$t", table);
+        using var r = c.ExecuteReader();
+        var l = new List<(string, string)>();
+        while (r.Read()) l.Add((r.GetString(0), r.GetString(1)));
+        return l;
     }
 
     void CreateView(SchemaObjectName name, IList<Identifier> colNames, SelectStatement select, bool replace)
@@ -982,6 +1030,7 @@ sealed class Session : IDisposable
     {
         outs = new(StringComparer.OrdinalIgnoreCase);
         if (Scope.Same(name, "sp_rename")) { Rename(args); return 0; }
+        if (name.EndsWith("extendedproperty", StringComparison.OrdinalIgnoreCase)) return 0; // descriptions of objects: nothing to keep
         if (name.StartsWith("sp_tablecollations", StringComparison.OrdinalIgnoreCase))
         {
             // SqlBulkCopy asks for the collation of each column of its target table.

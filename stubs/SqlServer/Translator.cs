@@ -658,6 +658,7 @@ sealed class Translator(Session session)
             case "has_perms_by_name": r = new E("1", SqlT.Int); break;
             case "fileproperty": r = new E("(SELECT page_count FROM pragma_page_count())", SqlT.Int); break;
             case "db_name": r = new E("'SELRAZO'", new SqlT("nvarchar", 128)); break;
+            case "db_id": r = new E(ps.Count == 0 ? "5" : $"CASE WHEN upper({Expr(ps[0], scope).S}) = 'SELRAZO' THEN 5 END", new SqlT("smallint")); break;
             case "user_name" or "suser_name" or "suser_sname" or "system_user": r = new E("'sa'", new SqlT("nvarchar", 128)); break;
             case "host_name" or "app_name": r = new E("'SELRAZO'", new SqlT("nvarchar", 128)); break;
             case "count": r = new E($"count({distinct}{Rest(0)})", SqlT.Int); break;
