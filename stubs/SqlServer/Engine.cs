@@ -330,7 +330,11 @@ sealed class Session : IDisposable
             frames.Pop();
             foreach (var t in tableVariables) try { Sql($"DROP TABLE IF EXISTS temp.{Translator.Quote(t)}"); } catch (SqliteException) { }
             tableVariables.Clear();
-            if (rpc) foreach (var p in parameters.Where(p => p.Output)) Outputs.Add(new ReturnValue(p.Name, p.T, frame[p.Name].Item2));
+            if (rpc)
+            {
+                Outputs.Add(new ReturnStatus(0));
+                foreach (var p in parameters.Where(p => p.Output)) Outputs.Add(new ReturnValue(p.Name, p.T, frame[p.Name].Item2));
+            }
         }
     }
 
@@ -773,7 +777,7 @@ sealed class Session : IDisposable
         var scope = new Scope(null);
         string from = spec.FromClause == null ? null : string.Join(", ", spec.FromClause.TableReferences.Select(t => tr.TableRef(t, scope)));
         var (table, alias) = Target(spec.Target, from != null ? scope : null);
-        if (from == null)
+        if (from == null || alias == null)
         {
             string name = (spec.Target as NamedTableReference)?.Alias?.Value ?? table;
             scope.Sources.Add(new Source(name, table, Columns(table)));
@@ -795,11 +799,12 @@ sealed class Session : IDisposable
         var ret = Returning(spec.OutputClause, table, out var rcols);
         string T = Translator.Quote(table);
         string sql;
-        if (from == null)
+        if (from == null || alias == null)
         {
-            string w = where != null ? " WHERE " + where : "";
-            if (top != "") w = $" WHERE rowid IN (SELECT rowid FROM {T}{w}{top})";
-            sql = $"UPDATE {T} SET {string.Join(", ", sets.Select(s => Translator.Quote(s.Col) + " = " + s.Val))}{w}";
+            // Without FROM, or with a FROM that leaves the target out (SQLite's UPDATE ... FROM joins it the same way).
+            string w = where != null ? " WHERE " + where : "", f = from != null ? " FROM " + from : "";
+            if (top != "") w = $" WHERE rowid IN (SELECT {T}.rowid FROM {T}{(from != null ? ", " + from : "")}{w}{top})";
+            sql = $"UPDATE {T} SET {string.Join(", ", sets.Select(s => Translator.Quote(s.Col) + " = " + s.Val))}{(top != "" ? "" : f)}{w}";
         }
         else
         {
@@ -817,13 +822,15 @@ sealed class Session : IDisposable
         var scope = new Scope(null);
         string from = spec.FromClause == null ? null : string.Join(", ", spec.FromClause.TableReferences.Select(t => tr.TableRef(t, scope)));
         var (table, alias) = Target(spec.Target, from != null ? scope : null);
-        if (from == null) scope.Sources.Add(new Source((spec.Target as NamedTableReference)?.Alias?.Value ?? table, table, Columns(table)));
+        if (from == null || alias == null) scope.Sources.Add(new Source((spec.Target as NamedTableReference)?.Alias?.Value ?? table, table, Columns(table)));
         string where = spec.WhereClause != null ? tr.Bool(spec.WhereClause.SearchCondition, scope) : null;
         string top = spec.TopRowFilter != null ? " LIMIT " + tr.Expr(spec.TopRowFilter.Expression, scope).S : "";
         var ret = Returning(spec.OutputClause, table, out var rcols);
         string T = Translator.Quote(table), sql;
         if (from == null)
             sql = $"DELETE FROM {T}" + (top != "" ? $" WHERE rowid IN (SELECT rowid FROM {T}{(where != null ? " WHERE " + where : "")}{top})" : where != null ? " WHERE " + where : "");
+        else if (alias == null) // the FROM leaves the target out: its rows are those the join finds
+            sql = $"DELETE FROM {T} WHERE rowid IN (SELECT {T}.rowid FROM {T}, {from}{(where != null ? " WHERE " + where : "")}{top})";
         else
             sql = $"DELETE FROM {T} WHERE rowid IN (SELECT {Translator.Quote(alias)}.rowid FROM {from}{(where != null ? " WHERE " + where : "")}{top})";
         Write(sql + ret, rcols, CmdDelete);
@@ -1056,7 +1063,8 @@ sealed class Session : IDisposable
             c.Parameters.AddWithValue("$n", name);
             body = c.ExecuteScalar() as string ?? throw new TsqlError(2812, $"Could not find stored procedure '{name}'.");
         }
-        if (!procCache.TryGetValue(body, out var proc))
+        string cacheKey = body;
+        if (!procCache.TryGetValue(cacheKey, out var proc))
         {
             var st = Parse(body).Batches.SelectMany(b => b.Statements).FirstOrDefault();
             proc = st switch
@@ -1072,8 +1080,10 @@ sealed class Session : IDisposable
                     ?? throw new TsqlError(2812, $"Could not find stored procedure '{name}'.");
                 body = "CREATE " + body[at..];
             }
-            procCache[body] = proc;
+            procCache[cacheKey] = proc;
         }
+        else if (!body.TrimStart().StartsWith("CREATE", StringComparison.OrdinalIgnoreCase))
+            body = "CREATE " + body[body.IndexOf("PROC", StringComparison.OrdinalIgnoreCase)..];
         var frame = new Dictionary<string, (SqlT, object)>(StringComparer.OrdinalIgnoreCase);
         var outMap = new Dictionary<string, string>(StringComparer.OrdinalIgnoreCase);
         frames.Push(frame);

@@ -196,22 +196,35 @@ static class Conv
         s = (s ?? "").Trim();
         dt = default;
         if (s == "") { dt = new DateTime(1900, 1, 1); return true; }
+        if (s.Length == 23 && DateTime.TryParseExact(s, IsoFormat, Inv, DateTimeStyles.None, out dt)) return true;
         bool dmy = style is 3 or 103 or 4 or 104 or 5 or 105 or 13 or 113 || (style < 0 || style == 0) && dateFormat == "dmy";
         bool ymdFirst = style is 11 or 111 or 12 or 112 or 20 or 120 or 21 or 121 or 23 or 126 or 127 || style < 0 || style == 0;
-        var dates = new List<string> { "yyyy-MM-dd", "yyyyMMdd", "yyyy/MM/dd", "yyyy.MM.dd", "yyyy-M-d", "yyyy/M/d" };
-        var dm = new[] { "dd/MM/yyyy", "d/M/yyyy", "dd-MM-yyyy", "d-M-yyyy", "dd.MM.yyyy", "d.M.yyyy", "dd/MM/yy" };
-        var md = new[] { "MM/dd/yyyy", "M/d/yyyy", "MM-dd-yyyy", "M-d-yyyy", "MM.dd.yyyy", "M.d.yyyy", "MM/dd/yy" };
-        if (dmy) { dates.AddRange(dm); dates.AddRange(md); } else { dates.AddRange(md); dates.AddRange(dm); }
-        if (!ymdFirst) dates.Reverse();
-        dates.AddRange(new[] { "MMM d yyyy", "MMM dd yyyy", "d MMM yyyy", "dd MMM yyyy", "MMMM d, yyyy", "MMM d, yyyy" });
-        var formats = dates.SelectMany(d => Times.Select(t => d + t)).Concat(new[] { "HH:mm:ss", "HH:mm", "HH:mm:ss.FFFFFFF" }).ToArray();
         var norm = System.Text.RegularExpressions.Regex.Replace(s, @"\s+", " ");
-        if (DateTime.TryParseExact(norm, formats, Inv, DateTimeStyles.AllowWhiteSpaces | DateTimeStyles.NoCurrentDateDefault, out dt))
+        if (DateTime.TryParseExact(norm, Formats(dmy, ymdFirst), Inv, DateTimeStyles.AllowWhiteSpaces | DateTimeStyles.NoCurrentDateDefault, out dt))
         {
             if (dt.Year == 1 && dt.Month == 1 && dt.Day == 1) dt = new DateTime(1900, 1, 1) + dt.TimeOfDay;
             return true;
         }
         return DateTime.TryParse(norm, Inv, DateTimeStyles.AllowWhiteSpaces, out dt);
+    }
+
+    static readonly Dictionary<(bool, bool), string[]> formats = new();
+
+    /// <summary>The date forms tried, in order: year first, then day/month or month/day as the
+    /// DATEFORMAT or style says, then month names; each with the time forms.</summary>
+    static string[] Formats(bool dmy, bool ymdFirst)
+    {
+        lock (formats)
+        {
+            if (formats.TryGetValue((dmy, ymdFirst), out var f)) return f;
+            var dates = new List<string> { "yyyy-MM-dd", "yyyyMMdd", "yyyy/MM/dd", "yyyy.MM.dd", "yyyy-M-d", "yyyy/M/d" };
+            var dm = new[] { "dd/MM/yyyy", "d/M/yyyy", "dd-MM-yyyy", "d-M-yyyy", "dd.MM.yyyy", "d.M.yyyy", "dd/MM/yy" };
+            var md = new[] { "MM/dd/yyyy", "M/d/yyyy", "MM-dd-yyyy", "M-d-yyyy", "MM.dd.yyyy", "M.d.yyyy", "MM/dd/yy" };
+            if (dmy) { dates.AddRange(dm); dates.AddRange(md); } else { dates.AddRange(md); dates.AddRange(dm); }
+            if (!ymdFirst) dates.Reverse();
+            dates.AddRange(new[] { "MMM d yyyy", "MMM dd yyyy", "d MMM yyyy", "dd MMM yyyy", "MMMM d, yyyy", "MMM d, yyyy" });
+            return formats[(dmy, ymdFirst)] = dates.SelectMany(d => Times.Select(t => d + t)).Concat(new[] { "HH:mm:ss", "HH:mm", "HH:mm:ss.FFFFFFF" }).ToArray();
+        }
     }
 
     /// <summary>CONVERT(varchar, date, style) with the styles SQL Server documents.</summary>
