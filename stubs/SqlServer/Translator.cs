@@ -318,14 +318,14 @@ sealed class Translator(Session session)
                     BooleanComparisonType.NotEqualToBrackets or BooleanComparisonType.NotEqualToExclamation => "<>",
                     _ => throw Unsupported(c)
                 };
-                return l.S + " " + op + " " + r.S;
+                return Ci(l, r) + " " + op + " " + r.S;
             }
             case BooleanTernaryExpression t:
             {
                 var a = Expr(t.FirstExpression, scope);
                 var lo = Unify(a, Expr(t.SecondExpression, scope)).Item2;
                 var hi = Unify(a, Expr(t.ThirdExpression, scope)).Item2;
-                return a.S + (t.TernaryExpressionType == BooleanTernaryExpressionType.NotBetween ? " NOT BETWEEN " : " BETWEEN ") + lo.S + " AND " + hi.S;
+                return Ci(a, lo) + (t.TernaryExpressionType == BooleanTernaryExpressionType.NotBetween ? " NOT BETWEEN " : " BETWEEN ") + lo.S + " AND " + hi.S;
             }
             case LikePredicate lk:
                 return Expr(lk.FirstExpression, scope).S + (lk.NotDefined ? " NOT LIKE " : " LIKE ") + Expr(lk.SecondExpression, scope).S
@@ -335,7 +335,7 @@ sealed class Translator(Session session)
                 var a = Expr(ip.Expression, scope);
                 string list = ip.Subquery != null ? Query(ip.Subquery.QueryExpression, scope).Sql
                     : string.Join(", ", ip.Values.Select(v => Unify(a, Expr(v, scope)).Item2.S));
-                return a.S + (ip.NotDefined ? " NOT IN (" : " IN (") + list + ")";
+                return (a.T?.IsString == true ? a.S + " COLLATE NOCASE" : a.S) + (ip.NotDefined ? " NOT IN (" : " IN (") + list + ")";
             }
             case ExistsPredicate ex: return "EXISTS (" + Query(ex.Subquery.QueryExpression, scope).Sql + ")";
             case SubqueryComparisonPredicate sc when sc.SubqueryComparisonPredicateType != SubqueryComparisonPredicateType.None:
@@ -354,6 +354,9 @@ sealed class Translator(Session session)
         }
         throw Unsupported(b);
     }
+
+    /// <summary>Text compares without case, as under SQL Server's default collation.</summary>
+    static string Ci(E l, E r) => l.T?.IsString == true && r.T?.IsString != false ? l.S + " COLLATE NOCASE" : l.S;
 
     /// <summary>Brings two compared values to one type the way SQL Server does: the side of lower
     /// precedence converts (a string compared with a date becomes a date, and so on).</summary>
