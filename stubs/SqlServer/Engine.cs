@@ -33,7 +33,7 @@ sealed class Session : IDisposable
     public readonly List<Output> Outputs = new();
     public string DateFormat = "dmy";
     public int TranCount;
-    public long TranId;
+    long tranId;
     bool noCount, fmtOnly;
     (string Table, List<string> Cols)? bulk;
     long rowCount;
@@ -290,22 +290,21 @@ sealed class Session : IDisposable
 
     // ---------------------------------------------------------------- batches
 
-    static readonly TSql160Parser Parser = new(true);
-
     public static TSqlScript Parse(string sql)
     {
-        var script = (TSqlScript)Parser.Parse(new StringReader(sql), out var errors);
+        var parser = new TSql160Parser(true);
+        var script = (TSqlScript)parser.Parse(new StringReader(sql), out var errors);
         if (errors.Count == 0) return script;
         // "ALTER TABLE t ADD COLUMN c ..." is not T-SQL, but the program sends it: the word COLUMN
         // drops and the statement parses again.
-        var tokens = Parser.GetTokenStream(new StringReader(sql), out _).Where(t => t.TokenType is not (TSqlTokenType.WhiteSpace
+        var tokens = parser.GetTokenStream(new StringReader(sql), out _).Where(t => t.TokenType is not (TSqlTokenType.WhiteSpace
             or TSqlTokenType.SingleLineComment or TSqlTokenType.MultilineComment)).ToList();
         for (int i = 0; i + 4 < tokens.Count; i++)
             if (tokens[i].TokenType == TSqlTokenType.Alter && tokens[i + 1].TokenType == TSqlTokenType.Table
                 && tokens[i + 3].TokenType == TSqlTokenType.Add && tokens[i + 4].Text.Equals("COLUMN", StringComparison.OrdinalIgnoreCase))
             {
                 var t = tokens[i + 4];
-                var again = (TSqlScript)Parser.Parse(new StringReader(sql.Remove(t.Offset, t.Text.Length).Insert(t.Offset, new string(' ', t.Text.Length))), out var errors2);
+                var again = (TSqlScript)parser.Parse(new StringReader(sql.Remove(t.Offset, t.Text.Length).Insert(t.Offset, new string(' ', t.Text.Length))), out var errors2);
                 if (errors2.Count == 0) return again;
             }
         var e = errors[0];
@@ -364,8 +363,8 @@ sealed class Session : IDisposable
         if (TranCount++ == 0)
         {
             NonQuery("BEGIN IMMEDIATE");
-            TranId = Random.Shared.NextInt64(1, long.MaxValue);
-            Outputs.Add(new TranChange(8, TranId));
+            tranId = Random.Shared.NextInt64(1, long.MaxValue);
+            Outputs.Add(new TranChange(8, tranId));
         }
     }
 
@@ -375,7 +374,7 @@ sealed class Session : IDisposable
         if (--TranCount == 0)
         {
             NonQuery("COMMIT");
-            Outputs.Add(new TranChange(9, TranId));
+            Outputs.Add(new TranChange(9, tranId));
         }
     }
 
@@ -384,7 +383,7 @@ sealed class Session : IDisposable
         if (TranCount == 0) throw new TsqlError(3903, "The ROLLBACK TRANSACTION request has no corresponding BEGIN TRANSACTION.");
         TranCount = 0;
         try { NonQuery("ROLLBACK"); } catch (TsqlError) { }
-        Outputs.Add(new TranChange(10, TranId));
+        Outputs.Add(new TranChange(10, tranId));
     }
 
     // ---------------------------------------------------------------- statements
@@ -474,7 +473,7 @@ sealed class Session : IDisposable
                 else if (ifs.ElseStatement != null) Exec(ifs.ElseStatement);
                 break;
             case WhileStatement w:
-                for (int guard = 0; Test(w.Predicate); guard++)
+                while (Test(w.Predicate))
                 {
                     try { Exec(w.Statement); }
                     catch (Break) { break; }

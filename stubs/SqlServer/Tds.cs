@@ -440,7 +440,6 @@ sealed class TdsConnection(TcpClient client, string dbFile)
 sealed class Tokens
 {
     readonly MemoryStream ms = new();
-    public long Position { get => ms.Position; set => ms.Position = value; }
     public byte[] ToArray() => ms.ToArray();
     public void U8(byte b) => ms.WriteByte(b);
     public void Bytes(byte[] b) => ms.Write(b);
