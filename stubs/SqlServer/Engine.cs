@@ -54,6 +54,9 @@ sealed class Session : IDisposable
         // A double-quoted name that is no column must be an error, not a string.
         SQLitePCL.raw.sqlite3_db_config(conn.Handle, 1013 /* SQLITE_DBCONFIG_DQS_DML */, 0, out _);
         SQLitePCL.raw.sqlite3_db_config(conn.Handle, 1014 /* SQLITE_DBCONFIG_DQS_DDL */, 0, out _);
+        // Text columns and comparisons use NOCASE; here it also ignores trailing spaces, as
+        // SQL Server's default collation does.
+        conn.CreateCollation("NOCASE", (a, b) => string.Compare(a.TrimEnd(' '), b.TrimEnd(' '), StringComparison.OrdinalIgnoreCase));
         Functions.Register(conn, this);
         conn.CreateFunction("tsql_typeinfo", (string decl, string what) =>
         {
