@@ -27,6 +27,18 @@ static bool Create(string file, string folder)
 {
     string work = file + ".new";
     foreach (var f in new[] { work, work + "-wal", work + "-shm" }) File.Delete(f);
+    if (!Fill(work, folder))
+    {
+        foreach (var f in new[] { work, work + "-wal", work + "-shm" }) File.Delete(f);
+        return false;
+    }
+    File.Move(work, file);
+    Console.WriteLine($"SQL Server stand-in: created {file} from {folder}");
+    return true;
+}
+
+static bool Fill(string work, string folder)
+{
     using (var s = new Session(work))
     {
         s.Begin();
@@ -57,7 +69,5 @@ static bool Create(string file, string folder)
         }
         s.Commit();
     }
-    File.Move(work, file);
-    Console.WriteLine($"SQL Server stand-in: created {file} from {folder}");
     return true;
 }
