@@ -10,9 +10,20 @@ build_standins() {
   done
 }
 
+# The program prints text documents through Windows Forms printing to named printers
+# (appSettings nombreimpresorafacturas = POS); under Mono that needs a CUPS queue of that name.
+# A printer is a device, so the queue is a PDF printer (cups-pdf): it writes each job as a PDF.
+start_printer() {
+  command -v cupsd > /dev/null || return 0
+  lpstat -r > /dev/null 2>&1 || { cupsd; sleep 1; }
+  lpstat -p POS > /dev/null 2>&1 || lpadmin -p POS -E -v cups-pdf:/ -m lsb/usr/cups-pdf/CUPS-PDF_opt.ppd
+  lpstat -d 2>/dev/null | grep -q POS || lpadmin -d POS
+}
+
 # start_standins FOLDER: the stand-ins keep their data in FOLDER (a new database when it is new).
 start_standins() {
   mkdir -p "$1"
+  start_printer
   standin_pids=""
   if [ -f stubs/SqlServer/SqlServer.csproj ]; then
     dotnet stubs/SqlServer/bin/Release/net10.0/SqlServer.dll 1433 "$1/selrazo.db" db > "$1/sqlserver.log" 2>&1 &
