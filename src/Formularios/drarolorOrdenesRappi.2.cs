@@ -1,7 +1,6 @@
 using System;
 using System.Windows.Forms;
 using SELRAZO.ReglasNegocios;
-using SELRAZO.ReglasNegocios.Exceptions;
 using DevExpress.XtraLayout.Utils;
 using DevExpress.XtraNavBar;
 using DevExpress.XtraEditors;

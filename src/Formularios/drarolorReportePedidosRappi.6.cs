@@ -2,8 +2,6 @@ using System;
 using System.Data;
 using System.Windows.Forms;
 using DevExpress.XtraGrid.Views.Grid.ViewInfo;
-using SELRAZO.Procesos;
-using SELRAZO.drarolorDB;
 using DevExpress.Data;
 using DevExpress.Data.Filtering;
 using DevExpress.Utils;

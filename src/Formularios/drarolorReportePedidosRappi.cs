@@ -157,6 +157,14 @@ namespace SELRAZO.Formularios
             }
         }
 
+        private void MostrarError(Exception ex)
+        {
+            frmErrores frmerror = new frmErrores(ex);
+            frmerror.BringToFront();
+            frmerror.ShowDialog(this);
+            frmerror.Dispose();
+        }
+
         #endregion
     }
 }

@@ -50,7 +50,7 @@ namespace SELRAZO.ReglasNegocio
                 _httpClient.DefaultRequestHeaders.Add("User-Agent", "Mozilla/5.0");
                 _httpClient.DefaultRequestHeaders.Add("x-authorization", $"Bearer {token}");
 
-                string url = $"https://microservices.dev.rappi.com/api/v2/restaurants-integrations-public-api/webhook/{evento}/remove-stores";
+                string url = $"{UrlRappi}/api/v2/restaurants-integrations-public-api/webhook/{evento}/remove-stores";
 
                 // Create the request body with the specified format
                 var requestBody = new
@@ -140,7 +140,7 @@ namespace SELRAZO.ReglasNegocio
                 _httpClient.DefaultRequestHeaders.Add("User-Agent", "Mozilla/5.0");
                 _httpClient.DefaultRequestHeaders.Add("x-authorization", $"Bearer {token}");
 
-                string url = $"https://microservices.dev.rappi.com/api/v2/restaurants-integrations-public-api/webhook/{evento}/reset-secret";
+                string url = $"{UrlRappi}/api/v2/restaurants-integrations-public-api/webhook/{evento}/reset-secret";
 
                 // El body para reset-secret está vacío según la especificación
                 var emptyContent = new StringContent(string.Empty, Encoding.UTF8, "application/json");
@@ -218,7 +218,7 @@ namespace SELRAZO.ReglasNegocio
                 _httpClient.DefaultRequestHeaders.Add("User-Agent", "Mozilla/5.0");
                 _httpClient.DefaultRequestHeaders.Add("x-authorization", $"Bearer {token}");
 
-                string url = $"https://microservices.dev.rappi.com/api/v2/restaurants-integrations-public-api/webhook/{evento}/change-status";
+                string url = $"{UrlRappi}/api/v2/restaurants-integrations-public-api/webhook/{evento}/change-status";
 
                 // Create the request body with the specified format
                 var requestBody = new
@@ -307,7 +307,7 @@ namespace SELRAZO.ReglasNegocio
                 _httpClient.DefaultRequestHeaders.Add("User-Agent", "Mozilla/5.0");
                 _httpClient.DefaultRequestHeaders.Add("x-authorization", $"Bearer {token}");
 
-                string url = "https://microservices.dev.rappi.com/api/v2/restaurants-integrations-public-api/availability/stores";
+                string url = UrlRappi + "/api/v2/restaurants-integrations-public-api/availability/stores";
 
                 // Crear el cuerpo de la petición
                 var requestBody = new Dictionary<string, object>();

@@ -68,7 +68,7 @@ namespace SELRAZO.ReglasNegocio
                 _httpClient.DefaultRequestHeaders.Add("x-authorization", $"Bearer {token}");
 
                 // URL para consultar disponibilidad
-                string url = "https://microservices.dev.rappi.com/api/v2/restaurants-integrations-public-api/availability/stores";
+                string url = UrlRappi + "/api/v2/restaurants-integrations-public-api/availability/stores";
 
                 // Convertir store IDs a números enteros
                 var storeIdsInt = new List<int>();

@@ -51,7 +51,7 @@ namespace SELRAZO.ReglasNegocio
                 _httpClient.DefaultRequestHeaders.Add("x-authorization", $"Bearer {token}");
 
                 // orderId is put into the path as given, without escaping.
-                string url = $"https://microservices.dev.rappi.com/api/v2/restaurants-integrations-public-api/orders/{orderId}/events";
+                string url = $"{UrlRappi}/api/v2/restaurants-integrations-public-api/orders/{orderId}/events";
                 Console.WriteLine($"URL: {url}");
 
                 // Hacer la petición GET

@@ -63,7 +63,7 @@ public partial class clsRappiApi
                 _httpClient.DefaultRequestHeaders.Add("x-authorization", $"Bearer {token}");
 
                 // 4. Enviar solicitud
-                string url = $"https://microservices.dev.rappi.com/api/rest-ops-utils/store/schedule/{storeId}/holiday";
+                string url = $"{UrlRappi}/api/rest-ops-utils/store/schedule/{storeId}/holiday";
                 Console.WriteLine($"URL: {url}");
 
                 // This awaits the whole body before the status is checked, so error bodies are
@@ -176,7 +176,7 @@ public partial class clsRappiApi
                 _httpClient.DefaultRequestHeaders.Add("x-authorization", $"Bearer {token}");
 
                 // 4. Enviar solicitud
-                string url = $"https://microservices.dev.rappi.com/api/rest-ops-utils/store/schedule/{storeId}/special";
+                string url = $"{UrlRappi}/api/rest-ops-utils/store/schedule/{storeId}/special";
                 Console.WriteLine($"URL: {url}");
 
                 HttpResponseMessage response = await _httpClient.GetAsync(url);

@@ -87,7 +87,7 @@ namespace SELRAZO.ReglasNegocio
                 // The store ID is inserted into the path unescaped, so it must already be a valid
                 // URL path segment; the same holds for holidayDayId and specialDayId in the other
                 // methods.
-                var url = $"https://microservices.dev.rappi.com/api/rest-ops-utils/store/schedule/{storeId}";
+                var url = $"{UrlRappi}/api/rest-ops-utils/store/schedule/{storeId}";
                 
                 // horaInicio and horaFin are sent exactly as given, with no check of their format
                 // or that the start comes before the end; the service decides whether they are
@@ -207,7 +207,7 @@ namespace SELRAZO.ReglasNegocio
 
                 // The holiday day ID goes after /holiday/ in the path, so the day must already
                 // exist on the service.
-                var url = $"https://microservices.dev.rappi.com/api/rest-ops-utils/store/schedule/{storeId}/holiday/{holidayDayId}";
+                var url = $"{UrlRappi}/api/rest-ops-utils/store/schedule/{storeId}/holiday/{holidayDayId}";
                 
                 // El endpoint espera un array de franjas horarias en la raíz del JSON
                 var requestBody = franjas.Select(f => new
@@ -329,7 +329,7 @@ namespace SELRAZO.ReglasNegocio
 
                 // No special day ID is in this path; the new day is created from the body, and its
                 // ID is expected in the returned response text.
-                var url = $"https://microservices.dev.rappi.com/api/rest-ops-utils/store/schedule/{storeId}/special";
+                var url = $"{UrlRappi}/api/rest-ops-utils/store/schedule/{storeId}/special";
                 
                 // Unlike the other bodies, the slot list goes under the key "franjas", not an
                 // English name, because the anonymous property name becomes the JSON key. Renaming
@@ -443,7 +443,7 @@ namespace SELRAZO.ReglasNegocio
 
                 // specialDayId refers to a day already created, for example through
                 // CrearDiaEspecialAsync.
-                var url = $"https://microservices.dev.rappi.com/api/rest-ops-utils/store/schedule/{storeId}/special/{specialDayId}";
+                var url = $"{UrlRappi}/api/rest-ops-utils/store/schedule/{storeId}/special/{specialDayId}";
                 
                 // El endpoint espera un array de franjas horarias en la raíz del JSON
                 var requestBody = franjas.Select(f => new

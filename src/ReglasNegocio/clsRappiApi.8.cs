@@ -62,7 +62,7 @@ namespace SELRAZO.ReglasNegocio
                 _httpClient.DefaultRequestHeaders.Add("User-Agent", "Mozilla/5.0");
                 _httpClient.DefaultRequestHeaders.Add("x-authorization", $"Bearer {token}");
 
-                var url = $"https://microservices.dev.rappi.com/api/rest-ops-utils/store/schedule/{storeId}/{storeScheduleId}";
+                var url = $"{UrlRappi}/api/rest-ops-utils/store/schedule/{storeId}/{storeScheduleId}";
                 var requestBody = new
                 {
                     openingTime = horaInicio,
@@ -153,7 +153,7 @@ namespace SELRAZO.ReglasNegocio
                 _httpClient.DefaultRequestHeaders.Add("User-Agent", "Mozilla/5.0");
                 _httpClient.DefaultRequestHeaders.Add("x-authorization", $"Bearer {token}");
 
-                var url = $"https://microservices.dev.rappi.com/api/rest-ops-utils/store/schedule/{storeId}/{storeScheduleId}";
+                var url = $"{UrlRappi}/api/rest-ops-utils/store/schedule/{storeId}/{storeScheduleId}";
 
                 Console.WriteLine($"URL: {url}");
 
@@ -234,7 +234,7 @@ namespace SELRAZO.ReglasNegocio
                 _httpClient.DefaultRequestHeaders.Add("User-Agent", "Mozilla/5.0");
                 _httpClient.DefaultRequestHeaders.Add("x-authorization", $"Bearer {token}");
 
-                var url = $"https://microservices.dev.rappi.com/api/rest-ops-utils/store/schedule/{storeId}/special/{specialDayId}";
+                var url = $"{UrlRappi}/api/rest-ops-utils/store/schedule/{storeId}/special/{specialDayId}";
 
                 Console.WriteLine($"URL: {url}");
 

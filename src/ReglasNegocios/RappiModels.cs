@@ -1,6 +1,8 @@
 using System;
 using System.Collections.Generic;
+using System.Linq;
 using Newtonsoft.Json;
+using Newtonsoft.Json.Linq;
 
 namespace SELRAZO.ReglasNegocios
 {
@@ -173,6 +175,62 @@ namespace SELRAZO.ReglasNegocios
         public int ItemsCount { get; set; }
         public int CookingTime { get; set; }
         public string PriorityLevel { get; set; }
+
+        // What the orders screen reads besides the display fields: the customer, the platform's
+        // state and the order's full JSON with its items.
+        public ClienteOrdenRappi Customer { get; set; }
+        public long Id { get; set; }
+        public string StatusName { get; set; }
+        public bool IsCancelled { get; set; }
+        public string PaymentMethodId { get; set; }
+        public DateTime OrderTime { get; set; }
+        public string Source { get; set; }
+        public int IdTipoEnvio { get; set; }
+        public string OrderDetails { get; set; }
+        public List<JToken> Items { get; set; }
+
+        public string GetRappiOrderId()
+        {
+            return OrderId;
+        }
+
+        /// <summary>
+        /// The order id with its delivery type in front, as the orders screen shows it (2_27756).
+        /// </summary>
+        public string GetRappiFormatedOrderId()
+        {
+            return $"{IdTipoEnvio}_{OrderId}";
+        }
+
+        /// <summary>
+        /// Fills Items and ItemsCount from the items of the order's JSON.
+        /// </summary>
+        public void SyncCounts()
+        {
+            JToken detalle = JObject.Parse(OrderDetails)["order_detail"];
+            Items = (detalle?["items"] as JArray)?.ToList() ?? new List<JToken>();
+            ItemsCount = Items.Count;
+        }
+    }
+
+    // Cliente de una orden
+    public class ClienteOrdenRappi
+    {
+        public string FirstName { get; set; }
+        public string LastName { get; set; }
+        public string Phone { get; set; }
+        public string Address { get; set; }
+        public string Comments { get; set; }
+
+        public string FullName
+        {
+            get { return $"{FirstName} {LastName}".Trim(); }
+        }
+
+        public string NombreCompleto
+        {
+            get { return FullName; }
+        }
     }
 
     // Modelo extendido para las órdenes con información adicional
