@@ -1,7 +1,8 @@
 # Builds, starts and stops the stand-in servers in stubs/ (sourced by start.sh and tests/run.sh).
-# The SQL Server stand-in listens on 127.0.0.1:1433, the web-service stand-ins on 127.0.0.1:7120.
+# The SQL Server stand-in listens on 127.0.0.1:1433, the web-service stand-ins on 127.0.0.1:7120,
+# the Rappi API stand-in on 127.0.0.1:7130.
 
-standin_projects="stubs/SqlServer/SqlServer.csproj stubs/Services/Services.csproj"
+standin_projects="stubs/SqlServer/SqlServer.csproj stubs/Services/Services.csproj stubs/Rappi/Rappi.csproj"
 
 build_standins() {
   for p in $standin_projects; do
@@ -33,7 +34,11 @@ start_standins() {
     dotnet stubs/Services/bin/Release/net10.0/Services.dll 7120 "$1/services" > "$1/services.log" 2>&1 &
     standin_pids="$standin_pids $!"
   fi
-  for port in 1433 7120; do
+  if [ -f stubs/Rappi/Rappi.csproj ]; then
+    dotnet stubs/Rappi/bin/Release/net10.0/Rappi.dll 7130 "$1/rappi" > "$1/rappi.log" 2>&1 &
+    standin_pids="$standin_pids $!"
+  fi
+  for port in 1433 7120 7130; do
     for _ in $(seq 1 100); do
       (echo > /dev/tcp/127.0.0.1/$port) 2>/dev/null && break
       sleep 0.2

@@ -1,0 +1,171 @@
+using System;
+using System.Collections.Concurrent;
+using System.Collections.Generic;
+using System.Linq;
+using System.Reflection;
+using System.Threading;
+using System.Windows.Forms;
+
+namespace SELRAZO.Tests.Rappi
+{
+    /// <summary>
+    /// Runs a screen as a user works it: on a thread with its own message loop, answering each
+    /// modal window (confirmations, messages, the preparation-time and reason dialogs) the way the
+    /// test says, and keeping the title and text of every one it answered.
+    /// </summary>
+    sealed class Pantalla
+    {
+        private readonly Func<Form, DialogResult?> responder;
+        private readonly HashSet<Form> respondidos = new HashSet<Form>();
+        public readonly List<string> Dialogos = new List<string>();
+
+        private Pantalla(Func<Form, DialogResult?> responder)
+        {
+            this.responder = responder;
+        }
+
+        /// <summary>
+        /// The one UI thread of the test run: Windows Forms under Mono marshals awaited
+        /// continuations to the first thread that made a synchronization context, so every screen
+        /// runs on this thread, one scenario after another.
+        /// </summary>
+        private static readonly BlockingCollection<Action> trabajos = new BlockingCollection<Action>();
+        private static readonly Thread hiloPantallas = IniciarHilo();
+
+        private static Thread IniciarHilo()
+        {
+            var hilo = new Thread(() =>
+            {
+                SynchronizationContext.SetSynchronizationContext(new WindowsFormsSynchronizationContext());
+                foreach (Action trabajo in trabajos.GetConsumingEnumerable())
+                    trabajo();
+            });
+            hilo.IsBackground = true;
+            hilo.SetApartmentState(ApartmentState.STA);
+            hilo.Start();
+            return hilo;
+        }
+
+        /// <summary>
+        /// Runs the scenario on the UI thread. Modal windows are answered by responder (null leaves
+        /// a window open); the screens it opened are closed at the end.
+        /// </summary>
+        public static Pantalla Ejecutar(Action<Pantalla> escenario, Func<Form, DialogResult?> responder)
+        {
+            var pantalla = new Pantalla(responder);
+            Exception error = null;
+            var fin = new ManualResetEventSlim();
+            trabajos.Add(() =>
+            {
+                var reloj = new System.Windows.Forms.Timer { Interval = 50 };
+                reloj.Tick += (s, e) => pantalla.Responder();
+                reloj.Start();
+                try { escenario(pantalla); }
+                catch (Exception ex) { error = ex; }
+                finally
+                {
+                    reloj.Stop();
+                    reloj.Dispose();
+                    foreach (Form abierto in Application.OpenForms.Cast<Form>().ToList())
+                        abierto.Dispose();
+                    fin.Set();
+                }
+            });
+            if (!fin.Wait(TimeSpan.FromMinutes(2)))
+                throw new TimeoutException("La pantalla no terminó: " + string.Join(" | ", pantalla.Dialogos));
+            if (error != null)
+                throw new Exception(error.Message + " | diálogos: " + string.Join(" | ", pantalla.Dialogos), error);
+            return pantalla;
+        }
+
+        /// <summary>Keeps the message loop running until the condition holds (or fails after 30 s).</summary>
+        public void Esperar(Func<bool> condicion, string que)
+        {
+            DateTime limite = DateTime.Now.AddSeconds(30);
+            while (!condicion())
+            {
+                if (DateTime.Now > limite)
+                    throw new TimeoutException("No se cumplió: " + que);
+                Application.DoEvents();
+                Thread.Sleep(20);
+            }
+        }
+
+        /// <summary>Lets the screen finish what it started (pending awaits and messages).</summary>
+        public void Asentar(int milisegundos = 500)
+        {
+            DateTime fin = DateTime.Now.AddMilliseconds(milisegundos);
+            while (DateTime.Now < fin)
+            {
+                Application.DoEvents();
+                Thread.Sleep(20);
+            }
+        }
+
+        public bool Mostro(string texto)
+        {
+            return Dialogos.Any(d => d.Contains(texto));
+        }
+
+        private void Responder()
+        {
+            foreach (Form ventana in Application.OpenForms.Cast<Form>().ToList())
+            {
+                if (!ventana.Modal || respondidos.Contains(ventana))
+                    continue;
+                DialogResult? respuesta = responder(ventana);
+                if (respuesta == null)
+                    continue;
+                respondidos.Add(ventana);
+                Dialogos.Add(ventana.Text + ": " + Texto(ventana));
+                ventana.DialogResult = respuesta.Value;
+            }
+        }
+
+        /// <summary>
+        /// The answer of a user who goes ahead: Yes where the window asks yes or no, else OK (the
+        /// accept button of the screens' own dialogs).
+        /// </summary>
+        public static DialogResult? Afirmativo(Form ventana)
+        {
+            FieldInfo botones = ventana.GetType().GetField("msgbox_buttons", BindingFlags.Instance | BindingFlags.NonPublic);
+            if (botones != null)
+            {
+                var tipo = (MessageBoxButtons)botones.GetValue(ventana);
+                return tipo == MessageBoxButtons.YesNo || tipo == MessageBoxButtons.YesNoCancel ? DialogResult.Yes : DialogResult.OK;
+            }
+            return Todos(ventana).OfType<Button>().Any(b => b.DialogResult == DialogResult.Yes) ? DialogResult.Yes : DialogResult.OK;
+        }
+
+        /// <summary>The message of a message box (Mono keeps it in a field), or the window's labels.</summary>
+        public static string Texto(Form ventana)
+        {
+            FieldInfo campo = ventana.GetType().GetField("msgbox_text", BindingFlags.Instance | BindingFlags.NonPublic);
+            if (campo != null)
+                return campo.GetValue(ventana) as string;
+            return string.Join(" ", Todos(ventana).OfType<Label>().Select(l => l.Text));
+        }
+
+        public static IEnumerable<Control> Todos(Control control)
+        {
+            foreach (Control hijo in control.Controls)
+            {
+                yield return hijo;
+                foreach (Control nieto in Todos(hijo))
+                    yield return nieto;
+            }
+        }
+
+        /// <summary>Calls a screen's own event handler, as its button or grid does.</summary>
+        public static void Llamar(object pantalla, string manejador, params object[] argumentos)
+        {
+            MethodInfo metodo = pantalla.GetType().GetMethod(manejador, BindingFlags.Instance | BindingFlags.NonPublic | BindingFlags.Public);
+            metodo.Invoke(pantalla, argumentos);
+        }
+
+        public static T Campo<T>(object pantalla, string nombre)
+        {
+            return (T)pantalla.GetType().GetField(nombre, BindingFlags.Instance | BindingFlags.NonPublic | BindingFlags.Public).GetValue(pantalla);
+        }
+    }
+}
