@@ -18,7 +18,6 @@ using iTextSharp.text.pdf;
 using iTextSharp.text;
 
 using SELRAZO.ReglasNegocio;
-using ADS.Compresion;
 using System.Drawing.Printing;
 using DevExpress.XtraEditors.Repository;
 
@@ -27,7 +26,7 @@ using PdfiumViewer;
 
 namespace SELRAZO.ReglasNegocio
 {
-    public class General
+    public partial class General
     {
         /// <summary>
         /// Builds a receipt PDF for sale strNumero, prints the configured number of copies, then

@@ -12,11 +12,12 @@ using DevExpress.Data;
 using DevExpress.Data.Filtering;
 using DevExpress.XtraEditors;
 using System.Configuration;
+using RawPrint;
 
 
 namespace SELRAZO.ReglasNegocio
 {
-   public class General
+   public partial class General
     {
 
 

@@ -4,8 +4,10 @@ using System.Data;
 using System.Data.SqlClient;
 using System.Configuration;
 using System.Windows.Forms;
-using DRAROLOR.Data;
+<<<<<<< HEAD
 using SELRAZO.Modelo;
+=======
+>>>>>>> rules
 using System.Web.Services.Protocols;
 
 
