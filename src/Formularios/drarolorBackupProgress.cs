@@ -24,7 +24,7 @@ namespace SELRAZO.Formularios
             using (clsBackupDatabase backup = new clsBackupDatabase())
             {
                 Resultado = await Task.Run(() => backup.RealizarBackupConProgreso(
-                    avance => BeginInvoke(new Action(() => pbAvance.Position = avance)), RutaBackup));
+                    avance => BeginInvoke(new Action(() => pbAvance.EditValue = avance)), RutaBackup));
             }
             Close();
         }

@@ -55,7 +55,6 @@ namespace SELRAZO.Formularios
             // 
             this.cmbCaja.Location = new System.Drawing.Point(120, 20);
             this.cmbCaja.Name = "cmbCaja";
-            this.cmbCaja.Properties.NullText = "";
             this.cmbCaja.Size = new System.Drawing.Size(240, 20);
             this.cmbCaja.TabIndex = 0;
             this.cmbCaja.EditValueChanged += new System.EventHandler(this.cmbCaja_EditValueChanged);
