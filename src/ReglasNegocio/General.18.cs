@@ -19,10 +19,6 @@ using RawPrint;
 using System.Drawing.Printing;
 using DevExpress.Printing.ExportHelpers;
 using DevExpress.XtraGrid;
-<<<<<<< HEAD
-using SELRAZO.Controlador;
-=======
->>>>>>> rules
 
 
 namespace SELRAZO.ReglasNegocio
