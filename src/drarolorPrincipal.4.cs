@@ -1,6 +1,7 @@
 using DevExpress.XtraBars.Navigation;
 using DevExpress.XtraBars.Ribbon;
 using SELRAZO.Clases;
+using SELRAZO.Formularios;
 using SELRAZO.ReglasNegocio;
 using System;
 using System.Net.Http;

@@ -1,4 +1,5 @@
 using DevExpress.XtraBars;
+using SELRAZO.Formularios;
 using SELRAZO.ReglasNegocio;
 using System;
 using System.Drawing;
