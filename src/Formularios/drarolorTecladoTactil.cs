@@ -15,6 +15,11 @@ namespace SELRAZO.Formularios
 
         public string DatoModificado = "";
 
+        /// <summary>
+        /// The first key typed replaces the value the keypad started with.
+        /// </summary>
+        private bool ValorInicial = true;
+
         public drarolorTecladoTactil(string titulo, string valor, TipoDatos tipo)
         {
             InitializeComponent();
@@ -27,11 +32,14 @@ namespace SELRAZO.Formularios
 
         private void btnTecla_Click(object sender, EventArgs e)
         {
+            if (ValorInicial) txtValor.Text = "";
+            ValorInicial = false;
             txtValor.Text += ((DevExpress.XtraEditors.SimpleButton)sender).Text;
         }
 
         private void btnBorrar_Click(object sender, EventArgs e)
         {
+            ValorInicial = false;
             if (txtValor.Text.Length > 0)
                 txtValor.Text = txtValor.Text.Substring(0, txtValor.Text.Length - 1);
         }
