@@ -1,0 +1,69 @@
+using System;
+using System.Data;
+using System.Windows.Forms;
+using SELRAZO.ReglasNegocio;
+
+namespace SELRAZO.Formularios
+{
+    /// <summary>
+    /// Lists the register's issued invoices between two days so that one can be voided, and
+    /// returns its number in CodigoRetornado ("" when none is picked).
+    /// </summary>
+    public partial class drarolorFacturacionPosAnular : Form
+    {
+        public string CodigoRetornado = "";
+
+        string IdCaja = "";
+        string IdUsuario = "";
+
+        public drarolorFacturacionPosAnular(string pIdCaja, string pIdUsuario)
+        {
+            InitializeComponent();
+            IdCaja = pIdCaja;
+            IdUsuario = pIdUsuario;
+        }
+
+        private void drarolorFacturacionPosAnular_Load(object sender, EventArgs e)
+        {
+            dtmDesde.DateTime = DateTime.Now;
+            dtmHasta.DateTime = DateTime.Now;
+            Consultar();
+        }
+
+        private void Consultar()
+        {
+            try
+            {
+                grdFacturas.DataSource = clsFacturacion.SeleccionarFacturasDiaPOS(IdUsuario, IdCaja, dtmDesde.DateTime, dtmHasta.DateTime);
+                vwFacturas.Columns["Total"].DisplayFormat.FormatType = DevExpress.Utils.FormatType.Numeric;
+                vwFacturas.Columns["Total"].DisplayFormat.FormatString = "c0";
+            }
+            catch (Exception ex)
+            {
+                frmErrores frm = new frmErrores(ex);
+                frm.BringToFront();
+                frm.ShowDialog(this);
+                frm.Dispose();
+            }
+        }
+
+        private void btnConsultar_Click(object sender, EventArgs e)
+        {
+            Consultar();
+        }
+
+        private void btnAceptar_Click(object sender, EventArgs e)
+        {
+            DataRow dr = vwFacturas.GetFocusedDataRow();
+            if (dr == null) return;
+            CodigoRetornado = dr["Numero"].ToString();
+            Close();
+        }
+
+        private void btnCancelar_Click(object sender, EventArgs e)
+        {
+            CodigoRetornado = "";
+            Close();
+        }
+    }
+}

@@ -1,0 +1,169 @@
+namespace SELRAZO.Formularios
+{
+    partial class drarolorFacturacionPosDiaP
+    {
+        private System.ComponentModel.IContainer components = null;
+
+        protected override void Dispose(bool disposing)
+        {
+            if (disposing && (components != null))
+            {
+                components.Dispose();
+            }
+            base.Dispose(disposing);
+        }
+
+        private void InitializeComponent()
+        {
+            this.lblDesde = new DevExpress.XtraEditors.LabelControl();
+            this.dtmDesde = new DevExpress.XtraEditors.DateEdit();
+            this.lblHasta = new DevExpress.XtraEditors.LabelControl();
+            this.dtmHasta = new DevExpress.XtraEditors.DateEdit();
+            this.btnConsultar = new DevExpress.XtraEditors.SimpleButton();
+            this.grdFacturas = new DevExpress.XtraGrid.GridControl();
+            this.vwFacturas = new DevExpress.XtraGrid.Views.Grid.GridView();
+            this.grdDetalle = new DevExpress.XtraGrid.GridControl();
+            this.vwDetalle = new DevExpress.XtraGrid.Views.Grid.GridView();
+            this.btnAceptar = new DevExpress.XtraEditors.SimpleButton();
+            this.btnCancelar = new DevExpress.XtraEditors.SimpleButton();
+            ((System.ComponentModel.ISupportInitialize)(this.dtmDesde.Properties)).BeginInit();
+            ((System.ComponentModel.ISupportInitialize)(this.dtmHasta.Properties)).BeginInit();
+            ((System.ComponentModel.ISupportInitialize)(this.grdFacturas)).BeginInit();
+            ((System.ComponentModel.ISupportInitialize)(this.vwFacturas)).BeginInit();
+            ((System.ComponentModel.ISupportInitialize)(this.grdDetalle)).BeginInit();
+            ((System.ComponentModel.ISupportInitialize)(this.vwDetalle)).BeginInit();
+            this.SuspendLayout();
+            // 
+            // lblDesde
+            // 
+            this.lblDesde.Location = new System.Drawing.Point(12, 15);
+            this.lblDesde.Name = "lblDesde";
+            this.lblDesde.TabIndex = 0;
+            this.lblDesde.Text = "Desde:";
+            // 
+            // dtmDesde
+            // 
+            this.dtmDesde.Location = new System.Drawing.Point(60, 12);
+            this.dtmDesde.Name = "dtmDesde";
+            this.dtmDesde.Size = new System.Drawing.Size(120, 20);
+            this.dtmDesde.TabIndex = 1;
+            // 
+            // lblHasta
+            // 
+            this.lblHasta.Location = new System.Drawing.Point(195, 15);
+            this.lblHasta.Name = "lblHasta";
+            this.lblHasta.TabIndex = 2;
+            this.lblHasta.Text = "Hasta:";
+            // 
+            // dtmHasta
+            // 
+            this.dtmHasta.Location = new System.Drawing.Point(240, 12);
+            this.dtmHasta.Name = "dtmHasta";
+            this.dtmHasta.Size = new System.Drawing.Size(120, 20);
+            this.dtmHasta.TabIndex = 3;
+            // 
+            // btnConsultar
+            // 
+            this.btnConsultar.Location = new System.Drawing.Point(375, 8);
+            this.btnConsultar.Name = "btnConsultar";
+            this.btnConsultar.Size = new System.Drawing.Size(100, 28);
+            this.btnConsultar.TabIndex = 4;
+            this.btnConsultar.Text = "Consultar";
+            this.btnConsultar.Click += new System.EventHandler(this.btnConsultar_Click);
+            // 
+            // grdFacturas
+            // 
+            this.grdFacturas.Location = new System.Drawing.Point(12, 45);
+            this.grdFacturas.MainView = this.vwFacturas;
+            this.grdFacturas.Name = "grdFacturas";
+            this.grdFacturas.Size = new System.Drawing.Size(796, 250);
+            this.grdFacturas.TabIndex = 5;
+            this.grdFacturas.ViewCollection.AddRange(new DevExpress.XtraGrid.Views.Base.BaseView[] {
+            this.vwFacturas});
+            this.grdFacturas.Anchor = ((System.Windows.Forms.AnchorStyles)(((System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Left) | System.Windows.Forms.AnchorStyles.Right)));
+            // 
+            // vwFacturas
+            // 
+            this.vwFacturas.GridControl = this.grdFacturas;
+            this.vwFacturas.Name = "vwFacturas";
+            this.vwFacturas.OptionsView.ShowGroupPanel = false;
+            this.vwFacturas.OptionsBehavior.Editable = false;
+            this.vwFacturas.FocusedRowChanged += new DevExpress.XtraGrid.Views.Base.FocusedRowChangedEventHandler(this.vwFacturas_FocusedRowChanged);
+            this.vwFacturas.DoubleClick += new System.EventHandler(this.btnAceptar_Click);
+            // 
+            // grdDetalle
+            // 
+            this.grdDetalle.Location = new System.Drawing.Point(12, 305);
+            this.grdDetalle.MainView = this.vwDetalle;
+            this.grdDetalle.Name = "grdDetalle";
+            this.grdDetalle.Size = new System.Drawing.Size(796, 190);
+            this.grdDetalle.TabIndex = 6;
+            this.grdDetalle.ViewCollection.AddRange(new DevExpress.XtraGrid.Views.Base.BaseView[] {
+            this.vwDetalle});
+            this.grdDetalle.Anchor = ((System.Windows.Forms.AnchorStyles)((((System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Bottom) | System.Windows.Forms.AnchorStyles.Left) | System.Windows.Forms.AnchorStyles.Right)));
+            // 
+            // vwDetalle
+            // 
+            this.vwDetalle.GridControl = this.grdDetalle;
+            this.vwDetalle.Name = "vwDetalle";
+            this.vwDetalle.OptionsView.ShowGroupPanel = false;
+            this.vwDetalle.OptionsBehavior.Editable = false;
+            // 
+            // btnAceptar
+            // 
+            this.btnAceptar.Location = new System.Drawing.Point(588, 508);
+            this.btnAceptar.Name = "btnAceptar";
+            this.btnAceptar.Size = new System.Drawing.Size(105, 40);
+            this.btnAceptar.TabIndex = 7;
+            this.btnAceptar.Text = "Seleccionar";
+            this.btnAceptar.Anchor = ((System.Windows.Forms.AnchorStyles)((System.Windows.Forms.AnchorStyles.Bottom | System.Windows.Forms.AnchorStyles.Right)));
+            this.btnAceptar.Click += new System.EventHandler(this.btnAceptar_Click);
+            // 
+            // btnCancelar
+            // 
+            this.btnCancelar.Location = new System.Drawing.Point(703, 508);
+            this.btnCancelar.Name = "btnCancelar";
+            this.btnCancelar.Size = new System.Drawing.Size(105, 40);
+            this.btnCancelar.TabIndex = 8;
+            this.btnCancelar.Text = "Cancelar";
+            this.btnCancelar.Anchor = ((System.Windows.Forms.AnchorStyles)((System.Windows.Forms.AnchorStyles.Bottom | System.Windows.Forms.AnchorStyles.Right)));
+            this.btnCancelar.Click += new System.EventHandler(this.btnCancelar_Click);
+            // 
+            // drarolorFacturacionPosDiaP
+            // 
+            this.ClientSize = new System.Drawing.Size(820, 560);
+            this.Controls.Add(this.btnCancelar);
+            this.Controls.Add(this.btnAceptar);
+            this.Controls.Add(this.grdDetalle);
+            this.Controls.Add(this.grdFacturas);
+            this.Controls.Add(this.btnConsultar);
+            this.Controls.Add(this.dtmHasta);
+            this.Controls.Add(this.lblHasta);
+            this.Controls.Add(this.dtmDesde);
+            this.Controls.Add(this.lblDesde);
+            this.Name = "drarolorFacturacionPosDiaP";
+            this.Text = "Facturas del día";
+            this.Load += new System.EventHandler(this.drarolorFacturacionPosDiaP_Load);
+            ((System.ComponentModel.ISupportInitialize)(this.vwDetalle)).EndInit();
+            ((System.ComponentModel.ISupportInitialize)(this.grdDetalle)).EndInit();
+            ((System.ComponentModel.ISupportInitialize)(this.vwFacturas)).EndInit();
+            ((System.ComponentModel.ISupportInitialize)(this.grdFacturas)).EndInit();
+            ((System.ComponentModel.ISupportInitialize)(this.dtmHasta.Properties)).EndInit();
+            ((System.ComponentModel.ISupportInitialize)(this.dtmDesde.Properties)).EndInit();
+            this.ResumeLayout(false);
+            this.PerformLayout();
+        }
+
+        private DevExpress.XtraEditors.LabelControl lblDesde;
+        private DevExpress.XtraEditors.DateEdit dtmDesde;
+        private DevExpress.XtraEditors.LabelControl lblHasta;
+        private DevExpress.XtraEditors.DateEdit dtmHasta;
+        private DevExpress.XtraEditors.SimpleButton btnConsultar;
+        private DevExpress.XtraGrid.GridControl grdFacturas;
+        private DevExpress.XtraGrid.Views.Grid.GridView vwFacturas;
+        private DevExpress.XtraGrid.GridControl grdDetalle;
+        private DevExpress.XtraGrid.Views.Grid.GridView vwDetalle;
+        private DevExpress.XtraEditors.SimpleButton btnAceptar;
+        private DevExpress.XtraEditors.SimpleButton btnCancelar;
+    }
+}
