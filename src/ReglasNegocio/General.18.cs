@@ -2,7 +2,6 @@ using DevExpress.XtraEditors;
 using DevExpress.XtraEditors.Controls;
 using DevExpress.XtraGrid.Columns;
 using DevExpress.XtraGrid.Views.Grid;
-using DevExpress.XtraPdfViewer;
 using SELRAZO.Formularios;
 using System;
 using System.Collections.Generic;
@@ -18,19 +17,12 @@ using System.Configuration;
 using PdfiumViewer;
 using RawPrint;
 using System.Drawing.Printing;
-using DevExpress.XtraReports.UI;
 using DevExpress.Printing.ExportHelpers;
-using DevExpress.CodeParser;
-using DevExpress.Data.NetCompatibility.Extensions;
-using DevExpress.PivotGrid;
-using DevExpress.XtraCharts;
-using DevExpress.XtraCharts.Designer;
-using DevExpress.XtraCharts.Designer.NativeSupport;
-using DevExpress.XtraCharts.Native;
-using DevExpress.XtraPivotGrid;
-using DevExpress.XtraPivotGrid.Data;
 using DevExpress.XtraGrid;
+<<<<<<< HEAD
 using SELRAZO.Controlador;
+=======
+>>>>>>> rules
 
 
 namespace SELRAZO.ReglasNegocio
