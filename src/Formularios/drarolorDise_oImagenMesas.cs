@@ -18,6 +18,10 @@ namespace SELRAZO.Formularios
         /// Stays empty if the window is closed without pressing a row's button.
         /// </summary>
         public string gRutaImagen = "";
+        /// <summary>
+        /// Folder, under the program's folder, whose images are offered.
+        /// </summary>
+        protected string gCarpeta = @"imagenes_mapamesas\mesas\verde";
 
         public drarolorDiseñoImagenMesas()
         {
@@ -36,7 +40,7 @@ namespace SELRAZO.Formularios
                  string[] filtro = { "*.jpg", "*.gif", "*.png" };
                  // The "*.*" pattern returns every file in the folder. Each one must load as an
                  // image, or Image.FromFile throws and the grid is never bound.
-                 string[] arch = System.IO.Directory.GetFiles(ruta + @"imagenes_mapamesas\mesas\verde", "*.*");
+                 string[] arch = System.IO.Directory.GetFiles(ruta + gCarpeta, "*.*");
 
                  Image im;
                  DataRow filas;
