@@ -11,7 +11,6 @@ using Newtonsoft.Json;
 using Newtonsoft.Json.Linq;
 using PdfiumViewer;
 using System.Configuration;
-using SELRAZO.Utilitarios;
 using System.Threading.Tasks;
 
 namespace SELRAZO.Formularios

@@ -227,6 +227,22 @@ namespace SELRAZO.Formularios
 
         #region Impresión de Factura y Comandas
         /// <summary>
+        /// Date and time the electronic invoice was sent to the DIAN, printed as its date of issue;
+        /// null when the invoice was not transmitted.
+        /// </summary>
+        private DateTime? ObtenerFechaTransmision(string Numero)
+        {
+            using (SELRAZO.AccesoDatos.clsAccesoDatos datos = new SELRAZO.AccesoDatos.clsAccesoDatos())
+            {
+                DataTable dt = datos.EjecutarQry(@"select top 1 fechatransmitido from fe_documentos
+                                                   where documento=@numero and transmitido=1 and fechatransmitido is not null",
+                                                 new System.Data.SqlClient.SqlParameter("numero", Numero));
+                if (dt.Rows.Count == 0) return null;
+                return Convert.ToDateTime(dt.Rows[0]["fechatransmitido"]);
+            }
+        }
+
+        /// <summary>
         /// Método para imprimir la factura
         /// </summary>
         /// <param name="Numero">Numero de la factura a imprimir</param>

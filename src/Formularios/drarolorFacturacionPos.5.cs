@@ -22,7 +22,6 @@ using Newtonsoft.Json.Linq;
 using System.Net.Http;
 using System.Net.Http.Headers;
 using Microsoft.VisualBasic;
-using SELRAZO.Comun;
 using DevExpress.XtraEditors.Repository;
 
 namespace SELRAZO.Formularios
@@ -841,6 +840,47 @@ namespace SELRAZO.Formularios
                 dtformaspago1.Dispose();
                 dtformaspago.Dispose();
                 xConsecutivo.Dispose();
+            }
+        }
+
+        /// <summary>
+        /// Changes the price list (1 to 4) of the customer on screen. The new list applies to the
+        /// products read from then on.
+        /// </summary>
+        private void SeleccionarListaPrecios()
+        {
+            try
+            {
+                if (string.IsNullOrEmpty(txtIdCliente.Text.Trim()))
+                {
+                    MessageBox.Show("Debe seleccionar un cliente para cambiar su lista de precios", "Advertencia", MessageBoxButtons.OK, MessageBoxIcon.Warning);
+                    return;
+                }
+                drarolorInputBox frm = new drarolorInputBox("Cambiar Lista de Precios",
+                    string.Format("Lista de precios (1 a 4) del cliente {0}:", txtNombreCliente.Text));
+                frm.StartPosition = FormStartPosition.CenterScreen;
+                frm.ShowDialog();
+                string valor = frm.Valor.Trim();
+                frm.Dispose();
+                if (valor == "") return;
+                int nuevaLista;
+                if (!int.TryParse(valor, out nuevaLista) || nuevaLista < 1 || nuevaLista > 4)
+                {
+                    MessageBox.Show("La lista de precios debe ser de 1 a 4, por favor verifique!", Text, MessageBoxButtons.OK, MessageBoxIcon.Warning);
+                    return;
+                }
+                using (clsAccesoDatos datos = new clsAccesoDatos())
+                {
+                    datos.EjecutarComando("UPDATE Clientes SET ListaPrecio = @ListaPrecio WHERE IdCliente = @IdCliente",
+                        new SqlParameter[] { new SqlParameter("@ListaPrecio", nuevaLista), new SqlParameter("@IdCliente", txtIdCliente.Text.Trim()) });
+                }
+            }
+            catch (Exception ex)
+            {
+                frmErrores Err = new frmErrores(ex);
+                Err.BringToFront();
+                Err.ShowDialog(this);
+                Err.Dispose();
             }
         }
 

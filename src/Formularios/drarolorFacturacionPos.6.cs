@@ -147,7 +147,7 @@ namespace SELRAZO.Formularios {
 
                 // The reprint is logged under the logged-in user, not the user who authorized it.
                 clsFacturacion.GuardarReimpresion(IdFacturaRetornada, drarolorLogin.IdUsuario);
-                ImprimirFactura(IdFacturaRetornada);
+                ImprimirFactura(IdFacturaRetornada, false);
             } catch (Exception ex) {
                 var Error = new frmErrores(ex);
                 Error.BringToFront();
@@ -362,7 +362,7 @@ namespace SELRAZO.Formularios {
 
                 // The voided document is printed only when it is not on hold.
                 if (!clsFacturacion.FacturaEnEspera(documento)) {
-                    ImprimirFactura(documento);
+                    ImprimirFactura(documento, false);
                 }
                 // Voiding the document open on this screen means it cannot be edited further.
                 // Full-service mode closes the screen and returns to the tables (map or list, per

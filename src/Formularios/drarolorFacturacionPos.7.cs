@@ -5,11 +5,9 @@ using System.Windows.Forms;
 using DevExpress.XtraEditors.Repository;
 using SELRAZO.ReglasNegocio;
 using System.ServiceModel;
-using SELRAZO.RDP;
 using System.Net.Http;
 using System.Net.Http.Headers;
 using Newtonsoft.Json;
-using SELRAZO.JsonDian;
 using Spire.Pdf;
 using System.IO.Ports;
 using Newtonsoft.Json.Linq;
@@ -737,6 +735,62 @@ namespace SELRAZO.Formularios
         }
 
         #endregion
+
+        /// <summary>
+        /// Loads the lines of the quotation typed in txtCotizacion as the lines of the sale, with
+        /// their quantity, price, discount and IVA. A number that matches no quotation clears it.
+        /// </summary>
+        private void CargarCotizacion()
+        {
+            DataTable dtDetalleCotizacion = new DataTable();
+            try
+            {
+                if (txtCotizacion.Text == "") return;
+                if (clsCotizaciones.Seleccionar(txtCotizacion.Text).Rows.Count == 0)
+                {
+                    txtCotizacion.Text = "";
+                    return;
+                }
+                dtDetalleCotizacion = clsCotizaciones.SeleccionarDetalleEnFactura(txtCotizacion.Text);
+                DataTable dtDetalle = clsFacturacion.SeleccionarDetallePOSLote("**NINGUNO**");
+                foreach (DataRow drCotizacion in dtDetalleCotizacion.Rows)
+                {
+                    DataRow Fila = dtDetalle.NewRow();
+                    string idreferencia = drCotizacion["IdReferencia"].ToString();
+                    Fila["ID"] = "_" + System.Guid.NewGuid().ToString("N").Substring(0, 15);
+                    Fila["IdReferencia"] = idreferencia;
+                    Fila["Descripcion"] = drCotizacion["Descripcion"];
+                    Fila["Cantidad"] = drCotizacion["Cantidad"];
+                    Fila["Valor"] = drCotizacion["Valor"];
+                    Fila["Descuento"] = drCotizacion["Descuento"];
+                    Fila["IVA"] = drCotizacion["IVA"];
+                    Fila["impoconsumo"] = 0;
+                    Fila["icui"] = 0;
+                    Fila["ibua"] = 0;
+                    Fila["ipc"] = clsReferencias.SeleccionarIPC(idreferencia);
+                    Fila["oculto"] = false;
+                    Fila["imprimir"] = false;
+                    Fila["estado"] = "0";
+                    Fila["idregistro"] = "_" + System.Guid.NewGuid().ToString("N").Substring(0, 15);
+                    Fila["costo"] = clsReferencias.SeleccionarCostoReal(idreferencia);
+                    Fila["idbodega"] = clsReferencias.SeleccionarBodega(idreferencia);
+                    dtDetalle.Rows.Add(Fila);
+                }
+                grdDetalle.DataSource = dtDetalle;
+                Totalizar();
+            }
+            catch (Exception ex)
+            {
+                frmErrores fe = new frmErrores(ex);
+                fe.BringToFront();
+                fe.ShowDialog(this);
+                fe.Dispose();
+            }
+            finally
+            {
+                dtDetalleCotizacion.Dispose();
+            }
+        }
 
         private void txtCotizacion_KeyDown(object sender, KeyEventArgs e)
         {

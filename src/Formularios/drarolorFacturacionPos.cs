@@ -10,7 +10,6 @@ using System.Globalization;
 using DIANCore;
 using Newtonsoft.Json;
 using Newtonsoft.Json.Linq;
-using SELRAZO.Class;
 
 namespace SELRAZO.Formularios
 {

@@ -30,7 +30,6 @@ using Microsoft.VisualBasic.Devices;
 using System.Net.Mail;
 
 using Newtonsoft.Json;
-using SELRAZO.ReglasNegocio.Dataico;
 using System.Security.Permissions;
 using DevExpress.XtraEditors.Repository;
 

@@ -8,12 +8,10 @@ using DevExpress.XtraGrid.Views.Grid;
 using DevExpress.XtraPrinting;
 using SELRAZO.ReglasNegocio;
 using System.Configuration;
-using SELRAZO.Formularios.Clases;
 using SELRAZO.Clases;
 using Newtonsoft.Json;
 using System.Net.Http;
 using ribiLicencia;
-using SELRAZO.DIAN;
 
 namespace SELRAZO.Formularios
 {

@@ -127,7 +127,7 @@ namespace SELRAZO.Formularios
 
                 // The reprint is recorded before it is printed.
                 clsFacturacion.GuardarReimpresion(strDiaR, drarolorLogin.IdUsuario);
-                ImprimirFactura(strDiaR);
+                ImprimirFactura(strDiaR, false);
             }
             catch (Exception ex)
             {
@@ -816,7 +816,7 @@ namespace SELRAZO.Formularios
                 // The annulled invoice is printed only when it is not on hold.
                 if (!clsFacturacion.FacturaEnEspera(strDiaR))
                 {
-                    ImprimirFactura(strDiaR);
+                    ImprimirFactura(strDiaR, false);
                 }
 
                 // When the annulled invoice is the one on screen, this form closes and the table

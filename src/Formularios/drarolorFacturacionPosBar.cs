@@ -57,6 +57,9 @@ namespace SELRAZO.Formularios
         decimal Totales_IPC = 0;
         decimal Totales_IBUA = 0;
         decimal Totales_ICUI = 0;
+        // Withholdings are not worked out on this screen, so they are saved as zero.
+        decimal Totales_TotalRetenciones = 0;
+        decimal Totales_TotalAutoRetenciones = 0;
         #endregion
 
         #region Declaración de Variables double
