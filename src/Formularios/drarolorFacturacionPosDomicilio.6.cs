@@ -636,48 +636,5 @@ namespace SELRAZO.Formularios
         {
             EliminarRegistro();
         }
-
-        #region Campos
-
-        private string ControlFoco = "";
-        private string IdListaPrecios = "";
-        /// <summary>
-        /// Set while a save or total is running, and cleared in each finally block.
-        /// </summary>
-        private bool guardaractivado = false;
-        private DateTimeFormatInfo dateTimeFormats;
-        private DateTime dtmFecha;
-        private DateTime dtmFechaVencimiento;
-        private DateTime dtmFechaCreacion;
-        private decimal Totales_PorcDescuento = 0;
-        /// <summary>
-        /// Empty means the next scan adds a new line. A value makes it overwrite the grid row with
-        /// that ID.
-        /// </summary>
-        private string LecturaItems_ID = "";
-        private string LecturaItems_DescripcionRef;
-        private string LecturaItems_IdRegistro = "";
-        private decimal LecturaItems_CantidadRef = 0;
-        private decimal LecturaItems_Valor = 0;
-        private decimal LecturaItems_IPC = 0;
-        private decimal LecturaItems_IVA = 0;
-        private decimal LecturaItems_ICUI = 0;
-        private decimal LecturaItems_IBUA = 0;
-        private decimal LecturaItems_DescuentoRef = 0;
-        private decimal LecturaItems_Impoconsumo = 0;
-        private decimal LecturaItems_Costo = 0;
-        private string LecturaItems_IdBodega = "";
-        private bool LecturaItems_EsServicio = false;
-
-        #endregion
-
-        private TextBox txtNumero;
-        private TextBox txtIdCliente;
-        private TextBox txtCodigoRef;
-        private DataGridView grdDetalle;
-        private CheckBox chkespera;
-        public TextEdit txtDescripcion_Modifica_Ref;
-        public TextEdit txtCantidad_Modifica_Ref;
-        public TextEdit txtValor_Modifica_Ref;
     }
 }

@@ -14,8 +14,6 @@ namespace SELRAZO.Formularios
 {
     public partial class drarolorFacturacionPosDomicilio : Form
     {
-        string LecturaItems_IdRegistro;
-
         void DescuentoUnitario()
         {
             DataTable dtbTemporal = new DataTable();
