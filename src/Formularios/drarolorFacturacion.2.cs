@@ -6,18 +6,12 @@ using DevExpress.XtraEditors;
 using DevExpress.XtraGrid.Columns;
 using DevExpress.XtraGrid.Views.Grid;
 using System.Data.SqlClient;
-using DevExpress.XtraPrintingLinks;
 using SELRAZO.ReglasNegocio;
 using DevExpress.XtraGrid.Views.Base;
 using System.Xml.XPath;
 using DevExpress.XtraGrid;
 using DevExpress.XtraEditors.Controls;
 using DevExpress.XtraEditors.Repository;
-using SELRAZO.Formularios.Pedidos;
-using SELRAZO.Formularios.Informes;
-using SELRAZO.Formularios.GestionCalidad;
-using SELRAZO.Formularios.Procesos;
-using SELRAZO.Formularios.Facturacion;
 namespace SELRAZO.Formularios
 {
     public partial class drarolorFacturacion : DevExpress.XtraBars.Ribbon.RibbonForm

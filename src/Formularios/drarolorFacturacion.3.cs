@@ -7,7 +7,6 @@ using DevExpress.XtraBars;
 using System.Configuration;
 using RawPrint;
 using System.IO;
-using SELRAZO.ReglasNegocio.Clases;
 using SELRAZO.ReglasNegocio;
 using System.Drawing.Imaging;
 using BarcodeLib;

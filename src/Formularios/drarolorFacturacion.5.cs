@@ -12,8 +12,6 @@ using DevExpress.XtraBars.Ribbon;
 using DevExpress.XtraGrid.Columns;
 using DevExpress.Utils;
 using DevExpress.XtraGrid.Views.Base;
-using DevExpress.XtraPivotGrid;
-using DevExpress.XtraCharts;
 using DevExpress.XtraEditors.Repository;
 using DevExpress.XtraGrid.Views.Grid.ViewInfo;
 using System.Data.SqlClient;
@@ -21,27 +19,22 @@ using System.Data.Common;
 using System.Media;
 
 using DevExpress.XtraTab;
-using DevExpress.XtraExport;
 using DevExpress.XtraLayout.Utils;
 using DevExpress.XtraLayout;
 
-using DevExpress.XtraGrid.Views.Printing;
 
 //Reglas del Negocio
 using SELRAZO.ReglasNegocio;
 using System.Media;
 using DevExpress.Printing;
 using System.Net.Mail;
-using DevExpress.XtraPivotGrid.Native;
 using SELRAZO.Reportes;
 
 
-using DevExpress.XtraPivotGrid.Data;
 using System.Security.Cryptography;
 using Newtonsoft.Json;
 using System.Net.Http;
 using System.Web;
-using SELRAZO.Contratos;
 
 
 

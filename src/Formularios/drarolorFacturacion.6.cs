@@ -7,7 +7,6 @@ using System.Linq;
 using SELRAZO.ReglasNegocio;
 using System.Net.Mail;
 using RawPrint;
-using SELRAZO.Reportes.Facturacion;
 using SELRAZO.Reportes;
 using DevExpress.XtraEditors.Controls;
 

@@ -4,12 +4,10 @@ using System.Data.SqlClient;
 using System.IO;
 using System.Threading.Tasks;
 using System.Windows.Forms;
-using SELRAZO.CapaNegocioDatos;
 using SELRAZO.ReglasNegocio;
 using SELRAZO.AccesoDatos;
 using SELRAZO.Properties;
 using ribiLicencia;
-using SELRAZO.CapaNegocioDatos.Res14080;
 using DIANCore;
 
 namespace SELRAZO.Formularios

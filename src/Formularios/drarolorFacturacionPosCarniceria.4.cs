@@ -3,7 +3,6 @@ using System.Linq;
 using DevExpress.XtraEditors;
 using SELRAZO;
 using System.Data;
-using SELRAZO.Propiedades;
 using DevExpress.XtraGrid.Views.Grid;
 using DevExpress.XtraBars;
 using SELRAZO.ReglasNegocio;

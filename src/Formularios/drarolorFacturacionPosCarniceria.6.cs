@@ -13,7 +13,6 @@ using DevExpress.XtraGrid.Columns;
 using DevExpress.XtraGrid.Views.Base;
 using DevExpress.XtraGrid.Views.Grid;
 using SELRAZO.AccesoDatos;
-using SELRAZO.Formularios.Clases;
 using SELRAZO.ReglasNegocio;
 
 namespace SELRAZO.Formularios

@@ -9,12 +9,8 @@ using SELRAZO.ReglasNegocio;
 using DevExpress.LookAndFeel;
 using DevExpress.XtraGrid.Columns;
 using DevExpress.XtraPrinting;
-using DevExpress.XtraPrintingLinks;
 using DevExpress.XtraEditors.DXErrorProvider;
-using SELRAZO.Reglas;
 using ribiLicencia;
-using DevExpress.Printing.Preview;
-using SELRAZO.TableAdapters;
 
 namespace SELRAZO.Formularios
 {

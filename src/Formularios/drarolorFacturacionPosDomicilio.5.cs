@@ -8,14 +8,10 @@ using System.Drawing;
 
 using System.Data.OleDb;
 using SELRAZO.ReglasNegocio;
-using SELRAZO.Componentes;
 using System.Configuration;
 
-using DevExpress.XtraReports.UI;
 
 using System.Drawing.Printing;
-using DevExpress.Charts.Model;
-using DevExpress.XtraCharts;
 
 namespace SELRAZO.Formularios
 {

@@ -4,7 +4,6 @@ using System.Windows.Forms;
 using SELRAZO.ReglasNegocio;
 using SELRAZO.Formularios;
 using System.Drawing.Printing;
-using SELRAZO.Presentacion;
 using System.Data.SqlClient;
 using System.Linq;
 using System.Net.Http;

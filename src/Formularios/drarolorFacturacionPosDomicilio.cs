@@ -10,9 +10,7 @@ using System.Windows.Forms;
 using System.Configuration;
 using System.Globalization;
 using SELRAZO.Reportes;
-using SELRAZO.Utilidades;
 
-using DevExpress.Utils.Menu;
 using DevExpress.XtraBars;
 using DevExpress.XtraEditors;
 using DevExpress.XtraEditors.Repository;

@@ -1,7 +1,4 @@
 using SELRAZO.ReglasNegocio;
-using SELRAZO.IntegradorTransacciones;
-using SELRAZO.IntegradorTransacciones.Eventos;
-using SELRAZO.IntegradorTransacciones.Modelo;
 using System;
 using System.Data;
 using System.Drawing;

@@ -22,16 +22,13 @@ using System.Media;
 using System.Runtime.InteropServices;
 using Newtonsoft.Json;
 
-using DevExpress.XtraPivotGrid;
 using DevExpress.XtraEditors;
 using DevExpress.XtraEditors.Controls;
 using DevExpress.XtraLayout;
 using DevExpress.XtraGrid;
 using DevExpress.XtraGrid.Columns;
 using DevExpress.XtraGrid.Views.Base;
-using DevExpress.XtraGrid.Views.Layout;
 using DevExpress.XtraGrid.Views.Grid;
-using DevExpress.XtraCharts;
 using DevExpress.Utils;
 using DevExpress.XtraNavBar;
 using DevExpress.XtraTab;

@@ -1,7 +1,6 @@
 using System;
 using System.Linq;
 using System.Windows.Forms;
-using SELRAZO.Librerias;
 using SELRAZO.ReglasNegocio;
 using System.Net.Sockets;
 using DevExpress.XtraEditors;

@@ -3,7 +3,6 @@ using System.Data;
 using System.Windows.Forms;
 using DevExpress.XtraGrid.Columns;
 using SELRAZO.ReglasNegocio;
-using SELRAZO.Formularios.Reportes;
 
 
 namespace SELRAZO.Formularios
