@@ -322,7 +322,7 @@ namespace SELRAZO.Formularios
 
                 // The permission row is looked up by the form's Tag and the logged-in user, and
                 // row 0 is read directly.
-                dt = ReglasNegocio.clsSeguridad.ValidarPermisos(this.Tag.ToString(), Login.drarolorLogin.IdUsuario);
+                dt = ReglasNegocio.clsSeguridad.ValidarPermisos(this.Tag.ToString(), drarolorLogin.IdUsuario);
 
                 // Only the text "False" disables the buttons. Any other value leaves Edit and Void
                 // in their current state.

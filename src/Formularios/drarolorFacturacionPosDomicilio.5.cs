@@ -71,7 +71,7 @@ namespace SELRAZO.Formularios
 
                         break;
                     case "1":
-                        General.ImprimirFacturaTexto(Numero, "");
+                        General.ImprimirFacturaTexto(Numero, "", false);
                         break;
                     case "2":
                         General.ImprimirFacturaPDF(Numero);

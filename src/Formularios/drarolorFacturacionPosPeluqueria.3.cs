@@ -567,7 +567,7 @@ namespace SELRAZO.Formularios
                             ReglasNegocio.ImprimirFactura imprimirfactura = new ReglasNegocio.ImprimirFactura(Numero);
                         break;
                     case "1":
-                        General.ImprimirFacturaTexto(Numero, "");
+                        General.ImprimirFacturaTexto(Numero, "", false);
                         break;
                     case "2":
                         General.ImprimirFacturaPDF(Numero);

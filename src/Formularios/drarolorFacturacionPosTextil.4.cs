@@ -585,6 +585,21 @@ namespace SELRAZO.Formularios
             }
         } 
 
+        /// <summary>
+        /// The date and time the invoice was issued, which its electronic transmission signs; null
+        /// when no invoice has that number.
+        /// </summary>
+        private DateTime? ObtenerFechaTransmision(string Numero)
+        {
+            using (SELRAZO.AccesoDatos.clsAccesoDatos bd = new SELRAZO.AccesoDatos.clsAccesoDatos())
+            {
+                DataTable dt = bd.EjecutarQry("SELECT FechaCreacion FROM Facturas1 WHERE Numero = @Numero",
+                    new System.Data.SqlClient.SqlParameter("@Numero", Numero));
+                if (dt.Rows.Count == 0 || dt.Rows[0]["FechaCreacion"] == DBNull.Value) return null;
+                return Convert.ToDateTime(dt.Rows[0]["FechaCreacion"]);
+            }
+        }
+
 
         /// <summary>
         /// Sends the order slip to each printer returned for the ticket. Printers with a blank name

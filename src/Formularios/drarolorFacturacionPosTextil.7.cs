@@ -817,6 +817,42 @@ namespace SELRAZO.Formularios
 			}
 		}
 
+		/// <summary>
+		/// Moves the customer to another of the four price lists. Lines already on the invoice keep
+		/// their prices; the next products read the new list.
+		/// </summary>
+		private void SeleccionarListaPrecios()
+		{
+			try
+			{
+				if (string.IsNullOrEmpty(txtIdCliente.Text.Trim()))
+				{
+					MessageBox.Show("Debe seleccionar un cliente para cambiar su lista de precios", Text, MessageBoxButtons.OK, MessageBoxIcon.Warning);
+					return;
+				}
+				drarolorInputBox frm = new drarolorInputBox(this.Text, "Ingrese la lista de precios (1 a 4) para el cliente " + txtNombreCliente.Text);
+				frm.ShowDialog();
+				int lista;
+				if (!int.TryParse(frm.Valor, out lista) || lista < 1 || lista > 4) return;
+				using (SELRAZO.AccesoDatos.clsAccesoDatos bd = new SELRAZO.AccesoDatos.clsAccesoDatos())
+				{
+					bd.EjecutarComando("UPDATE Clientes SET ListaPrecio = @ListaPrecio WHERE IdCliente = @IdCliente", new System.Data.SqlClient.SqlParameter[]
+					{
+						new System.Data.SqlClient.SqlParameter("@ListaPrecio", lista),
+						new System.Data.SqlClient.SqlParameter("@IdCliente", txtIdCliente.Text.Trim())
+					});
+				}
+				MessageBox.Show("Lista de precios actualizada correctamente", Text, MessageBoxButtons.OK, MessageBoxIcon.Information);
+			}
+			catch (Exception ex)
+			{
+				frmErrores cmd2 = new frmErrores(ex);
+				cmd2.BringToFront();
+				cmd2.ShowDialog(this);
+				cmd2.Dispose();
+			}
+		}
+
 		private void FacturasEnEsperas()
 		{
 			try

@@ -721,5 +721,13 @@ namespace SELRAZO.Formularios
                 gtransmite_enlinea = false;
             }
         }
+
+        /// <summary>
+        /// Transmits the invoice saved from ticket numTicket to the tax authority.
+        /// </summary>
+        private void TransmitirComprobanteEnLinea(string numero, string numTicket)
+        {
+            TrasmitirFE(numero);
+        }
     }
 }
