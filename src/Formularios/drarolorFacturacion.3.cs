@@ -158,6 +158,33 @@ namespace SELRAZO.Formularios
             ImprimirFactura();
         }
 
+        /// <summary>
+        /// The manifest of each product travels in the lines' unit description, which the invoice
+        /// report prints.
+        /// </summary>
+        private void bbImprimirManifiesto_ItemClick(object sender, DevExpress.XtraBars.ItemClickEventArgs e)
+        {
+            ImprimirFactura();
+        }
+
+        private void bbImportarFacturas_ItemClick(object sender, DevExpress.XtraBars.ItemClickEventArgs e)
+        {
+            try
+            {
+                drarolorImportarFacturas frm = new drarolorImportarFacturas();
+                frm.StartPosition = FormStartPosition.CenterScreen;
+                frm.ShowDialog();
+                frm.Dispose();
+            }
+            catch (Exception ex)
+            {
+                frmErrores frm = new frmErrores(ex);
+                frm.BringToFront();
+                frm.ShowDialog(this);
+                frm.Dispose();
+            }
+        }
+
         private void bbCorreo_ItemClick(object sender, DevExpress.XtraBars.ItemClickEventArgs e)
         {
             ReportViewer rpv = new ReportViewer();

@@ -480,6 +480,82 @@ namespace SELRAZO.Formularios
             }
         }
 
+        /// <summary>
+        /// Opens the invoices of the selected numbering marked to repeat, one after the other.
+        /// </summary>
+        private void bbRepetirFacturas_ItemClick(object sender, DevExpress.XtraBars.ItemClickEventArgs e)
+        {
+            try
+            {
+                if (string.IsNullOrEmpty(IdConsecutivo))
+                {
+                    MessageBox.Show("Debe seleccionar un consecutivo para poder continuar la facturación!", this.Text, MessageBoxButtons.OK, MessageBoxIcon.Exclamation);
+                    return;
+                }
+                gFacturasParaEditar = ReglasNegocio.clsFacturacion.SeleccionarFacturasRepetir(int.Parse(IdConsecutivo));
+                if (gFacturasParaEditar.Rows.Count == 0)
+                {
+                    MessageBox.Show("No hay facturas marcadas para repetir en este consecutivo.", this.Text, MessageBoxButtons.OK, MessageBoxIcon.Information);
+                    return;
+                }
+                gIndiceFacturaActual = 0;
+                gEnProcesoRepeticion = true;
+                ContinuarProcesoRepeticionFacturas();
+            }
+            catch (Exception ex)
+            {
+                var frm = new frmErrores(ex);
+                frm.BringToFront();
+                frm.ShowDialog(this);
+                frm.Dispose();
+            }
+        }
+
+        /// <summary>
+        /// Shows the next marked invoice as a new invoice dated today, with the same customer,
+        /// seller, lines and conditions, for the user to check and save; GuardarFactura moves on
+        /// to the next one. The copy itself is not marked to repeat.
+        /// </summary>
+        private void ContinuarProcesoRepeticionFacturas()
+        {
+            try
+            {
+                if (gFacturasParaEditar == null || gIndiceFacturaActual >= gFacturasParaEditar.Rows.Count)
+                {
+                    gEnProcesoRepeticion = false;
+                    MessageBox.Show("Terminó la repetición de facturas.", this.Text, MessageBoxButtons.OK, MessageBoxIcon.Information);
+                    return;
+                }
+
+                CargarFactura(gFacturasParaEditar.Rows[gIndiceFacturaActual]["Numero"].ToString());
+                DataTable lineas = ((DataTable)this.grdDetalle.DataSource).Copy();
+                foreach (DataRow linea in lineas.Rows)
+                    linea["ID"] = "_" + Guid.NewGuid().ToString("N").Substring(0, 24);
+
+                BloquearControles(false);
+                BloqueaMenu(true);
+                this.txtNumero.Text = "";
+                this.chkAnulado.Checked = false;
+                this.chkespera.Checked = false;
+                this.chkRepetir.Checked = false;
+                this.dtmFecha.DateTime = DateTime.Now;
+                this.dtmFechaCreacion.DateTime = DateTime.Now;
+                this.dtmFechaVencimiento.DateTime = DateTime.Now;
+                this.dtSeriales = ReglasNegocio.clsSeriales.SeleccionarDetalle("***NINGUNO***");
+                this.gdtSerialesDocumento = ReglasNegocio.clsSeriales.Seleccionar("F", "**NINGUNO**");
+                this.grdDetalle.DataSource = lineas;
+                Totalizar();
+            }
+            catch (Exception ex)
+            {
+                gEnProcesoRepeticion = false;
+                var frm = new frmErrores(ex);
+                frm.BringToFront();
+                frm.ShowDialog(this);
+                frm.Dispose();
+            }
+        }
+
         #endregion
     }
 }

@@ -613,6 +613,76 @@ namespace SELRAZO.Formularios
         {
             vwDetalle.FocusedColumn = vwDetalle.Columns["IdReferencia"];
         }
+
+        private void chkcalculareteiva_CheckedChanged(object sender, EventArgs e)
+        {
+            Totalizar();
+        }
+
+        private void chkcalculareteica_CheckedChanged(object sender, EventArgs e)
+        {
+            Totalizar();
+        }
+
+        /// <summary>
+        /// The freight enters the total. Changes made while the form builds or clears, before the
+        /// lines are bound, wait for the next total.
+        /// </summary>
+        private void txtFlete_EditValueChanged(object sender, EventArgs e)
+        {
+            if (grdDetalle.DataSource == null) return;
+            if (txtFlete.Text.Trim() == "") txtFlete.EditValue = 0;
+            Totalizar();
+        }
+
+        /// <summary>
+        /// Totalizar turns the percentage into the discount value.
+        /// </summary>
+        private void txtPorcDescuento_Leave(object sender, EventArgs e)
+        {
+            if (txtPorcDescuento.Text.Trim() == "") txtPorcDescuento.EditValue = 0;
+            Totalizar();
+        }
+
+        /// <summary>
+        /// A discount typed as a value is kept as its share of the total before discount: 50 off
+        /// 200 gives 25 %.
+        /// </summary>
+        private void txtDescuentoEnValor_Leave(object sender, EventArgs e)
+        {
+            if (txtDescuentoEnValor.Text.Trim() == "") txtDescuentoEnValor.EditValue = 0;
+            decimal totalantesdescuento = decimal.Parse(txtTotalAntesDescuento.EditValue.ToString());
+            if (totalantesdescuento == 0) return;
+            txtPorcDescuento.EditValue = decimal.Parse(txtDescuentoEnValor.EditValue.ToString()) * 100 / totalantesdescuento;
+            Totalizar();
+        }
+
+        private void grdRetencion_DoubleClick(object sender, EventArgs e)
+        {
+            DataRow dr = null;
+            try
+            {
+                dr = vwRetencion.GetDataRow(vwRetencion.FocusedRowHandle);
+                if (dr == null) return;
+
+                txtDescripcionRetencion.Text = dr["Descripcion"].ToString();
+                txtPorcentajeRetencion.Text = dr["Porcentaje"].ToString();
+                txtCodigoRetencion.Text = dr["Codigo"].ToString();
+                Totalizar();
+                popupGridRetencion.HidePopup();
+            }
+            catch (Exception ex)
+            {
+                frmErrores frm = new frmErrores(ex);
+                frm.BringToFront();
+                frm.ShowDialog(this);
+                frm.Dispose();
+            }
+            finally
+            {
+                dr = null;
+            }
+        }
 		private void cmbConsecutivo_SelectionChangeCommitted(object sender, System.EventArgs e)
 		{
             try

@@ -799,6 +799,104 @@ namespace SELRAZO.Formularios
                 eliminarregistro();
             }
         }
+
+        /// <summary>
+        /// Removes the focused line after the user confirms, then totals again.
+        /// </summary>
+        private void eliminarregistro()
+        {
+            try
+            {
+                if (!bbGuardar.Enabled) return;
+                DataRow drDetalle = vwDetalle.GetDataRow(vwDetalle.FocusedRowHandle);
+                if (drDetalle == null) return;
+
+                if (MessageBox.Show(string.Format("¿Esta seguro de eliminar el registro {0} ?", drDetalle["Descripcion"].ToString()), this.Text, MessageBoxButtons.YesNo, MessageBoxIcon.Question) == DialogResult.No) return;
+                DataTable DtGrilla = grdDetalle.DataSource as DataTable;
+                DtGrilla.Rows.Remove(drDetalle);
+                DtGrilla.AcceptChanges();
+                Totalizar();
+            }
+            catch (Exception ex)
+            {
+                frmErrores frm = new frmErrores(ex);
+                frm.BringToFront();
+                frm.ShowDialog(this);
+                frm.Dispose();
+            }
+        }
+
+        /// <summary>
+        /// Typing "+" in the reference cell commits it, so CellValueChanged opens the search.
+        /// </summary>
+        private void vwDetalle_CellValueChanging(object sender, DevExpress.XtraGrid.Views.Base.CellValueChangedEventArgs e)
+        {
+            if (e.Column.FieldName.ToLower() != "idreferencia") return;
+            if (e.Value == null) return;
+            if (e.Value.ToString().Trim() == "+") SendKeys.Send("{ENTER}");
+        }
+
+        /// <summary>
+        /// With lots enabled, each lot cell lists the lots of its own line's reference.
+        /// </summary>
+        private void vwDetalle_CustomRowCellEdit(object sender, DevExpress.XtraGrid.Views.Grid.CustomRowCellEditEventArgs e)
+        {
+            try
+            {
+                if (drarolorLogin.ManejaLotes != "SI") return;
+                if (e.Column.FieldName != "lote") return;
+                if (e.RowHandle < 0) return;
+
+                string idreferencia = vwDetalle.GetRowCellValue(e.RowHandle, vwDetalle.Columns["IdReferencia"]).ToString();
+                AccRepositoryItemLookUpEdit rep = new AccRepositoryItemLookUpEdit(clsLotes.SeleccionarCombobox(idreferencia), "lote", new System.Collections.Generic.List<string>());
+                rep.ValueMember = "lote";
+                rep.DisplayMember = "lote";
+                e.RepositoryItem = rep;
+            }
+            catch (Exception ex)
+            {
+                frmErrores frm = new frmErrores(ex);
+                frm.BringToFront();
+                frm.ShowDialog(this);
+                frm.Dispose();
+            }
+        }
+
+        /// <summary>
+        /// Voided lines show in red; they add nothing to the totals.
+        /// </summary>
+        private void vwDetalle_RowCellStyle(object sender, DevExpress.XtraGrid.Views.Grid.RowCellStyleEventArgs e)
+        {
+            DataRow dr = vwDetalle.GetDataRow(e.RowHandle);
+            if (dr == null || dr["Anulado"].ToString() == "") return;
+            if (Convert.ToBoolean(dr["Anulado"])) e.Appearance.ForeColor = System.Drawing.Color.Red;
+        }
+
+        /// <summary>
+        /// Component lines (oculto) belong to their product and stay out of view.
+        /// </summary>
+        private void vwDetalle_CustomRowFilter(object sender, DevExpress.XtraGrid.Views.Base.RowFilterEventArgs e)
+        {
+            DataTable dt = grdDetalle.DataSource as DataTable;
+            if (dt == null || e.ListSourceRow >= dt.Rows.Count) return;
+            if (dt.Rows[e.ListSourceRow]["oculto"].ToString() == "True")
+            {
+                e.Visible = false;
+                e.Handled = true;
+            }
+        }
+
+        /// <summary>
+        /// Ctrl+C copies the text of the focused cell.
+        /// </summary>
+        private void drarolorFacturacion_KeyDown(object sender, KeyEventArgs e)
+        {
+            if (e.KeyCode == Keys.C && e.Control && !string.IsNullOrEmpty(vwDetalle.GetFocusedDisplayText()))
+            {
+                Clipboard.SetText(vwDetalle.GetFocusedDisplayText());
+                e.Handled = true;
+            }
+        }
         #endregion
     }
 }

@@ -14,7 +14,6 @@ namespace SELRAZO.Formularios
     using SELRAZO.AccesoDatos;
     using SELRAZO.Clases;
     using SELRAZO.ReglasNegocio;
-    using SELRAZO.RutinasGlobales;
     using Newtonsoft.Json;
     using System;
     using System.Configuration;
