@@ -4,10 +4,11 @@ using System.Data.SqlClient;
 using System.Configuration;
 using PC;
 using System.Drawing;
+using RawPrint;
 
 namespace SELRAZO.ReglasNegocio
 {
-    public class General
+    public partial class General
     {        
         public static void ImprimirCotizacion(string strNumero)
         {

@@ -3,7 +3,6 @@ using System.Linq;
 using System.Data.SqlClient;
 using System.Windows.Forms;
 using DevExpress.XtraBars;
-using DevExpress.XtraPivotGrid;
 using System.IO;
 using System.Data;
 using DevExpress.XtraEditors.Repository;
@@ -18,7 +17,7 @@ namespace SELRAZO.ReglasNegocio
     /// <summary>
     /// Business rules shared across the application, exposed as static methods.
     /// </summary>
-    public class General
+    public partial class General
     {
        
         // Se agrega la función para imprimir horas trabajadas desde el programa

@@ -2,7 +2,6 @@ using System;
 using System.Data;
 using System.Net.Mail;
 using System.Drawing;
-using SELRAZO.Utilidades;
 using System.Windows.Forms;
 using System.Drawing.Printing;
 using System.Data.SqlClient;
@@ -20,18 +19,22 @@ using StringBuilder = System.Text.StringBuilder;
 using Newtonsoft.Json;
 using System.Net.Http;
 using DIANCore;
-using DevExpress.XtraCharts;
+<<<<<<< HEAD
 using SELRAZO.LibreriaCompleta;
+=======
+using DevExpress.XtraCharts;
+>>>>>>> rules
 using SELRAZO.ReglasNegocio;
 using PC;
 using System.Net.Http.Headers;
 using SELRAZO.Reportes;
 using System.Web.Services.Description;
 using System.Xml.Serialization;
+using RawPrint;
 
 namespace SELRAZO.ReglasNegocio
 {
-    public class General
+    public partial class General
     {
         /// <summary>
         /// Builds the receipt text for invoice strNumero and either returns it
@@ -40,7 +43,7 @@ namespace SELRAZO.ReglasNegocio
         /// empty string, so callers cannot tell a printed receipt from a failure by the result
         /// alone.
         /// </summary>
-        public static string ImprimirFacturaTexto(string strNumero, string bd_Admin, bool pImpresionEnPantalla)
+        public static string ImprimirFacturaTexto(string strNumero, string bd_Admin, bool pImpresionEnPantalla = false)
         {
 
             SqlConnection DECConeccionLocal = new SqlConnection();
