@@ -299,7 +299,7 @@ namespace SELRAZO.Formularios
             // 
             this.cmbFormasPago.Location = new System.Drawing.Point(478, 38);
             this.cmbFormasPago.Name = "cmbFormasPago";
-            this.cmbFormasPago.Properties.PopupView = this.gridView1;
+            this.cmbFormasPago.Properties.View = this.gridView1;
             this.cmbFormasPago.Size = new System.Drawing.Size(155, 22);
             this.cmbFormasPago.TabIndex = 19;
             // 
