@@ -19,11 +19,6 @@ using StringBuilder = System.Text.StringBuilder;
 using Newtonsoft.Json;
 using System.Net.Http;
 using DIANCore;
-<<<<<<< HEAD
-using SELRAZO.LibreriaCompleta;
-=======
-using DevExpress.XtraCharts;
->>>>>>> rules
 using SELRAZO.ReglasNegocio;
 using PC;
 using System.Net.Http.Headers;
