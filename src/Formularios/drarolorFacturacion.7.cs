@@ -19,7 +19,6 @@ using DevExpress.XtraGrid.Columns;
 using DevExpress.Utils;
 using DevExpress.XtraBars;
 using DevExpress.XtraGrid.Views.Base;
-using SELRAZO.LibreriaCapacitacion;
 using DevExpress.XtraTab;
 using DevExpress.XtraGrid;
 using System.Data.OleDb;

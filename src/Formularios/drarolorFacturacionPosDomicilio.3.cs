@@ -10,9 +10,7 @@ using DevExpress.LookAndFeel;
 using DevExpress.XtraGrid.Columns;
 using DevExpress.XtraPrinting;
 using DevExpress.XtraEditors.DXErrorProvider;
-using SELRAZO.Reglas;
 using ribiLicencia;
-using SELRAZO.TableAdapters;
 
 namespace SELRAZO.Formularios
 {
