@@ -6,7 +6,6 @@ using DevExpress.XtraEditors;
 using DevExpress.XtraEditors.Controls;
 using DevExpress.XtraEditors.Repository;
 using SELRAZO.ReglasNegocio;
-using SELRAZO.Formularios.Ayuda;
 using System.Collections.Generic;
 using RawPrint;
 using DevExpress.XtraBars.Ribbon;

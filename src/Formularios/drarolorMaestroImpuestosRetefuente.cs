@@ -528,6 +528,16 @@ namespace SELRAZO.Formularios
             }
         }
 
+        /// <summary>
+        /// Una fila nueva del detalle empieza con porcentaje y base en cero.
+        /// </summary>
+        private void vwDetalle_InitNewRow(object sender, DevExpress.XtraGrid.Views.Grid.InitNewRowEventArgs e)
+        {
+            vwDetalle.SetRowCellValue(e.RowHandle, "Codigo", txtCodigo.Text);
+            vwDetalle.SetRowCellValue(e.RowHandle, "Porcentaje", 0);
+            vwDetalle.SetRowCellValue(e.RowHandle, "Base", 0);
+        }
+
         private void grdDetalle_KeyDown(object sender, KeyEventArgs e)
         {
             DataTable dt = new DataTable();

@@ -3,7 +3,6 @@ using System.Windows.Forms;
 using System.Collections.Generic;
 using SELRAZO.ReglasNegocio;
 using SELRAZO.Informes;
-using SELRAZO.Informes.Contabilidad;
 namespace SELRAZO.Formularios
 {
     partial class drarolorMaestroProveedores

@@ -6,7 +6,6 @@ using System.Collections.Generic;
 using DevExpress.XtraEditors.Repository;
 using SELRAZO.ReglasNegocio;
 using SELRAZO.Informes;
-using SELRAZO.Informes.Contabilidad;
 
 namespace SELRAZO.Formularios
 {

@@ -7,8 +7,6 @@ using DevExpress.XtraGrid.Views.BandedGrid;
 using DevExpress.XtraNavBar;
 using DevExpress.XtraPrinting;
 using DevExpress.XtraPrintingLinks;
-using SELRAZO.Negocios.Modelo;
-using SELRAZO.Negocios.Managers;
 using DevExpress.XtraBars;
 using DevExpress.XtraPivotGrid;
 namespace SELRAZO.Formularios
@@ -96,6 +94,7 @@ namespace SELRAZO.Formularios
             this.rbpgEdicion.ItemLinks.Add(this.bbGuardar);
             this.rbpgEdicion.ItemLinks.Add(this.bbEditar);
             this.rbpgEdicion.ItemLinks.Add(this.bbCancelar);
+            this.rbpgEdicion.ItemLinks.Add(this.bbEliminar);
             this.rbpgEdicion.Name = "rbpgEdicion";
             this.rbpgEdicion.ShowCaptionButton = false;
             this.rbpgEdicion.Text = "Edición";

@@ -78,6 +78,7 @@ namespace SELRAZO.Formularios
             this.rbpgEdicion.ItemLinks.Add(this.bbGuardar);
             this.rbpgEdicion.ItemLinks.Add(this.bbEditar);
             this.rbpgEdicion.ItemLinks.Add(this.bbCancelar);
+            this.rbpgEdicion.ItemLinks.Add(this.bbEliminar);
             this.rbpgEdicion.Name = "rbpgEdicion";
             this.rbpgEdicion.ShowCaptionButton = false;
             this.rbpgEdicion.Text = "Edición";

@@ -313,12 +313,12 @@ namespace SELRAZO.Formularios
                 if (drarolorLogin.ManejaLotes == "NO")
                 {
                     chkmanejalotes.Checked = (dtConsulta.Rows[0]["manejalotes"].ToString() == "" ? false : bool.Parse(dtConsulta.Rows[0]["manejalotes"].ToString()));
-                    chkmanejalotes.Checked = (dtConsulta.Rows[0]["manejavencimiento"].ToString() == "" ? false : bool.Parse(dtConsulta.Rows[0]["manejavencimiento"].ToString()));
+                    chkmanejavencimiento.Checked = (dtConsulta.Rows[0]["manejavencimiento"].ToString() == "" ? false : bool.Parse(dtConsulta.Rows[0]["manejavencimiento"].ToString()));
                 }
                 else
                 {
                     chkmanejalotes.Checked = (dtConsulta.Rows[0]["manejalotes"].ToString() == "" ? true : bool.Parse(dtConsulta.Rows[0]["manejalotes"].ToString()));
-                    chkmanejalotes.Checked = (dtConsulta.Rows[0]["manejavencimiento"].ToString() == "" ? true : bool.Parse(dtConsulta.Rows[0]["manejavencimiento"].ToString()));
+                    chkmanejavencimiento.Checked = (dtConsulta.Rows[0]["manejavencimiento"].ToString() == "" ? true : bool.Parse(dtConsulta.Rows[0]["manejavencimiento"].ToString()));
                 }
                 // Empty radio-group columns fall back to fixed codes, "N" for the lot method and
                 // "n" for the tax classification. These must match the items' values in the radio

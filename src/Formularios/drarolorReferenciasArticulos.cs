@@ -1,4 +1,3 @@
-using SELRAZO.Programas;
 using System;
 using System.Collections.Generic;
 using System.Data;
