@@ -464,6 +464,8 @@ namespace SELRAZO.Formularios
                     MessageBox.Show("Debe seleccionar una referencia que exista", this.Text, MessageBoxButtons.OK, MessageBoxIcon.Exclamation);
                     return;
                 }
+                frmPro.StartPosition = FormStartPosition.CenterScreen;
+                frmPro.ShowDialog();
             }
             catch (System.Exception err)
             {

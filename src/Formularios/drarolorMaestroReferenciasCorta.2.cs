@@ -142,6 +142,8 @@ namespace SELRAZO.Formularios
                     MessageBox.Show("Debe seleccionar una referencia que exista", this.Text, MessageBoxButtons.OK, MessageBoxIcon.Warning);
                     return;
                 }
+                frm.StartPosition = FormStartPosition.CenterScreen;
+                frm.ShowDialog();
 
 
             }
