@@ -3,10 +3,11 @@ using System.Data;
 using System.Data.SqlClient;
 
 using Microsoft.Reporting.WinForms;
+using SELRAZO.Formularios;
 
 namespace SELRAZO.ReglasNegocio
 {
-    public class General
+    public partial class General
     {
 
         /// <summary>

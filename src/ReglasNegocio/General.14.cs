@@ -6,13 +6,14 @@ using System.Configuration;
 
 using System.Windows.Forms;
 using System.Windows;
-using SELRAZO.EntidadesNegocio;
+using RawPrint;
+using SELRAZO.Formularios;
 
 
 
 namespace SELRAZO.ReglasNegocio
 {
-    public class General
+    public partial class General
     {
         /// <summary>
         /// Builds the consumption receipt for ticket strNumero and prints it. Returns "OK" once the

@@ -4,10 +4,12 @@ using System.Data.SqlClient;
 using System.Configuration;
 using PC;
 using System.Drawing;
+using RawPrint;
+using SELRAZO.Formularios;
 
 namespace SELRAZO.ReglasNegocio
 {
-    public class General
+    public partial class General
     {        
         public static void ImprimirCotizacion(string strNumero)
         {

@@ -12,11 +12,10 @@ using System.Drawing.Printing;
 using SELRAZO.Formularios;
 using Newtonsoft.Json;
 using System.Net.Http;
-using SELRAZO.wsFacturacionEWS;
 using System.ServiceModel;
-using SELRAZO.FacturacionElectronica;
 using System.IO.Ports;
 using DevExpress.XtraEditors;
+using RawPrint;
 
 
 

@@ -4,10 +4,12 @@ using System.Data.SqlClient;
 using System.Data;
 using System.Windows.Forms;
 using System.Configuration;
+using RawPrint;
+using SELRAZO.Formularios;
 
 namespace SELRAZO.ReglasNegocio
 {
-    public class General
+    public partial class General
     {
         /// <summary>
         /// Prints the consumption receipt (not valid as an invoice) for sale strNumero. It runs all

@@ -8,11 +8,12 @@ using System.Drawing;
 using System.Net.Http;
 using System.Net.Http.Headers;
 using System.Windows.Forms;
+using RawPrint;
 
 
 namespace SELRAZO.ReglasNegocio
 {
-    public class General
+    public partial class General
     {
          /// <summary>
          /// Builds the credit note as fixed-width text, one line per receipt row, and prints it.

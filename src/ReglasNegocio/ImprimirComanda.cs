@@ -1,5 +1,4 @@
 using SELRAZO.ReglasNegocio;
-using SELRAZO.ReglasNegocio.Utils;
 using System.Data;
 using System.Configuration;
 using BarcodeLib;
@@ -8,6 +7,7 @@ using System;
 using System.Linq;
 using System.Drawing.Printing;
 using System.Drawing;
+using SELRAZO.Formularios;
 
 namespace SELRAZO.ReglasNegocio
 {

@@ -3,8 +3,8 @@ using System.Configuration;
 using System.Data; //para el .Read()
 using System.Data.SqlClient;  //Para usar el objeto SqlConnection
 using System.Linq;
-using SELRAZO.Modelos;
 using Newtonsoft.Json;
+using SELRAZO.Formularios;
 
 namespace SELRAZO.ReglasNegocio
 {

@@ -4,8 +4,8 @@ using System.Data;
 using System.Data.SqlClient;
 using System.Configuration;
 using System.Windows.Forms;
-using SELRAZO.Modelo;
 using System.Web.Services.Protocols;
+using SELRAZO.Formularios;
 
 
 

@@ -6,17 +6,19 @@ using SELRAZO.AccesoDatos;
 namespace SELRAZO.ReglasNegocio
 {
     /// <summary>
-    /// Textos que se imprimen al pie de las facturas (tabla textoenfactura), por código.
+    /// Business rules for the texts printed at the foot of invoices (table textoenfactura, keyed by
+    /// codigo). Facturagrande marks the texts of the large invoice format.
     /// </summary>
     class clsTextoFacturas
     {
+        //Verificar si el texto ya existe
         public static bool ExisteTexto(string Codigo)
         {
             clsAccesoDatos DatosConsulta = new clsAccesoDatos();
             DataTable DatosTexto = new DataTable();
             try
             {
-                DatosTexto = DatosConsulta.EjecutarQry(@"select Codigo from textoenfactura where Codigo=@codigo",
+                DatosTexto = DatosConsulta.EjecutarQry(@"select codigo from textoenfactura where codigo=@codigo",
                                                 new SqlParameter("codigo", Codigo));
                 return DatosTexto.Rows.Count > 0;
             }
@@ -31,13 +33,15 @@ namespace SELRAZO.ReglasNegocio
             }
         }
 
-        //Todos los textos
+        //Seleccionar todos los registros
         public static DataTable Seleccionar()
         {
             clsAccesoDatos DatosConsulta = new clsAccesoDatos();
+            DataTable DatosTexto = new DataTable();
             try
             {
-                return DatosConsulta.EjecutarQry(@"select Codigo, texto, estado, facturagrande from textoenfactura");
+                DatosTexto = DatosConsulta.EjecutarQry(@"select codigo as Codigo, texto, estado as Estado, facturagrande from textoenfactura order by codigo");
+                return DatosTexto;
             }
             catch (Exception ex)
             {
@@ -46,17 +50,19 @@ namespace SELRAZO.ReglasNegocio
             finally
             {
                 DatosConsulta = null;
+                DatosTexto.Dispose();
             }
         }
 
-        //Un texto
+        //Seleccionar un registro
         public static DataTable Seleccionar(string Codigo)
         {
             clsAccesoDatos DatosConsulta = new clsAccesoDatos();
+            DataTable DatosTexto = new DataTable();
             try
             {
-                return DatosConsulta.EjecutarQry(@"select Codigo, texto, estado, facturagrande from textoenfactura where Codigo=@codigo",
-                                                new SqlParameter("codigo", Codigo));
+                DatosTexto = DatosConsulta.EjecutarQry(@"select codigo as Codigo, texto, estado as Estado, facturagrande from textoenfactura where codigo=@codigo", new SqlParameter("codigo", Codigo));
+                return DatosTexto;
             }
             catch (Exception ex)
             {
@@ -65,16 +71,19 @@ namespace SELRAZO.ReglasNegocio
             finally
             {
                 DatosConsulta = null;
+                DatosTexto.Dispose();
             }
         }
 
-        //Primer texto por código
+        //Retorna el primer registro
         public static DataTable SeleccionarPrimerRegistro()
         {
             clsAccesoDatos DatosConsulta = new clsAccesoDatos();
+            DataTable DatosTexto = new DataTable();
             try
             {
-                return DatosConsulta.EjecutarQry(@"select TOP 1 Codigo, texto, estado, facturagrande from textoenfactura order by Codigo");
+                DatosTexto = DatosConsulta.EjecutarQry(@"SELECT TOP 1 codigo as Codigo, texto, estado as Estado, facturagrande from textoenfactura order by codigo");
+                return DatosTexto;
             }
             catch (Exception ex)
             {
@@ -83,16 +92,19 @@ namespace SELRAZO.ReglasNegocio
             finally
             {
                 DatosConsulta = null;
+                DatosTexto.Dispose();
             }
         }
 
-        //Último texto por código
+        //Retorna el ultimo registro
         public static DataTable SeleccionarUltimoRegistro()
         {
             clsAccesoDatos DatosConsulta = new clsAccesoDatos();
+            DataTable DatosTexto = new DataTable();
             try
             {
-                return DatosConsulta.EjecutarQry(@"select TOP 1 Codigo, texto, estado, facturagrande from textoenfactura order by Codigo desc");
+                DatosTexto = DatosConsulta.EjecutarQry(@"SELECT TOP 1 codigo as Codigo, texto, estado as Estado, facturagrande from textoenfactura order by codigo desc");
+                return DatosTexto;
             }
             catch (Exception ex)
             {
@@ -101,17 +113,19 @@ namespace SELRAZO.ReglasNegocio
             finally
             {
                 DatosConsulta = null;
+                DatosTexto.Dispose();
             }
         }
 
-        //Texto siguiente
+        //Retorna el siguiente registro
         public static DataTable SeleccionarSiguienteRegistro(string Codigo)
         {
             clsAccesoDatos DatosConsulta = new clsAccesoDatos();
+            DataTable DatosTexto = new DataTable();
             try
             {
-                return DatosConsulta.EjecutarQry(@"select TOP 1 Codigo, texto, estado, facturagrande from textoenfactura where Codigo>@codigo order by Codigo",
-                                                new SqlParameter("codigo", Codigo));
+                DatosTexto = DatosConsulta.EjecutarQry(@"SELECT TOP 1 codigo as Codigo, texto, estado as Estado, facturagrande from textoenfactura where codigo > @codigo order by codigo", new SqlParameter("codigo", Codigo));
+                return DatosTexto;
             }
             catch (Exception ex)
             {
@@ -120,17 +134,19 @@ namespace SELRAZO.ReglasNegocio
             finally
             {
                 DatosConsulta = null;
+                DatosTexto.Dispose();
             }
         }
 
-        //Texto anterior
+        //Retorna el anterior registro
         public static DataTable SeleccionarAnteriorRegistro(string Codigo)
         {
             clsAccesoDatos DatosConsulta = new clsAccesoDatos();
+            DataTable DatosTexto = new DataTable();
             try
             {
-                return DatosConsulta.EjecutarQry(@"select TOP 1 Codigo, texto, estado, facturagrande from textoenfactura where Codigo<@codigo order by Codigo desc",
-                                                new SqlParameter("codigo", Codigo));
+                DatosTexto = DatosConsulta.EjecutarQry(@"SELECT TOP 1 codigo as Codigo, texto, estado as Estado, facturagrande from textoenfactura where codigo < @codigo order by codigo desc", new SqlParameter("codigo", Codigo));
+                return DatosTexto;
             }
             catch (Exception ex)
             {
@@ -139,23 +155,25 @@ namespace SELRAZO.ReglasNegocio
             finally
             {
                 DatosConsulta = null;
+                DatosTexto.Dispose();
             }
         }
 
+        //Guardar los datos
         public static bool Guardar(string Codigo, string Texto, bool Estado, bool FacturaGrande)
         {
             clsAccesoDatos DatosConsulta = new clsAccesoDatos();
             try
             {
                 DatosConsulta.EjecutarQry(@"update textoenfactura
-	                                    set texto=@texto,
-                                            estado=@estado,
-                                            facturagrande=@facturagrande
-	                                where Codigo=@codigo;
+                                                set texto=@texto,
+                                                    estado=@estado,
+                                                    facturagrande=@facturagrande
+                                            where codigo=@codigo;
 
-	                                insert into textoenfactura(Codigo, texto, estado, facturagrande)
-	                                select @codigo, @texto, @estado, @facturagrande
-                                    where NOT EXISTS(select Codigo from textoenfactura where Codigo=@codigo);",
+                                            insert into textoenfactura(codigo, texto, estado, facturagrande)
+                                            select @codigo, @texto, @estado, @facturagrande
+                                            where NOT EXISTS(select codigo from textoenfactura where codigo=@codigo);",
                     new SqlParameter("codigo", Codigo),
                     new SqlParameter("texto", Texto),
                     new SqlParameter("estado", Estado),
@@ -172,12 +190,14 @@ namespace SELRAZO.ReglasNegocio
             }
         }
 
+        //Eliminar un texto
         public static bool EliminarTexto(string Codigo)
         {
             clsAccesoDatos DatosConsulta = new clsAccesoDatos();
             try
             {
-                DatosConsulta.EjecutarQry(@"delete from textoenfactura where Codigo=@codigo", new SqlParameter("codigo", Codigo));
+                DatosConsulta.EjecutarQry(@"delete from textoenfactura where codigo=@codigo",
+                    new SqlParameter("codigo", Codigo));
                 return true;
             }
             catch (Exception ex)
