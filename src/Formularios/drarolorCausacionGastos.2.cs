@@ -214,6 +214,61 @@ namespace SELRAZO.Formularios
             }
         }
 
+        /// <summary>
+        /// Totals the expense lines and the withholdings as the purchase screen does: debit lines
+        /// add and credit lines subtract, the line discount comes off before IVA, retefuente is the
+        /// chosen percentage of the net once the code's base is reached (none for a
+        /// self-withholding supplier), ReteIVA is 15% of the IVA when checked, ReteICA is the
+        /// supplier's industry and commerce rate on the net. Returns the total payable.
+        /// </summary>
+        private decimal Totalizar()
+        {
+            try
+            {
+                vwDetalle.PostEditor();
+                decimal subtotal = 0, descuento = 0, iva = 0;
+                DataTable dt = grdDetalle.DataSource as DataTable;
+                if (dt != null)
+                {
+                    foreach (DataRow fila in dt.Rows)
+                    {
+                        if (fila.RowState == DataRowState.Deleted) continue;
+                        if (fila["Valor"].ToString() == "") fila["Valor"] = 0;
+                        if (fila["IVA"].ToString() == "") fila["IVA"] = 0;
+                        if (fila["descuento"].ToString() == "") fila["descuento"] = 0;
+                        decimal signo = fila["Naturaleza"].ToString() == "C" ? -1 : 1;
+                        decimal valor = signo * decimal.Parse(fila["Valor"].ToString());
+                        decimal valordescuento = valor * decimal.Parse(fila["descuento"].ToString()) / 100;
+                        subtotal += valor;
+                        descuento += valordescuento;
+                        iva += (valor - valordescuento) * decimal.Parse(fila["IVA"].ToString()) / 100;
+                    }
+                }
+                decimal neto = subtotal - descuento;
+                decimal retefuente = 0;
+                if (!gproveedor_autoretenedor && txtCodigoRetencion.Text.Trim() != "" && neto >= clsImpuestos.SeleccionarBase(txtCodigoRetencion.Text))
+                    retefuente = neto * decimal.Parse(txtPorcentajeRetencion.EditValue.ToString()) / 100;
+                decimal reteiva = chkcalculareteiva.Checked ? iva * 15 / 100 : 0;
+                decimal reteica = neto * gimpindustriacomercio / 100;
+                if (txtTotalOtrasRetenciones.EditValue == null || txtTotalOtrasRetenciones.EditValue.ToString() == "") txtTotalOtrasRetenciones.EditValue = 0;
+
+                txtTotalAntesDescuento.EditValue = Math.Round(subtotal, 2);
+                txtTotalDescuento.EditValue = Math.Round(descuento, 2);
+                txtValorIVA.EditValue = Math.Round(iva, 2);
+                txtTotalRetencion.EditValue = Math.Round(retefuente, MidpointRounding.AwayFromZero);
+                txtTotalReteIVA.EditValue = Math.Round(reteiva, MidpointRounding.AwayFromZero);
+                txtTotalReteICA.EditValue = Math.Round(reteica, MidpointRounding.AwayFromZero);
+                txtTotalFactura.EditValue = neto + iva - decimal.Parse(txtTotalRetencion.EditValue.ToString()) - decimal.Parse(txtTotalReteIVA.EditValue.ToString())
+                    - decimal.Parse(txtTotalReteICA.EditValue.ToString()) - decimal.Parse(txtTotalOtrasRetenciones.EditValue.ToString());
+                return decimal.Parse(txtTotalFactura.EditValue.ToString());
+            }
+            catch (Exception ex)
+            {
+                frmErrores frm = new frmErrores(ex); frm.BringToFront(); frm.ShowDialog(this); frm.Dispose();
+                return 0;
+            }
+        }
+
         private void filtralistadoretenciones()
         {
             try

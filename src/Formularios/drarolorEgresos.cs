@@ -12,6 +12,403 @@ namespace SELRAZO.Formularios
 {
     public partial class drarolorEgresos : DevExpress.XtraBars.Ribbon.RibbonForm
     {
+        private string IdConsecutivo = "";
+        private string IdCaja = "";
+        DataTable dtNaturaleza = new DataTable();
+        DevExpress.XtraEditors.Repository.RepositoryItemGridLookUpEdit cmbnit = new DevExpress.XtraEditors.Repository.RepositoryItemGridLookUpEdit();
+        DevExpress.XtraEditors.Repository.RepositoryItemGridLookUpEdit cmbidcentrocostos = new DevExpress.XtraEditors.Repository.RepositoryItemGridLookUpEdit();
+        DevExpress.XtraEditors.Repository.RepositoryItemGridLookUpEdit cmbconceptocontable = new DevExpress.XtraEditors.Repository.RepositoryItemGridLookUpEdit();
+        DevExpress.XtraEditors.Repository.RepositoryItemGridLookUpEdit cmbnaturaleza = new DevExpress.XtraEditors.Repository.RepositoryItemGridLookUpEdit();
+        DevExpress.XtraEditors.Repository.RepositoryItemGridLookUpEdit cmbFacturasCliente = new DevExpress.XtraEditors.Repository.RepositoryItemGridLookUpEdit();
+
+        /// <summary>
+        /// Opens the form with nothing loaded: only the series combo works until a series is
+        /// chosen (SeleccionConsecutivo unlocks the menu).
+        /// </summary>
+        public drarolorEgresos()
+        {
+            InitializeComponent();
+            this.Tag = "drarolorEgresos";
+            BloquearControles(true);
+            BloqueaMenu(false);
+            bbNuevo.Enabled = false;
+            bbImprimir.Enabled = false;
+            bbBuscar.Enabled = false;
+            bbEnviarCorreo.Enabled = false;
+            bbCrearPlantilla.Enabled = false;
+            grdbusqueda.Enabled = false;
+        }
+
+        /// <summary>
+        /// Opens the form on a given payment (from the supplier history).
+        /// </summary>
+        public drarolorEgresos(string paraNumero)
+        {
+            InitializeComponent();
+            this.Tag = "drarolorEgresos";
+            txtNumero.Text = paraNumero;
+            BloquearControles(true);
+            BloqueaMenu(false);
+        }
+
+        private void drarolorEgresos_Load(object sender, EventArgs e)
+        {
+            try
+            {
+                IdCaja = System.Configuration.ConfigurationManager.AppSettings["idcajapos"];
+                dtNaturaleza.Columns.Add("IdNaturaleza", typeof(string));
+                dtNaturaleza.Columns.Add("Naturaleza", typeof(string));
+                dtNaturaleza.Rows.Add("D", "Debito");
+                dtNaturaleza.Rows.Add("C", "Credito");
+                cargarrepositorios();
+                cmbnit.Enter += Cmbnit_Enter;
+                cmbidcentrocostos.Enter += Cmbidcentrocostos_Enter;
+                cmbconceptocontable.Enter += Cmbconceptocontable_Enter;
+                cmbnaturaleza.Enter += Cmbnaturaleza_Enter;
+                cmbFacturasCliente.Enter += CmbFacturasCliente_Enter;
+
+                cmbIdBanco.Properties.DataSource = clsBancos.SeleccionarActivosCombo();
+                cmbIdBanco.Properties.ValueMember = "idbanco";
+                cmbIdBanco.Properties.DisplayMember = "banco";
+
+                cmbConsecutivo.DataSource = clsConsecutivos.SeleccionarConsecutivosFormulario("E");
+                cmbConsecutivo.ValueMember = "IdConsecutivo";
+                cmbConsecutivo.DisplayMember = "Consecutivo";
+
+                grdDetalle.DataSource = clsEgresos.SeleccionarDetalle("**NINGUNO**");
+                vwDetalle.Columns["ID"].Visible = false;
+                vwDetalle.Columns["Numero"].Visible = false;
+                vwDetalle.Columns["Anulado"].Visible = false;
+                vwDetalle.Columns["IdConceptoEgreso"].Visible = false;
+                vwDetalle.Columns["idreferencia"].Visible = false;
+                grdbusqueda.DataSource = clsEgresos.SeleccionarFiltradoConsecutivo("", 0);
+
+                CargarEgreso(txtNumero.Text);
+                // A single series is taken at once; with several the user picks one.
+                if (txtNumero.Text.Trim() == "")
+                {
+                    if (cmbConsecutivo.Items.Count == 1)
+                    {
+                        cmbConsecutivo.SelectedIndex = 0;
+                        SeleccionConsecutivo();
+                    }
+                    else
+                        cmbConsecutivo.SelectedIndex = -1;
+                }
+            }
+            catch (Exception ex)
+            {
+                frmErrores frm = new frmErrores(ex);
+                frm.BringToFront();
+                frm.ShowDialog(this);
+                frm.Dispose();
+            }
+        }
+
+        private void SeleccionConsecutivo()
+        {
+            if (cmbConsecutivo.SelectedValue == null)
+            {
+                MessageBox.Show("Debe seleccionar un consecutivo válido de la lista!", this.Text, MessageBoxButtons.OK, MessageBoxIcon.Warning);
+                IdConsecutivo = "";
+                cmbConsecutivo.Focus();
+                return;
+            }
+            IdConsecutivo = cmbConsecutivo.SelectedValue.ToString();
+            BloqueaMenu(false);
+            BloquearControles(true);
+            cmbConsecutivo.Enabled = false;
+            grdbusqueda.Enabled = true;
+        }
+
+        /// <summary>
+        /// true locks the header and the detail for browsing; false opens them for a payment.
+        /// </summary>
+        public void BloquearControles(bool bloquea)
+        {
+            txtIdProveedor.Enabled = !bloquea;
+            btnActualizarProveedor.Enabled = !bloquea;
+            btnFacturasMasViejas.Enabled = !bloquea;
+            cmbIdBanco.Enabled = !bloquea;
+            dtmfecha.Enabled = !bloquea;
+            txtnrocheque.Enabled = !bloquea;
+            rdgSello.Enabled = !bloquea;
+            cmbidbancodestino.Enabled = !bloquea;
+            txtObservaciones.Properties.ReadOnly = bloquea;
+            vwDetalle.OptionsBehavior.Editable = !bloquea;
+        }
+
+        /// <summary>
+        /// true is editing (only Save, Cancel and Load template); false is browsing.
+        /// </summary>
+        public void BloqueaMenu(bool bloquea)
+        {
+            bbGuardar.Enabled = bloquea;
+            bbCancelar.Enabled = bloquea;
+            bbCargarPlantilla.Enabled = bloquea;
+            bbNuevo.Enabled = !bloquea;
+            bbImprimir.Enabled = !bloquea;
+            bbBuscar.Enabled = !bloquea;
+            bbEnviarCorreo.Enabled = !bloquea;
+            bbCrearPlantilla.Enabled = !bloquea;
+            btndesbloquearconsecutivos.Enabled = !bloquea;
+        }
+
+        private void LimpiarControles()
+        {
+            txtNumero.Text = "";
+            txtIdProveedor.Text = "";
+            txtNombreProveedor.Text = "";
+            txtCuenta.Text = "";
+            txtnrocheque.Text = "";
+            txtcuentadestino.Text = "";
+            txtObservaciones.Text = "";
+            cmbIdBanco.EditValue = null;
+            cmbidbancodestino.DataSource = null;
+            rdgSello.EditValue = 0;
+            tgAnulado.EditValue = false;
+            dtmfecha.DateTime = DateTime.Now;
+            grdDetalle.DataSource = clsEgresos.SeleccionarDetalle("**NINGUNO**");
+            Totalizar();
+        }
+
+        /// <summary>
+        /// Looks up the supplier typed in the header: true when it exists and is active (its name
+        /// and its bank accounts are then loaded), false otherwise.
+        /// </summary>
+        private bool CargarProveedores()
+        {
+            DataTable dt = new DataTable();
+            try
+            {
+                dt = clsProveedores.Seleccionar(txtIdProveedor.Text.Trim());
+                if (dt.Rows.Count == 0)
+                {
+                    MessageBox.Show(string.Format("El proveedor {0} no existe, por favor verifique!", txtIdProveedor.Text), this.Text, MessageBoxButtons.OK, MessageBoxIcon.Warning);
+                    return false;
+                }
+                if (!Convert.ToBoolean(dt.Rows[0]["Estado"].ToString()))
+                {
+                    MessageBox.Show(string.Format("El proveedor {0} se encuentra inactivo!", dt.Rows[0]["RazonSocial"].ToString()), this.Text, MessageBoxButtons.OK, MessageBoxIcon.Warning);
+                    return false;
+                }
+                txtNombreProveedor.Text = dt.Rows[0]["RazonSocial"].ToString();
+                cmbidbancodestino.DataSource = clsProveedores.SeleccionarBancosCombo(txtIdProveedor.Text.Trim());
+                cmbidbancodestino.ValueMember = "idbanco";
+                cmbidbancodestino.DisplayMember = "banco";
+                cmbidbancodestino.SelectedIndex = -1;
+                return true;
+            }
+            catch (Exception ex)
+            {
+                frmErrores frm = new frmErrores(ex);
+                frm.BringToFront();
+                frm.ShowDialog(this);
+                frm.Dispose();
+                return false;
+            }
+            finally
+            {
+                dt.Dispose();
+            }
+        }
+
+        /// <summary>
+        /// A supplier chosen on a detail line becomes the payment's supplier when the header has
+        /// none yet.
+        /// </summary>
+        private void CargarInfoProveedor(string paranit)
+        {
+            if (txtIdProveedor.Text.Trim() != "") return;
+            txtIdProveedor.Text = paranit;
+            CargarProveedores();
+        }
+
+        private void CargarComboboxFacturaGrid(string paranit)
+        {
+            cmbFacturasCliente.DataSource = clsEgresos.SeleccionarFacturasPendientesClientes(paranit);
+            cmbFacturasCliente.ValueMember = "Factura";
+            cmbFacturasCliente.DisplayMember = "Factura";
+        }
+
+        /// <summary>
+        /// Sums the detail: debit lines pay invoices, credit lines are taken off. The result is the
+        /// payment's value.
+        /// </summary>
+        private decimal Totalizar()
+        {
+            decimal debitos = 0, creditos = 0;
+            vwDetalle.PostEditor();
+            DataTable dt = grdDetalle.DataSource as DataTable;
+            if (dt != null)
+            {
+                foreach (DataRow dr in dt.Rows)
+                {
+                    if (dr.RowState == DataRowState.Deleted) continue;
+                    if (dr["Valor"].ToString() == "") dr["Valor"] = 0;
+                    if (dr["Naturaleza"].ToString() == "C") creditos += decimal.Parse(dr["Valor"].ToString());
+                    else debitos += decimal.Parse(dr["Valor"].ToString());
+                }
+            }
+            txtTotalDebitos.EditValue = debitos;
+            txtTotalCreditos.EditValue = creditos;
+            txtValor.EditValue = debitos - creditos;
+            return debitos - creditos;
+        }
+
+        private void CargarEgreso(string Numero)
+        {
+            DataTable dt = new DataTable();
+            try
+            {
+                dt = clsEgresos.Seleccionar(Numero);
+                if (dt.Rows.Count == 0) return;
+                txtNumero.Text = Numero;
+                IdConsecutivo = dt.Rows[0]["IdConsecutivo"].ToString();
+                cmbConsecutivo.SelectedValue = IdConsecutivo;
+                cmbConsecutivo.Enabled = false;
+                txtIdProveedor.Text = dt.Rows[0]["Nit"].ToString();
+                DataTable dtp = clsProveedores.Seleccionar(txtIdProveedor.Text);
+                txtNombreProveedor.Text = dtp.Rows.Count > 0 ? dtp.Rows[0]["RazonSocial"].ToString() : "";
+                if (dt.Rows[0]["Fecha"].ToString() != "") dtmfecha.DateTime = Convert.ToDateTime(dt.Rows[0]["Fecha"]);
+                tgAnulado.EditValue = dt.Rows[0]["Anulado"].ToString() != "" && Convert.ToBoolean(dt.Rows[0]["Anulado"]);
+                cmbIdBanco.EditValue = dt.Rows[0]["idBanco"].ToString();
+                txtCuenta.Text = dt.Rows[0]["Cuenta"].ToString();
+                txtnrocheque.Text = dt.Rows[0]["nrocheque"].ToString();
+                rdgSello.EditValue = dt.Rows[0]["Sello"].ToString() != "" ? int.Parse(dt.Rows[0]["Sello"].ToString()) : 0;
+                txtObservaciones.Text = dt.Rows[0]["observaciones"].ToString();
+                txtcuentadestino.Text = dt.Rows[0]["cuentadestino"].ToString();
+                grdDetalle.DataSource = clsEgresos.SeleccionarDetalle(Numero);
+                Totalizar();
+            }
+            catch (Exception ex)
+            {
+                frmErrores frm = new frmErrores(ex);
+                frm.BringToFront();
+                frm.ShowDialog(this);
+                frm.Dispose();
+            }
+            finally
+            {
+                dt.Dispose();
+            }
+        }
+
+        private void ImprimirEgreso(string Numero)
+        {
+            if (Numero.Trim() == "") return;
+            drarolorReporteEgresos frm = new drarolorReporteEgresos(Numero);
+            frm.StartPosition = FormStartPosition.CenterScreen;
+            frm.ShowDialog();
+            frm.Dispose();
+        }
+
+        private void bbNuevo_ItemClick(object sender, ItemClickEventArgs e)
+        {
+            DataTable dt = new DataTable();
+            DataTable dtUsuario = new DataTable();
+            try
+            {
+                dt = clsSeguridad.ValidarPermisos(this.Tag.ToString(), drarolorLogin.IdUsuario);
+                if (dt.Rows.Count == 0)
+                {
+                    MessageBox.Show("El administrador no le ha otorgado permisos para crear documentos!", "Permiso Inválido", MessageBoxButtons.OK, MessageBoxIcon.Warning);
+                    return;
+                }
+                // Outside group "1" the "Nuevo" right is needed, or an administrator's login.
+                if (dt.Rows[0]["IdGrupo"].ToString() != "1" && (dt.Rows[0]["Nuevo"].ToString() == "False" || dt.Rows[0]["Nuevo"].ToString() == ""))
+                {
+                    MessageBox.Show("El administrador no le ha otorgado permisos para crear documentos!", "Permiso Inválido", MessageBoxButtons.OK, MessageBoxIcon.Warning);
+                    drarolorLogin2 frmLogin = new drarolorLogin2();
+                    frmLogin.ShowDialog();
+                    if (frmLogin.IdUsuario == "" || frmLogin.ClaveUsuario == "") return;
+                    dtUsuario = clsSeguridad.ValidarUsuario(frmLogin.IdUsuario, frmLogin.ClaveUsuario);
+                    if (dtUsuario.Rows.Count == 0)
+                    {
+                        MessageBox.Show("Usuario o contraseña incorrectas, por favor verifique!", this.Text, MessageBoxButtons.OK, MessageBoxIcon.Warning);
+                        return;
+                    }
+                    if (dtUsuario.Rows[0]["Grupo"].ToString() != "1")
+                    {
+                        MessageBox.Show("El Usuario no tiene suficientes permisos para este proceso, debe ser un usuario administrador, por favor verifique!", this.Text, MessageBoxButtons.OK, MessageBoxIcon.Warning);
+                        return;
+                    }
+                }
+                BloquearControles(false);
+                BloqueaMenu(true);
+                LimpiarControles();
+                txtIdProveedor.Focus();
+            }
+            catch (Exception ex)
+            {
+                frmErrores frm = new frmErrores(ex);
+                frm.BringToFront();
+                frm.ShowDialog(this);
+                frm.Dispose();
+            }
+            finally
+            {
+                dt.Dispose();
+                dtUsuario.Dispose();
+            }
+        }
+
+        private void bbGuardar_ItemClick(object sender, ItemClickEventArgs e)
+        {
+            vwDetalle.PostEditor();
+            vwDetalle.UpdateCurrentRow();
+            GuardarEgreso();
+        }
+
+        private void GuardarEgreso()
+        {
+            try
+            {
+                if (!clsProveedores.ExisteProveedor(txtIdProveedor.Text.Trim()))
+                {
+                    MessageBox.Show("Debe ingresar el documento del proveedor!", this.Text, MessageBoxButtons.OK, MessageBoxIcon.Warning);
+                    txtIdProveedor.Focus();
+                    return;
+                }
+                if (cmbIdBanco.EditValue == null || cmbIdBanco.EditValue.ToString() == "")
+                {
+                    MessageBox.Show("Debe seleccionar el banco del pago!", this.Text, MessageBoxButtons.OK, MessageBoxIcon.Warning);
+                    cmbIdBanco.Focus();
+                    return;
+                }
+                DataTable dt = (DataTable)grdDetalle.DataSource;
+                if (dt.Rows.Count == 0)
+                {
+                    MessageBox.Show("Debe ingresar almenos un registro para crear el egreso!", this.Text, MessageBoxButtons.OK, MessageBoxIcon.Warning);
+                    vwDetalle.Focus();
+                    return;
+                }
+                decimal valor = Totalizar();
+                string Numero = clsEgresos.Guardar(IdConsecutivo, txtNumero.Text, Convert.ToBoolean(tgAnulado.EditValue), txtIdProveedor.Text.Trim(), dtmfecha.DateTime, (double)valor,
+                    0, Convert.ToInt32(rdgSello.EditValue), cmbIdBanco.EditValue.ToString(), dt, new DataTable(), txtCuenta.Text, IdCaja,
+                    txtnrocheque.Text, txtObservaciones.Text, txtcuentadestino.Text, bbprogreso);
+                if (Numero == "") return;
+                CargarEgreso(Numero);
+                BloquearControles(true);
+                BloqueaMenu(false);
+            }
+            catch (Exception ex)
+            {
+                frmErrores frm = new frmErrores(ex);
+                frm.BringToFront();
+                frm.ShowDialog(this);
+                frm.Dispose();
+            }
+        }
+
+        private void bbCancelar_ItemClick(object sender, ItemClickEventArgs e)
+        {
+            if (clsEgresos.Seleccionar(txtNumero.Text).Rows.Count == 0) LimpiarControles();
+            else CargarEgreso(txtNumero.Text);
+            BloquearControles(true);
+            BloqueaMenu(false);
+        }
+
         private void txtIdProveedor_KeyDown(object sender, KeyEventArgs e)
         {
             try
