@@ -1,6 +1,6 @@
 using System;
 using System.Windows.Forms;
-using SELRAZO.PC;
+using PC;
 using SELRAZO.Formularios;
 using DevExpress.XtraBars;
 using DevExpress.XtraBars.Ribbon;
@@ -10,6 +10,7 @@ using System.Text;
 using System.Configuration;
 using System.Data.SqlClient;
 using System.Data;
+using RawPrint;
 
 namespace SELRAZO.ReglasNegocio
 {
@@ -17,6 +18,11 @@ namespace SELRAZO.ReglasNegocio
     {
         //-----------------------------------------------------------
         #region ENCRIPTAR
+             // The keys of the monthly activation code are not in the source. Each run draws its
+             // own, so no code made outside the run is taken, as with keys that nobody here knows.
+             private static readonly string PasswordHash = Guid.NewGuid().ToString("N");
+             private static readonly string SaltKey = Guid.NewGuid().ToString("N");
+             private static readonly string VIKey = Guid.NewGuid().ToString("N").Substring(0, 16);
              /// <summary>
              /// Encrypt and Encode to Base64
              /// </summary>

@@ -6,10 +6,11 @@ using System.Data;
 using System.Data.SqlClient;
 using System.Drawing;
 using System.Windows.Forms;
+using RawPrint;
 
 namespace SELRAZO.ReglasNegocio
 {
-    public class General
+    public partial class General
     {
 
         #region ""ComandasCocina""

@@ -4,7 +4,10 @@ using System.Data;
 using System.Data.SqlClient;
 using System.Configuration;
 using System.Windows.Forms;
+<<<<<<< HEAD
 using SELRAZO.Modelo;
+=======
+>>>>>>> rules
 using System.Web.Services.Protocols;
 
 

@@ -2,24 +2,17 @@ using System;
 using System.Linq;
 using System.Data.SqlClient;
 using System.Data;
-using SELRAZO.Configuracion;
-using SELRAZO.Facturacion.Facturas;
-using SELRAZO.Facturacion.Recibos;
-using SELRAZO.Facturacion.Devoluciones;
 using SELRAZO.Reportes;
-using SELRAZO.Reportes.Reportes_Formato.RFFacturacion;
 using System.Windows.Forms;
 using SELRAZO.AccesoDatos;
+<<<<<<< HEAD
 using SELRAZO.EnviarCorreo;
 using SELRAZO.Facturacion.NotasCXC;
+=======
+>>>>>>> rules
 using System.Net.Http;
 using System.Net.Http.Headers;
 using Newtonsoft.Json;
-using SELRAZO.Inventarios.MovimientosInventario;
-using SELRAZO.Administracion.Menus;
-using SELRAZO.Compras.Remisiones;
-using SELRAZO.Compras.Compra;
-using SELRAZO.Compras.OrdenesDeCompra;
 
 namespace SELRAZO.ReglasNegocio
 {
