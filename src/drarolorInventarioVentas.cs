@@ -17,6 +17,7 @@ using DevExpress.XtraEditors;
 using DevExpress.XtraGrid.Columns;
 using System.Drawing.Printing;
 using SELRAZO.Formularios;
+using RawPrint;
 
 namespace SELRAZO
 {

@@ -171,7 +171,7 @@ namespace SELRAZO
         }
         private void InitializeComponent()
         {
-            System.Resources.ComponentResourceManager resources = new System.Resources.ComponentResourceManager(typeof(drarolorReporteCausacionGastos));
+            System.ComponentModel.ComponentResourceManager resources = new System.ComponentModel.ComponentResourceManager(typeof(drarolorReporteCausacionGastos));
             this.ribbon = new DevExpress.XtraBars.Ribbon.RibbonControl();
             this.reportViewer1 = new Microsoft.Reporting.WinForms.ReportViewer();
             ((System.ComponentModel.ISupportInitialize)(this.ribbon)).BeginInit();

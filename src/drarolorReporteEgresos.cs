@@ -165,7 +165,7 @@ namespace SELRAZO
         }
         private void InitializeComponent()
         {
-            System.Resources.ComponentResourceManager resources = new System.Resources.ComponentResourceManager(typeof(drarolorReporteEgresos));
+            System.ComponentModel.ComponentResourceManager resources = new System.ComponentModel.ComponentResourceManager(typeof(drarolorReporteEgresos));
             this.ribbon = new DevExpress.XtraBars.Ribbon.RibbonControl();
             this.reportViewer1 = new Microsoft.Reporting.WinForms.ReportViewer();
             ((System.ComponentModel.ISupportInitialize)(this.ribbon)).BeginInit();

@@ -5,7 +5,6 @@ using System.Windows.Forms;
 using DevExpress.XtraEditors;
 using System.Configuration;
 using SELRAZO.ReglasNegocio;
-using SELRAZO.Enumeraciones;
 using DevExpress.XtraBars;
 using System.Data.SqlClient;
 

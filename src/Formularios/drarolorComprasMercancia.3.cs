@@ -7,7 +7,6 @@ using System.Configuration;
 using DevExpress.XtraGrid.Views.Grid.ViewInfo;
 using DevExpress.XtraSplashScreen;
 using SELRAZO.AccesoDatos;
-using static SELRAZO.ReglasNegocio.clsenlances;
 using DevExpress.XtraSplashScreen;
 using SELRAZO.AccesoDatos;
 using DevExpress.XtraGrid.Columns;

@@ -7,8 +7,6 @@ using System.Linq;
 using System.Windows.Forms;
 using DevExpress.XtraBars;
 using DevExpress.XtraGrid.Views.Base;
-using SELRAZO.Base;
-using SELRAZO.Modelo;
 using SELRAZO.ReglasNegocio;
 
 #endregion

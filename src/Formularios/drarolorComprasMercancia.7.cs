@@ -9,6 +9,7 @@ using System.Data.SqlClient;
 using DevExpress.Utils;
 using DevExpress.XtraBars;
 using System.Drawing.Printing;using SELRAZO.ReglasNegocio;
+using RawPrint;
 
 namespace SELRAZO.Formularios
 {

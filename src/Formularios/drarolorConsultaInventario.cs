@@ -17,6 +17,7 @@ using DevExpress.XtraPrinting;
 using SELRAZO.ReglasNegocio;
 using DevExpress.Data;
 using System.Configuration;
+using RawPrint;
 
 namespace SELRAZO.Formularios
 {

@@ -233,8 +233,8 @@ namespace SELRAZO.Formularios
                 #region rawnet
                 // The text goes to the printer as raw bytes, not through a print document, so the
                 // column widths below rely on a fixed-width printer font.
-                ReglasNegocio.RawPrinterHelper.SendStringToPrinter(prt.PrinterSettings.PrinterName, mmo.Text);
-                ReglasNegocio.RawPrinterHelper.SendStringToPrinter(prt.PrinterSettings.PrinterName, cosascafeteras);
+                RawPrinterHelper.SendStringToPrinter(prt.PrinterSettings.PrinterName, mmo.Text);
+                RawPrinterHelper.SendStringToPrinter(prt.PrinterSettings.PrinterName, cosascafeteras);
 
                 mmo.Dispose();
                 #endregion

@@ -63,7 +63,7 @@ namespace SELRAZO.Formularios
                 // FileMode.Create throws, and the error form is shown.
                 string pRutaPDF = System.IO.Path.Combine(lRutaTemporal + "temp\\", pNombre + ".pdf");
 
-                Document doc = new Document(PageSize.LETTER, 1f, 1f, 2f, 1f);
+                Document doc = new Document(PageSize.Letter, 1f, 1f, 2f, 1f);
                 PdfWriter writer = PdfWriter.GetInstance(doc, new FileStream(pRutaPDF, FileMode.Create));
                 //Open the document for writing
                 doc.Open();
@@ -452,7 +452,7 @@ namespace SELRAZO.Formularios
                 string pNombre = "Etiqueta_" + Guid.NewGuid().ToString();
                 string pRutaPDF = System.IO.Path.Combine(lRutaTemporal + "temp\\", pNombre + ".pdf");
 
-                Document doc = new Document(PageSize.LETTER, 1f, 1f, 1f, 1f);
+                Document doc = new Document(PageSize.Letter, 1f, 1f, 1f, 1f);
                 PdfWriter writer = PdfWriter.GetInstance(doc, new FileStream(pRutaPDF, FileMode.Create));
                 //Open the document for writing
                 doc.Open();

@@ -140,8 +140,6 @@ namespace SELRAZO.Formularios
         DevExpress.XtraEditors.Repository.RepositoryItemGridLookUpEdit idconceptocontable = new DevExpress.XtraEditors.Repository.RepositoryItemGridLookUpEdit();
         DevExpress.XtraEditors.Repository.RepositoryItemGridLookUpEdit cmbnaturaleza = new DevExpress.XtraEditors.Repository.RepositoryItemGridLookUpEdit();
 
-        private System.ComponentModel.IContainer components = null;
-
         /// <summary>
         /// Default entry point. Every toolbar action stays disabled and only the sequence combo is
         /// usable. The user must pick a sequence before SeleccionConsecutivo enables anything else.

@@ -20,7 +20,6 @@ using BarcodeLib;
 using System.Drawing.Imaging;
 using DIANCore;
 using DevExpress.XtraPrinting;
-using SELRAZO.Impresiones;
 using System.Data.OleDb;
 using System.Net.Sockets;
 using System.Web.Services;
@@ -316,8 +315,8 @@ namespace SELRAZO.Formularios
                 // The receipt text and the ESC "@" / GS "V" sequence go out as two separate raw
                 // jobs, in this order, so the control codes always reach the printer after the
                 // last text line. Both go to the printer name chosen above.
-                ReglasNegocio.RawPrinterHelper.SendStringToPrinter(pd.PrinterSettings.PrinterName, txtImpresionDatafono.Text);
-                ReglasNegocio.RawPrinterHelper.SendStringToPrinter(pd.PrinterSettings.PrinterName, CharCut);
+                RawPrinterHelper.SendStringToPrinter(pd.PrinterSettings.PrinterName, txtImpresionDatafono.Text);
+                RawPrinterHelper.SendStringToPrinter(pd.PrinterSettings.PrinterName, CharCut);
 
                 txtImpresionDatafono.Dispose();
             }

@@ -6,7 +6,6 @@ using System.Security.Principal;
 using SELRAZO.ReglasNegocio;
 using DevExpress.XtraGrid.Views.Grid;
 using System.Configuration;
-using SELRAZO.Popup;
 using System.Linq;
 using System.Reflection;
 using DevExpress.XtraEditors.Repository;
