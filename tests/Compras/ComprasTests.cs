@@ -1,0 +1,101 @@
+using System;
+using System.Data;
+using System.Windows.Forms;
+using DevExpress.XtraGrid.Views.Grid;
+using SELRAZO.Formularios;
+using SELRAZO.Tests.Reglas;
+using Xunit;
+
+namespace SELRAZO.Tests.Compras
+{
+    [Collection("Reglas")]
+    public class ComprasTests
+    {
+        /// <summary>Enters a purchase on the purchases screen as a user does and saves it.</summary>
+        internal static string Comprar(string bodega, string referencia, string nit, string factura, decimal cantidad, decimal valor)
+        {
+            var frm = new drarolorComprasMercancia();
+            Pantalla.Abrir(frm);
+            Pantalla.Clic(frm, "bbNuevo");
+            Pantalla.Control<DevExpress.XtraEditors.TextEdit>(frm, "txtFactura").Text = factura;
+            Pantalla.Elegir(Pantalla.Control<ComboBox>(frm, "cmbIdBodega"), bodega);
+            var txtNit = Pantalla.Control<DevExpress.XtraEditors.TextEdit>(frm, "txtIdProveedor");
+            txtNit.Text = nit;
+            Pantalla.Hacer(frm, () => Pantalla.Llamar(frm, "txtIdProveedor_KeyDown", txtNit, new KeyEventArgs(Keys.Return)));
+            var vista = Pantalla.Control<GridView>(frm, "vwDetalle");
+            Pantalla.Hacer(frm, () =>
+            {
+                vista.AddNewRow();
+                vista.SetRowCellValue(vista.FocusedRowHandle, "IdReferencia", referencia);
+                vista.SetRowCellValue(vista.FocusedRowHandle, "Cantidad", cantidad);
+                vista.SetRowCellValue(vista.FocusedRowHandle, "Valor", valor);
+                vista.UpdateCurrentRow();
+            });
+            Pantalla.Clic(frm, "bbGuardar");
+            string numero = Pantalla.Control<DevExpress.XtraEditors.TextEdit>(frm, "txtNumero").Text;
+            frm.Close();
+            return numero;
+        }
+
+        internal static void Proveedor(string nit)
+        {
+            Datos.Ejecutar("insert into Proveedores(Nit, RazonSocial, Estado, Autoretenedor, DiasCredito) values(@p0, @p1, 1, 0, 30)", nit, "PROVEEDOR " + nit);
+        }
+
+        private static decimal Saldo(string columna, string bodega, string referencia)
+        {
+            return Datos.Numero("select " + columna + " from SaldosBodega where IdBodega=@p0 and IdReferencia=@p1", bodega, referencia);
+        }
+
+        [Fact]
+        public void Una_compra_guardada_sube_el_saldo_de_su_bodega()
+        {
+            Datos.Sesion("admin");
+            Datos.Bodega("C11");
+            Datos.Referencia("RC11", 5000m, 19m);
+            Proveedor("P11");
+            Pantalla.Dialogos.Clear();
+
+            string numero = Comprar("C11", "RC11", "P11", "FV-11", 4m, 1190m);
+
+            Pantalla.SinDialogos();
+            Assert.NotEqual("", numero);
+            Assert.Equal(4m, Saldo("Compras", "C11", "RC11"));
+            Assert.Equal(4m, Datos.Numero("select Cantidad from Compras2 where Numero=@p0", numero));
+            // The purchase is owed to the supplier: its payable is the invoice total.
+            Assert.Equal(4760m, Datos.Numero("select SaldoInicial from CxP where Numero='FV-11' and Nit='P11'"));
+        }
+
+        [Fact]
+        public void Una_devolucion_de_compra_rebaja_lo_comprado()
+        {
+            Datos.Sesion("admin");
+            Datos.Bodega("C12");
+            Datos.Referencia("RC12", 5000m, 19m);
+            Proveedor("P12");
+            Pantalla.Dialogos.Clear();
+            string compra = Comprar("C12", "RC12", "P12", "FV-12", 5m, 1190m);
+
+            var frm = new drarolorDevolucionCompras();
+            Pantalla.Abrir(frm);
+            var consecutivo = Pantalla.Control<ComboBox>(frm, "cmbConsecutivo");
+            Pantalla.Elegir(consecutivo, "5");
+            Pantalla.Hacer(frm, () => Pantalla.Llamar(frm, "cmbConsecutivo_SelectionChangeCommitted", consecutivo, EventArgs.Empty));
+            Pantalla.Clic(frm, "bbNuevo");
+            var txtCompra = Pantalla.Control<DevExpress.XtraEditors.TextEdit>(frm, "txtNumeroCompra");
+            txtCompra.Text = compra;
+            Pantalla.Hacer(frm, () => Pantalla.Llamar(frm, "txtNumeroCompra_KeyDown", txtCompra, new KeyEventArgs(Keys.Enter)));
+            Pantalla.Control<GridView>(frm, "vwDetalleFacturacion").SelectRow(0);
+            Pantalla.Clic(frm, "btnConfirmar");
+            var devolucion = Pantalla.Control<GridView>(frm, "vwDetalleDevoluciones");
+            Pantalla.Hacer(frm, () => devolucion.SetRowCellValue(0, "Cantidad", 2m));
+            Pantalla.Clic(frm, "bbGuardar");
+            string numero = Pantalla.Control<DevExpress.XtraEditors.TextEdit>(frm, "txtNumero").Text;
+            frm.Close();
+
+            Pantalla.SinDialogos();
+            Assert.NotEqual("", numero);
+            Assert.Equal(3m, Saldo("Compras", "C12", "RC12"));
+        }
+    }
+}

@@ -1,0 +1,103 @@
+using System;
+using System.Collections.Generic;
+using System.Linq;
+using System.Reflection;
+using System.Windows.Forms;
+
+namespace SELRAZO.Tests.Compras
+{
+    /// <summary>
+    /// Drives a screen as a user would: reads its controls by name, clicks its buttons, and notes
+    /// (and answers) every message or dialog the screen opens while an action runs, so that a test
+    /// never waits on a window nobody closes.
+    /// </summary>
+    static class Pantalla
+    {
+        /// <summary>The texts of the dialogs opened during the last action.</summary>
+        public static readonly List<string> Dialogos = new List<string>();
+
+        /// <summary>How a question (Yes/No) is answered.</summary>
+        public static DialogResult Respuesta = DialogResult.Yes;
+
+        /// <summary>Fails with the texts of the dialogs that opened, if any did.</summary>
+        public static void SinDialogos()
+        {
+            Xunit.Assert.True(Dialogos.Count == 0, string.Join(Environment.NewLine, Dialogos));
+        }
+
+        public static T Control<T>(object pantalla, string nombre)
+        {
+            FieldInfo campo = pantalla.GetType().GetField(nombre, BindingFlags.Instance | BindingFlags.NonPublic | BindingFlags.Public);
+            if (campo == null) throw new ArgumentException(nombre + " no existe en " + pantalla.GetType().Name);
+            return (T)campo.GetValue(pantalla);
+        }
+
+        /// <summary>Picks the item of a list whose value is the given text, as a user picks it.</summary>
+        public static void Elegir(ComboBox lista, string valor)
+        {
+            for (int i = 0; i < lista.Items.Count; i++)
+            {
+                lista.SelectedIndex = i;
+                if (Convert.ToString(lista.SelectedValue) == valor) return;
+            }
+            throw new ArgumentException(valor + " no está en la lista " + lista.Name);
+        }
+
+        /// <summary>Calls one of the screen's handlers, as its control would.</summary>
+        public static void Llamar(object pantalla, string metodo, params object[] argumentos)
+        {
+            MethodInfo m = pantalla.GetType().GetMethod(metodo, BindingFlags.Instance | BindingFlags.NonPublic | BindingFlags.Public);
+            if (m == null) throw new ArgumentException(metodo + " no existe en " + pantalla.GetType().Name);
+            m.Invoke(pantalla, argumentos);
+        }
+
+        /// <summary>Runs the action on the screen with a watch that closes the dialogs it opens.</summary>
+        public static void Hacer(Form pantalla, Action accion)
+        {
+            var abiertas = new HashSet<Form>(Application.OpenForms.Cast<Form>());
+            abiertas.Add(pantalla);
+            using (var reloj = new Timer { Interval = 150 })
+            {
+                reloj.Tick += (s, e) =>
+                {
+                    foreach (Form f in Application.OpenForms.Cast<Form>().ToList())
+                    {
+                        if (abiertas.Contains(f) || !f.Visible || !f.Modal) continue;
+                        Dialogos.Add(f.GetType().Name + ": " + Textos(f));
+                        f.DialogResult = f.GetType().Name.Contains("MessageBox") ? Respuesta : DialogResult.Cancel;
+                        f.Close();
+                    }
+                };
+                reloj.Start();
+                accion();
+                Application.DoEvents();
+            }
+        }
+
+        /// <summary>Shows the screen (its Load runs) with the dialog watch on.</summary>
+        public static void Abrir(Form pantalla)
+        {
+            Hacer(pantalla, () => { pantalla.Show(); Application.DoEvents(); });
+        }
+
+        public static void Clic(Form pantalla, string boton)
+        {
+            object b = Control<object>(pantalla, boton);
+            Hacer(pantalla, () =>
+            {
+                if (b is DevExpress.XtraBars.BarItem item) item.PerformClick();
+                else ((Button)b).PerformClick();
+            });
+        }
+
+        private static string Textos(Control c)
+        {
+            string texto = c.Text;
+            // Mono draws a message box's text itself: it is kept in a field of the box.
+            foreach (FieldInfo f in c.GetType().GetFields(BindingFlags.Instance | BindingFlags.NonPublic))
+                if (f.FieldType == typeof(string) && f.Name.Contains("text")) texto += " | " + f.GetValue(c);
+            foreach (Control h in c.Controls) { string t = Textos(h); if (t.Trim() != "") texto += " | " + t; }
+            return texto;
+        }
+    }
+}
