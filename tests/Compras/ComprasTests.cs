@@ -12,7 +12,7 @@ namespace SELRAZO.Tests.Compras
     public class ComprasTests
     {
         /// <summary>Enters a purchase on the purchases screen as a user does and saves it.</summary>
-        internal static string Comprar(string bodega, string referencia, string nit, string factura, decimal cantidad, decimal valor)
+        internal static string Comprar(string bodega, string referencia, string nit, string factura, decimal cantidad, decimal valor, string orden = "", string lineaorden = "")
         {
             var frm = new drarolorComprasMercancia();
             Pantalla.Abrir(frm);
@@ -26,6 +26,10 @@ namespace SELRAZO.Tests.Compras
             Pantalla.Hacer(frm, () =>
             {
                 vista.AddNewRow();
+                // A line brought from a purchase order carries the order and its line, as the
+                // balances window (Saldos) leaves them.
+                vista.SetRowCellValue(vista.FocusedRowHandle, "NumOrdenCompra", orden);
+                vista.SetRowCellValue(vista.FocusedRowHandle, "idfuente", lineaorden);
                 vista.SetRowCellValue(vista.FocusedRowHandle, "IdReferencia", referencia);
                 vista.SetRowCellValue(vista.FocusedRowHandle, "Cantidad", cantidad);
                 vista.SetRowCellValue(vista.FocusedRowHandle, "Valor", valor);
@@ -96,6 +100,52 @@ namespace SELRAZO.Tests.Compras
             Pantalla.SinDialogos();
             Assert.NotEqual("", numero);
             Assert.Equal(3m, Saldo("Compras", "C12", "RC12"));
+        }
+
+        [Fact]
+        public void Una_orden_de_compra_queda_por_recibir_hasta_que_una_compra_la_recibe()
+        {
+            Datos.Sesion("admin");
+            Datos.Bodega("C13");
+            Datos.Referencia("RC13", 5000m, 19m);
+            Proveedor("P13");
+            Datos.Ejecutar("insert into Monedas(codigo, descripcion, tasacambio, estado) select '1', 'PESOS', 1, 1 where not exists(select codigo from Monedas)");
+            Pantalla.Dialogos.Clear();
+
+            var frm = new drarolorOrdenesCompras();
+            Pantalla.Abrir(frm);
+            var consecutivo = Pantalla.Control<ComboBox>(frm, "cmbConsecutivo");
+            Pantalla.Elegir(consecutivo, "16");
+            Pantalla.Hacer(frm, () => Pantalla.Llamar(frm, "cmbConsecutivo_SelectionChangeCommitted", consecutivo, EventArgs.Empty));
+            Pantalla.Clic(frm, "bbNuevo");
+            Pantalla.Elegir(Pantalla.Control<ComboBox>(frm, "cmbIdBodega"), "C13");
+            var txtNit = Pantalla.Control<DevExpress.XtraEditors.TextEdit>(frm, "txtIdProveedor");
+            txtNit.Text = "P13";
+            Pantalla.Hacer(frm, () => Pantalla.Llamar(frm, "txtIdProveedor_KeyDown", txtNit, new KeyEventArgs(Keys.Return)));
+            var vista = Pantalla.Control<GridView>(frm, "vwMateriales");
+            Pantalla.Hacer(frm, () =>
+            {
+                vista.AddNewRow();
+                vista.SetRowCellValue(vista.FocusedRowHandle, "IdReferencia", "RC13");
+                vista.SetRowCellValue(vista.FocusedRowHandle, "CantidadPedida", 6m);
+                vista.SetRowCellValue(vista.FocusedRowHandle, "Valor", 1190m);
+                vista.UpdateCurrentRow();
+            });
+            Pantalla.Clic(frm, "bbGuardar");
+            string orden = Pantalla.Control<DevExpress.XtraEditors.TextEdit>(frm, "txtNumero").Text;
+            frm.Close();
+            Pantalla.SinDialogos();
+            Assert.NotEqual("", orden);
+            const string porRecibir = "select cantidad + salidas - entradas from saldoscompras where numero=@p0 and referencia='RC13'";
+            Assert.Equal(6m, Datos.Numero(porRecibir, orden));
+
+            string linea = Datos.Tabla("select ID from OrdenesCompra2 where Numero=@p0", orden).Rows[0][0].ToString();
+            string compra = Comprar("C13", "RC13", "P13", "FV-13", 6m, 1190m, orden, linea);
+
+            Pantalla.SinDialogos();
+            Assert.NotEqual("", compra);
+            Assert.Equal(0m, Datos.Numero(porRecibir, orden));
+            Assert.Equal(6m, Saldo("Compras", "C13", "RC13"));
         }
     }
 }
