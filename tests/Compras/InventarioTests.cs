@@ -1,0 +1,133 @@
+using System;
+using System.Windows.Forms;
+using DevExpress.XtraGrid.Views.Grid;
+using SELRAZO.Formularios;
+using SELRAZO.Tests.Reglas;
+using Xunit;
+
+namespace SELRAZO.Tests.Compras
+{
+    /// <summary>
+    /// The inventory documents entered on their screens: entries, exits, transfers between
+    /// warehouses and the physical count, each read back in the stock of its warehouses.
+    /// </summary>
+    [Collection("Reglas")]
+    public class InventarioTests
+    {
+        private static decimal Saldo(string columna, string bodega, string referencia)
+        {
+            return Datos.Numero("select " + columna + " from SaldosBodega where IdBodega=@p0 and IdReferencia=@p1", bodega, referencia);
+        }
+
+        /// <summary>Enters one line (item, quantity, value) in the screen's grid.</summary>
+        private static void Linea(Form frm, string vista, string referencia, decimal cantidad, decimal valor)
+        {
+            var v = Pantalla.Control<GridView>(frm, vista);
+            Pantalla.Hacer(frm, () =>
+            {
+                v.AddNewRow();
+                v.SetRowCellValue(v.FocusedRowHandle, "IdReferencia", referencia);
+                v.SetRowCellValue(v.FocusedRowHandle, "Cantidad", cantidad);
+                v.SetRowCellValue(v.FocusedRowHandle, "Valor", valor);
+                v.UpdateCurrentRow();
+            });
+        }
+
+        private static string Numero(Form frm)
+        {
+            return Pantalla.Control<DevExpress.XtraEditors.TextEdit>(frm, "txtNumero").Text;
+        }
+
+        [Fact]
+        public void Una_entrada_sube_y_una_salida_baja_el_saldo_de_su_bodega()
+        {
+            Datos.Sesion("admin");
+            Datos.Bodega("I21");
+            Datos.Referencia("RI21", 5000m, 0m);
+            Pantalla.Dialogos.Clear();
+
+            var entrada = new drarolorEntradas();
+            Pantalla.Abrir(entrada);
+            Pantalla.Clic(entrada, "bbNuevo");
+            Pantalla.Elegir(Pantalla.Control<ComboBox>(entrada, "cmbIdBodega"), "I21");
+            Linea(entrada, "vwMateriales", "RI21", 10m, 2000m);
+            Pantalla.Clic(entrada, "bbGuardar");
+            string numeroEntrada = Numero(entrada);
+            entrada.Close();
+
+            var salida = new drarolorSalidas();
+            Pantalla.Abrir(salida);
+            Pantalla.Clic(salida, "bbNuevo");
+            Pantalla.Elegir(Pantalla.Control<ComboBox>(salida, "cmbIdBodega"), "I21");
+            Linea(salida, "vwMateriales", "RI21", 4m, 2000m);
+            Pantalla.Clic(salida, "bbGuardar");
+            string numeroSalida = Numero(salida);
+            salida.Close();
+
+            Pantalla.SinDialogos();
+            Assert.NotEqual("", numeroEntrada);
+            Assert.NotEqual("", numeroSalida);
+            Assert.Equal(10m, Saldo("Entradas", "I21", "RI21"));
+            Assert.Equal(4m, Saldo("Salidas", "I21", "RI21"));
+        }
+
+        [Fact]
+        public void Un_traslado_saca_de_una_bodega_y_entra_en_la_otra()
+        {
+            Datos.Sesion("admin");
+            Datos.Bodega("I22");
+            Datos.Bodega("I23");
+            Datos.Referencia("RI22", 5000m, 0m);
+            Datos.SaldoInicial("I22", "RI22", 10m);
+            Pantalla.Dialogos.Clear();
+
+            var frm = new drarolorTrasladosBodegas();
+            Pantalla.Abrir(frm);
+            Pantalla.Clic(frm, "bbNuevo");
+            Pantalla.Elegir(Pantalla.Control<ComboBox>(frm, "cmbIdBodegaOrigen"), "I22");
+            Pantalla.Elegir(Pantalla.Control<ComboBox>(frm, "cmbIdBodegaDestino"), "I23");
+            Linea(frm, "vwMateriales", "RI22", 3m, 2000m);
+            Pantalla.Clic(frm, "bbGuardar");
+            string numero = Numero(frm);
+            frm.Close();
+
+            Pantalla.SinDialogos();
+            Assert.NotEqual("", numero);
+            Assert.Equal(3m, Saldo("Salidas", "I22", "RI22"));
+            Assert.Equal(3m, Saldo("Entradas", "I23", "RI22"));
+        }
+
+        [Fact]
+        public void El_inventario_fisico_aprobado_ajusta_el_saldo_a_lo_contado()
+        {
+            Datos.Sesion("admin");
+            Datos.Bodega("I24");
+            Datos.Referencia("RI24", 5000m, 0m);
+            Datos.SaldoInicial("I24", "RI24", 10m);
+            Pantalla.Dialogos.Clear();
+
+            var frm = new drarolorInventarioFisico();
+            Pantalla.Abrir(frm);
+            Pantalla.Clic(frm, "bbNuevo");
+            Pantalla.Elegir(Pantalla.Control<ComboBox>(frm, "cmbIdBodega"), "I24");
+            var v = Pantalla.Control<GridView>(frm, "vwDetalle");
+            Pantalla.Hacer(frm, () =>
+            {
+                v.AddNewRow();
+                v.SetRowCellValue(v.FocusedRowHandle, "IdReferencia", "RI24");
+                v.SetRowCellValue(v.FocusedRowHandle, "Cantidad", 7m);
+                v.UpdateCurrentRow();
+            });
+            Pantalla.Clic(frm, "bbGuardar");
+            string numero = Numero(frm);
+            Pantalla.Clic(frm, "bbAprobar");
+            frm.Close();
+
+            // Two questions before adjusting (answered yes), then the notice that it is done.
+            Assert.True(Pantalla.Dialogos.Count == 3, string.Join(Environment.NewLine, Pantalla.Dialogos));
+            Assert.Contains("ajustado correctamente", Pantalla.Dialogos[2]);
+            Assert.NotEqual("", numero);
+            Assert.Equal(7m, Datos.Numero("select SaldoInicial + Compras + Entradas - Salidas - Ventas from SaldosBodega where IdBodega='I24' and IdReferencia='RI24'"));
+        }
+    }
+}
