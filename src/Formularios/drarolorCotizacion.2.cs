@@ -10,7 +10,6 @@ using DevExpress.Data;
 using DevExpress.XtraEditors.Controls;
 using DevExpress.XtraSplashScreen;
 using SELRAZO.ReglasNegocio;
-using SELRAZO.Administracion;
 using System.IO;
 using System.Configuration;
 using System.Data.SqlClient;

@@ -23,7 +23,6 @@ using DevExpress.XtraGrid.Views.Grid;
 using DevExpress.XtraGrid.Views.Grid.ViewInfo;
 using DevExpress.XtraSplashScreen;
 using SELRAZO.ReglasNegocio;
-using SELRAZO.Reportes.Ventas;
 
 #endregion
 

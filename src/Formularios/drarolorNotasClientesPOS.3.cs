@@ -483,7 +483,7 @@ namespace SELRAZO.Formularios
             {
                 if (txtNumero.Text == "") return;
 
-                Formularios.drarolorReporteNotasClientes f = new Formularios.drarolorReporteNotasClientes(txtNumero.Text);
+                drarolorReporteNotasClientes f = new drarolorReporteNotasClientes(txtNumero.Text);
                 f.StartPosition = FormStartPosition.CenterScreen;
                 f.BringToFront();
                 f.ShowDialog();

@@ -7,7 +7,6 @@ using DevExpress.XtraEditors.DXErrorProvider;
 using SELRAZO.ReglasNegocio;
 using SELRAZO.Clases;
 using System.Xml.Linq;
-using SELRAZO.Tipos;
 
 namespace SELRAZO.Formularios
 {

@@ -829,7 +829,7 @@ namespace SELRAZO.Formularios
             {
                 if (txtNumero.Text == "")
                     return;
-                SELRAZO.Formularios.drarolorReportePedidosClientes drarolorRep = new SELRAZO.Formularios.drarolorReportePedidosClientes(txtNumero.Text);
+                SELRAZO.drarolorReportePedidosClientes drarolorRep = new SELRAZO.drarolorReportePedidosClientes(txtNumero.Text);
                 drarolorRep.StartPosition = FormStartPosition.CenterScreen;
                 drarolorRep.BringToFront();
                 drarolorRep.ShowDialog();

@@ -18,14 +18,6 @@ namespace SELRAZO.Formularios
 {
     public partial class drarolorRemisiones : DevExpress.XtraBars.Ribbon.RibbonForm
     {
-        #region Variables
-
-        private string IdConsecutivo;
-        private string IdCaja;
-        private string IdBodega;
-
-        #endregion Variables
-
         #region Controles
 
         #region Eventos para el ribbon
