@@ -675,5 +675,93 @@ namespace SELRAZO.Formularios
         {
             this.Totalizar();
         }
+
+        private void cmbConsecutivo_SelectionChangeCommitted(object sender, EventArgs e)
+        {
+            SeleccionConsecutivo();
+        }
+
+        private void SeleccionConsecutivo()
+        {
+            if (cmbConsecutivo.SelectedValue == null)
+            {
+                MessageBox.Show("Debe seleccionar un consecutivo válido de la lista!", this.Text, MessageBoxButtons.OK, MessageBoxIcon.Warning);
+                IdConsecutivo = "";
+                cmbConsecutivo.Focus();
+            }
+            else
+            {
+                ribbon.Enabled = true;
+                BloqueaMenu(false);
+                grdbusqueda.Enabled = true;
+                IdConsecutivo = cmbConsecutivo.SelectedValue.ToString();
+                cmbConsecutivo.Enabled = false;
+            }
+        }
+
+        private void vwDetalle_CellValueChanged(object sender, CellValueChangedEventArgs e)
+        {
+            try
+            {
+                DataRow drFila = vwDetalle.GetDataRow(e.RowHandle);
+                if (drFila == null) return;
+                switch (e.Column.FieldName.ToLower())
+                {
+                    case "idreferencia":
+                        if (drFila["IdReferencia"].ToString() == "") return;
+                        if (drFila["IdReferencia"].ToString() == "+")
+                        {
+                            drarolorBusqueda frmBuscar = new drarolorBusqueda("referenciafacturaciontpv", "Remisiones: Búsqueda de referencias");
+                            frmBuscar.ShowDialog();
+                            DataRow drSeleccionado = frmBuscar.drRegistroSeleccionado;
+                            frmBuscar.Dispose();
+                            if (drSeleccionado == null)
+                            {
+                                drFila["IdReferencia"] = "";
+                                return;
+                            }
+                            drFila["IdReferencia"] = drSeleccionado["IdReferencia"];
+                        }
+                        CargarInfoReferencia();
+                        break;
+                    case "cantidad":
+                        if (drarolorLogin.ManejaLotes == "SI" && clsReferencias.ManejaLotes(drFila["IdReferencia"].ToString()))
+                            ActualizarCantidades(drFila["ID"].ToString(), txtNumero.Text, drFila["IdReferencia"].ToString(), drFila["Descripcion"].ToString(),
+                                decimal.Parse(drFila["Cantidad"].ToString()), decimal.Parse(drFila["Valor"].ToString()), decimal.Parse(drFila["ValorSinIVA"].ToString()),
+                                decimal.Parse(drFila["IVA"].ToString()), decimal.Parse(drFila["impoconsumo"].ToString()), decimal.Parse(drFila["Descuento"].ToString()),
+                                drFila["pedido"].ToString(), drFila["idfuente"].ToString(), clsReferencias.MetodoLote(drFila["IdReferencia"].ToString()));
+                        break;
+                }
+                Totalizar();
+            }
+            catch (Exception ex)
+            {
+                frmErrores frmErrores = new frmErrores(ex);
+                frmErrores.BringToFront();
+                frmErrores.ShowDialog(this);
+                frmErrores.Dispose();
+            }
+        }
+
+        private void eliminarregistro()
+        {
+            try
+            {
+                DataRow drFila = vwDetalle.GetDataRow(vwDetalle.FocusedRowHandle);
+                if (drFila == null) return;
+                if (MessageBox.Show(string.Format("¿Esta seguro de eliminar el registro {0} ?", drFila["Descripcion"].ToString()), this.Text, MessageBoxButtons.YesNo, MessageBoxIcon.Question) == DialogResult.No) return;
+                DataTable dtDetalle = grdDetalle.DataSource as DataTable;
+                dtDetalle.Rows.Remove(drFila);
+                dtDetalle.AcceptChanges();
+                Totalizar();
+            }
+            catch (Exception ex)
+            {
+                frmErrores frmErrores = new frmErrores(ex);
+                frmErrores.BringToFront();
+                frmErrores.ShowDialog(this);
+                frmErrores.Dispose();
+            }
+        }
     }
 }
