@@ -4,11 +4,8 @@ using System.Data;
 using System.Data.SqlClient;
 using System.Configuration;
 using System.Windows.Forms;
-<<<<<<< HEAD
-using SELRAZO.Modelo;
-=======
->>>>>>> rules
 using System.Web.Services.Protocols;
+using SELRAZO.Formularios;
 
 
 

@@ -5,11 +5,6 @@ using System.Data;
 using SELRAZO.Reportes;
 using System.Windows.Forms;
 using SELRAZO.AccesoDatos;
-<<<<<<< HEAD
-using SELRAZO.EnviarCorreo;
-using SELRAZO.Facturacion.NotasCXC;
-=======
->>>>>>> rules
 using System.Net.Http;
 using System.Net.Http.Headers;
 using Newtonsoft.Json;
