@@ -1,4 +1,5 @@
 using System;
+using SELRAZO.Formularios;
 using System.Linq;
 using System.Windows.Forms;
 using DevExpress.XtraBars.Ribbon;

@@ -1,4 +1,5 @@
 using System;
+using SELRAZO.Formularios;
 using System.Windows.Forms;
 using System.Data.SqlClient;
 using System.Configuration;
