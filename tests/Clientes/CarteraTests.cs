@@ -1,0 +1,71 @@
+using System;
+using System.Data;
+using System.Windows.Forms;
+using DevExpress.XtraEditors;
+using Microsoft.Reporting.WinForms;
+using SELRAZO.Tests.Reglas;
+using Xunit;
+
+namespace SELRAZO.Tests.Clientes
+{
+    public class CarteraTests
+    {
+        static DataTable Datos(Form frm, string fuente)
+        {
+            foreach (ReportDataSource ds in Pantalla.Control<ReportViewer>(frm, "reportViewer1").LocalReport.DataSources)
+                if (ds.Name == fuente) return (DataTable)ds.Value;
+            return null;
+        }
+
+        /// <summary>The report of the customer; the ages report from the start of the day.</summary>
+        static DataTable Consultar(Form frm)
+        {
+            Pantalla.Abrir(frm);
+            if (frm is SELRAZO.drarolorCxCEdades)
+            {
+                Pantalla.Control<DateEdit>(frm, "dtmFechaInicio").DateTime = DateTime.Today;
+                Pantalla.Control<DateEdit>(frm, "dtmFechaFin").DateTime = DateTime.Today.AddDays(1);
+                Pantalla.SinErrores(() => Pantalla.Evento(frm, "btnConsultar_Click"));
+            }
+            return Datos(frm, "cxc");
+        }
+
+        [Fact]
+        public void CarteraPorEdadesYPendienteMuestranLoQueDebeElCliente()
+        {
+            Pantalla.Ingresar();
+            DatosClientes.Basicos();
+            DatosClientes.Cliente("980001");
+            DatosClientes.Articulo("CXA1");
+            string debe = DatosClientes.FacturaCredito("980001", "CXA1");
+            string pagada = DatosClientes.FacturaCredito("980001", "CXA1");
+            SELRAZO.Tests.Reglas.Datos.Ejecutar("update CxC set Creditos=100 where Numero=@p0", debe);
+            SELRAZO.Tests.Reglas.Datos.Ejecutar("update CxC set Creditos=238 where Numero=@p0", pagada);
+
+            using (SELRAZO.drarolorCxCEdades frm = new SELRAZO.drarolorCxCEdades("CxC por edades", "980001", ""))
+            {
+                DataTable edades = Consultar(frm);
+                Assert.Equal(2, edades.Rows.Count);
+                DataRow fila = edades.Select("numero='" + debe + "'")[0];
+                Assert.Equal(138m, Convert.ToDecimal(fila["DeudaPendiente"]));
+                Assert.Equal("PENDIENTE", fila["EstadoFactura"]);
+                Assert.Equal("0-30 DÍAS", fila["EdadFactura"]);
+                Assert.Equal("COBRADA", edades.Select("numero='" + pagada + "'")[0]["EstadoFactura"]);
+            }
+            using (SELRAZO.drarolorCxC frm = new SELRAZO.drarolorCxC("CxC", "980001", ""))
+            {
+                DataTable cartera = Consultar(frm);
+                Assert.Single(cartera.Rows);
+                Assert.Equal(debe, cartera.Rows[0]["numero"]);
+                Assert.Equal(138m, Convert.ToDecimal(cartera.Rows[0]["DeudaPendiente"]));
+            }
+            using (SELRAZO.drarolorCxCHistorico frm = new SELRAZO.drarolorCxCHistorico("CxC historico", "980001", ""))
+            {
+                DataTable historico = Consultar(frm);
+                Assert.Single(historico.Rows);
+                Assert.Equal(debe, historico.Rows[0]["numero"]);
+                Assert.Equal(100m, Convert.ToDecimal(historico.Rows[0]["Abonado"]));
+            }
+        }
+    }
+}

@@ -1,0 +1,89 @@
+using System;
+using System.Data;
+using System.Windows.Forms;
+using DevExpress.XtraGrid;
+using DevExpress.XtraGrid.Views.Grid;
+using SELRAZO.Formularios;
+using SELRAZO.ReglasNegocio;
+using SELRAZO.Tests.Reglas;
+using Xunit;
+
+namespace SELRAZO.Tests.Clientes
+{
+    public class PedidosTests
+    {
+        public PedidosTests()
+        {
+            Pantalla.Ingresar();
+            DatosClientes.Basicos();
+        }
+
+        /// <summary>A customer order of `cantidad` units taken on the orders screen.</summary>
+        public static string Pedido(string nit, string articulo, decimal cantidad)
+        {
+            using (drarolorPedidosClientes frm = new drarolorPedidosClientes())
+            {
+                Pantalla.Abrir(frm);
+                Pantalla.Control<ComboBox>(frm, "cmbConsecutivo").SelectedIndex = 0;
+                Pantalla.SinErrores(() => Pantalla.Evento(frm, "cmbConsecutivo_SelectionChangeCommitted"));
+                Pantalla.SinErrores(() => Pantalla.Clic(frm, "bbNuevo"));
+                Pantalla.Control<ComboBox>(frm, "cmbIdBodega").SelectedValue = "01";
+                Pantalla.Control<ComboBox>(frm, "cmbIdVendedor").SelectedValue = "01";
+                Pantalla.SinErrores(() => Pantalla.Enter(frm, "txtIdCliente", nit));
+                GridView vw = Pantalla.Control<GridView>(frm, "vwMateriales");
+                Pantalla.SinErrores(() => { vw.AddNewRow(); vw.SetRowCellValue(vw.FocusedRowHandle, "IdReferencia", articulo); });
+                Pantalla.SinErrores(() => { vw.SetRowCellValue(vw.FocusedRowHandle, "Cantidad", cantidad); vw.UpdateCurrentRow(); });
+                Pantalla.SinErrores(() => Pantalla.Clic(frm, "bbGuardar"));
+                return Pantalla.Texto(frm, "txtNumero");
+            }
+        }
+
+        [Fact]
+        public void PedidoTomadoQuedaPendienteDeEntregar()
+        {
+            DatosClientes.Cliente("940001");
+            DatosClientes.Articulo("PEA1");
+
+            string pedido = Pedido("940001", "PEA1", 5);
+
+            Assert.StartsWith("P", pedido);
+            Assert.Equal("940001", Datos.Tabla("select Nit from Pedidos1 where Numero=@p0", pedido).Rows[0]["Nit"]);
+            Assert.Equal(5m, Datos.Numero("select Cantidad from Pedidos2 where Numero=@p0", pedido));
+            // The pending balances the delivery notes and invoices bring in list it.
+            DataTable pendientes = null;
+            using (drarolorFacturacionSaldos saldos = new drarolorFacturacionSaldos("940001", drarolorFacturacionSaldos.SaldosDe.Pedidos))
+            {
+                Pantalla.Abrir(saldos);
+                pendientes = DatosClientes.Tabla(Pantalla.Control<GridControl>(saldos, "grdSaldos"));
+                Assert.Single(pendientes.Rows);
+                Assert.Equal(pedido, pendientes.Rows[0]["numero"]);
+                Assert.Equal(5m, Convert.ToDecimal(pendientes.Rows[0]["Saldo"]));
+            }
+        }
+
+        [Fact]
+        public void ListaDePedidosMuestraLosPendientesDeCadaTipo()
+        {
+            DatosClientes.Cliente("940002");
+            DatosClientes.Articulo("PEA2");
+            // An order for delivery taken at the home-delivery till, not yet invoiced.
+            Venta venta = new Venta().Linea("PEA2", 1, 119, 19);
+            venta.Detalle.Columns.Add("ID", typeof(string));
+            string ticket = clsFacturacion.GuardarTicket("", "", false, "01", "", "940002", "CLIENTE 940002", "01", 0, 0, "", "01",
+                venta.Detalle, DateTime.Today, DateTime.Now, DateTime.Now, "", 0, drarolorLogin.IdUsuario, "", 0, false,
+                1, 100, 0, 19, 0, 119, 0, "", 0, 0, 0, 0, "", "", false, false, 1, 0, "DOMICILIO", "", "", "10", false, 0, 0, 0, "");
+
+            using (drarolorListaPedidos frm = new drarolorListaPedidos("01", drarolorLogin.IdUsuario, "10", "01"))
+            {
+                // It opens on the home deliveries.
+                Pantalla.Abrir(frm);
+                DataRow[] fila = DatosClientes.Tabla(Pantalla.Control<GridControl>(frm, "grdPedidos")).Select("Numero='" + ticket + "'");
+                Assert.Single(fila);
+                Assert.Equal("940002", fila[0]["Nit"]);
+                Assert.Equal(119m, Convert.ToDecimal(fila[0]["Total"]));
+                Pantalla.SinErrores(() => Pantalla.Evento(frm, "btnParallevar_Click"));
+                Assert.Empty(DatosClientes.Tabla(Pantalla.Control<GridControl>(frm, "grdPedidos")).Select("Numero='" + ticket + "'"));
+            }
+        }
+    }
+}

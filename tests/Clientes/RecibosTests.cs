@@ -1,0 +1,111 @@
+using System;
+using System.Data;
+using System.Windows.Forms;
+using DevExpress.XtraGrid;
+using DevExpress.XtraGrid.Views.Grid;
+using SELRAZO.Formularios;
+using SELRAZO.Tests.Reglas;
+using Xunit;
+
+namespace SELRAZO.Tests.Clientes
+{
+    public class RecibosTests
+    {
+        public RecibosTests()
+        {
+            Pantalla.Ingresar();
+            DatosClientes.Basicos();
+        }
+
+        /// <summary>A new receipt for the customer with a payment of `abono` on the invoice.</summary>
+        static drarolorRecibos ReciboNuevo(string nit, string factura, decimal abono)
+        {
+            drarolorRecibos frm = new drarolorRecibos();
+            Pantalla.Abrir(frm);
+            Pantalla.SinErrores(() => Pantalla.Clic(frm, "bbNuevo"));
+            Pantalla.SinErrores(() => Pantalla.Enter(frm, "txtIdCliente", nit));
+            GridView vw = Pantalla.Control<GridView>(frm, "vwDetalle");
+            Pantalla.SinErrores(() =>
+            {
+                vw.AddNewRow();
+                vw.SetRowCellValue(vw.FocusedRowHandle, "Factura", factura);
+                vw.SetRowCellValue(vw.FocusedRowHandle, "Valor", abono);
+                vw.SetRowCellValue(vw.FocusedRowHandle, "Naturaleza", "C");
+                vw.UpdateCurrentRow();
+            });
+            return frm;
+        }
+
+        /// <summary>Saves the receipt, paid in cash in the payment dialog; aPagar is what it asked for.</summary>
+        static string Guardar(drarolorRecibos frm, out decimal aPagar)
+        {
+            decimal total = 0;
+            Pantalla.SinErrores(() => Pantalla.Clic(frm, "bbGuardar"), pagos =>
+            {
+                // The whole amount in cash: the cash row, then the Total button.
+                GridView medios = Pantalla.Control<GridView>(pagos, "vwDetalle");
+                for (int i = 0; i < medios.RowCount; i++)
+                    if (medios.GetRowCellValue(i, "Codigo").ToString() == "01") medios.FocusedRowHandle = i;
+                Pantalla.Evento(pagos, "btnTotal_Click");
+                total = Convert.ToDecimal(Pantalla.Control<DevExpress.XtraEditors.TextEdit>(pagos, "txtTotalFactura").EditValue);
+                Pantalla.Evento(pagos, "btnFinalizar_Click");
+            });
+            aPagar = total;
+            return Pantalla.Texto(frm, "txtNumero");
+        }
+
+        [Fact]
+        public void ReciboAbonaALaFacturaDelCliente()
+        {
+            DatosClientes.Cliente("920001");
+            DatosClientes.Articulo("RCA1");
+            string factura = DatosClientes.FacturaCredito("920001", "RCA1");
+
+            string recibo;
+            decimal pagado;
+            using (drarolorRecibos frm = ReciboNuevo("920001", factura, 100))
+                recibo = Guardar(frm, out pagado);
+
+            Assert.StartsWith("R", recibo);
+            Assert.Equal(100m, pagado);
+            DataTable lineas = Datos.Tabla("select Factura, Valor, Naturaleza from Recibos2 where Numero=@p0", recibo);
+            Assert.Single(lineas.Rows);
+            Assert.Equal(factura, lineas.Rows[0]["Factura"]);
+            Assert.Equal(100m, Datos.Numero("select sum(Valor - Devuelta) from FormasPago where Numero=@p0 and Tipo='R'", recibo));
+            Assert.Equal(138m, DatosClientes.SaldoCliente("920001"));
+        }
+
+        [Fact]
+        public void LaRetencionAplicadaSeDescuentaDelPagoYNoDelSaldo()
+        {
+            DatosClientes.Cliente("920002");
+            DatosClientes.Articulo("RCA2");
+            string factura = DatosClientes.FacturaCredito("920002", "RCA2");
+            Datos.Ejecutar("insert into Impuestos1(Codigo, Descripcion, Estado) values('RF25', 'RETEFUENTE 2.5', 1)");
+            Datos.Ejecutar("insert into Impuestos2(ID, Codigo, Tipo, Porcentaje, Base, venta) values('RF25_1', 'RF25', 2, 2.5, 0, '135515')");
+
+            string recibo;
+            decimal pagado;
+            using (drarolorRecibos frm = ReciboNuevo("920002", factura, 238))
+            {
+                Pantalla.SinErrores(() => Pantalla.Evento(frm, "aplicarImpuestosToolStripMenuItem_Click"), retenciones =>
+                {
+                    DataTable impuestos = DatosClientes.Tabla(Pantalla.Control<GridControl>(retenciones, "grdImpuestos"));
+                    foreach (DataRow r in impuestos.Rows) r["Aplicar"] = r["Codigo"].ToString() == "RF25";
+                    Pantalla.Evento(retenciones, "btnAceptar_Click");
+                });
+                recibo = Guardar(frm, out pagado);
+            }
+
+            // The withholding is 2.5% of the invoice's subtotal (200): 5.
+            Assert.Equal(233m, pagado);
+            DataTable retencion = Datos.Tabla("select Factura, Valor, Naturaleza, IdConceptoContable, base, porcentaje from Recibos2 where Numero=@p0 and Naturaleza='D'", recibo);
+            Assert.Single(retencion.Rows);
+            Assert.Equal(5m, Convert.ToDecimal(retencion.Rows[0]["Valor"]));
+            Assert.Equal(200m, Convert.ToDecimal(retencion.Rows[0]["base"]));
+            Assert.Equal("135515", retencion.Rows[0]["IdConceptoContable"]);
+            Assert.Equal("", retencion.Rows[0]["Factura"].ToString());
+            Assert.Equal(0m, DatosClientes.SaldoCliente("920002"));
+        }
+    }
+}
