@@ -270,7 +270,12 @@ namespace SELRAZO.Formularios
         {
             try
             {
-
+                // A new product takes the code group-subgroup-number, the number following the
+                // highest one of that group and subgroup (clsReferencias.CodigoAutomatico).
+                if (cmbIdGrupo.SelectedValue == null || cmbSubgrupos.SelectedValue == null) return;
+                string grupo = cmbIdGrupo.SelectedValue.ToString();
+                string subgrupo = cmbSubgrupos.SelectedValue.ToString();
+                txtIdReferencia.Text = string.Format("{0}-{1}-{2}", grupo, subgrupo, clsReferencias.CodigoAutomatico(grupo, subgrupo));
             }
             catch (Exception ex)
             {
