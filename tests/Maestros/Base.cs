@@ -3,6 +3,7 @@ using System.Data;
 using System.Windows.Forms;
 using SELRAZO.Formularios;
 using SELRAZO.Tests.Reglas;
+using SELRAZO.Tests.Shell;
 using Xunit;
 
 namespace SELRAZO.Tests.Maestros
@@ -13,10 +14,12 @@ namespace SELRAZO.Tests.Maestros
     /// </summary>
     static class Base
     {
+        /// <summary>Shows the screen to the administrator, logged in as the program logs in.</summary>
         public static Pantalla Abrir(Form forma)
         {
-            Datos.Sesion("admin");
-            drarolorLogin.IdBodega = "01";
+            using (Dialogos dialogos = new Dialogos())
+            using (drarolorLogin login = new drarolorLogin())
+                Assert.True(login.Ingresar("admin", "admin"));
             return new Pantalla(forma);
         }
 

@@ -8,6 +8,7 @@ using DevExpress.XtraEditors;
 using DevExpress.XtraGrid;
 using DevExpress.XtraGrid.Views.Grid;
 using SELRAZO.Formularios;
+using SELRAZO.Tests.Shell;
 
 namespace SELRAZO.Tests.Maestros
 {
@@ -23,34 +24,25 @@ namespace SELRAZO.Tests.Maestros
         public readonly List<string> Mensajes = new List<string>();
         public readonly List<string> Errores = new List<string>();
         public DialogResult Respuesta = DialogResult.Yes;
-        private readonly Timer reloj = new Timer { Interval = 50 };
+        private readonly Dialogos dialogos;
 
         public Pantalla(Form forma)
         {
             Forma = forma;
-            reloj.Tick += Responder;
-            reloj.Start();
+            dialogos = new Dialogos(Responder);
             forma.Show();
             Application.DoEvents();
         }
 
-        private void Responder(object sender, EventArgs e)
+        private DialogResult Responder(Form ventana, string texto)
         {
-            foreach (Form f in Application.OpenForms.Cast<Form>().ToList())
+            if (ventana is frmErrores)
             {
-                if (!f.Modal) continue;
-                FieldInfo texto = f.GetType().GetField("msgbox_text", BindingFlags.NonPublic | BindingFlags.Instance);
-                if (texto != null)
-                {
-                    Mensajes.Add((string)texto.GetValue(f));
-                    f.DialogResult = Respuesta;
-                }
-                else if (f is frmErrores)
-                {
-                    Errores.Add(Campo<Control>(f, "lblMensaje").Text);
-                    f.DialogResult = DialogResult.OK;
-                }
+                Errores.Add(Campo<Control>(ventana, "lblMensaje").Text);
+                return DialogResult.OK;
             }
+            Mensajes.Add(texto);
+            return Respuesta;
         }
 
         public static T Campo<T>(object objeto, string nombre)
@@ -113,13 +105,12 @@ namespace SELRAZO.Tests.Maestros
 
         public void Dispose()
         {
-            reloj.Stop();
+            dialogos.Dispose();
             if (!Forma.IsDisposed)
             {
                 Forma.Close();
                 Forma.Dispose();
             }
-            reloj.Dispose();
         }
     }
 }
