@@ -236,6 +236,8 @@ namespace SELRAZO.Formularios
                         if (fila["Valor"].ToString() == "") fila["Valor"] = 0;
                         if (fila["IVA"].ToString() == "") fila["IVA"] = 0;
                         if (fila["descuento"].ToString() == "") fila["descuento"] = 0;
+                        if (fila["base"].ToString() == "") fila["base"] = 0;
+                        if (fila["porcentaje"].ToString() == "") fila["porcentaje"] = 0;
                         decimal signo = fila["Naturaleza"].ToString() == "C" ? -1 : 1;
                         decimal valor = signo * decimal.Parse(fila["Valor"].ToString());
                         decimal valordescuento = valor * decimal.Parse(fila["descuento"].ToString()) / 100;

@@ -245,7 +245,11 @@ namespace SELRAZO.Formularios
                 foreach (DataRow dr in dt.Rows)
                 {
                     if (dr.RowState == DataRowState.Deleted) continue;
+                    if (dr["Anulado"].ToString() == "") dr["Anulado"] = false;
+                    if (Convert.ToBoolean(dr["Anulado"])) continue;
                     if (dr["Valor"].ToString() == "") dr["Valor"] = 0;
+                    if (dr["base"].ToString() == "") dr["base"] = 0;
+                    if (dr["porcentaje"].ToString() == "") dr["porcentaje"] = 0;
                     if (dr["Naturaleza"].ToString() == "C") creditos += decimal.Parse(dr["Valor"].ToString());
                     else debitos += decimal.Parse(dr["Valor"].ToString());
                 }

@@ -37,7 +37,7 @@ namespace SELRAZO.Tests.Compras
             });
             Pantalla.Clic(frm, "bbGuardar");
             string numero = Pantalla.Control<DevExpress.XtraEditors.TextEdit>(frm, "txtNumero").Text;
-            frm.Close();
+            Pantalla.Cerrar(frm);
             return numero;
         }
 
@@ -95,7 +95,7 @@ namespace SELRAZO.Tests.Compras
             Pantalla.Hacer(frm, () => devolucion.SetRowCellValue(0, "Cantidad", 2m));
             Pantalla.Clic(frm, "bbGuardar");
             string numero = Pantalla.Control<DevExpress.XtraEditors.TextEdit>(frm, "txtNumero").Text;
-            frm.Close();
+            Pantalla.Cerrar(frm);
 
             Pantalla.SinDialogos();
             Assert.NotEqual("", numero);
@@ -133,7 +133,7 @@ namespace SELRAZO.Tests.Compras
             });
             Pantalla.Clic(frm, "bbGuardar");
             string orden = Pantalla.Control<DevExpress.XtraEditors.TextEdit>(frm, "txtNumero").Text;
-            frm.Close();
+            Pantalla.Cerrar(frm);
             Pantalla.SinDialogos();
             Assert.NotEqual("", orden);
             const string porRecibir = "select cantidad + salidas - entradas from saldoscompras where numero=@p0 and referencia='RC13'";

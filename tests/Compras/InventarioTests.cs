@@ -53,7 +53,7 @@ namespace SELRAZO.Tests.Compras
             Linea(entrada, "vwMateriales", "RI21", 10m, 2000m);
             Pantalla.Clic(entrada, "bbGuardar");
             string numeroEntrada = Numero(entrada);
-            entrada.Close();
+            Pantalla.Cerrar(entrada);
 
             var salida = new drarolorSalidas();
             Pantalla.Abrir(salida);
@@ -62,7 +62,7 @@ namespace SELRAZO.Tests.Compras
             Linea(salida, "vwMateriales", "RI21", 4m, 2000m);
             Pantalla.Clic(salida, "bbGuardar");
             string numeroSalida = Numero(salida);
-            salida.Close();
+            Pantalla.Cerrar(salida);
 
             Pantalla.SinDialogos();
             Assert.NotEqual("", numeroEntrada);
@@ -89,7 +89,7 @@ namespace SELRAZO.Tests.Compras
             Linea(frm, "vwMateriales", "RI22", 3m, 2000m);
             Pantalla.Clic(frm, "bbGuardar");
             string numero = Numero(frm);
-            frm.Close();
+            Pantalla.Cerrar(frm);
 
             Pantalla.SinDialogos();
             Assert.NotEqual("", numero);
@@ -121,13 +121,37 @@ namespace SELRAZO.Tests.Compras
             Pantalla.Clic(frm, "bbGuardar");
             string numero = Numero(frm);
             Pantalla.Clic(frm, "bbAprobar");
-            frm.Close();
+            Pantalla.Cerrar(frm);
 
             // Two questions before adjusting (answered yes), then the notice that it is done.
             Assert.True(Pantalla.Dialogos.Count == 3, string.Join(Environment.NewLine, Pantalla.Dialogos));
             Assert.Contains("ajustado correctamente", Pantalla.Dialogos[2]);
             Assert.NotEqual("", numero);
             Assert.Equal(7m, Datos.Numero("select SaldoInicial + Compras + Entradas - Salidas - Ventas from SaldosBodega where IdBodega='I24' and IdReferencia='RI24'"));
+        }
+
+        [Fact]
+        public void Los_saldos_por_bodega_muestran_el_saldo_de_cada_bodega()
+        {
+            Datos.Sesion("admin");
+            Datos.Bodega("I25");
+            Datos.Bodega("I26");
+            Datos.Referencia("RI25", 5000m, 0m);
+            Datos.SaldoInicial("I25", "RI25", 10m);
+            Datos.SaldoInicial("I26", "RI25", 4m);
+            Pantalla.Dialogos.Clear();
+
+            var frm = new drarolorSaldosBodega();
+            Pantalla.Abrir(frm);
+            var datos = (System.Data.DataTable)Pantalla.Control<DevExpress.XtraGrid.GridControl>(frm, "grdDetalle").DataSource;
+            Pantalla.Cerrar(frm);
+
+            Pantalla.SinDialogos();
+            var filas = datos.Select("idreferencia='RI25'", "Bodega");
+            Assert.Equal(2, filas.Length);
+            Assert.Equal("BODEGA I25", filas[0]["Bodega"]);
+            Assert.Equal(10m, Convert.ToDecimal(filas[0]["Saldo"]));
+            Assert.Equal(4m, Convert.ToDecimal(filas[1]["Saldo"]));
         }
     }
 }

@@ -80,6 +80,12 @@ namespace SELRAZO.Tests.Compras
             Hacer(pantalla, () => { pantalla.Show(); Application.DoEvents(); });
         }
 
+        /// <summary>Closes the screen, answering what it asks on the way out.</summary>
+        public static void Cerrar(Form pantalla)
+        {
+            Hacer(pantalla, pantalla.Close);
+        }
+
         public static void Clic(Form pantalla, string boton)
         {
             object b = Control<object>(pantalla, boton);

@@ -1,0 +1,134 @@
+using System;
+using System.Data;
+using System.Linq;
+using System.Windows.Forms;
+using DevExpress.XtraGrid.Views.Grid;
+using SELRAZO.Formularios;
+using SELRAZO.ReglasNegocio;
+using SELRAZO.Tests.Reglas;
+using Xunit;
+
+namespace SELRAZO.Tests.Compras
+{
+    /// <summary>
+    /// What is owed to suppliers: an expense caused on its screen becomes a payable, a payment
+    /// (egreso) on its screen pays it off, and the payment can be spread over the oldest invoices.
+    /// </summary>
+    [Collection("Reglas")]
+    public class PagosTests
+    {
+        private const string SaldoCxP = "select SaldoInicial - Debitos + Creditos from CxP where Numero=@p0 and Nit=@p1";
+
+        /// <summary>Causes an expense of one line on the expenses screen and saves it.</summary>
+        private static string Causar(string nit, string factura, decimal valor, int diasAtras = 0)
+        {
+            var frm = new drarolorCausacionGastos();
+            Pantalla.Abrir(frm);
+            Pantalla.Clic(frm, "bbNuevo");
+            Pantalla.Control<DevExpress.XtraEditors.TextEdit>(frm, "txtFactura").Text = factura;
+            Pantalla.Control<DevExpress.XtraEditors.DateEdit>(frm, "dtmfecha").DateTime = DateTime.Today.AddDays(-diasAtras);
+            var txtNit = Pantalla.Control<DevExpress.XtraEditors.TextEdit>(frm, "txtIdProveedor");
+            txtNit.Text = nit;
+            Pantalla.Hacer(frm, () => Pantalla.Llamar(frm, "txtIdProveedor_Leave", txtNit, EventArgs.Empty));
+            var v = Pantalla.Control<GridView>(frm, "vwDetalle");
+            Pantalla.Hacer(frm, () =>
+            {
+                v.AddNewRow();
+                v.SetRowCellValue(v.FocusedRowHandle, "Descripcion", "ARRIENDO");
+                v.SetRowCellValue(v.FocusedRowHandle, "Valor", valor);
+                v.SetRowCellValue(v.FocusedRowHandle, "Naturaleza", "D");
+                v.UpdateCurrentRow();
+            });
+            Pantalla.Clic(frm, "bbGuardar");
+            string numero = Pantalla.Control<DevExpress.XtraEditors.TextEdit>(frm, "txtNumero").Text;
+            Pantalla.Cerrar(frm);
+            return numero;
+        }
+
+        [Fact]
+        public void Un_gasto_causado_queda_por_pagar_y_el_egreso_lo_paga()
+        {
+            Datos.Sesion("admin");
+            ComprasTests.Proveedor("P31");
+            clsBancos.Guardar("B31", "BANCO B31", true, "1234", 0);
+            Pantalla.Dialogos.Clear();
+
+            string gasto = Causar("P31", "G-31", 80000m);
+            Pantalla.SinDialogos();
+            Assert.NotEqual("", gasto);
+            Assert.Equal(80000m, Datos.Numero(SaldoCxP, "G-31", "P31"));
+
+            var frm = new drarolorEgresos();
+            Pantalla.Abrir(frm);
+            Pantalla.Clic(frm, "bbNuevo");
+            var txtNit = Pantalla.Control<DevExpress.XtraEditors.TextEdit>(frm, "txtIdProveedor");
+            txtNit.Text = "P31";
+            Pantalla.Hacer(frm, () => Pantalla.Llamar(frm, "txtIdProveedor_KeyDown", txtNit, new KeyEventArgs(Keys.Return)));
+            Pantalla.Control<DevExpress.XtraEditors.LookUpEdit>(frm, "cmbIdBanco").EditValue = "B31";
+            var v = Pantalla.Control<GridView>(frm, "vwDetalle");
+            Pantalla.Hacer(frm, () =>
+            {
+                v.AddNewRow();
+                v.SetRowCellValue(v.FocusedRowHandle, "Nit", "P31");
+                v.SetRowCellValue(v.FocusedRowHandle, "Descripcion", "PAGO ARRIENDO");
+                // Choosing the invoice brings its balance as the line's value.
+                v.SetRowCellValue(v.FocusedRowHandle, "Factura", "G-31");
+                v.UpdateCurrentRow();
+            });
+            Pantalla.Clic(frm, "bbGuardar");
+            string egreso = Pantalla.Control<DevExpress.XtraEditors.TextEdit>(frm, "txtNumero").Text;
+            Pantalla.Cerrar(frm);
+
+            Pantalla.SinDialogos();
+            Assert.NotEqual("", egreso);
+            Assert.Equal(80000m, Datos.Numero("select Valor from Egresos1 where Numero=@p0", egreso));
+            Assert.Equal(0m, Datos.Numero(SaldoCxP, "G-31", "P31"));
+            Assert.Equal(80000m, Datos.Numero("select egresos from saldosbancos where idbanco='B31'"));
+        }
+
+        [Fact]
+        public void Las_cuentas_por_pagar_muestran_lo_que_se_le_debe_al_proveedor()
+        {
+            Datos.Sesion("admin");
+            ComprasTests.Proveedor("P32");
+            Pantalla.Dialogos.Clear();
+            Causar("P32", "G-32", 25000m);
+
+            var frm = new SELRAZO.drarolorCxP("CUENTAS POR PAGAR", "P32", "");
+            Pantalla.Abrir(frm);
+            var visor = Pantalla.Control<Microsoft.Reporting.WinForms.ReportViewer>(frm, "reportViewer1");
+            var cxp = (DataTable)visor.LocalReport.DataSources.First(d => d.Name == "cxp").Value;
+            Pantalla.Cerrar(frm);
+
+            Pantalla.SinDialogos();
+            Assert.Single(cxp.Rows);
+            Assert.Equal("G-32", cxp.Rows[0]["Factura"]);
+            Assert.Equal(25000m, Convert.ToDecimal(cxp.Rows[0]["Saldo"]));
+        }
+
+        [Fact]
+        public void Repartir_un_pago_abona_primero_las_facturas_mas_viejas()
+        {
+            Datos.Sesion("admin");
+            ComprasTests.Proveedor("P33");
+            Pantalla.Dialogos.Clear();
+            Causar("P33", "G-33A", 30000m, diasAtras: 10);
+            Causar("P33", "G-33B", 50000m, diasAtras: 2);
+
+            var frm = new drarolorEgresosRepartirValorEnFacturas("P33");
+            Pantalla.Abrir(frm);
+            Pantalla.Control<DevExpress.XtraEditors.TextEdit>(frm, "txtabono").EditValue = 40000m;
+            Pantalla.Clic(frm, "btnAgregar");
+            Pantalla.Clic(frm, "btnGuardar");
+            DataTable lineas = frm.dtregistros;
+
+            Pantalla.SinDialogos();
+            Assert.Equal(2, lineas.Rows.Count);
+            Assert.Equal("G-33A", lineas.Rows[0]["Factura"]);
+            Assert.Equal(30000m, Convert.ToDecimal(lineas.Rows[0]["Valor"]));
+            Assert.Equal("G-33B", lineas.Rows[1]["Factura"]);
+            Assert.Equal(10000m, Convert.ToDecimal(lineas.Rows[1]["Valor"]));
+            Assert.Equal("D", lineas.Rows[1]["Naturaleza"]);
+        }
+    }
+}
