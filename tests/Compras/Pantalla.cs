@@ -16,6 +16,9 @@ namespace SELRAZO.Tests.Compras
         /// <summary>The texts of the dialogs opened during the last action.</summary>
         public static readonly List<string> Dialogos = new List<string>();
 
+        /// <summary>Looks at each dialog before it is closed (for a window that shows a file that is gone once it closes).</summary>
+        public static Action<Form> AlAbrir;
+
         /// <summary>How a question (Yes/No) is answered.</summary>
         public static DialogResult Respuesta = DialogResult.Yes;
 
@@ -64,6 +67,7 @@ namespace SELRAZO.Tests.Compras
                     {
                         if (abiertas.Contains(f) || !f.Visible || !f.Modal) continue;
                         Dialogos.Add(f.GetType().Name + ": " + Textos(f));
+                        AlAbrir?.Invoke(f);
                         f.DialogResult = f.GetType().Name.Contains("MessageBox") ? Respuesta : DialogResult.Cancel;
                         f.Close();
                     }
@@ -92,7 +96,8 @@ namespace SELRAZO.Tests.Compras
             Hacer(pantalla, () =>
             {
                 if (b is DevExpress.XtraBars.BarItem item) item.PerformClick();
-                else ((Button)b).PerformClick();
+                // A button on a page not shown (a tab, a popup) is clicked as its click event.
+                else typeof(Control).GetMethod("OnClick", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(b, new object[] { EventArgs.Empty });
             });
         }
 
