@@ -12,10 +12,11 @@ namespace SELRAZO.Tests.Compras
     public class ComprasTests
     {
         /// <summary>Enters a purchase on the purchases screen as a user does and saves it.</summary>
-        internal static string Comprar(string bodega, string referencia, string nit, string factura, decimal cantidad, decimal valor, string orden = "", string lineaorden = "")
+        internal static string Comprar(string serie, string bodega, string referencia, string nit, string factura, decimal cantidad, decimal valor, string orden = "", string lineaorden = "")
         {
             var frm = new drarolorComprasMercancia();
             Pantalla.Abrir(frm);
+            Pantalla.Serie(frm, serie);
             Pantalla.Clic(frm, "bbNuevo");
             Pantalla.Control<DevExpress.XtraEditors.TextEdit>(frm, "txtFactura").Text = factura;
             Pantalla.Elegir(Pantalla.Control<ComboBox>(frm, "cmbIdBodega"), bodega);
@@ -58,9 +59,10 @@ namespace SELRAZO.Tests.Compras
             Datos.Bodega("C11");
             Datos.Referencia("RC11", 5000m, 19m);
             Proveedor("P11");
+            Datos.Consecutivo("9311", "CM", "QCA", 1, 9999);
             Pantalla.Dialogos.Clear();
 
-            string numero = Comprar("C11", "RC11", "P11", "FV-11", 4m, 1190m);
+            string numero = Comprar("9311", "C11", "RC11", "P11", "FV-11", 4m, 1190m);
 
             Pantalla.SinDialogos();
             Assert.NotEqual("", numero);
@@ -77,14 +79,14 @@ namespace SELRAZO.Tests.Compras
             Datos.Bodega("C12");
             Datos.Referencia("RC12", 5000m, 19m);
             Proveedor("P12");
+            Datos.Consecutivo("9312", "CM", "QCB", 1, 9999);
+            Datos.Consecutivo("9313", "DC", "QDC", 1, 9999);
             Pantalla.Dialogos.Clear();
-            string compra = Comprar("C12", "RC12", "P12", "FV-12", 5m, 1190m);
+            string compra = Comprar("9312", "C12", "RC12", "P12", "FV-12", 5m, 1190m);
 
             var frm = new drarolorDevolucionCompras();
             Pantalla.Abrir(frm);
-            var consecutivo = Pantalla.Control<ComboBox>(frm, "cmbConsecutivo");
-            Pantalla.Elegir(consecutivo, "5");
-            Pantalla.Hacer(frm, () => Pantalla.Llamar(frm, "cmbConsecutivo_SelectionChangeCommitted", consecutivo, EventArgs.Empty));
+            Pantalla.Serie(frm, "9313");
             Pantalla.Clic(frm, "bbNuevo");
             var txtCompra = Pantalla.Control<DevExpress.XtraEditors.TextEdit>(frm, "txtNumeroCompra");
             txtCompra.Text = compra;
@@ -110,13 +112,13 @@ namespace SELRAZO.Tests.Compras
             Datos.Referencia("RC13", 5000m, 19m);
             Proveedor("P13");
             Datos.Ejecutar("insert into Monedas(codigo, descripcion, tasacambio, estado) select '1', 'PESOS', 1, 1 where not exists(select codigo from Monedas)");
+            Datos.Consecutivo("9314", "OC", "QOC", 1, 9999);
+            Datos.Consecutivo("9315", "CM", "QCC", 1, 9999);
             Pantalla.Dialogos.Clear();
 
             var frm = new drarolorOrdenesCompras();
             Pantalla.Abrir(frm);
-            var consecutivo = Pantalla.Control<ComboBox>(frm, "cmbConsecutivo");
-            Pantalla.Elegir(consecutivo, "16");
-            Pantalla.Hacer(frm, () => Pantalla.Llamar(frm, "cmbConsecutivo_SelectionChangeCommitted", consecutivo, EventArgs.Empty));
+            Pantalla.Serie(frm, "9314");
             Pantalla.Clic(frm, "bbNuevo");
             Pantalla.Elegir(Pantalla.Control<ComboBox>(frm, "cmbIdBodega"), "C13");
             var txtNit = Pantalla.Control<DevExpress.XtraEditors.TextEdit>(frm, "txtIdProveedor");
@@ -140,7 +142,7 @@ namespace SELRAZO.Tests.Compras
             Assert.Equal(6m, Datos.Numero(porRecibir, orden));
 
             string linea = Datos.Tabla("select ID from OrdenesCompra2 where Numero=@p0", orden).Rows[0][0].ToString();
-            string compra = Comprar("C13", "RC13", "P13", "FV-13", 6m, 1190m, orden, linea);
+            string compra = Comprar("9315", "C13", "RC13", "P13", "FV-13", 6m, 1190m, orden, linea);
 
             Pantalla.SinDialogos();
             Assert.NotEqual("", compra);

@@ -44,10 +44,13 @@ namespace SELRAZO.Tests.Compras
             Datos.Sesion("admin");
             Datos.Bodega("I21");
             Datos.Referencia("RI21", 5000m, 0m);
+            Datos.Consecutivo("9321", "EN", "QEN", 1, 9999);
+            Datos.Consecutivo("9322", "SA", "QSA", 1, 9999);
             Pantalla.Dialogos.Clear();
 
             var entrada = new drarolorEntradas();
             Pantalla.Abrir(entrada);
+            Pantalla.Serie(entrada, "9321");
             Pantalla.Clic(entrada, "bbNuevo");
             Pantalla.Elegir(Pantalla.Control<ComboBox>(entrada, "cmbIdBodega"), "I21");
             Linea(entrada, "vwMateriales", "RI21", 10m, 2000m);
@@ -57,6 +60,7 @@ namespace SELRAZO.Tests.Compras
 
             var salida = new drarolorSalidas();
             Pantalla.Abrir(salida);
+            Pantalla.Serie(salida, "9322");
             Pantalla.Clic(salida, "bbNuevo");
             Pantalla.Elegir(Pantalla.Control<ComboBox>(salida, "cmbIdBodega"), "I21");
             Linea(salida, "vwMateriales", "RI21", 4m, 2000m);
@@ -79,10 +83,12 @@ namespace SELRAZO.Tests.Compras
             Datos.Bodega("I23");
             Datos.Referencia("RI22", 5000m, 0m);
             Datos.SaldoInicial("I22", "RI22", 10m);
+            Datos.Consecutivo("9323", "TB", "QTB", 1, 9999);
             Pantalla.Dialogos.Clear();
 
             var frm = new drarolorTrasladosBodegas();
             Pantalla.Abrir(frm);
+            Pantalla.Serie(frm, "9323");
             Pantalla.Clic(frm, "bbNuevo");
             Pantalla.Elegir(Pantalla.Control<ComboBox>(frm, "cmbIdBodegaOrigen"), "I22");
             Pantalla.Elegir(Pantalla.Control<ComboBox>(frm, "cmbIdBodegaDestino"), "I23");
@@ -104,10 +110,23 @@ namespace SELRAZO.Tests.Compras
             Datos.Bodega("I24");
             Datos.Referencia("RI24", 5000m, 0m);
             Datos.SaldoInicial("I24", "RI24", 10m);
+            Datos.Consecutivo("9324", "IF", "QIF", 1, 9999);
+            Datos.Consecutivo("9325", "SA", "QSB", 1, 9999);
+            Datos.Consecutivo("9326", "EN", "QEB", 1, 9999);
             Pantalla.Dialogos.Clear();
+            // With several exit and entry series, the approval asks for the series of the
+            // adjustment: the test's own are picked.
+            Pantalla.AlAbrir = f =>
+            {
+                if (!(f is drarolorConsecutivosSeleccion)) return;
+                var lista = Pantalla.Control<ComboBox>(f, "cmbConsecutivo");
+                Pantalla.Elegir(lista, lista.Items.Count > 0 && Pantalla.Tiene(lista, "9325") ? "9325" : "9326");
+                Pantalla.Llamar(f, "btnAceptar_Click", f, EventArgs.Empty);
+            };
 
             var frm = new drarolorInventarioFisico();
             Pantalla.Abrir(frm);
+            Pantalla.Serie(frm, "9324");
             Pantalla.Clic(frm, "bbNuevo");
             Pantalla.Elegir(Pantalla.Control<ComboBox>(frm, "cmbIdBodega"), "I24");
             var v = Pantalla.Control<GridView>(frm, "vwDetalle");
@@ -122,10 +141,13 @@ namespace SELRAZO.Tests.Compras
             string numero = Numero(frm);
             Pantalla.Clic(frm, "bbAprobar");
             Pantalla.Cerrar(frm);
+            Pantalla.AlAbrir = null;
 
-            // Two questions before adjusting (answered yes), then the notice that it is done.
-            Assert.True(Pantalla.Dialogos.Count == 3, string.Join(Environment.NewLine, Pantalla.Dialogos));
-            Assert.Contains("ajustado correctamente", Pantalla.Dialogos[2]);
+            // Two questions before adjusting (answered yes), the two series, then the notice that
+            // it is done.
+            Assert.True(Pantalla.Dialogos.Count == 5, string.Join(Environment.NewLine, Pantalla.Dialogos));
+            Assert.Contains("ajustado correctamente", Pantalla.Dialogos[4]);
+            Assert.Equal(1m, Datos.Numero("select count(*) from Salidas1 where Numero='QSB1'"));
             Assert.NotEqual("", numero);
             Assert.Equal(7m, Datos.Numero("select SaldoInicial + Compras + Entradas - Salidas - Ventas from SaldosBodega where IdBodega='I24' and IdReferencia='RI24'"));
         }

@@ -20,10 +20,11 @@ namespace SELRAZO.Tests.Compras
         private const string SaldoCxP = "select SaldoInicial - Debitos + Creditos from CxP where Numero=@p0 and Nit=@p1";
 
         /// <summary>Causes an expense of one line on the expenses screen and saves it.</summary>
-        private static string Causar(string nit, string factura, decimal valor, int diasAtras = 0)
+        private static string Causar(string serie, string nit, string factura, decimal valor, int diasAtras = 0)
         {
             var frm = new drarolorCausacionGastos();
             Pantalla.Abrir(frm);
+            Pantalla.Serie(frm, serie);
             Pantalla.Clic(frm, "bbNuevo");
             Pantalla.Control<DevExpress.XtraEditors.TextEdit>(frm, "txtFactura").Text = factura;
             Pantalla.Control<DevExpress.XtraEditors.DateEdit>(frm, "dtmfecha").DateTime = DateTime.Today.AddDays(-diasAtras);
@@ -51,15 +52,18 @@ namespace SELRAZO.Tests.Compras
             Datos.Sesion("admin");
             ComprasTests.Proveedor("P31");
             clsBancos.Guardar("B31", "BANCO B31", true, "1234", 0);
+            Datos.Consecutivo("9331", "G", "QGA", 1, 9999);
+            Datos.Consecutivo("9332", "E", "QEG", 1, 9999);
             Pantalla.Dialogos.Clear();
 
-            string gasto = Causar("P31", "G-31", 80000m);
+            string gasto = Causar("9331", "P31", "G-31", 80000m);
             Pantalla.SinDialogos();
             Assert.NotEqual("", gasto);
             Assert.Equal(80000m, Datos.Numero(SaldoCxP, "G-31", "P31"));
 
             var frm = new drarolorEgresos();
             Pantalla.Abrir(frm);
+            Pantalla.Serie(frm, "9332");
             Pantalla.Clic(frm, "bbNuevo");
             var txtNit = Pantalla.Control<DevExpress.XtraEditors.TextEdit>(frm, "txtIdProveedor");
             txtNit.Text = "P31";
@@ -91,8 +95,9 @@ namespace SELRAZO.Tests.Compras
         {
             Datos.Sesion("admin");
             ComprasTests.Proveedor("P32");
+            Datos.Consecutivo("9333", "G", "QGB", 1, 9999);
             Pantalla.Dialogos.Clear();
-            Causar("P32", "G-32", 25000m);
+            Causar("9333", "P32", "G-32", 25000m);
 
             var frm = new SELRAZO.drarolorCxP("CUENTAS POR PAGAR", "P32", "");
             Pantalla.Abrir(frm);
@@ -111,9 +116,10 @@ namespace SELRAZO.Tests.Compras
         {
             Datos.Sesion("admin");
             ComprasTests.Proveedor("P33");
+            Datos.Consecutivo("9334", "G", "QGC", 1, 9999);
             Pantalla.Dialogos.Clear();
-            Causar("P33", "G-33A", 30000m, diasAtras: 10);
-            Causar("P33", "G-33B", 50000m, diasAtras: 2);
+            Causar("9334", "P33", "G-33A", 30000m, diasAtras: 10);
+            Causar("9334", "P33", "G-33B", 50000m, diasAtras: 2);
 
             var frm = new drarolorEgresosRepartirValorEnFacturas("P33");
             Pantalla.Abrir(frm);

@@ -46,6 +46,21 @@ namespace SELRAZO.Tests.Compras
             throw new ArgumentException(valor + " no está en la lista " + lista.Name);
         }
 
+        /// <summary>Picks the numbering series on the screen, as a user does before working.</summary>
+        public static void Serie(Form pantalla, string id)
+        {
+            var lista = Control<ComboBox>(pantalla, "cmbConsecutivo");
+            Elegir(lista, id);
+            Hacer(pantalla, () => Llamar(pantalla, "cmbConsecutivo_SelectionChangeCommitted", lista, EventArgs.Empty));
+        }
+
+        public static bool Tiene(ComboBox lista, string valor)
+        {
+            foreach (object item in lista.Items)
+                if (item is System.Data.DataRowView fila && Convert.ToString(fila[lista.ValueMember]) == valor) return true;
+            return false;
+        }
+
         /// <summary>Calls one of the screen's handlers, as its control would.</summary>
         public static void Llamar(object pantalla, string metodo, params object[] argumentos)
         {
