@@ -6,6 +6,7 @@ using System.Configuration;
 using System.Drawing;
 using System.IO;
 using Microsoft.Reporting.WinForms;
+using SELRAZO.Formularios;
 
 namespace SELRAZO
 {

@@ -9,6 +9,7 @@ using Microsoft.Reporting.WinForms;
 using DevExpress.XtraEditors;
 using DevExpress.XtraPrinting;
 using SELRAZO.ReglasNegocio;
+using SELRAZO.Formularios;
 
 namespace SELRAZO
 {
