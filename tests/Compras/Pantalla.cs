@@ -16,6 +16,9 @@ namespace SELRAZO.Tests.Compras
         /// <summary>The texts of the dialogs opened during the last action.</summary>
         public static readonly List<string> Dialogos = new List<string>();
 
+        /// <summary>Looks at each dialog before it is closed (for a window that shows a file that is gone once it closes).</summary>
+        public static Action<Form> AlAbrir;
+
         /// <summary>How a question (Yes/No) is answered.</summary>
         public static DialogResult Respuesta = DialogResult.Yes;
 
@@ -43,6 +46,21 @@ namespace SELRAZO.Tests.Compras
             throw new ArgumentException(valor + " no está en la lista " + lista.Name);
         }
 
+        /// <summary>Picks the numbering series on the screen, as a user does before working.</summary>
+        public static void Serie(Form pantalla, string id)
+        {
+            var lista = Control<ComboBox>(pantalla, "cmbConsecutivo");
+            Elegir(lista, id);
+            Hacer(pantalla, () => Llamar(pantalla, "cmbConsecutivo_SelectionChangeCommitted", lista, EventArgs.Empty));
+        }
+
+        public static bool Tiene(ComboBox lista, string valor)
+        {
+            foreach (object item in lista.Items)
+                if (item is System.Data.DataRowView fila && Convert.ToString(fila[lista.ValueMember]) == valor) return true;
+            return false;
+        }
+
         /// <summary>Calls one of the screen's handlers, as its control would.</summary>
         public static void Llamar(object pantalla, string metodo, params object[] argumentos)
         {
@@ -64,6 +82,7 @@ namespace SELRAZO.Tests.Compras
                     {
                         if (abiertas.Contains(f) || !f.Visible || !f.Modal) continue;
                         Dialogos.Add(f.GetType().Name + ": " + Textos(f));
+                        AlAbrir?.Invoke(f);
                         f.DialogResult = f.GetType().Name.Contains("MessageBox") ? Respuesta : DialogResult.Cancel;
                         f.Close();
                     }
@@ -80,13 +99,20 @@ namespace SELRAZO.Tests.Compras
             Hacer(pantalla, () => { pantalla.Show(); Application.DoEvents(); });
         }
 
+        /// <summary>Closes the screen, answering what it asks on the way out.</summary>
+        public static void Cerrar(Form pantalla)
+        {
+            Hacer(pantalla, pantalla.Close);
+        }
+
         public static void Clic(Form pantalla, string boton)
         {
             object b = Control<object>(pantalla, boton);
             Hacer(pantalla, () =>
             {
                 if (b is DevExpress.XtraBars.BarItem item) item.PerformClick();
-                else ((Button)b).PerformClick();
+                // A button on a page not shown (a tab, a popup) is clicked as its click event.
+                else typeof(Control).GetMethod("OnClick", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(b, new object[] { EventArgs.Empty });
             });
         }
 
