@@ -3,6 +3,7 @@ using System.Collections.Generic;
 using System.Reflection;
 using System.Windows.Forms;
 using SELRAZO.Formularios;
+using SELRAZO.Tests.Shell;
 using Xunit;
 
 namespace SELRAZO.Tests.Clientes
@@ -51,31 +52,29 @@ namespace SELRAZO.Tests.Clientes
         }
 
         /// <summary>
-        /// Does the action and answers the dialogs it opens (message boxes and forms), in order:
-        /// each answer gets the dialog and does what the user would. Dialogs without an answer
-        /// are accepted (message boxes) or closed. Returns what each dialog said.
+        /// Does the action and answers the dialogs it opens (Shell.Dialogos), in order: each
+        /// answer gets a dialog form and does what the user would. Message boxes are accepted and
+        /// forms without an answer closed. Returns each dialog's type and text.
         /// </summary>
         public static List<string> Responder(Action accion, params Action<Form>[] respuestas)
         {
             List<string> vistos = new List<string>();
             Queue<Action<Form>> cola = new Queue<Action<Form>>(respuestas);
             HashSet<Form> atendidos = new HashSet<Form>();
-            Timer reloj = new Timer { Interval = 100 };
-            reloj.Tick += (s, e) =>
+            using (new Dialogos((ventana, texto) =>
             {
-                Form dialogo = null;
-                foreach (Form f in Application.OpenForms)
-                    if (f.Modal && !atendidos.Contains(f)) dialogo = f;
-                if (dialogo == null) return;
-                atendidos.Add(dialogo);
-                vistos.Add(dialogo.GetType().Name + ": " + Mensaje(dialogo));
-                if (!EsMensaje(dialogo) && cola.Count > 0) { cola.Dequeue()(dialogo); return; }
-                dialogo.DialogResult = EsMensaje(dialogo) ? DialogResult.Yes : DialogResult.Cancel;
-                dialogo.Close();
-            };
-            reloj.Start();
-            try { accion(); Application.DoEvents(); }
-            finally { reloj.Stop(); reloj.Dispose(); }
+                // A dialog still open while its answer runs is left to that answer.
+                if (!atendidos.Add(ventana)) return DialogResult.None;
+                vistos.Add(ventana.GetType().Name + ": " + texto);
+                if (ventana is frmErrores) vistos[vistos.Count - 1] += " " + Textos(ventana);
+                bool mensaje = !ventana.GetType().Namespace.StartsWith("SELRAZO");
+                if (!mensaje && cola.Count > 0) { cola.Dequeue()(ventana); return DialogResult.OK; }
+                return mensaje ? DialogResult.Yes : DialogResult.Cancel;
+            }))
+            {
+                accion();
+                Application.DoEvents();
+            }
             return vistos;
         }
 
@@ -89,14 +88,10 @@ namespace SELRAZO.Tests.Clientes
 
         public static void Abrir(Form form) => SinErrores(() => { form.Show(); Application.DoEvents(); });
 
-        static bool EsMensaje(Form f) => !f.GetType().Namespace.StartsWith("SELRAZO");
-
-        static string Mensaje(Control c)
+        static string Textos(Control c)
         {
-            FieldInfo texto = c.GetType().GetField("msgbox_text", BindingFlags.Instance | BindingFlags.NonPublic);
-            if (texto != null) return (string)texto.GetValue(c);
-            string t = c is Form ? c.Text + " " : "";
-            foreach (Control h in c.Controls) t += (h is Label || h is TextBox ? h.Text + " " : "") + Mensaje(h);
+            string t = "";
+            foreach (Control h in c.Controls) t += (h is Label || h is TextBox ? h.Text + " " : "") + Textos(h);
             return t;
         }
     }
