@@ -489,7 +489,7 @@ namespace SELRAZO.Formularios
             // 
             // LabelControl4
             // 
-            this.LabelControl4.Location = new System.Drawing.Point(490, 62);
+            this.LabelControl4.Location = new System.Drawing.Point(530, 62);
             this.LabelControl4.Name = "LabelControl4";
             this.LabelControl4.Size = new System.Drawing.Size(80, 13);
             this.LabelControl4.Text = "Bodega";
@@ -497,7 +497,7 @@ namespace SELRAZO.Formularios
             // cmbIdBodega
             // 
             this.cmbIdBodega.DropDownStyle = System.Windows.Forms.ComboBoxStyle.DropDownList;
-            this.cmbIdBodega.Location = new System.Drawing.Point(578, 59);
+            this.cmbIdBodega.Location = new System.Drawing.Point(618, 59);
             this.cmbIdBodega.Name = "cmbIdBodega";
             this.cmbIdBodega.Size = new System.Drawing.Size(200, 21);
             this.cmbIdBodega.TabIndex = 6;
