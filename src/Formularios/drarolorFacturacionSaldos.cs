@@ -57,8 +57,8 @@ namespace SELRAZO.Formularios
                         rgTipoSaldo.Properties.Items.Add(new DevExpress.XtraEditors.Controls.RadioGroupItem("8", "Referencias de la factura"));
                         break;
                 }
+                // Escoger el tipo carga sus saldos (rgTipoSaldo_EditValueChanged).
                 rgTipoSaldo.EditValue = rgTipoSaldo.Properties.Items[0].Value;
-                CargarSaldos();
             }
             catch (Exception ex)
             {
