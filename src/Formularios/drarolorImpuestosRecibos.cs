@@ -14,14 +14,12 @@ namespace SELRAZO.Formularios
     {
         public DataTable gdtdetalle = null;
         private readonly string gFactura;
-        private readonly string gNit;
         private readonly DataTable gdtRecibo;
 
         public drarolorImpuestosRecibos(string paraFactura, string paraNit, DataTable paradtDetalle)
         {
             InitializeComponent();
             gFactura = paraFactura;
-            gNit = paraNit;
             gdtRecibo = paradtDetalle;
         }
 
