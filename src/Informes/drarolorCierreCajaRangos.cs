@@ -316,7 +316,7 @@ namespace SELRAZO.Informes
             try
             {
                 // Passes the table bound by the last query. Before any query the cast yields null.
-                Informes.drarolorGraficar frm = new Informes.drarolorGraficar("CIERRE DE CAJAS POR RANGO", (DataTable)grdFacturas.DataSource);
+                drarolorGraficar frm = new drarolorGraficar("CIERRE DE CAJAS POR RANGO", (DataTable)grdFacturas.DataSource);
                 frm.BringToFront();
                 frm.StartPosition = FormStartPosition.CenterScreen;
                 // Shown modeless, so several chart windows can stay open beside this form.
