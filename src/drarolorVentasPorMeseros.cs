@@ -3,7 +3,6 @@ using System.Data;
 using System.Linq;
 using System.Windows.Forms;
 using DevExpress.XtraBars.Ribbon;
-using SELRAZO.Modelos;
 using SELRAZO.ReglasNegocio;
 using DevExpress.XtraNavBar;
 using System.Xml.XPath;

@@ -5,7 +5,6 @@ using System.Windows.Forms;
 using Microsoft.Reporting.WinForms;
 using System.Data.SqlClient;
 using System.IO;
-using SELRAZO.Cliente;
 using SELRAZO.ReglasNegocio;
 using iTextSharp.text.pdf;
 using iTextSharp.text;

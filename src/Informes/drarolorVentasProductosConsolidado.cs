@@ -7,6 +7,7 @@ using System.Data;
 using Microsoft.Reporting.WinForms;
 using System.Configuration;
 using SELRAZO.ReglasNegocio;
+using RawPrint;
 
 namespace SELRAZO.Informes
 {
