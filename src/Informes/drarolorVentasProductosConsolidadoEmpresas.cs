@@ -242,9 +242,10 @@ namespace SELRAZO.Informes
                     if (txtProducto.Text == "")
                     {
                         // Invoice lines (Facturas) and credit-note lines (Notas_CxC) are combined
-                        // with UNION ALL. Credit-note quantities are negated, so the outer SUM
-                        // gives the net quantity per product. Voided documents (Anulado='0' is
-                        // kept) are excluded on both sides, and invoices must also have espera=0.
+                        // with UNION ALL. Credit-note quantities and totals are negated, so the
+                        // outer SUM gives the net quantity and value per product. Voided documents
+                        // (Anulado='0' is kept) are excluded on both sides, and invoices must also
+                        // have espera=0.
                         // BETWEEN includes both ends, down to the time entered in the date
                         // editors.
                         dataAdapter.SelectCommand.CommandText = string.Format(@" --Venta por productos y servicios agrupados
@@ -261,7 +262,7 @@ namespace SELRAZO.Informes
 
 	                                                                              union ALL
 
-	                                                                              select  R.IdReferencia as cod_producto, R.Referencia as Nombre_producto,  R.IdGrupo, G.Grupo as Familia, (sum(DE.Cantidad)*-1) as Cantidad, sum(ROUND((((DE.Valor/(1+((DE.IVA+DE.impoconsumo)/100)))-((DE.Valor/(1+((DE.IVA+DE.impoconsumo)/100)))*(DE.descuento/100)))*DE.cantidad)*(1+((DE.IVA+DE.impoconsumo)/100)),0)) as TOTAL
+	                                                                              select  R.IdReferencia as cod_producto, R.Referencia as Nombre_producto,  R.IdGrupo, G.Grupo as Familia, (sum(DE.Cantidad)*-1) as Cantidad, sum(ROUND((((DE.Valor/(1+((DE.IVA+DE.impoconsumo)/100)))-((DE.Valor/(1+((DE.IVA+DE.impoconsumo)/100)))*(DE.descuento/100)))*DE.cantidad)*(1+((DE.IVA+DE.impoconsumo)/100)),0)) * -1 as TOTAL
 	                                                                              FROM Notas_CxC1 EN 
 	                                                                              INNER JOIN Notas_CxC2 DE ON EN.Numero=DE.Numero                                                                         
 	                                                                              INNER JOIN Referencias R on R.IdReferencia=DE.IdReferencia    
@@ -302,7 +303,7 @@ namespace SELRAZO.Informes
 
 	                                                                              union ALL
 
-	                                                                              select  R.IdReferencia as cod_producto, R.Referencia as Nombre_producto,  R.IdGrupo, G.Grupo as Familia, (sum(DE.Cantidad)*-1) as Cantidad, sum(ROUND((((DE.Valor/(1+((DE.IVA+DE.impoconsumo)/100)))-((DE.Valor/(1+((DE.IVA+DE.impoconsumo)/100)))*(DE.descuento/100)))*DE.cantidad)*(1+((DE.IVA+DE.impoconsumo)/100)),0)) as TOTAL
+	                                                                              select  R.IdReferencia as cod_producto, R.Referencia as Nombre_producto,  R.IdGrupo, G.Grupo as Familia, (sum(DE.Cantidad)*-1) as Cantidad, sum(ROUND((((DE.Valor/(1+((DE.IVA+DE.impoconsumo)/100)))-((DE.Valor/(1+((DE.IVA+DE.impoconsumo)/100)))*(DE.descuento/100)))*DE.cantidad)*(1+((DE.IVA+DE.impoconsumo)/100)),0)) * -1 as TOTAL
 	                                                                              FROM Notas_CxC1 EN 
 	                                                                              INNER JOIN Notas_CxC2 DE ON EN.Numero=DE.Numero                                                                         
 	                                                                              INNER JOIN Referencias R on R.IdReferencia=DE.IdReferencia    
@@ -345,7 +346,7 @@ namespace SELRAZO.Informes
 
 	                                                                              union ALL
 
-	                                                                              select  R.IdReferencia as cod_producto, R.Referencia as Nombre_producto,  R.IdGrupo, G.Grupo as Familia, (sum(DE.Cantidad)*-1) as Cantidad, sum(ROUND((((DE.Valor/(1+((DE.IVA+DE.impoconsumo)/100)))-((DE.Valor/(1+((DE.IVA+DE.impoconsumo)/100)))*(DE.descuento/100)))*DE.cantidad)*(1+((DE.IVA+DE.impoconsumo)/100)),0)) as TOTAL
+	                                                                              select  R.IdReferencia as cod_producto, R.Referencia as Nombre_producto,  R.IdGrupo, G.Grupo as Familia, (sum(DE.Cantidad)*-1) as Cantidad, sum(ROUND((((DE.Valor/(1+((DE.IVA+DE.impoconsumo)/100)))-((DE.Valor/(1+((DE.IVA+DE.impoconsumo)/100)))*(DE.descuento/100)))*DE.cantidad)*(1+((DE.IVA+DE.impoconsumo)/100)),0)) * -1 as TOTAL
 	                                                                              FROM Notas_CxC1 EN 
 	                                                                              INNER JOIN Notas_CxC2 DE ON EN.Numero=DE.Numero                                                                         
 	                                                                              INNER JOIN Referencias R on R.IdReferencia=DE.IdReferencia    
@@ -383,7 +384,7 @@ namespace SELRAZO.Informes
 
 	                                                                                  union ALL
 
-	                                                                                  select  R.IdReferencia as cod_producto, R.Referencia as Nombre_producto,  R.IdGrupo, G.Grupo as Familia, (sum(DE.Cantidad)*-1) as Cantidad, sum(ROUND((((DE.Valor/(1+((DE.IVA+DE.impoconsumo)/100)))-((DE.Valor/(1+((DE.IVA+DE.impoconsumo)/100)))*(DE.descuento/100)))*DE.cantidad)*(1+((DE.IVA+DE.impoconsumo)/100)),0)) as TOTAL
+	                                                                                  select  R.IdReferencia as cod_producto, R.Referencia as Nombre_producto,  R.IdGrupo, G.Grupo as Familia, (sum(DE.Cantidad)*-1) as Cantidad, sum(ROUND((((DE.Valor/(1+((DE.IVA+DE.impoconsumo)/100)))-((DE.Valor/(1+((DE.IVA+DE.impoconsumo)/100)))*(DE.descuento/100)))*DE.cantidad)*(1+((DE.IVA+DE.impoconsumo)/100)),0)) * -1 as TOTAL
 	                                                                                  FROM Notas_CxC1 EN 
 	                                                                                  INNER JOIN Notas_CxC2 DE ON EN.Numero=DE.Numero                                                                         
 	                                                                                  INNER JOIN Referencias R on R.IdReferencia=DE.IdReferencia    

@@ -708,7 +708,6 @@ namespace SELRAZO.Informes
 		                                                                inner join MediosPago mp on mp.codigo=fp.mediopago 
 		                                                                where (fp.fecha between @inicio and @fin)      and (fp.anulado='0' or fp.anulado='False') and not (fp.valor=0 and fp.devuelta=0)  
 		                                                                group by mp.codigo, mp.descripcion
-		                                                                order by total desc
 		                                                                --2
 		
 		                                                                ) Ing
@@ -717,7 +716,7 @@ namespace SELRAZO.Informes
 		
 		
 		                                                                --3
-		                                                                Select Propinas.mediopago, 'PROPINA ' || mp.descripcion as DescPropinas, ISNULL(Sum(ValorPropina),0) ValorPropina from 
+		                                                                Select Propinas.mediopago, 'PROPINA ' + mp.descripcion as DescPropinas, ISNULL(Sum(ValorPropina),0) ValorPropina from 
 		                                                                (
 		
 		                                                                --4
@@ -737,7 +736,6 @@ namespace SELRAZO.Informes
 			                                                                inner join Facturas1 en on fp1.numero=en.numero 
 			                                                                where (fp1.fecha between @inicio and @fin)  and (fp1.anulado='0' or fp1.anulado='False') and not (fp1.valor=0 and fp1.devuelta=0)  
 			                                                                group by fp1.MedioPago, fp1.numerocajaapertura, fp1.numero
-			                                                                order by fp1.MedioPago, fp1.numerocajaapertura, fp1.numero
 		                                                                ) A
 		                                                                group by MedioPago, numerocajaapertura, numero)
 		                                                                B 
@@ -774,7 +772,7 @@ namespace SELRAZO.Informes
 
                 // The chart window is shown without blocking, so this form stays usable while it
                 // is open.
-                var rbfgraficar = new Informes.drarolorGraficar("VENTAS PROPINAS", dtArchivos);
+                var rbfgraficar = new drarolorGraficar("VENTAS PROPINAS", dtArchivos);
 
                 rbfgraficar.BringToFront();
                 rbfgraficar.StartPosition = FormStartPosition.CenterScreen;

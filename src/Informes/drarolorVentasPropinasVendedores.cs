@@ -132,7 +132,6 @@ namespace SELRAZO.Informes
                                                                                 inner join Facturas1 en on fp.numero=en.numero  
                                                                                 where (fp.fecha between @inicio and @fin)      and (fp.anulado='0' or fp.anulado='False') and not (fp.valor=0 and fp.devuelta=0)  
                                                                                 group by mp.codigo, mp.descripcion, en.vendedor
-                                                                                order by total desc
                                                                                 --2
 
                                                                                 ) Ing
@@ -161,7 +160,6 @@ namespace SELRAZO.Informes
                                                                                 inner join Facturas1 en on fp1.numero=en.numero 
                                                                                 where (fp1.fecha between @inicio and @fin)  and (fp1.anulado='0' or fp1.anulado='False') and not (fp1.valor=0 and fp1.devuelta=0)  
                                                                                 group by fp1.MedioPago, fp1.numerocajaapertura, fp1.numero, en.vendedor
-                                                                                order by fp1.MedioPago, fp1.numerocajaapertura, fp1.numero
                                                                                 ) A
                                                                                 group by MedioPago, numerocajaapertura, numero, vendedor)
                                                                                 B 
@@ -733,7 +731,6 @@ namespace SELRAZO.Informes
                                                                         inner join Facturas1 en on fp.numero=en.numero  
                                                                         where (fp.fecha between @inicio and @fin)      and (fp.anulado='0' or fp.anulado='False') and not (fp.valor=0 and fp.devuelta=0)  
                                                                         group by mp.codigo, mp.descripcion, en.vendedor
-                                                                        order by total desc
                                                                         --2
 
                                                                         ) Ing
@@ -762,7 +759,6 @@ namespace SELRAZO.Informes
                                                                         inner join Facturas1 en on fp1.numero=en.numero 
                                                                         where (fp1.fecha between @inicio and @fin)  and (fp1.anulado='0' or fp1.anulado='False') and not (fp1.valor=0 and fp1.devuelta=0)  
                                                                         group by fp1.MedioPago, fp1.numerocajaapertura, fp1.numero, en.vendedor
-                                                                        order by fp1.MedioPago, fp1.numerocajaapertura, fp1.numero
                                                                         ) A
                                                                         group by MedioPago, numerocajaapertura, numero, vendedor)
                                                                         B 
