@@ -1,0 +1,68 @@
+using System.Data;
+using System.Linq;
+using SELRAZO.Informes;
+using Xunit;
+using static SELRAZO.Tests.Informes.Movimientos;
+using static SELRAZO.Tests.Informes.Pantalla;
+
+namespace SELRAZO.Tests.Informes
+{
+    /// <summary>The cash-box reports over the sales of Movimientos, taken in the opening INFCA1.</summary>
+    [Collection("Informes")]
+    public class CajaTests
+    {
+        public CajaTests() { Cargar(); }
+
+        [Fact]
+        public void Comprobante_diario_da_ventas_por_familia_caja_medios_de_pago_y_anuladas()
+        {
+            DataTable familias = null, caja = null, anuladas = null;
+            Ver(() => new drarolorComprobanteDiario(Reporte, ""), Inicio, Fin, "btnConsultar", f =>
+            {
+                familias = Fuente(f, "MovFamilia");
+                caja = Fuente(f, "MovCaja");
+                anuladas = Fuente(f, "Anuladas");
+                return 0;
+            });
+            Assert.Equal(276m, Suma(familias, "ValorTotal"));
+            DataRow facturas = Fila(caja, "primerafactura", "INF1");
+            Assert.Equal("INF2", facturas["ultimafactura"]);
+            Assert.Equal(385m, (decimal)facturas["TotalCaja"]);
+            Assert.Equal(10m, (decimal)facturas["Propinas"]);
+            Assert.Equal(595m, (decimal)Fila(anuladas, "numero", "INF3")["total"]);
+            Assert.Empty(Informe(() => new drarolorComprobanteDiario(Reporte, ""), "MovCaja", VacioInicio, VacioFin).Rows);
+        }
+
+        [Fact]
+        public void Comprobante_diario_por_caja_da_los_movimientos_de_la_apertura()
+        {
+            DataTable pagos = Ver(() => new drarolorComprobanteDiarioXCaja(Reporte, "INFCA1"), null, null, null, f => Fuente(f, "MediosPago"));
+            Assert.Equal(288m - 119m, (decimal)Fila(pagos, "Codigo", "01")["TotalMediosPago"]);
+            Assert.Equal(107m, (decimal)Fila(pagos, "Codigo", "03")["TotalMediosPago"]);
+        }
+
+        [Fact]
+        public void Cierre_de_cajas_por_rango_y_su_grafica_resumen_cada_apertura()
+        {
+            DataTable dt = Ver(() => new drarolorCierreCajaRangos(), Inicio, Fin, "btnconsultar", f => Grilla(f, "grdFacturas"));
+            DataRow cierre = Fila(dt, "Cierre", "INFCA1");
+            Assert.Equal(2, System.Convert.ToInt32(cierre["FacturasGeneradas"]));
+            Assert.Equal(1, System.Convert.ToInt32(cierre["FacturasAnuladas"]));
+            Assert.Equal(107m, (decimal)cierre["CREDITO"]);
+            Assert.Equal(-119m, (decimal)cierre["NotasCredito"]);
+            DataTable grafica = Ver(() => new drarolorCierreCajaRangos(), Inicio, Fin, "btnconsultar", f =>
+            {
+                Campo<System.Windows.Forms.Button>(f, "btnGrafica").PerformClick();
+                return Grilla(Ventana<drarolorGraficar>(), "grdDatos");
+            });
+            Assert.Equal(107m, (decimal)Fila(grafica, "Cierre", "INFCA1")["CREDITO"]);
+        }
+
+        [Fact]
+        public void Aperturas_del_cajon_monedero_lista_cada_apertura()
+        {
+            DataTable dt = Ver(() => new drarolorAperturasCajonMonedero(), null, null, null, f => Grilla(f, "grdDetalle"));
+            Assert.Equal("01", Fila(dt, "idusuario", "INFADMIN")["caja"]);
+        }
+    }
+}
