@@ -1,6 +1,7 @@
 using System;
 using System.Configuration;
 using System.Data.SqlClient;
+using SELRAZO.Formularios;
 
 namespace SELRAZO.Tests.Informes
 {

@@ -1,5 +1,6 @@
 using System.Data;
 using System.Linq;
+using SELRAZO.Formularios;
 using SELRAZO.Informes;
 using Xunit;
 using static SELRAZO.Tests.Informes.Movimientos;
