@@ -644,22 +644,20 @@ namespace SELRAZO.Formularios
             groupControl1.Controls.Add(labelControl2);
             groupControl1.Controls.Add(txtObservaciones);
             groupControl1.Controls.Add(groupControl8);
-            groupControl1.Location = new System.Drawing.Point(12, 12);
-            groupControl1.Anchor = System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Left | System.Windows.Forms.AnchorStyles.Right;
+            groupControl1.Dock = System.Windows.Forms.DockStyle.Top;
             groupControl1.Name = "groupControl1";
             groupControl1.ShowCaption = false;
-            groupControl1.Size = new System.Drawing.Size(1076, 160);
             groupControl1.Text = "Causación";
+            groupControl1.Size = new System.Drawing.Size(1100, 160);
             // gridLookUpEdit1View
             gridLookUpEdit1View.Name = "gridLookUpEdit1View";
             gridLookUpEdit1View.OptionsView.ShowGroupPanel = false;
             // grdDetalle
-            grdDetalle.Location = new System.Drawing.Point(12, 180);
-            grdDetalle.Anchor = System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Bottom | System.Windows.Forms.AnchorStyles.Left | System.Windows.Forms.AnchorStyles.Right;
+            grdDetalle.Dock = System.Windows.Forms.DockStyle.Fill;
             grdDetalle.MainView = vwDetalle;
             grdDetalle.MenuManager = ribbon;
             grdDetalle.Name = "grdDetalle";
-            grdDetalle.Size = new System.Drawing.Size(1076, 250);
+            grdDetalle.Size = new System.Drawing.Size(1100, 250);
             grdDetalle.ViewCollection.AddRange(new DevExpress.XtraGrid.Views.Base.BaseView[] { vwDetalle });
             grdDetalle.KeyDown += new System.Windows.Forms.KeyEventHandler(grdDetalle_KeyDown);
             // vwDetalle
@@ -832,15 +830,14 @@ namespace SELRAZO.Formularios
             groupControl7.Controls.Add(txtTotalReteICA);
             groupControl7.Controls.Add(labelControl14);
             groupControl7.Controls.Add(txtTotalFactura);
-            groupControl7.Location = new System.Drawing.Point(12, 436);
-            groupControl7.Anchor = System.Windows.Forms.AnchorStyles.Bottom | System.Windows.Forms.AnchorStyles.Left | System.Windows.Forms.AnchorStyles.Right;
+            groupControl7.Dock = System.Windows.Forms.DockStyle.Bottom;
             groupControl7.Name = "groupControl7";
-            groupControl7.Size = new System.Drawing.Size(1076, 110);
             groupControl7.Text = "Totales";
+            groupControl7.Size = new System.Drawing.Size(1100, 110);
             // layoutControl1
-            layoutControl1.Controls.Add(groupControl1);
             layoutControl1.Controls.Add(grdDetalle);
             layoutControl1.Controls.Add(groupControl7);
+            layoutControl1.Controls.Add(groupControl1);
             layoutControl1.Controls.Add(popupGridBusqueda);
             layoutControl1.Controls.Add(popupGridRetencion);
             layoutControl1.Controls.Add(popgridretencionfletes);
@@ -854,19 +851,19 @@ namespace SELRAZO.Formularios
             // layoutControlGroup1
             layoutControlGroup1.EnableIndentsWithoutBorders = DevExpress.Utils.DefaultBoolean.True;
             layoutControlGroup1.GroupBordersVisible = false;
-            layoutControlGroup1.Items.AddRange(new DevExpress.XtraLayout.BaseLayoutItem[] { layoutControlItem1, layoutControlItem2 });
+            layoutControlGroup1.Items.AddRange(new DevExpress.XtraLayout.BaseLayoutItem[] { layoutControlItem2, layoutControlItem1 });
             layoutControlGroup1.Name = "Root";
             layoutControlGroup1.TextVisible = false;
-            // layoutControlItem1
-            layoutControlItem1.Control = groupControl1;
-            layoutControlItem1.Name = "layoutControlItem1";
-            layoutControlItem1.TextSize = new System.Drawing.Size(0, 0);
-            layoutControlItem1.TextVisible = false;
             // layoutControlItem2
             layoutControlItem2.Control = grdDetalle;
             layoutControlItem2.Name = "layoutControlItem2";
             layoutControlItem2.TextSize = new System.Drawing.Size(0, 0);
             layoutControlItem2.TextVisible = false;
+            // layoutControlItem1
+            layoutControlItem1.Control = groupControl1;
+            layoutControlItem1.Name = "layoutControlItem1";
+            layoutControlItem1.TextSize = new System.Drawing.Size(0, 0);
+            layoutControlItem1.TextVisible = false;
             // splitterItem1
             splitterItem1.Name = "splitterItem1";
             // labelControl13

@@ -731,12 +731,11 @@ namespace SELRAZO.Formularios
             groupControl1.Controls.Add(LabelControl4);
             groupControl1.Controls.Add(txtObservaciones);
             groupControl1.Controls.Add(groupControl5);
-            groupControl1.Location = new System.Drawing.Point(12, 12);
-            groupControl1.Anchor = System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Left | System.Windows.Forms.AnchorStyles.Right;
+            groupControl1.Dock = System.Windows.Forms.DockStyle.Top;
             groupControl1.Name = "groupControl1";
             groupControl1.ShowCaption = false;
-            groupControl1.Size = new System.Drawing.Size(1076, 160);
             groupControl1.Text = "Compra";
+            groupControl1.Size = new System.Drawing.Size(1100, 160);
             // labelControl21
             labelControl21.Location = new System.Drawing.Point(10, 29);
             labelControl21.Name = "labelControl21";
@@ -994,18 +993,16 @@ namespace SELRAZO.Formularios
             groupControl7.Controls.Add(txtTotalIBUA);
             groupControl7.Controls.Add(labelControl8);
             groupControl7.Controls.Add(txtTotalFactura);
-            groupControl7.Location = new System.Drawing.Point(12, 430);
-            groupControl7.Anchor = System.Windows.Forms.AnchorStyles.Bottom | System.Windows.Forms.AnchorStyles.Left | System.Windows.Forms.AnchorStyles.Right;
+            groupControl7.Dock = System.Windows.Forms.DockStyle.Bottom;
             groupControl7.Name = "groupControl7";
-            groupControl7.Size = new System.Drawing.Size(1076, 160);
             groupControl7.Text = "Totales";
+            groupControl7.Size = new System.Drawing.Size(1100, 165);
             // grdDetalle
-            grdDetalle.Location = new System.Drawing.Point(12, 180);
-            grdDetalle.Anchor = System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Bottom | System.Windows.Forms.AnchorStyles.Left | System.Windows.Forms.AnchorStyles.Right;
+            grdDetalle.Dock = System.Windows.Forms.DockStyle.Fill;
             grdDetalle.MainView = vwDetalle;
             grdDetalle.MenuManager = ribbon;
             grdDetalle.Name = "grdDetalle";
-            grdDetalle.Size = new System.Drawing.Size(1076, 245);
+            grdDetalle.Size = new System.Drawing.Size(1100, 245);
             grdDetalle.ViewCollection.AddRange(new DevExpress.XtraGrid.Views.Base.BaseView[] { vwDetalle });
             grdDetalle.KeyDown += new System.Windows.Forms.KeyEventHandler(grdDetalle_KeyDown);
             // vwDetalle
@@ -1023,9 +1020,9 @@ namespace SELRAZO.Formularios
             vwDetalle.PopupMenuShowing += new DevExpress.XtraGrid.Views.Grid.PopupMenuShowingEventHandler(vwDetalle_PopupMenuShowing);
             vwDetalle.CellValueChanged += new DevExpress.XtraGrid.Views.Base.CellValueChangedEventHandler(vwMateriales_CellValueChanged);
             // layoutControl1
-            layoutControl1.Controls.Add(groupControl1);
             layoutControl1.Controls.Add(grdDetalle);
             layoutControl1.Controls.Add(groupControl7);
+            layoutControl1.Controls.Add(groupControl1);
             layoutControl1.Controls.Add(popupGridBusqueda);
             layoutControl1.Controls.Add(popupGridRetencion);
             layoutControl1.Controls.Add(popdocumentosimportacion);
@@ -1040,14 +1037,9 @@ namespace SELRAZO.Formularios
             // layoutControlGroup1
             layoutControlGroup1.EnableIndentsWithoutBorders = DevExpress.Utils.DefaultBoolean.True;
             layoutControlGroup1.GroupBordersVisible = false;
-            layoutControlGroup1.Items.AddRange(new DevExpress.XtraLayout.BaseLayoutItem[] { layoutControlItem1, layoutControlItem2, layoutControlItem3 });
+            layoutControlGroup1.Items.AddRange(new DevExpress.XtraLayout.BaseLayoutItem[] { layoutControlItem2, layoutControlItem3, layoutControlItem1 });
             layoutControlGroup1.Name = "Root";
             layoutControlGroup1.TextVisible = false;
-            // layoutControlItem1
-            layoutControlItem1.Control = groupControl1;
-            layoutControlItem1.Name = "layoutControlItem1";
-            layoutControlItem1.TextSize = new System.Drawing.Size(0, 0);
-            layoutControlItem1.TextVisible = false;
             // layoutControlItem2
             layoutControlItem2.Control = grdDetalle;
             layoutControlItem2.Name = "layoutControlItem2";
@@ -1058,6 +1050,11 @@ namespace SELRAZO.Formularios
             layoutControlItem3.Name = "layoutControlItem3";
             layoutControlItem3.TextSize = new System.Drawing.Size(0, 0);
             layoutControlItem3.TextVisible = false;
+            // layoutControlItem1
+            layoutControlItem1.Control = groupControl1;
+            layoutControlItem1.Name = "layoutControlItem1";
+            layoutControlItem1.TextSize = new System.Drawing.Size(0, 0);
+            layoutControlItem1.TextVisible = false;
             // layoutControlGroup2
             layoutControlGroup2.Name = "layoutControlGroup2";
             // layoutControlGroup3

@@ -437,15 +437,13 @@ namespace SELRAZO.Formularios
             groupControl1.Controls.Add(labelControl13);
             groupControl1.Controls.Add(txtObservaciones);
             groupControl1.Controls.Add(groupControl5);
-            groupControl1.Location = new System.Drawing.Point(12, 12);
-            groupControl1.Anchor = System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Left | System.Windows.Forms.AnchorStyles.Right;
+            groupControl1.Dock = System.Windows.Forms.DockStyle.Top;
             groupControl1.Name = "groupControl1";
             groupControl1.ShowCaption = false;
-            groupControl1.Size = new System.Drawing.Size(1076, 170);
             groupControl1.Text = "Devolución";
+            groupControl1.Size = new System.Drawing.Size(1100, 170);
             // grdFacturacion
-            grdFacturacion.Location = new System.Drawing.Point(12, 190);
-            grdFacturacion.Anchor = System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Bottom | System.Windows.Forms.AnchorStyles.Left;
+            grdFacturacion.Dock = System.Windows.Forms.DockStyle.Left;
             grdFacturacion.MainView = vwDetalleFacturacion;
             grdFacturacion.MenuManager = ribbon;
             grdFacturacion.Name = "grdFacturacion";
@@ -467,14 +465,13 @@ namespace SELRAZO.Formularios
             btnConfirmar.Click += new System.EventHandler(btnConfirmar_Click);
             // groupControl4
             groupControl4.Controls.Add(btnConfirmar);
-            groupControl4.Location = new System.Drawing.Point(536, 190);
+            groupControl4.Dock = System.Windows.Forms.DockStyle.Left;
             groupControl4.Name = "groupControl4";
             groupControl4.ShowCaption = false;
-            groupControl4.Size = new System.Drawing.Size(60, 250);
             groupControl4.Text = "";
+            groupControl4.Size = new System.Drawing.Size(60, 250);
             // grdDevoluciones
-            grdDevoluciones.Location = new System.Drawing.Point(600, 190);
-            grdDevoluciones.Anchor = System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Bottom | System.Windows.Forms.AnchorStyles.Left | System.Windows.Forms.AnchorStyles.Right;
+            grdDevoluciones.Dock = System.Windows.Forms.DockStyle.Fill;
             grdDevoluciones.MainView = vwDetalleDevoluciones;
             grdDevoluciones.MenuManager = ribbon;
             grdDevoluciones.Name = "grdDevoluciones";
@@ -578,11 +575,10 @@ namespace SELRAZO.Formularios
             groupControl7.Controls.Add(txtretefuentefac);
             groupControl7.Controls.Add(labelControl11);
             groupControl7.Controls.Add(txtTotalCompra);
-            groupControl7.Location = new System.Drawing.Point(12, 446);
-            groupControl7.Anchor = System.Windows.Forms.AnchorStyles.Bottom | System.Windows.Forms.AnchorStyles.Left;
+            groupControl7.Dock = System.Windows.Forms.DockStyle.Bottom;
             groupControl7.Name = "groupControl7";
-            groupControl7.Size = new System.Drawing.Size(520, 110);
             groupControl7.Text = "Totales Compra";
+            groupControl7.Size = new System.Drawing.Size(1100, 110);
             // labelControl16
             labelControl16.Location = new System.Drawing.Point(10, 29);
             labelControl16.Name = "labelControl16";
@@ -674,18 +670,17 @@ namespace SELRAZO.Formularios
             groupControl3.Controls.Add(txtretefuentedev);
             groupControl3.Controls.Add(labelControl25);
             groupControl3.Controls.Add(txtTotalDevolucion);
-            groupControl3.Location = new System.Drawing.Point(600, 446);
-            groupControl3.Anchor = System.Windows.Forms.AnchorStyles.Bottom | System.Windows.Forms.AnchorStyles.Left | System.Windows.Forms.AnchorStyles.Right;
+            groupControl3.Dock = System.Windows.Forms.DockStyle.Bottom;
             groupControl3.Name = "groupControl3";
-            groupControl3.Size = new System.Drawing.Size(488, 110);
             groupControl3.Text = "Totales Devolución";
+            groupControl3.Size = new System.Drawing.Size(1100, 110);
             // layoutControl1
-            layoutControl1.Controls.Add(groupControl1);
-            layoutControl1.Controls.Add(grdFacturacion);
-            layoutControl1.Controls.Add(groupControl4);
             layoutControl1.Controls.Add(grdDevoluciones);
+            layoutControl1.Controls.Add(groupControl4);
+            layoutControl1.Controls.Add(grdFacturacion);
             layoutControl1.Controls.Add(groupControl7);
             layoutControl1.Controls.Add(groupControl3);
+            layoutControl1.Controls.Add(groupControl1);
             layoutControl1.Controls.Add(popupGridBusqueda);
             layoutControl1.Dock = System.Windows.Forms.DockStyle.Fill;
             layoutControl1.Location = new System.Drawing.Point(0, 102);
@@ -696,34 +691,34 @@ namespace SELRAZO.Formularios
             // layoutControlGroup1
             layoutControlGroup1.EnableIndentsWithoutBorders = DevExpress.Utils.DefaultBoolean.True;
             layoutControlGroup1.GroupBordersVisible = false;
-            layoutControlGroup1.Items.AddRange(new DevExpress.XtraLayout.BaseLayoutItem[] { layoutControlItem1, layoutControlItem2, layoutControlItem4, layoutControlItem6, layoutControlItem7 });
+            layoutControlGroup1.Items.AddRange(new DevExpress.XtraLayout.BaseLayoutItem[] { layoutControlItem6, layoutControlItem4, layoutControlItem2, layoutControlItem7, layoutControlItem1 });
             layoutControlGroup1.Name = "Root";
             layoutControlGroup1.TextVisible = false;
-            // layoutControlItem1
-            layoutControlItem1.Control = groupControl1;
-            layoutControlItem1.Name = "layoutControlItem1";
-            layoutControlItem1.TextSize = new System.Drawing.Size(0, 0);
-            layoutControlItem1.TextVisible = false;
-            // layoutControlItem2
-            layoutControlItem2.Control = grdFacturacion;
-            layoutControlItem2.Name = "layoutControlItem2";
-            layoutControlItem2.TextSize = new System.Drawing.Size(0, 0);
-            layoutControlItem2.TextVisible = false;
-            // layoutControlItem4
-            layoutControlItem4.Control = groupControl4;
-            layoutControlItem4.Name = "layoutControlItem4";
-            layoutControlItem4.TextSize = new System.Drawing.Size(0, 0);
-            layoutControlItem4.TextVisible = false;
             // layoutControlItem6
             layoutControlItem6.Control = grdDevoluciones;
             layoutControlItem6.Name = "layoutControlItem6";
             layoutControlItem6.TextSize = new System.Drawing.Size(0, 0);
             layoutControlItem6.TextVisible = false;
+            // layoutControlItem4
+            layoutControlItem4.Control = groupControl4;
+            layoutControlItem4.Name = "layoutControlItem4";
+            layoutControlItem4.TextSize = new System.Drawing.Size(0, 0);
+            layoutControlItem4.TextVisible = false;
+            // layoutControlItem2
+            layoutControlItem2.Control = grdFacturacion;
+            layoutControlItem2.Name = "layoutControlItem2";
+            layoutControlItem2.TextSize = new System.Drawing.Size(0, 0);
+            layoutControlItem2.TextVisible = false;
             // layoutControlItem7
             layoutControlItem7.Control = groupControl3;
             layoutControlItem7.Name = "layoutControlItem7";
             layoutControlItem7.TextSize = new System.Drawing.Size(0, 0);
             layoutControlItem7.TextVisible = false;
+            // layoutControlItem1
+            layoutControlItem1.Control = groupControl1;
+            layoutControlItem1.Name = "layoutControlItem1";
+            layoutControlItem1.TextSize = new System.Drawing.Size(0, 0);
+            layoutControlItem1.TextVisible = false;
             // tabbedControlGroup1
             tabbedControlGroup1.Name = "tabbedControlGroup1";
             // layoutControlGroup4

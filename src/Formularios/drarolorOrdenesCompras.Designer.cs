@@ -1088,19 +1088,17 @@ namespace SELRAZO.Formularios
 			groupControl1.Controls.Add(btnCargarPlantilla);
 			groupControl1.Controls.Add(btnCrearPlantilla);
 			groupControl1.Controls.Add(groupControl5);
-			groupControl1.Location = new System.Drawing.Point(12, 12);
-			groupControl1.Anchor = System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Left | System.Windows.Forms.AnchorStyles.Right;
+			groupControl1.Dock = System.Windows.Forms.DockStyle.Top;
 			groupControl1.Name = "groupControl1";
 			groupControl1.ShowCaption = false;
-			groupControl1.Size = new System.Drawing.Size(1076, 200);
 			groupControl1.Text = "Orden de compra";
+			groupControl1.Size = new System.Drawing.Size(1100, 200);
 			// grdMateriales
-			grdMateriales.Location = new System.Drawing.Point(12, 218);
-			grdMateriales.Anchor = System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Bottom | System.Windows.Forms.AnchorStyles.Left | System.Windows.Forms.AnchorStyles.Right;
+			grdMateriales.Dock = System.Windows.Forms.DockStyle.Fill;
 			grdMateriales.MainView = vwMateriales;
 			grdMateriales.MenuManager = ribbon;
 			grdMateriales.Name = "grdMateriales";
-			grdMateriales.Size = new System.Drawing.Size(1076, 250);
+			grdMateriales.Size = new System.Drawing.Size(1100, 250);
 			grdMateriales.ViewCollection.AddRange(new DevExpress.XtraGrid.Views.Base.BaseView[] { vwMateriales });
 			grdMateriales.KeyDown += new System.Windows.Forms.KeyEventHandler(grdMateriales_KeyDown);
 			// vwMateriales
@@ -1222,15 +1220,14 @@ namespace SELRAZO.Formularios
 			groupControl3.Controls.Add(txtValorIVA);
 			groupControl3.Controls.Add(labelControl11);
 			groupControl3.Controls.Add(txtTotalFactura);
-			groupControl3.Location = new System.Drawing.Point(12, 474);
-			groupControl3.Anchor = System.Windows.Forms.AnchorStyles.Bottom | System.Windows.Forms.AnchorStyles.Left | System.Windows.Forms.AnchorStyles.Right;
+			groupControl3.Dock = System.Windows.Forms.DockStyle.Bottom;
 			groupControl3.Name = "groupControl3";
-			groupControl3.Size = new System.Drawing.Size(1076, 90);
 			groupControl3.Text = "Totales";
+			groupControl3.Size = new System.Drawing.Size(1100, 90);
 			// layoutControl1
-			layoutControl1.Controls.Add(groupControl1);
 			layoutControl1.Controls.Add(grdMateriales);
 			layoutControl1.Controls.Add(groupControl3);
+			layoutControl1.Controls.Add(groupControl1);
 			layoutControl1.Controls.Add(popupGridBusqueda);
 			layoutControl1.Controls.Add(popupReponerInventario);
 			layoutControl1.Dock = System.Windows.Forms.DockStyle.Fill;
@@ -1242,19 +1239,19 @@ namespace SELRAZO.Formularios
 			// layoutControlGroup1
 			layoutControlGroup1.EnableIndentsWithoutBorders = DevExpress.Utils.DefaultBoolean.True;
 			layoutControlGroup1.GroupBordersVisible = false;
-			layoutControlGroup1.Items.AddRange(new DevExpress.XtraLayout.BaseLayoutItem[] { layoutControlItem1, layoutControlItem3 });
+			layoutControlGroup1.Items.AddRange(new DevExpress.XtraLayout.BaseLayoutItem[] { layoutControlItem3, layoutControlItem1 });
 			layoutControlGroup1.Name = "Root";
 			layoutControlGroup1.TextVisible = false;
-			// layoutControlItem1
-			layoutControlItem1.Control = groupControl1;
-			layoutControlItem1.Name = "layoutControlItem1";
-			layoutControlItem1.TextSize = new System.Drawing.Size(0, 0);
-			layoutControlItem1.TextVisible = false;
 			// layoutControlItem3
 			layoutControlItem3.Control = grdMateriales;
 			layoutControlItem3.Name = "layoutControlItem3";
 			layoutControlItem3.TextSize = new System.Drawing.Size(0, 0);
 			layoutControlItem3.TextVisible = false;
+			// layoutControlItem1
+			layoutControlItem1.Control = groupControl1;
+			layoutControlItem1.Name = "layoutControlItem1";
+			layoutControlItem1.TextSize = new System.Drawing.Size(0, 0);
+			layoutControlItem1.TextVisible = false;
 			// splitterItem1
 			splitterItem1.Name = "splitterItem1";
 			// labelControl3

@@ -490,19 +490,17 @@ namespace SELRAZO.Formularios
             groupControl1.Controls.Add(txtObservaciones);
             groupControl1.Controls.Add(groupControl8);
             groupControl1.Controls.Add(groupControl2);
-            groupControl1.Location = new System.Drawing.Point(12, 12);
-            groupControl1.Anchor = System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Left | System.Windows.Forms.AnchorStyles.Right;
+            groupControl1.Dock = System.Windows.Forms.DockStyle.Top;
             groupControl1.Name = "groupControl1";
             groupControl1.ShowCaption = false;
-            groupControl1.Size = new System.Drawing.Size(1076, 165);
             groupControl1.Text = "Salida";
+            groupControl1.Size = new System.Drawing.Size(1100, 170);
             // grdMateriales
-            grdMateriales.Location = new System.Drawing.Point(12, 184);
-            grdMateriales.Anchor = System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Bottom | System.Windows.Forms.AnchorStyles.Left | System.Windows.Forms.AnchorStyles.Right;
+            grdMateriales.Dock = System.Windows.Forms.DockStyle.Fill;
             grdMateriales.MainView = vwMateriales;
             grdMateriales.MenuManager = ribbon;
             grdMateriales.Name = "grdMateriales";
-            grdMateriales.Size = new System.Drawing.Size(1076, 270);
+            grdMateriales.Size = new System.Drawing.Size(1100, 270);
             grdMateriales.ViewCollection.AddRange(new DevExpress.XtraGrid.Views.Base.BaseView[] { vwMateriales });
             grdMateriales.DoubleClick += new System.EventHandler(grdMateriales_DoubleClick);
             grdMateriales.KeyDown += new System.Windows.Forms.KeyEventHandler(grdMateriales_KeyDown);
@@ -643,15 +641,14 @@ namespace SELRAZO.Formularios
             groupControl7.Controls.Add(txtTotalIBUA);
             groupControl7.Controls.Add(lblTotal);
             groupControl7.Controls.Add(txtTotalDocumento);
-            groupControl7.Location = new System.Drawing.Point(12, 460);
-            groupControl7.Anchor = System.Windows.Forms.AnchorStyles.Bottom | System.Windows.Forms.AnchorStyles.Left | System.Windows.Forms.AnchorStyles.Right;
+            groupControl7.Dock = System.Windows.Forms.DockStyle.Bottom;
             groupControl7.Name = "groupControl7";
-            groupControl7.Size = new System.Drawing.Size(1076, 90);
             groupControl7.Text = "Totales";
+            groupControl7.Size = new System.Drawing.Size(1100, 90);
             // layoutControl1
-            layoutControl1.Controls.Add(groupControl1);
             layoutControl1.Controls.Add(grdMateriales);
             layoutControl1.Controls.Add(groupControl7);
+            layoutControl1.Controls.Add(groupControl1);
             layoutControl1.Controls.Add(popupGridBusqueda);
             layoutControl1.Dock = System.Windows.Forms.DockStyle.Fill;
             layoutControl1.Location = new System.Drawing.Point(0, 102);
@@ -662,19 +659,19 @@ namespace SELRAZO.Formularios
             // layoutControlGroup1
             layoutControlGroup1.EnableIndentsWithoutBorders = DevExpress.Utils.DefaultBoolean.True;
             layoutControlGroup1.GroupBordersVisible = false;
-            layoutControlGroup1.Items.AddRange(new DevExpress.XtraLayout.BaseLayoutItem[] { layoutControlItem1, layoutControlItem2 });
+            layoutControlGroup1.Items.AddRange(new DevExpress.XtraLayout.BaseLayoutItem[] { layoutControlItem2, layoutControlItem1 });
             layoutControlGroup1.Name = "Root";
             layoutControlGroup1.TextVisible = false;
-            // layoutControlItem1
-            layoutControlItem1.Control = groupControl1;
-            layoutControlItem1.Name = "layoutControlItem1";
-            layoutControlItem1.TextSize = new System.Drawing.Size(0, 0);
-            layoutControlItem1.TextVisible = false;
             // layoutControlItem2
             layoutControlItem2.Control = grdMateriales;
             layoutControlItem2.Name = "layoutControlItem2";
             layoutControlItem2.TextSize = new System.Drawing.Size(0, 0);
             layoutControlItem2.TextVisible = false;
+            // layoutControlItem1
+            layoutControlItem1.Control = groupControl1;
+            layoutControlItem1.Name = "layoutControlItem1";
+            layoutControlItem1.TextSize = new System.Drawing.Size(0, 0);
+            layoutControlItem1.TextVisible = false;
             // splitterItem2
             splitterItem2.Name = "splitterItem2";
             // gridView1
