@@ -153,7 +153,7 @@ namespace SELRAZO.Tests.Compras
         }
 
         [Fact]
-        public void Los_saldos_por_bodega_muestran_el_saldo_de_cada_bodega()
+        public void Los_saldos_por_bodega_muestran_el_saldo_de_cada_bodega_y_de_cada_empresa()
         {
             Datos.Sesion("admin");
             Datos.Bodega("I25");
@@ -168,12 +168,32 @@ namespace SELRAZO.Tests.Compras
             var datos = (System.Data.DataTable)Pantalla.Control<DevExpress.XtraGrid.GridControl>(frm, "grdDetalle").DataSource;
             Pantalla.Cerrar(frm);
 
+            // Across companies: this installation is registered as a company (the route is its
+            // configuration file), and its warehouses appear under its name.
+            Datos.Ejecutar("insert into rutabdempresas(codigo, nombre, rutabd) values('E1', 'EMPRESA UNO', @p0)", AppDomain.CurrentDomain.SetupInformation.ConfigurationFile);
+            System.Data.DataTable todas;
+            try
+            {
+                var empresas = new drarolorSaldosBodegaEmpresas(SELRAZO.ReglasNegocio.clsRutaBDEmpresas.Seleccionar());
+                Pantalla.Abrir(empresas);
+                todas = (System.Data.DataTable)Pantalla.Control<DevExpress.XtraGrid.GridControl>(empresas, "grdDetalle").DataSource;
+                Pantalla.Cerrar(empresas);
+            }
+            finally
+            {
+                // Other screens ask which company to work on once one is registered.
+                Datos.Ejecutar("delete from rutabdempresas where codigo='E1'");
+            }
+
             Pantalla.SinDialogos();
-            var filas = datos.Select("idreferencia='RI25'", "Bodega");
-            Assert.Equal(2, filas.Length);
-            Assert.Equal("BODEGA I25", filas[0]["Bodega"]);
-            Assert.Equal(10m, Convert.ToDecimal(filas[0]["Saldo"]));
-            Assert.Equal(4m, Convert.ToDecimal(filas[1]["Saldo"]));
+            foreach (var tabla in new[] { datos, todas })
+            {
+                var filas = tabla.Select("idreferencia='RI25'", "Bodega");
+                Assert.Equal(2, filas.Length);
+                Assert.Equal("BODEGA I25", filas[0]["Bodega"]);
+                Assert.Equal(10m, Convert.ToDecimal(filas[0]["Saldo"]));
+                Assert.Equal(4m, Convert.ToDecimal(filas[1]["Saldo"]));
+            }
         }
     }
 }
