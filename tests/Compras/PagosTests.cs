@@ -20,7 +20,7 @@ namespace SELRAZO.Tests.Compras
         private const string SaldoCxP = "select SaldoInicial - Debitos + Creditos from CxP where Numero=@p0 and Nit=@p1";
 
         /// <summary>Causes an expense of one line on the expenses screen and saves it.</summary>
-        private static string Causar(string serie, string nit, string factura, decimal valor, int diasAtras = 0)
+        private static string Causar(string serie, string nit, string factura, decimal valor, int diasAtras = 0, decimal iva = 0)
         {
             var frm = new drarolorCausacionGastos();
             Pantalla.Abrir(frm);
@@ -37,6 +37,7 @@ namespace SELRAZO.Tests.Compras
                 v.AddNewRow();
                 v.SetRowCellValue(v.FocusedRowHandle, "Descripcion", "ARRIENDO");
                 v.SetRowCellValue(v.FocusedRowHandle, "Valor", valor);
+                v.SetRowCellValue(v.FocusedRowHandle, "IVA", iva);
                 v.SetRowCellValue(v.FocusedRowHandle, "Naturaleza", "D");
                 v.UpdateCurrentRow();
             });
@@ -135,6 +136,22 @@ namespace SELRAZO.Tests.Compras
             Assert.Equal("G-33B", lineas.Rows[1]["Factura"]);
             Assert.Equal(10000m, Convert.ToDecimal(lineas.Rows[1]["Valor"]));
             Assert.Equal("D", lineas.Rows[1]["Naturaleza"]);
+        }
+
+        [Fact]
+        public void El_iva_de_un_gasto_se_suma_a_lo_que_se_debe()
+        {
+            Datos.Sesion("admin");
+            ComprasTests.Proveedor("P34");
+            Datos.Consecutivo("9335", "G", "QGD", 1, 9999);
+            Pantalla.Dialogos.Clear();
+
+            string gasto = Causar("9335", "P34", "G-34", 100000m, iva: 19m);
+
+            Pantalla.SinDialogos();
+            Assert.NotEqual("", gasto);
+            Assert.Equal(19000m, Datos.Numero("select totaliva from Gastos1 where Numero=@p0", gasto));
+            Assert.Equal(119000m, Datos.Numero(SaldoCxP, "G-34", "P34"));
         }
     }
 }
