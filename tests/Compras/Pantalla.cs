@@ -69,25 +69,16 @@ namespace SELRAZO.Tests.Compras
             m.Invoke(pantalla, argumentos);
         }
 
-        /// <summary>Runs the action on the screen with a watch that closes the dialogs it opens.</summary>
+        /// <summary>Runs the action on the screen, answering the dialogs it opens (the shared answerer).</summary>
         public static void Hacer(Form pantalla, Action accion)
         {
-            var abiertas = new HashSet<Form>(Application.OpenForms.Cast<Form>());
-            abiertas.Add(pantalla);
-            using (var reloj = new Timer { Interval = 150 })
+            using (new SELRAZO.Tests.Shell.Dialogos((ventana, texto) =>
             {
-                reloj.Tick += (s, e) =>
-                {
-                    foreach (Form f in Application.OpenForms.Cast<Form>().ToList())
-                    {
-                        if (abiertas.Contains(f) || !f.Visible || !f.Modal) continue;
-                        Dialogos.Add(f.GetType().Name + ": " + Textos(f));
-                        AlAbrir?.Invoke(f);
-                        f.DialogResult = f.GetType().Name.Contains("MessageBox") ? Respuesta : DialogResult.Cancel;
-                        f.Close();
-                    }
-                };
-                reloj.Start();
+                Dialogos.Add(ventana.GetType().Name + ": " + Textos(ventana));
+                AlAbrir?.Invoke(ventana);
+                return ventana.GetType().Name.Contains("MessageBox") ? Respuesta : DialogResult.Cancel;
+            }))
+            {
                 accion();
                 Application.DoEvents();
             }
