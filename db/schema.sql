@@ -2324,7 +2324,7 @@ CREATE TABLE [ProduccionCompuestos1] (
     [IdCentroCosto] NVARCHAR(50) NULL,
     [IdUsuario] NVARCHAR(50) NULL,
     [idbodegapt] NVARCHAR(50) NULL,
-    [estado] BIT NULL DEFAULT 0
+    [estado] NVARCHAR(1) NULL
 );
 GO
 CREATE TABLE [ProduccionCompuestos2] (

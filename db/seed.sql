@@ -59,6 +59,7 @@ INSERT INTO Ivas (Codigo, Porcentaje, Descripcion, Cuenta, Venta, DevVenta, Comp
 GO
 
 -- Warehouse, cost centre, product group and unit
+INSERT INTO Monedas (codigo, descripcion, tasacambio, estado) VALUES ('1', N'PESOS', 1, 1);
 INSERT INTO Bodegas (IdBodega, Descripcion, Estado, email) VALUES ('01', 'BODEGA PRINCIPAL', 1, '');
 INSERT INTO CentroCostos (IdCentroCosto, CentroCosto, Estado, IdPadre, CostoManoObra) VALUES ('01', 'GENERAL', 1, '', 0);
 INSERT INTO Grupos (IdGrupo, Grupo, Estado, RutaImagen, menupos, colorboton, colorletra, ordengrupo, inventario) VALUES ('01', 'GENERAL', 1, '', 1, '', '', 1, 1);

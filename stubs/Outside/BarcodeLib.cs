@@ -1,6 +1,7 @@
 // Stand-in for BarcodeLib (Barcode, TYPE, SaveTypes), the barcode image library. The bars are
 // encoded and drawn through the served ZXing.Net, in the size and colours the callers ask for.
 using System;
+using System.IO;
 using System.Drawing;
 using System.Drawing.Imaging;
 using ZXing;
@@ -48,7 +49,8 @@ namespace BarcodeLib
         public void SaveImage(string Filename, SaveTypes FileType)
         {
             if (imagen == null) throw new InvalidOperationException("No hay un código de barras codificado para guardar.");
-            imagen.Save(Filename, ImageFormat.Gif);
+            // Through a stream, so that MONO_IOMAP maps the path as it does for the program's files.
+            using (var archivo = new FileStream(Filename, FileMode.Create)) imagen.Save(archivo, ImageFormat.Gif);
         }
 
         private static Image Dibujar(TYPE tipo, string datos, bool conTexto, Color colorBarras, Color colorFondo, int ancho, int alto)

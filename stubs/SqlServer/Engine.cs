@@ -31,7 +31,11 @@ sealed class Session : IDisposable
     readonly Dictionary<string, CreateProcedureStatement> procCache = new();
     readonly List<string> tableVariables = new();
     public readonly List<Output> Outputs = new();
+    // The server's language is Spanish, as on the program's installations: day-month-year dates,
+    // weeks that start on Monday and Spanish month and day names.
     public string DateFormat = "dmy";
+    public int DateFirst = 1;
+    public bool Spanish = true;
     public int TranCount;
     long tranId;
     bool noCount, fmtOnly;
@@ -523,7 +527,13 @@ sealed class Session : IDisposable
                 {
                     string v = c.Parameter switch { StringLiteral l => l.Value, ColumnReferenceExpression r => r.MultiPartIdentifier.Identifiers[^1].Value, IdentifierLiteral i => i.Value, var e => e?.ToString() };
                     if (c.CommandType == GeneralSetCommandType.DateFormat) DateFormat = v.ToLowerInvariant() is "dmy" or "dym" ? "dmy" : "mdy";
-                    if (c.CommandType == GeneralSetCommandType.Language) DateFormat = v.ToLowerInvariant() is "us_english" or "english" ? "mdy" : "dmy";
+                    if (c.CommandType == GeneralSetCommandType.Language)
+                    {
+                        Spanish = !(v.ToLowerInvariant() is "us_english" or "english");
+                        DateFormat = Spanish ? "dmy" : "mdy";
+                        DateFirst = Spanish ? 1 : 7;
+                    }
+                    if (c.CommandType == GeneralSetCommandType.DateFirst) DateFirst = int.Parse(v, CultureInfo.InvariantCulture);
                 }
                 break;
             case SetTransactionIsolationLevelStatement or SetIdentityInsertStatement or SetRowCountStatement or SetStatisticsStatement

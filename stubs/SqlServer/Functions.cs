@@ -260,10 +260,21 @@ static class Conv
         var x => throw new TsqlError(155, $"'{x}' is not a recognized datepart option.")
     };
 
-    public static long Part(string part, DateTime d) => DatePart(part) switch
+    static readonly string[] Meses = { "Enero", "Febrero", "Marzo", "Abril", "Mayo", "Junio", "Julio", "Agosto", "Septiembre", "Octubre", "Noviembre", "Diciembre" };
+    static readonly string[] Dias = { "Domingo", "Lunes", "Martes", "Miércoles", "Jueves", "Viernes", "Sábado" };
+
+    /// <summary>DATENAME of a month or weekday in the session's language.</summary>
+    public static string Name(string part, DateTime d, bool spanish) => DatePart(part) switch
+    {
+        "month" => spanish ? Meses[d.Month - 1] : d.ToString("MMMM", CultureInfo.InvariantCulture),
+        "weekday" => spanish ? Dias[(int)d.DayOfWeek] : d.DayOfWeek.ToString(),
+        _ => Part(part, d).ToString(CultureInfo.InvariantCulture)
+    };
+
+    public static long Part(string part, DateTime d, int dateFirst = 7) => DatePart(part) switch
     {
         "year" => d.Year, "quarter" => (d.Month - 1) / 3 + 1, "month" => d.Month, "dayofyear" => d.DayOfYear, "day" => d.Day,
-        "week" => (d.DayOfYear + (int)new DateTime(d.Year, 1, 1).DayOfWeek - 1) / 7 + 1, "weekday" => (int)d.DayOfWeek + 1,
+        "week" => (d.DayOfYear + (int)new DateTime(d.Year, 1, 1).DayOfWeek - 1) / 7 + 1, "weekday" => ((int)d.DayOfWeek - dateFirst + 7) % 7 + 1,
         "hour" => d.Hour, "minute" => d.Minute, "second" => d.Second, _ => d.Millisecond
     };
 
@@ -313,13 +324,8 @@ static class Functions
         F("tsql_getdate", _ => Conv.Iso(DateTime.Now));
         F("tsql_dateadd", a => AnyNull(a) ? null : Conv.Iso(Conv.Add((string)a[0], Convert.ToInt64(a[1]), Conv.AsDate(a[2], s.DateFormat))));
         F("tsql_datediff", a => AnyNull(a) ? null : Conv.Diff((string)a[0], Conv.AsDate(a[1], s.DateFormat), Conv.AsDate(a[2], s.DateFormat)));
-        F("tsql_datepart", a => AnyNull(a) ? null : Conv.Part((string)a[0], Conv.AsDate(a[1], s.DateFormat)));
-        F("tsql_datename", a => AnyNull(a) ? null : Conv.DatePart((string)a[0]) switch
-        {
-            "month" => Conv.AsDate(a[1], s.DateFormat).ToString("MMMM", CultureInfo.InvariantCulture),
-            "weekday" => Conv.AsDate(a[1], s.DateFormat).DayOfWeek.ToString(),
-            _ => Conv.Part((string)a[0], Conv.AsDate(a[1], s.DateFormat)).ToString(CultureInfo.InvariantCulture)
-        });
+        F("tsql_datepart", a => AnyNull(a) ? null : Conv.Part((string)a[0], Conv.AsDate(a[1], s.DateFormat), s.DateFirst));
+        F("tsql_datename", a => AnyNull(a) ? null : Conv.Name((string)a[0], Conv.AsDate(a[1], s.DateFormat), s.Spanish));
         F("tsql_charindex", a =>
         {
             if (a[0] == null || a[1] == null) return null;

@@ -498,7 +498,7 @@ sealed class Translator(Session session)
         "@@SPID" => new E("@__spid", new SqlT("smallint")),
         "@@VERSION" => new E(Lit("Microsoft SQL Server 2022 (SELRAZO stand-in on SQLite)"), SqlT.NVarChar),
         "@@SERVERNAME" => new E("'SELRAZO'", SqlT.NVarChar),
-        "@@DATEFIRST" => new E("7", new SqlT("tinyint")),
+        "@@DATEFIRST" => new E(session.DateFirst.ToString(Inv), new SqlT("tinyint")),
         var n => throw new TsqlError(137, $"Must declare the scalar variable \"{n}\".")
     };
 

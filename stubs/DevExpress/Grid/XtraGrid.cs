@@ -174,7 +174,7 @@ namespace DevExpress.XtraGrid.Columns
         public string Caption { get { return string.IsNullOrEmpty(caption) ? ColumnView.SplitName(fieldName) : caption; } set { caption = value; if (gridColumn != null) gridColumn.HeaderText = Caption; } }
         public string CustomizationCaption { get; set; }
         public string ToolTip { get; set; }
-        public int Width { get { return width; } set { width = value; if (gridColumn != null && value > 0) gridColumn.Width = value; } }
+        public int Width { get { return width; } set { width = value; if (gridColumn != null && value > 0) gridColumn.Width = Math.Max(value, gridColumn.MinimumWidth); } }
         public int MinWidth { get; set; }
         public int MaxWidth { get; set; }
         public int AbsoluteIndex { get { return view == null ? -1 : view.Columns.IndexOf(this); } }
