@@ -1,6 +1,6 @@
-namespace SELRAZO.Informes
+namespace SELRAZO.Formularios
 {
-    partial class drarolorInformeGrupos
+    partial class drarolorReportes
     {
         private System.ComponentModel.IContainer components = null;
 
@@ -25,18 +25,19 @@ namespace SELRAZO.Informes
             this.reportViewer1.Dock = System.Windows.Forms.DockStyle.Fill;
             this.reportViewer1.Location = new System.Drawing.Point(0, 0);
             this.reportViewer1.Name = "reportViewer1";
-            this.reportViewer1.Size = new System.Drawing.Size(694, 575);
+            this.reportViewer1.Size = new System.Drawing.Size(819, 548);
             this.reportViewer1.TabIndex = 0;
             // 
-            // drarolorInformeGrupos
+            // drarolorReportes
             // 
             this.AutoScaleDimensions = new System.Drawing.SizeF(6F, 13F);
             this.AutoScaleMode = System.Windows.Forms.AutoScaleMode.Font;
-            this.ClientSize = new System.Drawing.Size(694, 575);
+            this.ClientSize = new System.Drawing.Size(819, 548);
             this.Controls.Add(this.reportViewer1);
-            this.Name = "drarolorInformeGrupos";
-            this.Text = "Informe de Grupos";
-            this.Load += new System.EventHandler(this.drarolorInformeGrupos_Load);
+            this.Name = "drarolorReportes";
+            this.StartPosition = System.Windows.Forms.FormStartPosition.CenterScreen;
+            this.Text = "Reportes";
+            this.Load += new System.EventHandler(this.drarolorReportes_Load);
             this.ResumeLayout(false);
         }
 
