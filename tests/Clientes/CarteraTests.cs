@@ -34,7 +34,6 @@ namespace SELRAZO.Tests.Clientes
         public void CarteraPorEdadesYPendienteMuestranLoQueDebeElCliente()
         {
             Pantalla.Ingresar();
-            DatosClientes.Basicos();
             DatosClientes.Cliente("980001");
             DatosClientes.Articulo("CXA1");
             string debe = DatosClientes.FacturaCredito("980001", "CXA1");

@@ -14,7 +14,6 @@ namespace SELRAZO.Tests.Clientes
         public CotizacionTests()
         {
             Pantalla.Ingresar();
-            DatosClientes.Basicos();
         }
 
         [Fact]

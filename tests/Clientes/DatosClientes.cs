@@ -7,16 +7,6 @@ namespace SELRAZO.Tests.Clientes
     /// <summary>The rows the customer tests enter before using the screens.</summary>
     static class DatosClientes
     {
-        /// <summary>
-        /// What the user adds before quoting and delivering: the warehouse the settings name
-        /// (idbodega) and the local currency.
-        /// </summary>
-        public static void Basicos()
-        {
-            Datos.Ejecutar("insert into Bodegas(IdBodega, Descripcion, Estado) select '1', 'BODEGA 1', 1 where not exists(select IdBodega from Bodegas where IdBodega='1')");
-            Datos.Ejecutar("insert into Monedas(codigo, descripcion, tasacambio, estado) select '1', 'PESO', 1, 1 where not exists(select codigo from Monedas where codigo='1')");
-        }
-
         public static void Cliente(string id)
         {
             Datos.Ejecutar(@"insert into Clientes(IdCliente, Nombres, Telefono, Direccion, Celular, Email, Estado, IdCiudad, IdDepartamento, IdTipoTercero,

@@ -15,7 +15,6 @@ namespace SELRAZO.Tests.Clientes
         public FacturasTests()
         {
             Pantalla.Ingresar();
-            DatosClientes.Basicos();
         }
 
         [Fact]

@@ -14,7 +14,6 @@ namespace SELRAZO.Tests.Clientes
         public void HistoricoMuestraLosDocumentosDelClientePorTipo()
         {
             Pantalla.Ingresar();
-            DatosClientes.Basicos();
             DatosClientes.Cliente("960001");
             DatosClientes.Articulo("HIA1");
             string factura = DatosClientes.FacturaCredito("960001", "HIA1");

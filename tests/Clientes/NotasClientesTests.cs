@@ -14,7 +14,6 @@ namespace SELRAZO.Tests.Clientes
         public NotasClientesTests()
         {
             Pantalla.Ingresar();
-            DatosClientes.Basicos();
         }
 
         /// <summary>

@@ -15,7 +15,6 @@ namespace SELRAZO.Tests.Clientes
         public PedidosTests()
         {
             Pantalla.Ingresar();
-            DatosClientes.Basicos();
         }
 
         /// <summary>A customer order of `cantidad` units taken on the orders screen.</summary>

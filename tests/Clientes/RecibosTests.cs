@@ -14,7 +14,6 @@ namespace SELRAZO.Tests.Clientes
         public RecibosTests()
         {
             Pantalla.Ingresar();
-            DatosClientes.Basicos();
         }
 
         /// <summary>A new receipt for the customer with a payment of `abono` on the invoice.</summary>

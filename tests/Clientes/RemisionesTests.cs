@@ -14,7 +14,6 @@ namespace SELRAZO.Tests.Clientes
         public RemisionesTests()
         {
             Pantalla.Ingresar();
-            DatosClientes.Basicos();
         }
 
         static drarolorRemisiones RemisionNueva(string nit)
