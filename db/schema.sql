@@ -549,7 +549,7 @@ CREATE TABLE [configurarimpresoras] (
 );
 GO
 CREATE TABLE [Consecutivos] (
-    [IdConsecutivo] INT NULL,
+    [IdConsecutivo] NVARCHAR(50) NULL,
     [Consecutivo] NVARCHAR(255) NULL,
     [formulario] NVARCHAR(255) NULL,
     [prefijo] NVARCHAR(50) NULL,
