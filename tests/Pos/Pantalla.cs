@@ -1,0 +1,98 @@
+using System;
+using System.Data;
+using System.Linq;
+using System.Reflection;
+using System.Windows.Forms;
+using SELRAZO.Formularios;
+using SELRAZO.Tests.Reglas;
+
+namespace SELRAZO.Tests.Pos
+{
+    /// <summary>
+    /// What a cashier does on a screen: types in a box, presses a key or a button, and answers
+    /// the payment window; and the session and cash box a sale starts from.
+    /// </summary>
+    static class Pantalla
+    {
+        public static T Control<T>(Form pantalla, string nombre) where T : Control
+        {
+            return (T)pantalla.Controls.Find(nombre, true).Single();
+        }
+
+        public static void Escribir(Form pantalla, string caja, string texto)
+        {
+            Control<Control>(pantalla, caja).Text = texto;
+        }
+
+        /// <summary>Raises the handler the designer wires for a key on a control.</summary>
+        public static void Tecla(Form pantalla, string manejador, Keys tecla)
+        {
+            Invocar(pantalla, manejador, new KeyEventArgs(tecla));
+        }
+
+        public static void Clic(Form pantalla, string boton)
+        {
+            ((Button)Control<Control>(pantalla, boton)).PerformClick();
+            Application.DoEvents();
+        }
+
+        public static void Invocar(Form pantalla, string metodo, EventArgs e = null)
+        {
+            MethodInfo m = pantalla.GetType().GetMethod(metodo, BindingFlags.NonPublic | BindingFlags.Instance | BindingFlags.Public);
+            object[] args = m.GetParameters().Length == 0 ? new object[0] : new object[] { pantalla, e ?? EventArgs.Empty };
+            m.Invoke(pantalla, args);
+            Application.DoEvents();
+        }
+
+        /// <summary>
+        /// Pays in the payment window: each (method, amount) is typed in the method's row, then
+        /// Finalizar.
+        /// </summary>
+        public static void Pagar(Form ventana, params object[] pagos)
+        {
+            DataTable formas = (DataTable)Control<DataGridView>(ventana, "grdDetalle").DataSource;
+            for (int i = 0; i < pagos.Length; i += 2)
+            {
+                DataRow forma = formas.Select("Codigo='" + pagos[i] + "'")[0];
+                forma["Valor"] = Convert.ToDecimal(pagos[i + 1]);
+                // As when the amount is typed in the grid's cell.
+                Invocar(ventana, "grdDetalle_CellValueChanged", new DataGridViewCellEventArgs(0, formas.Rows.IndexOf(forma)));
+            }
+            Clic(ventana, "btnFinalizar");
+        }
+
+        /// <summary>A setting of the Configuracion table, as the configuration screen stores it.</summary>
+        public static void Configurar(string definicion, string valor)
+        {
+            Datos.Ejecutar("delete from Configuracion where Definicion=@p0", definicion);
+            Datos.Ejecutar("insert into Configuracion(Definicion, Descripcion, Valor) values(@p0, @p0, @p1)", definicion, valor);
+        }
+
+        /// <summary>The text of the receipts printed since the given time, oldest first.</summary>
+        public static string Impreso(DateTime desde)
+        {
+            string carpeta = System.IO.Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "spool");
+            if (!System.IO.Directory.Exists(carpeta)) return "";
+            return string.Join("\n", System.IO.Directory.GetFiles(carpeta, "*.prn")
+                .Where(f => System.IO.File.GetLastWriteTime(f) >= desde).OrderBy(f => f)
+                .Select(f => System.Text.Encoding.GetEncoding(1252).GetString(System.IO.File.ReadAllBytes(f))));
+        }
+
+        /// <summary>
+        /// Logs in as the administrator and opens cash box 01 with the given base. The payment
+        /// screens take code 10 as cash, so it is entered when missing.
+        /// </summary>
+        public static void AbrirCaja(decimal baseCaja = 0)
+        {
+            Configurar("impresorafacturatexto", "1");
+            Datos.Ejecutar(@"insert into Vendedores(IdVendedor, Nombres, Estado) select '1', 'CAJERO', 1 where not exists(select IdVendedor from Vendedores where IdVendedor='1')");
+            Configurar("tipoimpresion", "1");
+            Datos.Ejecutar(@"insert into MediosPago(Codigo, Descripcion, Comision, Estado, Retencion, GeneraCxC, visiblepos, validapagoqr, validasaldoconsumo, bono)
+                             select '10', 'EFECTIVO', 0, 1, 0, 0, 1, 0, 0, 0 where not exists(select Codigo from MediosPago where Codigo='10')");
+            using (drarolorLogin login = new drarolorLogin())
+                login.Ingresar("admin", "admin");
+            if (SELRAZO.ReglasNegocio.clsCajas.CajaAperturaUsuarioAbierta("admin", "01") == "NO")
+                SELRAZO.ReglasNegocio.clsCajas.AbrirCaja("01", "01", (double)baseCaja, 0, "admin", "admin");
+        }
+    }
+}

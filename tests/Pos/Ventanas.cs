@@ -1,0 +1,51 @@
+using System;
+using System.Collections.Generic;
+using System.Linq;
+using System.Reflection;
+using System.Windows.Forms;
+
+namespace SELRAZO.Tests.Pos
+{
+    /// <summary>
+    /// Answers the modal windows the screens open, each once: message boxes by their text, other
+    /// windows by what the test does in them. What the test does runs after the window is up, on
+    /// the window's own message loop, and an answer closes the window unless the test closes it
+    /// itself (DialogResult.None). Every window's text is kept in Textos.
+    /// </summary>
+    sealed class Ventanas : IDisposable
+    {
+        public readonly List<string> Textos = new List<string>();
+        private readonly Func<Form, string, DialogResult> respuesta;
+        private readonly HashSet<Form> atendidas = new HashSet<Form>();
+        private readonly Timer reloj = new Timer { Interval = 50 };
+
+        public Ventanas(Func<Form, string, DialogResult> respuesta = null)
+        {
+            this.respuesta = respuesta ?? ((ventana, texto) => DialogResult.OK);
+            reloj.Tick += (s, e) =>
+            {
+                foreach (Form ventana in Application.OpenForms.Cast<Form>().ToList())
+                {
+                    if (!ventana.Modal || !ventana.Visible || !atendidas.Add(ventana)) continue;
+                    FieldInfo mensaje = ventana.GetType().GetField("msgbox_text", BindingFlags.NonPublic | BindingFlags.Instance);
+                    string texto = mensaje != null ? (string)mensaje.GetValue(ventana) : ventana.Text;
+                    if (ventana is SELRAZO.Formularios.frmErrores)
+                        texto += ": " + ventana.Controls.Find("txtDetalle", true)[0].Text;
+                    Textos.Add(texto);
+                    ventana.BeginInvoke(new Action(() =>
+                    {
+                        DialogResult resultado = respuesta(ventana, texto);
+                        if (resultado != DialogResult.None && ventana.Visible) ventana.DialogResult = resultado;
+                    }));
+                }
+            };
+            reloj.Start();
+        }
+
+        public void Dispose()
+        {
+            reloj.Stop();
+            reloj.Dispose();
+        }
+    }
+}
