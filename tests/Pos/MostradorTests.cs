@@ -30,11 +30,8 @@ namespace SELRAZO.Tests.Pos
             {
                 pos.Show();
                 Application.DoEvents();
-                for (int i = 0; i < 2; i++)
-                {
-                    Pantalla.Escribir(pos, "txtCodigoRef", "PM1");
-                    Pantalla.Tecla(pos, "txtCodigoRef_KeyDown", Keys.Enter);
-                }
+                Pantalla.Producto(pos, "PM1");
+                Pantalla.Producto(pos, "PM1");
                 Pantalla.Clic(pos, "btnTotalizar");
             }
 
@@ -67,8 +64,7 @@ namespace SELRAZO.Tests.Pos
                 drarolorFacturacionPos pos = new drarolorFacturacionPos("", "01", "admin", "", 1, "");
                 pos.Show();
                 Application.DoEvents();
-                Pantalla.Escribir(pos, "txtCodigoRef", "PM2");
-                Pantalla.Tecla(pos, "txtCodigoRef_KeyDown", Keys.Enter);
+                Pantalla.Producto(pos, "PM2");
                 Pantalla.Clic(pos, "btnFacturasEnEspera");
 
                 Assert.True(pos.IsDisposed);
@@ -88,6 +84,132 @@ namespace SELRAZO.Tests.Pos
             Assert.Equal(5000m, Convert.ToDecimal(factura["Total"]));
             Assert.Equal(1m, Datos.Numero("select Ventas from SaldosBodega where IdBodega='01' and IdReferencia='PM2'"));
             Assert.Equal(1m, Datos.Numero("select count(*) from Ticket1 where Numero=@p0 and facturado=1", ticket));
+        }
+    
+        /// <summary>A sale of the given products paid in cash; answers the rest with "yes".</summary>
+        private static string Vender(params string[] productos)
+        {
+            using (new Ventanas((ventana, texto) =>
+            {
+                if (!(ventana is drarolorFormasPagoPosBarDetalleP)) return DialogResult.Yes;
+                Pantalla.Pagar(ventana, "10", 100000m);
+                return DialogResult.None;
+            }))
+            using (drarolorFacturacionPos pos = new drarolorFacturacionPos("", "01", "admin", "", 1, ""))
+            {
+                pos.Show();
+                Application.DoEvents();
+                foreach (string producto in productos) Pantalla.Producto(pos, producto);
+                Pantalla.Clic(pos, "btnTotalizar");
+            }
+            return Datos.Tabla("select Numero from Facturas2 where IdReferencia=@p0", productos[0]).Rows[0][0].ToString();
+        }
+
+        [Fact]
+        public void Un_producto_quitado_de_la_venta_no_se_factura_ni_sale_del_inventario()
+        {
+            Pantalla.AbrirCaja();
+            Datos.Referencia("PM3", 2000m, 0m, manejaInventario: true);
+            Datos.Referencia("PM4", 3000m, 0m, manejaInventario: true);
+            Datos.SaldoInicial("01", "PM3", 10m);
+            Datos.SaldoInicial("01", "PM4", 10m);
+
+            using (Ventanas ventanas = new Ventanas((ventana, texto) =>
+            {
+                if (!(ventana is drarolorFormasPagoPosBarDetalleP)) return DialogResult.Yes;
+                Pantalla.Pagar(ventana, "10", 3000m);
+                return DialogResult.None;
+            }))
+            using (drarolorFacturacionPos pos = new drarolorFacturacionPos("", "01", "admin", "", 1, ""))
+            {
+                pos.Show();
+                Application.DoEvents();
+                Pantalla.Producto(pos, "PM3");
+                Pantalla.Producto(pos, "PM4");
+                pos.vwDetalle.FocusedRowHandle = 0;
+                // The delete button of the grid's row.
+                Pantalla.Invocar(pos, "DrarolorFacturacionPos_Click");
+                Assert.Equal(3000m, decimal.Parse(pos.txtTotalFactura.EditValue.ToString()));
+                Pantalla.Clic(pos, "btnTotalizar");
+                Assert.Contains(ventanas.Textos, t => t.StartsWith("¿Está seguro de eliminar el registro ARTICULO PM3"));
+            }
+
+            string numero = Datos.Tabla("select Numero from Facturas2 where IdReferencia='PM4'").Rows[0][0].ToString();
+            Assert.Equal(0m, Datos.Numero("select count(*) from Facturas2 where IdReferencia='PM3'"));
+            Assert.Equal(3000m, Datos.Numero("select Total from Facturas1 where Numero=@p0", numero));
+            Assert.Equal(0m, Datos.Numero("select Ventas from SaldosBodega where IdBodega='01' and IdReferencia='PM3'"));
+            Assert.Equal(1m, Datos.Numero("select Ventas from SaldosBodega where IdBodega='01' and IdReferencia='PM4'"));
+        }
+
+        [Fact]
+        public void El_descuento_global_elegido_de_la_lista_rebaja_cada_linea_y_el_total()
+        {
+            Pantalla.AbrirCaja();
+            Datos.Referencia("PM5", 10000m, 0m);
+            Datos.SaldoInicial("01", "PM5", 10m);
+            Datos.Ejecutar("insert into descuentos(porcentaje, descripcion, estado) values(10, 'DIEZ POR CIENTO', 1)");
+            Datos.Ejecutar("insert into permisosdescuentos(idusuario, porcentaje, estado) values('admin', 10, 1)");
+
+            using (new Ventanas((ventana, texto) =>
+            {
+                if (ventana is drarolorOpcionesFacturador) Pantalla.Opcion(ventana, "descuentoglobal");
+                else if (ventana is drarolorListaDescuentosEnValor)
+                {
+                    Pantalla.Seleccionar(ventana, "grdDescuentos", "porcentaje", "10");
+                    Pantalla.Clic(ventana, "btnAceptar");
+                }
+                else if (ventana is drarolorFormasPagoPosBarDetalleP) Pantalla.Pagar(ventana, "10", 18000m);
+                else return DialogResult.Yes;
+                return DialogResult.None;
+            }))
+            using (drarolorFacturacionPos pos = new drarolorFacturacionPos("", "01", "admin", "", 1, ""))
+            {
+                pos.Show();
+                Application.DoEvents();
+                Pantalla.Producto(pos, "PM5");
+                Pantalla.Producto(pos, "PM5");
+                Pantalla.Clic(pos, "btnMasOpciones");
+                Pantalla.Clic(pos, "btnTotalizar");
+            }
+
+            string numero = Datos.Tabla("select Numero from Facturas2 where IdReferencia='PM5'").Rows[0][0].ToString();
+            Assert.Equal(10m, Datos.Numero("select max(Descuento) from Facturas2 where Numero=@p0", numero));
+            Assert.Equal(10m, Datos.Numero("select min(Descuento) from Facturas2 where Numero=@p0", numero));
+            Assert.Equal(18000m, Datos.Numero("select Total from Facturas1 where Numero=@p0", numero));
+        }
+
+        [Fact]
+        public void Anular_una_factura_elegida_de_la_lista_la_marca_con_su_motivo()
+        {
+            Pantalla.AbrirCaja();
+            Datos.Referencia("PM6", 4000m, 0m, manejaInventario: true);
+            Datos.SaldoInicial("01", "PM6", 10m);
+            string numero = Vender("PM6");
+            Assert.Equal(1m, Datos.Numero("select Ventas from SaldosBodega where IdBodega='01' and IdReferencia='PM6'"));
+
+            using (Ventanas ventanas = new Ventanas((ventana, texto) =>
+            {
+                if (ventana is drarolorOpcionesFacturador) Pantalla.Opcion(ventana, "anularfactura");
+                else if (ventana is drarolorFacturacionPosAnular)
+                {
+                    Pantalla.Seleccionar(ventana, "grdFacturas", "Numero", numero);
+                    Pantalla.Clic(ventana, "btnAceptar");
+                }
+                else if (ventana is drarolorInputBox) Pantalla.Responder(ventana, "CLIENTE DESISTIO");
+                else return DialogResult.Yes;
+                return DialogResult.None;
+            }))
+            using (drarolorFacturacionPos pos = new drarolorFacturacionPos("", "01", "admin", "", 1, ""))
+            {
+                pos.Show();
+                Application.DoEvents();
+                Pantalla.Clic(pos, "btnMasOpciones");
+                Assert.Contains("Factura anulada exitosamente.", ventanas.Textos);
+            }
+
+            Assert.Equal(1m, Datos.Numero("select count(*) from Facturas1 where Numero=@p0 and Anulado=1", numero));
+            Assert.Contains("CLIENTE DESISTIO", Datos.Tabla("select Observaciones from Facturas1 where Numero=@p0", numero).Rows[0][0].ToString());
+            Assert.Equal(0m, Datos.Numero("select Ventas from SaldosBodega where IdBodega='01' and IdReferencia='PM6'"));
         }
     }
 }

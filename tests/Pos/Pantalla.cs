@@ -61,6 +61,34 @@ namespace SELRAZO.Tests.Pos
             Clic(ventana, "btnFinalizar");
         }
 
+        /// <summary>Presses the option of the "more options" window.</summary>
+        public static void Opcion(Form ventana, string opcion)
+        {
+            Clic(ventana, "btn" + opcion);
+        }
+
+        /// <summary>Focuses the row of a list window's grid whose column has the value.</summary>
+        public static void Seleccionar(Form ventana, string grilla, string columna, string valor)
+        {
+            DevExpress.XtraGrid.Views.Grid.GridView vista = (DevExpress.XtraGrid.Views.Grid.GridView)Control<DevExpress.XtraGrid.GridControl>(ventana, grilla).MainView;
+            for (int i = 0; i < vista.RowCount; i++)
+                if (vista.GetDataRow(i)[columna].ToString() == valor) vista.FocusedRowHandle = i;
+        }
+
+        /// <summary>Types the value in an input box and accepts it.</summary>
+        public static void Responder(Form ventana, string valor)
+        {
+            Escribir(ventana, "txtValor", valor);
+            Clic(ventana, "btnAceptar");
+        }
+
+        /// <summary>Adds a product by typing its code and pressing Enter, as the cashier does.</summary>
+        public static void Producto(Form pantalla, string codigo)
+        {
+            Escribir(pantalla, "txtCodigoRef", codigo);
+            Tecla(pantalla, "txtCodigoRef_KeyDown", Keys.Enter);
+        }
+
         /// <summary>A setting of the Configuracion table, as the configuration screen stores it.</summary>
         public static void Configurar(string definicion, string valor)
         {

@@ -8,7 +8,8 @@ namespace SELRAZO.Tests.Pos
 {
     /// <summary>
     /// Answers the modal windows the screens open, each once: message boxes by their text, other
-    /// windows by what the test does in them. What the test does runs after the window is up, on
+    /// windows by what the test does in them (a message box is answered Yes when the test gives no
+    /// answer). What the test does runs after the window is up, on
     /// the window's own message loop, and an answer closes the window unless the test closes it
     /// itself (DialogResult.None). Every window's text is kept in Textos.
     /// </summary>
@@ -21,7 +22,7 @@ namespace SELRAZO.Tests.Pos
 
         public Ventanas(Func<Form, string, DialogResult> respuesta = null)
         {
-            this.respuesta = respuesta ?? ((ventana, texto) => DialogResult.OK);
+            this.respuesta = respuesta ?? ((ventana, texto) => DialogResult.Yes);
             reloj.Tick += (s, e) =>
             {
                 foreach (Form ventana in Application.OpenForms.Cast<Form>().ToList())
