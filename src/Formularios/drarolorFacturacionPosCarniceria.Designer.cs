@@ -337,6 +337,7 @@ namespace SELRAZO.Formularios
             this.grdDetalle.Size = new System.Drawing.Size(640, 330);
             this.grdDetalle.TabIndex = 24;
             this.grdDetalle.CellFormatting += new System.Windows.Forms.DataGridViewCellFormattingEventHandler(this.grdDetalle_CellFormatting);
+            this.grdDetalle.DataSourceChanged += new System.EventHandler(this.grdDetalle_DataSourceChanged);
             this.grdDetalle.KeyDown += new System.Windows.Forms.KeyEventHandler(this.grdDetalle_KeyDown);
             // 
             // splitContainer6

@@ -462,6 +462,32 @@ namespace SELRAZO.Formularios
         }
 
         /// <summary>
+        /// The grid follows the current line of each table it is bound to. On Windows the first
+        /// line that reaches an empty grid becomes its current cell; under Mono the grid hears of
+        /// the line only after it moved, so the line is made current here, and the handlers that
+        /// read CurrentCell find it.
+        /// </summary>
+        private void grdDetalle_DataSourceChanged(object sender, EventArgs e)
+        {
+            if (grdDetalle.DataSource == null || grdDetalle.BindingContext == null) return;
+            CurrencyManager cm = (CurrencyManager)grdDetalle.BindingContext[grdDetalle.DataSource];
+            cm.ListChanged -= grdDetalle_FilaAgregada;
+            cm.ListChanged += grdDetalle_FilaAgregada;
+        }
+
+        private void grdDetalle_FilaAgregada(object sender, System.ComponentModel.ListChangedEventArgs e)
+        {
+            if (grdDetalle.CurrentCell != null || grdDetalle.RowCount == 0) return;
+            int fila = Math.Max(0, Math.Min(((CurrencyManager)sender).Position, grdDetalle.RowCount - 1));
+            foreach (DataGridViewColumn columna in grdDetalle.Columns)
+            {
+                if (!columna.Visible) continue;
+                grdDetalle.CurrentCell = grdDetalle[columna.Index, fila];
+                return;
+            }
+        }
+
+        /// <summary>
         /// The Delete key removes the selected line.
         /// </summary>
         private void grdDetalle_KeyDown(object sender, KeyEventArgs e)
