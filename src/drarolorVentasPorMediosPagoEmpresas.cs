@@ -19,6 +19,7 @@ using DevExpress.Export;
 using DevExpress.Export.Xl;
 using DevExpress.XtraGrid.Views.Base;
 using DevExpress.Printing.ExportHelpers;
+using SELRAZO.Formularios;
 
 namespace SELRAZO
 {

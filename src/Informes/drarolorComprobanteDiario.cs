@@ -8,6 +8,7 @@ using System.IO;
 using Microsoft.Reporting.WinForms;
 using System.Configuration;
 using SELRAZO.ReglasNegocio;
+using SELRAZO.Formularios;
 
 namespace SELRAZO.Informes
 {

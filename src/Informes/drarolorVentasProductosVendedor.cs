@@ -6,6 +6,7 @@ using System.Configuration;
 using System.Data.SqlClient;
 using DevExpress.XtraEditors;
 using Microsoft.Reporting.WinForms;
+using SELRAZO.Formularios;
 
 namespace SELRAZO.Informes
 {

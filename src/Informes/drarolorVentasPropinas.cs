@@ -5,6 +5,7 @@ using System;
 using System.Data;
 using System.Data.SqlClient;
 using System.Windows.Forms;
+using SELRAZO.Formularios;
 
 namespace SELRAZO.Informes
 {

@@ -8,6 +8,7 @@ using System.Windows.Forms;
 using System.Configuration;
 using System.Data.SqlClient;
 using Microsoft.Reporting.WinForms;
+using SELRAZO.Formularios;
 
 namespace SELRAZO.Informes
 {

@@ -8,6 +8,7 @@ using System.IO;
 using System.Linq;
 using System.Windows.Forms;
 using DevExpress.Utils;
+using SELRAZO.Formularios;
 
 namespace SELRAZO.Informes
 {

@@ -5,6 +5,7 @@ using System.Data.SqlClient;
 using System.IO;
 using System.Windows.Forms;
 using Microsoft.Reporting.WinForms;
+using SELRAZO.Formularios;
 
 namespace SELRAZO.Informes
 {

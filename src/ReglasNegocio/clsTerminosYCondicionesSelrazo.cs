@@ -7,6 +7,7 @@ using System.Threading.Tasks;
 using System.Windows.Forms;
 using Newtonsoft.Json;
 using Newtonsoft.Json.Linq;
+using SELRAZO.Formularios;
 
 namespace SELRAZO.ReglasNegocio
 {

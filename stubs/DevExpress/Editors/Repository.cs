@@ -101,6 +101,8 @@ namespace DevExpress.XtraEditors.Repository
         public int MaxLength { get => maxLength; set { maxLength = value; OnPropertiesChanged(); } }
         CharacterCasing characterCasing;
         public CharacterCasing CharacterCasing { get => characterCasing; set { characterCasing = value; OnPropertiesChanged(); } }
+        char passwordChar;
+        public char PasswordChar { get => passwordChar; set { passwordChar = value; OnPropertiesChanged(); } }
         internal virtual TextEditStyles TextEditStyleValue => TextEditStyles.Standard;
         protected override BaseEdit CreateEditorCore() => new TextEdit();
 

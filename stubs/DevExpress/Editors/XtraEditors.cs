@@ -288,6 +288,7 @@ namespace DevExpress.XtraEditors
             t.ReadOnly = p.ReadOnly || p.TextEditStyleValue != TextEditStyles.Standard;
             t.MaxLength = p.MaxLength > 0 ? p.MaxLength : 32767;
             t.CharacterCasing = p.CharacterCasing;
+            t.PasswordChar = p.PasswordChar;
             t.BorderStyle = p.BorderStyle == BorderStyles.NoBorder ? System.Windows.Forms.BorderStyle.None : System.Windows.Forms.BorderStyle.Fixed3D;
             // Mono keeps a one-line TextBox at its font's height, so a text editor that fills a
             // taller box (AutoHeight off) is a multi-line TextBox that takes no Enter.
