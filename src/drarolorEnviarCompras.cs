@@ -107,7 +107,7 @@ namespace SELRAZO
                 // is the order the send loop follows.
                 da.SelectCommand.CommandText = string.Format(@"select en.Numero, en.Fecha as Fecha, en.IdBodega, en.Nit, en.NumFactura, en.Vencimiento, en.idimpuesto, en.descuento, en.reteiva, en.reteica, en.totaliva, en.subtotal, en.totaldescuento, en.total, en.porcretefuente, en.retefuente, en.tipoempresa, en.tipoproveedor, en.calculareteiva, en.calculareteica,  en.Observaciones, en.valorindustriacomercio, ISNULL(en.totalipc,0) as totalipc
                                                                     from Compras1 en  
-                                                                    where en.anulado=0 and date(en.fecha)=date(@fecha)
+                                                                    where en.anulado=0 and CONVERT(date, en.fecha)=CONVERT(date, @fecha)
                                                                     and ISNULL(transmitido,0)=0  order by en.Numero", null);
                 da.SelectCommand.Parameters.AddWithValue("fecha", dtmfecha.DateTime);
                 da.Fill(dt);

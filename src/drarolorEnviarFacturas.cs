@@ -10,6 +10,7 @@ using Newtonsoft.Json;
 using Newtonsoft.Json.Linq;
 using ExcelDataReader;
 using System.Data.SqlClient;
+using SELRAZO.Formularios;
 
 namespace SELRAZO
 {
@@ -117,7 +118,7 @@ namespace SELRAZO
                 // for it.
                 myAdapter.SelectCommand.CommandText = string.Format(@"select en.Numero, en.Fecha as Fecha, en.IdBodega, en.Nit, en.Vendedor,  en.IdCaja, en.FechaCreacion, en.FechaVencimiento,  en.Observaciones,  en.idimpuesto,  en.retefuente, en.descuento, en.propina, en.valorpropina, totalitems, en.reteiva, en.reteica, en.valoriva, en.valorimpoconsumo, en.subtotal, en.valordescuento, en.total, en.totalanticipo, en.porcretefuente,  en.tipoempresa, en.tipocliente, en.calculareteiva, en.calculareteica, en.vale, ISNULL(en.totalipc,0) as totalipc
                                                                     from Facturas1 en  
-                                                                    where en.anulado=0 and date(en.fecha)=date(@fecha)
+                                                                    where en.anulado=0 and CONVERT(date, en.fecha)=CONVERT(date, @fecha)
                                                                     and ISNULL(transmitido,0)=0  order by en.Numero");
                 // SqlClient accepts the parameter name without the leading '@'.
                 myAdapter.SelectCommand.Parameters.AddWithValue("fecha", dtmfecha.DateTime);

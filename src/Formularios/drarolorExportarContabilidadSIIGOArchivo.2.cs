@@ -71,15 +71,15 @@ namespace SELRAZO.Formularios
                             {
                                 adaptadorSQLDocumentos.SelectCommand.CommandText = @"
 --No discrimina descuento, lo resta en el valor
-                                                                    Select Cuenta, Comprobante, date(Fecha) Fecha, strftime('%Y%m%d',Fecha) numero, strftime('%Y%m%d',Fecha) Doc_Referencia, '222222222222' Nit, detalle, Tipo, sum(CAST(Valor*1.00 AS numeric(15,2))) Valor,  sum(Base) Base, Ccostos, '' transbanco, 0 plazo
+                                                                    Select Cuenta, Comprobante, CONVERT(date, Fecha) Fecha, CONVERT(varchar(8), Fecha, 112) numero, CONVERT(varchar(8), Fecha, 112) Doc_Referencia, '222222222222' Nit, detalle, Tipo, sum(CAST(Valor*1.00 AS numeric(15,2))) Valor,  sum(Base) Base, Ccostos, '' transbanco, 0 plazo
                                                                                   from (
                                                                                   Select * from
 	                                                                                (
 	                                                                                --Medios de pago
 	                                                                                SELECT DISTINCT 
-						                                                                                  IFNULL(NULLIF(MP.Cuenta,''), 'MEDIO DE PAGO SIN CUENTA ASOCIADA') AS Cuenta, CO.Comprobante, EN.fecha AS Fecha, EN.numero AS NUMERO, EN.numero AS Doc_Referencia, 
+						                                                                                  ISNULL(NULLIF(MP.Cuenta,''), 'MEDIO DE PAGO SIN CUENTA ASOCIADA') AS Cuenta, CO.Comprobante, EN.fecha AS Fecha, EN.numero AS NUMERO, EN.numero AS Doc_Referencia, 
 						                                                                                  EN.Nit, 
-						                                                                                  MP.Descripcion AS Detalle, '1' AS Tipo, FP.Valor - FP.Devuelta AS Valor, 0 AS Base, EN.idbodega AS CCostos, '' AS TransExt, Cast ((JulianDay(EN.Fecha) - JulianDay(EN.FechaVencimiento)) As Integer) 
+						                                                                                  MP.Descripcion AS Detalle, '1' AS Tipo, FP.Valor - FP.Devuelta AS Valor, 0 AS Base, EN.idbodega AS CCostos, '' AS TransExt, Cast ((DATEDIFF(day, EN.FechaVencimiento, EN.Fecha)) As Integer) 
 						                                                                                  AS Plazo
 	                                                                                FROM         Facturas1 AS EN INNER JOIN
 						                                                                                  Facturas2 AS DE ON EN.Numero = DE.Numero INNER JOIN
@@ -90,10 +90,10 @@ namespace SELRAZO.Formularios
 	                                                                                GROUP BY EN.Numero, EN.Numero, CO.Comprobante, EN.Fecha, NIT, MP.Descripcion, MP.Cuenta, FP.Valor, FP.Devuelta, EN.FechaVencimiento, EN.idbodega,CO.prefijo
 	                                                                                UNION ALL
 	                                                                                --IVA
-	                                                                                SELECT DISTINCT IFNULL(NULLIF(Iva.Venta,''), 'TABLA DE IVA SIN CUENTA ASOCIADA'), CO.Comprobante, EN.fecha AS Fecha, EN.numero AS NUMERO, EN.numero AS Doc_Referencia, 
+	                                                                                SELECT DISTINCT ISNULL(NULLIF(Iva.Venta,''), 'TABLA DE IVA SIN CUENTA ASOCIADA'), CO.Comprobante, EN.fecha AS Fecha, EN.numero AS NUMERO, EN.numero AS Doc_Referencia, 
 						                                                                                  EN.Nit, 
-						                                                                                 CASE WHEN Iva.Porcentaje=8 THEN 'IMPOCONSUMO' ELSE 'IVA del ' || CAST(Iva.Porcentaje AS varchar) || '%' END AS Detalle, '2' AS Tipo, ROUND(SUM((((DE.Valor/(1+((DE.IVA+de.impoconsumo)/100.00))))-((DE.Valor/(1+((DE.IVA+de.impoconsumo)/100.00)))*DE.descuento/100.00))*((DE.IVA+de.impoconsumo)/100.00)*DE.Cantidad),0) AS Valor, ROUND(SUM((((DE.Valor/(1+((DE.IVA+de.impoconsumo)/100.00))))-((DE.Valor/(1+((DE.IVA+de.impoconsumo)/100.00)))*DE.descuento/100.00))*DE.Cantidad),0) AS Base, EN.idbodega AS CCostos, 
-						                                                                                  '' AS TransExt, Cast ((JulianDay(EN.Fecha) - JulianDay(EN.FechaVencimiento)) As Integer) AS Plazo
+						                                                                                 CASE WHEN Iva.Porcentaje=8 THEN 'IMPOCONSUMO' ELSE 'IVA del ' + CAST(Iva.Porcentaje AS varchar) + '%' END AS Detalle, '2' AS Tipo, ROUND(SUM((((DE.Valor/(1+((DE.IVA+de.impoconsumo)/100.00))))-((DE.Valor/(1+((DE.IVA+de.impoconsumo)/100.00)))*DE.descuento/100.00))*((DE.IVA+de.impoconsumo)/100.00)*DE.Cantidad),0) AS Valor, ROUND(SUM((((DE.Valor/(1+((DE.IVA+de.impoconsumo)/100.00))))-((DE.Valor/(1+((DE.IVA+de.impoconsumo)/100.00)))*DE.descuento/100.00))*DE.Cantidad),0) AS Base, EN.idbodega AS CCostos, 
+						                                                                                  '' AS TransExt, Cast ((DATEDIFF(day, EN.FechaVencimiento, EN.Fecha)) As Integer) AS Plazo
 	                                                                                FROM         Facturas1 AS EN INNER JOIN
 						                                                                                  Facturas2 AS DE ON EN.Numero = DE.Numero LEFT JOIN
 						                                                                                  IvaS AS IVA ON (DE.IVA+de.impoconsumo) = Iva.Porcentaje  INNER JOIN
@@ -103,38 +103,38 @@ namespace SELRAZO.Formularios
 	                                                                                 Iva.Venta
 	                                                                                UNION ALL
 	                                                                                --Conceptos contables
-	                                                                                SELECT    IFNULL(NULLIF(cc.venta,''), 'PRODUCTO SIN CONCEPTO CONTABLE ASOCIADO O CAMPO VENTAS VACIO'), CO.Comprobante, EN.fecha AS Fecha, DE.numero AS NUMERO, EN.numero AS Doc_Referencia, 
-	                                                                                EN.Nit, IFNULL(nullif(cc.Descripcion,''),'SIN CONCEPTO CONTABLE ASOCIADO') AS Detalle, 
+	                                                                                SELECT    ISNULL(NULLIF(cc.venta,''), 'PRODUCTO SIN CONCEPTO CONTABLE ASOCIADO O CAMPO VENTAS VACIO'), CO.Comprobante, EN.fecha AS Fecha, DE.numero AS NUMERO, EN.numero AS Doc_Referencia, 
+	                                                                                EN.Nit, ISNULL(nullif(cc.Descripcion,''),'SIN CONCEPTO CONTABLE ASOCIADO') AS Detalle, 
 						                                                                                  '2' AS Tipo, 
 						                                                                                  --ROUND(SUM(((DE.Valor/(1+((DE.IVA+de.impoconsumo)/100)))-(((DE.Valor/(1+((DE.IVA+de.impoconsumo)/100)))*DE.descuento/100))) *DE.Cantidad),0) 
-						                                                                                  ROUND(sum((ROUND((de.valor)/(1+((de.IVA/100.00)+(de.impoconsumo/100.00))),2)*de.cantidad)),0) AS Valor, 0 AS Base, EN.idbodega AS CCostos, '' AS TransExt, Cast ((JulianDay(EN.Fecha) - JulianDay(EN.FechaVencimiento)) As Integer) AS Plazo
+						                                                                                  ROUND(sum((ROUND((de.valor)/(1+((de.IVA/100.00)+(de.impoconsumo/100.00))),2)*de.cantidad)),0) AS Valor, 0 AS Base, EN.idbodega AS CCostos, '' AS TransExt, Cast ((DATEDIFF(day, EN.FechaVencimiento, EN.Fecha)) As Integer) AS Plazo
 	                                                                                FROM         Facturas2 AS DE 
 	                                                                                INNER JOIN Facturas1 AS EN ON EN.Numero = DE.Numero 
-	                                                                                INNER JOIN Referencias AS R ON R.IdReferencia = DE.IdReferencia  COLLATE NOCASE
-	                                                                                LEFT JOIN ConceptosContables AS cc ON cc.IdConceptoContable = IFNULL(R.IdConceptoContable, '') 
+	                                                                                INNER JOIN Referencias AS R ON R.IdReferencia = DE.IdReferencia  COLLATE DATABASE_DEFAULT
+	                                                                                LEFT JOIN ConceptosContables AS cc ON cc.IdConceptoContable = ISNULL(R.IdConceptoContable, '') 
 	                                                                                LEFT JOIN Consecutivos AS CO ON EN.IdConsecutivo = CO.IdConsecutivo
 	                                                                                WHERE     (EN.fecha between @inicio and @fin) and EN.Anulado='0'
 	                                                                                GROUP BY DE.Numero, EN.Numero, CO.Comprobante, EN.Fecha, NIT, cc.Venta, cc.Descripcion, EN.FechaVencimiento, EN.valorimpoconsumo, EN.idbodega, CO.prefijo
 	                                                                                UNION ALL
 																						--Descuentos
-	                                                                                SELECT    IFNULL(NULLIF((select valor from contabilidadParametrizacion where Definicion='descuentoVentas'),''), 'CUENTA DE DESCUENTO NO CONFIGURADA'), CO.Comprobante, EN.fecha AS Fecha, DE.numero AS NUMERO, EN.numero AS Doc_Referencia, 
+	                                                                                SELECT    ISNULL(NULLIF((select valor from contabilidadParametrizacion where Definicion='descuentoVentas'),''), 'CUENTA DE DESCUENTO NO CONFIGURADA'), CO.Comprobante, EN.fecha AS Fecha, DE.numero AS NUMERO, EN.numero AS Doc_Referencia, 
 	                                                                                EN.Nit, 'DESCUENTO' AS Detalle, 
 						                                                                                  '1' AS Tipo, 
 						                                                                                  --ROUND(SUM(((DE.Valor/(1+((DE.IVA+de.impoconsumo)/100)))-(((DE.Valor/(1+((DE.IVA+de.impoconsumo)/100)))*DE.descuento/100))) *DE.Cantidad),0) 
-						                                                                                  ROUND(sum((ROUND((de.valor)/(1+((de.IVA/100.00)+(de.impoconsumo/100.00))),2)*de.cantidad*(de.descuento/100.00))),0) AS Valor, 0 AS Base, EN.idbodega AS CCostos, '' AS TransExt, Cast ((JulianDay(EN.Fecha) - JulianDay(EN.FechaVencimiento)) As Integer) AS Plazo
+						                                                                                  ROUND(sum((ROUND((de.valor)/(1+((de.IVA/100.00)+(de.impoconsumo/100.00))),2)*de.cantidad*(de.descuento/100.00))),0) AS Valor, 0 AS Base, EN.idbodega AS CCostos, '' AS TransExt, Cast ((DATEDIFF(day, EN.FechaVencimiento, EN.Fecha)) As Integer) AS Plazo
 	                                                                                FROM         Facturas2 AS DE 
 	                                                                                INNER JOIN Facturas1 AS EN ON EN.Numero = DE.Numero 
-	                                                                                INNER JOIN Referencias AS R ON R.IdReferencia = DE.IdReferencia  COLLATE NOCASE
-	                                                                                LEFT JOIN ConceptosContables AS cc ON cc.IdConceptoContable = IFNULL(R.IdConceptoContable, '') 
+	                                                                                INNER JOIN Referencias AS R ON R.IdReferencia = DE.IdReferencia  COLLATE DATABASE_DEFAULT
+	                                                                                LEFT JOIN ConceptosContables AS cc ON cc.IdConceptoContable = ISNULL(R.IdConceptoContable, '') 
 	                                                                                LEFT JOIN Consecutivos AS CO ON EN.IdConsecutivo = CO.IdConsecutivo
 	                                                                                WHERE     (EN.fecha between @inicio and @fin) and EN.Anulado='0'
 	                                                                                GROUP BY DE.Numero, EN.Numero, CO.Comprobante, EN.Fecha, NIT, cc.Venta, cc.Descripcion, EN.FechaVencimiento, EN.valorimpoconsumo, EN.idbodega, CO.prefijo
 					                                                                                UNION ALL
 	                                                                                --Valor de la Propina
 	                                                                                SELECT DISTINCT 
-						                                                                                  IFNULL(NULLIF((select valor from contabilidadParametrizacion where Definicion='propinaVentas'),''), 'CUENTA DE PROPINAS NO CONFIGURADA') AS Cuenta, CO.Comprobante, EN.fecha AS Fecha, EN.numero AS NUMERO, EN.numero AS Doc_Referencia, 
+						                                                                                  ISNULL(NULLIF((select valor from contabilidadParametrizacion where Definicion='propinaVentas'),''), 'CUENTA DE PROPINAS NO CONFIGURADA') AS Cuenta, CO.Comprobante, EN.fecha AS Fecha, EN.numero AS NUMERO, EN.numero AS Doc_Referencia, 
 						                                                                                  EN.Nit,
-						                                                                                  'PROPINA FACTURA ' AS Detalle, '2' AS Tipo, EN.valorpropina AS Valor, 0 AS Base, EN.idbodega AS CCostos, '' AS TransExt, Cast ((JulianDay(EN.Fecha) - JulianDay(EN.FechaVencimiento)) As Integer) 
+						                                                                                  'PROPINA FACTURA ' AS Detalle, '2' AS Tipo, EN.valorpropina AS Valor, 0 AS Base, EN.idbodega AS CCostos, '' AS TransExt, Cast ((DATEDIFF(day, EN.FechaVencimiento, EN.Fecha)) As Integer) 
 						                                                                                  AS Plazo
 	                                                                                FROM         Facturas1 EN inner join
 						                                                                                  Consecutivos AS CO ON EN.IdConsecutivo = CO.IdConsecutivo
@@ -143,9 +143,9 @@ namespace SELRAZO.Formularios
 	
 	                                                                                UNION ALL
 	                                                                                --Valor de la Retencion en la fuente
-	                                                                                SELECT DISTINCT IFNULL(NULLIF(i2.venta,''), 'TABLA DE RETENCIONES SIN CUENTA ASOCIADA') AS Cuenta, CO.Comprobante, EN.fecha AS Fecha, EN.numero AS NUMERO, EN.numero AS Doc_Referencia, 
+	                                                                                SELECT DISTINCT ISNULL(NULLIF(i2.venta,''), 'TABLA DE RETENCIONES SIN CUENTA ASOCIADA') AS Cuenta, CO.Comprobante, EN.fecha AS Fecha, EN.numero AS NUMERO, EN.numero AS Doc_Referencia, 
 						                                                                                  EN.Nit,
-						                                                                                  'RETEFUENTE FACTURA '||EN.numero AS Detalle, '1' AS Tipo, CAST(EN.retefuente AS numeric(15,2)) AS Valor, ROUND(EN.subtotal,0) AS Base, EN.idbodega AS CCostos, '' AS TransExt, Cast ((JulianDay(EN.Fecha) - JulianDay(EN.FechaVencimiento)) As Integer) 
+						                                                                                  'RETEFUENTE FACTURA '+EN.numero AS Detalle, '1' AS Tipo, CAST(EN.retefuente AS numeric(15,2)) AS Valor, ROUND(EN.subtotal,0) AS Base, EN.idbodega AS CCostos, '' AS TransExt, Cast ((DATEDIFF(day, EN.FechaVencimiento, EN.Fecha)) As Integer) 
 						                                                                                  AS Plazo
 	                                                                                FROM         Facturas1 EN inner join
 						                                                                                  Consecutivos AS CO ON EN.IdConsecutivo = CO.IdConsecutivo
@@ -154,9 +154,9 @@ namespace SELRAZO.Formularios
 	                                                                                UNION ALL
 	                                                                                --Valor del RETEIVA
 	                                                                                SELECT DISTINCT 
-						                                                                                  IFNULL(NULLIF((select valor from contabilidadParametrizacion where Definicion='reteIVAVentas'),''), 'CUENTA DE RETEIVA NO CONFIGURADA') AS Cuenta, CO.Comprobante, EN.fecha AS Fecha, EN.numero AS NUMERO, EN.numero AS Doc_Referencia, 
+						                                                                                  ISNULL(NULLIF((select valor from contabilidadParametrizacion where Definicion='reteIVAVentas'),''), 'CUENTA DE RETEIVA NO CONFIGURADA') AS Cuenta, CO.Comprobante, EN.fecha AS Fecha, EN.numero AS NUMERO, EN.numero AS Doc_Referencia, 
 						                                                                                  EN.Nit,
-						                                                                                  'RETEIVA '+EN.numero AS Detalle, '1' AS Tipo, CAST(ROUND(EN.reteiva,0) AS numeric(15,2)) AS Valor, ROUND(valoriva,0) AS Base, EN.idbodega AS CCostos, '' AS TransExt, Cast ((JulianDay(EN.Fecha) - JulianDay(EN.FechaVencimiento)) As Integer) 
+						                                                                                  'RETEIVA '+EN.numero AS Detalle, '1' AS Tipo, CAST(ROUND(EN.reteiva,0) AS numeric(15,2)) AS Valor, ROUND(valoriva,0) AS Base, EN.idbodega AS CCostos, '' AS TransExt, Cast ((DATEDIFF(day, EN.FechaVencimiento, EN.Fecha)) As Integer) 
 						                                                                                  AS Plazo
 	                                                                                FROM         Facturas1 EN inner join
 						                                                                                  Consecutivos AS CO ON EN.IdConsecutivo = CO.IdConsecutivo
@@ -174,9 +174,9 @@ namespace SELRAZO.Formularios
 	                                                                                --------Consulta del Dataset1                       
 	                                                                                --Medios de pago
 	                                                                                SELECT DISTINCT 
-						                                                                                  IFNULL(MP.Cuenta, '') AS Cuenta, CO.Comprobante, EN.fecha AS Fecha, EN.numero AS NUMERO, EN.numero AS Doc_Referencia, 
+						                                                                                  ISNULL(MP.Cuenta, '') AS Cuenta, CO.Comprobante, EN.fecha AS Fecha, EN.numero AS NUMERO, EN.numero AS Doc_Referencia, 
 						                                                                                  EN.Nit, 
-						                                                                                  MP.Descripcion AS Detalle, '1' AS Tipo, FP.Valor - FP.Devuelta AS Valor, 0 AS Base, EN.idbodega AS CCostos, '' AS TransExt, Cast ((JulianDay(EN.Fecha) - JulianDay(EN.FechaVencimiento)) As Integer) 
+						                                                                                  MP.Descripcion AS Detalle, '1' AS Tipo, FP.Valor - FP.Devuelta AS Valor, 0 AS Base, EN.idbodega AS CCostos, '' AS TransExt, Cast ((DATEDIFF(day, EN.FechaVencimiento, EN.Fecha)) As Integer) 
 						                                                                                  AS Plazo
 	                                                                                FROM         Facturas1 AS EN INNER JOIN
 						                                                                                  Facturas2 AS DE ON EN.Numero = DE.Numero INNER JOIN
@@ -187,10 +187,10 @@ namespace SELRAZO.Formularios
 	                                                                                GROUP BY EN.Numero, EN.Numero, CO.Comprobante, EN.Fecha, NIT, MP.Descripcion, MP.Cuenta, FP.Valor, FP.Devuelta, EN.FechaVencimiento, EN.idbodega,CO.prefijo
 	                                                                                UNION ALL
 	                                                                                --IVA
-	                                                                                SELECT DISTINCT IFNULL(NULLIF(Iva.Venta,''), 'TABLA DE IVA SIN CUENTA ASOCIADA'), CO.Comprobante, EN.fecha AS Fecha, EN.numero AS NUMERO, EN.numero AS Doc_Referencia, 
+	                                                                                SELECT DISTINCT ISNULL(NULLIF(Iva.Venta,''), 'TABLA DE IVA SIN CUENTA ASOCIADA'), CO.Comprobante, EN.fecha AS Fecha, EN.numero AS NUMERO, EN.numero AS Doc_Referencia, 
 						                                                                                  EN.Nit, 
-						                                                                                 CASE WHEN Iva.Porcentaje=8 THEN 'IMPOCONSUMO' ELSE 'IVA del ' || CAST(Iva.Porcentaje AS varchar) || '%' END AS Detalle, '2' AS Tipo, ROUND(SUM((((DE.Valor/(1+((DE.IVA+de.impoconsumo)/100.00))))-((DE.Valor/(1+((DE.IVA+de.impoconsumo)/100.00)))*DE.descuento/100.00))*((DE.IVA+de.impoconsumo)/100.00)*DE.Cantidad),0) AS Valor, ROUND(SUM((((DE.Valor/(1+((DE.IVA+de.impoconsumo)/100.00))))-((DE.Valor/(1+((DE.IVA+de.impoconsumo)/100.00)))*DE.descuento/100.00))*DE.Cantidad),0) AS Base, EN.idbodega AS CCostos, 
-						                                                                                  '' AS TransExt, Cast ((JulianDay(EN.Fecha) - JulianDay(EN.FechaVencimiento)) As Integer) AS Plazo
+						                                                                                 CASE WHEN Iva.Porcentaje=8 THEN 'IMPOCONSUMO' ELSE 'IVA del ' + CAST(Iva.Porcentaje AS varchar) + '%' END AS Detalle, '2' AS Tipo, ROUND(SUM((((DE.Valor/(1+((DE.IVA+de.impoconsumo)/100.00))))-((DE.Valor/(1+((DE.IVA+de.impoconsumo)/100.00)))*DE.descuento/100.00))*((DE.IVA+de.impoconsumo)/100.00)*DE.Cantidad),0) AS Valor, ROUND(SUM((((DE.Valor/(1+((DE.IVA+de.impoconsumo)/100.00))))-((DE.Valor/(1+((DE.IVA+de.impoconsumo)/100.00)))*DE.descuento/100.00))*DE.Cantidad),0) AS Base, EN.idbodega AS CCostos, 
+						                                                                                  '' AS TransExt, Cast ((DATEDIFF(day, EN.FechaVencimiento, EN.Fecha)) As Integer) AS Plazo
 	                                                                                FROM         Facturas1 AS EN INNER JOIN
 						                                                                                  Facturas2 AS DE ON EN.Numero = DE.Numero LEFT JOIN
 						                                                                                  IvaS AS IVA ON (DE.IVA+de.impoconsumo) = Iva.Porcentaje  INNER JOIN
@@ -200,29 +200,29 @@ namespace SELRAZO.Formularios
 	                                                                                 Iva.Venta
 	                                                                                UNION ALL
 	                                                                                --Conceptos contables
-	                                                                                SELECT    IFNULL(NULLIF(cc.venta,''), 'PRODUCTO SIN CONCEPTO CONTABLE ASOCIADO O CAMPO VENTAS VACIO'), CO.Comprobante, EN.fecha AS Fecha, DE.numero AS NUMERO, EN.numero AS Doc_Referencia, 
-	                                                                                EN.Nit, IFNULL(nullif(cc.Descripcion,''),'SIN CONCEPTO CONTABLE ASOCIADO') AS Detalle, 
+	                                                                                SELECT    ISNULL(NULLIF(cc.venta,''), 'PRODUCTO SIN CONCEPTO CONTABLE ASOCIADO O CAMPO VENTAS VACIO'), CO.Comprobante, EN.fecha AS Fecha, DE.numero AS NUMERO, EN.numero AS Doc_Referencia, 
+	                                                                                EN.Nit, ISNULL(nullif(cc.Descripcion,''),'SIN CONCEPTO CONTABLE ASOCIADO') AS Detalle, 
 						                                                                                  '2' AS Tipo, 
 						                                                                                  --ROUND(SUM(((DE.Valor/(1+((DE.IVA+de.impoconsumo)/100)))-(((DE.Valor/(1+((DE.IVA+de.impoconsumo)/100)))*DE.descuento/100))) *DE.Cantidad),0) 
-						                                                                                  ROUND(sum((ROUND((de.valor)/(1+((de.IVA/100.00)+(de.impoconsumo/100.00))),2)*de.cantidad)),0) AS Valor, 0 AS Base, EN.idbodega AS CCostos, '' AS TransExt, Cast ((JulianDay(EN.Fecha) - JulianDay(EN.FechaVencimiento)) As Integer) AS Plazo
+						                                                                                  ROUND(sum((ROUND((de.valor)/(1+((de.IVA/100.00)+(de.impoconsumo/100.00))),2)*de.cantidad)),0) AS Valor, 0 AS Base, EN.idbodega AS CCostos, '' AS TransExt, Cast ((DATEDIFF(day, EN.FechaVencimiento, EN.Fecha)) As Integer) AS Plazo
 	                                                                                FROM         Facturas2 AS DE 
 	                                                                                INNER JOIN Facturas1 AS EN ON EN.Numero = DE.Numero 
-	                                                                                INNER JOIN Referencias AS R ON R.IdReferencia = DE.IdReferencia  COLLATE NOCASE
-	                                                                                LEFT JOIN ConceptosContables AS cc ON cc.IdConceptoContable = IFNULL(R.IdConceptoContable, '') 
+	                                                                                INNER JOIN Referencias AS R ON R.IdReferencia = DE.IdReferencia  COLLATE DATABASE_DEFAULT
+	                                                                                LEFT JOIN ConceptosContables AS cc ON cc.IdConceptoContable = ISNULL(R.IdConceptoContable, '') 
 	                                                                                LEFT JOIN Consecutivos AS CO ON EN.IdConsecutivo = CO.IdConsecutivo
 	                                                                                WHERE     (EN.fecha between @inicio and @fin) and EN.Anulado='0'
 	                                                                                GROUP BY DE.Numero, EN.Numero, CO.Comprobante, EN.Fecha, NIT, cc.Venta, cc.Descripcion, EN.FechaVencimiento, EN.valorimpoconsumo, EN.idbodega, CO.prefijo
 	                                                                                UNION ALL
 																						--Descuentos
-	                                                                                SELECT    IFNULL(NULLIF((select valor from contabilidadParametrizacion where Definicion='descuentoVentas'),''), 'PRODUCTO SIN CONCEPTO CONTABLE ASOCIADO O CAMPO VENTAS VACIO'), CO.Comprobante, EN.fecha AS Fecha, DE.numero AS NUMERO, EN.numero AS Doc_Referencia, 
+	                                                                                SELECT    ISNULL(NULLIF((select valor from contabilidadParametrizacion where Definicion='descuentoVentas'),''), 'PRODUCTO SIN CONCEPTO CONTABLE ASOCIADO O CAMPO VENTAS VACIO'), CO.Comprobante, EN.fecha AS Fecha, DE.numero AS NUMERO, EN.numero AS Doc_Referencia, 
 	                                                                                EN.Nit, 'DESCUENTO' AS Detalle, 
 						                                                                                  '1' AS Tipo, 
 						                                                                                  --ROUND(SUM(((DE.Valor/(1+((DE.IVA+de.impoconsumo)/100)))-(((DE.Valor/(1+((DE.IVA+de.impoconsumo)/100)))*DE.descuento/100))) *DE.Cantidad),0) 
-						                                                                                  ROUND(sum((ROUND((de.valor)/(1+((de.IVA/100.00)+(de.impoconsumo/100.00))),2)*de.cantidad*(de.descuento/100.00))),0) AS Valor, 0 AS Base, EN.idbodega AS CCostos, '' AS TransExt, Cast ((JulianDay(EN.Fecha) - JulianDay(EN.FechaVencimiento)) As Integer) AS Plazo
+						                                                                                  ROUND(sum((ROUND((de.valor)/(1+((de.IVA/100.00)+(de.impoconsumo/100.00))),2)*de.cantidad*(de.descuento/100.00))),0) AS Valor, 0 AS Base, EN.idbodega AS CCostos, '' AS TransExt, Cast ((DATEDIFF(day, EN.FechaVencimiento, EN.Fecha)) As Integer) AS Plazo
 	                                                                                FROM         Facturas2 AS DE 
 	                                                                                INNER JOIN Facturas1 AS EN ON EN.Numero = DE.Numero 
-	                                                                                INNER JOIN Referencias AS R ON R.IdReferencia = DE.IdReferencia  COLLATE NOCASE
-	                                                                                LEFT JOIN ConceptosContables AS cc ON cc.IdConceptoContable = IFNULL(R.IdConceptoContable, '') 
+	                                                                                INNER JOIN Referencias AS R ON R.IdReferencia = DE.IdReferencia  COLLATE DATABASE_DEFAULT
+	                                                                                LEFT JOIN ConceptosContables AS cc ON cc.IdConceptoContable = ISNULL(R.IdConceptoContable, '') 
 	                                                                                LEFT JOIN Consecutivos AS CO ON EN.IdConsecutivo = CO.IdConsecutivo
 	                                                                                WHERE     (EN.fecha between @inicio and @fin) and EN.Anulado='0'
 	                                                                                GROUP BY DE.Numero, EN.Numero, CO.Comprobante, EN.Fecha, NIT, cc.Venta, cc.Descripcion, EN.FechaVencimiento, EN.valorimpoconsumo, EN.idbodega, CO.prefijo
@@ -231,7 +231,7 @@ namespace SELRAZO.Formularios
 	                                                                                SELECT DISTINCT 
 						                                                                                  'CUENTA PROPINA' AS Cuenta, CO.Comprobante, EN.fecha AS Fecha, EN.numero AS NUMERO, EN.numero AS Doc_Referencia, 
 						                                                                                  EN.Nit,
-						                                                                                  'PROPINA FACTURA ' AS Detalle, '2' AS Tipo, EN.valorpropina AS Valor, 0 AS Base, EN.idbodega AS CCostos, '' AS TransExt, Cast ((JulianDay(EN.Fecha) - JulianDay(EN.FechaVencimiento)) As Integer) 
+						                                                                                  'PROPINA FACTURA ' AS Detalle, '2' AS Tipo, EN.valorpropina AS Valor, 0 AS Base, EN.idbodega AS CCostos, '' AS TransExt, Cast ((DATEDIFF(day, EN.FechaVencimiento, EN.Fecha)) As Integer) 
 						                                                                                  AS Plazo
 	                                                                                FROM         Facturas1 EN inner join
 						                                                                                  Consecutivos AS CO ON EN.IdConsecutivo = CO.IdConsecutivo
@@ -243,9 +243,9 @@ namespace SELRAZO.Formularios
 	                                                                                UNION ALL
 	                                                                                --Valor de la Retencion en la fuente
 	                                                                                SELECT DISTINCT 
-						                                                                                  IFNULL(nullif(i2.venta,''),'SIN ASOCIAR') AS Cuenta, CO.Comprobante, EN.fecha AS Fecha, EN.numero AS NUMERO, EN.numero AS Doc_Referencia, 
+						                                                                                  ISNULL(nullif(i2.venta,''),'SIN ASOCIAR') AS Cuenta, CO.Comprobante, EN.fecha AS Fecha, EN.numero AS NUMERO, EN.numero AS Doc_Referencia, 
 						                                                                                  EN.Nit,
-						                                                                                  'RETEFUENTE FACTURA '||EN.numero AS Detalle, '1' AS Tipo, CAST(EN.retefuente AS numeric(15,2)) AS Valor, ROUND(EN.subtotal,0) AS Base, EN.idbodega AS CCostos, '' AS TransExt, Cast ((JulianDay(EN.Fecha) - JulianDay(EN.FechaVencimiento)) As Integer) 
+						                                                                                  'RETEFUENTE FACTURA '+EN.numero AS Detalle, '1' AS Tipo, CAST(EN.retefuente AS numeric(15,2)) AS Valor, ROUND(EN.subtotal,0) AS Base, EN.idbodega AS CCostos, '' AS TransExt, Cast ((DATEDIFF(day, EN.FechaVencimiento, EN.Fecha)) As Integer) 
 						                                                                                  AS Plazo
 	                                                                                FROM         Facturas1 EN inner join
 						                                                                                  Consecutivos AS CO ON EN.IdConsecutivo = CO.IdConsecutivo
@@ -256,7 +256,7 @@ namespace SELRAZO.Formularios
 	                                                                                SELECT DISTINCT 
 						                                                                                  'CUENTARETEIVA' AS Cuenta, CO.Comprobante, EN.fecha AS Fecha, EN.numero AS NUMERO, EN.numero AS Doc_Referencia, 
 						                                                                                  EN.Nit,
-						                                                                                  'RETEIVA '+EN.numero AS Detalle, '1' AS Tipo, CAST(ROUND(EN.reteiva,0) AS numeric(15,2)) AS Valor, ROUND(valoriva,0) AS Base, EN.idbodega AS CCostos, '' AS TransExt, Cast ((JulianDay(EN.Fecha) - JulianDay(EN.FechaVencimiento)) As Integer) 
+						                                                                                  'RETEIVA '+EN.numero AS Detalle, '1' AS Tipo, CAST(ROUND(EN.reteiva,0) AS numeric(15,2)) AS Valor, ROUND(valoriva,0) AS Base, EN.idbodega AS CCostos, '' AS TransExt, Cast ((DATEDIFF(day, EN.FechaVencimiento, EN.Fecha)) As Integer) 
 						                                                                                  AS Plazo
 	                                                                                FROM         Facturas1 EN inner join
 						                                                                                  Consecutivos AS CO ON EN.IdConsecutivo = CO.IdConsecutivo
@@ -271,29 +271,29 @@ namespace SELRAZO.Formularios
                                                                                 where Ventas.Valor<>0 --and numero='156254'
                                                                                 UNION ALL
 	                                                                                --Facturas anuladas
-	                                                                                SELECT IFNULL(NULLIF((select valor from contabilidadParametrizacion where Definicion='anuladoVentas'),''), 'CUENTA DE FACTURA ANULADA NO CONFIGURADA'), CO.Comprobante, EN.fecha AS Fecha,  EN.numero AS NUMERO, EN.numero AS Doc_Referencia, 
+	                                                                                SELECT ISNULL(NULLIF((select valor from contabilidadParametrizacion where Definicion='anuladoVentas'),''), 'CUENTA DE FACTURA ANULADA NO CONFIGURADA'), CO.Comprobante, EN.fecha AS Fecha,  EN.numero AS NUMERO, EN.numero AS Doc_Referencia, 
 		                                                                                EN.Nit,
 		                                                                                'ANULADA' AS DETALLE, '1' AS Tipo, 0 AS Valor, 0 AS Base,
-		                                                                                '' AS CCostos, '' AS TransExt, Cast ((JulianDay(EN.Fecha) - JulianDay(EN.FechaVencimiento)) As Integer)  AS Plazo
+		                                                                                '' AS CCostos, '' AS TransExt, Cast ((DATEDIFF(day, EN.FechaVencimiento, EN.Fecha)) As Integer)  AS Plazo
 	                                                                                FROM Facturas1 EN inner join Consecutivos CO on EN.IdConsecutivo=CO.IdConsecutivo
 	                                                                                WHERE (EN.fecha between @inicio and @fin) and EN.Anulado='1') ContabilidadVentas
 																					--Sin agrupar por nit
-																					group by Cuenta, Comprobante, date(Fecha), detalle, Tipo,  Ccostos
+																					group by Cuenta, Comprobante, CONVERT(date, Fecha), detalle, Tipo,  Ccostos
                                                                                 ORDER BY numero, Tipo";
                             }
                             else
                             {
                                 adaptadorSQLDocumentos.SelectCommand.CommandText = @"
 --Discrimina descuento, lo resta en el valor
-                                                                                Select Cuenta, Comprobante, date(Fecha) Fecha, strftime('%Y%m%d',Fecha) numero, strftime('%Y%m%d',Fecha) Doc_Referencia, '222222222222' Nit, detalle, Tipo, sum(CAST(Valor*1.00 AS numeric(15,2))) Valor,  sum(Base) Base, Ccostos, '' transbanco, 0 plazo
+                                                                                Select Cuenta, Comprobante, CONVERT(date, Fecha) Fecha, CONVERT(varchar(8), Fecha, 112) numero, CONVERT(varchar(8), Fecha, 112) Doc_Referencia, '222222222222' Nit, detalle, Tipo, sum(CAST(Valor*1.00 AS numeric(15,2))) Valor,  sum(Base) Base, Ccostos, '' transbanco, 0 plazo
                                                                                   from (
                                                                                   Select * from
 	                                                                                (
 	                                                                                --Medios de pago
 	                                                                                SELECT DISTINCT 
-						                                                                                  IFNULL(NULLIF(MP.Cuenta,''), 'MEDIO DE PAGO SIN CUENTA ASOCIADA') AS Cuenta, CO.Comprobante, EN.fecha AS Fecha, EN.numero AS NUMERO, EN.numero AS Doc_Referencia, 
+						                                                                                  ISNULL(NULLIF(MP.Cuenta,''), 'MEDIO DE PAGO SIN CUENTA ASOCIADA') AS Cuenta, CO.Comprobante, EN.fecha AS Fecha, EN.numero AS NUMERO, EN.numero AS Doc_Referencia, 
 						                                                                                  EN.Nit, 
-						                                                                                  MP.Descripcion AS Detalle, '1' AS Tipo, FP.Valor - FP.Devuelta AS Valor, 0 AS Base, EN.idbodega AS CCostos, '' AS TransExt, Cast ((JulianDay(EN.Fecha) - JulianDay(EN.FechaVencimiento)) As Integer) 
+						                                                                                  MP.Descripcion AS Detalle, '1' AS Tipo, FP.Valor - FP.Devuelta AS Valor, 0 AS Base, EN.idbodega AS CCostos, '' AS TransExt, Cast ((DATEDIFF(day, EN.FechaVencimiento, EN.Fecha)) As Integer) 
 						                                                                                  AS Plazo
 	                                                                                FROM         Facturas1 AS EN INNER JOIN
 						                                                                                  Facturas2 AS DE ON EN.Numero = DE.Numero INNER JOIN
@@ -304,10 +304,10 @@ namespace SELRAZO.Formularios
 	                                                                                GROUP BY EN.Numero, EN.Numero, CO.Comprobante, EN.Fecha, NIT, MP.Descripcion, MP.Cuenta, FP.Valor, FP.Devuelta, EN.FechaVencimiento, EN.idbodega,CO.prefijo
 	                                                                                UNION ALL
 	                                                                                --IVA
-	                                                                                SELECT DISTINCT IFNULL(NULLIF(Iva.Venta,''), 'TABLA DE IVA SIN CUENTA ASOCIADA'), CO.Comprobante, EN.fecha AS Fecha, EN.numero AS NUMERO, EN.numero AS Doc_Referencia, 
+	                                                                                SELECT DISTINCT ISNULL(NULLIF(Iva.Venta,''), 'TABLA DE IVA SIN CUENTA ASOCIADA'), CO.Comprobante, EN.fecha AS Fecha, EN.numero AS NUMERO, EN.numero AS Doc_Referencia, 
 						                                                                                  EN.Nit, 
-						                                                                                 CASE WHEN Iva.Porcentaje=8 THEN 'IMPOCONSUMO' ELSE 'IVA del ' || CAST(Iva.Porcentaje AS varchar) || '%' END AS Detalle, '2' AS Tipo, ROUND(SUM((((DE.Valor/(1+((DE.IVA+de.impoconsumo)/100.00))))-((DE.Valor/(1+((DE.IVA+de.impoconsumo)/100.00)))*DE.descuento/100.00))*((DE.IVA+de.impoconsumo)/100.00)*DE.Cantidad),0) AS Valor, ROUND(SUM((((DE.Valor/(1+((DE.IVA+de.impoconsumo)/100.00))))-((DE.Valor/(1+((DE.IVA+de.impoconsumo)/100.00)))*DE.descuento/100.00))*DE.Cantidad),0) AS Base, EN.idbodega AS CCostos, 
-						                                                                                  '' AS TransExt, Cast ((JulianDay(EN.Fecha) - JulianDay(EN.FechaVencimiento)) As Integer) AS Plazo
+						                                                                                 CASE WHEN Iva.Porcentaje=8 THEN 'IMPOCONSUMO' ELSE 'IVA del ' + CAST(Iva.Porcentaje AS varchar) + '%' END AS Detalle, '2' AS Tipo, ROUND(SUM((((DE.Valor/(1+((DE.IVA+de.impoconsumo)/100.00))))-((DE.Valor/(1+((DE.IVA+de.impoconsumo)/100.00)))*DE.descuento/100.00))*((DE.IVA+de.impoconsumo)/100.00)*DE.Cantidad),0) AS Valor, ROUND(SUM((((DE.Valor/(1+((DE.IVA+de.impoconsumo)/100.00))))-((DE.Valor/(1+((DE.IVA+de.impoconsumo)/100.00)))*DE.descuento/100.00))*DE.Cantidad),0) AS Base, EN.idbodega AS CCostos, 
+						                                                                                  '' AS TransExt, Cast ((DATEDIFF(day, EN.FechaVencimiento, EN.Fecha)) As Integer) AS Plazo
 	                                                                                FROM         Facturas1 AS EN INNER JOIN
 						                                                                                  Facturas2 AS DE ON EN.Numero = DE.Numero LEFT JOIN
 						                                                                                  IvaS AS IVA ON (DE.IVA+de.impoconsumo) = Iva.Porcentaje  INNER JOIN
@@ -317,38 +317,38 @@ namespace SELRAZO.Formularios
 	                                                                                 Iva.Venta
 	                                                                                UNION ALL
 	                                                                                --Conceptos contables
-	                                                                                SELECT    IFNULL(NULLIF(cc.venta,''), 'PRODUCTO SIN CONCEPTO CONTABLE ASOCIADO O CAMPO VENTAS VACIO'), CO.Comprobante, EN.fecha AS Fecha, DE.numero AS NUMERO, EN.numero AS Doc_Referencia, 
-	                                                                                EN.Nit, IFNULL(nullif(cc.Descripcion,''),'SIN CONCEPTO CONTABLE ASOCIADO') AS Detalle, 
+	                                                                                SELECT    ISNULL(NULLIF(cc.venta,''), 'PRODUCTO SIN CONCEPTO CONTABLE ASOCIADO O CAMPO VENTAS VACIO'), CO.Comprobante, EN.fecha AS Fecha, DE.numero AS NUMERO, EN.numero AS Doc_Referencia, 
+	                                                                                EN.Nit, ISNULL(nullif(cc.Descripcion,''),'SIN CONCEPTO CONTABLE ASOCIADO') AS Detalle, 
 						                                                                                  '2' AS Tipo, 
 						                                                                                  --ROUND(SUM(((DE.Valor/(1+((DE.IVA+de.impoconsumo)/100)))-(((DE.Valor/(1+((DE.IVA+de.impoconsumo)/100)))*DE.descuento/100))) *DE.Cantidad),0) 
-						                                                                                  ROUND(sum((ROUND((de.valor)/(1+((de.IVA/100.00)+(de.impoconsumo/100.00))),2)*de.cantidad)),0) AS Valor, 0 AS Base, EN.idbodega AS CCostos, '' AS TransExt, Cast ((JulianDay(EN.Fecha) - JulianDay(EN.FechaVencimiento)) As Integer) AS Plazo
+						                                                                                  ROUND(sum((ROUND((de.valor)/(1+((de.IVA/100.00)+(de.impoconsumo/100.00))),2)*de.cantidad)),0) AS Valor, 0 AS Base, EN.idbodega AS CCostos, '' AS TransExt, Cast ((DATEDIFF(day, EN.FechaVencimiento, EN.Fecha)) As Integer) AS Plazo
 	                                                                                FROM         Facturas2 AS DE 
 	                                                                                INNER JOIN Facturas1 AS EN ON EN.Numero = DE.Numero 
-	                                                                                INNER JOIN Referencias AS R ON R.IdReferencia = DE.IdReferencia  COLLATE NOCASE
-	                                                                                LEFT JOIN ConceptosContables AS cc ON cc.IdConceptoContable = IFNULL(R.IdConceptoContable, '') 
+	                                                                                INNER JOIN Referencias AS R ON R.IdReferencia = DE.IdReferencia  COLLATE DATABASE_DEFAULT
+	                                                                                LEFT JOIN ConceptosContables AS cc ON cc.IdConceptoContable = ISNULL(R.IdConceptoContable, '') 
 	                                                                                LEFT JOIN Consecutivos AS CO ON EN.IdConsecutivo = CO.IdConsecutivo
 	                                                                                WHERE     (EN.fecha between @inicio and @fin) and EN.Anulado='0'
 	                                                                                GROUP BY DE.Numero, EN.Numero, CO.Comprobante, EN.Fecha, NIT, cc.Venta, cc.Descripcion, EN.FechaVencimiento, EN.valorimpoconsumo, EN.idbodega, CO.prefijo
 	                                                                                UNION ALL
 																						--Descuentos
-	                                                                                SELECT    IFNULL(NULLIF((select valor from contabilidadParametrizacion where Definicion='descuentoVentas'),''), 'CUENTA DE DESCUENTO NO CONFIGURADA'), CO.Comprobante, EN.fecha AS Fecha, DE.numero AS NUMERO, EN.numero AS Doc_Referencia, 
+	                                                                                SELECT    ISNULL(NULLIF((select valor from contabilidadParametrizacion where Definicion='descuentoVentas'),''), 'CUENTA DE DESCUENTO NO CONFIGURADA'), CO.Comprobante, EN.fecha AS Fecha, DE.numero AS NUMERO, EN.numero AS Doc_Referencia, 
 	                                                                                EN.Nit, 'DESCUENTO' AS Detalle, 
 						                                                                                  '1' AS Tipo, 
 						                                                                                  --ROUND(SUM(((DE.Valor/(1+((DE.IVA+de.impoconsumo)/100)))-(((DE.Valor/(1+((DE.IVA+de.impoconsumo)/100)))*DE.descuento/100))) *DE.Cantidad),0) 
-						                                                                                  ROUND(sum((ROUND((de.valor)/(1+((de.IVA/100.00)+(de.impoconsumo/100.00))),2)*de.cantidad*(de.descuento/100.00))),0) AS Valor, 0 AS Base, EN.idbodega AS CCostos, '' AS TransExt, Cast ((JulianDay(EN.Fecha) - JulianDay(EN.FechaVencimiento)) As Integer) AS Plazo
+						                                                                                  ROUND(sum((ROUND((de.valor)/(1+((de.IVA/100.00)+(de.impoconsumo/100.00))),2)*de.cantidad*(de.descuento/100.00))),0) AS Valor, 0 AS Base, EN.idbodega AS CCostos, '' AS TransExt, Cast ((DATEDIFF(day, EN.FechaVencimiento, EN.Fecha)) As Integer) AS Plazo
 	                                                                                FROM         Facturas2 AS DE 
 	                                                                                INNER JOIN Facturas1 AS EN ON EN.Numero = DE.Numero 
-	                                                                                INNER JOIN Referencias AS R ON R.IdReferencia = DE.IdReferencia  COLLATE NOCASE
-	                                                                                LEFT JOIN ConceptosContables AS cc ON cc.IdConceptoContable = IFNULL(R.IdConceptoContable, '') 
+	                                                                                INNER JOIN Referencias AS R ON R.IdReferencia = DE.IdReferencia  COLLATE DATABASE_DEFAULT
+	                                                                                LEFT JOIN ConceptosContables AS cc ON cc.IdConceptoContable = ISNULL(R.IdConceptoContable, '') 
 	                                                                                LEFT JOIN Consecutivos AS CO ON EN.IdConsecutivo = CO.IdConsecutivo
 	                                                                                WHERE     (EN.fecha between @inicio and @fin) and EN.Anulado='0'
 	                                                                                GROUP BY DE.Numero, EN.Numero, CO.Comprobante, EN.Fecha, NIT, cc.Venta, cc.Descripcion, EN.FechaVencimiento, EN.valorimpoconsumo, EN.idbodega, CO.prefijo
 					                                                                                UNION ALL
 	                                                                                --Valor de la Propina
 	                                                                                SELECT DISTINCT 
-						                                                                                  IFNULL(NULLIF((select valor from contabilidadParametrizacion where Definicion='propinaVentas'),''), 'CUENTA DE PROPINAS NO CONFIGURADA') AS Cuenta, CO.Comprobante, EN.fecha AS Fecha, EN.numero AS NUMERO, EN.numero AS Doc_Referencia, 
+						                                                                                  ISNULL(NULLIF((select valor from contabilidadParametrizacion where Definicion='propinaVentas'),''), 'CUENTA DE PROPINAS NO CONFIGURADA') AS Cuenta, CO.Comprobante, EN.fecha AS Fecha, EN.numero AS NUMERO, EN.numero AS Doc_Referencia, 
 						                                                                                  EN.Nit,
-						                                                                                  'PROPINA FACTURA ' AS Detalle, '2' AS Tipo, EN.valorpropina AS Valor, 0 AS Base, EN.idbodega AS CCostos, '' AS TransExt, Cast ((JulianDay(EN.Fecha) - JulianDay(EN.FechaVencimiento)) As Integer) 
+						                                                                                  'PROPINA FACTURA ' AS Detalle, '2' AS Tipo, EN.valorpropina AS Valor, 0 AS Base, EN.idbodega AS CCostos, '' AS TransExt, Cast ((DATEDIFF(day, EN.FechaVencimiento, EN.Fecha)) As Integer) 
 						                                                                                  AS Plazo
 	                                                                                FROM         Facturas1 EN inner join
 						                                                                                  Consecutivos AS CO ON EN.IdConsecutivo = CO.IdConsecutivo
@@ -357,9 +357,9 @@ namespace SELRAZO.Formularios
 	
 	                                                                                UNION ALL
 	                                                                                --Valor de la Retencion en la fuente
-	                                                                                SELECT DISTINCT IFNULL(NULLIF(i2.venta,''), 'TABLA DE RETENCIONES SIN CUENTA ASOCIADA') AS Cuenta, CO.Comprobante, EN.fecha AS Fecha, EN.numero AS NUMERO, EN.numero AS Doc_Referencia, 
+	                                                                                SELECT DISTINCT ISNULL(NULLIF(i2.venta,''), 'TABLA DE RETENCIONES SIN CUENTA ASOCIADA') AS Cuenta, CO.Comprobante, EN.fecha AS Fecha, EN.numero AS NUMERO, EN.numero AS Doc_Referencia, 
 						                                                                                  EN.Nit,
-						                                                                                  'RETEFUENTE FACTURA '||EN.numero AS Detalle, '1' AS Tipo, CAST(EN.retefuente AS numeric(15,2)) AS Valor, ROUND(EN.subtotal,0) AS Base, EN.idbodega AS CCostos, '' AS TransExt, Cast ((JulianDay(EN.Fecha) - JulianDay(EN.FechaVencimiento)) As Integer) 
+						                                                                                  'RETEFUENTE FACTURA '+EN.numero AS Detalle, '1' AS Tipo, CAST(EN.retefuente AS numeric(15,2)) AS Valor, ROUND(EN.subtotal,0) AS Base, EN.idbodega AS CCostos, '' AS TransExt, Cast ((DATEDIFF(day, EN.FechaVencimiento, EN.Fecha)) As Integer) 
 						                                                                                  AS Plazo
 	                                                                                FROM         Facturas1 EN inner join
 						                                                                                  Consecutivos AS CO ON EN.IdConsecutivo = CO.IdConsecutivo
@@ -368,9 +368,9 @@ namespace SELRAZO.Formularios
 	                                                                                UNION ALL
 	                                                                                --Valor del RETEIVA
 	                                                                                SELECT DISTINCT 
-						                                                                                  IFNULL(NULLIF((select valor from contabilidadParametrizacion where Definicion='reteIVAVentas'),''), 'CUENTA DE RETEIVA NO CONFIGURADA') AS Cuenta, CO.Comprobante, EN.fecha AS Fecha, EN.numero AS NUMERO, EN.numero AS Doc_Referencia, 
+						                                                                                  ISNULL(NULLIF((select valor from contabilidadParametrizacion where Definicion='reteIVAVentas'),''), 'CUENTA DE RETEIVA NO CONFIGURADA') AS Cuenta, CO.Comprobante, EN.fecha AS Fecha, EN.numero AS NUMERO, EN.numero AS Doc_Referencia, 
 						                                                                                  EN.Nit,
-						                                                                                  'RETEIVA '+EN.numero AS Detalle, '1' AS Tipo, CAST(ROUND(EN.reteiva,0) AS numeric(15,2)) AS Valor, ROUND(valoriva,0) AS Base, EN.idbodega AS CCostos, '' AS TransExt, Cast ((JulianDay(EN.Fecha) - JulianDay(EN.FechaVencimiento)) As Integer) 
+						                                                                                  'RETEIVA '+EN.numero AS Detalle, '1' AS Tipo, CAST(ROUND(EN.reteiva,0) AS numeric(15,2)) AS Valor, ROUND(valoriva,0) AS Base, EN.idbodega AS CCostos, '' AS TransExt, Cast ((DATEDIFF(day, EN.FechaVencimiento, EN.Fecha)) As Integer) 
 						                                                                                  AS Plazo
 	                                                                                FROM         Facturas1 EN inner join
 						                                                                                  Consecutivos AS CO ON EN.IdConsecutivo = CO.IdConsecutivo
@@ -388,9 +388,9 @@ namespace SELRAZO.Formularios
 	                                                                                --------Consulta del Dataset1                       
 	                                                                                --Medios de pago
 	                                                                                SELECT DISTINCT 
-						                                                                                  IFNULL(MP.Cuenta, '') AS Cuenta, CO.Comprobante, EN.fecha AS Fecha, EN.numero AS NUMERO, EN.numero AS Doc_Referencia, 
+						                                                                                  ISNULL(MP.Cuenta, '') AS Cuenta, CO.Comprobante, EN.fecha AS Fecha, EN.numero AS NUMERO, EN.numero AS Doc_Referencia, 
 						                                                                                  EN.Nit, 
-						                                                                                  MP.Descripcion AS Detalle, '1' AS Tipo, FP.Valor - FP.Devuelta AS Valor, 0 AS Base, EN.idbodega AS CCostos, '' AS TransExt, Cast ((JulianDay(EN.Fecha) - JulianDay(EN.FechaVencimiento)) As Integer) 
+						                                                                                  MP.Descripcion AS Detalle, '1' AS Tipo, FP.Valor - FP.Devuelta AS Valor, 0 AS Base, EN.idbodega AS CCostos, '' AS TransExt, Cast ((DATEDIFF(day, EN.FechaVencimiento, EN.Fecha)) As Integer) 
 						                                                                                  AS Plazo
 	                                                                                FROM         Facturas1 AS EN INNER JOIN
 						                                                                                  Facturas2 AS DE ON EN.Numero = DE.Numero INNER JOIN
@@ -401,10 +401,10 @@ namespace SELRAZO.Formularios
 	                                                                                GROUP BY EN.Numero, EN.Numero, CO.Comprobante, EN.Fecha, NIT, MP.Descripcion, MP.Cuenta, FP.Valor, FP.Devuelta, EN.FechaVencimiento, EN.idbodega,CO.prefijo
 	                                                                                UNION ALL
 	                                                                                --IVA
-	                                                                                SELECT DISTINCT IFNULL(NULLIF(Iva.Venta,''), 'TABLA DE IVA SIN CUENTA ASOCIADA'), CO.Comprobante, EN.fecha AS Fecha, EN.numero AS NUMERO, EN.numero AS Doc_Referencia, 
+	                                                                                SELECT DISTINCT ISNULL(NULLIF(Iva.Venta,''), 'TABLA DE IVA SIN CUENTA ASOCIADA'), CO.Comprobante, EN.fecha AS Fecha, EN.numero AS NUMERO, EN.numero AS Doc_Referencia, 
 						                                                                                  EN.Nit, 
-						                                                                                 CASE WHEN Iva.Porcentaje=8 THEN 'IMPOCONSUMO' ELSE 'IVA del ' || CAST(Iva.Porcentaje AS varchar) || '%' END AS Detalle, '2' AS Tipo, ROUND(SUM((((DE.Valor/(1+((DE.IVA+de.impoconsumo)/100.00))))-((DE.Valor/(1+((DE.IVA+de.impoconsumo)/100.00)))*DE.descuento/100.00))*((DE.IVA+de.impoconsumo)/100.00)*DE.Cantidad),0) AS Valor, ROUND(SUM((((DE.Valor/(1+((DE.IVA+de.impoconsumo)/100.00))))-((DE.Valor/(1+((DE.IVA+de.impoconsumo)/100.00)))*DE.descuento/100.00))*DE.Cantidad),0) AS Base, EN.idbodega AS CCostos, 
-						                                                                                  '' AS TransExt, Cast ((JulianDay(EN.Fecha) - JulianDay(EN.FechaVencimiento)) As Integer) AS Plazo
+						                                                                                 CASE WHEN Iva.Porcentaje=8 THEN 'IMPOCONSUMO' ELSE 'IVA del ' + CAST(Iva.Porcentaje AS varchar) + '%' END AS Detalle, '2' AS Tipo, ROUND(SUM((((DE.Valor/(1+((DE.IVA+de.impoconsumo)/100.00))))-((DE.Valor/(1+((DE.IVA+de.impoconsumo)/100.00)))*DE.descuento/100.00))*((DE.IVA+de.impoconsumo)/100.00)*DE.Cantidad),0) AS Valor, ROUND(SUM((((DE.Valor/(1+((DE.IVA+de.impoconsumo)/100.00))))-((DE.Valor/(1+((DE.IVA+de.impoconsumo)/100.00)))*DE.descuento/100.00))*DE.Cantidad),0) AS Base, EN.idbodega AS CCostos, 
+						                                                                                  '' AS TransExt, Cast ((DATEDIFF(day, EN.FechaVencimiento, EN.Fecha)) As Integer) AS Plazo
 	                                                                                FROM         Facturas1 AS EN INNER JOIN
 						                                                                                  Facturas2 AS DE ON EN.Numero = DE.Numero LEFT JOIN
 						                                                                                  IvaS AS IVA ON (DE.IVA+de.impoconsumo) = Iva.Porcentaje  INNER JOIN
@@ -414,29 +414,29 @@ namespace SELRAZO.Formularios
 	                                                                                 Iva.Venta
 	                                                                                UNION ALL
 	                                                                                --Conceptos contables
-	                                                                                SELECT    IFNULL(NULLIF(cc.venta,''), 'PRODUCTO SIN CONCEPTO CONTABLE ASOCIADO O CAMPO VENTAS VACIO'), CO.Comprobante, EN.fecha AS Fecha, DE.numero AS NUMERO, EN.numero AS Doc_Referencia, 
-	                                                                                EN.Nit, IFNULL(nullif(cc.Descripcion,''),'SIN CONCEPTO CONTABLE ASOCIADO') AS Detalle, 
+	                                                                                SELECT    ISNULL(NULLIF(cc.venta,''), 'PRODUCTO SIN CONCEPTO CONTABLE ASOCIADO O CAMPO VENTAS VACIO'), CO.Comprobante, EN.fecha AS Fecha, DE.numero AS NUMERO, EN.numero AS Doc_Referencia, 
+	                                                                                EN.Nit, ISNULL(nullif(cc.Descripcion,''),'SIN CONCEPTO CONTABLE ASOCIADO') AS Detalle, 
 						                                                                                  '2' AS Tipo, 
 						                                                                                  --ROUND(SUM(((DE.Valor/(1+((DE.IVA+de.impoconsumo)/100)))-(((DE.Valor/(1+((DE.IVA+de.impoconsumo)/100)))*DE.descuento/100))) *DE.Cantidad),0) 
-						                                                                                  ROUND(sum((ROUND((de.valor)/(1+((de.IVA/100.00)+(de.impoconsumo/100.00))),2)*de.cantidad)),0) AS Valor, 0 AS Base, EN.idbodega AS CCostos, '' AS TransExt, Cast ((JulianDay(EN.Fecha) - JulianDay(EN.FechaVencimiento)) As Integer) AS Plazo
+						                                                                                  ROUND(sum((ROUND((de.valor)/(1+((de.IVA/100.00)+(de.impoconsumo/100.00))),2)*de.cantidad)),0) AS Valor, 0 AS Base, EN.idbodega AS CCostos, '' AS TransExt, Cast ((DATEDIFF(day, EN.FechaVencimiento, EN.Fecha)) As Integer) AS Plazo
 	                                                                                FROM         Facturas2 AS DE 
 	                                                                                INNER JOIN Facturas1 AS EN ON EN.Numero = DE.Numero 
-	                                                                                INNER JOIN Referencias AS R ON R.IdReferencia = DE.IdReferencia  COLLATE NOCASE
-	                                                                                LEFT JOIN ConceptosContables AS cc ON cc.IdConceptoContable = IFNULL(R.IdConceptoContable, '') 
+	                                                                                INNER JOIN Referencias AS R ON R.IdReferencia = DE.IdReferencia  COLLATE DATABASE_DEFAULT
+	                                                                                LEFT JOIN ConceptosContables AS cc ON cc.IdConceptoContable = ISNULL(R.IdConceptoContable, '') 
 	                                                                                LEFT JOIN Consecutivos AS CO ON EN.IdConsecutivo = CO.IdConsecutivo
 	                                                                                WHERE     (EN.fecha between @inicio and @fin) and EN.Anulado='0'
 	                                                                                GROUP BY DE.Numero, EN.Numero, CO.Comprobante, EN.Fecha, NIT, cc.Venta, cc.Descripcion, EN.FechaVencimiento, EN.valorimpoconsumo, EN.idbodega, CO.prefijo
 	                                                                                UNION ALL
 																						--Descuentos
-	                                                                                SELECT    IFNULL(NULLIF((select valor from contabilidadParametrizacion where Definicion='descuentoVentas'),''), 'PRODUCTO SIN CONCEPTO CONTABLE ASOCIADO O CAMPO VENTAS VACIO'), CO.Comprobante, EN.fecha AS Fecha, DE.numero AS NUMERO, EN.numero AS Doc_Referencia, 
+	                                                                                SELECT    ISNULL(NULLIF((select valor from contabilidadParametrizacion where Definicion='descuentoVentas'),''), 'PRODUCTO SIN CONCEPTO CONTABLE ASOCIADO O CAMPO VENTAS VACIO'), CO.Comprobante, EN.fecha AS Fecha, DE.numero AS NUMERO, EN.numero AS Doc_Referencia, 
 	                                                                                EN.Nit, 'DESCUENTO' AS Detalle, 
 						                                                                                  '1' AS Tipo, 
 						                                                                                  --ROUND(SUM(((DE.Valor/(1+((DE.IVA+de.impoconsumo)/100)))-(((DE.Valor/(1+((DE.IVA+de.impoconsumo)/100)))*DE.descuento/100))) *DE.Cantidad),0) 
-						                                                                                  ROUND(sum((ROUND((de.valor)/(1+((de.IVA/100.00)+(de.impoconsumo/100.00))),2)*de.cantidad*(de.descuento/100.00))),0) AS Valor, 0 AS Base, EN.idbodega AS CCostos, '' AS TransExt, Cast ((JulianDay(EN.Fecha) - JulianDay(EN.FechaVencimiento)) As Integer) AS Plazo
+						                                                                                  ROUND(sum((ROUND((de.valor)/(1+((de.IVA/100.00)+(de.impoconsumo/100.00))),2)*de.cantidad*(de.descuento/100.00))),0) AS Valor, 0 AS Base, EN.idbodega AS CCostos, '' AS TransExt, Cast ((DATEDIFF(day, EN.FechaVencimiento, EN.Fecha)) As Integer) AS Plazo
 	                                                                                FROM         Facturas2 AS DE 
 	                                                                                INNER JOIN Facturas1 AS EN ON EN.Numero = DE.Numero 
-	                                                                                INNER JOIN Referencias AS R ON R.IdReferencia = DE.IdReferencia  COLLATE NOCASE
-	                                                                                LEFT JOIN ConceptosContables AS cc ON cc.IdConceptoContable = IFNULL(R.IdConceptoContable, '') 
+	                                                                                INNER JOIN Referencias AS R ON R.IdReferencia = DE.IdReferencia  COLLATE DATABASE_DEFAULT
+	                                                                                LEFT JOIN ConceptosContables AS cc ON cc.IdConceptoContable = ISNULL(R.IdConceptoContable, '') 
 	                                                                                LEFT JOIN Consecutivos AS CO ON EN.IdConsecutivo = CO.IdConsecutivo
 	                                                                                WHERE     (EN.fecha between @inicio and @fin) and EN.Anulado='0'
 	                                                                                GROUP BY DE.Numero, EN.Numero, CO.Comprobante, EN.Fecha, NIT, cc.Venta, cc.Descripcion, EN.FechaVencimiento, EN.valorimpoconsumo, EN.idbodega, CO.prefijo
@@ -445,7 +445,7 @@ namespace SELRAZO.Formularios
 	                                                                                SELECT DISTINCT 
 						                                                                                  'CUENTA PROPINA' AS Cuenta, CO.Comprobante, EN.fecha AS Fecha, EN.numero AS NUMERO, EN.numero AS Doc_Referencia, 
 						                                                                                  EN.Nit,
-						                                                                                  'PROPINA FACTURA ' AS Detalle, '2' AS Tipo, EN.valorpropina AS Valor, 0 AS Base, EN.idbodega AS CCostos, '' AS TransExt, Cast ((JulianDay(EN.Fecha) - JulianDay(EN.FechaVencimiento)) As Integer) 
+						                                                                                  'PROPINA FACTURA ' AS Detalle, '2' AS Tipo, EN.valorpropina AS Valor, 0 AS Base, EN.idbodega AS CCostos, '' AS TransExt, Cast ((DATEDIFF(day, EN.FechaVencimiento, EN.Fecha)) As Integer) 
 						                                                                                  AS Plazo
 	                                                                                FROM         Facturas1 EN inner join
 						                                                                                  Consecutivos AS CO ON EN.IdConsecutivo = CO.IdConsecutivo
@@ -457,9 +457,9 @@ namespace SELRAZO.Formularios
 	                                                                                UNION ALL
 	                                                                                --Valor de la Retencion en la fuente
 	                                                                                SELECT DISTINCT 
-						                                                                                  IFNULL(nullif(i2.venta,''),'SIN ASOCIAR') AS Cuenta, CO.Comprobante, EN.fecha AS Fecha, EN.numero AS NUMERO, EN.numero AS Doc_Referencia, 
+						                                                                                  ISNULL(nullif(i2.venta,''),'SIN ASOCIAR') AS Cuenta, CO.Comprobante, EN.fecha AS Fecha, EN.numero AS NUMERO, EN.numero AS Doc_Referencia, 
 						                                                                                  EN.Nit,
-						                                                                                  'RETEFUENTE FACTURA '||EN.numero AS Detalle, '1' AS Tipo, CAST(EN.retefuente AS numeric(15,2)) AS Valor, ROUND(EN.subtotal,0) AS Base, EN.idbodega AS CCostos, '' AS TransExt, Cast ((JulianDay(EN.Fecha) - JulianDay(EN.FechaVencimiento)) As Integer) 
+						                                                                                  'RETEFUENTE FACTURA '+EN.numero AS Detalle, '1' AS Tipo, CAST(EN.retefuente AS numeric(15,2)) AS Valor, ROUND(EN.subtotal,0) AS Base, EN.idbodega AS CCostos, '' AS TransExt, Cast ((DATEDIFF(day, EN.FechaVencimiento, EN.Fecha)) As Integer) 
 						                                                                                  AS Plazo
 	                                                                                FROM         Facturas1 EN inner join
 						                                                                                  Consecutivos AS CO ON EN.IdConsecutivo = CO.IdConsecutivo
@@ -470,7 +470,7 @@ namespace SELRAZO.Formularios
 	                                                                                SELECT DISTINCT 
 						                                                                                  'CUENTARETEIVA' AS Cuenta, CO.Comprobante, EN.fecha AS Fecha, EN.numero AS NUMERO, EN.numero AS Doc_Referencia, 
 						                                                                                  EN.Nit,
-						                                                                                  'RETEIVA '+EN.numero AS Detalle, '1' AS Tipo, CAST(ROUND(EN.reteiva,0) AS numeric(15,2)) AS Valor, ROUND(valoriva,0) AS Base, EN.idbodega AS CCostos, '' AS TransExt, Cast ((JulianDay(EN.Fecha) - JulianDay(EN.FechaVencimiento)) As Integer) 
+						                                                                                  'RETEIVA '+EN.numero AS Detalle, '1' AS Tipo, CAST(ROUND(EN.reteiva,0) AS numeric(15,2)) AS Valor, ROUND(valoriva,0) AS Base, EN.idbodega AS CCostos, '' AS TransExt, Cast ((DATEDIFF(day, EN.FechaVencimiento, EN.Fecha)) As Integer) 
 						                                                                                  AS Plazo
 	                                                                                FROM         Facturas1 EN inner join
 						                                                                                  Consecutivos AS CO ON EN.IdConsecutivo = CO.IdConsecutivo
@@ -485,14 +485,14 @@ namespace SELRAZO.Formularios
                                                                                 where Ventas.Valor<>0 --and numero='156254'
                                                                                 UNION ALL
 	                                                                                --Facturas anuladas
-	                                                                                SELECT IFNULL(NULLIF((select valor from contabilidadParametrizacion where Definicion='anuladoVentas'),''), 'CUENTA DE FACTURA ANULADA NO CONFIGURADA'), CO.Comprobante, EN.fecha AS Fecha,  EN.numero AS NUMERO, EN.numero AS Doc_Referencia, 
+	                                                                                SELECT ISNULL(NULLIF((select valor from contabilidadParametrizacion where Definicion='anuladoVentas'),''), 'CUENTA DE FACTURA ANULADA NO CONFIGURADA'), CO.Comprobante, EN.fecha AS Fecha,  EN.numero AS NUMERO, EN.numero AS Doc_Referencia, 
 		                                                                                EN.Nit,
 		                                                                                'ANULADA' AS DETALLE, '1' AS Tipo, 0 AS Valor, 0 AS Base,
-		                                                                                '' AS CCostos, '' AS TransExt, Cast ((JulianDay(EN.Fecha) - JulianDay(EN.FechaVencimiento)) As Integer)  AS Plazo
+		                                                                                '' AS CCostos, '' AS TransExt, Cast ((DATEDIFF(day, EN.FechaVencimiento, EN.Fecha)) As Integer)  AS Plazo
 	                                                                                FROM Facturas1 EN inner join Consecutivos CO on EN.IdConsecutivo=CO.IdConsecutivo
 	                                                                                WHERE (EN.fecha between @inicio and @fin) and EN.Anulado='1') ContabilidadVentas
 																					--Sin agrupar por nit
-																					group by Cuenta, Comprobante, date(Fecha), detalle, Tipo,  Base, Ccostos
+																					group by Cuenta, Comprobante, CONVERT(date, Fecha), detalle, Tipo,  Base, Ccostos
                                                                                 ORDER BY numero, Tipo";
                             }
                         }
@@ -508,9 +508,9 @@ namespace SELRAZO.Formularios
 	                                                                                (
 	                                                                                --Medios de pago
 	                                                                                SELECT DISTINCT 
-						                                                                                  IFNULL(NULLIF(MP.Cuenta,''), 'MEDIO DE PAGO SIN CUENTA ASOCIADA') AS Cuenta, CO.Comprobante, EN.fecha AS Fecha, EN.numero AS NUMERO, EN.numero AS Doc_Referencia, 
+						                                                                                  ISNULL(NULLIF(MP.Cuenta,''), 'MEDIO DE PAGO SIN CUENTA ASOCIADA') AS Cuenta, CO.Comprobante, EN.fecha AS Fecha, EN.numero AS NUMERO, EN.numero AS Doc_Referencia, 
 						                                                                                  EN.Nit, 
-						                                                                                  MP.Descripcion AS Detalle, '1' AS Tipo, FP.Valor - FP.Devuelta AS Valor, 0 AS Base, EN.idbodega AS CCostos, '' AS TransExt, Cast ((JulianDay(EN.Fecha) - JulianDay(EN.FechaVencimiento)) As Integer) 
+						                                                                                  MP.Descripcion AS Detalle, '1' AS Tipo, FP.Valor - FP.Devuelta AS Valor, 0 AS Base, EN.idbodega AS CCostos, '' AS TransExt, Cast ((DATEDIFF(day, EN.FechaVencimiento, EN.Fecha)) As Integer) 
 						                                                                                  AS Plazo
 	                                                                                FROM         Facturas1 AS EN INNER JOIN
 						                                                                                  Facturas2 AS DE ON EN.Numero = DE.Numero INNER JOIN
@@ -521,10 +521,10 @@ namespace SELRAZO.Formularios
 	                                                                                GROUP BY EN.Numero, EN.Numero, CO.Comprobante, EN.Fecha, NIT, MP.Descripcion, MP.Cuenta, FP.Valor, FP.Devuelta, EN.FechaVencimiento, EN.idbodega,CO.prefijo
 	                                                                                UNION ALL
 	                                                                                --IVA
-	                                                                                SELECT DISTINCT IFNULL(NULLIF(Iva.Venta,''), 'TABLA DE IVA SIN CUENTA ASOCIADA'), CO.Comprobante, EN.fecha AS Fecha, EN.numero AS NUMERO, EN.numero AS Doc_Referencia, 
+	                                                                                SELECT DISTINCT ISNULL(NULLIF(Iva.Venta,''), 'TABLA DE IVA SIN CUENTA ASOCIADA'), CO.Comprobante, EN.fecha AS Fecha, EN.numero AS NUMERO, EN.numero AS Doc_Referencia, 
 						                                                                                  EN.Nit, 
-						                                                                                 CASE WHEN Iva.Porcentaje=8 THEN 'IMPOCONSUMO' ELSE 'IVA del ' || CAST(Iva.Porcentaje AS varchar) || '%' END AS Detalle, '2' AS Tipo, ROUND(SUM((((DE.Valor/(1+((DE.IVA+de.impoconsumo)/100.00))))-((DE.Valor/(1+((DE.IVA+de.impoconsumo)/100.00)))*DE.descuento/100.00))*((DE.IVA+de.impoconsumo)/100.00)*DE.Cantidad),0) AS Valor, ROUND(SUM((((DE.Valor/(1+((DE.IVA+de.impoconsumo)/100.00))))-((DE.Valor/(1+((DE.IVA+de.impoconsumo)/100.00)))*DE.descuento/100.00))*DE.Cantidad),0) AS Base, EN.idbodega AS CCostos, 
-						                                                                                  '' AS TransExt, Cast ((JulianDay(EN.Fecha) - JulianDay(EN.FechaVencimiento)) As Integer) AS Plazo
+						                                                                                 CASE WHEN Iva.Porcentaje=8 THEN 'IMPOCONSUMO' ELSE 'IVA del ' + CAST(Iva.Porcentaje AS varchar) + '%' END AS Detalle, '2' AS Tipo, ROUND(SUM((((DE.Valor/(1+((DE.IVA+de.impoconsumo)/100.00))))-((DE.Valor/(1+((DE.IVA+de.impoconsumo)/100.00)))*DE.descuento/100.00))*((DE.IVA+de.impoconsumo)/100.00)*DE.Cantidad),0) AS Valor, ROUND(SUM((((DE.Valor/(1+((DE.IVA+de.impoconsumo)/100.00))))-((DE.Valor/(1+((DE.IVA+de.impoconsumo)/100.00)))*DE.descuento/100.00))*DE.Cantidad),0) AS Base, EN.idbodega AS CCostos, 
+						                                                                                  '' AS TransExt, Cast ((DATEDIFF(day, EN.FechaVencimiento, EN.Fecha)) As Integer) AS Plazo
 	                                                                                FROM         Facturas1 AS EN INNER JOIN
 						                                                                                  Facturas2 AS DE ON EN.Numero = DE.Numero LEFT JOIN
 						                                                                                  IvaS AS IVA ON (DE.IVA+de.impoconsumo) = Iva.Porcentaje  INNER JOIN
@@ -534,38 +534,38 @@ namespace SELRAZO.Formularios
 	                                                                                 Iva.Venta
 	                                                                                UNION ALL
 	                                                                                --Conceptos contables
-	                                                                                SELECT    IFNULL(NULLIF(cc.venta,''), 'PRODUCTO SIN CONCEPTO CONTABLE ASOCIADO O CAMPO VENTAS VACIO'), CO.Comprobante, EN.fecha AS Fecha, DE.numero AS NUMERO, EN.numero AS Doc_Referencia, 
-	                                                                                EN.Nit, IFNULL(nullif(cc.Descripcion,''),'SIN CONCEPTO CONTABLE ASOCIADO') AS Detalle, 
+	                                                                                SELECT    ISNULL(NULLIF(cc.venta,''), 'PRODUCTO SIN CONCEPTO CONTABLE ASOCIADO O CAMPO VENTAS VACIO'), CO.Comprobante, EN.fecha AS Fecha, DE.numero AS NUMERO, EN.numero AS Doc_Referencia, 
+	                                                                                EN.Nit, ISNULL(nullif(cc.Descripcion,''),'SIN CONCEPTO CONTABLE ASOCIADO') AS Detalle, 
 						                                                                                  '2' AS Tipo, 
 						                                                                                  --ROUND(SUM(((DE.Valor/(1+((DE.IVA+de.impoconsumo)/100)))-(((DE.Valor/(1+((DE.IVA+de.impoconsumo)/100)))*DE.descuento/100))) *DE.Cantidad),0) 
-						                                                                                  ROUND(sum((ROUND((de.valor)/(1+((de.IVA/100.00)+(de.impoconsumo/100.00))),2)*de.cantidad)),0) AS Valor, 0 AS Base, EN.idbodega AS CCostos, '' AS TransExt, Cast ((JulianDay(EN.Fecha) - JulianDay(EN.FechaVencimiento)) As Integer) AS Plazo
+						                                                                                  ROUND(sum((ROUND((de.valor)/(1+((de.IVA/100.00)+(de.impoconsumo/100.00))),2)*de.cantidad)),0) AS Valor, 0 AS Base, EN.idbodega AS CCostos, '' AS TransExt, Cast ((DATEDIFF(day, EN.FechaVencimiento, EN.Fecha)) As Integer) AS Plazo
 	                                                                                FROM         Facturas2 AS DE 
 	                                                                                INNER JOIN Facturas1 AS EN ON EN.Numero = DE.Numero 
-	                                                                                INNER JOIN Referencias AS R ON R.IdReferencia = DE.IdReferencia  COLLATE NOCASE
-	                                                                                LEFT JOIN ConceptosContables AS cc ON cc.IdConceptoContable = IFNULL(R.IdConceptoContable, '') 
+	                                                                                INNER JOIN Referencias AS R ON R.IdReferencia = DE.IdReferencia  COLLATE DATABASE_DEFAULT
+	                                                                                LEFT JOIN ConceptosContables AS cc ON cc.IdConceptoContable = ISNULL(R.IdConceptoContable, '') 
 	                                                                                LEFT JOIN Consecutivos AS CO ON EN.IdConsecutivo = CO.IdConsecutivo
 	                                                                                WHERE    (EN.fecha between @inicio and @fin) and EN.Anulado='0'
 	                                                                                GROUP BY DE.Numero, EN.Numero, CO.Comprobante, EN.Fecha, NIT, cc.Venta, cc.Descripcion, EN.FechaVencimiento, EN.valorimpoconsumo, EN.idbodega, CO.prefijo
 	                                                                                UNION ALL
 																						--Descuentos
-	                                                                                SELECT    IFNULL(NULLIF((select valor from contabilidadParametrizacion where Definicion='descuentoVentas'),''), 'CUENTA DE DESCUENTO NO CONFIGURADA'), CO.Comprobante, EN.fecha AS Fecha, DE.numero AS NUMERO, EN.numero AS Doc_Referencia, 
+	                                                                                SELECT    ISNULL(NULLIF((select valor from contabilidadParametrizacion where Definicion='descuentoVentas'),''), 'CUENTA DE DESCUENTO NO CONFIGURADA'), CO.Comprobante, EN.fecha AS Fecha, DE.numero AS NUMERO, EN.numero AS Doc_Referencia, 
 	                                                                                EN.Nit, 'DESCUENTO' AS Detalle, 
 						                                                                                  '1' AS Tipo, 
 						                                                                                  --ROUND(SUM(((DE.Valor/(1+((DE.IVA+de.impoconsumo)/100)))-(((DE.Valor/(1+((DE.IVA+de.impoconsumo)/100)))*DE.descuento/100))) *DE.Cantidad),0) 
-						                                                                                  ROUND(sum((ROUND((de.valor)/(1+((de.IVA/100.00)+(de.impoconsumo/100.00))),2)*de.cantidad*(de.descuento/100.00))),0) AS Valor, 0 AS Base, EN.idbodega AS CCostos, '' AS TransExt, Cast ((JulianDay(EN.Fecha) - JulianDay(EN.FechaVencimiento)) As Integer) AS Plazo
+						                                                                                  ROUND(sum((ROUND((de.valor)/(1+((de.IVA/100.00)+(de.impoconsumo/100.00))),2)*de.cantidad*(de.descuento/100.00))),0) AS Valor, 0 AS Base, EN.idbodega AS CCostos, '' AS TransExt, Cast ((DATEDIFF(day, EN.FechaVencimiento, EN.Fecha)) As Integer) AS Plazo
 	                                                                                FROM         Facturas2 AS DE 
 	                                                                                INNER JOIN Facturas1 AS EN ON EN.Numero = DE.Numero 
-	                                                                                INNER JOIN Referencias AS R ON R.IdReferencia = DE.IdReferencia  COLLATE NOCASE
-	                                                                                LEFT JOIN ConceptosContables AS cc ON cc.IdConceptoContable = IFNULL(R.IdConceptoContable, '') 
+	                                                                                INNER JOIN Referencias AS R ON R.IdReferencia = DE.IdReferencia  COLLATE DATABASE_DEFAULT
+	                                                                                LEFT JOIN ConceptosContables AS cc ON cc.IdConceptoContable = ISNULL(R.IdConceptoContable, '') 
 	                                                                                LEFT JOIN Consecutivos AS CO ON EN.IdConsecutivo = CO.IdConsecutivo
 	                                                                                WHERE    (EN.fecha between @inicio and @fin) and EN.Anulado='0'
 	                                                                                GROUP BY DE.Numero, EN.Numero, CO.Comprobante, EN.Fecha, NIT, cc.Venta, cc.Descripcion, EN.FechaVencimiento, EN.valorimpoconsumo, EN.idbodega, CO.prefijo
 					                                                                                UNION ALL
 	                                                                                --Valor de la Propina
 	                                                                                SELECT DISTINCT 
-						                                                                                  IFNULL(NULLIF((select valor from contabilidadParametrizacion where Definicion='propinaVentas'),''), 'CUENTA DE PROPINAS NO CONFIGURADA') AS Cuenta, CO.Comprobante, EN.fecha AS Fecha, EN.numero AS NUMERO, EN.numero AS Doc_Referencia, 
+						                                                                                  ISNULL(NULLIF((select valor from contabilidadParametrizacion where Definicion='propinaVentas'),''), 'CUENTA DE PROPINAS NO CONFIGURADA') AS Cuenta, CO.Comprobante, EN.fecha AS Fecha, EN.numero AS NUMERO, EN.numero AS Doc_Referencia, 
 						                                                                                  EN.Nit,
-						                                                                                  'PROPINA FACTURA '||EN.numero AS Detalle, '2' AS Tipo, EN.valorpropina AS Valor, 0 AS Base, EN.idbodega AS CCostos, '' AS TransExt, Cast ((JulianDay(EN.Fecha) - JulianDay(EN.FechaVencimiento)) As Integer) 
+						                                                                                  'PROPINA FACTURA '+EN.numero AS Detalle, '2' AS Tipo, EN.valorpropina AS Valor, 0 AS Base, EN.idbodega AS CCostos, '' AS TransExt, Cast ((DATEDIFF(day, EN.FechaVencimiento, EN.Fecha)) As Integer) 
 						                                                                                  AS Plazo
 	                                                                                FROM         Facturas1 EN inner join
 						                                                                                  Consecutivos AS CO ON EN.IdConsecutivo = CO.IdConsecutivo
@@ -574,9 +574,9 @@ namespace SELRAZO.Formularios
 	
 	                                                                                UNION ALL
 	                                                                                --Valor de la Retencion en la fuente
-	                                                                                SELECT DISTINCT IFNULL(NULLIF(i2.venta,''), 'TABLA DE RETENCIONES SIN CUENTA ASOCIADA') AS Cuenta, CO.Comprobante, EN.fecha AS Fecha, EN.numero AS NUMERO, EN.numero AS Doc_Referencia, 
+	                                                                                SELECT DISTINCT ISNULL(NULLIF(i2.venta,''), 'TABLA DE RETENCIONES SIN CUENTA ASOCIADA') AS Cuenta, CO.Comprobante, EN.fecha AS Fecha, EN.numero AS NUMERO, EN.numero AS Doc_Referencia, 
 						                                                                                  EN.Nit,
-						                                                                                  'RETEFUENTE FACTURA '||EN.numero AS Detalle, '1' AS Tipo, CAST(EN.retefuente AS numeric(15,2)) AS Valor, ROUND(EN.subtotal,0) AS Base, EN.idbodega AS CCostos, '' AS TransExt, Cast ((JulianDay(EN.Fecha) - JulianDay(EN.FechaVencimiento)) As Integer) 
+						                                                                                  'RETEFUENTE FACTURA '+EN.numero AS Detalle, '1' AS Tipo, CAST(EN.retefuente AS numeric(15,2)) AS Valor, ROUND(EN.subtotal,0) AS Base, EN.idbodega AS CCostos, '' AS TransExt, Cast ((DATEDIFF(day, EN.FechaVencimiento, EN.Fecha)) As Integer) 
 						                                                                                  AS Plazo
 	                                                                                FROM         Facturas1 EN inner join
 						                                                                                  Consecutivos AS CO ON EN.IdConsecutivo = CO.IdConsecutivo
@@ -585,9 +585,9 @@ namespace SELRAZO.Formularios
 	                                                                                UNION ALL
 	                                                                                --Valor del RETEIVA
 	                                                                                SELECT DISTINCT 
-						                                                                                  IFNULL(NULLIF((select valor from contabilidadParametrizacion where Definicion='reteIVAVentas'),''), 'CUENTA DE RETEIVA NO CONFIGURADA') AS Cuenta, CO.Comprobante, EN.fecha AS Fecha, EN.numero AS NUMERO, EN.numero AS Doc_Referencia, 
+						                                                                                  ISNULL(NULLIF((select valor from contabilidadParametrizacion where Definicion='reteIVAVentas'),''), 'CUENTA DE RETEIVA NO CONFIGURADA') AS Cuenta, CO.Comprobante, EN.fecha AS Fecha, EN.numero AS NUMERO, EN.numero AS Doc_Referencia, 
 						                                                                                  EN.Nit,
-						                                                                                  'RETEIVA '+EN.numero AS Detalle, '1' AS Tipo, CAST(ROUND(EN.reteiva,0) AS numeric(15,2)) AS Valor, ROUND(valoriva,0) AS Base, EN.idbodega AS CCostos, '' AS TransExt, Cast ((JulianDay(EN.Fecha) - JulianDay(EN.FechaVencimiento)) As Integer) 
+						                                                                                  'RETEIVA '+EN.numero AS Detalle, '1' AS Tipo, CAST(ROUND(EN.reteiva,0) AS numeric(15,2)) AS Valor, ROUND(valoriva,0) AS Base, EN.idbodega AS CCostos, '' AS TransExt, Cast ((DATEDIFF(day, EN.FechaVencimiento, EN.Fecha)) As Integer) 
 						                                                                                  AS Plazo
 	                                                                                FROM         Facturas1 EN inner join
 						                                                                                  Consecutivos AS CO ON EN.IdConsecutivo = CO.IdConsecutivo
@@ -605,9 +605,9 @@ namespace SELRAZO.Formularios
 	                                                                                --------Consulta del Dataset1                       
 	                                                                                --Medios de pago
 	                                                                                SELECT DISTINCT 
-						                                                                                  IFNULL(MP.Cuenta, '') AS Cuenta, CO.Comprobante, EN.fecha AS Fecha, EN.numero AS NUMERO, EN.numero AS Doc_Referencia, 
+						                                                                                  ISNULL(MP.Cuenta, '') AS Cuenta, CO.Comprobante, EN.fecha AS Fecha, EN.numero AS NUMERO, EN.numero AS Doc_Referencia, 
 						                                                                                  EN.Nit, 
-						                                                                                  MP.Descripcion AS Detalle, '1' AS Tipo, FP.Valor - FP.Devuelta AS Valor, 0 AS Base, EN.idbodega AS CCostos, '' AS TransExt, Cast ((JulianDay(EN.Fecha) - JulianDay(EN.FechaVencimiento)) As Integer) 
+						                                                                                  MP.Descripcion AS Detalle, '1' AS Tipo, FP.Valor - FP.Devuelta AS Valor, 0 AS Base, EN.idbodega AS CCostos, '' AS TransExt, Cast ((DATEDIFF(day, EN.FechaVencimiento, EN.Fecha)) As Integer) 
 						                                                                                  AS Plazo
 	                                                                                FROM         Facturas1 AS EN INNER JOIN
 						                                                                                  Facturas2 AS DE ON EN.Numero = DE.Numero INNER JOIN
@@ -618,10 +618,10 @@ namespace SELRAZO.Formularios
 	                                                                                GROUP BY EN.Numero, EN.Numero, CO.Comprobante, EN.Fecha, NIT, MP.Descripcion, MP.Cuenta, FP.Valor, FP.Devuelta, EN.FechaVencimiento, EN.idbodega,CO.prefijo
 	                                                                                UNION ALL
 	                                                                                --IVA
-	                                                                                SELECT DISTINCT IFNULL(NULLIF(Iva.Venta,''), 'TABLA DE IVA SIN CUENTA ASOCIADA'), CO.Comprobante, EN.fecha AS Fecha, EN.numero AS NUMERO, EN.numero AS Doc_Referencia, 
+	                                                                                SELECT DISTINCT ISNULL(NULLIF(Iva.Venta,''), 'TABLA DE IVA SIN CUENTA ASOCIADA'), CO.Comprobante, EN.fecha AS Fecha, EN.numero AS NUMERO, EN.numero AS Doc_Referencia, 
 						                                                                                  EN.Nit, 
-						                                                                                 CASE WHEN Iva.Porcentaje=8 THEN 'IMPOCONSUMO' ELSE 'IVA del ' || CAST(Iva.Porcentaje AS varchar) || '%' END AS Detalle, '2' AS Tipo, ROUND(SUM((((DE.Valor/(1+((DE.IVA+de.impoconsumo)/100.00))))-((DE.Valor/(1+((DE.IVA+de.impoconsumo)/100.00)))*DE.descuento/100.00))*((DE.IVA+de.impoconsumo)/100.00)*DE.Cantidad),0) AS Valor, ROUND(SUM((((DE.Valor/(1+((DE.IVA+de.impoconsumo)/100.00))))-((DE.Valor/(1+((DE.IVA+de.impoconsumo)/100.00)))*DE.descuento/100.00))*DE.Cantidad),0) AS Base, EN.idbodega AS CCostos, 
-						                                                                                  '' AS TransExt, Cast ((JulianDay(EN.Fecha) - JulianDay(EN.FechaVencimiento)) As Integer) AS Plazo
+						                                                                                 CASE WHEN Iva.Porcentaje=8 THEN 'IMPOCONSUMO' ELSE 'IVA del ' + CAST(Iva.Porcentaje AS varchar) + '%' END AS Detalle, '2' AS Tipo, ROUND(SUM((((DE.Valor/(1+((DE.IVA+de.impoconsumo)/100.00))))-((DE.Valor/(1+((DE.IVA+de.impoconsumo)/100.00)))*DE.descuento/100.00))*((DE.IVA+de.impoconsumo)/100.00)*DE.Cantidad),0) AS Valor, ROUND(SUM((((DE.Valor/(1+((DE.IVA+de.impoconsumo)/100.00))))-((DE.Valor/(1+((DE.IVA+de.impoconsumo)/100.00)))*DE.descuento/100.00))*DE.Cantidad),0) AS Base, EN.idbodega AS CCostos, 
+						                                                                                  '' AS TransExt, Cast ((DATEDIFF(day, EN.FechaVencimiento, EN.Fecha)) As Integer) AS Plazo
 	                                                                                FROM         Facturas1 AS EN INNER JOIN
 						                                                                                  Facturas2 AS DE ON EN.Numero = DE.Numero LEFT JOIN
 						                                                                                  IvaS AS IVA ON (DE.IVA+de.impoconsumo) = Iva.Porcentaje  INNER JOIN
@@ -631,29 +631,29 @@ namespace SELRAZO.Formularios
 	                                                                                 Iva.Venta
 	                                                                                UNION ALL
 	                                                                                --Conceptos contables
-	                                                                                SELECT    IFNULL(NULLIF(cc.venta,''), 'PRODUCTO SIN CONCEPTO CONTABLE ASOCIADO O CAMPO VENTAS VACIO'), CO.Comprobante, EN.fecha AS Fecha, DE.numero AS NUMERO, EN.numero AS Doc_Referencia, 
-	                                                                                EN.Nit, IFNULL(nullif(cc.Descripcion,''),'SIN CONCEPTO CONTABLE ASOCIADO') AS Detalle, 
+	                                                                                SELECT    ISNULL(NULLIF(cc.venta,''), 'PRODUCTO SIN CONCEPTO CONTABLE ASOCIADO O CAMPO VENTAS VACIO'), CO.Comprobante, EN.fecha AS Fecha, DE.numero AS NUMERO, EN.numero AS Doc_Referencia, 
+	                                                                                EN.Nit, ISNULL(nullif(cc.Descripcion,''),'SIN CONCEPTO CONTABLE ASOCIADO') AS Detalle, 
 						                                                                                  '2' AS Tipo, 
 						                                                                                  --ROUND(SUM(((DE.Valor/(1+((DE.IVA+de.impoconsumo)/100)))-(((DE.Valor/(1+((DE.IVA+de.impoconsumo)/100)))*DE.descuento/100))) *DE.Cantidad),0) 
-						                                                                                  ROUND(sum((ROUND((de.valor)/(1+((de.IVA/100.00)+(de.impoconsumo/100.00))),2)*de.cantidad)),0) AS Valor, 0 AS Base, EN.idbodega AS CCostos, '' AS TransExt, Cast ((JulianDay(EN.Fecha) - JulianDay(EN.FechaVencimiento)) As Integer) AS Plazo
+						                                                                                  ROUND(sum((ROUND((de.valor)/(1+((de.IVA/100.00)+(de.impoconsumo/100.00))),2)*de.cantidad)),0) AS Valor, 0 AS Base, EN.idbodega AS CCostos, '' AS TransExt, Cast ((DATEDIFF(day, EN.FechaVencimiento, EN.Fecha)) As Integer) AS Plazo
 	                                                                                FROM         Facturas2 AS DE 
 	                                                                                INNER JOIN Facturas1 AS EN ON EN.Numero = DE.Numero 
-	                                                                                INNER JOIN Referencias AS R ON R.IdReferencia = DE.IdReferencia  COLLATE NOCASE
-	                                                                                LEFT JOIN ConceptosContables AS cc ON cc.IdConceptoContable = IFNULL(R.IdConceptoContable, '') 
+	                                                                                INNER JOIN Referencias AS R ON R.IdReferencia = DE.IdReferencia  COLLATE DATABASE_DEFAULT
+	                                                                                LEFT JOIN ConceptosContables AS cc ON cc.IdConceptoContable = ISNULL(R.IdConceptoContable, '') 
 	                                                                                LEFT JOIN Consecutivos AS CO ON EN.IdConsecutivo = CO.IdConsecutivo
 	                                                                                WHERE   (EN.fecha between @inicio and @fin) and EN.Anulado='0'
 	                                                                                GROUP BY DE.Numero, EN.Numero, CO.Comprobante, EN.Fecha, NIT, cc.Venta, cc.Descripcion, EN.FechaVencimiento, EN.valorimpoconsumo, EN.idbodega, CO.prefijo
 	                                                                                UNION ALL
 																						--Descuentos
-	                                                                                SELECT    IFNULL(NULLIF((select valor from contabilidadParametrizacion where Definicion='descuentoVentas'),''), 'PRODUCTO SIN CONCEPTO CONTABLE ASOCIADO O CAMPO VENTAS VACIO'), CO.Comprobante, EN.fecha AS Fecha, DE.numero AS NUMERO, EN.numero AS Doc_Referencia, 
+	                                                                                SELECT    ISNULL(NULLIF((select valor from contabilidadParametrizacion where Definicion='descuentoVentas'),''), 'PRODUCTO SIN CONCEPTO CONTABLE ASOCIADO O CAMPO VENTAS VACIO'), CO.Comprobante, EN.fecha AS Fecha, DE.numero AS NUMERO, EN.numero AS Doc_Referencia, 
 	                                                                                EN.Nit, 'DESCUENTO' AS Detalle, 
 						                                                                                  '1' AS Tipo, 
 						                                                                                  --ROUND(SUM(((DE.Valor/(1+((DE.IVA+de.impoconsumo)/100)))-(((DE.Valor/(1+((DE.IVA+de.impoconsumo)/100)))*DE.descuento/100))) *DE.Cantidad),0) 
-						                                                                                  ROUND(sum((ROUND((de.valor)/(1+((de.IVA/100.00)+(de.impoconsumo/100.00))),2)*de.cantidad*(de.descuento/100.00))),0) AS Valor, 0 AS Base, EN.idbodega AS CCostos, '' AS TransExt, Cast ((JulianDay(EN.Fecha) - JulianDay(EN.FechaVencimiento)) As Integer) AS Plazo
+						                                                                                  ROUND(sum((ROUND((de.valor)/(1+((de.IVA/100.00)+(de.impoconsumo/100.00))),2)*de.cantidad*(de.descuento/100.00))),0) AS Valor, 0 AS Base, EN.idbodega AS CCostos, '' AS TransExt, Cast ((DATEDIFF(day, EN.FechaVencimiento, EN.Fecha)) As Integer) AS Plazo
 	                                                                                FROM         Facturas2 AS DE 
 	                                                                                INNER JOIN Facturas1 AS EN ON EN.Numero = DE.Numero 
-	                                                                                INNER JOIN Referencias AS R ON R.IdReferencia = DE.IdReferencia  COLLATE NOCASE
-	                                                                                LEFT JOIN ConceptosContables AS cc ON cc.IdConceptoContable = IFNULL(R.IdConceptoContable, '') 
+	                                                                                INNER JOIN Referencias AS R ON R.IdReferencia = DE.IdReferencia  COLLATE DATABASE_DEFAULT
+	                                                                                LEFT JOIN ConceptosContables AS cc ON cc.IdConceptoContable = ISNULL(R.IdConceptoContable, '') 
 	                                                                                LEFT JOIN Consecutivos AS CO ON EN.IdConsecutivo = CO.IdConsecutivo
 	                                                                                WHERE   (EN.fecha between @inicio and @fin) and EN.Anulado='0'
 	                                                                                GROUP BY DE.Numero, EN.Numero, CO.Comprobante, EN.Fecha, NIT, cc.Venta, cc.Descripcion, EN.FechaVencimiento, EN.valorimpoconsumo, EN.idbodega, CO.prefijo
@@ -662,7 +662,7 @@ namespace SELRAZO.Formularios
 	                                                                                SELECT DISTINCT 
 						                                                                                  'CUENTA PROPINA' AS Cuenta, CO.Comprobante, EN.fecha AS Fecha, EN.numero AS NUMERO, EN.numero AS Doc_Referencia, 
 						                                                                                  EN.Nit,
-						                                                                                  'PROPINA FACTURA '||EN.numero AS Detalle, '2' AS Tipo, EN.valorpropina AS Valor, 0 AS Base, EN.idbodega AS CCostos, '' AS TransExt, Cast ((JulianDay(EN.Fecha) - JulianDay(EN.FechaVencimiento)) As Integer) 
+						                                                                                  'PROPINA FACTURA '+EN.numero AS Detalle, '2' AS Tipo, EN.valorpropina AS Valor, 0 AS Base, EN.idbodega AS CCostos, '' AS TransExt, Cast ((DATEDIFF(day, EN.FechaVencimiento, EN.Fecha)) As Integer) 
 						                                                                                  AS Plazo
 	                                                                                FROM         Facturas1 EN inner join
 						                                                                                  Consecutivos AS CO ON EN.IdConsecutivo = CO.IdConsecutivo
@@ -674,9 +674,9 @@ namespace SELRAZO.Formularios
 	                                                                                UNION ALL
 	                                                                                --Valor de la Retencion en la fuente
 	                                                                                SELECT DISTINCT 
-						                                                                                  IFNULL(nullif(i2.venta,''),'SIN ASOCIAR') AS Cuenta, CO.Comprobante, EN.fecha AS Fecha, EN.numero AS NUMERO, EN.numero AS Doc_Referencia, 
+						                                                                                  ISNULL(nullif(i2.venta,''),'SIN ASOCIAR') AS Cuenta, CO.Comprobante, EN.fecha AS Fecha, EN.numero AS NUMERO, EN.numero AS Doc_Referencia, 
 						                                                                                  EN.Nit,
-						                                                                                  'RETEFUENTE FACTURA '||EN.numero AS Detalle, '1' AS Tipo, CAST(EN.retefuente AS numeric(15,2)) AS Valor, ROUND(EN.subtotal,0) AS Base, EN.idbodega AS CCostos, '' AS TransExt, Cast ((JulianDay(EN.Fecha) - JulianDay(EN.FechaVencimiento)) As Integer) 
+						                                                                                  'RETEFUENTE FACTURA '+EN.numero AS Detalle, '1' AS Tipo, CAST(EN.retefuente AS numeric(15,2)) AS Valor, ROUND(EN.subtotal,0) AS Base, EN.idbodega AS CCostos, '' AS TransExt, Cast ((DATEDIFF(day, EN.FechaVencimiento, EN.Fecha)) As Integer) 
 						                                                                                  AS Plazo
 	                                                                                FROM         Facturas1 EN inner join
 						                                                                                  Consecutivos AS CO ON EN.IdConsecutivo = CO.IdConsecutivo
@@ -687,7 +687,7 @@ namespace SELRAZO.Formularios
 	                                                                                SELECT DISTINCT 
 						                                                                                  'CUENTARETEIVA' AS Cuenta, CO.Comprobante, EN.fecha AS Fecha, EN.numero AS NUMERO, EN.numero AS Doc_Referencia, 
 						                                                                                  EN.Nit,
-						                                                                                  'RETEIVA '+EN.numero AS Detalle, '1' AS Tipo, CAST(ROUND(EN.reteiva,0) AS numeric(15,2)) AS Valor, ROUND(valoriva,0) AS Base, EN.idbodega AS CCostos, '' AS TransExt, Cast ((JulianDay(EN.Fecha) - JulianDay(EN.FechaVencimiento)) As Integer) 
+						                                                                                  'RETEIVA '+EN.numero AS Detalle, '1' AS Tipo, CAST(ROUND(EN.reteiva,0) AS numeric(15,2)) AS Valor, ROUND(valoriva,0) AS Base, EN.idbodega AS CCostos, '' AS TransExt, Cast ((DATEDIFF(day, EN.FechaVencimiento, EN.Fecha)) As Integer) 
 						                                                                                  AS Plazo
 	                                                                                FROM         Facturas1 EN inner join
 						                                                                                  Consecutivos AS CO ON EN.IdConsecutivo = CO.IdConsecutivo
@@ -702,10 +702,10 @@ namespace SELRAZO.Formularios
                                                                                 where Ventas.Valor<>0 --and numero='156254'
                                                                                 UNION ALL
 	                                                                                --Facturas anuladas
-	                                                                                SELECT IFNULL(NULLIF((select valor from contabilidadParametrizacion where Definicion='anuladoVentas'),''), 'CUENTA DE FACTURA ANULADA NO CONFIGURADA'), CO.Comprobante, EN.fecha AS Fecha,  EN.numero AS NUMERO, EN.numero AS Doc_Referencia, 
+	                                                                                SELECT ISNULL(NULLIF((select valor from contabilidadParametrizacion where Definicion='anuladoVentas'),''), 'CUENTA DE FACTURA ANULADA NO CONFIGURADA'), CO.Comprobante, EN.fecha AS Fecha,  EN.numero AS NUMERO, EN.numero AS Doc_Referencia, 
 		                                                                                EN.Nit,
 		                                                                                'ANULADA' AS DETALLE, '1' AS Tipo, 0 AS Valor, 0 AS Base,
-		                                                                                '' AS CCostos, '' AS TransExt, Cast ((JulianDay(EN.Fecha) - JulianDay(EN.FechaVencimiento)) As Integer)  AS Plazo
+		                                                                                '' AS CCostos, '' AS TransExt, Cast ((DATEDIFF(day, EN.FechaVencimiento, EN.Fecha)) As Integer)  AS Plazo
 	                                                                                FROM Facturas1 EN inner join Consecutivos CO on EN.IdConsecutivo=CO.IdConsecutivo
 	                                                                                WHERE (EN.fecha between @inicio and @fin) and EN.Anulado='1') ContabilidadVentas
                                                                                 ORDER BY numero, Tipo");
@@ -720,9 +720,9 @@ namespace SELRAZO.Formularios
 	                                                                                (
 	                                                                                --Medios de pago
 	                                                                                SELECT DISTINCT 
-						                                                                                  IFNULL(NULLIF(MP.Cuenta,''), 'MEDIO DE PAGO SIN CUENTA ASOCIADA') AS Cuenta, CO.Comprobante, EN.fecha AS Fecha, EN.numero AS NUMERO, EN.numero AS Doc_Referencia, 
+						                                                                                  ISNULL(NULLIF(MP.Cuenta,''), 'MEDIO DE PAGO SIN CUENTA ASOCIADA') AS Cuenta, CO.Comprobante, EN.fecha AS Fecha, EN.numero AS NUMERO, EN.numero AS Doc_Referencia, 
 						                                                                                  EN.Nit, 
-						                                                                                  MP.Descripcion AS Detalle, '1' AS Tipo, FP.Valor - FP.Devuelta AS Valor, 0 AS Base, EN.idbodega AS CCostos, '' AS TransExt, Cast ((JulianDay(EN.Fecha) - JulianDay(EN.FechaVencimiento)) As Integer) 
+						                                                                                  MP.Descripcion AS Detalle, '1' AS Tipo, FP.Valor - FP.Devuelta AS Valor, 0 AS Base, EN.idbodega AS CCostos, '' AS TransExt, Cast ((DATEDIFF(day, EN.FechaVencimiento, EN.Fecha)) As Integer) 
 						                                                                                  AS Plazo
 	                                                                                FROM         Facturas1 AS EN INNER JOIN
 						                                                                                  Facturas2 AS DE ON EN.Numero = DE.Numero INNER JOIN
@@ -733,10 +733,10 @@ namespace SELRAZO.Formularios
 	                                                                                GROUP BY EN.Numero, EN.Numero, CO.Comprobante, EN.Fecha, NIT, MP.Descripcion, MP.Cuenta, FP.Valor, FP.Devuelta, EN.FechaVencimiento, EN.idbodega,CO.prefijo
 	                                                                                UNION ALL
 	                                                                                --IVA
-	                                                                                SELECT DISTINCT IFNULL(NULLIF(Iva.Venta,''), 'TABLA DE IVA SIN CUENTA ASOCIADA'), CO.Comprobante, EN.fecha AS Fecha, EN.numero AS NUMERO, EN.numero AS Doc_Referencia, 
+	                                                                                SELECT DISTINCT ISNULL(NULLIF(Iva.Venta,''), 'TABLA DE IVA SIN CUENTA ASOCIADA'), CO.Comprobante, EN.fecha AS Fecha, EN.numero AS NUMERO, EN.numero AS Doc_Referencia, 
 						                                                                                  EN.Nit, 
-						                                                                                 CASE WHEN Iva.Porcentaje=8 THEN 'IMPOCONSUMO' ELSE 'IVA del ' || CAST(Iva.Porcentaje AS varchar) || '%' END AS Detalle, '2' AS Tipo, ROUND(SUM((((DE.Valor/(1+((DE.IVA+de.impoconsumo)/100.00))))-((DE.Valor/(1+((DE.IVA+de.impoconsumo)/100.00)))*DE.descuento/100.00))*((DE.IVA+de.impoconsumo)/100.00)*DE.Cantidad),0) AS Valor, ROUND(SUM((((DE.Valor/(1+((DE.IVA+de.impoconsumo)/100.00))))-((DE.Valor/(1+((DE.IVA+de.impoconsumo)/100.00)))*DE.descuento/100.00))*DE.Cantidad),0) AS Base, EN.idbodega AS CCostos, 
-						                                                                                  '' AS TransExt, Cast ((JulianDay(EN.Fecha) - JulianDay(EN.FechaVencimiento)) As Integer) AS Plazo
+						                                                                                 CASE WHEN Iva.Porcentaje=8 THEN 'IMPOCONSUMO' ELSE 'IVA del ' + CAST(Iva.Porcentaje AS varchar) + '%' END AS Detalle, '2' AS Tipo, ROUND(SUM((((DE.Valor/(1+((DE.IVA+de.impoconsumo)/100.00))))-((DE.Valor/(1+((DE.IVA+de.impoconsumo)/100.00)))*DE.descuento/100.00))*((DE.IVA+de.impoconsumo)/100.00)*DE.Cantidad),0) AS Valor, ROUND(SUM((((DE.Valor/(1+((DE.IVA+de.impoconsumo)/100.00))))-((DE.Valor/(1+((DE.IVA+de.impoconsumo)/100.00)))*DE.descuento/100.00))*DE.Cantidad),0) AS Base, EN.idbodega AS CCostos, 
+						                                                                                  '' AS TransExt, Cast ((DATEDIFF(day, EN.FechaVencimiento, EN.Fecha)) As Integer) AS Plazo
 	                                                                                FROM         Facturas1 AS EN INNER JOIN
 						                                                                                  Facturas2 AS DE ON EN.Numero = DE.Numero LEFT JOIN
 						                                                                                  IvaS AS IVA ON (DE.IVA+de.impoconsumo) = Iva.Porcentaje  INNER JOIN
@@ -746,29 +746,29 @@ namespace SELRAZO.Formularios
 	                                                                                 Iva.Venta
 	                                                                                UNION ALL
 	                                                                                --Conceptos contables
-	                                                                                SELECT    IFNULL(NULLIF(cc.venta,''), 'PRODUCTO SIN CONCEPTO CONTABLE ASOCIADO O CAMPO VENTAS VACIO'), CO.Comprobante, EN.fecha AS Fecha, DE.numero AS NUMERO, EN.numero AS Doc_Referencia, 
-	                                                                                EN.Nit, IFNULL(nullif(cc.Descripcion,''),'SIN CONCEPTO CONTABLE ASOCIADO') AS Detalle, 
+	                                                                                SELECT    ISNULL(NULLIF(cc.venta,''), 'PRODUCTO SIN CONCEPTO CONTABLE ASOCIADO O CAMPO VENTAS VACIO'), CO.Comprobante, EN.fecha AS Fecha, DE.numero AS NUMERO, EN.numero AS Doc_Referencia, 
+	                                                                                EN.Nit, ISNULL(nullif(cc.Descripcion,''),'SIN CONCEPTO CONTABLE ASOCIADO') AS Detalle, 
 						                                                                                  '2' AS Tipo, 
 						                                                                                  --ROUND(SUM(((DE.Valor/(1+((DE.IVA+de.impoconsumo)/100)))-(((DE.Valor/(1+((DE.IVA+de.impoconsumo)/100)))*DE.descuento/100))) *DE.Cantidad),0) 
-						                                                                                  ROUND(sum((ROUND((de.valor)/(1+((de.IVA/100.00)+(de.impoconsumo/100.00))),2)*de.cantidad)),0) AS Valor, 0 AS Base, EN.idbodega AS CCostos, '' AS TransExt, Cast ((JulianDay(EN.Fecha) - JulianDay(EN.FechaVencimiento)) As Integer) AS Plazo
+						                                                                                  ROUND(sum((ROUND((de.valor)/(1+((de.IVA/100.00)+(de.impoconsumo/100.00))),2)*de.cantidad)),0) AS Valor, 0 AS Base, EN.idbodega AS CCostos, '' AS TransExt, Cast ((DATEDIFF(day, EN.FechaVencimiento, EN.Fecha)) As Integer) AS Plazo
 	                                                                                FROM         Facturas2 AS DE 
 	                                                                                INNER JOIN Facturas1 AS EN ON EN.Numero = DE.Numero 
-	                                                                                INNER JOIN Referencias AS R ON R.IdReferencia = DE.IdReferencia  COLLATE NOCASE
-	                                                                                LEFT JOIN ConceptosContables AS cc ON cc.IdConceptoContable = IFNULL(R.IdConceptoContable, '') 
+	                                                                                INNER JOIN Referencias AS R ON R.IdReferencia = DE.IdReferencia  COLLATE DATABASE_DEFAULT
+	                                                                                LEFT JOIN ConceptosContables AS cc ON cc.IdConceptoContable = ISNULL(R.IdConceptoContable, '') 
 	                                                                                LEFT JOIN Consecutivos AS CO ON EN.IdConsecutivo = CO.IdConsecutivo
 	                                                                                WHERE   (EN.fecha between @inicio and @fin) and EN.Anulado='0'
 	                                                                                GROUP BY DE.Numero, EN.Numero, CO.Comprobante, EN.Fecha, NIT, cc.Venta, cc.Descripcion, EN.FechaVencimiento, EN.valorimpoconsumo, EN.idbodega, CO.prefijo
 	                                                                                UNION ALL
 																						--Descuentos discriminados
-	                                                                                SELECT    IFNULL(NULLIF(d.cuentacontable,''), 'TABLA DESCUENTOS SIN CUENTA CONTABLE ASOCIADA O CAMPO VACIO'), CO.Comprobante, EN.fecha AS Fecha, DE.numero AS NUMERO, EN.numero AS Doc_Referencia, 
-	                                                                                EN.Nit, IFNULL(nullif('Descuento del ' || d.porcentaje || '%',''),'DESCUENTOS SIN CUENTA CONTABLE ASOCIADA') AS Detalle, 
+	                                                                                SELECT    ISNULL(NULLIF(d.cuentacontable,''), 'TABLA DESCUENTOS SIN CUENTA CONTABLE ASOCIADA O CAMPO VACIO'), CO.Comprobante, EN.fecha AS Fecha, DE.numero AS NUMERO, EN.numero AS Doc_Referencia, 
+	                                                                                EN.Nit, ISNULL(nullif('Descuento del ' + CAST(d.porcentaje AS varchar) + '%',''),'DESCUENTOS SIN CUENTA CONTABLE ASOCIADA') AS Detalle, 
 						                                                                                  '1' AS Tipo, 
 						                                                                                  --ROUND(SUM(((DE.Valor/(1+((DE.IVA+de.impoconsumo)/100)))-(((DE.Valor/(1+((DE.IVA+de.impoconsumo)/100)))*DE.descuento/100))) *DE.Cantidad),0) 
-						                                                                                  ROUND(sum((ROUND((de.valor)/(1+((de.IVA/100)+(de.impoconsumo/100))),2)*de.cantidad*(de.descuento/100))),0) AS Valor, 0 AS Base, EN.idbodega AS CCostos, '' AS TransExt, Cast ((JulianDay(EN.Fecha) - JulianDay(EN.FechaVencimiento)) As Integer) AS Plazo
+						                                                                                  ROUND(sum((ROUND((de.valor)/(1+((de.IVA/100)+(de.impoconsumo/100))),2)*de.cantidad*(de.descuento/100))),0) AS Valor, 0 AS Base, EN.idbodega AS CCostos, '' AS TransExt, Cast ((DATEDIFF(day, EN.FechaVencimiento, EN.Fecha)) As Integer) AS Plazo
 	                                                                                FROM         Facturas2 AS DE 
 	                                                                                INNER JOIN Facturas1 AS EN ON EN.Numero = DE.Numero 
-	                                                                                INNER JOIN Referencias AS R ON R.IdReferencia = DE.IdReferencia  COLLATE NOCASE
-	                                                                                LEFT JOIN ConceptosContables AS cc ON cc.IdConceptoContable = IFNULL(R.IdConceptoContable, '') 
+	                                                                                INNER JOIN Referencias AS R ON R.IdReferencia = DE.IdReferencia  COLLATE DATABASE_DEFAULT
+	                                                                                LEFT JOIN ConceptosContables AS cc ON cc.IdConceptoContable = ISNULL(R.IdConceptoContable, '') 
 	                                                                                LEFT JOIN Consecutivos AS CO ON EN.IdConsecutivo = CO.IdConsecutivo
 	                                                                                left join descuentos d on d.porcentaje=DE.descuento
 	                                                                                WHERE   (EN.fecha between @inicio and @fin) and EN.Anulado='0' 
@@ -776,9 +776,9 @@ namespace SELRAZO.Formularios
 	                                                                                UNION ALL
 	                                                                                --Valor de la Propina
 	                                                                                SELECT DISTINCT 
-						                                                                                  IFNULL(NULLIF((select valor from contabilidadParametrizacion where Definicion='propinaVentas'),''), 'CUENTA DE PROPINAS NO CONFIGURADA') AS Cuenta, CO.Comprobante, EN.fecha AS Fecha, EN.numero AS NUMERO, EN.numero AS Doc_Referencia, 
+						                                                                                  ISNULL(NULLIF((select valor from contabilidadParametrizacion where Definicion='propinaVentas'),''), 'CUENTA DE PROPINAS NO CONFIGURADA') AS Cuenta, CO.Comprobante, EN.fecha AS Fecha, EN.numero AS NUMERO, EN.numero AS Doc_Referencia, 
 						                                                                                  EN.Nit,
-						                                                                                  'PROPINA FACTURA '||EN.numero AS Detalle, '2' AS Tipo, EN.valorpropina AS Valor, 0 AS Base, EN.idbodega AS CCostos, '' AS TransExt, Cast ((JulianDay(EN.Fecha) - JulianDay(EN.FechaVencimiento)) As Integer) 
+						                                                                                  'PROPINA FACTURA '+EN.numero AS Detalle, '2' AS Tipo, EN.valorpropina AS Valor, 0 AS Base, EN.idbodega AS CCostos, '' AS TransExt, Cast ((DATEDIFF(day, EN.FechaVencimiento, EN.Fecha)) As Integer) 
 						                                                                                  AS Plazo
 	                                                                                FROM         Facturas1 EN inner join
 						                                                                                  Consecutivos AS CO ON EN.IdConsecutivo = CO.IdConsecutivo
@@ -787,9 +787,9 @@ namespace SELRAZO.Formularios
 	
 	                                                                                UNION ALL
 	                                                                                --Valor de la Retencion en la fuente
-	                                                                                SELECT DISTINCT IFNULL(NULLIF(i2.venta,''), 'TABLA DE RETENCIONES SIN CUENTA ASOCIADA') AS Cuenta, CO.Comprobante, EN.fecha AS Fecha, EN.numero AS NUMERO, EN.numero AS Doc_Referencia, 
+	                                                                                SELECT DISTINCT ISNULL(NULLIF(i2.venta,''), 'TABLA DE RETENCIONES SIN CUENTA ASOCIADA') AS Cuenta, CO.Comprobante, EN.fecha AS Fecha, EN.numero AS NUMERO, EN.numero AS Doc_Referencia, 
 						                                                                                  EN.Nit,
-						                                                                                  'RETEFUENTE FACTURA '||EN.numero AS Detalle, '1' AS Tipo, CAST(EN.retefuente AS numeric(15,2)) AS Valor, ROUND(EN.subtotal,0) AS Base, EN.idbodega AS CCostos, '' AS TransExt, Cast ((JulianDay(EN.Fecha) - JulianDay(EN.FechaVencimiento)) As Integer) 
+						                                                                                  'RETEFUENTE FACTURA '+EN.numero AS Detalle, '1' AS Tipo, CAST(EN.retefuente AS numeric(15,2)) AS Valor, ROUND(EN.subtotal,0) AS Base, EN.idbodega AS CCostos, '' AS TransExt, Cast ((DATEDIFF(day, EN.FechaVencimiento, EN.Fecha)) As Integer) 
 						                                                                                  AS Plazo
 	                                                                                FROM         Facturas1 EN inner join
 						                                                                                  Consecutivos AS CO ON EN.IdConsecutivo = CO.IdConsecutivo
@@ -798,9 +798,9 @@ namespace SELRAZO.Formularios
 	                                                                                UNION ALL
 	                                                                                --Valor del RETEIVA
 	                                                                                SELECT DISTINCT 
-						                                                                                  IFNULL(NULLIF((select valor from contabilidadParametrizacion where Definicion='reteIVAVentas'),''), 'CUENTA DE RETEIVA NO CONFIGURADA') AS Cuenta, CO.Comprobante, EN.fecha AS Fecha, EN.numero AS NUMERO, EN.numero AS Doc_Referencia, 
+						                                                                                  ISNULL(NULLIF((select valor from contabilidadParametrizacion where Definicion='reteIVAVentas'),''), 'CUENTA DE RETEIVA NO CONFIGURADA') AS Cuenta, CO.Comprobante, EN.fecha AS Fecha, EN.numero AS NUMERO, EN.numero AS Doc_Referencia, 
 						                                                                                  EN.Nit,
-						                                                                                  'RETEIVA '+EN.numero AS Detalle, '1' AS Tipo, CAST(ROUND(EN.reteiva,0) AS numeric(15,2)) AS Valor, ROUND(valoriva,0) AS Base, EN.idbodega AS CCostos, '' AS TransExt, Cast ((JulianDay(EN.Fecha) - JulianDay(EN.FechaVencimiento)) As Integer) 
+						                                                                                  'RETEIVA '+EN.numero AS Detalle, '1' AS Tipo, CAST(ROUND(EN.reteiva,0) AS numeric(15,2)) AS Valor, ROUND(valoriva,0) AS Base, EN.idbodega AS CCostos, '' AS TransExt, Cast ((DATEDIFF(day, EN.FechaVencimiento, EN.Fecha)) As Integer) 
 						                                                                                  AS Plazo
 	                                                                                FROM         Facturas1 EN inner join
 						                                                                                  Consecutivos AS CO ON EN.IdConsecutivo = CO.IdConsecutivo
@@ -818,9 +818,9 @@ namespace SELRAZO.Formularios
 	                                                                                --------Consulta del Dataset1                       
 	                                                                                --Medios de pago
 	                                                                                SELECT DISTINCT 
-						                                                                                  IFNULL(MP.Cuenta, '') AS Cuenta, CO.Comprobante, EN.fecha AS Fecha, EN.numero AS NUMERO, EN.numero AS Doc_Referencia, 
+						                                                                                  ISNULL(MP.Cuenta, '') AS Cuenta, CO.Comprobante, EN.fecha AS Fecha, EN.numero AS NUMERO, EN.numero AS Doc_Referencia, 
 						                                                                                  EN.Nit, 
-						                                                                                  MP.Descripcion AS Detalle, '1' AS Tipo, FP.Valor - FP.Devuelta AS Valor, 0 AS Base, EN.idbodega AS CCostos, '' AS TransExt, Cast ((JulianDay(EN.Fecha) - JulianDay(EN.FechaVencimiento)) As Integer) 
+						                                                                                  MP.Descripcion AS Detalle, '1' AS Tipo, FP.Valor - FP.Devuelta AS Valor, 0 AS Base, EN.idbodega AS CCostos, '' AS TransExt, Cast ((DATEDIFF(day, EN.FechaVencimiento, EN.Fecha)) As Integer) 
 						                                                                                  AS Plazo
 	                                                                                FROM         Facturas1 AS EN INNER JOIN
 						                                                                                  Facturas2 AS DE ON EN.Numero = DE.Numero INNER JOIN
@@ -831,10 +831,10 @@ namespace SELRAZO.Formularios
 	                                                                                GROUP BY EN.Numero, EN.Numero, CO.Comprobante, EN.Fecha, NIT, MP.Descripcion, MP.Cuenta, FP.Valor, FP.Devuelta, EN.FechaVencimiento, EN.idbodega,CO.prefijo
 	                                                                                UNION ALL
 	                                                                                --IVA
-	                                                                                SELECT DISTINCT IFNULL(NULLIF(Iva.Venta,''), 'TABLA DE IVA SIN CUENTA ASOCIADA'), CO.Comprobante, EN.fecha AS Fecha, EN.numero AS NUMERO, EN.numero AS Doc_Referencia, 
+	                                                                                SELECT DISTINCT ISNULL(NULLIF(Iva.Venta,''), 'TABLA DE IVA SIN CUENTA ASOCIADA'), CO.Comprobante, EN.fecha AS Fecha, EN.numero AS NUMERO, EN.numero AS Doc_Referencia, 
 						                                                                                  EN.Nit, 
-						                                                                                 CASE WHEN Iva.Porcentaje=8 THEN 'IMPOCONSUMO' ELSE 'IVA del ' || CAST(Iva.Porcentaje AS varchar) || '%' END AS Detalle, '2' AS Tipo, ROUND(SUM((((DE.Valor/(1+((DE.IVA+de.impoconsumo)/100.00))))-((DE.Valor/(1+((DE.IVA+de.impoconsumo)/100.00)))*DE.descuento/100.00))*((DE.IVA+de.impoconsumo)/100.00)*DE.Cantidad),0) AS Valor, ROUND(SUM((((DE.Valor/(1+((DE.IVA+de.impoconsumo)/100.00))))-((DE.Valor/(1+((DE.IVA+de.impoconsumo)/100.00)))*DE.descuento/100.00))*DE.Cantidad),0) AS Base, EN.idbodega AS CCostos, 
-						                                                                                  '' AS TransExt, Cast ((JulianDay(EN.Fecha) - JulianDay(EN.FechaVencimiento)) As Integer) AS Plazo
+						                                                                                 CASE WHEN Iva.Porcentaje=8 THEN 'IMPOCONSUMO' ELSE 'IVA del ' + CAST(Iva.Porcentaje AS varchar) + '%' END AS Detalle, '2' AS Tipo, ROUND(SUM((((DE.Valor/(1+((DE.IVA+de.impoconsumo)/100.00))))-((DE.Valor/(1+((DE.IVA+de.impoconsumo)/100.00)))*DE.descuento/100.00))*((DE.IVA+de.impoconsumo)/100.00)*DE.Cantidad),0) AS Valor, ROUND(SUM((((DE.Valor/(1+((DE.IVA+de.impoconsumo)/100.00))))-((DE.Valor/(1+((DE.IVA+de.impoconsumo)/100.00)))*DE.descuento/100.00))*DE.Cantidad),0) AS Base, EN.idbodega AS CCostos, 
+						                                                                                  '' AS TransExt, Cast ((DATEDIFF(day, EN.FechaVencimiento, EN.Fecha)) As Integer) AS Plazo
 	                                                                                FROM         Facturas1 AS EN INNER JOIN
 						                                                                                  Facturas2 AS DE ON EN.Numero = DE.Numero LEFT JOIN
 						                                                                                  IvaS AS IVA ON (DE.IVA+de.impoconsumo) = Iva.Porcentaje  INNER JOIN
@@ -844,29 +844,29 @@ namespace SELRAZO.Formularios
 	                                                                                 Iva.Venta
 	                                                                                UNION ALL
 	                                                                                --Conceptos contables
-	                                                                                SELECT    IFNULL(NULLIF(cc.venta,''), 'PRODUCTO SIN CONCEPTO CONTABLE ASOCIADO O CAMPO VENTAS VACIO'), CO.Comprobante, EN.fecha AS Fecha, DE.numero AS NUMERO, EN.numero AS Doc_Referencia, 
-	                                                                                EN.Nit, IFNULL(nullif(cc.Descripcion,''),'SIN CONCEPTO CONTABLE ASOCIADO') AS Detalle, 
+	                                                                                SELECT    ISNULL(NULLIF(cc.venta,''), 'PRODUCTO SIN CONCEPTO CONTABLE ASOCIADO O CAMPO VENTAS VACIO'), CO.Comprobante, EN.fecha AS Fecha, DE.numero AS NUMERO, EN.numero AS Doc_Referencia, 
+	                                                                                EN.Nit, ISNULL(nullif(cc.Descripcion,''),'SIN CONCEPTO CONTABLE ASOCIADO') AS Detalle, 
 						                                                                                  '2' AS Tipo, 
 						                                                                                  --ROUND(SUM(((DE.Valor/(1+((DE.IVA+de.impoconsumo)/100)))-(((DE.Valor/(1+((DE.IVA+de.impoconsumo)/100)))*DE.descuento/100))) *DE.Cantidad),0) 
-						                                                                                  ROUND(sum((ROUND((de.valor)/(1+((de.IVA/100.00)+(de.impoconsumo/100.00))),2)*de.cantidad)),0) AS Valor, 0 AS Base, EN.idbodega AS CCostos, '' AS TransExt, Cast ((JulianDay(EN.Fecha) - JulianDay(EN.FechaVencimiento)) As Integer) AS Plazo
+						                                                                                  ROUND(sum((ROUND((de.valor)/(1+((de.IVA/100.00)+(de.impoconsumo/100.00))),2)*de.cantidad)),0) AS Valor, 0 AS Base, EN.idbodega AS CCostos, '' AS TransExt, Cast ((DATEDIFF(day, EN.FechaVencimiento, EN.Fecha)) As Integer) AS Plazo
 	                                                                                FROM         Facturas2 AS DE 
 	                                                                                INNER JOIN Facturas1 AS EN ON EN.Numero = DE.Numero 
-	                                                                                INNER JOIN Referencias AS R ON R.IdReferencia = DE.IdReferencia  COLLATE NOCASE
-	                                                                                LEFT JOIN ConceptosContables AS cc ON cc.IdConceptoContable = IFNULL(R.IdConceptoContable, '') 
+	                                                                                INNER JOIN Referencias AS R ON R.IdReferencia = DE.IdReferencia  COLLATE DATABASE_DEFAULT
+	                                                                                LEFT JOIN ConceptosContables AS cc ON cc.IdConceptoContable = ISNULL(R.IdConceptoContable, '') 
 	                                                                                LEFT JOIN Consecutivos AS CO ON EN.IdConsecutivo = CO.IdConsecutivo
 	                                                                                WHERE   (EN.fecha between @inicio and @fin) and EN.Anulado='0'
 	                                                                                GROUP BY DE.Numero, EN.Numero, CO.Comprobante, EN.Fecha, NIT, cc.Venta, cc.Descripcion, EN.FechaVencimiento, EN.valorimpoconsumo, EN.idbodega, CO.prefijo
 	                                                                                UNION ALL
 																						--Descuentos discriminados
-	                                                                                SELECT    IFNULL(NULLIF(d.cuentacontable,''), 'TABLA DESCUENTOS SIN CUENTA CONTABLE ASOCIADA O CAMPO VACIO'), CO.Comprobante, EN.fecha AS Fecha, DE.numero AS NUMERO, EN.numero AS Doc_Referencia, 
-	                                                                                EN.Nit, IFNULL(nullif(cc.Descripcion,''),'SIN CONCEPTO CONTABLE ASOCIADO') AS Detalle, 
+	                                                                                SELECT    ISNULL(NULLIF(d.cuentacontable,''), 'TABLA DESCUENTOS SIN CUENTA CONTABLE ASOCIADA O CAMPO VACIO'), CO.Comprobante, EN.fecha AS Fecha, DE.numero AS NUMERO, EN.numero AS Doc_Referencia, 
+	                                                                                EN.Nit, ISNULL(nullif(cc.Descripcion,''),'SIN CONCEPTO CONTABLE ASOCIADO') AS Detalle, 
 						                                                                                  '1' AS Tipo, 
 						                                                                                  --ROUND(SUM(((DE.Valor/(1+((DE.IVA+de.impoconsumo)/100)))-(((DE.Valor/(1+((DE.IVA+de.impoconsumo)/100)))*DE.descuento/100))) *DE.Cantidad),0) 
-						                                                                                  ROUND(sum((ROUND((de.valor)/(1+((de.IVA/100)+(de.impoconsumo/100))),2)*de.cantidad*(de.descuento/100))),0) AS Valor, 0 AS Base, EN.idbodega AS CCostos, '' AS TransExt, Cast ((JulianDay(EN.Fecha) - JulianDay(EN.FechaVencimiento)) As Integer) AS Plazo
+						                                                                                  ROUND(sum((ROUND((de.valor)/(1+((de.IVA/100)+(de.impoconsumo/100))),2)*de.cantidad*(de.descuento/100))),0) AS Valor, 0 AS Base, EN.idbodega AS CCostos, '' AS TransExt, Cast ((DATEDIFF(day, EN.FechaVencimiento, EN.Fecha)) As Integer) AS Plazo
 	                                                                                FROM         Facturas2 AS DE 
 	                                                                                INNER JOIN Facturas1 AS EN ON EN.Numero = DE.Numero 
-	                                                                                INNER JOIN Referencias AS R ON R.IdReferencia = DE.IdReferencia  COLLATE NOCASE
-	                                                                                LEFT JOIN ConceptosContables AS cc ON cc.IdConceptoContable = IFNULL(R.IdConceptoContable, '') 
+	                                                                                INNER JOIN Referencias AS R ON R.IdReferencia = DE.IdReferencia  COLLATE DATABASE_DEFAULT
+	                                                                                LEFT JOIN ConceptosContables AS cc ON cc.IdConceptoContable = ISNULL(R.IdConceptoContable, '') 
 	                                                                                LEFT JOIN Consecutivos AS CO ON EN.IdConsecutivo = CO.IdConsecutivo
 	                                                                                left join descuentos d on d.porcentaje=DE.descuento
 	                                                                                WHERE   (EN.fecha between @inicio and @fin) and EN.Anulado='0' 
@@ -876,7 +876,7 @@ namespace SELRAZO.Formularios
 	                                                                                SELECT DISTINCT 
 						                                                                                  'CUENTA PROPINA' AS Cuenta, CO.Comprobante, EN.fecha AS Fecha, EN.numero AS NUMERO, EN.numero AS Doc_Referencia, 
 						                                                                                  EN.Nit,
-						                                                                                  'PROPINA FACTURA '||EN.numero AS Detalle, '2' AS Tipo, EN.valorpropina AS Valor, 0 AS Base, EN.idbodega AS CCostos, '' AS TransExt, Cast ((JulianDay(EN.Fecha) - JulianDay(EN.FechaVencimiento)) As Integer) 
+						                                                                                  'PROPINA FACTURA '+EN.numero AS Detalle, '2' AS Tipo, EN.valorpropina AS Valor, 0 AS Base, EN.idbodega AS CCostos, '' AS TransExt, Cast ((DATEDIFF(day, EN.FechaVencimiento, EN.Fecha)) As Integer) 
 						                                                                                  AS Plazo
 	                                                                                FROM         Facturas1 EN inner join
 						                                                                                  Consecutivos AS CO ON EN.IdConsecutivo = CO.IdConsecutivo
@@ -888,9 +888,9 @@ namespace SELRAZO.Formularios
 	                                                                                UNION ALL
 	                                                                                --Valor de la Retencion en la fuente
 	                                                                                SELECT DISTINCT 
-						                                                                                  IFNULL(nullif(i2.venta,''),'SIN ASOCIAR') AS Cuenta, CO.Comprobante, EN.fecha AS Fecha, EN.numero AS NUMERO, EN.numero AS Doc_Referencia, 
+						                                                                                  ISNULL(nullif(i2.venta,''),'SIN ASOCIAR') AS Cuenta, CO.Comprobante, EN.fecha AS Fecha, EN.numero AS NUMERO, EN.numero AS Doc_Referencia, 
 						                                                                                  EN.Nit,
-						                                                                                  'RETEFUENTE FACTURA '||EN.numero AS Detalle, '1' AS Tipo, CAST(EN.retefuente AS numeric(15,2)) AS Valor, ROUND(EN.subtotal,0) AS Base, EN.idbodega AS CCostos, '' AS TransExt, Cast ((JulianDay(EN.Fecha) - JulianDay(EN.FechaVencimiento)) As Integer) 
+						                                                                                  'RETEFUENTE FACTURA '+EN.numero AS Detalle, '1' AS Tipo, CAST(EN.retefuente AS numeric(15,2)) AS Valor, ROUND(EN.subtotal,0) AS Base, EN.idbodega AS CCostos, '' AS TransExt, Cast ((DATEDIFF(day, EN.FechaVencimiento, EN.Fecha)) As Integer) 
 						                                                                                  AS Plazo
 	                                                                                FROM         Facturas1 EN inner join
 						                                                                                  Consecutivos AS CO ON EN.IdConsecutivo = CO.IdConsecutivo
@@ -901,7 +901,7 @@ namespace SELRAZO.Formularios
 	                                                                                SELECT DISTINCT 
 						                                                                                  'CUENTARETEIVA' AS Cuenta, CO.Comprobante, EN.fecha AS Fecha, EN.numero AS NUMERO, EN.numero AS Doc_Referencia, 
 						                                                                                  EN.Nit,
-						                                                                                  'RETEIVA '+EN.numero AS Detalle, '1' AS Tipo, CAST(ROUND(EN.reteiva,0) AS numeric(15,2)) AS Valor, ROUND(valoriva,0) AS Base, EN.idbodega AS CCostos, '' AS TransExt, Cast ((JulianDay(EN.Fecha) - JulianDay(EN.FechaVencimiento)) As Integer) 
+						                                                                                  'RETEIVA '+EN.numero AS Detalle, '1' AS Tipo, CAST(ROUND(EN.reteiva,0) AS numeric(15,2)) AS Valor, ROUND(valoriva,0) AS Base, EN.idbodega AS CCostos, '' AS TransExt, Cast ((DATEDIFF(day, EN.FechaVencimiento, EN.Fecha)) As Integer) 
 						                                                                                  AS Plazo
 	                                                                                FROM         Facturas1 EN inner join
 						                                                                                  Consecutivos AS CO ON EN.IdConsecutivo = CO.IdConsecutivo
@@ -916,10 +916,10 @@ namespace SELRAZO.Formularios
                                                                                 where Ventas.Valor<>0 --and numero='156254'
                                                                                 UNION ALL
 	                                                                                --Facturas anuladas
-	                                                                                SELECT IFNULL(NULLIF((select valor from contabilidadParametrizacion where Definicion='anuladoVentas'),''), 'CUENTA DE FACTURA ANULADA NO CONFIGURADA'), CO.Comprobante, EN.fecha AS Fecha,  EN.numero AS NUMERO, EN.numero AS Doc_Referencia, 
+	                                                                                SELECT ISNULL(NULLIF((select valor from contabilidadParametrizacion where Definicion='anuladoVentas'),''), 'CUENTA DE FACTURA ANULADA NO CONFIGURADA'), CO.Comprobante, EN.fecha AS Fecha,  EN.numero AS NUMERO, EN.numero AS Doc_Referencia, 
 		                                                                                EN.Nit,
 		                                                                                'ANULADA' AS DETALLE, '1' AS Tipo, 0 AS Valor, 0 AS Base,
-		                                                                                '' AS CCostos, '' AS TransExt, Cast ((JulianDay(EN.Fecha) - JulianDay(EN.FechaVencimiento)) As Integer)  AS Plazo
+		                                                                                '' AS CCostos, '' AS TransExt, Cast ((DATEDIFF(day, EN.FechaVencimiento, EN.Fecha)) As Integer)  AS Plazo
 	                                                                                FROM Facturas1 EN inner join Consecutivos CO on EN.IdConsecutivo=CO.IdConsecutivo
 	                                                                                WHERE (EN.fecha between @inicio and @fin) and EN.Anulado='1') ContabilidadVentas
                                                                                 ORDER BY numero, Tipo");
@@ -937,9 +937,9 @@ namespace SELRAZO.Formularios
                                                                                 --------Inicio calculo de Compras
                                                                                 --CXP
                                                                                 SELECT DISTINCT 
-                                                                                                      IFNULL(IFNULL(NULLIF(P.CxP,''),(select valor from contabilidadParametrizacion where Definicion='cxp')), 'PROVEEDOR SIN CUENTA ASOCIADA') AS Cuenta, CO.Comprobante, EN.fecha AS Fecha, EN.numero AS NUMERO, EN.numFactura AS Doc_Referencia, 
+                                                                                                      ISNULL(ISNULL(NULLIF(P.CxP,''),(select valor from contabilidadParametrizacion where Definicion='cxp')), 'PROVEEDOR SIN CUENTA ASOCIADA') AS Cuenta, CO.Comprobante, EN.fecha AS Fecha, EN.numero AS NUMERO, EN.numFactura AS Doc_Referencia, 
                                                                                                       EN.NIT, 
-                                                                                                      'CUENTA POR PAGAR' AS Detalle, '2' AS Tipo, round(EN.total,0) AS Valor, 0 AS Base, EN.idbodega AS CCostos, '' AS TransExt, Cast ((JulianDay(EN.Fecha) - JulianDay(EN.Vencimiento)) As Integer) 
+                                                                                                      'CUENTA POR PAGAR' AS Detalle, '2' AS Tipo, round(EN.total,0) AS Valor, 0 AS Base, EN.idbodega AS CCostos, '' AS TransExt, Cast ((DATEDIFF(day, EN.Vencimiento, EN.Fecha)) As Integer) 
                                                                                                       AS Plazo
                                                                                 FROM         Compras1 AS EN INNER JOIN
                                                                                                       Compras2 AS DE ON EN.Numero = DE.Numero INNER JOIN
@@ -949,16 +949,16 @@ namespace SELRAZO.Formularios
                                                                                 GROUP BY EN.Numero, EN.Numero, EN.NumFactura, CO.Comprobante, EN.Fecha, EN.NIT, P.CxP, EN.total, EN.Vencimiento, EN.idbodega
                                                                                 UNION ALL
                                                                                 --Conceptos contables
-                                                                                SELECT    IFNULL(NULLIF(cc.compra,''), 'PRODUCTO SIN CONCEPTO CONTABLE ASOCIADO O CAMPO COMPRAS VACIO')  as Cuenta, 
+                                                                                SELECT    ISNULL(NULLIF(cc.compra,''), 'PRODUCTO SIN CONCEPTO CONTABLE ASOCIADO O CAMPO COMPRAS VACIO')  as Cuenta, 
                                                                                 CO.Comprobante, EN.fecha AS Fecha, DE.numero AS NUMERO, EN.numFactura AS Doc_Referencia, 
                                                                                 EN.NIT,
-                                                                                 IFNULL(NULLIF(cc.Descripcion,''), 'SIN CONCEPTO ASOCIADO') AS Detalle, 
+                                                                                 ISNULL(NULLIF(cc.Descripcion,''), 'SIN CONCEPTO ASOCIADO') AS Detalle, 
                                                                                                       '1' AS Tipo, ROUND(SUM(((DE.Valor/(1+(DE.IVA/100.00))))*DE.Cantidad),0)-ROUND(SUM((((DE.Valor/(1+(DE.iva/100.00)))*DE.descuento/100.00)) * DE.Cantidad),0) AS Valor, 
-						                                                                                  0 AS Base, EN.idbodega AS CCostos, '' AS TransExt, Cast ((JulianDay(EN.Fecha) - JulianDay(EN.Vencimiento)) As Integer)  AS Plazo
+						                                                                                  0 AS Base, EN.idbodega AS CCostos, '' AS TransExt, Cast ((DATEDIFF(day, EN.Vencimiento, EN.Fecha)) As Integer)  AS Plazo
                                                                                 FROM         Compras2 AS DE INNER JOIN
                                                                                                       Compras1 AS EN ON EN.Numero = DE.Numero INNER JOIN
-                                                                                                      Referencias AS R ON R.IdReferencia = DE.IdReferencia  COLLATE NOCASE left JOIN
-                                                                                                      ConceptosContables AS cc ON cc.IdConceptoContable = IFNULL(R.IdConceptoContable, '') left JOIN
+                                                                                                      Referencias AS R ON R.IdReferencia = DE.IdReferencia  COLLATE DATABASE_DEFAULT left JOIN
+                                                                                                      ConceptosContables AS cc ON cc.IdConceptoContable = ISNULL(R.IdConceptoContable, '') left JOIN
                                                                                                       Consecutivos AS CO ON EN.IdConsecutivo = CO.IdConsecutivo left JOIN
 						                                                                                  Bodegas B on B.idbodega=EN.idbodega
                                                                                 WHERE   (EN.fecha between @inicio and @fin) and EN.Anulado='0'
@@ -967,10 +967,10 @@ namespace SELRAZO.Formularios
 
                                                                                 --Calculo de IVA
                                                                                 SELECT DISTINCT 
-                                                                                                    IFNULL(NULLIF(IVA.Compra,''), 'TABLA DE IVA SIN CUENTA ASOCIADA') as Cuenta, CO.Comprobante, EN.fecha AS Fecha, EN.numero AS NUMERO, EN.numFactura AS Doc_Referencia, 
+                                                                                                    ISNULL(NULLIF(IVA.Compra,''), 'TABLA DE IVA SIN CUENTA ASOCIADA') as Cuenta, CO.Comprobante, EN.fecha AS Fecha, EN.numero AS NUMERO, EN.numFactura AS Doc_Referencia, 
                                                                                                       EN.NIT, 
-                                                                                                      'IVA del ' || CAST(Iva.Porcentaje AS varchar) || '%' AS Detalle, '1' AS Tipo, ROUND(SUM(((DE.VALOR/(1+(DE.IVA/100.00))-(DE.VALOR/(1+(DE.IVA/100.00))*(DE.DESCUENTO/100.00)))*(DE.IVA/100.00))*DE.CANTIDAD),0) AS Valor, ROUND(SUM(((DE.VALOR/(1+(DE.IVA/100.00))-(DE.VALOR/(1+(DE.IVA/100.00))*(DE.DESCUENTO/100.00))))*DE.CANTIDAD),0) AS Base, EN.idbodega AS CCostos, 
-                                                                                                      '' AS TransExt, Cast ((JulianDay(EN.Fecha) - JulianDay(EN.Vencimiento)) As Integer) AS Plazo
+                                                                                                      'IVA del ' + CAST(Iva.Porcentaje AS varchar) + '%' AS Detalle, '1' AS Tipo, ROUND(SUM(((DE.VALOR/(1+(DE.IVA/100.00))-(DE.VALOR/(1+(DE.IVA/100.00))*(DE.DESCUENTO/100.00)))*(DE.IVA/100.00))*DE.CANTIDAD),0) AS Valor, ROUND(SUM(((DE.VALOR/(1+(DE.IVA/100.00))-(DE.VALOR/(1+(DE.IVA/100.00))*(DE.DESCUENTO/100.00))))*DE.CANTIDAD),0) AS Base, EN.idbodega AS CCostos, 
+                                                                                                      '' AS TransExt, Cast ((DATEDIFF(day, EN.Vencimiento, EN.Fecha)) As Integer) AS Plazo
                                                                                 FROM         Compras1 AS EN INNER JOIN
                                                                                                       Compras2 AS DE ON EN.Numero = DE.Numero INNER JOIN
                                                                                                       Ivas IVA ON DE.IVA = Iva.Porcentaje  INNER JOIN
@@ -980,10 +980,10 @@ namespace SELRAZO.Formularios
                                                                                 UNION ALL
                                                                                 --Calculo de Retefuente
                                                                                 SELECT DISTINCT 
-                                                                                                   IFNULL(NULLIF(I.Compra,''), 'TABLA DE RETENCIONES SIN CUENTA ASOCIADA')   , CO.Comprobante, EN.fecha AS Fecha, EN.numero AS NUMERO, EN.numFactura AS Doc_Referencia, 
+                                                                                                   ISNULL(NULLIF(I.Compra,''), 'TABLA DE RETENCIONES SIN CUENTA ASOCIADA')   , CO.Comprobante, EN.fecha AS Fecha, EN.numero AS NUMERO, EN.numFactura AS Doc_Referencia, 
                                                                                                       EN.NIT, 
-                                                                                                      'Retefuente del '||cast(EN.porcretefuente as varchar) AS Detalle, '2' AS Tipo, retefuente AS Valor, ROUND(SUM(((DE.Valor/(1+(DE.IVA/100.00))))*DE.Cantidad),0)-ROUND(SUM((((DE.Valor/(1+(DE.iva/100.00)))*DE.descuento/100.00)) * DE.Cantidad),0) AS Base, EN.idbodega AS CCostos, 
-                                                                                                      '' AS TransExt, Cast ((JulianDay(EN.Fecha) - JulianDay(EN.Vencimiento)) As Integer) AS Plazo
+                                                                                                      'Retefuente del '+cast(EN.porcretefuente as varchar) AS Detalle, '2' AS Tipo, retefuente AS Valor, ROUND(SUM(((DE.Valor/(1+(DE.IVA/100.00))))*DE.Cantidad),0)-ROUND(SUM((((DE.Valor/(1+(DE.iva/100.00)))*DE.descuento/100.00)) * DE.Cantidad),0) AS Base, EN.idbodega AS CCostos, 
+                                                                                                      '' AS TransExt, Cast ((DATEDIFF(day, EN.Vencimiento, EN.Fecha)) As Integer) AS Plazo
                                                                                 FROM         Compras1 AS EN INNER JOIN
 			                                                                                Compras2 AS DE ON EN.numero	= DE.Numero INNER JOIN
                                                                                                       Consecutivos AS CO ON EN.IdConsecutivo = CO.IdConsecutivo LEFT OUTER JOIN
@@ -993,10 +993,10 @@ namespace SELRAZO.Formularios
                                                                                 UNION ALL
                                                                                 --Calculo de Industria y comercio (tambien reteICA)
                                                                                 SELECT DISTINCT 
-                                                                                                    IFNULL(NULLIF((select valor from contabilidadParametrizacion where Definicion='reteicaCompras'),''), 'CUENTA DE RETEICA NO CONFIGURADA') as ReteIVA, CO.Comprobante, EN.fecha AS Fecha, EN.numero AS NUMERO, EN.numFactura AS Doc_Referencia, 
+                                                                                                    ISNULL(NULLIF((select valor from contabilidadParametrizacion where Definicion='reteicaCompras'),''), 'CUENTA DE RETEICA NO CONFIGURADA') as ReteIVA, CO.Comprobante, EN.fecha AS Fecha, EN.numero AS NUMERO, EN.numFactura AS Doc_Referencia, 
                                                                                                       EN.NIT, 
                                                                                                       'ReteICA' AS Detalle, '2' AS Tipo, reteica AS Valor, ROUND(SUM(((DE.Valor/(1+(DE.IVA/100.00))))*DE.Cantidad),0)-ROUND(SUM((((DE.Valor/(1+(DE.iva/100.00)))*DE.descuento/100.00)) * DE.Cantidad),0) AS Base, EN.idbodega AS CCostos, 
-                                                                                                      '' AS TransExt, Cast ((JulianDay(EN.Fecha) - JulianDay(EN.Vencimiento)) As Integer) AS Plazo
+                                                                                                      '' AS TransExt, Cast ((DATEDIFF(day, EN.Vencimiento, EN.Fecha)) As Integer) AS Plazo
                                                                                 FROM         Compras1 AS EN INNER JOIN
 			                                                                                 Compras2 AS DE ON EN.Numero=DE.Numero INNER JOIN
                                                                                                       Consecutivos AS CO ON EN.IdConsecutivo = CO.IdConsecutivo
@@ -1006,10 +1006,10 @@ namespace SELRAZO.Formularios
 
                                                                                 --Calculo de ReteIVA
                                                                                 SELECT DISTINCT 
-                                                                                                      IFNULL(NULLIF((select valor from contabilidadParametrizacion where Definicion='reteIVACompras'),''), 'CUENTA DE RETEIVA NO CONFIGURADA') as ReteIVA, CO.Comprobante, EN.fecha AS Fecha, EN.numero AS NUMERO, EN.numFactura AS Doc_Referencia, 
+                                                                                                      ISNULL(NULLIF((select valor from contabilidadParametrizacion where Definicion='reteIVACompras'),''), 'CUENTA DE RETEIVA NO CONFIGURADA') as ReteIVA, CO.Comprobante, EN.fecha AS Fecha, EN.numero AS NUMERO, EN.numFactura AS Doc_Referencia, 
                                                                                                       EN.NIT, 
                                                                                                       'ReteIVA' AS Detalle, '2' AS Tipo, reteiva AS Valor, totaliva AS Base, EN.idbodega AS CCostos, 
-                                                                                                      '' AS TransExt, Cast ((JulianDay(EN.Fecha) - JulianDay(EN.Vencimiento)) As Integer) AS Plazo
+                                                                                                      '' AS TransExt, Cast ((DATEDIFF(day, EN.Vencimiento, EN.Fecha)) As Integer) AS Plazo
                                                                                 FROM         Compras1 AS EN INNER JOIN
                                                                                                       Consecutivos AS CO ON EN.IdConsecutivo = CO.IdConsecutivo
                                                                                 WHERE     (EN.fecha between @inicio and @fin) and EN.Anulado='0'
@@ -1017,10 +1017,10 @@ namespace SELRAZO.Formularios
                                                                                 UNION ALL
                                                                                 --Calculo Valor Fletes
                                                                                 SELECT DISTINCT 
-                                                                                                      IFNULL(NULLIF((select valor from contabilidadParametrizacion where Definicion='fletes'),''), 'CUENTA DE FLETES NO CONFIGURADA') as cuenta, CO.Comprobante, EN.fecha AS Fecha, EN.numero AS NUMERO, EN.numFactura AS Doc_Referencia, 
+                                                                                                      ISNULL(NULLIF((select valor from contabilidadParametrizacion where Definicion='fletes'),''), 'CUENTA DE FLETES NO CONFIGURADA') as cuenta, CO.Comprobante, EN.fecha AS Fecha, EN.numero AS NUMERO, EN.numFactura AS Doc_Referencia, 
                                                                                                       EN.Nit, 
                                                                                                       'FLETES' AS Detalle, '1' AS Tipo, flete AS Valor, 0 AS Base, EN.idbodega AS CCostos, 
-                                                                                                      '' AS TransExt, Cast ((JulianDay(EN.Fecha) - JulianDay(EN.Vencimiento)) As Integer)  AS Plazo
+                                                                                                      '' AS TransExt, Cast ((DATEDIFF(day, EN.Vencimiento, EN.Fecha)) As Integer)  AS Plazo
                                                                                 FROM         Compras1 AS EN INNER JOIN
 			                                                                                Compras2 AS DE ON EN.numero	= DE.Numero INNER JOIN
                                                                                                       Consecutivos AS CO ON EN.IdConsecutivo = CO.IdConsecutivo LEFT OUTER JOIN
@@ -1040,9 +1040,9 @@ namespace SELRAZO.Formularios
                                                                                 --------Inicio calculo de Compras
                                                                                 --CXP
                                                                                 SELECT DISTINCT 
-                                                                                                      IFNULL(IFNULL(NULLIF(P.CxP,''),(select valor from contabilidadParametrizacion where Definicion='cxp')), 'PROVEEDOR SIN CUENTA ASOCIADA') AS Cuenta, CO.Comprobante, EN.fecha AS Fecha, EN.numero AS NUMERO, EN.numFactura AS Doc_Referencia, 
+                                                                                                      ISNULL(ISNULL(NULLIF(P.CxP,''),(select valor from contabilidadParametrizacion where Definicion='cxp')), 'PROVEEDOR SIN CUENTA ASOCIADA') AS Cuenta, CO.Comprobante, EN.fecha AS Fecha, EN.numero AS NUMERO, EN.numFactura AS Doc_Referencia, 
                                                                                                       EN.NIT, 
-                                                                                                      'CUENTA POR PAGAR' AS Detalle, '2' AS Tipo, round(EN.total,0) AS Valor, 0 AS Base, EN.idbodega AS CCostos, '' AS TransExt, Cast ((JulianDay(EN.Fecha) - JulianDay(EN.Vencimiento)) As Integer) 
+                                                                                                      'CUENTA POR PAGAR' AS Detalle, '2' AS Tipo, round(EN.total,0) AS Valor, 0 AS Base, EN.idbodega AS CCostos, '' AS TransExt, Cast ((DATEDIFF(day, EN.Vencimiento, EN.Fecha)) As Integer) 
                                                                                                       AS Plazo
                                                                                 FROM         Compras1 AS EN INNER JOIN
                                                                                                       Compras2 AS DE ON EN.Numero = DE.Numero INNER JOIN
@@ -1052,16 +1052,16 @@ namespace SELRAZO.Formularios
                                                                                 GROUP BY EN.Numero, EN.Numero, EN.NumFactura, CO.Comprobante, EN.Fecha, EN.NIT, P.CxP, EN.total, EN.Vencimiento, EN.idbodega
                                                                                 UNION ALL
                                                                                 --Conceptos contables
-                                                                                SELECT    IFNULL(NULLIF(cc.compra,''), 'PRODUCTO SIN CONCEPTO CONTABLE ASOCIADO O CAMPO COMPRAS VACIO')  as Cuenta, 
+                                                                                SELECT    ISNULL(NULLIF(cc.compra,''), 'PRODUCTO SIN CONCEPTO CONTABLE ASOCIADO O CAMPO COMPRAS VACIO')  as Cuenta, 
                                                                                 CO.Comprobante, EN.fecha AS Fecha, DE.numero AS NUMERO, EN.numFactura AS Doc_Referencia, 
                                                                                 EN.NIT,
-                                                                                 IFNULL(NULLIF(cc.Descripcion,''), 'SIN CONCEPTO ASOCIADO') AS Detalle, 
+                                                                                 ISNULL(NULLIF(cc.Descripcion,''), 'SIN CONCEPTO ASOCIADO') AS Detalle, 
                                                                                                       '1' AS Tipo, ROUND(SUM(((DE.Valor/(1+(DE.IVA/100.00))))*DE.Cantidad),0)-ROUND(SUM((((DE.Valor/(1+(DE.iva/100.00)))*DE.descuento/100.00)) * DE.Cantidad),0) AS Valor, 
-						                                                                                  0 AS Base, EN.idbodega AS CCostos, '' AS TransExt, Cast ((JulianDay(EN.Fecha) - JulianDay(EN.Vencimiento)) As Integer)  AS Plazo
+						                                                                                  0 AS Base, EN.idbodega AS CCostos, '' AS TransExt, Cast ((DATEDIFF(day, EN.Vencimiento, EN.Fecha)) As Integer)  AS Plazo
                                                                                 FROM         Compras2 AS DE INNER JOIN
                                                                                                       Compras1 AS EN ON EN.Numero = DE.Numero INNER JOIN
-                                                                                                      Referencias AS R ON R.IdReferencia = DE.IdReferencia COLLATE NOCASE left JOIN
-                                                                                                      ConceptosContables AS cc ON cc.IdConceptoContable = IFNULL(R.IdConceptoContable, '') left JOIN
+                                                                                                      Referencias AS R ON R.IdReferencia = DE.IdReferencia COLLATE DATABASE_DEFAULT left JOIN
+                                                                                                      ConceptosContables AS cc ON cc.IdConceptoContable = ISNULL(R.IdConceptoContable, '') left JOIN
                                                                                                       Consecutivos AS CO ON EN.IdConsecutivo = CO.IdConsecutivo left JOIN
 						                                                                                  Bodegas B on B.idbodega=EN.idbodega
                                                                                 WHERE   (EN.fecha between @inicio and @fin) and EN.Anulado='0'
@@ -1070,10 +1070,10 @@ namespace SELRAZO.Formularios
 
                                                                                 --Calculo de IVA
                                                                                 SELECT DISTINCT 
-                                                                                                    IFNULL(NULLIF(IVA.Compra,''), 'TABLA DE IVA SIN CUENTA ASOCIADA') as Cuenta, CO.Comprobante, EN.fecha AS Fecha, EN.numero AS NUMERO, EN.numFactura AS Doc_Referencia, 
+                                                                                                    ISNULL(NULLIF(IVA.Compra,''), 'TABLA DE IVA SIN CUENTA ASOCIADA') as Cuenta, CO.Comprobante, EN.fecha AS Fecha, EN.numero AS NUMERO, EN.numFactura AS Doc_Referencia, 
                                                                                                       EN.NIT, 
-                                                                                                      'IVA del ' || CAST(Iva.Porcentaje AS varchar) || '%' AS Detalle, '1' AS Tipo, ROUND(SUM(((DE.VALOR/(1+(DE.IVA/100.00))-(DE.VALOR/(1+(DE.IVA/100.00))*(DE.DESCUENTO/100.00)))*(DE.IVA/100.00))*DE.CANTIDAD),0) AS Valor, ROUND(SUM(((DE.VALOR/(1+(DE.IVA/100.00))-(DE.VALOR/(1+(DE.IVA/100.00))*(DE.DESCUENTO/100.00))))*DE.CANTIDAD),0) AS Base, EN.idbodega AS CCostos, 
-                                                                                                      '' AS TransExt, Cast ((JulianDay(EN.Fecha) - JulianDay(EN.Vencimiento)) As Integer) AS Plazo
+                                                                                                      'IVA del ' + CAST(Iva.Porcentaje AS varchar) + '%' AS Detalle, '1' AS Tipo, ROUND(SUM(((DE.VALOR/(1+(DE.IVA/100.00))-(DE.VALOR/(1+(DE.IVA/100.00))*(DE.DESCUENTO/100.00)))*(DE.IVA/100.00))*DE.CANTIDAD),0) AS Valor, ROUND(SUM(((DE.VALOR/(1+(DE.IVA/100.00))-(DE.VALOR/(1+(DE.IVA/100.00))*(DE.DESCUENTO/100.00))))*DE.CANTIDAD),0) AS Base, EN.idbodega AS CCostos, 
+                                                                                                      '' AS TransExt, Cast ((DATEDIFF(day, EN.Vencimiento, EN.Fecha)) As Integer) AS Plazo
                                                                                 FROM         Compras1 AS EN INNER JOIN
                                                                                                       Compras2 AS DE ON EN.Numero = DE.Numero INNER JOIN
                                                                                                       Ivas IVA ON DE.IVA = Iva.Porcentaje  INNER JOIN
@@ -1083,10 +1083,10 @@ namespace SELRAZO.Formularios
                                                                                 UNION ALL
                                                                                 --Calculo de Retefuente
                                                                                 SELECT DISTINCT 
-                                                                                                   IFNULL(NULLIF(I.Compra,''), 'TABLA DE RETENCIONES SIN CUENTA ASOCIADA')   , CO.Comprobante, EN.fecha AS Fecha, EN.numero AS NUMERO, EN.numFactura AS Doc_Referencia, 
+                                                                                                   ISNULL(NULLIF(I.Compra,''), 'TABLA DE RETENCIONES SIN CUENTA ASOCIADA')   , CO.Comprobante, EN.fecha AS Fecha, EN.numero AS NUMERO, EN.numFactura AS Doc_Referencia, 
                                                                                                       EN.NIT, 
-                                                                                                      'Retefuente del '||cast(EN.porcretefuente as varchar) AS Detalle, '2' AS Tipo, retefuente AS Valor, ROUND(SUM(((DE.Valor/(1+(DE.IVA/100.00))))*DE.Cantidad),0)-ROUND(SUM((((DE.Valor/(1+(DE.iva/100.00)))*DE.descuento/100.00)) * DE.Cantidad),0) AS Base, EN.idbodega AS CCostos, 
-                                                                                                      '' AS TransExt, Cast ((JulianDay(EN.Fecha) - JulianDay(EN.Vencimiento)) As Integer) AS Plazo
+                                                                                                      'Retefuente del '+cast(EN.porcretefuente as varchar) AS Detalle, '2' AS Tipo, retefuente AS Valor, ROUND(SUM(((DE.Valor/(1+(DE.IVA/100.00))))*DE.Cantidad),0)-ROUND(SUM((((DE.Valor/(1+(DE.iva/100.00)))*DE.descuento/100.00)) * DE.Cantidad),0) AS Base, EN.idbodega AS CCostos, 
+                                                                                                      '' AS TransExt, Cast ((DATEDIFF(day, EN.Vencimiento, EN.Fecha)) As Integer) AS Plazo
                                                                                 FROM         Compras1 AS EN INNER JOIN
 			                                                                                Compras2 AS DE ON EN.numero	= DE.Numero INNER JOIN
                                                                                                       Consecutivos AS CO ON EN.IdConsecutivo = CO.IdConsecutivo LEFT OUTER JOIN
@@ -1096,10 +1096,10 @@ namespace SELRAZO.Formularios
                                                                                 UNION ALL
                                                                                 --Calculo de Industria y comercio (tambien reteICA)
                                                                                 SELECT DISTINCT 
-                                                                                                    IFNULL(NULLIF((select valor from contabilidadParametrizacion where Definicion='reteicaCompras'),''), 'CUENTA DE RETEICA NO CONFIGURADA') as ReteIVA, CO.Comprobante, EN.fecha AS Fecha, EN.numero AS NUMERO, EN.numFactura AS Doc_Referencia, 
+                                                                                                    ISNULL(NULLIF((select valor from contabilidadParametrizacion where Definicion='reteicaCompras'),''), 'CUENTA DE RETEICA NO CONFIGURADA') as ReteIVA, CO.Comprobante, EN.fecha AS Fecha, EN.numero AS NUMERO, EN.numFactura AS Doc_Referencia, 
                                                                                                       EN.NIT, 
                                                                                                       'ReteICA' AS Detalle, '2' AS Tipo, reteica AS Valor, ROUND(SUM(((DE.Valor/(1+(DE.IVA/100.00))))*DE.Cantidad),0)-ROUND(SUM((((DE.Valor/(1+(DE.iva/100.00)))*DE.descuento/100.00)) * DE.Cantidad),0) AS Base, EN.idbodega AS CCostos, 
-                                                                                                      '' AS TransExt, Cast ((JulianDay(EN.Fecha) - JulianDay(EN.Vencimiento)) As Integer) AS Plazo
+                                                                                                      '' AS TransExt, Cast ((DATEDIFF(day, EN.Vencimiento, EN.Fecha)) As Integer) AS Plazo
                                                                                 FROM         Compras1 AS EN INNER JOIN
 			                                                                                 Compras2 AS DE ON EN.Numero=DE.Numero INNER JOIN
                                                                                                       Consecutivos AS CO ON EN.IdConsecutivo = CO.IdConsecutivo
@@ -1109,10 +1109,10 @@ namespace SELRAZO.Formularios
 
                                                                                 --Calculo de ReteIVA
                                                                                 SELECT DISTINCT 
-                                                                                                      IFNULL(NULLIF((select valor from contabilidadParametrizacion where Definicion='reteIVACompras'),''), 'CUENTA DE RETEIVA NO CONFIGURADA') as ReteIVA, CO.Comprobante, EN.fecha AS Fecha, EN.numero AS NUMERO, EN.numFactura AS Doc_Referencia, 
+                                                                                                      ISNULL(NULLIF((select valor from contabilidadParametrizacion where Definicion='reteIVACompras'),''), 'CUENTA DE RETEIVA NO CONFIGURADA') as ReteIVA, CO.Comprobante, EN.fecha AS Fecha, EN.numero AS NUMERO, EN.numFactura AS Doc_Referencia, 
                                                                                                       EN.NIT, 
                                                                                                       'ReteIVA' AS Detalle, '2' AS Tipo, reteiva AS Valor, totaliva AS Base, EN.idbodega AS CCostos, 
-                                                                                                      '' AS TransExt, Cast ((JulianDay(EN.Fecha) - JulianDay(EN.Vencimiento)) As Integer) AS Plazo
+                                                                                                      '' AS TransExt, Cast ((DATEDIFF(day, EN.Vencimiento, EN.Fecha)) As Integer) AS Plazo
                                                                                 FROM         Compras1 AS EN INNER JOIN
                                                                                                       Consecutivos AS CO ON EN.IdConsecutivo = CO.IdConsecutivo
                                                                                 WHERE     (EN.fecha between @inicio and @fin) and EN.Anulado='0'
@@ -1120,10 +1120,10 @@ namespace SELRAZO.Formularios
                                                                                 UNION ALL
                                                                                 --Calculo Valor Fletes
                                                                                 SELECT DISTINCT 
-                                                                                                      IFNULL(NULLIF((select valor from contabilidadParametrizacion where Definicion='fletes'),''), 'CUENTA DE FLETES NO CONFIGURADA') as cuenta, CO.Comprobante, EN.fecha AS Fecha, EN.numero AS NUMERO, EN.numFactura AS Doc_Referencia, 
+                                                                                                      ISNULL(NULLIF((select valor from contabilidadParametrizacion where Definicion='fletes'),''), 'CUENTA DE FLETES NO CONFIGURADA') as cuenta, CO.Comprobante, EN.fecha AS Fecha, EN.numero AS NUMERO, EN.numFactura AS Doc_Referencia, 
                                                                                                       EN.Nit, 
                                                                                                       'FLETES' AS Detalle, '1' AS Tipo, flete AS Valor, 0 AS Base, EN.idbodega AS CCostos, 
-                                                                                                      '' AS TransExt, Cast ((JulianDay(EN.Fecha) - JulianDay(EN.Vencimiento)) As Integer)  AS Plazo
+                                                                                                      '' AS TransExt, Cast ((DATEDIFF(day, EN.Vencimiento, EN.Fecha)) As Integer)  AS Plazo
                                                                                 FROM         Compras1 AS EN INNER JOIN
 			                                                                                Compras2 AS DE ON EN.numero	= DE.Numero INNER JOIN
                                                                                                       Consecutivos AS CO ON EN.IdConsecutivo = CO.IdConsecutivo LEFT OUTER JOIN

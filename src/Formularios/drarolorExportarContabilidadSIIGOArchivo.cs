@@ -93,5 +93,58 @@ namespace SELRAZO.Formularios
                 consultardocumentos();
 
         }
+
+        /// <summary>
+        /// The SIIGO query: the accounting rows of the general query, each under the SIIGO voucher
+        /// type chosen for its numbering series (Consecutivos.comprobantesiigo). A series without
+        /// one keeps its own voucher.
+        /// </summary>
+        private void consultardocumentos_siigo()
+        {
+            consultardocumentos();
+            DataTable tabla = grdDetalle.DataSource as DataTable;
+            if (tabla == null) return;
+
+            try
+            {
+                DataTable comprobantes = ReglasNegocio.SIIGO.clsTipoComprobanteSIIGO.SeleccionarComprobantesConsecutivos();
+                foreach (DataRow fila in tabla.Rows)
+                {
+                    DataRow[] siigo = comprobantes.Select(string.Format("Comprobante='{0}'", fila["Comprobante"].ToString().Replace("'", "''")));
+                    if (siigo.Length > 0) fila["Comprobante"] = siigo[0]["code"];
+                }
+            }
+            catch (Exception ex)
+            {
+                frmErrores vfrmErrores = new frmErrores(ex);
+                vfrmErrores.BringToFront();
+                vfrmErrores.ShowDialog(this);
+                vfrmErrores.Dispose();
+            }
+        }
+
+        /// <summary>
+        /// Writes the rows on screen to the Excel file that SIIGO imports, at the path the user
+        /// picks.
+        /// </summary>
+        private void btnExportarExcel_Click(object sender, EventArgs e)
+        {
+            try
+            {
+                if (vwDetalle.RowCount == 0) return;
+
+                sfdRuta.Filter = "Archivos Excel | *.xlsx";
+                sfdRuta.FileName = "ContabilidadSIIGO_" + cmbTipoDocumento.SelectedValue + "_" + dtmFechaInicio.DateTime.ToString("yyyyMMdd");
+                if (sfdRuta.ShowDialog() == DialogResult.OK)
+                    grdDetalle.ExportToXlsx(sfdRuta.FileName);
+            }
+            catch (Exception ex)
+            {
+                frmErrores vfrmErrores = new frmErrores(ex);
+                vfrmErrores.BringToFront();
+                vfrmErrores.ShowDialog(this);
+                vfrmErrores.Dispose();
+            }
+        }
     }
 }

@@ -549,12 +549,12 @@ namespace SELRAZO.Formularios
                 // Child tables are cleared first because each subquery finds its numbers in
                 // Facturas1. Deleting Facturas1 earlier would leave those rows behind. The year is
                 // compared as four-character text, so "24" matches nothing.
-                dtd.SelectCommand.CommandText = string.Format($@"delete from facturascaracteristicas where numero in ( select numero  from Facturas1 where  strftime('%Y', fecha)=@año  );
-                                                                        delete from facturasreimpresion where numero  in ( select numero  from Facturas1 where  strftime('%Y', fecha)=@año  );
-                                                                        delete from cxc where  numero  in ( select numero  from Facturas1 where  strftime('%Y', fecha)=@año  );
-                                                                        delete from FormasPago where numero  in ( select numero  from Facturas1 where  strftime('%Y', fecha)=@año  );
-                                                                        delete from Facturas2 where  numero  in ( select numero  from Facturas1 where  strftime('%Y', fecha)=@año  );
-                                                                        delete from Facturas1 where  strftime('%Y', fecha)=@año ;   ");
+                dtd.SelectCommand.CommandText = string.Format($@"delete from facturascaracteristicas where numero in ( select numero  from Facturas1 where  DATENAME(yyyy, fecha)=@año  );
+                                                                        delete from facturasreimpresion where numero  in ( select numero  from Facturas1 where  DATENAME(yyyy, fecha)=@año  );
+                                                                        delete from cxc where  numero  in ( select numero  from Facturas1 where  DATENAME(yyyy, fecha)=@año  );
+                                                                        delete from FormasPago where numero  in ( select numero  from Facturas1 where  DATENAME(yyyy, fecha)=@año  );
+                                                                        delete from Facturas2 where  numero  in ( select numero  from Facturas1 where  DATENAME(yyyy, fecha)=@año  );
+                                                                        delete from Facturas1 where  DATENAME(yyyy, fecha)=@año ;   ");
                 dtd.SelectCommand.Parameters.AddWithValue("año", txtAño.Text);
                 dtd.SelectCommand.ExecuteNonQuery();
                  // The command object is reused, so its parameters must be cleared before @año is
@@ -563,8 +563,8 @@ namespace SELRAZO.Formularios
                 // This runs as a separate batch after the invoices are already deleted. A failure
                 // here leaves the invoices gone and the tickets in place. Ticket2 goes first for
                 // the same reason as above.
-                dtd.SelectCommand.CommandText = string.Format($@"  delete from Ticket2 where numero  in ( select numero  from Ticket1 where  strftime('%Y', fecha)=@año  );
-                                                                        delete from Ticket1 where  strftime('%Y', fecha)=@año;   ");
+                dtd.SelectCommand.CommandText = string.Format($@"  delete from Ticket2 where numero  in ( select numero  from Ticket1 where  DATENAME(yyyy, fecha)=@año  );
+                                                                        delete from Ticket1 where  DATENAME(yyyy, fecha)=@año;   ");
                 dtd.SelectCommand.Parameters.AddWithValue("año", txtAño.Text);
                 dtd.SelectCommand.ExecuteNonQuery();
                 dtd.SelectCommand.Parameters.Clear();

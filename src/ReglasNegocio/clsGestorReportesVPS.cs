@@ -8,6 +8,7 @@ using System.Net;
 using System.Threading.Tasks;
 using System.Configuration;
 using SELRAZO.AccesoDatos;
+using SELRAZO.Reportes;
 using Newtonsoft.Json;
 
 namespace SELRAZO.ReglasNegocio

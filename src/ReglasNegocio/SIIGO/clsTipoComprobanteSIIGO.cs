@@ -133,6 +133,36 @@ namespace SELRAZO.ReglasNegocio.SIIGO
             }
         }
 
+        /// <summary>
+        /// The SIIGO voucher code chosen for each voucher of the numbering series.
+        /// </summary>
+        public static DataTable SeleccionarComprobantesConsecutivos()
+        {
+            SqlConnection SqlConexion = new SqlConnection();
+            SqlDataAdapter adaptador = new SqlDataAdapter();
+            DataTable documentos = new DataTable();
+            try
+            {
+                SqlConexion.ConnectionString = System.Configuration.ConfigurationManager.ConnectionStrings["globalConexion"].ConnectionString;
+                SqlConexion.Open();
+                adaptador.SelectCommand = new SqlCommand();
+                adaptador.SelectCommand.Connection = SqlConexion;
+                adaptador.SelectCommand.CommandText = @"SELECT co.Comprobante, t.code FROM Consecutivos co
+                                                        INNER JOIN tipocomprobantes_siigo t ON t.id = co.comprobantesiigo";
+                adaptador.Fill(documentos);
+                return documentos;
+            }
+            catch (Exception ex)
+            {
+                throw new Exception(ex.Message, ex.InnerException);
+            }
+            finally
+            {
+                if (SqlConexion.State == ConnectionState.Open) SqlConexion.Close();
+                SqlConexion.Dispose(); adaptador.Dispose();
+            }
+        }
+
         #endregion
 
 
