@@ -108,7 +108,7 @@ namespace SELRAZO
                 da.SelectCommand.CommandText = string.Format(@"select en.Numero, en.Fecha as Fecha, en.IdBodega, en.Nit, en.NumFactura, en.Vencimiento, en.idimpuesto, en.descuento, en.reteiva, en.reteica, en.totaliva, en.subtotal, en.totaldescuento, en.total, en.porcretefuente, en.retefuente, en.tipoempresa, en.tipoproveedor, en.calculareteiva, en.calculareteica,  en.Observaciones, en.valorindustriacomercio, ISNULL(en.totalipc,0) as totalipc
                                                                     from Compras1 en  
                                                                     where en.anulado=0 and CONVERT(date, en.fecha)=CONVERT(date, @fecha)
-                                                                    and ISNULL(transmitido,0)=0  order by en.Numero", null);
+                                                                    and ISNULL(transmitido,0)=0  order by en.Numero");
                 da.SelectCommand.Parameters.AddWithValue("fecha", dtmfecha.DateTime);
                 da.Fill(dt);
                 da.SelectCommand.Parameters.Clear();
@@ -145,7 +145,7 @@ namespace SELRAZO
                 da.SelectCommand.Connection = cone;
                 da.SelectCommand.CommandText = string.Format(@"select *
                                                                     from Compras2 
-                                                                    where  Numero=@numero", null);
+                                                                    where  Numero=@numero");
                 da.SelectCommand.Parameters.AddWithValue("numero", pnumero);
                 da.Fill(dt);
                 da.SelectCommand.Parameters.Clear();
@@ -182,7 +182,7 @@ namespace SELRAZO
                 da.SelectCommand.CommandText = string.Format(@"select r.*
                                                                     from Compras2 de   
                                                                     inner join Referencias r on de.IdReferencia=r.IdReferencia
-                                                                    where  de.Numero=@numero", null);
+                                                                    where  de.Numero=@numero");
                 da.SelectCommand.Parameters.AddWithValue("numero", pnumero);
                 da.Fill(dt);
                 da.SelectCommand.Parameters.Clear();
@@ -219,7 +219,7 @@ namespace SELRAZO
                 da.SelectCommand.CommandText = string.Format(@"select p.*
                                                                     from Compras1 en   
                                                                     inner join Proveedores p on en.Nit=p.Nit  
-                                                                    where  en.Numero=@numero", null);
+                                                                    where  en.Numero=@numero");
                 da.SelectCommand.Parameters.AddWithValue("numero", pnumero);
                 da.Fill(dt);
                 da.SelectCommand.Parameters.Clear();
@@ -254,7 +254,7 @@ namespace SELRAZO
                 da.SelectCommand.Connection = cone;
                 da.SelectCommand.CommandText = string.Format(@"update Compras1 
                                                                      set Transmitido=@transmitido
-                                                                    where numero=@numero", null);
+                                                                    where numero=@numero");
                 da.SelectCommand.Parameters.AddWithValue("numero", pnumero);
                 da.SelectCommand.Parameters.AddWithValue("transmitido", true);
                 da.SelectCommand.ExecuteNonQuery();
@@ -295,7 +295,7 @@ namespace SELRAZO
                 // anything is sent.
                 if (string.IsNullOrEmpty(ConfigurationManager.AppSettings["urlwsexportar"]) == true)
                 {
-                    MessageBox.Show(string.Format("Falta configurar la url del web service para exportar la información, comuníquese con el area de sistemas para mas información", null),
+                    MessageBox.Show(string.Format("Falta configurar la url del web service para exportar la información, comuníquese con el area de sistemas para mas información"),
                                          this.Text, MessageBoxButtons.OK, MessageBoxIcon.Stop);
                     return;
                 }                
