@@ -141,6 +141,19 @@ namespace DevExpress.XtraLayout
         public bool GroupBordersVisible { get; set; } = true;
         public DefaultBoolean EnableIndentsWithoutBorders { get; set; }
         public TabPageAppearances AppearanceTabPage { get; } = new TabPageAppearances();
+        public OptionsItemText OptionsItemText { get; } = new OptionsItemText();
+        bool enabled = true;
+        /// <summary>Enables or disables the controls of the group's items.</summary>
+        public bool Enabled
+        {
+            get => enabled;
+            set { enabled = value; foreach (var i in Items) Habilitar(i, value); }
+        }
+        static void Habilitar(BaseLayoutItem item, bool value)
+        {
+            if (item is LayoutControlItem c && c.Control != null) c.Control.Enabled = value;
+            else if (item is LayoutControlGroup g) g.Enabled = value;
+        }
         internal override void Asignar(LayoutControl owner)
         {
             base.Asignar(owner);

@@ -273,6 +273,9 @@ namespace DevExpress.XtraBars
         public StringAlignment TextAlignment { get; set; }
         public BarStaticItemSize AutoSize { get; set; } = BarStaticItemSize.Content;
         public int Width { get; set; }
+        public int LeftIndent { get; set; }
+        public int RightIndent { get; set; }
+        public Size Size { get; set; }
         protected override ToolStripItem CrearEntrada(BarItemLink link, bool large)
         {
             var l = new ToolStripLabel();

@@ -273,6 +273,7 @@ namespace DevExpress.XtraEditors.Repository
     public class RepositoryItemTimeEdit : RepositoryItemButtonEdit
     {
         public SpinStyles SpinStyle { get; set; }
+        public bool SuppressMouseEventOnOuterMouseClick { get; set; }
         protected override BaseEdit CreateEditorCore() => new TimeEdit();
         internal string TimeFormatString
         {
