@@ -53,7 +53,7 @@ namespace DevExpress.XtraBars.Ribbon
             ExpandCollapseItem = new BarButtonItem { Visibility = BarItemVisibility.Never };
         }
 
-        public ChangeCollection<BarItem> Items { get; } = new ChangeCollection<BarItem>();
+        public BarItems Items { get; } = new BarItems();
         public ChangeCollection<RibbonPage> Pages { get; } = new ChangeCollection<RibbonPage>();
         public ChangeCollection<RepositoryItem> RepositoryItems { get; } = new ChangeCollection<RepositoryItem>();
         public BarButtonItem ExpandCollapseItem { get; }

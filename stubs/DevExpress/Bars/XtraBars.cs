@@ -1,6 +1,7 @@
 // Stand-in for DevExpress.XtraBars (DevExpress WinForms bars): bar items render as tool strip
 // buttons or menu entries whose clicks raise ItemClick on the item and on its bar manager or ribbon.
 using System;
+using System.Linq;
 using System.Collections.Generic;
 using System.Collections.ObjectModel;
 using System.ComponentModel;
@@ -23,6 +24,12 @@ namespace DevExpress.XtraBars
         protected override void SetItem(int index, T item) { base.SetItem(index, item); Added?.Invoke(item); Changed?.Invoke(); }
         protected override void RemoveItem(int index) { base.RemoveItem(index); Changed?.Invoke(); }
         protected override void ClearItems() { base.ClearItems(); Changed?.Invoke(); }
+    }
+
+    /// <summary>The items of a bar manager or ribbon; an item is also found by its Name.</summary>
+    public class BarItems : ChangeCollection<BarItem>
+    {
+        public BarItem this[string name] => this.FirstOrDefault(i => i.Name == name);
     }
 
     public class StateAppearances
@@ -48,7 +55,7 @@ namespace DevExpress.XtraBars
         public BarManager(IContainer container) : this() { container?.Add(this); }
         public ChangeCollection<Bar> Bars { get; } = new ChangeCollection<Bar>();
         public ChangeCollection<BarDockControl> DockControls { get; } = new ChangeCollection<BarDockControl>();
-        public ChangeCollection<BarItem> Items { get; } = new ChangeCollection<BarItem>();
+        public BarItems Items { get; } = new BarItems();
         public Control Form { get; set; }
         public int MaxItemId { get; set; }
         public event ItemClickEventHandler ItemClick;
