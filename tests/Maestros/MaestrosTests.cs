@@ -120,7 +120,7 @@ namespace SELRAZO.Tests.Maestros
         [Fact]
         public void Grupos_de_reportes()
         {
-            Base.Maestro(new drarolorGrupoReportes(), "txtIdGrupo", "T15", "txtDescripcion",
+            Base.Maestro(new drarolorGrupoReportes(), "txtIdGrupo", "15", "txtDescripcion",
                 "select Descripcion from GruposReportes where IdGrupo=@p0", "select Estado from GruposReportes where IdGrupo=@p0");
         }
 

@@ -150,36 +150,37 @@ namespace SELRAZO.Tests.Maestros
             }
         }
 
+        /// <summary>Group codes are numbers: the permission rules compare them with the administrators' group 1.</summary>
         [Fact]
         public void Permisos_de_un_grupo_de_usuarios()
         {
-            Datos.Ejecutar("insert into GrupoUsuarios(IdGrupo, Descripcion, Estado) values('G1', 'MESEROS', 1)");
+            Datos.Ejecutar("insert into GrupoUsuarios(IdGrupo, Descripcion, Estado) values('61', 'MESEROS', 1)");
             using (Pantalla p = Base.Abrir(new drarolorGrupoPermisos()))
             {
-                p.Escribir("cmbIdGrupo", "G1");
+                p.Escribir("cmbIdGrupo", "61");
                 GridView vista = (GridView)p.Campo<GridControl>("grdPermisos").MainView;
                 int fila = vista.LocateByValue("Tag", "drarolorMaestroBodegas");
                 vista.SetRowCellValue(fila, "Apertura", false);
                 p.Clic("bbGuardar");
                 Assert.Empty(p.Errores);
-                Assert.False(Base.Verdadero("select Apertura from GrupoPermisos where IdGrupo='G1' and Tag='drarolorMaestroBodegas'"));
-                Assert.True(Base.Verdadero("select Apertura from GrupoPermisos where IdGrupo='G1' and Tag='drarolorMaestroCajas'"));
+                Assert.False(Base.Verdadero("select Apertura from GrupoPermisos where IdGrupo='61' and Tag='drarolorMaestroBodegas'"));
+                Assert.True(Base.Verdadero("select Apertura from GrupoPermisos where IdGrupo='61' and Tag='drarolorMaestroCajas'"));
             }
         }
 
         [Fact]
         public void Permisos_de_un_grupo_de_reportes()
         {
-            Datos.Ejecutar("insert into GruposReportes(IdGrupo, Descripcion, Estado) values('R1', 'SUPERVISORES', 1)");
+            Datos.Ejecutar("insert into GruposReportes(IdGrupo, Descripcion, Estado) values('71', 'SUPERVISORES', 1)");
             Datos.Ejecutar("insert into Reportes(nombrereporte, nombrepadre) values('VENTAS POR DIA', 'VENTAS')");
             using (Pantalla p = Base.Abrir(new drarolorGrupoPermisosReportes()))
             {
-                p.Escribir("cmbIdGrupo", "R1");
+                p.Escribir("cmbIdGrupo", "71");
                 GridView vista = (GridView)p.Campo<GridControl>("grdPermisos").MainView;
                 vista.SetRowCellValue(vista.LocateByValue("Informe", "VENTAS POR DIA"), "Activo", false);
                 p.Clic("bbGuardar");
                 Assert.Empty(p.Errores);
-                Assert.False(Base.Verdadero("select Activo from GruposPermisosReportes where IdGrupo='R1' and Reporte='VENTAS POR DIA'"));
+                Assert.False(Base.Verdadero("select Activo from GruposPermisosReportes where IdGrupo='71' and Reporte='VENTAS POR DIA'"));
             }
         }
 
