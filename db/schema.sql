@@ -789,7 +789,7 @@ CREATE TABLE [correos] (
     [destinatario] NVARCHAR(255) NULL,
     [cc] NVARCHAR(255) NULL,
     [enviacierrecaja] BIT NULL DEFAULT 0,
-    [inventario] BIT NULL DEFAULT 0
+    [inventario] NVARCHAR(255) NULL
 );
 GO
 CREATE TABLE [Cotizaciones1] (
@@ -1944,6 +1944,12 @@ CREATE TABLE [Modelos] (
     [Estado] BIT NULL DEFAULT 0
 );
 GO
+CREATE TABLE [MotivosAnulacion] (
+    [Codigo] NVARCHAR(50) NULL,
+    [Descripcion] NVARCHAR(255) NULL,
+    [Estado] BIT NULL DEFAULT 1
+);
+GO
 CREATE TABLE [Monedas] (
     [descripcion] NVARCHAR(500) NULL,
     [tasacambio] DECIMAL(18,4) NULL DEFAULT 0,
@@ -2504,14 +2510,14 @@ CREATE TABLE [Referencias] (
     [PrecioVenta2] DECIMAL(18,2) NULL DEFAULT 0,
     [PrecioVenta3] DECIMAL(18,2) NULL DEFAULT 0,
     [PrecioVenta4] DECIMAL(18,2) NULL DEFAULT 0,
-    [Desde1] DECIMAL(18,2) NULL DEFAULT 0,
-    [Hasta1] DECIMAL(18,2) NULL DEFAULT 0,
-    [Desde2] DECIMAL(18,2) NULL DEFAULT 0,
-    [Hasta2] DECIMAL(18,2) NULL DEFAULT 0,
-    [Desde3] DECIMAL(18,2) NULL DEFAULT 0,
-    [Hasta3] DECIMAL(18,2) NULL DEFAULT 0,
-    [Desde4] DECIMAL(18,2) NULL DEFAULT 0,
-    [Hasta4] DECIMAL(18,2) NULL DEFAULT 0,
+    [Desde1] INT NULL DEFAULT 0,
+    [Hasta1] INT NULL DEFAULT 0,
+    [Desde2] INT NULL DEFAULT 0,
+    [Hasta2] INT NULL DEFAULT 0,
+    [Desde3] INT NULL DEFAULT 0,
+    [Hasta3] INT NULL DEFAULT 0,
+    [Desde4] INT NULL DEFAULT 0,
+    [Hasta4] INT NULL DEFAULT 0,
     [IdConceptoContable] NVARCHAR(500) NULL,
     [ManejaInventario] BIT NULL DEFAULT 0,
     [Homologacion] NVARCHAR(255) NULL,
@@ -2524,7 +2530,7 @@ CREATE TABLE [Referencias] (
     [impoconsumo] DECIMAL(18,2) NULL DEFAULT 0,
     [idlinea] NVARCHAR(50) NULL,
     [IdUnidadpcc] NVARCHAR(50) NULL,
-    [porcrentabilidad] DECIMAL(18,4) NULL DEFAULT 0,
+    [porcrentabilidad] INT NULL DEFAULT 0,
     [preparacion] BIT NULL DEFAULT 0,
     [porcpreciov1] DECIMAL(18,4) NULL DEFAULT 0,
     [porcpreciov2] DECIMAL(18,4) NULL DEFAULT 0,
@@ -2955,6 +2961,7 @@ CREATE TABLE [Sucursales] (
 );
 GO
 CREATE TABLE [textoenfactura] (
+    [codigo] NVARCHAR(50) NULL,
     [estado] BIT NULL DEFAULT 0,
     [facturagrande] BIT NULL DEFAULT 0,
     [texto] NVARCHAR(500) NULL

@@ -166,6 +166,7 @@ GO
 
 -- Permissions of group '1': one row for every form of src/ (its Tag, or its name where the form
 -- sets its Tag to its name), each fully open. General.ValidarPermisosFormulario looks rows up by Tag.
+INSERT INTO GrupoPermisos (IdGrupo, Formulario, Tag, Apertura, Edicion, Nuevo, Editar, Anular, Navegacion, Impresion, modificadocmesanteriores, Categoria) VALUES ('1', N'drarolorGrupoUsuarios', N'68', 1, 1, 1, 1, 1, 1, 1, 1, '');
 INSERT INTO GrupoPermisos (IdGrupo, Formulario, Tag, Apertura, Edicion, Nuevo, Editar, Anular, Navegacion, Impresion, modificadocmesanteriores, Categoria) VALUES ('1', N'APERTURAS CAJON MONEDERO -', N'drarolorAperturasCajonMonedero', 1, 1, 1, 1, 1, 1, 1, 1, '');
 INSERT INTO GrupoPermisos (IdGrupo, Formulario, Tag, Apertura, Edicion, Nuevo, Editar, Anular, Navegacion, Impresion, modificadocmesanteriores, Categoria) VALUES ('1', N'drarolorAplicarDescuentoUnitario', N'drarolorAplicarDescuentoUnitario', 1, 1, 1, 1, 1, 1, 1, 1, '');
 INSERT INTO GrupoPermisos (IdGrupo, Formulario, Tag, Apertura, Edicion, Nuevo, Editar, Anular, Navegacion, Impresion, modificadocmesanteriores, Categoria) VALUES ('1', N'Consulta de información', N'5', 1, 1, 1, 1, 1, 1, 1, 1, '');
