@@ -6,10 +6,11 @@ namespace SELRAZO
     using SELRAZO.Informes;
     using SELRAZO.ReglasNegocio;
     using System;
+    using System.Data;
     using System.Windows.Forms;
 
     /// <summary>
-    /// Cubes menu: the pivot reports and the reports consolidated over the company databases of rutabdempresas. Each entry opens
+    /// Cubes menu: the pivot reports and the reports consolidated over the company databases that the user picks among those of rutabdempresas. Each entry opens
     /// its screen as drarolorMenuMaestros does: permission check first, then the open-once check.
     /// </summary>
     public class drarolorMenuCubos : RibbonForm
@@ -57,6 +58,20 @@ namespace SELRAZO
             }
         }
 
+        /// <summary>
+        /// The company databases (rows of rutabdempresas) that a consolidated report takes, as the
+        /// user checks them; null when none is checked.
+        /// </summary>
+        private DataTable SeleccionarEmpresas()
+        {
+            drarolorSeleccionarRutaEmpresas seleccion = new drarolorSeleccionarRutaEmpresas();
+            seleccion.StartPosition = FormStartPosition.CenterScreen;
+            seleccion.ShowDialog();
+            DataTable empresas = seleccion.drRegistrosSeleccionados;
+            seleccion.Dispose();
+            return empresas == null || empresas.Rows.Count == 0 ? null : empresas;
+        }
+
         private void accInventarioVentas_Click(object sender, EventArgs e)
         {
             AbrirFormulario(new drarolorInventarioVentas("drarolorInventarioVentas", ""));
@@ -64,22 +79,30 @@ namespace SELRAZO
 
         private void accVentasPorMediosPagoEmpresas_Click(object sender, EventArgs e)
         {
-            AbrirFormulario(new drarolorVentasPorMediosPagoEmpresas("drarolorVentasPorMediosPagoEmpresas", clsRutaBDEmpresas.Seleccionar()));
+            DataTable empresas = SeleccionarEmpresas();
+            if (empresas != null)
+                AbrirFormulario(new drarolorVentasPorMediosPagoEmpresas("drarolorVentasPorMediosPagoEmpresas", empresas));
         }
 
         private void accVentasProductosConsolidadoEmpresas_Click(object sender, EventArgs e)
         {
-            AbrirFormulario(new drarolorVentasProductosConsolidadoEmpresas("drarolorVentasProductosConsolidadoEmpresas", clsRutaBDEmpresas.Seleccionar()));
+            DataTable empresas = SeleccionarEmpresas();
+            if (empresas != null)
+                AbrirFormulario(new drarolorVentasProductosConsolidadoEmpresas("drarolorVentasProductosConsolidadoEmpresas", empresas));
         }
 
         private void accReportePedidosClientesEmpresas_Click(object sender, EventArgs e)
         {
-            AbrirFormulario(new drarolorReportePedidosClientesEmpresas("drarolorReportePedidosClientesEmpresas", clsRutaBDEmpresas.Seleccionar()));
+            DataTable empresas = SeleccionarEmpresas();
+            if (empresas != null)
+                AbrirFormulario(new drarolorReportePedidosClientesEmpresas("drarolorReportePedidosClientesEmpresas", empresas));
         }
 
         private void accSaldosBodegaEmpresas_Click(object sender, EventArgs e)
         {
-            AbrirFormulario(new drarolorSaldosBodegaEmpresas(clsRutaBDEmpresas.Seleccionar()));
+            DataTable empresas = SeleccionarEmpresas();
+            if (empresas != null)
+                AbrirFormulario(new drarolorSaldosBodegaEmpresas(empresas));
         }
 
         protected override void Dispose(bool disposing)

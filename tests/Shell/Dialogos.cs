@@ -8,8 +8,9 @@ namespace SELRAZO.Tests.Shell
 {
     /// <summary>
     /// Answers the modal windows (message boxes, dialogs) that the code under test opens on the
-    /// test's thread: each one is recorded in Textos (a message box by its message, any other
-    /// window by its title) and handed to the answer given, which closes it.
+    /// test's thread: each one is recorded in Textos (a message box by its message, the error
+    /// window by its title and message, any other window by its title) and handed to the answer
+    /// given, which closes it.
     /// </summary>
     sealed class Dialogos : IDisposable
     {
@@ -33,6 +34,8 @@ namespace SELRAZO.Tests.Shell
                 if (!ventana.Modal || !ventana.Visible) continue;
                 FieldInfo mensaje = ventana.GetType().GetField("msgbox_text", BindingFlags.NonPublic | BindingFlags.Instance);
                 string texto = mensaje != null ? (string)mensaje.GetValue(ventana) : ventana.Text;
+                if (ventana is SELRAZO.Formularios.frmErrores)
+                    texto += ": " + ventana.Controls.Find("lblMensaje", true)[0].Text;
                 Textos.Add(texto);
                 DialogResult resultado = respuesta(ventana, texto);
                 if (ventana.Visible) ventana.DialogResult = resultado;

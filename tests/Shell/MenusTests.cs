@@ -10,17 +10,32 @@ using Xunit;
 namespace SELRAZO.Tests.Shell
 {
     /// <summary>
-    /// The menus of the main window: every entry opens its screen for the administrator.
+    /// The menus of the main window: every entry opens its screen for the administrator, with no
+    /// error on the way (a screen may still tell that it has no data yet). The consolidated
+    /// reports run over the one company database registered here, the program's own.
     /// </summary>
     [Collection("Shell")]
     public class MenusTests
     {
+        private static DialogResult ElegirEmpresa(Form ventana, string texto)
+        {
+            if (ventana is drarolorSeleccionarRutaEmpresas)
+            {
+                ((DevExpress.XtraEditors.CheckedListBoxControl)ventana.Controls.Find("lstEmpresas", true)[0]).SetItemChecked(0, true);
+                ((DevExpress.XtraEditors.SimpleButton)ventana.Controls.Find("btnAceptar", true)[0]).PerformClick();
+            }
+            return DialogResult.OK;
+        }
+
         [Fact]
         public void Cada_entrada_de_los_menus_abre_su_pantalla()
         {
             using (Dialogos dialogos = new Dialogos())
             using (drarolorLogin login = new drarolorLogin())
                 Assert.True(login.Ingresar("admin", "admin"));
+
+            SELRAZO.Tests.Reglas.Datos.Ejecutar("insert into rutabdempresas(codigo, nombre, rutabd) select 'E1', 'EMPRESA DE PRUEBA', @p0 where not exists(select 1 from rutabdempresas)",
+                AppDomain.CurrentDomain.SetupInformation.ConfigurationFile);
 
             List<string> fallas = new List<string>();
             foreach (Form menu in new Form[] { new drarolorMenuAdministrativo(), new drarolorMenuInventario(), new drarolorMenuInformes(),
@@ -34,12 +49,12 @@ namespace SELRAZO.Tests.Shell
                     if (entrada.Style != ElementStyle.Item) continue;
 
                     List<Form> antes = Application.OpenForms.Cast<Form>().ToList();
-                    using (Dialogos dialogos = new Dialogos())
+                    using (Dialogos dialogos = new Dialogos(ElegirEmpresa))
                     {
                         typeof(AccordionControlElement).GetMethod("OnClick", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(entrada, null);
                         Application.DoEvents();
                         List<Form> nuevas = Application.OpenForms.Cast<Form>().Where(f => !antes.Contains(f)).ToList();
-                        if (nuevas.Count(f => f.Visible) != 1 || dialogos.Textos.Count > 0)
+                        if (nuevas.Count(f => f.Visible) != 1 || dialogos.Textos.Any(t => t.StartsWith("Error")))
                             fallas.Add(menu.Name + "." + entrada.Name + ": " + string.Join(" | ", dialogos.Textos));
                         foreach (Form pantalla in nuevas) pantalla.Close();
                     }
