@@ -763,7 +763,7 @@ CREATE TABLE [controlempleados] (
 GO
 CREATE TABLE [ControlFechaTrabajo] (
     [controlmensual] NVARCHAR(255) NULL,
-    [mes] INT NULL,
+    [mes] NVARCHAR(2) NULL,
     [ano] INT NULL,
     [mensualidad] INT NULL
 );

@@ -15,7 +15,7 @@ VALUES ('900000001', 'EMPRESA DE PRUEBA S.A.S.', 'EMPRESA DE PRUEBA', 'CALLE 1 #
     'empresa@correo.example', 'RC', GETDATE(), 0, 0, '', 0, '', '001', '05', 0, 'REST', '900000001', 1, '1', 31);
 
 -- Working month and the monthly-payment control (General.ValidaLicenciaMensual keeps it in force)
-INSERT INTO ControlFechaTrabajo (mes, ano, mensualidad, controlmensual) VALUES (1, 2025, 1, NULL);
+INSERT INTO ControlFechaTrabajo (mes, ano, mensualidad, controlmensual) VALUES ('01', 2025, 1, NULL);
 GO
 
 -- Places and identity document types used by the company, customer and supplier screens
@@ -155,13 +155,13 @@ INSERT INTO Usuarios (IdUsuario, Contraseña, Descripcion, Estado, Grupo, idgrup
     apruebafacturaspagadas, muestracostoenconsultainventario, imprimirfacturaspos, reimprimirfacturaspos, modificaformaspagopos,
     verfacturascajeros, verfacturasanuladas, verhistoricocierres, escajero, numerocopiasfacturas, eliminarproductos, modificapropina,
     vertodosloscierres, reimprimircomandas, apruebainventariofisico, puedefacturar, desbloquearmesas, verotrasempresas,
-    accesolimitadomaestro, LicenciasActivas)
+    accesolimitadomaestro, LicenciasActivas, cantidadcolumnaspv, numcolumnasfamiliaspv, numfilasfamiliaspv)
 VALUES ('admin', 'admin', 'ADMINISTRADOR', 1, '1', '1', '01', '01', '',
     1, 1, 1, 1, 1, 1,
     1, 1, 1, 1, 1,
     1, 1, 1, 1, 1, 1, 1,
     1, 1, 1, 1, 1, '0',
-    0, 0);
+    0, 0, 4, 4, 2);
 GO
 
 -- Permissions of group '1': one row for every form of src/ (its Tag, or its name where the form

@@ -7,8 +7,12 @@ cd "$(dirname "$0")/.."
 dotnet build tests/SELRAZO.Tests.csproj -c Release -nologo -v q || exit 1
 build_standins || exit 1
 start_standins "run/tests" || { stop_standins; exit 1; }
-runner=$(ls -d "${NUGET_PACKAGES:-$HOME/.nuget/packages}"/xunit.runner.console/2.9.3/tools/net48 | head -n 1)
-MONO_IOMAP=all xvfb-run -a mono "$runner/xunit.console.exe" tests/bin/Release/net48/SELRAZO.Tests.dll -noshadow | tee run/tests/xunit.log
+# The runner runs the tests in its own AppDomain (-noappdomain): under Mono, the SOAP proxies empty
+# the settings of a second AppDomain. So it runs from the tests' folder with the tests' settings.
+salida=tests/bin/Release/net48
+cp "$(ls -d "${NUGET_PACKAGES:-$HOME/.nuget/packages}"/xunit.runner.console/2.9.3/tools/net48 | head -n 1)"/xunit.* "$salida"/
+cp "$salida/SELRAZO.Tests.dll.config" "$salida/xunit.console.exe.config"
+MONO_IOMAP=all xvfb-run -a mono "$salida/xunit.console.exe" "$salida/SELRAZO.Tests.dll" -noappdomain -noshadow | tee run/tests/xunit.log
 status=${PIPESTATUS[0]}
 stop_standins
 summary=$(grep -E "Total: [0-9]+" run/tests/xunit.log | tail -n 1)

@@ -456,7 +456,7 @@ namespace SELRAZO.ReglasNegocio
                         string msgdetalles = "";
                         nombreequipo = System.Environment.MachineName.ToString();
                         //cargar información del hardware
-                        nombreso = Microsoft.Win32.Registry.GetValue("HKEY_LOCAL_MACHINE\\SOFTWARE\\WOW6432Node\\Microsoft\\Windows NT\\CurrentVersion", "ProductName", null).ToString();
+                        nombreso = Microsoft.Win32.Registry.GetValue("HKEY_LOCAL_MACHINE\\SOFTWARE\\WOW6432Node\\Microsoft\\Windows NT\\CurrentVersion", "ProductName", "Desconocido").ToString();
                         try
                         {
                             procesadorname = Microsoft.Win32.Registry.GetValue("HKEY_LOCAL_MACHINE\\HARDWARE\\DESCRIPTION\\System\\CentralProcessor\\0", "ProcessorNameString", "Procesador desconocido").ToString();      //capturar información del procesador

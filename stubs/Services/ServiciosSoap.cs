@@ -310,6 +310,9 @@ sealed class ServiciosSoap
                                Almacen.Texto(s, "claveproducto"), s["licenciaactiva"]?.GetValue<bool>() ?? false, Almacen.Texto(s, "fechasolicitud"));
             return 0;
         });
+        // The licence server refuses every licence: an installation without a product key (the
+        // empty key) has no active licence for any company either.
+        tabla.Rows.Add(nit, "", "", "", false, "");
         return tabla;
     }
 
