@@ -1,4 +1,4 @@
-// Stand-in for DPFP, the fingerprint reader SDK (Template, Capture, Verification). The reader is a
+// Stand-in for DPFP, the fingerprint reader SDK (Template, Capture, Processing, Verification). The reader is a
 // device that is not attached here: a capture starts and no sample ever arrives, and a
 // verification reports no match.
 using System.IO;
@@ -75,6 +75,26 @@ namespace DPFP.Capture
 
         public void StopCapture()
         {
+        }
+    }
+}
+
+namespace DPFP.Processing
+{
+    public enum DataPurpose
+    {
+        Unknown,
+        Enrollment,
+        Verification
+    }
+
+    /// <summary>Takes the features of a sample. With no reader no sample comes from a finger, so
+    /// the extraction reports no usable quality.</summary>
+    public class FeatureExtraction
+    {
+        public void CreateFeatureSet(Sample Sample, DataPurpose Purpose, ref Capture.CaptureFeedback Feedback, ref FeatureSet FeatureSet)
+        {
+            Feedback = Capture.CaptureFeedback.None;
         }
     }
 }
