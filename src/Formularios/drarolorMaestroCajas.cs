@@ -88,7 +88,7 @@ namespace SELRAZO.Formularios
                 if (dt.Rows.Count == 0) return;
                 txtCaja.Text = dt.Rows[0]["Caja"].ToString();
                 txtSerial.Text = dt.Rows[0]["Serial"].ToString();
-                cmbIdConsecutivo.SelectedValue = dt.Rows[0]["IdConsecutivo"];
+                cmbIdConsecutivo.SelectedValue = dt.Rows[0]["IdConsecutivo"].ToString();
                 cmbIdBodega.SelectedValue = dt.Rows[0]["IdBodega"].ToString();
                 cmbIdListaPrecios.SelectedItem = dt.Rows[0]["IdListaPrecios"].ToString() == "" ? "1" : dt.Rows[0]["IdListaPrecios"].ToString();
                 txtBase.EditValue = dt.Rows[0]["Base"].ToString() == "" ? "0" : dt.Rows[0]["Base"].ToString();

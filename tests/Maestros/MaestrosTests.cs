@@ -138,7 +138,7 @@ namespace SELRAZO.Tests.Maestros
                 "select Caja from Cajas where IdCaja=@p0", "select Estado from Cajas where IdCaja=@p0",
                 p =>
                 {
-                    p.Escribir("cmbIdConsecutivo", 10);
+                    p.Escribir("cmbIdConsecutivo", "10");
                     p.Escribir("cmbIdBodega", "01");
                 });
         }

@@ -152,7 +152,7 @@ namespace SELRAZO.Tests.Maestros
                 p.Clic("bbNuevo");
                 p.Escribir("txtIdCaja", "C7");
                 p.Escribir("txtCaja", "CAJA BARRA");
-                p.Escribir("cmbIdConsecutivo", 10);
+                p.Escribir("cmbIdConsecutivo", "10");
                 p.Escribir("cmbIdBodega", "01");
                 GridView vista = (GridView)p.Campo<GridControl>("grdConsecutivos").MainView;
                 vista.AddNewRow();

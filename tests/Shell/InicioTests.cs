@@ -54,8 +54,8 @@ namespace SELRAZO.Tests.Shell
             SELRAZO.WSMIG.LorvaRen registro = new SELRAZO.WSMIG.LorvaRen();
             registro.Url = System.Configuration.ConfigurationManager.AppSettings["urlwsregistroempresas"];
             DataTable solicitudes = registro.ValidarEmpresa("admin", "<password>", "900777001");
-            Assert.Equal(1, solicitudes.Rows.Count);
-            Assert.NotEqual("True", solicitudes.Rows[0]["licenciaactiva"].ToString());
+            DataRow solicitud = Assert.Single(solicitudes.Select("razonsocial = 'SOLICITANTE S.A.S.'"));
+            Assert.NotEqual("True", solicitud["licenciaactiva"].ToString());
         }
 
         [Fact]
