@@ -7,7 +7,7 @@ using static SELRAZO.Tests.Informes.Pantalla;
 
 namespace SELRAZO.Tests.Informes
 {
-    /// <summary>The cash-box reports over the sales of Movimientos, taken in the opening INFCA1.</summary>
+    /// <summary>The cash-box reports over the sales of Movimientos, taken in the opening 0000090001.</summary>
     [Collection("Informes")]
     public class CajaTests
     {
@@ -36,7 +36,7 @@ namespace SELRAZO.Tests.Informes
         [Fact]
         public void Comprobante_diario_por_caja_da_los_movimientos_de_la_apertura()
         {
-            DataTable pagos = Ver(() => new drarolorComprobanteDiarioXCaja(Reporte, "INFCA1"), null, null, null, f => Fuente(f, "MediosPago"));
+            DataTable pagos = Ver(() => new drarolorComprobanteDiarioXCaja(Reporte, "0000090001"), null, null, null, f => Fuente(f, "MediosPago"));
             Assert.Equal(288m - 119m, (decimal)Fila(pagos, "Codigo", "01")["TotalMediosPago"]);
             Assert.Equal(107m, (decimal)Fila(pagos, "Codigo", "03")["TotalMediosPago"]);
         }
@@ -45,7 +45,7 @@ namespace SELRAZO.Tests.Informes
         public void Cierre_de_cajas_por_rango_y_su_grafica_resumen_cada_apertura()
         {
             DataTable dt = Ver(() => new drarolorCierreCajaRangos(), Inicio, Fin, "btnconsultar", f => Grilla(f, "grdFacturas"));
-            DataRow cierre = Fila(dt, "Cierre", "INFCA1");
+            DataRow cierre = Fila(dt, "Cierre", "0000090001");
             Assert.Equal(2, System.Convert.ToInt32(cierre["FacturasGeneradas"]));
             Assert.Equal(1, System.Convert.ToInt32(cierre["FacturasAnuladas"]));
             Assert.Equal(107m, (decimal)cierre["CREDITO"]);
@@ -55,7 +55,7 @@ namespace SELRAZO.Tests.Informes
                 Campo<System.Windows.Forms.Button>(f, "btnGrafica").PerformClick();
                 return Grilla(Ventana<drarolorGraficar>(), "grdDatos");
             });
-            Assert.Equal(107m, (decimal)Fila(grafica, "Cierre", "INFCA1")["CREDITO"]);
+            Assert.Equal(107m, (decimal)Fila(grafica, "Cierre", "0000090001")["CREDITO"]);
         }
 
         [Fact]

@@ -56,7 +56,7 @@ namespace SELRAZO.Tests.Informes
         /// credit note INFNC1 returns one GASEOSA of INF1. Purchase INFC1: 10 GASEOSA at 59.50 with
         /// VAT (500 + 95). Stock entry INFE1 (4 AGUA at 20), exit INFS1 (1 AGUA), transfer INFT1,
         /// receipt INFR1 (107 for INF2), payment INFEG1 (595 for INFC1), purchase return INFD1
-        /// (2 GASEOSA), production order INFP1 and a cash-box opening INFCA1 for the sales.
+        /// (2 GASEOSA), production order INFP1 and a cash-box opening 0000090001 for the sales (numbered as the program numbers openings).
         /// </summary>
         public static void Cargar()
         {
@@ -85,14 +85,14 @@ namespace SELRAZO.Tests.Informes
             Sql("insert into GruposPermisosReportes(IdGrupo, Reporte, Activo, vermesesanteriores) values('1', @p0, 1, 0)", SinMesesAnteriores);
 
             Sql(@"insert into CajasAperturas(ID, IdBodega, Caja, FechaApertura, FechaCierre, Base, IdUsuario, numero, Consecutivo, turno, horacierre)
-                  values('INFCA1', '01', '01', @p0, @p1, 100, 'admin', 'INFCA1', 1, '1', @p1)", Inicio.AddSeconds(5), Fin);
+                  values('0000090001', '01', '01', @p0, @p1, 100, 'admin', '0000090001', 1, '1', @p1)", Inicio.AddSeconds(5), Fin);
             Sql("insert into aperturascajonmonedero(idusuario, fecha, caja) values('INFADMIN', @p0, '01')", Venta1);
 
             Factura("INF1", Venta1, false, 250, 38, 288, 10, new object[,] { { "INFP1", "GASEOSA", 2m, 119m, 19m, 0m, 40m }, { "INFP2", "AGUA", 1m, 50m, 0m, 0m, 20m } }, new object[,] { { "01", 300m, 12m } });
             Factura("INF2", Venta2, false, 90, 17, 107, 0, new object[,] { { "INFP1", "GASEOSA", 1m, 119m, 19m, 10m, 40m } }, new object[,] { { "03", 107m, 0m } });
             Factura("INF3", Anulada, true, 500, 95, 595, 0, new object[,] { { "INFP1", "GASEOSA", 5m, 119m, 19m, 0m, 40m } }, new object[,] { { "01", 595m, 0m } });
             Sql(@"insert into Notas_CxC1(Numero, Mes, Nit, Fecha, anulado, Factura, idcaja, IdUsuario, FechaCreacion, subtotal, totaliva, total, idconsecutivo, numerocajaapertura, valorpropina)
-                  values('INFNC1', @p1, 'INF222', @p0, 0, 'INF1', '01', 'admin', @p0, 100, 19, 119, 14, 'INFCA1', 0)", Nota, Nota.ToString("yyyyMM"));
+                  values('INFNC1', @p1, 'INF222', @p0, 0, 'INF1', '01', 'admin', @p0, 100, 19, 119, 14, '0000090001', 0)", Nota, Nota.ToString("yyyyMM"));
             Sql(@"insert into Notas_CxC2(ID, Numero, Factura, Descripcion, Valor, Naturaleza, Anulado, IVA, descuento, impoconsumo, IdReferencia, cantidad, esproducto, costo)
                   values('INFNC1-1', 'INFNC1', 'INF1', 'GASEOSA', 119, 'C', 0, 19, 0, 0, 'INFP1', 1, 1, 40)");
 
@@ -131,7 +131,7 @@ namespace SELRAZO.Tests.Informes
         {
             Sql(@"insert into Facturas1(Numero, Mes, Anulado, idbodega, Nit, Vendedor, Descuento, FechaCreacion, Observaciones, IdUsuario, FechaVencimiento, fecha, idcaja, espera, IdConsecutivo,
                       propina, numerocajaapertura, totalitems, subtotal, valordescuento, valoriva, valorimpoconsumo, total, totalanticipo, valorpropina, cantidadclientes, prefijo, tipopedido, Cortesia, Flete, totalipc, total_icui, total_ibua)
-                  values(@p0, @p1, @p2, '01', 'INF222', 'INFV', 0, @p3, '', 'admin', @p3, @p3, '01', 0, 10, 0, 'INFCA1', 0, @p4, 0, @p5, 0, @p6, 0, @p7, 1, 'F', '', 0, 0, 0, 0, 0)",
+                  values(@p0, @p1, @p2, '01', 'INF222', 'INFV', 0, @p3, '', 'admin', @p3, @p3, '01', 0, 10, 0, '0000090001', 0, @p4, 0, @p5, 0, @p6, 0, @p7, 1, 'F', '', 0, 0, 0, 0, 0)",
                 numero, fecha.ToString("yyyyMM"), anulada, fecha, subtotal, iva, total, propina);
             for (int i = 0; i < lineas.GetLength(0); i++)
                 Sql(@"insert into Facturas2(ID, Numero, IdReferencia, Descripcion, cantidad, Valor, IVA, descuento, Anulado, impoconsumo, costo, idvendedor, idbodega, lote, ipc, imp_icui, imp_ibua, oculto, tipo)
@@ -139,7 +139,7 @@ namespace SELRAZO.Tests.Informes
                     numero + "-" + i, numero, lineas[i, 0], lineas[i, 1], lineas[i, 2], lineas[i, 3], lineas[i, 4], lineas[i, 5], lineas[i, 6]);
             for (int i = 0; i < pagos.GetLength(0); i++)
                 Sql(@"insert into FormasPago(id, numero, Tipo, Mes, fecha, MedioPago, FechaCobro, valor, devuelta, anulado, IdBodega, IdCaja, IdUsuario, numerocajaapertura)
-                      values(@p0, @p1, 'F', @p2, @p3, @p4, @p3, @p5, @p6, @p7, '01', '01', 'admin', 'INFCA1')",
+                      values(@p0, @p1, 'F', @p2, @p3, @p4, @p3, @p5, @p6, @p7, '01', '01', 'admin', '0000090001')",
                     numero + "-P" + i, numero, fecha.ToString("yyyyMM"), fecha, pagos[i, 0], pagos[i, 1], pagos[i, 2], anulada);
         }
     }

@@ -38,28 +38,36 @@ namespace SELRAZO.Tests.Shell
                 AppDomain.CurrentDomain.SetupInformation.ConfigurationFile);
 
             List<string> fallas = new List<string>();
-            foreach (Form menu in new Form[] { new drarolorMenuAdministrativo(), new drarolorMenuInventario(), new drarolorMenuInformes(),
-                                               new drarolorMenuCubos(), new drarolorMenuConfiguracion() })
+            try
             {
-                menu.Show();
-                foreach (FieldInfo campo in menu.GetType().GetFields(BindingFlags.NonPublic | BindingFlags.Instance)
-                                                .Where(c => c.FieldType == typeof(AccordionControlElement)))
+                foreach (Form menu in new Form[] { new drarolorMenuAdministrativo(), new drarolorMenuInventario(), new drarolorMenuInformes(),
+                                                   new drarolorMenuCubos(), new drarolorMenuConfiguracion() })
                 {
-                    AccordionControlElement entrada = (AccordionControlElement)campo.GetValue(menu);
-                    if (entrada.Style != ElementStyle.Item) continue;
-
-                    List<Form> antes = Application.OpenForms.Cast<Form>().ToList();
-                    using (Dialogos dialogos = new Dialogos(ElegirEmpresa))
+                    menu.Show();
+                    foreach (FieldInfo campo in menu.GetType().GetFields(BindingFlags.NonPublic | BindingFlags.Instance)
+                                                    .Where(c => c.FieldType == typeof(AccordionControlElement)))
                     {
-                        typeof(AccordionControlElement).GetMethod("OnClick", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(entrada, null);
-                        Application.DoEvents();
-                        List<Form> nuevas = Application.OpenForms.Cast<Form>().Where(f => !antes.Contains(f)).ToList();
-                        if (nuevas.Count(f => f.Visible) != 1 || dialogos.Textos.Any(t => t.StartsWith("Error")))
-                            fallas.Add(menu.Name + "." + entrada.Name + ": " + string.Join(" | ", dialogos.Textos));
-                        foreach (Form pantalla in nuevas) pantalla.Close();
+                        AccordionControlElement entrada = (AccordionControlElement)campo.GetValue(menu);
+                        if (entrada.Style != ElementStyle.Item) continue;
+
+                        List<Form> antes = Application.OpenForms.Cast<Form>().ToList();
+                        using (Dialogos dialogos = new Dialogos(ElegirEmpresa))
+                        {
+                            typeof(AccordionControlElement).GetMethod("OnClick", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(entrada, null);
+                            Application.DoEvents();
+                            List<Form> nuevas = Application.OpenForms.Cast<Form>().Where(f => !antes.Contains(f)).ToList();
+                            if (nuevas.Count(f => f.Visible) != 1 || dialogos.Textos.Any(t => t.StartsWith("Error")))
+                                fallas.Add(menu.Name + "." + entrada.Name + ": " + string.Join(" | ", dialogos.Textos));
+                            foreach (Form pantalla in nuevas) pantalla.Close();
+                        }
                     }
+                    menu.Close();
                 }
-                menu.Close();
+            }
+            finally
+            {
+                // Other tests see one company unless they register more.
+                SELRAZO.Tests.Reglas.Datos.Ejecutar("delete from rutabdempresas where codigo='E1'");
             }
             Assert.Empty(fallas);
         }
