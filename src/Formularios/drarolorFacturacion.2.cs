@@ -12,11 +12,6 @@ using System.Xml.XPath;
 using DevExpress.XtraGrid;
 using DevExpress.XtraEditors.Controls;
 using DevExpress.XtraEditors.Repository;
-using SELRAZO.Formularios.Pedidos;
-using SELRAZO.Formularios.Informes;
-using SELRAZO.Formularios.GestionCalidad;
-using SELRAZO.Formularios.Procesos;
-using SELRAZO.Formularios.Facturacion;
 namespace SELRAZO.Formularios
 {
     public partial class drarolorFacturacion : DevExpress.XtraBars.Ribbon.RibbonForm
