@@ -25,58 +25,80 @@ namespace SELRAZO.Tests.Rappi
         }
 
         /// <summary>
-        /// The one UI thread of the test run: Windows Forms under Mono marshals awaited
-        /// continuations to the first thread that made a synchronization context, so every screen
-        /// runs on this thread, one scenario after another.
-        /// </summary>
-        private static readonly BlockingCollection<Action> trabajos = new BlockingCollection<Action>();
-        private static readonly Thread hiloPantallas = IniciarHilo();
-
-        private static Thread IniciarHilo()
-        {
-            var hilo = new Thread(() =>
-            {
-                SynchronizationContext.SetSynchronizationContext(new WindowsFormsSynchronizationContext());
-                foreach (Action trabajo in trabajos.GetConsumingEnumerable())
-                    trabajo();
-            });
-            hilo.IsBackground = true;
-            hilo.SetApartmentState(ApartmentState.STA);
-            hilo.Start();
-            return hilo;
-        }
-
-        /// <summary>
-        /// Runs the scenario on the UI thread. Modal windows are answered by responder (null leaves
-        /// a window open); the screens it opened are closed at the end.
+        /// Runs the scenario on the test's thread. Awaited continuations of the screens come back
+        /// through the scenario's own synchronization context (Windows Forms under Mono would send
+        /// them to the first thread that ever made a control); modal windows are answered by
+        /// responder (null leaves a window open, and after two minutes every open one is closed);
+        /// the screens it opened are closed at the end.
         /// </summary>
         public static Pantalla Ejecutar(Action<Pantalla> escenario, Func<Form, DialogResult?> responder)
         {
             var pantalla = new Pantalla(responder);
-            Exception error = null;
-            var fin = new ManualResetEventSlim();
-            trabajos.Add(() =>
+            SynchronizationContext anterior = SynchronizationContext.Current;
+            SynchronizationContext.SetSynchronizationContext(pantalla.contexto);
+            DateTime limite = DateTime.Now.AddMinutes(2);
+            var reloj = new System.Windows.Forms.Timer { Interval = 50 };
+            reloj.Tick += (s, e) =>
             {
-                var reloj = new System.Windows.Forms.Timer { Interval = 50 };
-                reloj.Tick += (s, e) => pantalla.Responder();
-                reloj.Start();
-                try { escenario(pantalla); }
-                catch (Exception ex) { error = ex; }
-                finally
-                {
-                    reloj.Stop();
-                    reloj.Dispose();
-                    foreach (Form abierto in Application.OpenForms.Cast<Form>().ToList())
-                        abierto.Dispose();
-                    fin.Set();
-                }
-            });
-            if (!fin.Wait(TimeSpan.FromMinutes(2)))
-                throw new TimeoutException("La pantalla no terminó: " + string.Join(" | ", pantalla.Dialogos));
-            if (error != null)
-                throw new Exception(error.Message + " | diálogos: " + string.Join(" | ", pantalla.Dialogos), error);
+                pantalla.contexto.Ejecutar();
+                pantalla.Responder();
+                if (DateTime.Now > limite)
+                    foreach (Form ventana in Application.OpenForms.Cast<Form>().Where(f => f.Modal).ToList())
+                    {
+                        pantalla.Dialogos.Add("Sin respuesta: " + ventana.Text);
+                        ventana.DialogResult = DialogResult.Cancel;
+                    }
+            };
+            reloj.Start();
+            try
+            {
+                escenario(pantalla);
+            }
+            catch (Exception ex)
+            {
+                throw new Exception(ex.Message + " | diálogos: " + string.Join(" | ", pantalla.Dialogos), ex);
+            }
+            finally
+            {
+                reloj.Stop();
+                reloj.Dispose();
+                foreach (Form abierto in Application.OpenForms.Cast<Form>().ToList())
+                    abierto.Dispose();
+                pantalla.contexto.Ejecutar();
+                SynchronizationContext.SetSynchronizationContext(anterior);
+            }
             return pantalla;
         }
+
+        /// <summary>The continuations of the screens' awaits, run as the scenario pumps messages.</summary>
+        private sealed class Contexto : SynchronizationContext
+        {
+            private readonly ConcurrentQueue<KeyValuePair<SendOrPostCallback, object>> pendientes = new ConcurrentQueue<KeyValuePair<SendOrPostCallback, object>>();
+
+            public override void Post(SendOrPostCallback d, object state)
+            {
+                pendientes.Enqueue(new KeyValuePair<SendOrPostCallback, object>(d, state));
+            }
+
+            public override void Send(SendOrPostCallback d, object state)
+            {
+                d(state);
+            }
+
+            public override SynchronizationContext CreateCopy()
+            {
+                return this;
+            }
+
+            public void Ejecutar()
+            {
+                KeyValuePair<SendOrPostCallback, object> trabajo;
+                while (pendientes.TryDequeue(out trabajo))
+                    trabajo.Key(trabajo.Value);
+            }
+        }
+
+        private readonly Contexto contexto = new Contexto();
 
         /// <summary>Keeps the message loop running until the condition holds (or fails after 30 s).</summary>
         public void Esperar(Func<bool> condicion, string que)
@@ -86,6 +108,7 @@ namespace SELRAZO.Tests.Rappi
             {
                 if (DateTime.Now > limite)
                     throw new TimeoutException("No se cumplió: " + que);
+                contexto.Ejecutar();
                 Application.DoEvents();
                 Thread.Sleep(20);
             }
@@ -97,6 +120,7 @@ namespace SELRAZO.Tests.Rappi
             DateTime fin = DateTime.Now.AddMilliseconds(milisegundos);
             while (DateTime.Now < fin)
             {
+                contexto.Ejecutar();
                 Application.DoEvents();
                 Thread.Sleep(20);
             }
