@@ -18,16 +18,16 @@ namespace SELRAZO.Tests.Exportes
     {
         /// <summary>
         /// Under the test runner (not in the program, whose own .config is its executable's),
-        /// Mono's web services stack, on the first SOAP proxy made, switches the process to its
-        /// web configuration, which reads no settings of the tests' config file: the program's
-        /// configuration is set back once that switch has been made.
+        /// Mono's web services stack, on the first SOAP proxy made in the process, switches it to
+        /// its web configuration, which reads no settings of the tests' config file: once that
+        /// switch is made, the process reads its own config file again.
         /// </summary>
         static Pantalla()
         {
-            FieldInfo sistema = typeof(ConfigurationManager).GetField("configSystem", BindingFlags.NonPublic | BindingFlags.Static);
-            object propio = sistema.GetValue(null);
             new SELRAZO.WSImportar.SELRAZO().Dispose();
-            sistema.SetValue(null, propio);
+            Type cliente = typeof(ConfigurationManager).Assembly.GetType("System.Configuration.ClientConfigurationSystem");
+            typeof(ConfigurationManager).GetField("configSystem", BindingFlags.NonPublic | BindingFlags.Static)
+                .SetValue(null, Activator.CreateInstance(cliente, true));
         }
 
         /// <summary>The texts of the messages shown during the last action.</summary>
