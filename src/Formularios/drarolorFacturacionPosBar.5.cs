@@ -33,7 +33,6 @@ namespace SELRAZO.Formularios
             TimeSpan tsHoraInicio, tsHoraFin, tsHoraTranscurre;
             decimal precioespecial = 0;
             string id, descripcion;
-            int ind;
 
             string parametroconfiguracion, idregistro;
 
@@ -381,10 +380,6 @@ namespace SELRAZO.Formularios
                     dtTemporal.Rows.Add(drNuevo);
                 }
                 grdDetalle.DataSource = dtTemporal;
-
-                // Reading CurrentCell throws if the grid has no current cell; the value is not
-                // used further in this method.
-                ind = grdDetalle.CurrentCell.RowIndex;
 
                 id = txtCodigoRef.Text;
                 descripcion = LecturaItems_DescripcionRef;

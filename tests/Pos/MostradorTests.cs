@@ -18,7 +18,7 @@ namespace SELRAZO.Tests.Pos
             Pantalla.AbrirCaja();
             Datos.Referencia("PM1", 11900m, 19m, manejaInventario: true);
             Datos.SaldoInicial("01", "PM1", 10m);
-            DateTime inicio = DateTime.Now.AddSeconds(-1);
+            string[] antes = Pantalla.Trabajos();
 
             using (Ventanas ventanas = new Ventanas((ventana, texto) =>
             {
@@ -42,7 +42,7 @@ namespace SELRAZO.Tests.Pos
             Assert.Equal(30000m, Datos.Numero("select sum(Valor) from FormasPago where Numero=@p0 and Tipo='F'", numero));
             Assert.Equal(6200m, Datos.Numero("select sum(Devuelta) from FormasPago where Numero=@p0 and Tipo='F'", numero));
             Assert.Equal(2m, Datos.Numero("select Ventas from SaldosBodega where IdBodega='01' and IdReferencia='PM1'"));
-            string impreso = Pantalla.Impreso(inicio);
+            string impreso = Pantalla.Impreso(antes);
             Assert.Contains(numero, impreso);
             Assert.Contains("CAMBIO", impreso);
         }

@@ -89,6 +89,35 @@ namespace SELRAZO.Tests.Pos
             Tecla(pantalla, "txtCodigoRef_KeyDown", Keys.Enter);
         }
 
+        /// <summary>A table of the bar, free, as the tables screen stores it.</summary>
+        public static void Mesa(string codigo, string nombre)
+        {
+            Datos.Ejecutar("insert into Vehiculos(placa, modelo, estado, idcliente, fechacreacion) values(@p0, @p1, 1, '', getdate())", codigo, nombre);
+        }
+
+        /// <summary>A product sent to the kitchen printer of the given name.</summary>
+        public static void ProductoCocina(string id, decimal precio, string impresora)
+        {
+            Datos.Referencia(id, precio, 0m);
+            Datos.SaldoInicial("01", id, 50m);
+            Datos.Ejecutar("update Referencias set nombreimpresora=@p0 where IdReferencia=@p1", impresora, id);
+        }
+
+        /// <summary>Opens a table from the tables screen, as the waiter does, and returns its sale screen.</summary>
+        public static drarolorFacturacionPosBar AbrirMesa(string codigo)
+        {
+            drarolorCargarMesas mesas = Application.OpenForms.OfType<drarolorCargarMesas>().SingleOrDefault();
+            if (mesas == null)
+            {
+                mesas = new drarolorCargarMesas();
+                mesas.Show();
+                Application.DoEvents();
+            }
+            ((Button)mesas.Controls.Find(codigo, true).Single()).PerformClick();
+            Application.DoEvents();
+            return Application.OpenForms.OfType<drarolorFacturacionPosBar>().Single();
+        }
+
         /// <summary>A setting of the Configuracion table, as the configuration screen stores it.</summary>
         public static void Configurar(string definicion, string valor)
         {
@@ -96,13 +125,21 @@ namespace SELRAZO.Tests.Pos
             Datos.Ejecutar("insert into Configuracion(Definicion, Descripcion, Valor) values(@p0, @p0, @p1)", definicion, valor);
         }
 
-        /// <summary>The text of the receipts printed since the given time, oldest first.</summary>
-        public static string Impreso(DateTime desde)
+        private static string Spool
         {
-            string carpeta = System.IO.Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "spool");
-            if (!System.IO.Directory.Exists(carpeta)) return "";
-            return string.Join("\n", System.IO.Directory.GetFiles(carpeta, "*.prn")
-                .Where(f => System.IO.File.GetLastWriteTime(f) >= desde).OrderBy(f => f)
+            get { return System.IO.Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "spool"); }
+        }
+
+        /// <summary>The print jobs the receipt printers have received so far.</summary>
+        public static string[] Trabajos()
+        {
+            return System.IO.Directory.Exists(Spool) ? System.IO.Directory.GetFiles(Spool, "*.prn") : new string[0];
+        }
+
+        /// <summary>The text of the print jobs received since the given ones, in order.</summary>
+        public static string Impreso(string[] antes)
+        {
+            return string.Join("\n", Trabajos().Except(antes).OrderBy(f => f)
                 .Select(f => System.Text.Encoding.GetEncoding(1252).GetString(System.IO.File.ReadAllBytes(f))));
         }
 

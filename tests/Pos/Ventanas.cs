@@ -35,8 +35,17 @@ namespace SELRAZO.Tests.Pos
                     Textos.Add(texto);
                     ventana.BeginInvoke(new Action(() =>
                     {
-                        DialogResult resultado = respuesta(ventana, texto);
-                        if (resultado != DialogResult.None && ventana.Visible) ventana.DialogResult = resultado;
+                        try
+                        {
+                            DialogResult resultado = respuesta(ventana, texto);
+                            if (resultado != DialogResult.None && ventana.Visible) ventana.DialogResult = resultado;
+                        }
+                        catch (Exception error)
+                        {
+                            // A failed answer closes the window, so the test goes on and fails.
+                            Textos.Add(error.ToString());
+                            ventana.DialogResult = DialogResult.Abort;
+                        }
                     }));
                 }
             };
