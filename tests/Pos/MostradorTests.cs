@@ -86,25 +86,6 @@ namespace SELRAZO.Tests.Pos
             Assert.Equal(1m, Datos.Numero("select count(*) from Ticket1 where Numero=@p0 and facturado=1", ticket));
         }
     
-        /// <summary>A sale of the given products paid in cash; answers the rest with "yes".</summary>
-        private static string Vender(params string[] productos)
-        {
-            using (new Ventanas((ventana, texto) =>
-            {
-                if (!(ventana is drarolorFormasPagoPosBarDetalleP)) return DialogResult.Yes;
-                Pantalla.Pagar(ventana, "10", 100000m);
-                return DialogResult.None;
-            }))
-            using (drarolorFacturacionPos pos = new drarolorFacturacionPos("", "01", "admin", "", 1, ""))
-            {
-                pos.Show();
-                Application.DoEvents();
-                foreach (string producto in productos) Pantalla.Producto(pos, producto);
-                Pantalla.Clic(pos, "btnTotalizar");
-            }
-            return Datos.Tabla("select Numero from Facturas2 where IdReferencia=@p0", productos[0]).Rows[0][0].ToString();
-        }
-
         [Fact]
         public void Un_producto_quitado_de_la_venta_no_se_factura_ni_sale_del_inventario()
         {
@@ -184,7 +165,7 @@ namespace SELRAZO.Tests.Pos
             Pantalla.AbrirCaja();
             Datos.Referencia("PM6", 4000m, 0m, manejaInventario: true);
             Datos.SaldoInicial("01", "PM6", 10m);
-            string numero = Vender("PM6");
+            string numero = Pantalla.Vender("PM6");
             Assert.Equal(1m, Datos.Numero("select Ventas from SaldosBodega where IdBodega='01' and IdReferencia='PM6'"));
 
             using (Ventanas ventanas = new Ventanas((ventana, texto) =>

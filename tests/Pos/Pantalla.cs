@@ -89,6 +89,25 @@ namespace SELRAZO.Tests.Pos
             Tecla(pantalla, "txtCodigoRef_KeyDown", Keys.Enter);
         }
 
+        /// <summary>A sale of the given products paid in cash; answers the rest with "yes".</summary>
+        public static string Vender(params string[] productos)
+        {
+            using (new Ventanas((ventana, texto) =>
+            {
+                if (!(ventana is drarolorFormasPagoPosBarDetalleP)) return DialogResult.Yes;
+                Pantalla.Pagar(ventana, "10", 100000m);
+                return DialogResult.None;
+            }))
+            using (drarolorFacturacionPos pos = new drarolorFacturacionPos("", "01", "admin", "", 1, ""))
+            {
+                pos.Show();
+                Application.DoEvents();
+                foreach (string producto in productos) Pantalla.Producto(pos, producto);
+                Pantalla.Clic(pos, "btnTotalizar");
+            }
+            return Datos.Tabla("select Numero from Facturas2 where IdReferencia=@p0", productos[0]).Rows[0][0].ToString();
+        }
+
         /// <summary>A table of the bar, free, as the tables screen stores it.</summary>
         public static void Mesa(string codigo, string nombre)
         {
