@@ -3,8 +3,6 @@ using System.Collections.Generic;
 using System.Data;
 using System.Linq;
 using System.Reflection;
-using System.Runtime.ExceptionServices;
-using System.Threading;
 using System.Windows.Forms;
 using DevExpress.XtraEditors;
 using DevExpress.XtraGrid;
@@ -13,38 +11,15 @@ using Microsoft.Reporting.WinForms;
 namespace SELRAZO.Tests.Informes
 {
     /// <summary>
-    /// Opens a report screen as a user does, on one window thread kept for all the tests: it shows
+    /// Opens a report screen as a user does, on the test's thread: it shows
     /// the form, types the dates, clicks a button and reads what the screen shows (the tables of
     /// its report viewer or its grid). Error windows (frmErrores) and message boxes that the
     /// screen opens are closed and their texts kept.
     /// </summary>
     static class Pantalla
     {
-        static Control anfitrion;
         public static readonly List<string> Errores = new List<string>();
         public static readonly List<string> Mensajes = new List<string>();
-
-        static void Iniciar()
-        {
-            if (anfitrion != null) return;
-            using (ManualResetEventSlim listo = new ManualResetEventSlim())
-            {
-                Thread hilo = new Thread(() =>
-                {
-                    anfitrion = new Control();
-                    IntPtr h = anfitrion.Handle;
-                    System.Windows.Forms.Timer cerrador = new System.Windows.Forms.Timer { Interval = 200 };
-                    cerrador.Tick += (s, e) => CerrarDialogos();
-                    cerrador.Start();
-                    listo.Set();
-                    Application.Run();
-                });
-                hilo.IsBackground = true;
-                hilo.SetApartmentState(ApartmentState.STA);
-                hilo.Start();
-                listo.Wait();
-            }
-        }
 
         static void CerrarDialogos()
         {
@@ -65,19 +40,16 @@ namespace SELRAZO.Tests.Informes
             }
         }
 
-        /// <summary>Runs the steps on the window thread.</summary>
+        /// <summary>Runs the steps on the test's thread, closing the error windows and message
+        /// boxes that they open.</summary>
         public static T En<T>(Func<T> pasos)
         {
-            Iniciar();
-            T resultado = default(T);
-            ExceptionDispatchInfo fallo = null;
-            anfitrion.Invoke((MethodInvoker)(() =>
+            using (System.Windows.Forms.Timer cerrador = new System.Windows.Forms.Timer { Interval = 200 })
             {
-                try { resultado = pasos(); }
-                catch (Exception ex) { fallo = ExceptionDispatchInfo.Capture(ex); }
-            }));
-            fallo?.Throw();
-            return resultado;
+                cerrador.Tick += (s, e) => CerrarDialogos();
+                cerrador.Start();
+                return pasos();
+            }
         }
 
         public static T Campo<T>(object objeto, string nombre) where T : class
