@@ -15,7 +15,7 @@ VALUES ('900000001', 'EMPRESA DE PRUEBA S.A.S.', 'EMPRESA DE PRUEBA', 'CALLE 1 #
     'empresa@correo.example', 'RC', GETDATE(), 0, 0, '', 0, '', '001', '05', 0, 'REST', '900000001', 1, '1', 31);
 
 -- Working month and the monthly-payment control (General.ValidaLicenciaMensual keeps it in force)
-INSERT INTO ControlFechaTrabajo (mes, ano, mensualidad, controlmensual) VALUES (1, 2025, 1, NULL);
+INSERT INTO ControlFechaTrabajo (mes, ano, mensualidad, controlmensual) VALUES ('01', 2025, 1, NULL);
 GO
 
 -- Places and identity document types used by the company, customer and supplier screens
@@ -59,6 +59,7 @@ INSERT INTO Ivas (Codigo, Porcentaje, Descripcion, Cuenta, Venta, DevVenta, Comp
 GO
 
 -- Warehouse, cost centre, product group and unit
+INSERT INTO Monedas (codigo, descripcion, tasacambio, estado) VALUES ('1', N'PESOS', 1, 1);
 INSERT INTO Bodegas (IdBodega, Descripcion, Estado, email) VALUES ('01', 'BODEGA PRINCIPAL', 1, '');
 INSERT INTO CentroCostos (IdCentroCosto, CentroCosto, Estado, IdPadre, CostoManoObra) VALUES ('01', 'GENERAL', 1, '', 0);
 INSERT INTO Grupos (IdGrupo, Grupo, Estado, RutaImagen, menupos, colorboton, colorletra, ordengrupo, inventario) VALUES ('01', 'GENERAL', 1, '', 1, '', '', 1, 1);
@@ -154,17 +155,18 @@ INSERT INTO Usuarios (IdUsuario, Contraseña, Descripcion, Estado, Grupo, idgrup
     apruebafacturaspagadas, muestracostoenconsultainventario, imprimirfacturaspos, reimprimirfacturaspos, modificaformaspagopos,
     verfacturascajeros, verfacturasanuladas, verhistoricocierres, escajero, numerocopiasfacturas, eliminarproductos, modificapropina,
     vertodosloscierres, reimprimircomandas, apruebainventariofisico, puedefacturar, desbloquearmesas, verotrasempresas,
-    accesolimitadomaestro, LicenciasActivas)
+    accesolimitadomaestro, LicenciasActivas, cantidadcolumnaspv, numcolumnasfamiliaspv, numfilasfamiliaspv)
 VALUES ('admin', 'admin', 'ADMINISTRADOR', 1, '1', '1', '01', '01', '',
     1, 1, 1, 1, 1, 1,
     1, 1, 1, 1, 1,
     1, 1, 1, 1, 1, 1, 1,
     1, 1, 1, 1, 1, '0',
-    0, 0);
+    0, 0, 4, 4, 2);
 GO
 
 -- Permissions of group '1': one row for every form of src/ (its Tag, or its name where the form
 -- sets its Tag to its name), each fully open. General.ValidarPermisosFormulario looks rows up by Tag.
+INSERT INTO GrupoPermisos (IdGrupo, Formulario, Tag, Apertura, Edicion, Nuevo, Editar, Anular, Navegacion, Impresion, modificadocmesanteriores, Categoria) VALUES ('1', N'drarolorGrupoUsuarios', N'68', 1, 1, 1, 1, 1, 1, 1, 1, '');
 INSERT INTO GrupoPermisos (IdGrupo, Formulario, Tag, Apertura, Edicion, Nuevo, Editar, Anular, Navegacion, Impresion, modificadocmesanteriores, Categoria) VALUES ('1', N'APERTURAS CAJON MONEDERO -', N'drarolorAperturasCajonMonedero', 1, 1, 1, 1, 1, 1, 1, 1, '');
 INSERT INTO GrupoPermisos (IdGrupo, Formulario, Tag, Apertura, Edicion, Nuevo, Editar, Anular, Navegacion, Impresion, modificadocmesanteriores, Categoria) VALUES ('1', N'drarolorAplicarDescuentoUnitario', N'drarolorAplicarDescuentoUnitario', 1, 1, 1, 1, 1, 1, 1, 1, '');
 INSERT INTO GrupoPermisos (IdGrupo, Formulario, Tag, Apertura, Edicion, Nuevo, Editar, Anular, Navegacion, Impresion, modificadocmesanteriores, Categoria) VALUES ('1', N'Consulta de información', N'5', 1, 1, 1, 1, 1, 1, 1, 1, '');

@@ -8,7 +8,6 @@ using System.Drawing;
 
 using System.Data.OleDb;
 using SELRAZO.ReglasNegocio;
-using SELRAZO.Componentes;
 using System.Configuration;
 
 
@@ -72,7 +71,7 @@ namespace SELRAZO.Formularios
 
                         break;
                     case "1":
-                        General.ImprimirFacturaTexto(Numero, "");
+                        General.ImprimirFacturaTexto(Numero, "", false);
                         break;
                     case "2":
                         General.ImprimirFacturaPDF(Numero);

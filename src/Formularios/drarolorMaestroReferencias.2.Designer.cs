@@ -5,8 +5,6 @@ using System.Drawing;
 using System.Drawing.Drawing2D;
 using DevExpress.XtraNavBar;
 using DevExpress.XtraPrinting;
-using SELRAZO.Negocios.Modelo;
-using SELRAZO.Negocios.Managers;
 using DevExpress.XtraBars;
 namespace SELRAZO.Formularios
 {
@@ -93,6 +91,7 @@ namespace SELRAZO.Formularios
             this.rbpgEdicion.ItemLinks.Add(this.bbGuardar);
             this.rbpgEdicion.ItemLinks.Add(this.bbEditar);
             this.rbpgEdicion.ItemLinks.Add(this.bbCancelar);
+            this.rbpgEdicion.ItemLinks.Add(this.bbEliminar);
             this.rbpgEdicion.Name = "rbpgEdicion";
             this.rbpgEdicion.ShowCaptionButton = false;
             this.rbpgEdicion.Text = "Edición";

@@ -7,7 +7,7 @@ namespace SELRAZO.ReglasNegocio
     /// <summary>
     /// Business rules for the units of measure in the Unidades table, keyed by IdUnidad.
     /// </summary>
-    class clsUnidades
+    partial class clsUnidades
     {
         /// <summary>
         /// Drop-down rows of the units: the lookups bind "Código" as value and "Descripción" as

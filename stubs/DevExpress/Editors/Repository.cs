@@ -101,6 +101,8 @@ namespace DevExpress.XtraEditors.Repository
         public int MaxLength { get => maxLength; set { maxLength = value; OnPropertiesChanged(); } }
         CharacterCasing characterCasing;
         public CharacterCasing CharacterCasing { get => characterCasing; set { characterCasing = value; OnPropertiesChanged(); } }
+        char passwordChar;
+        public char PasswordChar { get => passwordChar; set { passwordChar = value; OnPropertiesChanged(); } }
         internal virtual TextEditStyles TextEditStyleValue => TextEditStyles.Standard;
         protected override BaseEdit CreateEditorCore() => new TextEdit();
 
@@ -271,6 +273,7 @@ namespace DevExpress.XtraEditors.Repository
     public class RepositoryItemTimeEdit : RepositoryItemButtonEdit
     {
         public SpinStyles SpinStyle { get; set; }
+        public bool SuppressMouseEventOnOuterMouseClick { get; set; }
         protected override BaseEdit CreateEditorCore() => new TimeEdit();
         internal string TimeFormatString
         {
