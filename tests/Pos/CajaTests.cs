@@ -12,26 +12,6 @@ namespace SELRAZO.Tests.Pos
     [Collection("Pos")]
     public class CajaTests
     {
-        /// <summary>
-        /// Runs the closing and then gives the process its settings back: the closing opens the
-        /// documents export, and under Mono the export's SOAP proxy replaces the configuration
-        /// system with the web one, which has none of the program's settings.
-        /// </summary>
-        private static void ConservandoAjustes(Action cierre)
-        {
-            System.Reflection.FieldInfo sistema = typeof(System.Configuration.ConfigurationManager)
-                .GetField("configSystem", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Static);
-            object configuracion = sistema.GetValue(null);
-            try
-            {
-                cierre();
-            }
-            finally
-            {
-                sistema.SetValue(null, configuracion);
-            }
-        }
-
         [Fact]
         public void El_cierre_de_caja_guarda_sus_totales_y_su_tirilla_lleva_las_ventas()
         {
@@ -45,33 +25,29 @@ namespace SELRAZO.Tests.Pos
             decimal efectivo = Datos.Numero("select Base from CajasAperturas where Numero=@p0", apertura)
                 + Datos.Numero("select sum(Valor - Devuelta) from FormasPago where numerocajaapertura=@p0 and MedioPago='10' and Anulado=0", apertura);
             string tirilla = "";
-            Ventanas ventanas = null;
-
-            ConservandoAjustes(() =>
+            Ventanas ventanas;
+            using (ventanas = new Ventanas((ventana, texto) =>
             {
-                using (ventanas = new Ventanas((ventana, texto) =>
+                if (ventana is drarolorLogin2)
                 {
-                    if (ventana is drarolorLogin2)
-                    {
-                        Pantalla.Escribir(ventana, "txtUsuario", "admin");
-                        Pantalla.Escribir(ventana, "txtClave", "admin");
-                        Pantalla.Clic(ventana, "btnAceptar");
-                    }
-                    else if (ventana is drarolorTirillaCierreCajaTexto)
-                    {
-                        tirilla = Pantalla.Control<Control>(ventana, "txtTirilla").Text;
-                        Pantalla.Clic(ventana, "btnAceptar");
-                        Pantalla.Clic(ventana, "btnCancelar");
-                    }
-                    else return DialogResult.OK;
-                    return DialogResult.None;
-                }))
-                using (drarolorCajaCierre cierre = new drarolorCajaCierre())
-                {
-                    cierre.Show();
-                    Application.DoEvents();
+                    Pantalla.Escribir(ventana, "txtUsuario", "admin");
+                    Pantalla.Escribir(ventana, "txtClave", "admin");
+                    Pantalla.Clic(ventana, "btnAceptar");
                 }
-            });
+                else if (ventana is drarolorTirillaCierreCajaTexto)
+                {
+                    tirilla = Pantalla.Control<Control>(ventana, "txtTirilla").Text;
+                    Pantalla.Clic(ventana, "btnAceptar");
+                    Pantalla.Clic(ventana, "btnCancelar");
+                }
+                else return DialogResult.OK;
+                return DialogResult.None;
+            }))
+            using (drarolorCajaCierre cierre = new drarolorCajaCierre())
+            {
+                cierre.Show();
+                Application.DoEvents();
+            }
 
             Assert.Contains("La caja 01 ha sido cerrada exitosamente!", ventanas.Textos);
             DataRow cerrada = Datos.Tabla("select FechaCierre, vrsoftware from CajasAperturas where Numero=@p0", apertura).Rows[0];
