@@ -128,6 +128,7 @@ namespace SELRAZO.Formularios
             this.splitContainer1.Panel2.Controls.Add(this.splitContainer4);
             this.splitContainer1.Dock = System.Windows.Forms.DockStyle.Fill;
             this.splitContainer1.Name = "splitContainer1";
+            this.splitContainer1.Size = new System.Drawing.Size(1024, 700);
             this.splitContainer1.TabIndex = 0;
             this.splitContainer1.SplitterDistance = 540;
             // 
@@ -157,6 +158,7 @@ namespace SELRAZO.Formularios
             this.splitContainer2.Panel2.Controls.Add(this.splitContainer3);
             this.splitContainer2.Dock = System.Windows.Forms.DockStyle.Fill;
             this.splitContainer2.Name = "splitContainer2";
+            this.splitContainer2.Size = new System.Drawing.Size(540, 700);
             this.splitContainer2.TabIndex = 1;
             this.splitContainer2.Orientation = System.Windows.Forms.Orientation.Horizontal;
             this.splitContainer2.SplitterDistance = 145;
@@ -339,6 +341,7 @@ namespace SELRAZO.Formularios
             this.splitContainer3.Panel2.Controls.Add(this.splitContainer5);
             this.splitContainer3.Dock = System.Windows.Forms.DockStyle.Fill;
             this.splitContainer3.Name = "splitContainer3";
+            this.splitContainer3.Size = new System.Drawing.Size(540, 551);
             this.splitContainer3.TabIndex = 23;
             this.splitContainer3.Orientation = System.Windows.Forms.Orientation.Horizontal;
             this.splitContainer3.SplitterDistance = 260;
@@ -363,6 +366,7 @@ namespace SELRAZO.Formularios
             this.splitContainer5.Panel2.Controls.Add(this.flowLayoutPanel1);
             this.splitContainer5.Dock = System.Windows.Forms.DockStyle.Fill;
             this.splitContainer5.Name = "splitContainer5";
+            this.splitContainer5.Size = new System.Drawing.Size(540, 287);
             this.splitContainer5.TabIndex = 25;
             this.splitContainer5.Orientation = System.Windows.Forms.Orientation.Horizontal;
             this.splitContainer5.SplitterDistance = 60;
@@ -630,6 +634,7 @@ namespace SELRAZO.Formularios
             this.splitContainer4.Panel2.Controls.Add(this.splitContainer7);
             this.splitContainer4.Dock = System.Windows.Forms.DockStyle.Fill;
             this.splitContainer4.Name = "splitContainer4";
+            this.splitContainer4.Size = new System.Drawing.Size(480, 700);
             this.splitContainer4.TabIndex = 55;
             this.splitContainer4.Orientation = System.Windows.Forms.Orientation.Horizontal;
             this.splitContainer4.SplitterDistance = 200;
@@ -640,6 +645,7 @@ namespace SELRAZO.Formularios
             this.splitContainer6.Panel2.Controls.Add(this.pnlFamilias);
             this.splitContainer6.Dock = System.Windows.Forms.DockStyle.Fill;
             this.splitContainer6.Name = "splitContainer6";
+            this.splitContainer6.Size = new System.Drawing.Size(480, 200);
             this.splitContainer6.TabIndex = 56;
             this.splitContainer6.SplitterDistance = 40;
             this.splitContainer6.FixedPanel = System.Windows.Forms.FixedPanel.Panel1;
@@ -682,6 +688,7 @@ namespace SELRAZO.Formularios
             this.splitContainer7.Panel2.Controls.Add(this.pnlreferencias);
             this.splitContainer7.Dock = System.Windows.Forms.DockStyle.Fill;
             this.splitContainer7.Name = "splitContainer7";
+            this.splitContainer7.Size = new System.Drawing.Size(480, 496);
             this.splitContainer7.TabIndex = 61;
             this.splitContainer7.Orientation = System.Windows.Forms.Orientation.Horizontal;
             this.splitContainer7.SplitterDistance = 30;
