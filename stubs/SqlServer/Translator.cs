@@ -640,6 +640,13 @@ sealed class Translator(Session session)
             case "reverse": { var a = A(); r = Str($"tsql_reverse({a[0].S})", a[0]); break; }
             case "space": r = new E($"tsql_replicate(' ', {Rest(0)})", SqlT.VarChar); break;
             case "str": r = new E($"tsql_str({Rest(0)})", SqlT.VarChar); break;
+            case "format":
+            {
+                var a = A();
+                string cultura = a.Count > 2 ? a[2].S : "NULL";
+                r = new E($"tsql_format({a[0].S}, {a[1].S}, {cultura}, {(a[0].T?.IsDate == true ? 1 : 0)})", SqlT.NVarChar);
+                break;
+            }
             case "concat": r = new E($"tsql_concat({Rest(0)})", SqlT.NVarChar); break;
             case "char" or "nchar": r = new E($"char({Rest(0)})", new SqlT("varchar", 1)); break;
             case "ascii" or "unicode": r = new E($"unicode({Rest(0)})", SqlT.Int); break;
