@@ -362,13 +362,12 @@ static class Functions
         F("tsql_isdate", a => a[0] is string t && Conv.TryDate(t, s.DateFormat, -1, out _) ? 1L : 0L);
         F("tsql_eomonth", a => a[0] == null ? null : Conv.AsDate(a[0], s.DateFormat) is var d ? Conv.Iso(new DateTime(d.Year, d.Month, DateTime.DaysInMonth(d.Year, d.Month))) : null);
         F("tsql_datefromparts", a => AnyNull(a) ? null : Conv.Iso(new DateTime((int)(long)a[0], (int)(long)a[1], (int)(long)a[2])));
-        // FORMAT takes .NET format strings; the culture is the one given, else the session's language.
+        // FORMAT takes .NET format strings (this server has no culture data: the invariant one).
         F("tsql_format", a =>
         {
             if (a[0] == null || a[1] == null) return null;
-            var cultura = a[2] != null ? CultureInfo.GetCultureInfo((string)a[2]) : s.Spanish ? CultureInfo.GetCultureInfo("es-CO") : CultureInfo.GetCultureInfo("en-US");
-            if (Convert.ToInt64(a[3]) == 1) return Conv.AsDate(a[0], s.DateFormat).ToString((string)a[1], cultura);
-            return (a[0] is long l ? (decimal)l : a[0] is double x ? Conv.Dec(x) : decimal.Parse(Str(a[0]), CultureInfo.InvariantCulture)).ToString((string)a[1], cultura);
+            if (Convert.ToInt64(a[3]) == 1) return Conv.AsDate(a[0], s.DateFormat).ToString((string)a[1], CultureInfo.InvariantCulture);
+            return (a[0] is long l ? (decimal)l : a[0] is double x ? Conv.Dec(x) : decimal.Parse(Str(a[0]), CultureInfo.InvariantCulture)).ToString((string)a[1], CultureInfo.InvariantCulture);
         });
         F("tsql_str", a => a[0] == null ? null : Convert.ToDouble(a[0]).ToString("F" + (a.Length > 2 ? Convert.ToInt64(a[2]) : 0), CultureInfo.InvariantCulture).PadLeft(a.Length > 1 ? (int)Convert.ToInt64(a[1]) : 10));
         F("tsql_serverproperty", a => Str(a[0]).ToLowerInvariant() switch
