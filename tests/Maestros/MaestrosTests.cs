@@ -120,7 +120,7 @@ namespace SELRAZO.Tests.Maestros
         [Fact]
         public void Grupos_de_reportes()
         {
-            Base.Maestro(new drarolorGrupoReportes(), "txtIdGrupo", "T15", "txtDescripcion",
+            Base.Maestro(new drarolorGrupoReportes(), "txtIdGrupo", "15", "txtDescripcion",
                 "select Descripcion from GruposReportes where IdGrupo=@p0", "select Estado from GruposReportes where IdGrupo=@p0");
         }
 
@@ -138,7 +138,7 @@ namespace SELRAZO.Tests.Maestros
                 "select Caja from Cajas where IdCaja=@p0", "select Estado from Cajas where IdCaja=@p0",
                 p =>
                 {
-                    p.Escribir("cmbIdConsecutivo", 10);
+                    p.Escribir("cmbIdConsecutivo", "10");
                     p.Escribir("cmbIdBodega", "01");
                 });
         }

@@ -10,11 +10,23 @@ using Xunit;
 namespace SELRAZO.Tests.Shell
 {
     /// <summary>
-    /// The menus of the main window: every entry opens its screen for the administrator.
+    /// The menus of the main window: every entry opens its screen for the administrator, with no
+    /// error on the way (a screen may still tell that it has no data yet). The consolidated
+    /// reports run over the one company database registered here, the program's own.
     /// </summary>
     [Collection("Shell")]
     public class MenusTests
     {
+        private static DialogResult ElegirEmpresa(Form ventana, string texto)
+        {
+            if (ventana is drarolorSeleccionarRutaEmpresas)
+            {
+                ((DevExpress.XtraEditors.CheckedListBoxControl)ventana.Controls.Find("lstEmpresas", true)[0]).SetItemChecked(0, true);
+                ((DevExpress.XtraEditors.SimpleButton)ventana.Controls.Find("btnAceptar", true)[0]).PerformClick();
+            }
+            return DialogResult.OK;
+        }
+
         [Fact]
         public void Cada_entrada_de_los_menus_abre_su_pantalla()
         {
@@ -22,29 +34,40 @@ namespace SELRAZO.Tests.Shell
             using (drarolorLogin login = new drarolorLogin())
                 Assert.True(login.Ingresar("admin", "admin"));
 
-            List<string> fallas = new List<string>();
-            foreach (Form menu in new Form[] { new drarolorMenuAdministrativo(), new drarolorMenuInventario(), new drarolorMenuInformes(),
-                                               new drarolorMenuCubos(), new drarolorMenuConfiguracion() })
-            {
-                menu.Show();
-                foreach (FieldInfo campo in menu.GetType().GetFields(BindingFlags.NonPublic | BindingFlags.Instance)
-                                                .Where(c => c.FieldType == typeof(AccordionControlElement)))
-                {
-                    AccordionControlElement entrada = (AccordionControlElement)campo.GetValue(menu);
-                    if (entrada.Style != ElementStyle.Item) continue;
+            SELRAZO.Tests.Reglas.Datos.Ejecutar("insert into rutabdempresas(codigo, nombre, rutabd) select 'E1', 'EMPRESA DE PRUEBA', @p0 where not exists(select 1 from rutabdempresas)",
+                AppDomain.CurrentDomain.SetupInformation.ConfigurationFile);
 
-                    List<Form> antes = Application.OpenForms.Cast<Form>().ToList();
-                    using (Dialogos dialogos = new Dialogos())
+            List<string> fallas = new List<string>();
+            try
+            {
+                foreach (Form menu in new Form[] { new drarolorMenuAdministrativo(), new drarolorMenuInventario(), new drarolorMenuInformes(),
+                                                   new drarolorMenuCubos(), new drarolorMenuConfiguracion() })
+                {
+                    menu.Show();
+                    foreach (FieldInfo campo in menu.GetType().GetFields(BindingFlags.NonPublic | BindingFlags.Instance)
+                                                    .Where(c => c.FieldType == typeof(AccordionControlElement)))
                     {
-                        typeof(AccordionControlElement).GetMethod("OnClick", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(entrada, null);
-                        Application.DoEvents();
-                        List<Form> nuevas = Application.OpenForms.Cast<Form>().Where(f => !antes.Contains(f)).ToList();
-                        if (nuevas.Count(f => f.Visible) != 1 || dialogos.Textos.Count > 0)
-                            fallas.Add(menu.Name + "." + entrada.Name + ": " + string.Join(" | ", dialogos.Textos));
-                        foreach (Form pantalla in nuevas) pantalla.Close();
+                        AccordionControlElement entrada = (AccordionControlElement)campo.GetValue(menu);
+                        if (entrada.Style != ElementStyle.Item) continue;
+
+                        List<Form> antes = Application.OpenForms.Cast<Form>().ToList();
+                        using (Dialogos dialogos = new Dialogos(ElegirEmpresa))
+                        {
+                            typeof(AccordionControlElement).GetMethod("OnClick", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(entrada, null);
+                            Application.DoEvents();
+                            List<Form> nuevas = Application.OpenForms.Cast<Form>().Where(f => !antes.Contains(f)).ToList();
+                            if (nuevas.Count(f => f.Visible) != 1 || dialogos.Textos.Any(t => t.StartsWith("Error")))
+                                fallas.Add(menu.Name + "." + entrada.Name + ": " + string.Join(" | ", dialogos.Textos));
+                            foreach (Form pantalla in nuevas) pantalla.Close();
+                        }
                     }
+                    menu.Close();
                 }
-                menu.Close();
+            }
+            finally
+            {
+                // Other tests see one company unless they register more.
+                SELRAZO.Tests.Reglas.Datos.Ejecutar("delete from rutabdempresas where codigo='E1'");
             }
             Assert.Empty(fallas);
         }
