@@ -6,6 +6,7 @@ cd "$(dirname "$0")/.."
 . stubs/standins.sh
 dotnet build tests/SELRAZO.Tests.csproj -c Release -nologo -v q || exit 1
 build_standins || exit 1
+rm -rf run/tests
 start_standins "run/tests" || { stop_standins; exit 1; }
 # The runner runs the tests in its own AppDomain (-noappdomain): under Mono, the SOAP proxies empty
 # the settings of a second AppDomain. So it runs from the tests' folder with the tests' settings.

@@ -397,7 +397,7 @@ namespace SELRAZO.ReglasNegocio
             DataTable dtbTabla = new DataTable();
             try
             {
-                dtbTabla = lngAccesoDatos.EjecutarQry(String.Format(@"select IdCaja, IdCaja || ' | ' || Caja as Caja
+                dtbTabla = lngAccesoDatos.EjecutarQry(String.Format(@"select IdCaja, IdCaja + ' | ' + Caja as Caja
                                                              from Cajas order by Caja"));
 
                 return dtbTabla;
@@ -731,7 +731,7 @@ namespace SELRAZO.ReglasNegocio
                 dtbTabla = lngAccesoDatos.EjecutarQry(String.Format(@"SELECT TOP 1 numero
                                                              from CajasAperturas
                                                              where  Caja=@idcaja   
-                                                                AND date(FechaApertura)=date(@fecha)"),
+                                                                AND CONVERT(date, FechaApertura)=CONVERT(date, @fecha)"),
                     new SqlParameter("fecha", pfecha)
                     , new SqlParameter("idcaja", pIdCaja)
                     );

@@ -354,7 +354,6 @@ namespace SELRAZO.ReglasNegocio
             SqlTransaction myTransaction=null;
 
 
-            OleDbConnection cnnxls = new OleDbConnection();
             DataTable dbHojas = new DataTable();
             DataTable TablaTraslado = new DataTable();
             DataTable laplantilla = new DataTable();
@@ -493,11 +492,9 @@ namespace SELRAZO.ReglasNegocio
             finally
             {
                 if (SqlCon.State == ConnectionState.Open) SqlCon.Close();
-                if (cnnxls.State == ConnectionState.Open) cnnxls.Close();
                 SqlCon.Dispose();
                 elAdaptador.Dispose();
                 laplantilla.Dispose();
-                cnnxls.Dispose();
                 cls.Dispose();
 
             }

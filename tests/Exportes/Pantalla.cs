@@ -16,20 +16,6 @@ namespace SELRAZO.Tests.Exportes
     /// </summary>
     static class Pantalla
     {
-        /// <summary>
-        /// Under the test runner (not in the program, whose own .config is its executable's),
-        /// Mono's web services stack, on the first SOAP proxy made in the process, switches it to
-        /// its web configuration, which reads no settings of the tests' config file: once that
-        /// switch is made, the process reads its own config file again.
-        /// </summary>
-        static Pantalla()
-        {
-            new SELRAZO.WSImportar.SELRAZO().Dispose();
-            Type cliente = typeof(ConfigurationManager).Assembly.GetType("System.Configuration.ClientConfigurationSystem");
-            typeof(ConfigurationManager).GetField("configSystem", BindingFlags.NonPublic | BindingFlags.Static)
-                .SetValue(null, Activator.CreateInstance(cliente, true));
-        }
-
         /// <summary>The texts of the messages shown during the last action.</summary>
         public static readonly List<string> Mensajes = new List<string>();
 

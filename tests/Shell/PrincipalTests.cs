@@ -34,6 +34,8 @@ namespace SELRAZO.Tests.Shell
                 using (drarolorLogin login = new drarolorLogin())
                     Assert.True(login.Ingresar("admin", "admin"));
                 drarolorPrincipal principal = new drarolorPrincipal();
+                // Cash box 01 starts closed, whatever other tests left open in it.
+                SELRAZO.Tests.Reglas.Datos.Ejecutar("update CajasAperturas set FechaCierre = GETDATE() where Caja = '01' and FechaCierre is null");
 
                 Entrada(principal, "bbAperturaCaja_ItemClick");
                 drarolorCajaApertura apertura = Abierta<drarolorCajaApertura>();
