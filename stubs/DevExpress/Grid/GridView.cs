@@ -260,7 +260,8 @@ namespace DevExpress.XtraGrid.Views.Base
         object ItemAt(int rowHandle)
         {
             if (list == null) return null;
-            if (rowHandle >= 0 && rowHandle < rows.Count) return list[rows[rowHandle]];
+            // The list may have lost rows that the view has not refreshed yet (a paint in between).
+            if (rowHandle >= 0 && rowHandle < rows.Count) return rows[rowHandle] < list.Count ? list[rows[rowHandle]] : null;
             if (rowHandle == NewRow) return pending;
             return null;
         }
