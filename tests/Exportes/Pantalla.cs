@@ -16,20 +16,6 @@ namespace SELRAZO.Tests.Exportes
     /// </summary>
     static class Pantalla
     {
-        /// <summary>
-        /// Under the test runner (not in the program, whose own .config is its executable's),
-        /// Mono's web services stack, on the first SOAP proxy made, switches the process to its
-        /// web configuration, which reads no settings of the tests' config file: the program's
-        /// configuration is set back once that switch has been made.
-        /// </summary>
-        static Pantalla()
-        {
-            FieldInfo sistema = typeof(ConfigurationManager).GetField("configSystem", BindingFlags.NonPublic | BindingFlags.Static);
-            object propio = sistema.GetValue(null);
-            new SELRAZO.WSImportar.SELRAZO().Dispose();
-            sistema.SetValue(null, propio);
-        }
-
         /// <summary>The texts of the messages shown during the last action.</summary>
         public static readonly List<string> Mensajes = new List<string>();
 
