@@ -1,0 +1,134 @@
+using System;
+using System.Data;
+using System.Linq;
+using System.Windows.Forms;
+using SELRAZO.Formularios;
+using Xunit;
+
+namespace SELRAZO.Tests.PosTipos
+{
+    /// <summary>
+    /// A sale at the counter on the sales screen of each terminal type: the cashier enters products
+    /// by their code, takes one off, totals, pays in cash with a 50,000 note, and the screen leaves
+    /// the invoice, its lines, its payment with the change, the stock sold and the printed receipt.
+    /// </summary>
+    [Collection("PosTipos")]
+    public class VentaMostradorTests
+    {
+        /// <summary>
+        /// Enters two products and a second unit of the first, removes that second unit, totals and
+        /// pays; returns the script so the test can read what the screen showed.
+        /// </summary>
+        private static Guion Vender(Func<Form> abrir, string primero, string segundo, Action<Guion> alAbrir = null)
+        {
+            Form pantalla = null;
+            Guion guion = new Guion();
+            guion.Esperar(() => pantalla != null && pantalla.Visible);
+            if (alAbrir != null) alAbrir(guion);
+            guion
+                 .Hacer(() => Guion.Escribir(pantalla, "txtCodigoRef", primero))
+                 .Hacer(() => Guion.Escribir(pantalla, "txtCodigoRef", segundo))
+                 .Hacer(() => Guion.Escribir(pantalla, "txtCodigoRef", primero))
+                 .Hacer(() =>
+                 {
+                     DataGridView grid = Guion.Campo<DataGridView>(pantalla, "grdDetalle");
+                     grid.CurrentCell = grid.Rows[grid.RowCount - 1].Cells.Cast<DataGridViewCell>().First(c => c.Visible);
+                     Guion.Enfocar(pantalla, "txtCodigoRef");
+                     Guion.Pulsar(pantalla, "btnEliminar");
+                 })
+                 .Hacer(() => Guion.Pulsar(pantalla, "btnTotalizar"))
+                 .En<drarolorFormasPagoPosBarDetalleP>(pago =>
+                 {
+                     DataGridView medios = Guion.Campo<DataGridView>(pago, "grdDetalle");
+                     DataGridViewRow efectivo = medios.Rows.Cast<DataGridViewRow>().First(r => ((DataRowView)r.DataBoundItem)["Codigo"].ToString() == "10");
+                     medios.CurrentCell = efectivo.Cells.Cast<DataGridViewCell>().First(c => c.Visible);
+                     Guion.Pulsar(pago, "btnBillete50mil");
+                     Guion.Pulsar(pago, "btnFinalizar");
+                 })
+                 .Esperar(() => !(Guion.Arriba() is drarolorFormasPagoPosBarDetalleP));
+            guion.Correr(() => pantalla = abrir());
+            return guion;
+        }
+
+        /// <summary>What every counter sale of the tests leaves: 20,000 + 5,000 paid with 50,000.</summary>
+        private static void Comprobar(Guion guion, string primero, string segundo, string nombre)
+        {
+            Assert.Empty(guion.Errores);
+            DataRow factura = Tienda.Factura(primero);
+            Assert.NotNull(factura);
+            string numero = factura["Numero"].ToString();
+            Assert.False(Convert.ToBoolean(factura["espera"]));
+            Assert.Equal(25000m, Convert.ToDecimal(factura["total"]));
+            Assert.Equal(Tienda.Caja, factura["IdCaja"].ToString());
+
+            DataTable lineas = Tienda.Lineas(numero);
+            Assert.Equal(new[] { primero, segundo }, lineas.Rows.Cast<DataRow>().Select(r => r["IdReferencia"].ToString()).ToArray());
+            Assert.All(lineas.Rows.Cast<DataRow>(), r => Assert.Equal(1m, Convert.ToDecimal(r["Cantidad"])));
+
+            DataTable pagos = Tienda.Pagos(numero);
+            Assert.Single(pagos.Rows);
+            Assert.Equal("10", pagos.Rows[0]["MedioPago"].ToString());
+            Assert.Equal(50000m, Convert.ToDecimal(pagos.Rows[0]["Valor"]));
+            Assert.Equal(25000m, Convert.ToDecimal(pagos.Rows[0]["Devuelta"]));
+
+            Assert.Equal(1m, Tienda.Vendido(primero));
+            Assert.Equal(1m, Tienda.Vendido(segundo));
+
+            string recibo = Tienda.Recibo(numero);
+            Assert.Contains(nombre, recibo);
+            Assert.Contains("CAMBIO", recibo);
+        }
+
+        [Fact]
+        public void La_carniceria_vende_en_mostrador()
+        {
+            Tienda.Abrir("CARN");
+            Tienda.Producto("CAR1", "LOMO DE RES", 20000m, 0m, 10m);
+            Tienda.Producto("CAR2", "CHORIZO", 5000m, 19m, 10m);
+
+            Guion guion = Vender(() => new drarolorFacturacionPosCarniceria("C1", Tienda.Caja, Tienda.Cajero, "", 1, ""), "CAR1", "CAR2");
+
+            Comprobar(guion, "CAR1", "CAR2", "LOMO DE RES");
+        }
+
+        [Fact]
+        public void El_domicilio_vende_en_mostrador()
+        {
+            Tienda.Abrir("DOMI");
+            Tienda.Producto("DOM1", "PIZZA FAMILIAR", 20000m, 0m, 10m);
+            Tienda.Producto("DOM2", "GASEOSA LITRO", 5000m, 19m, 10m);
+
+            // A new home-delivery order starts in the customer search; leaving it without a
+            // customer bills the walk-in customer.
+            Guion guion = Vender(() => new drarolorFacturacionPosDomicilio("DOMIC1", Tienda.Caja, Tienda.Cajero, "", 1, ""), "DOM1", "DOM2",
+                g => g.Esperar(() => Guion.Arriba().GetType().Name == "drarolorBusquedaClientes").Hacer(() => Guion.Arriba().Close())
+                      .Esperar(() => Guion.Arriba() is drarolorFacturacionPosDomicilio));
+
+            Comprobar(guion, "DOM1", "DOM2", "PIZZA FAMILIAR");
+        }
+
+        [Fact]
+        public void La_peluqueria_vende_en_mostrador()
+        {
+            Tienda.Abrir("PELQ");
+            Tienda.Producto("PEL1", "CORTE CABALLERO", 20000m, 0m, 10m);
+            Tienda.Producto("PEL2", "CERA PARA CABELLO", 5000m, 19m, 10m);
+
+            Guion guion = Vender(() => new drarolorFacturacionPosPeluqueria("P1", Tienda.Caja, Tienda.Cajero, "", 1, ""), "PEL1", "PEL2");
+
+            Comprobar(guion, "PEL1", "PEL2", "CORTE CABALLERO");
+        }
+
+        [Fact]
+        public void El_almacen_textil_vende_en_mostrador()
+        {
+            Tienda.Abrir("TEXT");
+            Tienda.Producto("TEX1", "CAMISA LINO", 20000m, 0m, 10m);
+            Tienda.Producto("TEX2", "MEDIAS ALGODON", 5000m, 19m, 10m);
+
+            Guion guion = Vender(() => new drarolorFacturacionPosTextil("", Tienda.Caja, Tienda.Cajero, "", 1, ""), "TEX1", "TEX2");
+
+            Comprobar(guion, "TEX1", "TEX2", "CAMISA LINO");
+        }
+    }
+}
