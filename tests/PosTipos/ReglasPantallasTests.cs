@@ -1,0 +1,98 @@
+using System;
+using System.Data;
+using System.Linq;
+using System.Windows.Forms;
+using SELRAZO.Formularios;
+using SELRAZO.Tests.Reglas;
+using Xunit;
+
+namespace SELRAZO.Tests.PosTipos
+{
+    /// <summary>Rules that the sales screens of the terminal types apply while the cashier works.</summary>
+    [Collection("PosTipos")]
+    public class ReglasPantallasTests
+    {
+        [Fact]
+        public void La_etiqueta_de_balanza_de_tipo_25_vende_el_peso_en_kilos_y_la_de_tipo_20_las_unidades()
+        {
+            Tienda.Abrir("CARN");
+            Tienda.Producto("731", "COSTILLA DE CERDO", 18000m, 0m, 20m);
+            Tienda.Producto("732", "HUEVOS X 30", 15000m, 0m, 20m);
+
+            Form pantalla = null;
+            DataTable lineas = null;
+            Guion guion = new Guion();
+            guion.Esperar(() => pantalla != null && pantalla.Visible)
+                 // Type 25, product 00731, 1250 grams, check digit.
+                 .Hacer(() => Guion.Escribir(pantalla, "txtCodigoBarraBalanza", "2500731012505"))
+                 // Type 20, product 00732, 2 units.
+                 .Hacer(() => Guion.Escribir(pantalla, "txtCodigoBarraBalanza", "2000732000025"))
+                 .Hacer(() => lineas = ((DataTable)Guion.Campo<DataGridView>(pantalla, "grdDetalle").DataSource).Copy());
+            guion.Correr(() => pantalla = new drarolorFacturacionPosCarniceria("C2", Tienda.Caja, Tienda.Cajero, "", 1, ""));
+
+            Assert.Empty(guion.Errores);
+            Assert.Equal(1.25m, Convert.ToDecimal(lineas.Select("IdReferencia='731'").Single()["Cantidad"]));
+            Assert.Equal(2m, Convert.ToDecimal(lineas.Select("IdReferencia='732'").Single()["Cantidad"]));
+        }
+
+        [Fact]
+        public void El_aviso_de_factura_electronica_sale_una_vez_al_pasar_el_tope_de_uvt()
+        {
+            Tienda.Abrir("CARN");
+            Datos.Ejecutar("insert into Configuracion (Definicion, Descripcion, Valor) values ('uvt_ventaspos', 'Tope de venta POS', '30000')");
+            Tienda.Producto("UVT1", "PIERNA DE CERDO", 20000m, 0m, 20m);
+            int avisos = 0;
+
+            Form pantalla = null;
+            Guion guion = new Guion();
+            guion.Esperar(() => pantalla != null && pantalla.Visible)
+                 .Hacer(() => Guion.Escribir(pantalla, "txtCodigoRef", "UVT1"))
+                 .Hacer(() => Guion.Escribir(pantalla, "txtCodigoRef", "UVT1"))
+                 .En<drarolorMensaje>(aviso => { avisos++; aviso.Close(); })
+                 .Esperar(() => Guion.Arriba() is drarolorFacturacionPosCarniceria)
+                 .Hacer(() => Guion.Escribir(pantalla, "txtCodigoRef", "UVT1"))
+                 .Esperar(() => Guion.Campo<DataGridView>(pantalla, "grdDetalle").RowCount == 3)
+                 .Hacer(() => { if (Guion.Arriba() is drarolorMensaje) avisos++; });
+            try
+            {
+                guion.Correr(() => pantalla = new drarolorFacturacionPosCarniceria("C3", Tienda.Caja, Tienda.Cajero, "", 1, ""));
+            }
+            finally
+            {
+                Datos.Ejecutar("delete from Configuracion where Definicion='uvt_ventaspos'");
+            }
+
+            Assert.Empty(guion.Errores);
+            Assert.Equal(1, avisos);
+        }
+
+        [Fact]
+        public void El_pedido_para_llevar_queda_con_su_tipo_en_la_factura()
+        {
+            Tienda.Abrir("DOMI");
+            Tienda.Producto("LLE1", "HAMBURGUESA", 15000m, 0m, 20m);
+
+            Form pantalla = null;
+            Guion guion = new Guion();
+            guion.Esperar(() => Guion.Arriba() != null && Guion.Arriba().GetType().Name == "drarolorBusquedaClientes")
+                 .Hacer(() => Guion.Arriba().Close())
+                 .Esperar(() => Guion.Arriba() is drarolorFacturacionPosDomicilio)
+                 .Hacer(() => Guion.Pulsar(pantalla, "btnParallevar"))
+                 .Hacer(() => Guion.Escribir(pantalla, "txtCodigoRef", "LLE1"))
+                 .Hacer(() => Guion.Pulsar(pantalla, "btnTotalizar"))
+                 .En<drarolorFormasPagoPosBarDetalleP>(pago =>
+                 {
+                     DataGridView medios = Guion.Campo<DataGridView>(pago, "grdDetalle");
+                     medios.CurrentCell = medios.Rows.Cast<DataGridViewRow>()
+                         .First(r => ((DataRowView)r.DataBoundItem)["Codigo"].ToString() == "10").Cells.Cast<DataGridViewCell>().First(c => c.Visible);
+                     Guion.Pulsar(pago, "btnBillete20mil");
+                     Guion.Pulsar(pago, "btnFinalizar");
+                 })
+                 .Esperar(() => !(Guion.Arriba() is drarolorFormasPagoPosBarDetalleP));
+            guion.Correr(() => pantalla = new drarolorFacturacionPosDomicilio("DOMIC1", Tienda.Caja, Tienda.Cajero, "", 1, ""));
+
+            Assert.Empty(guion.Errores);
+            Assert.Equal("PARA LLEVAR", Tienda.Factura("LLE1")["tipopedido"].ToString());
+        }
+    }
+}
