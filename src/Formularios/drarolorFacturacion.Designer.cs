@@ -2006,6 +2006,7 @@ namespace SELRAZO.Formularios
                             this.vwDetalle.CellValueChanged += new DevExpress.XtraGrid.Views.Base.CellValueChangedEventHandler(this.vwDetalle_CellValueChanged);
                             this.vwDetalle.CellValueChanging += new DevExpress.XtraGrid.Views.Base.CellValueChangedEventHandler(this.vwDetalle_CellValueChanging);
                             this.vwDetalle.ValidateRow += new DevExpress.XtraGrid.Views.Base.ValidateRowEventHandler(this.vwDetalle_ValidateRow);
+                            this.vwDetalle.InvalidRowException += new DevExpress.XtraGrid.Views.Base.InvalidRowExceptionEventHandler(this.vwDetalle_InvalidRowException);
                             this.vwDetalle.CustomRowFilter += new DevExpress.XtraGrid.Views.Base.RowFilterEventHandler(this.vwDetalle_CustomRowFilter);
                             this.vwDetalle.KeyDown += new System.Windows.Forms.KeyEventHandler(this.vwDetalle_KeyDown);
                             // 

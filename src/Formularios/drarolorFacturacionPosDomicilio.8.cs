@@ -795,6 +795,64 @@ namespace SELRAZO.Formularios
             }        
         }
 
+        /// <summary>
+        /// Opens the cashier's options and runs the one chosen among those this screen has; an
+        /// option it lacks does nothing.
+        /// </summary>
+        private void btnMasOpciones_Click(object sender, EventArgs e)
+        {
+            drarolorOpcionesFacturador frmopciones = new drarolorOpcionesFacturador(IdCaja, IdUsuario, IdBodega);
+            try
+            {
+                frmopciones.StartPosition = FormStartPosition.CenterScreen;
+                frmopciones.ShowDialog();
+                switch (frmopciones.TipoBoton.ToLower())
+                {
+                    case "descuentounitario":
+                        DescuentoUnitario();
+                        break;
+                    case "reimprimircomanda":
+                        ReimprimirComanda();
+                        break;
+                    case "abonoscartera":
+                        AbonosACartera();
+                        break;
+                    case "ajuntarmesas":
+                        AjuntarMesas();
+                        break;
+                    case "domicilios":
+                        Domicilios();
+                        break;
+                    case "detallefactura":
+                        DetalleFactura();
+                        break;
+                    case "ultimasfacturas":
+                        UltimasFacturas();
+                        break;
+                    case "cambiarmesa":
+                        CambiarMesa();
+                        break;
+                    case "pedidosrappi":
+                        PedidosRappi();
+                        break;
+                    case "listaprecios":
+                        SeleccionarListaPrecios();
+                        break;
+                }
+            }
+            catch (Exception ex)
+            {
+                frmErrores frm = new frmErrores(ex);
+                frm.BringToFront();
+                frm.ShowDialog(this);
+                frm.Dispose();
+            }
+            finally
+            {
+                frmopciones.Dispose();
+            }
+        }
+
         private void btnPedidos_Click(object sender, EventArgs e)
         {
             try

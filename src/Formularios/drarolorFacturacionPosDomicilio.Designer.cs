@@ -491,6 +491,7 @@ namespace SELRAZO.Formularios
             this.btnMasOpciones.Size = new System.Drawing.Size(100, 44);
             this.btnMasOpciones.TabIndex = 37;
             this.btnMasOpciones.Text = "Más opciones";
+            this.btnMasOpciones.Click += new System.EventHandler(this.btnMasOpciones_Click);
             // 
             // btnCaracteristicas
             // 

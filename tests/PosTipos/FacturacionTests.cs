@@ -85,7 +85,7 @@ namespace SELRAZO.Tests.PosTipos
                  .Esperar(() => Guion.Arriba() is drarolorFacturacion);
             guion.Correr(() => pantalla = new drarolorFacturacion(false));
 
-            Assert.Empty(guion.Errores);
+            Assert.True(guion.Errores.Count == 0, string.Join(Environment.NewLine, guion.Errores));
             DataRow factura = Tienda.Factura("FAC1");
             Assert.NotNull(factura);
             string numero = factura["Numero"].ToString();

@@ -30,7 +30,7 @@ namespace SELRAZO.Tests.PosTipos
                  .Hacer(() => lineas = ((DataTable)Guion.Campo<DataGridView>(pantalla, "grdDetalle").DataSource).Copy());
             guion.Correr(() => pantalla = new drarolorFacturacionPosCarniceria("C2", Tienda.Caja, Tienda.Cajero, "", 1, ""));
 
-            Assert.Empty(guion.Errores);
+            Assert.True(guion.Errores.Count == 0, string.Join(Environment.NewLine, guion.Errores));
             Assert.Equal(1.25m, Convert.ToDecimal(lineas.Select("IdReferencia='731'").Single()["Cantidad"]));
             Assert.Equal(2m, Convert.ToDecimal(lineas.Select("IdReferencia='732'").Single()["Cantidad"]));
         }
@@ -62,7 +62,7 @@ namespace SELRAZO.Tests.PosTipos
                 Datos.Ejecutar("delete from Configuracion where Definicion='uvt_ventaspos'");
             }
 
-            Assert.Empty(guion.Errores);
+            Assert.True(guion.Errores.Count == 0, string.Join(Environment.NewLine, guion.Errores));
             Assert.Equal(1, avisos);
         }
 
@@ -91,7 +91,7 @@ namespace SELRAZO.Tests.PosTipos
                  .Esperar(() => !(Guion.Arriba() is drarolorFormasPagoPosBarDetalleP));
             guion.Correr(() => pantalla = new drarolorFacturacionPosDomicilio("DOMIC1", Tienda.Caja, Tienda.Cajero, "", 1, ""));
 
-            Assert.Empty(guion.Errores);
+            Assert.True(guion.Errores.Count == 0, string.Join(Environment.NewLine, guion.Errores));
             Assert.Equal("PARA LLEVAR", Tienda.Factura("LLE1")["tipopedido"].ToString());
         }
     }

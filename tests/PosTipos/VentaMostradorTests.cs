@@ -53,7 +53,7 @@ namespace SELRAZO.Tests.PosTipos
         /// <summary>What every counter sale of the tests leaves: 20,000 + 5,000 paid with 50,000.</summary>
         private static void Comprobar(Guion guion, string primero, string segundo, string nombre)
         {
-            Assert.Empty(guion.Errores);
+            Assert.True(guion.Errores.Count == 0, string.Join(Environment.NewLine, guion.Errores));
             DataRow factura = Tienda.Factura(primero);
             Assert.NotNull(factura);
             string numero = factura["Numero"].ToString();
