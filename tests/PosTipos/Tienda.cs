@@ -45,6 +45,14 @@ namespace SELRAZO.Tests.PosTipos
                              values (@p0, @p1, @p2, @p3, 0, 0, 0, 0, 0, '')", Bodega, drarolorLogin.Mes.Substring(0, 6), codigo, existencias);
         }
 
+        /// <summary>A discount percentage, and the cashier's permission to apply it.</summary>
+        public static void Descuento(decimal porcentaje)
+        {
+            if (Datos.Tabla("select 1 from descuentos where porcentaje=@p0", porcentaje).Rows.Count > 0) return;
+            Datos.Ejecutar("insert into descuentos (porcentaje, descripcion, Estado, cuentacontable) values (@p0, @p1, 1, '')", porcentaje, "DESCUENTO " + porcentaje);
+            Datos.Ejecutar("insert into permisosdescuentos (idusuario, porcentaje, estado) values (@p0, @p1, 1)", Cajero, porcentaje);
+        }
+
         public static decimal Vendido(string codigo)
         {
             return Datos.Numero("select Ventas from SaldosBodega where IdBodega=@p0 and IdReferencia=@p1", Bodega, codigo);

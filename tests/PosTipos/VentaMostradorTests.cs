@@ -9,17 +9,44 @@ namespace SELRAZO.Tests.PosTipos
 {
     /// <summary>
     /// A sale at the counter on the sales screen of each terminal type: the cashier enters products
-    /// by their code, takes one off, totals, pays in cash with a 50,000 note, and the screen leaves
-    /// the invoice, its lines, its payment with the change, the stock sold and the printed receipt.
+    /// by their code, takes one off, gives 10 % off from the options, totals, pays in cash with a
+    /// 50,000 note, and the screen leaves the invoice, its lines, its payment with the change, the
+    /// stock sold and the printed receipt.
     /// </summary>
     [Collection("PosTipos")]
     public class VentaMostradorTests
     {
+        /// <summary>The global discount of the options: the 10 % of the cashier's list.</summary>
+        private static void DescuentoGlobal(Guion guion)
+        {
+            guion.En<drarolorListaDescuentosEnValor>(lista =>
+            {
+                Guion.Campo<DevExpress.XtraGrid.Views.Grid.GridView>(lista, "vwDescuentos").FocusedRowHandle = 0;
+                Guion.Campo<Button>(lista, "btnAceptar").PerformClick();
+            });
+        }
+
+        /// <summary>The per-line discount of the options: every line, the 10 % of the list.</summary>
+        private static void DescuentoUnitario(Guion guion)
+        {
+            guion.En<drarolorAplicarDescuentoUnitario>(lineas =>
+            {
+                Guion.Campo<DevExpress.XtraEditors.CheckButton>(lineas, "chkbtnseleccionartodos").Checked = true;
+                Guion.Campo<Button>(lineas, "btnAplicarSeleccion").PerformClick();
+            })
+            .En<drarolorListaDescuentos>(lista =>
+            {
+                Guion.Campo<DevExpress.XtraGrid.Views.Grid.GridView>(lista, "vwDescuentos").FocusedRowHandle = 0;
+                Guion.Campo<Button>(lista, "btnAceptar").PerformClick();
+            });
+        }
+
         /// <summary>
-        /// Enters two products and a second unit of the first, removes that second unit, totals and
-        /// pays; returns the script so the test can read what the screen showed.
+        /// Enters two products and a second unit of the first, removes that second unit, gives the
+        /// discount, totals and pays; returns the script so the test can read what the screen
+        /// showed.
         /// </summary>
-        private static Guion Vender(Func<Form> abrir, string primero, string segundo, Action<Guion> alAbrir = null)
+        private static Guion Vender(Func<Form> abrir, string primero, string segundo, string opcion, Action<Guion> descuento, Action<Guion> alAbrir = null)
         {
             Form pantalla = null;
             Guion guion = new Guion();
@@ -36,7 +63,10 @@ namespace SELRAZO.Tests.PosTipos
                      Guion.Enfocar(pantalla, "txtCodigoRef");
                      Guion.Pulsar(pantalla, "btnEliminar");
                  })
-                 .Hacer(() => Guion.Pulsar(pantalla, "btnTotalizar"))
+                 .Hacer(() => Guion.Pulsar(pantalla, "btnMasOpciones"))
+                 .En<drarolorOpcionesFacturador>(opciones => Guion.Todos(opciones).OfType<Button>().Single(b => b.Name == "btn" + opcion).PerformClick());
+            descuento(guion);
+            guion.Hacer(() => Guion.Pulsar(pantalla, "btnTotalizar"))
                  .En<drarolorFormasPagoPosBarDetalleP>(pago =>
                  {
                      DataGridView medios = Guion.Campo<DataGridView>(pago, "grdDetalle");
@@ -50,7 +80,7 @@ namespace SELRAZO.Tests.PosTipos
             return guion;
         }
 
-        /// <summary>What every counter sale of the tests leaves: 20,000 + 5,000 paid with 50,000.</summary>
+        /// <summary>What every counter sale of the tests leaves: 20,000 + 5,000 less 10 % paid with 50,000.</summary>
         private static void Comprobar(Guion guion, string primero, string segundo, string nombre)
         {
             Assert.True(guion.Errores.Count == 0, string.Join(Environment.NewLine, guion.Errores));
@@ -58,24 +88,26 @@ namespace SELRAZO.Tests.PosTipos
             Assert.NotNull(factura);
             string numero = factura["Numero"].ToString();
             Assert.False(Convert.ToBoolean(factura["espera"]));
-            Assert.Equal(25000m, Convert.ToDecimal(factura["total"]));
+            Assert.Equal(22500m, Convert.ToDecimal(factura["total"]));
             Assert.Equal(Tienda.Caja, factura["IdCaja"].ToString());
 
             DataTable lineas = Tienda.Lineas(numero);
             Assert.Equal(new[] { primero, segundo }, lineas.Rows.Cast<DataRow>().Select(r => r["IdReferencia"].ToString()).ToArray());
             Assert.All(lineas.Rows.Cast<DataRow>(), r => Assert.Equal(1m, Convert.ToDecimal(r["Cantidad"])));
+            Assert.All(lineas.Rows.Cast<DataRow>(), r => Assert.Equal(10m, Convert.ToDecimal(r["Descuento"])));
 
             DataTable pagos = Tienda.Pagos(numero);
             Assert.Single(pagos.Rows);
             Assert.Equal("10", pagos.Rows[0]["MedioPago"].ToString());
             Assert.Equal(50000m, Convert.ToDecimal(pagos.Rows[0]["Valor"]));
-            Assert.Equal(25000m, Convert.ToDecimal(pagos.Rows[0]["Devuelta"]));
+            Assert.Equal(27500m, Convert.ToDecimal(pagos.Rows[0]["Devuelta"]));
 
             Assert.Equal(1m, Tienda.Vendido(primero));
             Assert.Equal(1m, Tienda.Vendido(segundo));
 
             string recibo = Tienda.Recibo(numero);
             Assert.Contains(nombre, recibo);
+            Assert.Contains("DESCUENTO", recibo);
             Assert.Contains("CAMBIO", recibo);
         }
 
@@ -83,10 +115,11 @@ namespace SELRAZO.Tests.PosTipos
         public void La_carniceria_vende_en_mostrador()
         {
             Tienda.Abrir("CARN");
+            Tienda.Descuento(10m);
             Tienda.Producto("CAR1", "LOMO DE RES", 20000m, 0m, 10m);
             Tienda.Producto("CAR2", "CHORIZO", 5000m, 19m, 10m);
 
-            Guion guion = Vender(() => new drarolorFacturacionPosCarniceria("C1", Tienda.Caja, Tienda.Cajero, "", 1, ""), "CAR1", "CAR2");
+            Guion guion = Vender(() => new drarolorFacturacionPosCarniceria("C1", Tienda.Caja, Tienda.Cajero, "", 1, ""), "CAR1", "CAR2", "descuentoglobal", DescuentoGlobal);
 
             Comprobar(guion, "CAR1", "CAR2", "LOMO DE RES");
         }
@@ -95,12 +128,13 @@ namespace SELRAZO.Tests.PosTipos
         public void El_domicilio_vende_en_mostrador()
         {
             Tienda.Abrir("DOMI");
+            Tienda.Descuento(10m);
             Tienda.Producto("DOM1", "PIZZA FAMILIAR", 20000m, 0m, 10m);
             Tienda.Producto("DOM2", "GASEOSA LITRO", 5000m, 19m, 10m);
 
             // A new home-delivery order starts in the customer search; leaving it without a
             // customer bills the walk-in customer.
-            Guion guion = Vender(() => new drarolorFacturacionPosDomicilio("DOMIC1", Tienda.Caja, Tienda.Cajero, "", 1, ""), "DOM1", "DOM2",
+            Guion guion = Vender(() => new drarolorFacturacionPosDomicilio("DOMIC1", Tienda.Caja, Tienda.Cajero, "", 1, ""), "DOM1", "DOM2", "descuentounitario", DescuentoUnitario,
                 g => g.Esperar(() => Guion.Arriba().GetType().Name == "drarolorBusquedaClientes").Hacer(() => Guion.Arriba().Close())
                       .Esperar(() => Guion.Arriba() is drarolorFacturacionPosDomicilio));
 
@@ -111,10 +145,11 @@ namespace SELRAZO.Tests.PosTipos
         public void La_peluqueria_vende_en_mostrador()
         {
             Tienda.Abrir("PELQ");
+            Tienda.Descuento(10m);
             Tienda.Producto("PEL1", "CORTE CABALLERO", 20000m, 0m, 10m);
             Tienda.Producto("PEL2", "CERA PARA CABELLO", 5000m, 19m, 10m);
 
-            Guion guion = Vender(() => new drarolorFacturacionPosPeluqueria("P1", Tienda.Caja, Tienda.Cajero, "", 1, ""), "PEL1", "PEL2");
+            Guion guion = Vender(() => new drarolorFacturacionPosPeluqueria("P1", Tienda.Caja, Tienda.Cajero, "", 1, ""), "PEL1", "PEL2", "descuentoglobal", DescuentoGlobal);
 
             Comprobar(guion, "PEL1", "PEL2", "CORTE CABALLERO");
         }
@@ -123,10 +158,11 @@ namespace SELRAZO.Tests.PosTipos
         public void El_almacen_textil_vende_en_mostrador()
         {
             Tienda.Abrir("TEXT");
+            Tienda.Descuento(10m);
             Tienda.Producto("TEX1", "CAMISA LINO", 20000m, 0m, 10m);
             Tienda.Producto("TEX2", "MEDIAS ALGODON", 5000m, 19m, 10m);
 
-            Guion guion = Vender(() => new drarolorFacturacionPosTextil("", Tienda.Caja, Tienda.Cajero, "", 1, ""), "TEX1", "TEX2");
+            Guion guion = Vender(() => new drarolorFacturacionPosTextil("", Tienda.Caja, Tienda.Cajero, "", 1, ""), "TEX1", "TEX2", "descuentoglobal", DescuentoGlobal);
 
             Comprobar(guion, "TEX1", "TEX2", "CAMISA LINO");
         }
