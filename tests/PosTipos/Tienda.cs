@@ -48,9 +48,15 @@ namespace SELRAZO.Tests.PosTipos
         /// <summary>A discount percentage, and the cashier's permission to apply it.</summary>
         public static void Descuento(decimal porcentaje)
         {
-            if (Datos.Tabla("select 1 from descuentos where porcentaje=@p0", porcentaje).Rows.Count > 0) return;
             Datos.Ejecutar("insert into descuentos (porcentaje, descripcion, Estado, cuentacontable) values (@p0, @p1, 1, '')", porcentaje, "DESCUENTO " + porcentaje);
             Datos.Ejecutar("insert into permisosdescuentos (idusuario, porcentaje, estado) values (@p0, @p1, 1)", Cajero, porcentaje);
+        }
+
+        /// <summary>Takes the discount off again, so the other tests find the list as it was.</summary>
+        public static void QuitarDescuento(decimal porcentaje)
+        {
+            Datos.Ejecutar("delete from permisosdescuentos where porcentaje=@p0", porcentaje);
+            Datos.Ejecutar("delete from descuentos where porcentaje=@p0", porcentaje);
         }
 
         public static decimal Vendido(string codigo)

@@ -48,6 +48,7 @@ namespace SELRAZO.Tests.PosTipos
         /// </summary>
         private static Guion Vender(Func<Form> abrir, string primero, string segundo, string opcion, Action<Guion> descuento, Action<Guion> alAbrir = null)
         {
+            Tienda.Descuento(10m);
             Form pantalla = null;
             Guion guion = new Guion();
             guion.Esperar(() => pantalla != null && pantalla.Visible);
@@ -76,7 +77,14 @@ namespace SELRAZO.Tests.PosTipos
                      Guion.Pulsar(pago, "btnFinalizar");
                  })
                  .Esperar(() => !(Guion.Arriba() is drarolorFormasPagoPosBarDetalleP));
-            guion.Correr(() => pantalla = abrir());
+            try
+            {
+                guion.Correr(() => pantalla = abrir());
+            }
+            finally
+            {
+                Tienda.QuitarDescuento(10m);
+            }
             return guion;
         }
 
@@ -115,7 +123,6 @@ namespace SELRAZO.Tests.PosTipos
         public void La_carniceria_vende_en_mostrador()
         {
             Tienda.Abrir("CARN");
-            Tienda.Descuento(10m);
             Tienda.Producto("CAR1", "LOMO DE RES", 20000m, 0m, 10m);
             Tienda.Producto("CAR2", "CHORIZO", 5000m, 19m, 10m);
 
@@ -128,7 +135,6 @@ namespace SELRAZO.Tests.PosTipos
         public void El_domicilio_vende_en_mostrador()
         {
             Tienda.Abrir("DOMI");
-            Tienda.Descuento(10m);
             Tienda.Producto("DOM1", "PIZZA FAMILIAR", 20000m, 0m, 10m);
             Tienda.Producto("DOM2", "GASEOSA LITRO", 5000m, 19m, 10m);
 
@@ -145,7 +151,6 @@ namespace SELRAZO.Tests.PosTipos
         public void La_peluqueria_vende_en_mostrador()
         {
             Tienda.Abrir("PELQ");
-            Tienda.Descuento(10m);
             Tienda.Producto("PEL1", "CORTE CABALLERO", 20000m, 0m, 10m);
             Tienda.Producto("PEL2", "CERA PARA CABELLO", 5000m, 19m, 10m);
 
@@ -158,7 +163,6 @@ namespace SELRAZO.Tests.PosTipos
         public void El_almacen_textil_vende_en_mostrador()
         {
             Tienda.Abrir("TEXT");
-            Tienda.Descuento(10m);
             Tienda.Producto("TEX1", "CAMISA LINO", 20000m, 0m, 10m);
             Tienda.Producto("TEX2", "MEDIAS ALGODON", 5000m, 19m, 10m);
 
