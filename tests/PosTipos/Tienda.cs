@@ -39,8 +39,8 @@ namespace SELRAZO.Tests.PosTipos
         /// <summary>A product of the general group, its price with tax included, and its stock.</summary>
         public static void Producto(string codigo, string nombre, decimal precio, decimal iva, decimal existencias)
         {
-            Datos.Ejecutar(@"insert into Referencias (IdReferencia, Referencia, IdUnidad, PrecioVenta1, IVA, impoconsumo, Costo, Estado, Tipo, Compuesto, ManejaInventario, clasificacionimpuesto, IdGrupo)
-                             values (@p0, @p1, 'UND', @p2, @p3, 0, 0, 1, 0, 0, 1, 'NINGUNO', '01')", codigo, nombre, precio, iva);
+            Datos.Ejecutar(@"insert into Referencias (IdReferencia, Referencia, IdUnidad, PrecioVenta1, IVA, impoconsumo, Costo, Estado, Tipo, Compuesto, ManejaInventario, clasificacionimpuesto, IdGrupo, idsubgrupo)
+                             values (@p0, @p1, 'UND', @p2, @p3, 0, 0, 1, 0, 0, 1, 'NINGUNO', '01', '')", codigo, nombre, precio, iva);
             Datos.Ejecutar(@"insert into SaldosBodega (IdBodega, Mes, IdReferencia, SaldoInicial, Ventas, Compras, Entradas, Salidas, costoponderado, lote)
                              values (@p0, @p1, @p2, @p3, 0, 0, 0, 0, 0, '')", Bodega, drarolorLogin.Mes.Substring(0, 6), codigo, existencias);
         }
