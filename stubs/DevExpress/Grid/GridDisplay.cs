@@ -209,7 +209,8 @@ namespace DevExpress.XtraGrid.Views.Base
             {
                 for (int r = 0; r < grid.RowCount; r++)
                 {
-                    bool sel = r < rows.Count && selection.Contains(list[rows[r]]);
+                    object item = ItemAt(r);
+                    bool sel = item != null && selection.Contains(item);
                     if (grid.Rows[r].Selected != sel) grid.Rows[r].Selected = sel;
                 }
             }
@@ -221,7 +222,7 @@ namespace DevExpress.XtraGrid.Views.Base
             if (sync > 0 || !OptionsSelection.MultiSelect || list == null) return;
             selection.Clear();
             foreach (int r in grid.SelectedCells.Cast<DataGridViewCell>().Select(c => c.RowIndex).Concat(grid.SelectedRows.Cast<DataGridViewRow>().Select(x => x.Index)).Distinct())
-                if (r < rows.Count) selection.Add(list[rows[r]]);
+                if (ItemAt(r) != null) selection.Add(ItemAt(r));
             SelectionChanged?.Invoke(this, EventArgs.Empty);
         }
 

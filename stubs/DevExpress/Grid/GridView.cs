@@ -253,7 +253,7 @@ namespace DevExpress.XtraGrid.Views.Base
         {
             if (item == null) return Invalid;
             if (ReferenceEquals(item, pending)) return NewRow;
-            for (int h = 0; h < rows.Count; h++) if (ReferenceEquals(list[rows[h]], item) || Equals(list[rows[h]], item)) return h;
+            for (int h = 0; h < rows.Count; h++) if (ReferenceEquals(ItemAt(h), item) || Equals(ItemAt(h), item)) return h;
             return Invalid;
         }
 
@@ -575,7 +575,7 @@ namespace DevExpress.XtraGrid.Views.Base
         public bool IsRowSelected(int rowHandle) { object item = ItemAt(rowHandle); return item != null && selection.Contains(item); }
         public void SelectRow(int rowHandle) { object item = ItemAt(rowHandle); if (item != null && selection.Add(item)) OnSelectionChanged(); }
         public void UnselectRow(int rowHandle) { object item = ItemAt(rowHandle); if (item != null && selection.Remove(item)) OnSelectionChanged(); }
-        public void SelectAll() { for (int h = 0; h < rows.Count; h++) selection.Add(list[rows[h]]); OnSelectionChanged(); }
+        public void SelectAll() { for (int h = 0; h < rows.Count; h++) if (ItemAt(h) != null) selection.Add(ItemAt(h)); OnSelectionChanged(); }
         public void ClearSelection() { selection.Clear(); OnSelectionChanged(); }
         public void SelectRange(int startRowHandle, int endRowHandle) { for (int h = Math.Min(startRowHandle, endRowHandle); h <= Math.Max(startRowHandle, endRowHandle); h++) SelectRow(h); }
 
