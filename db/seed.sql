@@ -164,6 +164,37 @@ VALUES ('admin', 'admin', 'ADMINISTRADOR', 1, '1', '1', '01', '01', '',
     0, 0, 4, 4, 2);
 GO
 
+-- The administrators' report group sees every report the menus open, also of earlier months.
+INSERT INTO GruposPermisosReportes (IdGrupo, Reporte, Activo, vermesesanteriores) VALUES ('1', N'drarolorComprasGenerales', 1, 1);
+INSERT INTO GruposPermisosReportes (IdGrupo, Reporte, Activo, vermesesanteriores) VALUES ('1', N'drarolorComprobanteDiario', 1, 1);
+INSERT INTO GruposPermisosReportes (IdGrupo, Reporte, Activo, vermesesanteriores) VALUES ('1', N'drarolorComprobanteDiarioXCaja', 1, 1);
+INSERT INTO GruposPermisosReportes (IdGrupo, Reporte, Activo, vermesesanteriores) VALUES ('1', N'drarolorControlEmpleados', 1, 1);
+INSERT INTO GruposPermisosReportes (IdGrupo, Reporte, Activo, vermesesanteriores) VALUES ('1', N'drarolorCostoMercanciaVendidaXDia', 1, 1);
+INSERT INTO GruposPermisosReportes (IdGrupo, Reporte, Activo, vermesesanteriores) VALUES ('1', N'drarolorCxC', 1, 1);
+INSERT INTO GruposPermisosReportes (IdGrupo, Reporte, Activo, vermesesanteriores) VALUES ('1', N'drarolorCxCEdades', 1, 1);
+INSERT INTO GruposPermisosReportes (IdGrupo, Reporte, Activo, vermesesanteriores) VALUES ('1', N'drarolorCxCHistorico', 1, 1);
+INSERT INTO GruposPermisosReportes (IdGrupo, Reporte, Activo, vermesesanteriores) VALUES ('1', N'drarolorCxP', 1, 1);
+INSERT INTO GruposPermisosReportes (IdGrupo, Reporte, Activo, vermesesanteriores) VALUES ('1', N'drarolorInformeSaldosRemisiones', 1, 1);
+INSERT INTO GruposPermisosReportes (IdGrupo, Reporte, Activo, vermesesanteriores) VALUES ('1', N'drarolorInventarioMovimientosConsolidadoP', 1, 1);
+INSERT INTO GruposPermisosReportes (IdGrupo, Reporte, Activo, vermesesanteriores) VALUES ('1', N'drarolorInventarioVentas', 1, 1);
+INSERT INTO GruposPermisosReportes (IdGrupo, Reporte, Activo, vermesesanteriores) VALUES ('1', N'drarolorReportePedidosClientesEmpresas', 1, 1);
+INSERT INTO GruposPermisosReportes (IdGrupo, Reporte, Activo, vermesesanteriores) VALUES ('1', N'drarolorVentasPorMediosPagoEmpresas', 1, 1);
+INSERT INTO GruposPermisosReportes (IdGrupo, Reporte, Activo, vermesesanteriores) VALUES ('1', N'drarolorVentasPorMeseros', 1, 1);
+INSERT INTO GruposPermisosReportes (IdGrupo, Reporte, Activo, vermesesanteriores) VALUES ('1', N'drarolorVentasPorProductos', 1, 1);
+INSERT INTO GruposPermisosReportes (IdGrupo, Reporte, Activo, vermesesanteriores) VALUES ('1', N'drarolorVentasProductosConsolidado', 1, 1);
+INSERT INTO GruposPermisosReportes (IdGrupo, Reporte, Activo, vermesesanteriores) VALUES ('1', N'drarolorVentasProductosConsolidadoEmpresas', 1, 1);
+INSERT INTO GruposPermisosReportes (IdGrupo, Reporte, Activo, vermesesanteriores) VALUES ('1', N'drarolorVentasProductosVendedor', 1, 1);
+INSERT INTO GruposPermisosReportes (IdGrupo, Reporte, Activo, vermesesanteriores) VALUES ('1', N'drarolorVentasPropinas', 1, 1);
+INSERT INTO GruposPermisosReportes (IdGrupo, Reporte, Activo, vermesesanteriores) VALUES ('1', N'drarolorVentasPropinasVendedores', 1, 1);
+INSERT INTO GruposPermisosReportes (IdGrupo, Reporte, Activo, vermesesanteriores) VALUES ('1', N'drarolorVentasPropinasXDias', 1, 1);
+INSERT INTO GruposPermisosReportes (IdGrupo, Reporte, Activo, vermesesanteriores) VALUES ('1', N'drarolorVentasXComision', 1, 1);
+INSERT INTO GruposPermisosReportes (IdGrupo, Reporte, Activo, vermesesanteriores) VALUES ('1', N'drarolorVentasXComisionDetallado', 1, 1);
+INSERT INTO GruposPermisosReportes (IdGrupo, Reporte, Activo, vermesesanteriores) VALUES ('1', N'drarolorVentasXDescuentoXDias', 1, 1);
+INSERT INTO GruposPermisosReportes (IdGrupo, Reporte, Activo, vermesesanteriores) VALUES ('1', N'drarolorVentasXDiasFormasPagos', 1, 1);
+INSERT INTO GruposPermisosReportes (IdGrupo, Reporte, Activo, vermesesanteriores) VALUES ('1', N'drarolorVentasXDiasHoras', 1, 1);
+INSERT INTO GruposPermisosReportes (IdGrupo, Reporte, Activo, vermesesanteriores) VALUES ('1', N'drarolorVentasXLineas', 1, 1);
+GO
+
 -- Permissions of group '1': one row for every form of src/ (its Tag, or its name where the form
 -- sets its Tag to its name), each fully open. General.ValidarPermisosFormulario looks rows up by Tag.
 INSERT INTO GrupoPermisos (IdGrupo, Formulario, Tag, Apertura, Edicion, Nuevo, Editar, Anular, Navegacion, Impresion, modificadocmesanteriores, Categoria) VALUES ('1', N'drarolorGrupoUsuarios', N'68', 1, 1, 1, 1, 1, 1, 1, 1, '');

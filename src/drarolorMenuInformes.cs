@@ -35,6 +35,7 @@ namespace SELRAZO
         private AccordionControlElement accInformeClientes;
         private AccordionControlElement accInformesCaja;
         private AccordionControlElement accComprobanteDiario;
+        private AccordionControlElement accComprobanteDiarioXCaja;
         private AccordionControlElement accCierreCajaRangos;
         private AccordionControlElement accAperturasCajonMonedero;
         private AccordionControlElement accCostoMercanciaVendidaXDia;
@@ -165,6 +166,17 @@ namespace SELRAZO
             AbrirFormulario(new drarolorComprobanteDiario("drarolorComprobanteDiario", ""));
         }
 
+        /// <summary>The daily journal of one cash-box opening, asked by its number.</summary>
+        private void accComprobanteDiarioXCaja_Click(object sender, EventArgs e)
+        {
+            using (drarolorInputBox numero = new drarolorInputBox("Comprobante diario por caja", "Número de la apertura de caja"))
+            {
+                numero.ShowDialog(this);
+                if (numero.Valor.Trim() != "")
+                    AbrirFormulario(new drarolorComprobanteDiarioXCaja("drarolorComprobanteDiarioXCaja", numero.Valor.Trim()));
+            }
+        }
+
         private void accCierreCajaRangos_Click(object sender, EventArgs e)
         {
             AbrirFormulario(new drarolorCierreCajaRangos());
@@ -275,6 +287,7 @@ namespace SELRAZO
             this.accInformeClientes = new AccordionControlElement();
             this.accInformesCaja = new AccordionControlElement();
             this.accComprobanteDiario = new AccordionControlElement();
+            this.accComprobanteDiarioXCaja = new AccordionControlElement();
             this.accCierreCajaRangos = new AccordionControlElement();
             this.accAperturasCajonMonedero = new AccordionControlElement();
             this.accCostoMercanciaVendidaXDia = new AccordionControlElement();
@@ -326,10 +339,11 @@ namespace SELRAZO
             this.ConfigurarEntrada(this.accVentasPropinasXDias, "accVentasPropinasXDias", "Propinas por días", new EventHandler(this.accVentasPropinasXDias_Click));
             this.ConfigurarEntrada(this.accProductosPorTicket, "accProductosPorTicket", "Productos por ticket", new EventHandler(this.accProductosPorTicket_Click));
             this.ConfigurarEntrada(this.accInformeClientes, "accInformeClientes", "Clientes", new EventHandler(this.accInformeClientes_Click));
-            this.accInformesCaja.Elements.AddRange(new AccordionControlElement[] { this.accComprobanteDiario, this.accCierreCajaRangos, this.accAperturasCajonMonedero, this.accCostoMercanciaVendidaXDia });
+            this.accInformesCaja.Elements.AddRange(new AccordionControlElement[] { this.accComprobanteDiario, this.accComprobanteDiarioXCaja, this.accCierreCajaRangos, this.accAperturasCajonMonedero, this.accCostoMercanciaVendidaXDia });
             this.accInformesCaja.Name = "accInformesCaja";
             this.accInformesCaja.Text = "Caja";
             this.ConfigurarEntrada(this.accComprobanteDiario, "accComprobanteDiario", "Comprobante diario", new EventHandler(this.accComprobanteDiario_Click));
+            this.ConfigurarEntrada(this.accComprobanteDiarioXCaja, "accComprobanteDiarioXCaja", "Comprobante diario por caja", new EventHandler(this.accComprobanteDiarioXCaja_Click));
             this.ConfigurarEntrada(this.accCierreCajaRangos, "accCierreCajaRangos", "Cierres de caja por rangos", new EventHandler(this.accCierreCajaRangos_Click));
             this.ConfigurarEntrada(this.accAperturasCajonMonedero, "accAperturasCajonMonedero", "Aperturas cajón monedero", new EventHandler(this.accAperturasCajonMonedero_Click));
             this.ConfigurarEntrada(this.accCostoMercanciaVendidaXDia, "accCostoMercanciaVendidaXDia", "Costo de la mercancía vendida por día", new EventHandler(this.accCostoMercanciaVendidaXDia_Click));

@@ -24,6 +24,12 @@ namespace SELRAZO.Tests.Shell
                 ((DevExpress.XtraEditors.CheckedListBoxControl)ventana.Controls.Find("lstEmpresas", true)[0]).SetItemChecked(0, true);
                 ((DevExpress.XtraEditors.SimpleButton)ventana.Controls.Find("btnAceptar", true)[0]).PerformClick();
             }
+            else if (ventana is drarolorInputBox)
+            {
+                // The daily journal of a cash box asks for the number of its opening.
+                ventana.Controls.Find("txtValor", true)[0].Text = "0000000001";
+                ((DevExpress.XtraEditors.SimpleButton)ventana.Controls.Find("btnAceptar", true)[0]).PerformClick();
+            }
             return DialogResult.OK;
         }
 
