@@ -8,7 +8,8 @@ namespace SELRAZO
     using System.Windows.Forms;
 
     /// <summary>
-    /// Administrative menu: invoicing, purchasing documents and accounting export. Each entry opens
+    /// Administrative menu: invoicing and the customer documents, purchasing documents and
+    /// accounting export. Each entry opens
     /// its screen as drarolorMenuMaestros does: permission check first, then the open-once check.
     /// </summary>
     public class drarolorMenuAdministrativo : RibbonForm
@@ -20,6 +21,15 @@ namespace SELRAZO
         private AccordionControlElement accFacturacion;
         private AccordionControlElement accFacturasGeneradas;
         private AccordionControlElement accTotalizarFacturas;
+        private AccordionControlElement accCotizaciones;
+        private AccordionControlElement accRemisiones;
+        private AccordionControlElement accPedidosClientes;
+        private AccordionControlElement accNotasClientes;
+        private AccordionControlElement accRecibos;
+        private AccordionControlElement accComprasMercancia;
+        private AccordionControlElement accNotasProveedores;
+        private AccordionControlElement accCausacionGastos;
+        private AccordionControlElement accEgresos;
         private AccordionControlElement accCompras;
         private AccordionControlElement accOrdenesCompras;
         private AccordionControlElement accDevolucionCompras;
@@ -84,6 +94,51 @@ namespace SELRAZO
             AbrirFormulario(new drarolorDevolucionCompras());
         }
 
+        private void accCotizaciones_Click(object sender, EventArgs e)
+        {
+            AbrirFormulario(new drarolorCotizacion());
+        }
+
+        private void accRemisiones_Click(object sender, EventArgs e)
+        {
+            AbrirFormulario(new drarolorRemisiones());
+        }
+
+        private void accPedidosClientes_Click(object sender, EventArgs e)
+        {
+            AbrirFormulario(new drarolorPedidosClientes());
+        }
+
+        private void accNotasClientes_Click(object sender, EventArgs e)
+        {
+            AbrirFormulario(new drarolorNotasClientes(drarolorLogin.IdCaja, drarolorLogin.IdUsuario));
+        }
+
+        private void accRecibos_Click(object sender, EventArgs e)
+        {
+            AbrirFormulario(new drarolorRecibos());
+        }
+
+        private void accComprasMercancia_Click(object sender, EventArgs e)
+        {
+            AbrirFormulario(new drarolorComprasMercancia());
+        }
+
+        private void accNotasProveedores_Click(object sender, EventArgs e)
+        {
+            AbrirFormulario(new drarolorNotasProveedores());
+        }
+
+        private void accCausacionGastos_Click(object sender, EventArgs e)
+        {
+            AbrirFormulario(new drarolorCausacionGastos());
+        }
+
+        private void accEgresos_Click(object sender, EventArgs e)
+        {
+            AbrirFormulario(new drarolorEgresos());
+        }
+
         private void accExportarSIIGO_Click(object sender, EventArgs e)
         {
             AbrirFormulario(new drarolorExportarContabilidadSIIGOArchivo());
@@ -115,6 +170,15 @@ namespace SELRAZO
             this.accFacturacion = new AccordionControlElement();
             this.accFacturasGeneradas = new AccordionControlElement();
             this.accTotalizarFacturas = new AccordionControlElement();
+            this.accCotizaciones = new AccordionControlElement();
+            this.accRemisiones = new AccordionControlElement();
+            this.accPedidosClientes = new AccordionControlElement();
+            this.accNotasClientes = new AccordionControlElement();
+            this.accRecibos = new AccordionControlElement();
+            this.accComprasMercancia = new AccordionControlElement();
+            this.accNotasProveedores = new AccordionControlElement();
+            this.accCausacionGastos = new AccordionControlElement();
+            this.accEgresos = new AccordionControlElement();
             this.accCompras = new AccordionControlElement();
             this.accOrdenesCompras = new AccordionControlElement();
             this.accDevolucionCompras = new AccordionControlElement();
@@ -137,17 +201,26 @@ namespace SELRAZO
             this.accordionControl1.ExpandElementMode = ExpandElementMode.Single;
             this.accordionControl1.Name = "accordionControl1";
             this.accordionControl1.TabIndex = 0;
-            this.accVentas.Elements.AddRange(new AccordionControlElement[] { this.accFacturacion, this.accFacturasGeneradas, this.accTotalizarFacturas });
+            this.accVentas.Elements.AddRange(new AccordionControlElement[] { this.accFacturacion, this.accFacturasGeneradas, this.accTotalizarFacturas, this.accCotizaciones, this.accRemisiones, this.accPedidosClientes, this.accNotasClientes, this.accRecibos });
             this.accVentas.Name = "accVentas";
             this.accVentas.Text = "Ventas";
             this.ConfigurarEntrada(this.accFacturacion, "accFacturacion", "Facturación", new EventHandler(this.accFacturacion_Click));
             this.ConfigurarEntrada(this.accFacturasGeneradas, "accFacturasGeneradas", "Facturas generadas", new EventHandler(this.accFacturasGeneradas_Click));
             this.ConfigurarEntrada(this.accTotalizarFacturas, "accTotalizarFacturas", "Totalizar facturas", new EventHandler(this.accTotalizarFacturas_Click));
-            this.accCompras.Elements.AddRange(new AccordionControlElement[] { this.accOrdenesCompras, this.accDevolucionCompras });
+            this.ConfigurarEntrada(this.accCotizaciones, "accCotizaciones", "Cotizaciones", new EventHandler(this.accCotizaciones_Click));
+            this.ConfigurarEntrada(this.accRemisiones, "accRemisiones", "Remisiones", new EventHandler(this.accRemisiones_Click));
+            this.ConfigurarEntrada(this.accPedidosClientes, "accPedidosClientes", "Pedidos de clientes", new EventHandler(this.accPedidosClientes_Click));
+            this.ConfigurarEntrada(this.accNotasClientes, "accNotasClientes", "Notas de clientes", new EventHandler(this.accNotasClientes_Click));
+            this.ConfigurarEntrada(this.accRecibos, "accRecibos", "Recibos de caja", new EventHandler(this.accRecibos_Click));
+            this.accCompras.Elements.AddRange(new AccordionControlElement[] { this.accComprasMercancia, this.accNotasProveedores, this.accCausacionGastos, this.accEgresos, this.accOrdenesCompras, this.accDevolucionCompras });
             this.accCompras.Name = "accCompras";
             this.accCompras.Text = "Compras";
             this.ConfigurarEntrada(this.accOrdenesCompras, "accOrdenesCompras", "Órdenes de compra", new EventHandler(this.accOrdenesCompras_Click));
             this.ConfigurarEntrada(this.accDevolucionCompras, "accDevolucionCompras", "Devolución de compras", new EventHandler(this.accDevolucionCompras_Click));
+            this.ConfigurarEntrada(this.accComprasMercancia, "accComprasMercancia", "Compras", new EventHandler(this.accComprasMercancia_Click));
+            this.ConfigurarEntrada(this.accNotasProveedores, "accNotasProveedores", "Notas de proveedores", new EventHandler(this.accNotasProveedores_Click));
+            this.ConfigurarEntrada(this.accCausacionGastos, "accCausacionGastos", "Causación de gastos", new EventHandler(this.accCausacionGastos_Click));
+            this.ConfigurarEntrada(this.accEgresos, "accEgresos", "Egresos", new EventHandler(this.accEgresos_Click));
             this.accContabilidad.Elements.AddRange(new AccordionControlElement[] { this.accExportarSIIGO });
             this.accContabilidad.Name = "accContabilidad";
             this.accContabilidad.Text = "Contabilidad";
