@@ -25,7 +25,7 @@ namespace DevExpress.XtraLayout
     {
         private LayoutControlGroup root;
         private bool iniciando;
-        public LayoutControl() { AutoScroll = true; }
+        public LayoutControl() { AutoScroll = true; HiddenItems.Changed += Organizar; }
         public LayoutControlGroup Root
         {
             get => root;
