@@ -1,6 +1,7 @@
 // Stand-in for DevExpress.XtraLayout (DevExpress WinForms layout control): a panel that hosts its
-// controls where the designer placed them, shows each item's caption beside its control, hides the
-// controls of items and groups whose Visibility is Never, and shows one tab of a tabbed group at a time.
+// controls where the designer placed them, shows each item's caption beside its control, shows the
+// controls of its items and hides those of items and groups whose Visibility is Never or that are in
+// its hidden list, and shows one tab of a tabbed group at a time.
 using System;
 using System.ComponentModel;
 using System.Drawing;
@@ -62,7 +63,7 @@ namespace DevExpress.XtraLayout
 
         private void Recorrer(BaseLayoutItem item, bool visible)
         {
-            visible &= item.Visibility != LayoutVisibility.Never && item.Visibility != LayoutVisibility.OnlyInCustomization;
+            visible &= item.EnPantalla;
             switch (item)
             {
                 case LayoutControlItem li:
@@ -97,6 +98,9 @@ namespace DevExpress.XtraLayout
         public string Text { get => text; set { text = value ?? ""; Owner?.Organizar(); } }
         public LayoutVisibility Visibility { get => visibility; set { visibility = value; Owner?.Organizar(); } }
 
+        /// <summary>Whether the item shows in regular (not customization) mode.</summary>
+        internal bool EnPantalla => visibility != LayoutVisibility.Never && visibility != LayoutVisibility.OnlyInCustomization;
+
         internal virtual void Asignar(LayoutControl owner) { Owner = owner; }
         public void BeginInit() { }
         public void EndInit() { }
@@ -105,14 +109,13 @@ namespace DevExpress.XtraLayout
     public class LayoutControlItem : BaseLayoutItem
     {
         private Label etiqueta;
-        private bool ocultadoPorLayout;
         public Control Control { get; set; }
 
+        /// <summary>Shows or hides the item's control and caption: the layout, not the control's own Visible, decides.</summary>
         internal void Mostrar(LayoutControl owner, bool visible)
         {
             if (Control == null) return;
-            if (!visible && Control.Visible) { Control.Visible = false; ocultadoPorLayout = true; }
-            else if (visible && ocultadoPorLayout) { Control.Visible = true; ocultadoPorLayout = false; }
+            Control.Visible = visible;
             bool conTexto = TextVisible && Text.Length > 0 && TextSize.Width > 0;
             if (!conTexto) { if (etiqueta != null) etiqueta.Visible = false; return; }
             var padre = Control.Parent ?? owner;
@@ -166,7 +169,7 @@ namespace DevExpress.XtraLayout
         public void AddRange(BaseLayoutItem[] items) { foreach (var i in items) Add((LayoutControlGroup)i); }
     }
 
-    /// <summary>Groups shown as tabs: a strip of their captions at the group's place, one group's controls at a time.</summary>
+    /// <summary>Groups shown as tabs: a strip of the captions of the groups on screen at the group's place, one group's controls at a time.</summary>
     public class TabbedControlGroup : BaseLayoutItem
     {
         private LayoutControlGroup selected;
@@ -201,6 +204,7 @@ namespace DevExpress.XtraLayout
             XtraBars.Ribbon.RibbonControl.Vaciar(cabecera);
             foreach (var p in TabPages)
             {
+                if (!p.EnPantalla) continue;
                 var pagina = p;
                 var b = new ToolStripButton(p.Text) { Checked = p == SelectedTabPage };
                 b.Click += (s, e) => SelectedTabPage = pagina;
