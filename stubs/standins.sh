@@ -13,19 +13,35 @@ build_standins() {
 
 # The program prints text documents through Windows Forms printing to named printers
 # (appSettings nombreimpresorafacturas = POS); under Mono that needs a CUPS queue of that name.
-# A printer is a device, so the queue is a PDF printer (cups-pdf): it writes each job as a PDF.
+# A printer is a device, so the stand-ins start their own CUPS scheduler (cupsd, as the user who
+# runs them, listening only on a socket in FOLDER/cups) with one queue, POS, that takes each job
+# and throws it away (its log, FOLDER/cups/page_log, lists the jobs). CUPS_SERVER points the
+# program at it.
 start_printer() {
   command -v cupsd > /dev/null || return 0
-  lpstat -r > /dev/null 2>&1 || { cupsd; sleep 1; }
-  lpstat -p POS > /dev/null 2>&1 || lpadmin -p POS -E -v cups-pdf:/ -m lsb/usr/cups-pdf/CUPS-PDF_opt.ppd
-  lpstat -d 2>/dev/null | grep -q POS || lpadmin -d POS
+  local d
+  d=$(mkdir -p "$1/cups" && cd "$1/cups" && pwd)
+  mkdir -p "$d/spool/tmp" "$d/cache" "$d/state"
+  printf 'Listen %s/cups.sock\nLogLevel warn\nBrowsing No\n<Policy default>\n<Limit All>\nOrder Deny,Allow\n</Limit>\n</Policy>\n' "$d" > "$d/cupsd.conf"
+  printf 'ServerRoot %s\nCacheDir %s/cache\nStateDir %s/state\nRequestRoot %s/spool\nTempDir %s/spool/tmp\nErrorLog %s/error_log\nAccessLog %s/access_log\nPageLog %s/page_log\nServerBin /usr/lib/cups\nDataDir /usr/share/cups\n' "$d" "$d" "$d" "$d" "$d" "$d" "$d" "$d" > "$d/cups-files.conf"
+  # cupsd runs its backends as lp when root starts it, and refuses to run them as root.
+  [ "$(id -u)" = 0 ] || printf 'User %s\nGroup %s\nSystemGroup %s\n' "$(id -un)" "$(id -gn)" "$(id -gn)" >> "$d/cups-files.conf"
+  printf '<DefaultPrinter POS>\nDeviceURI file:///dev/null\nState Idle\nAccepting Yes\nShared No\n</DefaultPrinter>\n' > "$d/printers.conf"
+  export CUPS_SERVER="$d/cups.sock"
+  cupsd -f -c "$d/cupsd.conf" -s "$d/cups-files.conf" &
+  standin_pids="$standin_pids $!"
+  for _ in $(seq 1 100); do
+    lpstat -r > /dev/null 2>&1 && return 0
+    sleep 0.2
+  done
+  echo "the CUPS scheduler did not start: see $d/error_log" >&2
 }
 
 # start_standins FOLDER: the stand-ins keep their data in FOLDER (a new database when it is new).
 start_standins() {
   mkdir -p "$1"
-  start_printer
   standin_pids=""
+  start_printer "$1"
   if [ -f stubs/SqlServer/SqlServer.csproj ]; then
     dotnet stubs/SqlServer/bin/Release/net10.0/SqlServer.dll 1433 "$1/selrazo.db" db > "$1/sqlserver.log" 2>&1 &
     standin_pids="$standin_pids $!"
