@@ -40,7 +40,7 @@ namespace SELRAZO.Formularios
                  string[] filtro = { "*.jpg", "*.gif", "*.png" };
                  // The "*.*" pattern returns every file in the folder. Each one must load as an
                  // image, or Image.FromFile throws and the grid is never bound.
-                 string[] arch = System.IO.Directory.GetFiles(ruta + gCarpeta, "*.*");
+                 string[] arch = System.IO.Directory.GetFiles((ruta + gCarpeta).Replace('\\', System.IO.Path.DirectorySeparatorChar), "*.*");
 
                  Image im;
                  DataRow filas;

@@ -204,7 +204,7 @@ namespace SELRAZO.Formularios {
                     lstmesas.Add(dt.Rows[i]["codigo"].ToString());
                     // Replaces the 60x70 placeholder size with the image's own size. A missing
                     // file throws, and the catch then skips the remaining rows.
-                    btnreferencia.Image = Image.FromFile(exeFolder + "imagenes_mapamesas\\mesas\\verde\\" + btnreferencia.iconodisponible);
+                    btnreferencia.Image = Image.FromFile((exeFolder + "imagenes_mapamesas\\mesas\\verde\\" + btnreferencia.iconodisponible).Replace('\\', System.IO.Path.DirectorySeparatorChar));
                     btnreferencia.Size = btnreferencia.Image.Size;
                     top = top + 72;
                     left = pnlMesas.Left;
@@ -258,7 +258,7 @@ namespace SELRAZO.Formularios {
                     simpbtn.MouseMove += Btnobjeto_MouseMove;
                     simpbtn.KeyDown += Btnobjeto_KeyDown;
                     pnlMesas.Controls.Add(simpbtn);
-                    simpbtn.Image = Image.FromFile(exeFolder + "imagenes_mapamesas\\objetos\\" + simpbtn.Tag);
+                    simpbtn.Image = Image.FromFile((exeFolder + "imagenes_mapamesas\\objetos\\" + simpbtn.Tag).Replace('\\', System.IO.Path.DirectorySeparatorChar));
                     simpbtn.Size = simpbtn.Image.Size;
                     lstobejtos.Add(dt.Rows[i]["codigo"].ToString());
                     top = top + 72;
@@ -377,7 +377,7 @@ namespace SELRAZO.Formularios {
                     return;
                 // The chosen floor image is kept and written with every row on the next save.
                 imagen_piso = nombreimage;
-                pnlMesas.BackgroundImage = Image.FromFile(exeFolder + "imagenes_mapamesas\\pisos\\" + nombreimage);
+                pnlMesas.BackgroundImage = Image.FromFile((exeFolder + "imagenes_mapamesas\\pisos\\" + nombreimage).Replace('\\', System.IO.Path.DirectorySeparatorChar));
             } catch (Exception ex) {
                 frmErrores frm = new frmErrores(ex);
                 frm.BringToFront();
@@ -420,7 +420,7 @@ namespace SELRAZO.Formularios {
                 simpbtn.MouseMove += Btnobjeto_MouseMove;
                 simpbtn.KeyDown += Btnobjeto_KeyDown;
 
-                simpbtn.Image = Image.FromFile(exeFolder + "imagenes_mapamesas\\objetos\\" + nombreimage);
+                simpbtn.Image = Image.FromFile((exeFolder + "imagenes_mapamesas\\objetos\\" + nombreimage).Replace('\\', System.IO.Path.DirectorySeparatorChar));
                 simpbtn.Size = simpbtn.Image.Size;
                 lstobejtos.Add(simpbtn.id.ToString());
                 pnlMesas.Controls.Add(simpbtn);
@@ -518,7 +518,7 @@ namespace SELRAZO.Formularios {
                 // table whose file is missing throws here.
                 for (int i = 0; i < lstmesas.Count; i++) {
                     if ((pnlMesas.Controls[lstmesas[i]] as SimpleButtonRIBI).iconodisponible.Trim() != "") {
-                        (pnlMesas.Controls[lstmesas[i]] as DevExpress.XtraEditors.PictureEdit).Image = Image.FromFile(exeFolder + "imagenes_mapamesas\\mesas\\verde\\" + (pnlMesas.Controls[lstmesas[i]] as SimpleButtonRIBI).iconodisponible);
+                        (pnlMesas.Controls[lstmesas[i]] as DevExpress.XtraEditors.PictureEdit).Image = Image.FromFile((exeFolder + "imagenes_mapamesas\\mesas\\verde\\" + (pnlMesas.Controls[lstmesas[i]] as SimpleButtonRIBI).iconodisponible).Replace('\\', System.IO.Path.DirectorySeparatorChar));
                         (pnlMesas.Controls[lstmesas[i]] as DevExpress.XtraEditors.PictureEdit).Size = (pnlMesas.Controls[lstmesas[i]] as DevExpress.XtraEditors.PictureEdit).Image.Size;
                     }
                 }

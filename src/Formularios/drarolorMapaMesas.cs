@@ -152,16 +152,16 @@ namespace SELRAZO.Formularios
 
                         // The icon name is trimmed because any padding would end up in the file
                         // path.
-                        simpleButton.Image = Image.FromFile(exeFolder + "imagenes_mapamesas\\mesas\\rojo\\" + dato.Rows[i]["icono"].ToString().Trim());
+                        simpleButton.Image = Image.FromFile((exeFolder + "imagenes_mapamesas\\mesas\\rojo\\" + dato.Rows[i]["icono"].ToString().Trim()).Replace('\\', System.IO.Path.DirectorySeparatorChar));
                     }
                     else
                     {
                         if (dato.Rows[i]["recogerdinero"].ToString() == "1")
                         {
-                            simpleButton.Image = Image.FromFile(exeFolder + "imagenes_mapamesas\\mesas\\amarillo\\recogerdinero.png");
+                            simpleButton.Image = Image.FromFile((exeFolder + "imagenes_mapamesas\\mesas\\amarillo\\recogerdinero.png").Replace('\\', System.IO.Path.DirectorySeparatorChar));
                         }
                         else
-                            simpleButton.Image = Image.FromFile(exeFolder + "imagenes_mapamesas\\mesas\\verde\\" + dato.Rows[i]["icono"].ToString().Trim());
+                            simpleButton.Image = Image.FromFile((exeFolder + "imagenes_mapamesas\\mesas\\verde\\" + dato.Rows[i]["icono"].ToString().Trim()).Replace('\\', System.IO.Path.DirectorySeparatorChar));
                     }
                     // The button takes the image's own size, replacing the 60x70 placeholder. A
                     // missing image file throws and the catch below reports it.
@@ -255,7 +255,7 @@ namespace SELRAZO.Formularios
                     {
                         if (dt1.Rows[0]["espera"].ToString() == "1")
                         {
-                            ((this.pnlMesas.Controls[this.lstmesas[i]] as SimpleButtonRIBI)).Image = Image.FromFile(exeFolder + "imagenes_mapamesas\\mesas\\rojo\\" + dt1.Rows[0]["icono"].ToString().Trim());
+                            ((this.pnlMesas.Controls[this.lstmesas[i]] as SimpleButtonRIBI)).Image = Image.FromFile((exeFolder + "imagenes_mapamesas\\mesas\\rojo\\" + dt1.Rows[0]["icono"].ToString().Trim()).Replace('\\', System.IO.Path.DirectorySeparatorChar));
                             (this.pnlMesas.Controls[this.lstmesas[i]] as SimpleButtonRIBI).Tag = dt1.Rows[0]["numero"].ToString();
                             (this.pnlMesas.Controls[this.lstmesas[i]] as SimpleButtonRIBI).Descripcion = dt1.Rows[0]["Modelo"].ToString();
                         }
@@ -263,13 +263,13 @@ namespace SELRAZO.Formularios
                         {
                             if (dt1.Rows[0]["recogerdinero"].ToString() == "1")
                             {
-                                ((this.pnlMesas.Controls[this.lstmesas[i]] as SimpleButtonRIBI)).Image = Image.FromFile(exeFolder + "imagenes_mapamesas\\mesas\\amarillo\\recogerdinero.png");
+                                ((this.pnlMesas.Controls[this.lstmesas[i]] as SimpleButtonRIBI)).Image = Image.FromFile((exeFolder + "imagenes_mapamesas\\mesas\\amarillo\\recogerdinero.png").Replace('\\', System.IO.Path.DirectorySeparatorChar));
                                 (this.pnlMesas.Controls[this.lstmesas[i]] as SimpleButtonRIBI).Tag = dt1.Rows[0]["numero"].ToString();
                                 (this.pnlMesas.Controls[this.lstmesas[i]] as SimpleButtonRIBI).Descripcion = dt1.Rows[0]["Modelo"].ToString();
                             }
                             else
                             {
-                                ((this.pnlMesas.Controls[this.lstmesas[i]] as SimpleButtonRIBI)).Image = Image.FromFile(exeFolder + "imagenes_mapamesas\\mesas\\verde\\" + dt1.Rows[0]["icono"].ToString().Trim());
+                                ((this.pnlMesas.Controls[this.lstmesas[i]] as SimpleButtonRIBI)).Image = Image.FromFile((exeFolder + "imagenes_mapamesas\\mesas\\verde\\" + dt1.Rows[0]["icono"].ToString().Trim()).Replace('\\', System.IO.Path.DirectorySeparatorChar));
                                 (this.pnlMesas.Controls[this.lstmesas[i]] as SimpleButtonRIBI).Tag = null;
                                 (this.pnlMesas.Controls[this.lstmesas[i]] as SimpleButtonRIBI).Descripcion = dt1.Rows[0]["Modelo"].ToString();
                             }
@@ -328,16 +328,16 @@ namespace SELRAZO.Formularios
                     this.lstmesas.Add(dato.Rows[i]["placa"].ToString());
                     if (dato.Rows[i]["espera"].ToString() == "1")
                     {
-                        simpleButton.Image = Image.FromFile(exeFolder + "imagenes_mapamesas\\mesas\\rojo\\" + dato.Rows[i]["icono"].ToString().Trim());
+                        simpleButton.Image = Image.FromFile((exeFolder + "imagenes_mapamesas\\mesas\\rojo\\" + dato.Rows[i]["icono"].ToString().Trim()).Replace('\\', System.IO.Path.DirectorySeparatorChar));
                     }
                     else
                     {
                         if (dato.Rows[i]["recogerdinero"].ToString() == "1")
                         {
-                            simpleButton.Image = Image.FromFile(exeFolder + "imagenes_mapamesas\\mesas\\amarillo\\recogerdinero.png");
+                            simpleButton.Image = Image.FromFile((exeFolder + "imagenes_mapamesas\\mesas\\amarillo\\recogerdinero.png").Replace('\\', System.IO.Path.DirectorySeparatorChar));
                         }
                         else
-                            simpleButton.Image = Image.FromFile(exeFolder + "imagenes_mapamesas\\mesas\\verde\\" + dato.Rows[i]["icono"].ToString().Trim());
+                            simpleButton.Image = Image.FromFile((exeFolder + "imagenes_mapamesas\\mesas\\verde\\" + dato.Rows[i]["icono"].ToString().Trim()).Replace('\\', System.IO.Path.DirectorySeparatorChar));
                     }
                     simpleButton.Size = simpleButton.Image.Size;
                 }
@@ -397,7 +397,7 @@ namespace SELRAZO.Formularios
                     simpleButton.LookAndFeel.Style = DevExpress.LookAndFeel.LookAndFeelStyle.Flat;
                     simpleButton.BorderStyle = DevExpress.XtraEditors.Controls.BorderStyles.UltraFlat;
                     pnlMesas.Controls.Add(simpleButton);
-                    simpleButton.Image = System.Drawing.Image.FromFile(exeFolder + "imagenes_mapamesas\\objetos\\" + simpleButton.Tag);
+                    simpleButton.Image = System.Drawing.Image.FromFile((exeFolder + "imagenes_mapamesas\\objetos\\" + simpleButton.Tag).Replace('\\', System.IO.Path.DirectorySeparatorChar));
                     simpleButton.Size = simpleButton.Image.Size;
                     lstobejtos.Add(dato.Rows[i]["codigo"].ToString());
                     top += 72;left= pnlMesas.Left;
