@@ -914,6 +914,7 @@ namespace DevExpress.XtraEditors
     {
         protected override RepositoryItem CreateRepositoryItem() => new RepositoryItemPictureEdit();
         protected override Control CreateInnerControl() => new PictureBox { SizeMode = PictureBoxSizeMode.Normal };
+        public PictureEdit() { SetStyle(ControlStyles.SupportsTransparentBackColor, true); }
         public new RepositoryItemPictureEdit Properties => (RepositoryItemPictureEdit)base.Properties;
         PictureBox Box => (PictureBox)inner;
         protected override Size DefaultSize => new Size(100, 96);
