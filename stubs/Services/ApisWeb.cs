@@ -44,6 +44,7 @@ sealed class ApisWeb
 
         app.MapPost("/{api}/loginToken/api", async (string api, HttpRequest r) => Token(api, await r.ReadFormAsync()));
         app.MapPost("/consumos/check_consumo/Check_Saldos/cons_bas", async (HttpRequest r) => Consumo(r, await Json(r)));
+        app.MapPost("/consumos/recargas", async (HttpRequest r) => Recargar(await Json(r)));
     }
 
     private static async Task<JsonObject> Json(HttpRequest peticion)
@@ -282,16 +283,64 @@ sealed class ApisWeb
     }
 
     /// <summary>
+    /// A load of a consumption card (the cards are loaded outside the program): {"tarjeta": "...",
+    /// "valor": 50000}. The answer is the card's balance after the load.
+    /// </summary>
+    private IResult Recargar(JsonObject datos)
+    {
+        string tarjeta = Almacen.Texto(datos, "tarjeta").Trim();
+        decimal valor = Numero(Almacen.Texto(datos, "valor"));
+        if (tarjeta.Length == 0 || valor <= 0)
+            return Results.BadRequest(new { exito = false, mensaje = "La recarga debe traer la tarjeta y un valor mayor que cero" });
+        decimal? saldo = almacen.Usar(d =>
+        {
+            Almacen.Lista(d, "consumosrecargas").Add(new JsonObject { ["tarjeta"] = tarjeta, ["valor"] = valor.ToString(CultureInfo.InvariantCulture), ["fecha"] = DateTime.Now.ToString("yyyy-MM-dd HH:mm:ss") });
+            return SaldoTarjeta(d, tarjeta);
+        });
+        return Results.Json(new { exito = true, tarjeta, saldo });
+    }
+
+    /// <summary>
+    /// What is left on a card: its loads less the payments "P" of the orders whose header "E"
+    /// names the card (dato09). Null when the card was never loaded.
+    /// </summary>
+    private static decimal? SaldoTarjeta(JsonObject d, string tarjeta)
+    {
+        var recargas = Almacen.Lista(d, "consumosrecargas").Where(r => Almacen.Texto(r, "tarjeta") == tarjeta).ToList();
+        if (recargas.Count == 0)
+            return null;
+        var pedidos = Almacen.Lista(d, "consumospedidos").Where(x => Almacen.Texto(x, "dato09") == tarjeta).Select(x => Almacen.Texto(x, "dato33")).ToHashSet();
+        decimal consumido = Almacen.Lista(d, "consumospagos").Where(x => pedidos.Contains(Almacen.Texto(x, "dato02"))).Sum(x => Numero(Almacen.Texto(x, "dato04")));
+        return recargas.Sum(r => Numero(Almacen.Texto(r, "valor"))) - consumido;
+    }
+
+    /// <summary>
+    /// cualsp 1 of the consumption API: the balance of a card (dato01) asked from a point of sale
+    /// (dato02), as a table with a "Saldo" column.
+    /// </summary>
+    private IResult Saldo(JsonObject dato)
+    {
+        string tarjeta = Almacen.Texto(dato, "dato01").Trim();
+        if (Almacen.Texto(dato, "dato02").Trim().Length == 0)
+            return Mensaje("Falta el punto de venta");
+        decimal? saldo = almacen.Usar(d => SaldoTarjeta(d, tarjeta));
+        return saldo == null ? Mensaje($"La tarjeta {tarjeta} no está registrada") : Tabla(new { Tarjeta = tarjeta, Saldo = saldo.Value });
+    }
+
+    /// <summary>
     /// cualsp 8 of the consumption API: "D" stores a detail line of an order, "E" its header (the
     /// order must have lines), "P" a payment charged to the consumption balance (the order must have
-    /// a header, and the payments may not pass its total). The answer is a DataSet in JSON: a table
-    /// of the stored record, or a table with a "Mensaje" column that tells why it was refused.
+    /// a header, and the payments may pass neither its total nor the balance of the card it names).
+    /// The answer is a DataSet in JSON: a table of the stored record, or a table with a "Mensaje"
+    /// column that tells why it was refused.
     /// </summary>
     private IResult Consumo(HttpRequest peticion, JsonObject dato)
     {
         string autorizacion = peticion.Headers.Authorization.ToString();
         if (!autorizacion.StartsWith("Bearer ") || !tokens.TryGetValue(autorizacion.Substring(7), out string cliente) || !cliente.StartsWith("consumos:"))
             return Results.Text("Token inválido o vencido", statusCode: 401);
+        if (Almacen.Texto(dato, "cualsp") == "1")
+            return Saldo(dato);
         if (Almacen.Texto(dato, "cualsp") != "8")
             return Mensaje($"Procedimiento no soportado: {Almacen.Texto(dato, "cualsp")}");
 
@@ -338,6 +387,12 @@ sealed class ApisWeb
                         return Mensaje($"El valor del pago del pedido {pedido} debe ser mayor que cero");
                     if (pagado + valor > total)
                         return Mensaje($"El pago de {valor} supera el saldo del pedido {pedido} ({total - pagado})");
+                    string tarjeta = Almacen.Texto(encabezado, "dato09");
+                    decimal? saldo = SaldoTarjeta(d, tarjeta);
+                    if (saldo == null)
+                        return Mensaje($"La tarjeta {tarjeta} no está registrada");
+                    if (valor > saldo)
+                        return Mensaje($"El pago de {valor} supera el saldo de la tarjeta {tarjeta} ({saldo})");
                     pagos.Add(dato.DeepClone());
                     return Tabla(new { Pedido = pedido, MedioPago = Almacen.Texto(dato, "dato03"), Valor = valor, Saldo = total - pagado - valor });
                 }
