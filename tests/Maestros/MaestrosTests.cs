@@ -65,7 +65,7 @@ namespace SELRAZO.Tests.Maestros
         public void Descuentos()
         {
             Base.Maestro(new drarolorMaestroDescuentos(), "txtPorcentaje", "7", "txtDescripcion",
-                "select descripcion from descuentos where porcentaje=@p0", null);
+                "select descripcion from descuentos where cast(cast(porcentaje as int) as varchar(10))=@p0", null);
         }
 
         [Fact]

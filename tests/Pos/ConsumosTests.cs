@@ -28,8 +28,8 @@ namespace SELRAZO.Tests.Pos
                 web.Headers[HttpRequestHeader.ContentType] = "application/json";
                 web.UploadString("http://127.0.0.1:7120/consumos/recargas", "{\"tarjeta\":\"TC1\",\"valor\":15000}");
             }
-            Pantalla.Mesa("MC1", "MESA C1");
-            Pantalla.ProductoCocina("PC1", 20000m, "COCINA");
+            Pantalla.Mesa("MCO1", "MESA CO1");
+            Pantalla.ProductoCocina("PCO1", 20000m, "COCINA");
 
             using (Ventanas ventanas = new Ventanas((ventana, texto) =>
             {
@@ -48,15 +48,15 @@ namespace SELRAZO.Tests.Pos
                 return DialogResult.None;
             }))
             {
-                drarolorFacturacionPosBar mesa = Pantalla.AbrirMesa("MC1");
-                Pantalla.Producto(mesa, "PC1");
+                drarolorFacturacionPosBar mesa = Pantalla.AbrirMesa("MCO1");
+                Pantalla.Producto(mesa, "PCO1");
                 Pantalla.Clic(mesa, "btnTotalizar");
                 foreach (Form abierta in Application.OpenForms.Cast<Form>().ToList()) abierta.Close();
                 Assert.Contains("Saldo insuficiente, por favor verifique!", ventanas.Textos);
                 Assert.DoesNotContain(ventanas.Textos, t => t.Contains("Error"));
             }
 
-            string numero = Datos.Tabla("select Numero from Facturas1 where placa='MC1'").Rows[0][0].ToString();
+            string numero = Datos.Tabla("select Numero from Facturas1 where placa='MCO1'").Rows[0][0].ToString();
             Assert.Equal(12000m, Datos.Numero("select Valor from FormasPago where Numero=@p0 and Tipo='F' and MedioPago='CO'", numero));
             using (drarolorValidarSaldoConsumo consulta = new drarolorValidarSaldoConsumo())
             {
