@@ -47,7 +47,17 @@ namespace SELRAZO.Tests.PosTipos
             drarolorFacturacion pantalla = null;
             Guion guion = new Guion();
             guion.Esperar(() => pantalla != null && pantalla.Visible)
-                 .Hacer(() => Guion.Campo<DevExpress.XtraBars.BarButtonItem>(pantalla, "bbNuevo").PerformClick())
+                 .Hacer(() =>
+                 {
+                     // With several invoice series (other tests add some) the cashier picks the seeded one.
+                     ComboBox serie = Guion.Campo<ComboBox>(pantalla, "cmbConsecutivo");
+                     if (serie.SelectedIndex == -1)
+                     {
+                         serie.SelectedValue = "10";
+                         Metodo(pantalla, "SeleccionConsecutivo");
+                     }
+                     Guion.Campo<DevExpress.XtraBars.BarButtonItem>(pantalla, "bbNuevo").PerformClick();
+                 })
                  .Hacer(() =>
                  {
                      Guion.Campo<ComboBox>(pantalla, "cmbIdBodega").SelectedValue = Tienda.Bodega;
