@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using System.Reflection;
 using System.Windows.Forms;
 using SELRAZO.Formularios;
-using SELRAZO.Tests.Shell;
 using Xunit;
 
 namespace SELRAZO.Tests.Clientes
@@ -52,7 +51,7 @@ namespace SELRAZO.Tests.Clientes
         }
 
         /// <summary>
-        /// Does the action and answers the dialogs it opens (Shell.Dialogos), in order: each
+        /// Does the action and answers the dialogs it opens (Dialogos), in order: each
         /// answer gets a dialog form and does what the user would. Message boxes are accepted and
         /// forms without an answer closed. Returns each dialog's type and text.
         /// </summary>

@@ -72,7 +72,7 @@ namespace SELRAZO.Tests.Compras
         /// <summary>Runs the action on the screen, answering the dialogs it opens (the shared answerer).</summary>
         public static void Hacer(Form pantalla, Action accion)
         {
-            using (new SELRAZO.Tests.Shell.Dialogos((ventana, texto) =>
+            using (new SELRAZO.Tests.Dialogos((ventana, texto) =>
             {
                 Dialogos.Add(ventana.GetType().Name + ": " + Textos(ventana));
                 AlAbrir?.Invoke(ventana);

@@ -40,7 +40,7 @@ namespace SELRAZO.Tests.Exportes
         public static void Hacer(Action accion)
         {
             Mensajes.Clear();
-            using (new SELRAZO.Tests.Shell.Dialogos(Responder))
+            using (new SELRAZO.Tests.Dialogos(Responder))
             {
                 accion();
                 Application.DoEvents();

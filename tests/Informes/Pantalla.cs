@@ -21,35 +21,21 @@ namespace SELRAZO.Tests.Informes
         public static readonly List<string> Errores = new List<string>();
         public static readonly List<string> Mensajes = new List<string>();
 
-        static void CerrarDialogos()
-        {
-            foreach (Form f in Application.OpenForms.Cast<Form>().ToList())
-            {
-                if (f is Formularios.frmErrores)
-                {
-                    Errores.Add(Campo<Control>(f, "txtDetalle").Text);
-                    f.Close();
-                }
-                else if (f.GetType().Name.Contains("MessageBox"))
-                {
-                    // The message box form keeps its caption in Text and its message in a field.
-                    Mensajes.Add(f.Text + " " + string.Join(" ", f.GetType().GetFields(BindingFlags.Instance | BindingFlags.NonPublic)
-                        .Where(c => c.FieldType == typeof(string)).Select(c => c.GetValue(f))));
-                    f.Close();
-                }
-            }
-        }
-
         /// <summary>Runs the steps on the test's thread, closing the error windows and message
         /// boxes that they open.</summary>
         public static T En<T>(Func<T> pasos)
         {
-            using (System.Windows.Forms.Timer cerrador = new System.Windows.Forms.Timer { Interval = 200 })
+            using (new Dialogos((ventana, texto) =>
             {
-                cerrador.Tick += (s, e) => CerrarDialogos();
-                cerrador.Start();
+                if (ventana is Formularios.frmErrores)
+                    Errores.Add(Campo<Control>(ventana, "txtDetalle").Text);
+                else if (ventana.GetType().Name.Contains("MessageBox"))
+                    Mensajes.Add(ventana.Text + " " + texto);
+                else
+                    return DialogResult.None;
+                return DialogResult.OK;
+            }))
                 return pasos();
-            }
         }
 
         public static T Campo<T>(object objeto, string nombre) where T : class

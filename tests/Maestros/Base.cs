@@ -3,7 +3,6 @@ using System.Data;
 using System.Windows.Forms;
 using SELRAZO.Formularios;
 using SELRAZO.Tests.Reglas;
-using SELRAZO.Tests.Shell;
 using Xunit;
 
 namespace SELRAZO.Tests.Maestros

@@ -8,7 +8,6 @@ using DevExpress.XtraEditors;
 using DevExpress.XtraGrid;
 using DevExpress.XtraGrid.Views.Grid;
 using SELRAZO.Formularios;
-using SELRAZO.Tests.Shell;
 
 namespace SELRAZO.Tests.Maestros
 {

@@ -29,7 +29,7 @@ namespace SELRAZO.Tests.Pos
             string[] antes = Pantalla.Trabajos();
             string comanda;
 
-            using (new Ventanas((ventana, texto) =>
+            using (new Dialogos((ventana, texto) =>
             {
                 if (!(ventana is drarolorFormasPagoPosBarDetalleP)) return DialogResult.Yes;
                 Pantalla.Pagar(ventana, "10", 20000m);
@@ -66,7 +66,7 @@ namespace SELRAZO.Tests.Pos
             Pantalla.ProductoCocina("PB2", 5000m, "COCINA");
             Pantalla.ProductoCocina("PB3", 7000m, "COCINA");
 
-            using (new Ventanas((ventana, texto) =>
+            using (new Dialogos((ventana, texto) =>
             {
                 if (ventana is drarolorOpcionesFacturador) Pantalla.Opcion(ventana, "dividircuenta");
                 else if (ventana is drarolorSepararCuenta)
@@ -110,7 +110,7 @@ namespace SELRAZO.Tests.Pos
             Pantalla.Mesa("MB3", "MESA B3");
             Pantalla.ProductoCocina("PB4", 30000m, "COCINA");
 
-            using (new Ventanas((ventana, texto) =>
+            using (new Dialogos((ventana, texto) =>
             {
                 if (!(ventana is drarolorFormasPagoPosBarDetalleP)) return DialogResult.Yes;
                 Pantalla.Pagar(ventana, "10", 15000m, "02", 20000m);
@@ -140,7 +140,7 @@ namespace SELRAZO.Tests.Pos
             Pantalla.ProductoCocina("PB6", 9000m, "BARRA");
             string reimpresa;
 
-            using (Ventanas ventanas = new Ventanas((ventana, texto) =>
+            using (Dialogos ventanas = new Dialogos((ventana, texto) =>
             {
                 if (ventana is drarolorOpcionesFacturador) Pantalla.Opcion(ventana, "reimprimircomanda");
                 else if (ventana is drarolorReimprimirComanda)

@@ -25,8 +25,8 @@ namespace SELRAZO.Tests.Pos
             decimal efectivo = Datos.Numero("select Base from CajasAperturas where Numero=@p0", apertura)
                 + Datos.Numero("select sum(Valor - Devuelta) from FormasPago where numerocajaapertura=@p0 and MedioPago='10' and Anulado=0", apertura);
             string tirilla = "";
-            Ventanas ventanas;
-            using (ventanas = new Ventanas((ventana, texto) =>
+            Dialogos ventanas;
+            using (ventanas = new Dialogos((ventana, texto) =>
             {
                 if (ventana is drarolorLogin2)
                 {

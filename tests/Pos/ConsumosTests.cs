@@ -31,7 +31,7 @@ namespace SELRAZO.Tests.Pos
             Pantalla.Mesa("MCO1", "MESA CO1");
             Pantalla.ProductoCocina("PCO1", 20000m, "COCINA");
 
-            using (Ventanas ventanas = new Ventanas((ventana, texto) =>
+            using (Dialogos ventanas = new Dialogos((ventana, texto) =>
             {
                 if (ventana is drarolorValidarSaldoConsumo)
                 {

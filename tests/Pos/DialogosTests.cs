@@ -16,7 +16,7 @@ namespace SELRAZO.Tests.Pos
         {
             Pantalla.AbrirCaja();
             Datos.Ejecutar("update Usuarios set aplicadescuentoenvalor=1 where IdUsuario='admin'");
-            using (Ventanas ventanas = new Ventanas())
+            using (Dialogos ventanas = new Dialogos((ventana, texto) => DialogResult.Yes))
             using (drarolorListaDescuentosEnValor lista = new drarolorListaDescuentosEnValor("admin", 50000m))
             {
                 lista.Show();
@@ -88,7 +88,7 @@ namespace SELRAZO.Tests.Pos
         public void La_mesa_solo_se_abre_con_la_clave_del_cajero()
         {
             Pantalla.AbrirCaja();
-            using (Ventanas ventanas = new Ventanas())
+            using (Dialogos ventanas = new Dialogos((ventana, texto) => DialogResult.Yes))
             using (drarolorConfirmarClaveCajero clave = new drarolorConfirmarClaveCajero("admin"))
             {
                 clave.Show();

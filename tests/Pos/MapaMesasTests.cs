@@ -60,7 +60,7 @@ namespace SELRAZO.Tests.Pos
                 Pantalla.Mesa("MM1", "MESA M1");
                 Pantalla.Mesa("MM2", "MESA M2");
                 Pantalla.ProductoCocina("PMM1", 4000m, "COCINA");
-                using (new Ventanas((ventana, texto) =>
+                using (new Dialogos((ventana, texto) =>
                 {
                     if (ventana is drarolorDiseñoAgregarMesas)
                     {

@@ -20,7 +20,7 @@ namespace SELRAZO.Tests.Pos
             Datos.SaldoInicial("01", "PM1", 10m);
             string[] antes = Pantalla.Trabajos();
 
-            using (Ventanas ventanas = new Ventanas((ventana, texto) =>
+            using (Dialogos ventanas = new Dialogos((ventana, texto) =>
             {
                 if (!(ventana is drarolorFormasPagoPosBarDetalleP)) return DialogResult.OK;
                 Pantalla.Pagar(ventana, "10", 30000m);
@@ -54,7 +54,7 @@ namespace SELRAZO.Tests.Pos
             Datos.Referencia("PM2", 5000m, 0m, manejaInventario: true);
             Datos.SaldoInicial("01", "PM2", 10m);
 
-            using (Ventanas ventanas = new Ventanas((ventana, texto) =>
+            using (Dialogos ventanas = new Dialogos((ventana, texto) =>
             {
                 if (!(ventana is drarolorFormasPagoPosBarDetalleP)) return DialogResult.OK;
                 Pantalla.Pagar(ventana, "10", 5000m);
@@ -95,7 +95,7 @@ namespace SELRAZO.Tests.Pos
             Datos.SaldoInicial("01", "PM3", 10m);
             Datos.SaldoInicial("01", "PM4", 10m);
 
-            using (Ventanas ventanas = new Ventanas((ventana, texto) =>
+            using (Dialogos ventanas = new Dialogos((ventana, texto) =>
             {
                 if (!(ventana is drarolorFormasPagoPosBarDetalleP)) return DialogResult.Yes;
                 Pantalla.Pagar(ventana, "10", 3000m);
@@ -131,7 +131,7 @@ namespace SELRAZO.Tests.Pos
             Datos.Ejecutar("insert into descuentos(porcentaje, descripcion, estado) values(10, 'DIEZ POR CIENTO', 1)");
             Datos.Ejecutar("insert into permisosdescuentos(idusuario, porcentaje, estado) values('admin', 10, 1)");
 
-            using (new Ventanas((ventana, texto) =>
+            using (new Dialogos((ventana, texto) =>
             {
                 if (ventana is drarolorOpcionesFacturador) Pantalla.Opcion(ventana, "descuentoglobal");
                 else if (ventana is drarolorListaDescuentosEnValor)
@@ -168,7 +168,7 @@ namespace SELRAZO.Tests.Pos
             string numero = Pantalla.Vender("PM6");
             Assert.Equal(1m, Datos.Numero("select Ventas from SaldosBodega where IdBodega='01' and IdReferencia='PM6'"));
 
-            using (Ventanas ventanas = new Ventanas((ventana, texto) =>
+            using (Dialogos ventanas = new Dialogos((ventana, texto) =>
             {
                 if (ventana is drarolorOpcionesFacturador) Pantalla.Opcion(ventana, "anularfactura");
                 else if (ventana is drarolorFacturacionPosAnular)

@@ -92,7 +92,7 @@ namespace SELRAZO.Tests.Pos
         /// <summary>A sale of the given products paid in cash; answers the rest with "yes".</summary>
         public static string Vender(params string[] productos)
         {
-            using (new Ventanas((ventana, texto) =>
+            using (new Dialogos((ventana, texto) =>
             {
                 if (!(ventana is drarolorFormasPagoPosBarDetalleP)) return DialogResult.Yes;
                 Pantalla.Pagar(ventana, "10", 100000m);
