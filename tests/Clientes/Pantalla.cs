@@ -20,21 +20,14 @@ namespace SELRAZO.Tests.Clientes
                 Assert.True(login.Ingresar("admin", "admin"));
         }
 
-        public static T Control<T>(object form, string nombre)
-        {
-            FieldInfo f = form.GetType().GetField(nombre, BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic);
-            if (f == null) throw new MissingFieldException(form.GetType().Name, nombre);
-            return (T)f.GetValue(form);
-        }
+        public static T Control<T>(object form, string nombre) => Miembros.Campo<T>(form, nombre);
 
         public static string Texto(object form, string nombre) => Control<Control>(form, nombre).Text;
 
         /// <summary>Runs a handler of the screen as its control's event would.</summary>
         public static void Evento(object form, string metodo, EventArgs e = null)
         {
-            MethodInfo m = form.GetType().GetMethod(metodo, BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic);
-            if (m == null) throw new MissingMethodException(form.GetType().Name, metodo);
-            m.Invoke(form, new object[] { form, e ?? EventArgs.Empty });
+            Miembros.Llamar(form, metodo, form, e ?? EventArgs.Empty);
         }
 
         public static void Clic(object form, string boton)

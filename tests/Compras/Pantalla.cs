@@ -28,12 +28,7 @@ namespace SELRAZO.Tests.Compras
             Xunit.Assert.True(Dialogos.Count == 0, string.Join(Environment.NewLine, Dialogos));
         }
 
-        public static T Control<T>(object pantalla, string nombre)
-        {
-            FieldInfo campo = pantalla.GetType().GetField(nombre, BindingFlags.Instance | BindingFlags.NonPublic | BindingFlags.Public);
-            if (campo == null) throw new ArgumentException(nombre + " no existe en " + pantalla.GetType().Name);
-            return (T)campo.GetValue(pantalla);
-        }
+        public static T Control<T>(object pantalla, string nombre) => Miembros.Campo<T>(pantalla, nombre);
 
         /// <summary>Picks the item of a list whose value is the given text, as a user picks it.</summary>
         public static void Elegir(ComboBox lista, string valor)
@@ -64,9 +59,7 @@ namespace SELRAZO.Tests.Compras
         /// <summary>Calls one of the screen's handlers, as its control would.</summary>
         public static void Llamar(object pantalla, string metodo, params object[] argumentos)
         {
-            MethodInfo m = pantalla.GetType().GetMethod(metodo, BindingFlags.Instance | BindingFlags.NonPublic | BindingFlags.Public);
-            if (m == null) throw new ArgumentException(metodo + " no existe en " + pantalla.GetType().Name);
-            m.Invoke(pantalla, argumentos);
+            Miembros.Llamar(pantalla, metodo, argumentos);
         }
 
         /// <summary>Runs the action on the screen, answering the dialogs it opens (the shared answerer).</summary>

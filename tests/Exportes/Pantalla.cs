@@ -31,10 +31,7 @@ namespace SELRAZO.Tests.Exportes
             Xunit.Assert.True(Mensajes.Count == 0, string.Join(Environment.NewLine, Mensajes));
         }
 
-        public static T Control<T>(object pantalla, string nombre)
-        {
-            return (T)pantalla.GetType().GetField(nombre, BindingFlags.Instance | BindingFlags.NonPublic | BindingFlags.Public).GetValue(pantalla);
-        }
+        public static T Control<T>(object pantalla, string nombre) => Miembros.Campo<T>(pantalla, nombre);
 
         /// <summary>Runs the action, answering every window it opens.</summary>
         public static void Hacer(Action accion)
@@ -61,13 +58,12 @@ namespace SELRAZO.Tests.Exportes
         /// <summary>Calls one of the screen's handlers, as its control does.</summary>
         public static void Llamar(Form pantalla, string metodo)
         {
-            MethodInfo m = pantalla.GetType().GetMethod(metodo, BindingFlags.Instance | BindingFlags.NonPublic);
-            Hacer(() => m.Invoke(pantalla, new object[] { pantalla, EventArgs.Empty }));
+            Hacer(() => Miembros.Llamar(pantalla, metodo, pantalla, EventArgs.Empty));
         }
 
         private static DialogResult Responder(Form ventana, string texto)
         {
-            List<Control> controles = Todos(ventana).ToList();
+            List<Control> controles = Miembros.Todos(ventana).ToList();
             ComboBox nombre = controles.OfType<ComboBox>().FirstOrDefault(c => c.DropDownStyle == ComboBoxStyle.DropDown && c.GetType() == typeof(ComboBox));
             if (nombre != null && ventana.AcceptButton != null && Archivo != null)
             {
@@ -89,14 +85,6 @@ namespace SELRAZO.Tests.Exportes
             return DialogResult.Yes;
         }
 
-        private static IEnumerable<Control> Todos(Control c)
-        {
-            foreach (Control h in c.Controls)
-            {
-                yield return h;
-                foreach (Control n in Todos(h)) yield return n;
-            }
-        }
 
         /// <summary>
         /// The documents of one kind (facturas, compras, entradas, salidas) that the central

@@ -38,15 +38,7 @@ namespace SELRAZO.Tests.Informes
                 return pasos();
         }
 
-        public static T Campo<T>(object objeto, string nombre) where T : class
-        {
-            for (Type t = objeto.GetType(); t != null; t = t.BaseType)
-            {
-                FieldInfo f = t.GetField(nombre, BindingFlags.Instance | BindingFlags.NonPublic | BindingFlags.Public);
-                if (f != null) return f.GetValue(objeto) as T;
-            }
-            return null;
-        }
+        public static T Campo<T>(object objeto, string nombre) => Miembros.Campo<T>(objeto, nombre);
 
         /// <summary>
         /// Shows the screen, types the period when one is given, clicks the button and passes the

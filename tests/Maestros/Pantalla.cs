@@ -44,13 +44,7 @@ namespace SELRAZO.Tests.Maestros
             return Respuesta;
         }
 
-        public static T Campo<T>(object objeto, string nombre)
-        {
-            FieldInfo campo = objeto.GetType().GetField(nombre, BindingFlags.NonPublic | BindingFlags.Public | BindingFlags.Instance);
-            for (Type t = objeto.GetType().BaseType; campo == null && t != null; t = t.BaseType)
-                campo = t.GetField(nombre, BindingFlags.NonPublic | BindingFlags.Public | BindingFlags.Instance);
-            return (T)campo.GetValue(objeto);
-        }
+        public static T Campo<T>(object objeto, string nombre) => Miembros.Campo<T>(objeto, nombre);
 
         public T Campo<T>(string nombre)
         {

@@ -105,7 +105,7 @@ namespace SELRAZO.Tests.PosTipos
         {
             if (arriba is frmErrores)
             {
-                Errores.Add(string.Join(Environment.NewLine, Todos(arriba).OfType<TextBox>().Select(t => t.Text)));
+                Errores.Add(string.Join(Environment.NewLine, Miembros.Todos(arriba).OfType<TextBox>().Select(t => t.Text)));
                 arriba.Close();
                 return true;
             }
@@ -136,18 +136,8 @@ namespace SELRAZO.Tests.PosTipos
             return Application.OpenForms.Cast<Form>().LastOrDefault(f => f.Visible);
         }
 
-        public static IEnumerable<Control> Todos(Control c)
-        {
-            yield return c;
-            foreach (Control hijo in c.Controls)
-                foreach (Control x in Todos(hijo)) yield return x;
-        }
-
         /// <summary>A control, component or value that a screen keeps in a field of its own.</summary>
-        public static T Campo<T>(object pantalla, string nombre)
-        {
-            return (T)pantalla.GetType().GetField(nombre, BindingFlags.Instance | BindingFlags.NonPublic | BindingFlags.Public).GetValue(pantalla);
-        }
+        public static T Campo<T>(object pantalla, string nombre) => Miembros.Campo<T>(pantalla, nombre);
 
         /// <summary>Clicks a button of the screen.</summary>
         public static void Pulsar(object pantalla, string boton)

@@ -65,7 +65,7 @@ namespace SELRAZO.Tests.PosTipos
                      Guion.Pulsar(pantalla, "btnEliminar");
                  })
                  .Hacer(() => Guion.Pulsar(pantalla, "btnMasOpciones"))
-                 .En<drarolorOpcionesFacturador>(opciones => Guion.Todos(opciones).OfType<Button>().Single(b => b.Name == "btn" + opcion).PerformClick());
+                 .En<drarolorOpcionesFacturador>(opciones => Miembros.Todos(opciones).OfType<Button>().Single(b => b.Name == "btn" + opcion).PerformClick());
             descuento(guion);
             guion.Hacer(() => Guion.Pulsar(pantalla, "btnTotalizar"))
                  .En<drarolorFormasPagoPosBarDetalleP>(pago =>

@@ -158,7 +158,7 @@ namespace SELRAZO.Tests.Rappi
                 var tipo = (MessageBoxButtons)botones.GetValue(ventana);
                 return tipo == MessageBoxButtons.YesNo || tipo == MessageBoxButtons.YesNoCancel ? DialogResult.Yes : DialogResult.OK;
             }
-            return Todos(ventana).OfType<Button>().Any(b => b.DialogResult == DialogResult.Yes) ? DialogResult.Yes : DialogResult.OK;
+            return Miembros.Todos(ventana).OfType<Button>().Any(b => b.DialogResult == DialogResult.Yes) ? DialogResult.Yes : DialogResult.OK;
         }
 
         /// <summary>The message of a message box (Mono keeps it in a field), or the window's labels.</summary>
@@ -167,29 +167,15 @@ namespace SELRAZO.Tests.Rappi
             FieldInfo campo = ventana.GetType().GetField("msgbox_text", BindingFlags.Instance | BindingFlags.NonPublic);
             if (campo != null)
                 return campo.GetValue(ventana) as string;
-            return string.Join(" ", Todos(ventana).OfType<Label>().Select(l => l.Text));
-        }
-
-        public static IEnumerable<Control> Todos(Control control)
-        {
-            foreach (Control hijo in control.Controls)
-            {
-                yield return hijo;
-                foreach (Control nieto in Todos(hijo))
-                    yield return nieto;
-            }
+            return string.Join(" ", Miembros.Todos(ventana).OfType<Label>().Select(l => l.Text));
         }
 
         /// <summary>Calls a screen's own event handler, as its button or grid does.</summary>
         public static void Llamar(object pantalla, string manejador, params object[] argumentos)
         {
-            MethodInfo metodo = pantalla.GetType().GetMethod(manejador, BindingFlags.Instance | BindingFlags.NonPublic | BindingFlags.Public);
-            metodo.Invoke(pantalla, argumentos);
+            Miembros.Llamar(pantalla, manejador, argumentos);
         }
 
-        public static T Campo<T>(object pantalla, string nombre)
-        {
-            return (T)pantalla.GetType().GetField(nombre, BindingFlags.Instance | BindingFlags.NonPublic | BindingFlags.Public).GetValue(pantalla);
-        }
+        public static T Campo<T>(object pantalla, string nombre) => Miembros.Campo<T>(pantalla, nombre);
     }
 }
