@@ -22,11 +22,38 @@ start_printer() {
   local d
   d=$(mkdir -p "$1/cups" && cd "$1/cups" && pwd)
   mkdir -p "$d/spool/tmp" "$d/cache" "$d/state"
-  printf 'Listen %s/cups.sock\nLogLevel warn\nBrowsing No\n<Policy default>\n<Limit All>\nOrder Deny,Allow\n</Limit>\n</Policy>\n' "$d" > "$d/cupsd.conf"
-  printf 'ServerRoot %s\nCacheDir %s/cache\nStateDir %s/state\nRequestRoot %s/spool\nTempDir %s/spool/tmp\nErrorLog %s/error_log\nAccessLog %s/access_log\nPageLog %s/page_log\nServerBin /usr/lib/cups\nDataDir /usr/share/cups\n' "$d" "$d" "$d" "$d" "$d" "$d" "$d" "$d" > "$d/cups-files.conf"
+  cat > "$d/cupsd.conf" <<EOF
+Listen $d/cups.sock
+LogLevel warn
+Browsing No
+<Policy default>
+<Limit All>
+Order Deny,Allow
+</Limit>
+</Policy>
+EOF
+  cat > "$d/cups-files.conf" <<EOF
+ServerRoot $d
+CacheDir $d/cache
+StateDir $d/state
+RequestRoot $d/spool
+TempDir $d/spool/tmp
+ErrorLog $d/error_log
+AccessLog $d/access_log
+PageLog $d/page_log
+ServerBin /usr/lib/cups
+DataDir /usr/share/cups
+EOF
   # cupsd runs its backends as lp when root starts it, and refuses to run them as root.
   [ "$(id -u)" = 0 ] || printf 'User %s\nGroup %s\nSystemGroup %s\n' "$(id -un)" "$(id -gn)" "$(id -gn)" >> "$d/cups-files.conf"
-  printf '<DefaultPrinter POS>\nDeviceURI file:///dev/null\nState Idle\nAccepting Yes\nShared No\n</DefaultPrinter>\n' > "$d/printers.conf"
+  cat > "$d/printers.conf" <<EOF
+<DefaultPrinter POS>
+DeviceURI file:///dev/null
+State Idle
+Accepting Yes
+Shared No
+</DefaultPrinter>
+EOF
   export CUPS_SERVER="$d/cups.sock"
   cupsd -f -c "$d/cupsd.conf" -s "$d/cups-files.conf" &
   standin_pids="$standin_pids $!"
