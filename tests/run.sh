@@ -13,7 +13,7 @@ start_standins "run/tests" || { stop_standins; exit 1; }
 salida=tests/bin/Release/net48
 cp "$(ls -d "${NUGET_PACKAGES:-$HOME/.nuget/packages}"/xunit.runner.console/2.9.3/tools/net48 | head -n 1)"/xunit.* "$salida"/
 cp "$salida/SELRAZO.Tests.dll.config" "$salida/xunit.console.exe.config"
-MONO_IOMAP=all xvfb-run -a mono "$salida/xunit.console.exe" "$salida/SELRAZO.Tests.dll" -noappdomain -noshadow | tee run/tests/xunit.log
+MONO_IOMAP=all xvfb-run -a mono "$salida/xunit.console.exe" "$salida/SELRAZO.Tests.dll" -noappdomain -noshadow "$@" | tee run/tests/xunit.log
 status=${PIPESTATUS[0]}
 stop_standins
 summary=$(grep -E "Total: [0-9]+" run/tests/xunit.log | tail -n 1)
