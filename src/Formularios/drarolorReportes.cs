@@ -113,7 +113,7 @@ namespace SELRAZO.Formularios
                              WHERE en.numero = @numero";
                 case "recibos":
                     return @"SELECT en.numero AS Numero, en.fecha AS Fecha, en.Nit, c.Nombres, en.Observaciones, de.Factura, de.Documento, de.Descripcion, de.Naturaleza,
-                                    de.Valor, en.total AS TotalDocumento
+                                    de.Valor, (SELECT SUM(CASE WHEN r.Naturaleza = 'C' THEN r.Valor ELSE r.Valor * -1 END) FROM Recibos2 r WHERE r.Numero = en.numero AND r.Anulado = 0) AS TotalDocumento
                              FROM Recibos1 en INNER JOIN Recibos2 de ON de.Numero = en.numero LEFT JOIN Clientes c ON c.IdCliente = en.Nit
                              WHERE en.numero = @numero";
                 default:

@@ -1,8 +1,10 @@
 using System;
 using System.Data;
+using System.Linq;
 using System.Windows.Forms;
 using DevExpress.XtraGrid;
 using DevExpress.XtraGrid.Views.Grid;
+using Microsoft.Reporting.WinForms;
 using SELRAZO.Formularios;
 using SELRAZO.Tests.Reglas;
 using Xunit;
@@ -105,6 +107,27 @@ namespace SELRAZO.Tests.Clientes
             Assert.Equal("135515", retencion.Rows[0]["IdConceptoContable"]);
             Assert.Equal("", retencion.Rows[0]["Factura"].ToString());
             Assert.Equal(0m, DatosClientes.SaldoCliente("920002"));
+        }
+
+        [Fact]
+        public void ElReciboImpresoTotalizaSusLineas()
+        {
+            DatosClientes.Cliente("920003");
+            DatosClientes.Articulo("RCA3");
+            string factura = DatosClientes.FacturaCredito("920003", "RCA3");
+
+            object total = null;
+            using (drarolorRecibos frm = ReciboNuevo("920003", factura, 150))
+            {
+                Guardar(frm, out decimal pagado);
+                Pantalla.SinErrores(() => Pantalla.Clic(frm, "bbImprimir"), reporte =>
+                {
+                    ReportViewer visor = Pantalla.Control<ReportViewer>(reporte, "reportViewer1");
+                    DataTable datos = (DataTable)visor.LocalReport.DataSources.First(d => d.Name == "DataSet1").Value;
+                    total = datos.Rows[0]["TotalDocumento"];
+                });
+            }
+            Assert.Equal(150m, Convert.ToDecimal(total));
         }
     }
 }
