@@ -23,6 +23,8 @@ namespace SELRAZO.Formularios
         static readonly string[] Mesas = { "REST", "CAFE", "DISC", "", "CARN", "PELQ" };
         static readonly string[] Mostrador = { "FPOS", "INMO", "TEXT", "ALMA" };
         static readonly string[] Textil = { "TEXT", "ALMA" };
+        // Of the options shown to every type, those the home-delivery screen (DOMI) runs.
+        static readonly string[] Domicilio = { "descuentounitario", "reimprimircomanda", "abonoscartera", "detallefactura", "ultimasfacturas" };
 
         // Option, caption and the terminal types that show it (null: every type).
         static readonly object[][] Opciones =
@@ -76,6 +78,7 @@ namespace SELRAZO.Formularios
             {
                 string[] tipos = (string[])opcion[2];
                 if (tipos != null && !tipos.Contains(tipotpv)) continue;
+                if (tipos == null && tipotpv == "DOMI" && !Domicilio.Contains((string)opcion[0])) continue;
                 DevExpress.XtraEditors.SimpleButton btnOpcion = new DevExpress.XtraEditors.SimpleButton();
                 btnOpcion.Size = new System.Drawing.Size(150, 60);
                 btnOpcion.Name = "btn" + opcion[0];

@@ -94,5 +94,28 @@ namespace SELRAZO.Tests.PosTipos
             Assert.True(guion.Errores.Count == 0, string.Join(Environment.NewLine, guion.Errores));
             Assert.Equal("PARA LLEVAR", Tienda.Factura("LLE1")["tipopedido"].ToString());
         }
+
+        [Fact]
+        public void El_domicilio_ofrece_solo_las_opciones_que_atiende()
+        {
+            Tienda.Abrir("DOMI");
+            // The options that the home-delivery screen's "Más opciones" runs.
+            string[] atendidas = { "descuentounitario", "reimprimircomanda", "abonoscartera", "ajuntarmesas", "domicilios",
+                                   "detallefactura", "ultimasfacturas", "cambiarmesa", "pedidosrappi", "listaprecios" };
+            string[] ofrecidas = null;
+            Form pantalla = null;
+            Guion guion = new Guion();
+            guion.Esperar(() => Guion.Arriba() != null && Guion.Arriba().GetType().Name == "drarolorBusquedaClientes")
+                 .Hacer(() => Guion.Arriba().Close())
+                 .Esperar(() => Guion.Arriba() is drarolorFacturacionPosDomicilio)
+                 .Hacer(() => Guion.Pulsar(pantalla, "btnMasOpciones"))
+                 .En<drarolorOpcionesFacturador>(opciones => ofrecidas = Miembros.Todos(opciones).OfType<Button>()
+                     .Where(b => b.Tag != null).Select(b => b.Tag.ToString()).ToArray());
+            guion.Correr(() => pantalla = new drarolorFacturacionPosDomicilio("DOMIC1", Tienda.Caja, Tienda.Cajero, "", 1, ""));
+
+            Assert.True(guion.Errores.Count == 0, string.Join(Environment.NewLine, guion.Errores));
+            Assert.Contains("descuentounitario", ofrecidas);
+            Assert.Empty(ofrecidas.Except(atendidas));
+        }
     }
 }
