@@ -116,7 +116,7 @@ namespace SELRAZO.Formularios
         {
             try
             {
-                if (!clsDescuentos.ExistePorcentaje(txtPorcentaje.Text.Trim()))
+                if (txtPorcentaje.Text.Trim() == "" || !clsDescuentos.ExistePorcentaje(txtPorcentaje.Text.Trim()))
                 {
                     MessageBox.Show("El descuento seleccionado no existe para ser editado!", this.Text, MessageBoxButtons.OK, MessageBoxIcon.Asterisk);
                     return;

@@ -119,6 +119,25 @@ namespace SELRAZO.Tests.Maestros
             }
         }
 
+        [Fact]
+        public void Editar_sin_descuento_cargado_avisa_que_no_existe()
+        {
+            // The empty code is compared with the discounts there are.
+            Datos.Ejecutar("insert into descuentos(porcentaje, descripcion, Estado, cuentacontable) values(37, 'DESCUENTO SIN CARGAR', 1, '')");
+            try
+            {
+                using (Pantalla p = Base.Abrir(new drarolorMaestroDescuentos()))
+                {
+                    p.Clic("bbEditar");
+                    Base.Rechazo(p, "El descuento seleccionado no existe para ser editado!");
+                }
+            }
+            finally
+            {
+                Datos.Ejecutar("delete from descuentos where porcentaje=37");
+            }
+        }
+
         /// <summary>
         /// The customer typed in a sale and not found is created from the sale: the screen opens on
         /// that document, and on saving returns it and closes.
