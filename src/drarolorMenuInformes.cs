@@ -239,12 +239,17 @@ namespace SELRAZO
 
         private void accProduccionCompuestos_Click(object sender, EventArgs e)
         {
-            AbrirFormulario(new drarolorReporteProduccionCompuestos());
+            using (drarolorInputBox numero = new drarolorInputBox("Producción de compuestos", "Número de la orden de producción"))
+            {
+                numero.ShowDialog(this);
+                if (numero.Valor.Trim() != "")
+                    AbrirFormulario(new drarolorReporteProduccionCompuestos(numero.Valor.Trim()));
+            }
         }
 
         private void accControlEmpleados_Click(object sender, EventArgs e)
         {
-            AbrirFormulario(new drarolorControlEmpleados("drarolorControlEmpleados", "", DateTime.Today.AddDays(1 - DateTime.Today.Day), DateTime.Today));
+            AbrirFormulario(new drarolorControlEmpleados("drarolorControlEmpleados", "", DateTime.Today.AddDays(1 - DateTime.Today.Day), DateTime.Today.AddDays(1).AddMinutes(-1)));
         }
 
         protected override void Dispose(bool disposing)

@@ -1,9 +1,11 @@
 using System;
 using System.Collections.Generic;
+using System.Data;
 using System.Linq;
 using System.Reflection;
 using System.Windows.Forms;
 using DevExpress.XtraBars.Navigation;
+using Microsoft.Reporting.WinForms;
 using SELRAZO.Formularios;
 using Xunit;
 
@@ -76,6 +78,54 @@ namespace SELRAZO.Tests.Shell
                 SELRAZO.Tests.Reglas.Datos.Ejecutar("delete from rutabdempresas where codigo='E1'");
             }
             Assert.Empty(fallas);
+        }
+
+        /// <summary>
+        /// Clicks an entry of the reports menu as the administrator, typing numero where it asks
+        /// for one, and returns what leer reads on the screen it opened.
+        /// </summary>
+        private static T Informe<T>(string entrada, string numero, Func<Form, T> leer)
+        {
+            using (Dialogos dialogos = new Dialogos())
+            using (drarolorLogin login = new drarolorLogin())
+                Assert.True(login.Ingresar("admin", "admin"));
+            List<Form> antes = Application.OpenForms.Cast<Form>().ToList();
+            using (drarolorMenuInformes menu = new drarolorMenuInformes())
+            using (new Dialogos((ventana, texto) =>
+            {
+                if (!(ventana is drarolorInputBox)) return DialogResult.OK;
+                ventana.Controls.Find("txtValor", true)[0].Text = numero;
+                ((DevExpress.XtraEditors.SimpleButton)ventana.Controls.Find("btnAceptar", true)[0]).PerformClick();
+                return DialogResult.OK;
+            }))
+            {
+                menu.Show();
+                AccordionControlElement elemento = (AccordionControlElement)menu.GetType().GetField(entrada, BindingFlags.NonPublic | BindingFlags.Instance).GetValue(menu);
+                typeof(AccordionControlElement).GetMethod("OnClick", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(elemento, null);
+                Application.DoEvents();
+                Form pantalla = Application.OpenForms.Cast<Form>().Single(f => !antes.Contains(f) && f != menu);
+                try { return leer(pantalla); }
+                finally { pantalla.Close(); }
+            }
+        }
+
+        [Fact]
+        public void Produccion_de_compuestos_muestra_la_orden_pedida()
+        {
+            SELRAZO.Tests.Reglas.Datos.Ejecutar(@"insert into ProduccionCompuestos1(numero, mes, NumeroEntrada, NumeroSalida, Fecha, Anulado, IdBodega, Observaciones, IdUsuario, idbodegapt, estado)
+                                                  values('MNUP1', @p0, '', '', GETDATE(), 0, '01', 'ORDEN DEL MENU', 'admin', '01', 'P')", DateTime.Now.ToString("yyyyMM"));
+            DataTable orden = Informe("accProduccionCompuestos", "MNUP1", f => (DataTable)Miembros.Campo<ReportViewer>(f, "reportViewer1")
+                .LocalReport.DataSources.First(d => d.Name == "OrdenProduccion").Value);
+            Assert.Equal("ORDEN DEL MENU", orden.Rows[0]["Observaciones"]);
+        }
+
+        [Fact]
+        public void Horas_trabajadas_muestra_los_turnos_de_hoy()
+        {
+            SELRAZO.Tests.Reglas.Datos.Ejecutar("insert into controlempleados(codigo, nombres, fechaingreso, fechasalida) values('MNUE1', 'EMPLEADO DEL MENU', @p0, @p1)",
+                DateTime.Today.AddHours(8), DateTime.Today.AddHours(12));
+            DataTable turnos = Informe("accControlEmpleados", "", f => (DataTable)Miembros.Campo<DevExpress.XtraGrid.GridControl>(f, "grdControlEmpleados").DataSource);
+            Assert.Single(turnos.Select("codigo = 'MNUE1'"));
         }
     }
 }
