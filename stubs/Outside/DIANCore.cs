@@ -2,10 +2,11 @@
 // client of the tax authority (DIAN), which cannot be reached from here. It reads the document the
 // callers name from the program's database (connection string "globalConexion"), computes its
 // CUFE (invoices) or CUDE (credit notes) with the authority's published SHA-384 formula from the
-// document's own fields, writes the document as XML to the configured folder, and answers from that
-// input. Settings: "clave_tecnica_dian" (technical key when the document's numbering has none),
-// "pin_software_dian" (software PIN for the CUDE), "tipoambiente_dian" (1 production, 2 testing;
-// 2 when unset) and "RutaPDFs" (where ProcesarFactura leaves the QR image).
+// document's own fields, writes the document as XML to the configured folder, records the code
+// (and, once transmitted, the transmission) in the database where the program reads it back, and
+// answers from that input. Settings: "clave_tecnica_dian" (technical key when the document's
+// numbering has none), "pin_software_dian" (software PIN for the CUDE), "tipoambiente_dian"
+// (1 production, 2 testing; 2 when unset) and "RutaPDFs" (where ProcesarFactura leaves the QR image).
 using System;
 using System.Configuration;
 using System.Data;
@@ -67,6 +68,7 @@ namespace DIANCore
                 DocumentoElectronico documento = leer();
                 if (documento == null) return "No se encontró " + descripcion;
                 documento.EscribirXml(carpeta);
+                documento.Registrar(true);
                 return "OK";
             }
             catch (Exception ex)
@@ -108,6 +110,7 @@ namespace DIANCore
                     if (factura == null)
                         return new FacturaResult { Success = false, Error = "No se encontró la factura " + numeroFactura };
                     string qr = factura.EscribirQR(DocumentoElectronico.Ruta(ConfigurationManager.AppSettings["RutaPDFs"]));
+                    factura.Registrar(false);
                     return new FacturaResult { Success = true, CUFE = factura.Codigo, QRPath = qr };
                 }
                 catch (Exception ex)
@@ -135,6 +138,8 @@ namespace DIANCore
         public string NitAdquiriente;
         public string TipoAmbiente;
         public string Codigo;
+        /// <summary>Its type in fe_documentos: F (FP on an electronic POS numbering), or the note's NC/ND.</summary>
+        public string Tipo;
 
         public static string Ruta(string ruta)
         {
@@ -144,7 +149,7 @@ namespace DIANCore
 
         public static DocumentoElectronico Factura(string numero, string claveTecnica)
         {
-            DataTable datos = Consultar(@"SELECT f.Numero, f.Fecha, f.FechaCreacion, f.Nit, f.subtotal, f.valoriva, f.valorimpoconsumo, f.total, c.clavetecnica
+            DataTable datos = Consultar(@"SELECT f.Numero, f.Fecha, f.FechaCreacion, f.Nit, f.subtotal, f.valoriva, f.valorimpoconsumo, f.total, c.clavetecnica, c.fepos
                                           FROM Facturas1 f LEFT JOIN Consecutivos c ON c.IdConsecutivo = f.IdConsecutivo
                                           WHERE f.Numero = @numero", numero);
             if (datos.Rows.Count == 0) return null;
@@ -157,18 +162,20 @@ namespace DIANCore
 
             DocumentoElectronico factura = Leer(fila, false, Decimal(fila["subtotal"]), Decimal(fila["valoriva"]), Decimal(fila["valorimpoconsumo"]));
             factura.Codigo = factura.Calcular(claveTecnica);
+            factura.Tipo = Equals(fila["fepos"], true) ? "FP" : "F";
             return factura;
         }
 
         public static DocumentoElectronico NotaCredito(string numero)
         {
-            DataTable datos = Consultar(@"SELECT n.Numero, n.Fecha, n.FechaCreacion, n.Nit, n.subtotal, n.totaliva, n.totalimpoconsumo, n.total
+            DataTable datos = Consultar(@"SELECT n.Numero, n.Fecha, n.FechaCreacion, n.Nit, n.subtotal, n.totaliva, n.totalimpoconsumo, n.total, n.tiponota
                                           FROM Notas_CxC1 n WHERE n.Numero = @numero", numero);
             if (datos.Rows.Count == 0) return null;
             DataRow fila = datos.Rows[0];
 
             DocumentoElectronico nota = Leer(fila, true, Decimal(fila["subtotal"]), Decimal(fila["totaliva"]), Decimal(fila["totalimpoconsumo"]));
             nota.Codigo = nota.Calcular(ConfigurationManager.AppSettings["pin_software_dian"] ?? "");
+            nota.Tipo = Convert.ToString(fila["tiponota"]);
             return nota;
         }
 
@@ -262,6 +269,28 @@ namespace DIANCore
                 new XElement("PayableAmount", Monto(Total)),
                 new XElement("QRCode", TextoQR))).Save(archivo);
             return archivo;
+        }
+
+        /// <summary>
+        /// Records the CUFE/CUDE on the invoice (Facturas1) or note (Notas_CxC1); once transmitted
+        /// also its transmitidodian flag, and the transmitted flag, date and code on the
+        /// fe_documentos row of the document and its type, which the program queued when it saved it.
+        /// </summary>
+        public void Registrar(bool transmitido)
+        {
+            string sql = "UPDATE " + (EsNota ? "Notas_CxC1" : "Facturas1") + " SET cufe = @cufe" + (transmitido ? ", transmitidodian = 1" : "") + " WHERE Numero = @numero";
+            if (transmitido)
+                sql += "; UPDATE fe_documentos SET transmitido = 1, fechatransmitido = @fecha, cufe = @cufe WHERE documento = @numero AND tipo = @tipo";
+            using (SqlConnection conexion = new SqlConnection(ConfigurationManager.ConnectionStrings["globalConexion"].ConnectionString))
+            using (SqlCommand comando = new SqlCommand(sql, conexion))
+            {
+                comando.Parameters.AddWithValue("@cufe", Codigo);
+                comando.Parameters.AddWithValue("@numero", Numero);
+                comando.Parameters.AddWithValue("@tipo", Tipo);
+                comando.Parameters.AddWithValue("@fecha", DateTime.Now);
+                conexion.Open();
+                comando.ExecuteNonQuery();
+            }
         }
 
         private string NombreArchivo
