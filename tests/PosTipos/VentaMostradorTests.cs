@@ -1,8 +1,10 @@
 using System;
 using System.Data;
 using System.Linq;
+using System.Reflection;
 using System.Windows.Forms;
 using SELRAZO.Formularios;
+using SELRAZO.Tests.Reglas;
 using Xunit;
 
 namespace SELRAZO.Tests.PosTipos
@@ -169,6 +171,52 @@ namespace SELRAZO.Tests.PosTipos
             Guion guion = Vender(() => new drarolorFacturacionPosTextil("", Tienda.Caja, Tienda.Cajero, "", 1, ""), "TEX1", "TEX2", "descuentoglobal", DescuentoGlobal);
 
             Comprobar(guion, "TEX1", "TEX2", "CAMISA LINO");
+        }
+
+        /// <summary>
+        /// The counter's invoice series transmits electronically with its technical key: the sale
+        /// records the CUFE that the receipt prints (Facturas1.cufe), and once the DIAN library has
+        /// transmitted it, the invoicing screen finds it transmitted and refuses to edit or void it.
+        /// </summary>
+        [Fact]
+        public void El_almacen_textil_transmite_la_factura_electronica()
+        {
+            Tienda.Abrir("TEXT");
+            Tienda.Producto("TFE1", "CHAQUETA JEAN", 20000m, 0m, 10m);
+            Tienda.Producto("TFE2", "CORREA CUERO", 5000m, 19m, 10m);
+            SELRAZO.ReglasNegocio.clsConsecutivos.Guardar("9701", "FACTURA ELECTRONICA", "F", "FEL", "1", "999", "1", "RES9701", DateTime.Today, "", true, "", 0, "",
+                true, DateTime.Today.AddYears(1), false, false, "HAB", "", 0, false, false, "", "CLAVE9701");
+            Datos.Ejecutar("update Cajas set IdConsecutivo=9701 where idcaja=@p0", Tienda.Caja);
+            Guion venta;
+            try
+            {
+                venta = Vender(() => new drarolorFacturacionPosTextil("", Tienda.Caja, Tienda.Cajero, "", 1, ""), "TFE1", "TFE2", "descuentoglobal", DescuentoGlobal);
+            }
+            finally
+            {
+                Datos.Ejecutar("update Cajas set IdConsecutivo=10 where idcaja=@p0", Tienda.Caja);
+            }
+            Assert.True(venta.Errores.Count == 0, string.Join(Environment.NewLine, venta.Errores));
+            string numero = Tienda.Factura("TFE1")["Numero"].ToString();
+            Assert.Matches("^[0-9a-f]{96}$", Tienda.Factura("TFE1")["cufe"].ToString());
+
+            drarolorFacturacion facturas = null;
+            bool anular = true;
+            Guion consulta = new Guion();
+            // The transmission runs in the background after the sale.
+            consulta.Esperar(() => facturas != null && facturas.Visible && Datos.Numero("select count(*) from fe_documentos where documento=@p0 and transmitido=1", numero) > 0)
+                 .Hacer(() =>
+                 {
+                     Guion.Campo<ComboBox>(facturas, "cmbConsecutivo").SelectedValue = "9701";
+                     typeof(drarolorFacturacion).GetMethod("SeleccionConsecutivo", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(facturas, null);
+                     Guion.Campo<DevExpress.XtraBars.BarButtonItem>(facturas, "bbUltimo").PerformClick();
+                     Guion.Campo<DevExpress.XtraBars.BarButtonItem>(facturas, "bbEditar").PerformClick();
+                     anular = Guion.Campo<DevExpress.XtraBars.BarButtonItem>(facturas, "bbAnular").Enabled;
+                 });
+            consulta.Correr(() => facturas = new drarolorFacturacion(false));
+
+            Assert.Contains(consulta.Mensajes, m => m.Contains("ya fue transmitida a la DIAN"));
+            Assert.False(anular);
         }
     }
 }
