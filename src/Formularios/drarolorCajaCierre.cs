@@ -348,9 +348,9 @@ namespace SELRAZO.Formularios
                 String contrasena = "<SMTP_PASSWORD>";
                 String remitente = "notificaciones@correo.example";
                 String asunto = "";
-                String _smtp = "smtp.gmail.com";
-                int _puerto = 587;
-                bool _ssl = true;
+                String _smtp = ConfigurationManager.AppSettings["servidorsmtp"];
+                int _puerto = int.Parse(ConfigurationManager.AppSettings["puertosmtp"]);
+                bool _ssl = ConfigurationManager.AppSettings["sslsmtp"] == "1";
 
                 String pDestinatario = "";
                 String pCopias = "";

@@ -32,9 +32,9 @@ namespace SELRAZO.ReglasNegocio
                 string clave = "<password>";
                 string from = "info@empresa.example";
                 string clave_email = "<smtp-app-password>";
-                string host = "smtp.gmail.com";
-                int puerto = 587;
-                bool ssl = true;
+                string host = ConfigurationManager.AppSettings["servidorsmtp"];
+                int puerto = int.Parse(ConfigurationManager.AppSettings["puertosmtp"]);
+                bool ssl = ConfigurationManager.AppSettings["sslsmtp"] == "1";
                 string para = "";
                 string cc = "";
                 string asunto = "";
@@ -173,9 +173,9 @@ namespace SELRAZO.ReglasNegocio
                 string clave = "<password>";
                 string from = "info@empresa.example";
                 string clave_email = "<smtp-app-password>";
-                string host = "smtp.gmail.com";
-                int puerto = 587;
-                bool ssl = true;
+                string host = ConfigurationManager.AppSettings["servidorsmtp"];
+                int puerto = int.Parse(ConfigurationManager.AppSettings["puertosmtp"]);
+                bool ssl = ConfigurationManager.AppSettings["sslsmtp"] == "1";
                 string para = "";
                 string cc = "";
                 string NombreComercial = "";
@@ -279,9 +279,9 @@ namespace SELRAZO.ReglasNegocio
                 string clave = "<password>";
                 string from = "info@empresa.example";
                 string clave_email = "<smtp-app-password>";
-                string host = "smtp.gmail.com";
-                int puerto = 587;
-                bool ssl = true;
+                string host = ConfigurationManager.AppSettings["servidorsmtp"];
+                int puerto = int.Parse(ConfigurationManager.AppSettings["puertosmtp"]);
+                bool ssl = ConfigurationManager.AppSettings["sslsmtp"] == "1";
                 string para = "";
                 string cc = "";
                 string NombreComercial = "";

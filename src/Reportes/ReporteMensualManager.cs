@@ -1593,13 +1593,13 @@ namespace SELRAZO.Reportes
             int intentos = 0;
             Exception ultimoError = null;
 
-            // Configuración hardcodeada
+            // Cuenta hardcodeada; el servidor, el puerto y el SSL vienen de appSettings
             string correoRemitente = "envios@remitente.example";
             string usuarioSmtp = "envios@remitente.example";
             string claveSmtp = "SMTP_PASSWORD";
-            string host = "smtp.gmail.com";
-            int puerto = 587;
-            bool useSsl = true;
+            string host = ConfigurationManager.AppSettings["servidorsmtp"];
+            int puerto = int.Parse(ConfigurationManager.AppSettings["puertosmtp"]);
+            bool useSsl = ConfigurationManager.AppSettings["sslsmtp"] == "1";
 
             // This makes up to 3 attempts, waiting 1 s and then 2 s between them. No wait follows
             // the last failure.
