@@ -1,6 +1,6 @@
 # Builds, starts and stops the stand-in servers in stubs/ (sourced by start.sh and tests/run.sh).
-# The SQL Server stand-in listens on 127.0.0.1:1433, the web-service stand-ins on 127.0.0.1:7120,
-# the Rappi API stand-in on 127.0.0.1:7130.
+# The SQL Server stand-in listens on 127.0.0.1:1433, the web-service stand-ins on 127.0.0.1:7120
+# (their mail server, SMTP, on 127.0.0.1:7125), the Rappi API stand-in on 127.0.0.1:7130.
 
 standin_projects="stubs/SqlServer/SqlServer.csproj stubs/Services/Services.csproj stubs/Rappi/Rappi.csproj"
 
@@ -74,14 +74,14 @@ start_standins() {
     standin_pids="$standin_pids $!"
   fi
   if [ -f stubs/Services/Services.csproj ]; then
-    dotnet stubs/Services/bin/Release/net10.0/Services.dll 7120 "$1/services" > "$1/services.log" 2>&1 &
+    dotnet stubs/Services/bin/Release/net10.0/Services.dll 7120 "$1/services" 7125 > "$1/services.log" 2>&1 &
     standin_pids="$standin_pids $!"
   fi
   if [ -f stubs/Rappi/Rappi.csproj ]; then
     dotnet stubs/Rappi/bin/Release/net10.0/Rappi.dll 7130 "$1/rappi" > "$1/rappi.log" 2>&1 &
     standin_pids="$standin_pids $!"
   fi
-  for port in 1433 7120 7130; do
+  for port in 1433 7120 7125 7130; do
     for _ in $(seq 1 100); do
       (echo > /dev/tcp/127.0.0.1/$port) 2>/dev/null && break
       sleep 0.2
