@@ -1,8 +1,8 @@
 // Stand-in for the web APIs the program calls over HTTP: the terms and conditions server
 // (drarolorPrincipal, clsTerminosYCondicionesSelrazo), the image server (clsImagenUploadService),
 // the web reports server (clsGestorReportesVPS) and the consumption-balance and payments APIs of
-// the payment screens (loginToken, check_consumo). What is sent is stored and the answers are
-// computed from it.
+// the payment screens (loginToken, check_consumo) and the SIIGO accounting API of the sequences
+// screen (auth, document types). What is sent is stored and the answers are computed from it.
 using System.Collections.Concurrent;
 using System.Globalization;
 using System.Security.Cryptography;
@@ -45,6 +45,9 @@ sealed class ApisWeb
         app.MapPost("/{api}/loginToken/api", async (string api, HttpRequest r) => Token(api, await r.ReadFormAsync()));
         app.MapPost("/consumos/check_consumo/Check_Saldos/cons_bas", async (HttpRequest r) => Consumo(r, await Json(r)));
         app.MapPost("/consumos/recargas", async (HttpRequest r) => Recargar(await Json(r)));
+
+        app.MapPost("/siigo/auth", async (HttpRequest r) => TokenSiigo(await Json(r)));
+        app.MapGet("/siigo/v1/document-types", (HttpRequest r, string type) => TiposDocumentoSiigo(r, type));
     }
 
     private static async Task<JsonObject> Json(HttpRequest peticion)
@@ -409,6 +412,49 @@ sealed class ApisWeb
     /// <summary>A number as the program writes it: decimal.ToString() of its culture, comma or point.</summary>
     private static decimal Numero(string texto) =>
         decimal.TryParse(texto.Replace(',', '.'), NumberStyles.Number, CultureInfo.InvariantCulture, out decimal valor) ? valor : 0m;
+
+    #endregion
+
+    #region SIIGO
+
+    /// <summary>A token for any user with a non-empty access key; others get SIIGO's error list.</summary>
+    private IResult TokenSiigo(JsonObject datos)
+    {
+        string usuario = Almacen.Texto(datos, "username").Trim();
+        if (usuario.Length == 0 || Almacen.Texto(datos, "access_key").Trim().Length == 0)
+            return Results.Json(new { errors = new[] { new { code = "invalid_credentials", message = "Usuario o access_key inválidos" } } }, statusCode: 401);
+        string token = Convert.ToHexString(RandomNumberGenerator.GetBytes(24));
+        tokens[token] = "siigo:" + usuario;
+        return Results.Json(new { access_token = token, expires_in = 86400, token_type = "Bearer" });
+    }
+
+    /// <summary>
+    /// The document types of the account (kept in the data, written there on first use), of the
+    /// type asked, to a token of /siigo/auth sent in the Authorization header.
+    /// </summary>
+    private IResult TiposDocumentoSiigo(HttpRequest peticion, string tipo)
+    {
+        string autorizacion = peticion.Headers.Authorization.ToString();
+        if (autorizacion.StartsWith("Bearer ")) autorizacion = autorizacion.Substring(7);
+        if (!tokens.TryGetValue(autorizacion, out string cliente) || !cliente.StartsWith("siigo:"))
+            return Results.Json(new { code = "unauthorized", message = "Token inválido o vencido" }, statusCode: 401);
+        return Results.Json(almacen.Usar(d =>
+        {
+            if (d["siigotiposdocumento"] == null)
+                d["siigotiposdocumento"] = new JsonArray(
+                    TipoSiigo(24446, "1", "Factura electrónica de venta", "FV"),
+                    TipoSiigo(24447, "2", "Factura de venta POS", "FV"),
+                    TipoSiigo(24448, "1", "Recibo de caja", "RC"));
+            return Almacen.Lista(d, "siigotiposdocumento").Where(t => string.IsNullOrEmpty(tipo) || Almacen.Texto(t, "type") == tipo).Select(t => t.DeepClone()).ToList();
+        }));
+    }
+
+    private static JsonObject TipoSiigo(int id, string codigo, string nombre, string tipo) => new JsonObject
+    {
+        ["id"] = id, ["code"] = codigo, ["name"] = nombre, ["description"] = nombre, ["type"] = tipo, ["active"] = true,
+        ["cost_center"] = false, ["cost_center_mandatory"] = false, ["automatic_number"] = true, ["consecutive"] = 1,
+        ["cargo_transportation"] = false, ["customer_by_item"] = false,
+    };
 
     #endregion
 }
