@@ -1,5 +1,8 @@
 using System;
+using System.Collections.Generic;
 using System.Data;
+using System.IO;
+using System.Linq;
 using System.Windows.Forms;
 using DevExpress.XtraEditors;
 using DevExpress.XtraGrid;
@@ -47,6 +50,39 @@ namespace SELRAZO.Tests.Clientes
                 Assert.Contains(factura, texto);
                 Assert.Contains("ARTICULO FGA1", texto);
             }
+        }
+
+        /// <summary>
+        /// An invoice mailed from the invoicing screen ("Enviar Correo") reaches the mail server's
+        /// stand-in, its PDF attached (the stand-in's mail folder, as tests/run.sh starts it).
+        /// </summary>
+        [Fact]
+        public void UnaFacturaEnviadaPorCorreoLlegaConSuPdf()
+        {
+            DatosClientes.Cliente("970003");
+            Datos.Ejecutar("update Clientes set Email='cliente970003@correo.example' where IdCliente='970003'");
+            DatosClientes.Articulo("FGA3");
+            string factura = DatosClientes.FacturaCredito("970003", "FGA3");
+
+            using (drarolorFacturacion frm = new drarolorFacturacion(false))
+            {
+                Pantalla.Abrir(frm);
+                Pantalla.Control<ComboBox>(frm, "cmbConsecutivo").SelectedValue = "10";
+                Pantalla.SinErrores(() => Pantalla.Evento(frm, "cmbConsecutivo_SelectionChangeCommitted"));
+                GridView busqueda = Pantalla.Control<GridView>(frm, "vwbusqueda");
+                busqueda.FocusedRowHandle = busqueda.LocateByValue("Numero", factura);
+                Pantalla.SinErrores(() => Pantalla.Evento(frm, "vwbusqueda_DoubleClick"));
+                List<string> vistos = Pantalla.SinErrores(() => Pantalla.Clic(frm, "bbCorreo"),
+                    correo => Pantalla.Control<Button>(correo, "btnEnviar").PerformClick());
+                Assert.Contains(vistos, v => v.Contains("El correo se ha enviado correctamente!"));
+            }
+
+            DirectoryInfo raiz = new DirectoryInfo(AppDomain.CurrentDomain.BaseDirectory);
+            while (!File.Exists(Path.Combine(raiz.FullName, "SELRAZO.csproj"))) raiz = raiz.Parent;
+            string[] correos = Directory.GetFiles(Path.Combine(raiz.FullName, "run", "tests", "services", "correo"), "*.eml");
+            string eml = correos.Single(c => File.ReadAllText(c).Contains("X-Receiver: cliente970003@correo.example"));
+            string adjunto = Assert.Single(Directory.GetFiles(Path.ChangeExtension(eml, null)));
+            Assert.StartsWith("%PDF", File.ReadAllText(adjunto));
         }
 
         [Fact]

@@ -200,6 +200,28 @@ namespace SELRAZO.Tests.Maestros
             }
         }
 
+        /// <summary>
+        /// The SIIGO button of the sequences screen signs in to the SIIGO stand-in and stores its
+        /// sales invoice types, which the screen offers when it opens again.
+        /// </summary>
+        [Fact]
+        public void Consecutivos_tipos_de_comprobante_SIIGO()
+        {
+            using (Pantalla p = Base.Abrir(new drarolorMaestroConsecutivos()))
+            {
+                p.Clic("bbNuevo");
+                p.Clic("btnDescargarComprobantesSIIGO");
+                Assert.Empty(p.Mensajes);
+                p.Clic("bbCancelar");
+            }
+            using (Pantalla p = Base.Abrir(new drarolorMaestroConsecutivos()))
+            {
+                DataTable tipos = (DataTable)p.Campo<DevExpress.XtraEditors.GridLookUpEdit>("cmbTipoComprobanteSIIGO").Properties.DataSource;
+                Assert.Contains(tipos.Rows.Cast<DataRow>(), r => r["name"].ToString() == "Factura de venta POS" && r["type"].ToString() == "FV");
+                Assert.DoesNotContain(tipos.Rows.Cast<DataRow>(), r => r["type"].ToString() != "FV");
+            }
+        }
+
         /// <summary>A voucher saved without code takes the next number; a voucher without value is refused.</summary>
         [Fact]
         public void Bonos()
