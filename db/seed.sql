@@ -73,11 +73,12 @@ INSERT INTO Clientes (IdCliente, Nombres, Telefono, Direccion, Celular, Email, E
 VALUES ('222222222222', 'CONSUMIDOR FINAL', '', '', '', '', 1, '001', '05', '13',
     'CONSUMIDOR', '', 'FINAL', '', '', 0, '01', 0, 0, '', 0, GETDATE(), '169', 2, 'R-99-PN');
 
--- Payment methods (code 03 is the credit one: it generates an account receivable)
+-- Payment methods: the code reads 10 as cash and 0601 as card; code 03 is the credit one (it
+-- generates an account receivable)
 INSERT INTO MediosPago (Codigo, Descripcion, Comision, Estado, Retencion, GeneraCxC, Cuenta, muevebancos, idbanco, visiblepos, validapagoqr, validasaldoconsumo, bono)
-VALUES ('01', 'EFECTIVO', 0, 1, 0, 0, '', 0, '', 1, 0, 0, 0);
+VALUES ('10', 'EFECTIVO', 0, 1, 0, 0, '', 0, '', 1, 0, 0, 0);
 INSERT INTO MediosPago (Codigo, Descripcion, Comision, Estado, Retencion, GeneraCxC, Cuenta, muevebancos, idbanco, visiblepos, validapagoqr, validasaldoconsumo, bono)
-VALUES ('02', 'TARJETA', 0, 1, 0, 0, '', 0, '', 1, 0, 0, 0);
+VALUES ('0601', 'TARJETA', 0, 1, 0, 0, '', 0, '', 1, 0, 0, 0);
 INSERT INTO MediosPago (Codigo, Descripcion, Comision, Estado, Retencion, GeneraCxC, Cuenta, muevebancos, idbanco, visiblepos, validapagoqr, validasaldoconsumo, bono)
 VALUES ('03', 'CREDITO', 0, 1, 0, 1, '', 0, '', 1, 0, 0, 0);
 INSERT INTO MediosPago (Codigo, Descripcion, Comision, Estado, Retencion, GeneraCxC, Cuenta, muevebancos, idbanco, visiblepos, validapagoqr, validasaldoconsumo, bono)

@@ -52,7 +52,7 @@ namespace SELRAZO.Tests.Clientes
             Venta venta = new Venta();
             foreach (DataRow r in clsCotizaciones.SeleccionarDetalleEnFactura(cotizacion).Rows)
                 venta.Linea(r["IdReferencia"].ToString(), Convert.ToDecimal(r["Cantidad"]), Convert.ToDecimal(r["Valor"]), Convert.ToDecimal(r["IVA"]), Convert.ToDecimal(r["Descuento"]));
-            venta.Pago("01", 357);
+            venta.Pago("10", 357);
             string factura = clsFacturacion.GuardarPOS("10", "", "", cotizacion, false, "01", "", "930001", "CLIENTE 930001", "01", 0, 0, "", "01",
                 venta.Detalle, DateTime.Today, DateTime.Now, DateTime.Now, venta.Pagos, "", 0, "", 0, null, drarolorLogin.IdUsuario, "", 0, false,
                 3, 300, 0, 57, 0, 357, 0, "", 0, 0, 0, 0, "RC", "", false, false, 1, 0, "", "", 0, 0, 0, "");

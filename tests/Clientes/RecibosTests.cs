@@ -44,7 +44,7 @@ namespace SELRAZO.Tests.Clientes
                 // The whole amount in cash: the cash row, then the Total button.
                 GridView medios = Pantalla.Control<GridView>(pagos, "vwDetalle");
                 for (int i = 0; i < medios.RowCount; i++)
-                    if (medios.GetRowCellValue(i, "Codigo").ToString() == "01") medios.FocusedRowHandle = i;
+                    if (medios.GetRowCellValue(i, "Codigo").ToString() == "10") medios.FocusedRowHandle = i;
                 Pantalla.Evento(pagos, "btnTotal_Click");
                 total = Convert.ToDecimal(Pantalla.Control<DevExpress.XtraEditors.TextEdit>(pagos, "txtTotalFactura").EditValue);
                 Pantalla.Evento(pagos, "btnFinalizar_Click");

@@ -37,7 +37,7 @@ namespace SELRAZO.Tests.Informes
         public void Comprobante_diario_por_caja_da_los_movimientos_de_la_apertura()
         {
             DataTable pagos = Ver(() => new drarolorComprobanteDiarioXCaja(Reporte, "0000090001"), null, null, null, f => Fuente(f, "MediosPago"));
-            Assert.Equal(288m - 119m, (decimal)Fila(pagos, "Codigo", "01")["TotalMediosPago"]);
+            Assert.Equal(288m - 119m, (decimal)Fila(pagos, "Codigo", "10")["TotalMediosPago"]);
             Assert.Equal(107m, (decimal)Fila(pagos, "Codigo", "03")["TotalMediosPago"]);
         }
 

@@ -38,7 +38,7 @@ namespace SELRAZO.Tests.Informes
             Assert.Equal("BANCO INF", Fila(Datos(() => new drarolorReportes("Bancos")), "IdBanco", "INFBA")["Banco"]);
             Assert.Equal("BEBIDAS INF", Fila(Datos(() => new drarolorReportes("Subgrupos")), "IdSubgrupo", "INFSG")["Grupo"]);
             Assert.Equal("GASEOSA", Fila(Datos(() => new drarolorReportes("Referencias")), "IdReferencia", "INFP1")["Referencia"]);
-            Assert.Equal("EFECTIVO", Fila(Datos(() => new drarolorReportes("mediospago")), "Codigo", "01")["Descripcion"]);
+            Assert.Equal("EFECTIVO", Fila(Datos(() => new drarolorReportes("mediospago")), "Codigo", "10")["Descripcion"]);
             Assert.Equal("F", Fila(Datos(() => new drarolorReportes("Consecutivos")), "IdConsecutivo", 10)["Prefijo"]);
             Assert.NotNull(Datos(() => new drarolorReportes("gruposcaracteristicas")));
             Assert.Equal("PROVEEDOR INF", Fila(Datos(() => new drarolorInformeProveedores()), "Nit", "INF800")["RazonSocial"]);
@@ -105,7 +105,7 @@ namespace SELRAZO.Tests.Informes
             });
             Assert.Equal(2, lineas.Rows.Count);
             Assert.Equal(288m, (decimal)totales.Rows[0]["total"]);
-            Assert.Equal(12m, (decimal)Fila(pagos, "MedioPago", "01")["Devuelta"]);
+            Assert.Equal(12m, (decimal)Fila(pagos, "MedioPago", "10")["Devuelta"]);
         }
 
         [Fact]

@@ -88,9 +88,9 @@ namespace SELRAZO.Tests.Informes
                   values('0000090001', '01', '01', @p0, @p1, 100, 'admin', '0000090001', 1, '1', @p1)", Inicio.AddSeconds(5), Fin);
             Sql("insert into aperturascajonmonedero(idusuario, fecha, caja) values('INFADMIN', @p0, '01')", Venta1);
 
-            Factura("INF1", Venta1, false, 250, 38, 288, 10, new object[,] { { "INFP1", "GASEOSA", 2m, 119m, 19m, 0m, 40m }, { "INFP2", "AGUA", 1m, 50m, 0m, 0m, 20m } }, new object[,] { { "01", 300m, 12m } });
+            Factura("INF1", Venta1, false, 250, 38, 288, 10, new object[,] { { "INFP1", "GASEOSA", 2m, 119m, 19m, 0m, 40m }, { "INFP2", "AGUA", 1m, 50m, 0m, 0m, 20m } }, new object[,] { { "10", 300m, 12m } });
             Factura("INF2", Venta2, false, 90, 17, 107, 0, new object[,] { { "INFP1", "GASEOSA", 1m, 119m, 19m, 10m, 40m } }, new object[,] { { "03", 107m, 0m } });
-            Factura("INF3", Anulada, true, 500, 95, 595, 0, new object[,] { { "INFP1", "GASEOSA", 5m, 119m, 19m, 0m, 40m } }, new object[,] { { "01", 595m, 0m } });
+            Factura("INF3", Anulada, true, 500, 95, 595, 0, new object[,] { { "INFP1", "GASEOSA", 5m, 119m, 19m, 0m, 40m } }, new object[,] { { "10", 595m, 0m } });
             Sql(@"insert into Notas_CxC1(Numero, Mes, Nit, Fecha, anulado, Factura, idcaja, IdUsuario, FechaCreacion, subtotal, totaliva, total, idconsecutivo, numerocajaapertura, valorpropina)
                   values('INFNC1', @p1, 'INF222', @p0, 0, 'INF1', '01', 'admin', @p0, 100, 19, 119, 14, '0000090001', 0)", Nota, Nota.ToString("yyyyMM"));
             Sql(@"insert into Notas_CxC2(ID, Numero, Factura, Descripcion, Valor, Naturaleza, Anulado, IVA, descuento, impoconsumo, IdReferencia, cantidad, esproducto, costo)

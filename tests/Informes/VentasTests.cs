@@ -59,7 +59,7 @@ namespace SELRAZO.Tests.Informes
             tabla.Columns.Add("rutabd");
             tabla.Rows.Add("");
             DataTable dt = Informe(() => new drarolorVentasPorMediosPagoEmpresas(Reporte, tabla), "grdDetalle", Inicio, Fin, grilla: true);
-            Assert.Equal(288m, (decimal)Fila(dt, "Codigo", "01")["TotalMediosPago"]);
+            Assert.Equal(288m, (decimal)Fila(dt, "Codigo", "10")["TotalMediosPago"]);
             Assert.Equal(107m, (decimal)Fila(dt, "Codigo", "03")["TotalMediosPago"]);
             Assert.Empty(Informe(() => new drarolorVentasPorMediosPagoEmpresas(Reporte, tabla), "grdDetalle", VacioInicio, VacioFin, grilla: true).Rows);
         }
@@ -87,7 +87,7 @@ namespace SELRAZO.Tests.Informes
         public void Ventas_por_dias_y_formas_de_pago_separa_ventas_y_propinas()
         {
             DataTable dt = Informe(() => new drarolorVentasXDiasFormasPagos(Reporte, ""), "DataSet1", Inicio, Fin);
-            DataRow efectivo = Fila(dt, "codigo", "01");
+            DataRow efectivo = Fila(dt, "codigo", "10");
             Assert.Equal(278m, (decimal)efectivo["TotalVentas"]);
             Assert.Equal(10m, (decimal)efectivo["ValorPropina"]);
             Assert.Equal(107m, (decimal)Fila(dt, "codigo", "03")["Total"]);
@@ -124,11 +124,11 @@ namespace SELRAZO.Tests.Informes
         public void Ventas_propinas_y_su_grafica_separan_la_propina_del_efectivo()
         {
             DataTable dt = Informe(() => new drarolorVentasPropinas(Reporte, ""), "Ventas", Inicio, Fin);
-            DataRow efectivo = Fila(dt, "codigo", "01");
+            DataRow efectivo = Fila(dt, "codigo", "10");
             Assert.Equal(278m, (decimal)efectivo["TotalVentas"]);
             Assert.Equal(10m, (decimal)efectivo["ValorPropina"]);
             DataTable grafica = Ver(() => new drarolorVentasPropinas(Reporte, ""), Inicio, Fin, "btnGrafica", f => Grilla(Ventana<drarolorGraficar>(), "grdDatos"));
-            Assert.Equal(10m, (decimal)Fila(grafica, "codigo", "01")["ValorPropina"]);
+            Assert.Equal(10m, (decimal)Fila(grafica, "codigo", "10")["ValorPropina"]);
         }
 
         [Fact]
@@ -147,7 +147,7 @@ namespace SELRAZO.Tests.Informes
         {
             DataTable dt = Informe(() => new drarolorVentasPropinasXDias(Reporte, ""), "DataSet1", Inicio, Fin);
             Assert.Equal(10m, Suma(dt, "ValorPropina"));
-            Assert.Equal(288m, (decimal)Fila(dt, "codigo", "01")["Total"]);
+            Assert.Equal(288m, (decimal)Fila(dt, "codigo", "10")["Total"]);
         }
 
         [Fact]

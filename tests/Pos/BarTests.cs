@@ -113,7 +113,7 @@ namespace SELRAZO.Tests.Pos
             using (new Dialogos((ventana, texto) =>
             {
                 if (!(ventana is drarolorFormasPagoPosBarDetalleP)) return DialogResult.Yes;
-                Pantalla.Pagar(ventana, "10", 15000m, "02", 20000m);
+                Pantalla.Pagar(ventana, "10", 15000m, "0601", 20000m);
                 return DialogResult.None;
             }))
             {
@@ -125,7 +125,7 @@ namespace SELRAZO.Tests.Pos
 
             string numero = Datos.Tabla("select Numero from Facturas1 where placa='MB3'").Rows[0][0].ToString();
             DataTable pagos = Datos.Tabla("select MedioPago, Valor, Devuelta from FormasPago where Numero=@p0 and Tipo='F' and Valor>0 order by MedioPago", numero);
-            Assert.Equal(new[] { "02", "10" }, pagos.Rows.Cast<DataRow>().Select(r => r["MedioPago"].ToString()));
+            Assert.Equal(new[] { "0601", "10" }, pagos.Rows.Cast<DataRow>().Select(r => r["MedioPago"].ToString()));
             Assert.Equal(20000m, Convert.ToDecimal(pagos.Rows[0]["Valor"]));
             Assert.Equal(15000m, Convert.ToDecimal(pagos.Rows[1]["Valor"]));
             Assert.Equal(5000m, Convert.ToDecimal(pagos.Rows[1]["Devuelta"]));

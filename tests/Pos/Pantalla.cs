@@ -163,16 +163,13 @@ namespace SELRAZO.Tests.Pos
         }
 
         /// <summary>
-        /// Logs in as the administrator and opens cash box 01 with the given base. The payment
-        /// screens take code 10 as cash, so it is entered when missing.
+        /// Logs in as the administrator and opens cash box 01 with the given base.
         /// </summary>
         public static void AbrirCaja(decimal baseCaja = 0)
         {
             Configurar("impresorafacturatexto", "1");
             Datos.Ejecutar(@"insert into Vendedores(IdVendedor, Nombres, Estado) select '1', 'CAJERO', 1 where not exists(select IdVendedor from Vendedores where IdVendedor='1')");
             Configurar("tipoimpresion", "1");
-            Datos.Ejecutar(@"insert into MediosPago(Codigo, Descripcion, Comision, Estado, Retencion, GeneraCxC, visiblepos, validapagoqr, validasaldoconsumo, bono)
-                             select '10', 'EFECTIVO', 0, 1, 0, 0, 1, 0, 0, 0 where not exists(select Codigo from MediosPago where Codigo='10')");
             using (drarolorLogin login = new drarolorLogin())
                 login.Ingresar("admin", "admin");
             if (SELRAZO.ReglasNegocio.clsCajas.CajaAperturaUsuarioAbierta("admin", "01") == "NO")

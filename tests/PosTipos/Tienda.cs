@@ -10,9 +10,9 @@ namespace SELRAZO.Tests.PosTipos
 {
     /// <summary>
     /// What a shop enters before it sells at the counter: the cashier's point-of-sale settings,
-    /// cash as a payment method, the cash seller and the text receipt that the settings name, its
-    /// products with their stock, and the cash box opened by the cashier. Then the login, as the
-    /// program runs it after the licence check.
+    /// the cash seller and the text receipt that the settings name, its products with their
+    /// stock, and the cash box opened by the cashier. Then the login, as the program runs it after
+    /// the licence check.
     /// </summary>
     static class Tienda
     {
@@ -23,8 +23,6 @@ namespace SELRAZO.Tests.PosTipos
         public static void Abrir(string tipoTerminal)
         {
             Datos.Ejecutar("update Usuarios set cantidadcolumnaspv=5, numcolumnasfamiliaspv=5, numfilasfamiliaspv=1 where IdUsuario=@p0", Cajero);
-            SiFalta("MediosPago", "Codigo", "10", @"insert into MediosPago (Codigo, Descripcion, Comision, Estado, Retencion, GeneraCxC, Cuenta, muevebancos, idbanco, visiblepos, validapagoqr, validasaldoconsumo, bono)
-                                                    values ('10', 'EFECTIVO', 0, 1, 0, 0, '', 0, '', 1, 0, 0, 0)");
             SiFalta("Vendedores", "IdVendedor", System.Configuration.ConfigurationManager.AppSettings["vendedorcontado"],
                 "insert into Vendedores (IdVendedor, Nombres, Estado, Comision, Operario, fechacreacion) values (@p0, 'VENDEDOR DE CONTADO', 1, 0, 0, GETDATE())");
             SiFalta("Configuracion", "Definicion", "impresorafacturatexto",

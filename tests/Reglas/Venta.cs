@@ -64,8 +64,6 @@ namespace SELRAZO.Tests.Reglas
             Datos.Ejecutar("insert into Clientes(IdCliente, Nombres, dv, Direccion, Telefono) values(@p0, @p1, '', 'CALLE 1', '3000000')", nit, "CLIENTE " + nit);
             Datos.Ejecutar("insert into Vendedores(IdVendedor, Nombres, Estado) values(@p0, @p1, 1)", vendedor, "VENDEDOR " + vendedor);
             Datos.Ejecutar(@"insert into MediosPago(Codigo, Descripcion, GeneraCxC, Estado)
-                             select '10', 'EFECTIVO', 0, 1 where not exists(select Codigo from MediosPago where Codigo='10')");
-            Datos.Ejecutar(@"insert into MediosPago(Codigo, Descripcion, GeneraCxC, Estado)
                              select 'CR', 'CREDITO', 1, 1 where not exists(select Codigo from MediosPago where Codigo='CR')");
         }
     }
