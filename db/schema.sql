@@ -175,10 +175,10 @@ CREATE TABLE [CajasAperturas] (
     [Billete2] INT NULL,
     [Billete1] INT NULL,
     [Moneda1000] INT NULL,
-    [Moneda500] INT NULL,
-    [Moneda200] INT NULL,
-    [Moneda100] INT NULL,
-    [Moneda50] INT NULL,
+    [Moneda500] INT NULL DEFAULT 0,
+    [Moneda200] INT NULL DEFAULT 0,
+    [Moneda100] INT NULL DEFAULT 0,
+    [Moneda50] INT NULL DEFAULT 0,
     [Moneda20] INT NULL,
     [SaldoInicial] DECIMAL(18,2) NULL DEFAULT 0,
     [Consecutivo] INT NULL,
@@ -789,7 +789,8 @@ CREATE TABLE [correos] (
     [destinatario] NVARCHAR(255) NULL,
     [cc] NVARCHAR(255) NULL,
     [enviacierrecaja] BIT NULL DEFAULT 0,
-    [inventario] NVARCHAR(255) NULL
+    [inventario] NVARCHAR(255) NULL,
+    [urlws] NVARCHAR(500) NULL
 );
 GO
 CREATE TABLE [Cotizaciones1] (

@@ -1077,8 +1077,8 @@ namespace SELRAZO.ReglasNegocio
 					Environment.NewLine;
 
 				// Each denomination line shows count × face value. Empty counts are read as 0 for
-				// notes and for the thousand coin. The smaller coin counts are parsed directly and
-				// throw on empty text.
+				// notes and for the thousand coin. The smaller coin counts are parsed directly: their
+				// columns default to 0, also on a cash box still open.
 				if (dtbilletes.Rows.Count > 0)
 					texto += "CIEN MIL X: ".PadLeft(18) + decimal.Parse((dtbilletes.Rows[0]["Billete100"].ToString() == "") ? "0" : dtbilletes.Rows[0]["Billete100"].ToString()).ToString("c0").PadRight(10) +
 						(decimal.Parse((dtbilletes.Rows[0]["Billete100"].ToString() == "") ? "0" : dtbilletes.Rows[0]["Billete100"].ToString()) * 100000).ToString("c0") +
