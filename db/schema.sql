@@ -2197,7 +2197,7 @@ CREATE TABLE [OrdenesCompra1] (
     [tasacambio] DECIMAL(18,4) NULL DEFAULT 0,
     [idconsecutivo] INT NULL,
     [IdCentroCosto] NVARCHAR(50) NULL,
-    [Solicita] BIT NULL DEFAULT 0,
+    [Solicita] NVARCHAR(255) NULL,
     [Aprueba] NVARCHAR(255) NULL
 );
 GO

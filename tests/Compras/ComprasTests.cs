@@ -133,8 +133,11 @@ namespace SELRAZO.Tests.Compras
                 vista.SetRowCellValue(vista.FocusedRowHandle, "Valor", 1190m);
                 vista.UpdateCurrentRow();
             });
+            Pantalla.Control<DevExpress.XtraEditors.TextEdit>(frm, "txtSolicita").Text = "ANA PEREZ";
             Pantalla.Clic(frm, "bbGuardar");
             string orden = Pantalla.Control<DevExpress.XtraEditors.TextEdit>(frm, "txtNumero").Text;
+            // The saved order is read back on the screen, with who requested it.
+            Assert.Equal("ANA PEREZ", Pantalla.Control<DevExpress.XtraEditors.TextEdit>(frm, "txtSolicita").Text);
             Pantalla.Cerrar(frm);
             Pantalla.SinDialogos();
             Assert.NotEqual("", orden);
