@@ -2387,7 +2387,7 @@ CREATE TABLE [Proveedores] (
     [IdTipoTercero] NVARCHAR(50) NULL,
     [CxP] NVARCHAR(255) NULL,
     [DV] NVARCHAR(50) NULL,
-    [retefuente] DECIMAL(18,2) NULL DEFAULT 0,
+    [retefuente] BIT NULL DEFAULT 0,
     [clasificacion] NVARCHAR(255) NULL,
     [tipo] NVARCHAR(50) NULL,
     [aplicareteica] BIT NULL DEFAULT 0,

@@ -13,8 +13,8 @@ namespace SELRAZO.Tests.Maestros
 {
     /// <summary>
     /// The master screens whose jobs differ from a code and a description: products, customers,
-    /// users, permissions, mail settings, vouchers, accounting parameters, templates and special
-    /// prices; and the masters menu opening each of its screens.
+    /// suppliers, users, permissions, mail settings, vouchers, accounting parameters, templates and
+    /// special prices; and the masters menu opening each of its screens.
     /// </summary>
     public class PantallasTests
     {
@@ -181,6 +181,28 @@ namespace SELRAZO.Tests.Maestros
                 p.Clic("bbGuardar");
                 Assert.Empty(p.Errores);
                 Assert.False(Base.Verdadero("select Activo from GruposPermisosReportes where IdGrupo='71' and Reporte='VENTAS POR DIA'"));
+            }
+        }
+
+        /// <summary>A supplier that withholds at source, saved and then picked in the grid, loads with its flag.</summary>
+        [Fact]
+        public void Proveedores()
+        {
+            using (Pantalla p = Base.Abrir(new drarolorMaestroProveedores()))
+            {
+                p.Clic("bbNuevo");
+                p.Escribir("txtNit", "900111");
+                p.Escribir("txtRazonSocial", "DISTRIBUIDORA 900111");
+                p.Escribir("cmbIdTipoDocumento", "31");
+                p.Escribir("chkRetefuente", true);
+                p.Clic("bbGuardar");
+                Assert.Empty(p.Errores);
+
+                p.Clic("bbNuevo");
+                p.DobleClic("grdProveedor", "Nit", "900111");
+                Assert.Empty(p.Errores);
+                Assert.Equal("DISTRIBUIDORA 900111", p.Campo<Control>("txtRazonSocial").Text);
+                Assert.True(p.Campo<DevExpress.XtraEditors.CheckEdit>("chkRetefuente").Checked);
             }
         }
 
