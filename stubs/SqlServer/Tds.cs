@@ -473,7 +473,7 @@ sealed class Tokens
 
     // ---------------------------------------------------------------- result sets
 
-    enum Wire { Int1, Int2, Int4, Int8, Bit, Decimal, Float, Real, DateTime, NVarChar, NVarCharMax, VarBinary, VarBinaryMax, Guid }
+    enum Wire { Int1, Int2, Int4, Int8, Bit, Decimal, Float, Real, DateTime, Time, NVarChar, NVarCharMax, VarBinary, VarBinaryMax, Guid }
 
     static (Wire, SqlT) WireOf(SqlT t, IEnumerable<object> values)
     {
@@ -486,6 +486,7 @@ sealed class Tokens
         if (t.Name == "float") return (Wire.Float, t);
         if (t.Name == "real") return (Wire.Real, t);
         if (t.IsDate) return (Wire.DateTime, t);
+        if (t.Name == "time") return (Wire.Time, t);
         if (t.Name == "uniqueidentifier") return (Wire.Guid, t);
         if (t.IsBinary) return (t.P < 0 || values.Any(v => v is byte[] b && b.Length > 8000) ? Wire.VarBinaryMax : Wire.VarBinary, t);
         return (t.P < 0 || values.Any(v => v != null && Text(v).Length > 4000) ? Wire.NVarCharMax : Wire.NVarChar, t);
@@ -508,6 +509,7 @@ sealed class Tokens
             case Wire.Float: U8(0x6D); U8(8); break;
             case Wire.Real: U8(0x6D); U8(4); break;
             case Wire.DateTime: U8(0x6F); U8(8); break;
+            case Wire.Time: U8(0x29); U8(7); break;
             case Wire.Guid: U8(0x24); U8(16); break;
             case Wire.NVarChar: U8(0xE7); U16(8000); Bytes(new byte[] { 0x09, 0x04, 0xD0, 0x00, 0x34 }); break;
             case Wire.NVarCharMax: U8(0xE7); U16(0xFFFF); Bytes(new byte[] { 0x09, 0x04, 0xD0, 0x00, 0x34 }); break;
@@ -563,6 +565,11 @@ sealed class Tokens
                 U8(8); I32(days); I32((int)ticks);
                 break;
             }
+            case Wire.Time:
+                // TIMEN of scale 7: the time of day in 100 ns units, in 5 bytes.
+                if (v == null) U8(0);
+                else { U8(5); Bytes(BitConverter.GetBytes(Conv.AsDate(v, "ymd").TimeOfDay.Ticks)[..5]); }
+                break;
             case Wire.Guid:
                 if (v == null) U8(0);
                 else { U8(16); Bytes(v is byte[] gb ? gb : Guid.Parse(Text(v)).ToByteArray()); }

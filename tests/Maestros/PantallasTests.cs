@@ -40,6 +40,8 @@ namespace SELRAZO.Tests.Maestros
                 p.Escribir("txtDescripcion", "CAFE MOLIDO");
                 p.Clic("bbGuardar");
                 Assert.Equal("CAFE MOLIDO", Base.Valor("select Referencia from Referencias where IdReferencia=@p0", codigo));
+                // The change is audited field by field.
+                Assert.Equal("CAFE MOLIDO", Base.Valor("select ValorNuevo from AuditoriaReferencias where IdReferencia=@p0 and Campo='Descripcion'", codigo));
 
                 p.Clic("bbEliminar");
                 Assert.Equal(0, Base.Filas("select IdReferencia from Referencias where IdReferencia=@p0", codigo));
