@@ -175,10 +175,10 @@ CREATE TABLE [CajasAperturas] (
     [Billete2] INT NULL,
     [Billete1] INT NULL,
     [Moneda1000] INT NULL,
-    [Moneda500] INT NULL,
-    [Moneda200] INT NULL,
-    [Moneda100] INT NULL,
-    [Moneda50] INT NULL,
+    [Moneda500] INT NULL DEFAULT 0,
+    [Moneda200] INT NULL DEFAULT 0,
+    [Moneda100] INT NULL DEFAULT 0,
+    [Moneda50] INT NULL DEFAULT 0,
     [Moneda20] INT NULL,
     [SaldoInicial] DECIMAL(18,2) NULL DEFAULT 0,
     [Consecutivo] INT NULL,
@@ -217,8 +217,8 @@ GO
 CREATE TABLE [CajasTurnos] (
     [idturno] NVARCHAR(50) NULL,
     [idcaja] NVARCHAR(50) NULL,
-    [horainicio] DATETIME NULL,
-    [horafin] DATETIME NULL,
+    [horainicio] TIME NULL,
+    [horafin] TIME NULL,
     [estado] BIT NULL DEFAULT 0,
     [fechacreacion] DATETIME NULL,
     [fechamodificacion] DATETIME NULL,
@@ -789,7 +789,8 @@ CREATE TABLE [correos] (
     [destinatario] NVARCHAR(255) NULL,
     [cc] NVARCHAR(255) NULL,
     [enviacierrecaja] BIT NULL DEFAULT 0,
-    [inventario] NVARCHAR(255) NULL
+    [inventario] NVARCHAR(255) NULL,
+    [urlws] NVARCHAR(500) NULL
 );
 GO
 CREATE TABLE [Cotizaciones1] (
@@ -2196,7 +2197,7 @@ CREATE TABLE [OrdenesCompra1] (
     [tasacambio] DECIMAL(18,4) NULL DEFAULT 0,
     [idconsecutivo] INT NULL,
     [IdCentroCosto] NVARCHAR(50) NULL,
-    [Solicita] BIT NULL DEFAULT 0,
+    [Solicita] NVARCHAR(255) NULL,
     [Aprueba] NVARCHAR(255) NULL
 );
 GO
@@ -2386,7 +2387,7 @@ CREATE TABLE [Proveedores] (
     [IdTipoTercero] NVARCHAR(50) NULL,
     [CxP] NVARCHAR(255) NULL,
     [DV] NVARCHAR(50) NULL,
-    [retefuente] DECIMAL(18,2) NULL DEFAULT 0,
+    [retefuente] BIT NULL DEFAULT 0,
     [clasificacion] NVARCHAR(255) NULL,
     [tipo] NVARCHAR(50) NULL,
     [aplicareteica] BIT NULL DEFAULT 0,
@@ -2542,8 +2543,8 @@ CREATE TABLE [Referencias] (
     [manejaseriales] BIT NULL DEFAULT 0,
     [metalcontrolado] BIT NULL DEFAULT 0,
     [idgrupocaracteristica] NVARCHAR(50) NULL,
-    [horainicio] DATETIME NULL,
-    [horafin] DATETIME NULL,
+    [horainicio] TIME NULL,
+    [horafin] TIME NULL,
     [lunes] BIT NULL DEFAULT 0,
     [martes] BIT NULL DEFAULT 0,
     [miercoles] BIT NULL DEFAULT 0,
