@@ -1581,7 +1581,6 @@ namespace SELRAZO.ReglasNegocio
             SqlConnection sqlConexion = new SqlConnection();
             SqlDataAdapter sqlAdapt = new SqlDataAdapter();
             SqlTransaction sqlTrans = null;
-            System.Data.OleDb.OleDbConnection connectionExcel = new System.Data.OleDb.OleDbConnection();
             DataTable tablaExcel = new DataTable();
             try
             {
@@ -1677,12 +1676,9 @@ namespace SELRAZO.ReglasNegocio
                 if (sqlConexion.State == ConnectionState.Open)
                     sqlConexion.Close();
 
-                if (connectionExcel.State == ConnectionState.Open)
-                    connectionExcel.Close();
 
                 sqlConexion.Dispose();
                 sqlAdapt.Dispose();
-                connectionExcel.Dispose();
 
                 lngAccesoDatos.Dispose();
                 tablaExcel.Dispose();

@@ -1406,7 +1406,6 @@ namespace SELRAZO.ReglasNegocio
             var conexion = new SqlConnection();
             var comando = new SqlDataAdapter();
             SqlTransaction trans = null;
-            OleDbConnection conn = new OleDbConnection();
             DataTable dtbClientes = new DataTable();
 
             try
@@ -1527,12 +1526,10 @@ namespace SELRAZO.ReglasNegocio
             finally
             {
                 if (conexion.State == System.Data.ConnectionState.Open) conexion.Close();
-                if (conn.State == ConnectionState.Open) conn.Close();
 
                 conexion.Dispose();
                 comando.Dispose();
                 dtbClientes.Dispose();
-                conn.Dispose();
                 objClientes.Dispose();
             }
         }
@@ -1548,7 +1545,6 @@ namespace SELRAZO.ReglasNegocio
             var conexion = new SqlConnection();
             var comando = new SqlDataAdapter();
             SqlTransaction trans = null;
-            OleDbConnection conn = new OleDbConnection();
             DataTable dtbCxC = new DataTable();
             try
             {
@@ -1607,12 +1603,10 @@ namespace SELRAZO.ReglasNegocio
             finally
             {
                 if (conexion.State == System.Data.ConnectionState.Open) conexion.Close();
-                if (conn.State == ConnectionState.Open) conn.Close();
 
                 conexion.Dispose();
                 comando.Dispose();
                 dtbCxC.Dispose();
-                conn.Dispose();
                 objClientes.Dispose();
             }
         }

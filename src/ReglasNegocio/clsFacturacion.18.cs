@@ -407,7 +407,6 @@ namespace SELRAZO.ReglasNegocio
             SqlDataAdapter sqlAdapt = new SqlDataAdapter();
             SqlTransaction transaction = null;
 
-            OleDbConnection conectarExcel = new OleDbConnection();
 
             DataTable dtDatosExcel = new DataTable();
 
@@ -544,14 +543,11 @@ namespace SELRAZO.ReglasNegocio
                 if (sqlCon.State == ConnectionState.Open)
                     sqlCon.Close();
 
-                if (conectarExcel.State == ConnectionState.Open)
-                    conectarExcel.Close();
 
 
                 sqlCon.Dispose();
                 sqlAdapt.Dispose();
 
-                conectarExcel.Dispose();
                 conexion.Dispose();
 
                 dtDatosExcel.Dispose();
@@ -572,7 +568,6 @@ namespace SELRAZO.ReglasNegocio
             SqlDataAdapter sqlAdapt = new SqlDataAdapter();
             SqlTransaction transaction = null;
 
-            OleDbConnection conectarExcel = new OleDbConnection();
 
             DataTable dtDatosExcel = new DataTable();
 
@@ -666,14 +661,11 @@ namespace SELRAZO.ReglasNegocio
                 if (sqlCon.State == ConnectionState.Open)
                     sqlCon.Close();
 
-                if (conectarExcel.State == ConnectionState.Open)
-                    conectarExcel.Close();
 
 
                 sqlCon.Dispose();
                 sqlAdapt.Dispose();
 
-                conectarExcel.Dispose();
                 conexion.Dispose();
 
                 dtDatosExcel.Dispose();

@@ -22,7 +22,6 @@ namespace SELRAZO.ReglasNegocio
             SqlDataAdapter cmd = new SqlDataAdapter();
             SqlTransaction sqltrans = null;
 
-            System.Data.OleDb.OleDbConnection objConn = new System.Data.OleDb.OleDbConnection();
             System.Data.DataTable dt = new System.Data.DataTable();
 
 
@@ -123,16 +122,12 @@ namespace SELRAZO.ReglasNegocio
             }
             finally
             {
-                // objConn is never opened here, so only cnn normally needs closing.
                 if (cnn.State == ConnectionState.Open)
                     cnn.Close();
 
-                if (objConn.State == ConnectionState.Open)
-                    objConn.Close();
 
                 cnn.Dispose();
                 cmd.Dispose();
-                objConn.Dispose();
                 myconsulta.Dispose();
                 dt.Dispose();
 

@@ -730,7 +730,6 @@ namespace SELRAZO.ReglasNegocio
             SqlConnection txConexion = new SqlConnection();
             SqlDataAdapter da = new SqlDataAdapter();
             SqlTransaction myTrans = null;
-            System.Data.OleDb.OleDbConnection cnExcel = new System.Data.OleDb.OleDbConnection();
             DataTable dtExcel = new DataTable();
             DataTable dtColumnasFamilia = new DataTable();
             DataTable dtOrigen = new DataTable();
@@ -824,13 +823,10 @@ namespace SELRAZO.ReglasNegocio
                 if (txConexion.State == System.Data.ConnectionState.Open)
                     txConexion.Close();
 
-                if (cnExcel.State == System.Data.ConnectionState.Open)
-                    cnExcel.Close();
 
                 txConexion.Dispose();
                 da.Dispose();
                 dtOrigen.Dispose();
-                cnExcel.Dispose();
                 AccesoDatos.Dispose();
 
             }

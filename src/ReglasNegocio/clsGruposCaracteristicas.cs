@@ -427,7 +427,6 @@ namespace SELRAZO.ReglasNegocio
             SqlDataAdapter sqlDataAdapter = new SqlDataAdapter();
             SqlTransaction tr = null;
 
-            OleDbConnection cnnExcel = new OleDbConnection();
             DataTable dtArchivoExcel = new DataTable();
             DataTable dtExcel = new DataTable();
             DataTable dtBdLocal = new DataTable();
@@ -478,11 +477,9 @@ namespace SELRAZO.ReglasNegocio
             finally
             {
                 if (cnn.State == ConnectionState.Open) cnn.Close();
-                if (cnnExcel.State == ConnectionState.Open) cnnExcel.Close();
                 cnn.Dispose();
                 sqlDataAdapter.Dispose();
                 dtExcel.Dispose();
-                cnnExcel.Dispose();
                 o_AccesoDatos.Dispose();
 
             }
@@ -500,7 +497,6 @@ namespace SELRAZO.ReglasNegocio
             SqlDataAdapter sqlDataAdapter = new SqlDataAdapter();
             SqlTransaction tr = null;
 
-            OleDbConnection cnnExcel = new OleDbConnection();
             DataTable dtArchivoExcel = new DataTable();
             DataTable dtExcel = new DataTable();
             DataTable dtBdLocal = new DataTable();
@@ -547,11 +543,9 @@ namespace SELRAZO.ReglasNegocio
             finally
             {
                 if (cnn.State == ConnectionState.Open) cnn.Close();
-                if (cnnExcel.State == ConnectionState.Open) cnnExcel.Close();
                 cnn.Dispose();
                 sqlDataAdapter.Dispose();
                 dtExcel.Dispose();
-                cnnExcel.Dispose();
                 o_AccesoDatos.Dispose();
 
             }
@@ -568,7 +562,6 @@ namespace SELRAZO.ReglasNegocio
             SqlDataAdapter sqlDataAdapter = new SqlDataAdapter();
             SqlTransaction tr = null;
 
-            OleDbConnection cnnExcel = new OleDbConnection();
             DataTable dtArchivoExcel = new DataTable();
             DataTable dtExcel = new DataTable();
             DataTable dtBdLocal = new DataTable();
@@ -613,11 +606,9 @@ namespace SELRAZO.ReglasNegocio
             finally
             {
                 if (cnn.State == ConnectionState.Open) cnn.Close();
-                if (cnnExcel.State == ConnectionState.Open) cnnExcel.Close();
                 cnn.Dispose();
                 sqlDataAdapter.Dispose();
                 dtExcel.Dispose();
-                cnnExcel.Dispose();
                 o_AccesoDatos.Dispose();
 
             }

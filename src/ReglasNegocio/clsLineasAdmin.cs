@@ -278,7 +278,6 @@ namespace SELRAZO.ReglasNegocio
             SqlConnection objConn = new SqlConnection();
             SqlDataAdapter objSQLData = new SqlDataAdapter();
             SqlTransaction transaccion = null;
-            System.Data.OleDb.OleDbConnection objConacceso = new System.Data.OleDb.OleDbConnection();
             DataTable dtbDatos = new DataTable();
             DataTable dtbProductos = new DataTable();
             try
@@ -344,12 +343,9 @@ namespace SELRAZO.ReglasNegocio
                 if (objConn.State == ConnectionState.Open)
                     objConn.Close();
 
-                if (objConacceso.State == ConnectionState.Open)
-                    objConacceso.Close();
                 objConn.Dispose();
                 objSQLData.Dispose();
                 dtbProductos.Dispose();
-                objConacceso.Dispose();
                 objData.Dispose();
             }
         }

@@ -16,7 +16,6 @@ namespace SELRAZO.ReglasNegocio
             SqlConnection cConnectionSql = new SqlConnection();
             SqlDataAdapter cDataAdapterSql = new SqlDataAdapter();
             SqlTransaction cTransaccionSql = null;
-            OleDbConnection cConnect = new OleDbConnection();
             DataTable dtConsulta = new DataTable();
             DataTable dtPlantilla = new DataTable();
             DataTable dtCargue = new DataTable();
@@ -366,11 +365,9 @@ namespace SELRAZO.ReglasNegocio
             finally
             {
                 if (cConnectionSql.State == ConnectionState.Open) cConnectionSql.Close();
-                if (cConnect.State == ConnectionState.Open) cConnect.Close();
                 cConnectionSql.Dispose();
                 cDataAdapterSql.Dispose();
                 dtCargue.Dispose();
-                cConnect.Dispose();
                 cAccesoDatos.Dispose();
 
 
@@ -392,7 +389,6 @@ namespace SELRAZO.ReglasNegocio
               SqlConnection cConnectionSql = new SqlConnection();
               SqlDataAdapter cDataAdapterSql = new SqlDataAdapter();
               SqlTransaction cTransaccionSql = null;
-              OleDbConnection cConnect = new OleDbConnection();
               DataTable dtConsulta = new DataTable();
               DataTable dtPlantilla = new DataTable();
               DataTable dtCargue = new DataTable();
@@ -463,11 +459,9 @@ namespace SELRAZO.ReglasNegocio
               finally
               {
                   if (cConnectionSql.State == ConnectionState.Open) cConnectionSql.Close();
-                  if (cConnect.State == ConnectionState.Open) cConnect.Close();
                   cConnectionSql.Dispose();
                   cDataAdapterSql.Dispose();
                   dtCargue.Dispose();
-                  cConnect.Dispose();
                   cAccesoDatos.Dispose();
 
 

@@ -21,7 +21,6 @@ namespace SELRAZO.ReglasNegocio
             SqlDataAdapter sqlAdp = new SqlDataAdapter();
             SqlTransaction tran = null;
 
-            OleDbConnection objConnection = new OleDbConnection();
             DataTable dt = new DataTable();
             DataTable dtDatosGrilla = new DataTable();
             DataTable dtDatosArchivo = new DataTable();
@@ -109,13 +108,10 @@ namespace SELRAZO.ReglasNegocio
             {
                 if (sqlCon.State == ConnectionState.Open)
                     sqlCon.Close();
-                if (objConnection.State == ConnectionState.Open)
-                    objConnection.Close();
 
                 sqlCon.Dispose();
                 sqlAdp.Dispose();
                 dtDatosArchivo.Dispose();
-                objConnection.Dispose();
                 objAccesoDatos.Dispose();
             }
         }
@@ -132,7 +128,6 @@ namespace SELRAZO.ReglasNegocio
             SqlDataAdapter sqlAdp = new SqlDataAdapter();
             SqlTransaction tran = null;
 
-            OleDbConnection objConnection = new OleDbConnection();
             DataTable dt = new DataTable();
             DataTable dtDatosGrilla = new DataTable();
             DataTable dtDatosArchivo = new DataTable();
@@ -180,13 +175,10 @@ namespace SELRAZO.ReglasNegocio
             {
                 if (sqlCon.State == ConnectionState.Open)
                     sqlCon.Close();
-                if (objConnection.State == ConnectionState.Open)
-                    objConnection.Close();
 
                 sqlCon.Dispose();
                 sqlAdp.Dispose();
                 dtDatosArchivo.Dispose();
-                objConnection.Dispose();
                 objAccesoDatos.Dispose();
             }
         }
@@ -202,7 +194,6 @@ namespace SELRAZO.ReglasNegocio
             SqlDataAdapter sqlAdp = new SqlDataAdapter();
             SqlTransaction tran = null;
 
-            OleDbConnection objConnection = new OleDbConnection();
             DataTable dt = new DataTable();
             DataTable dtDatosGrilla = new DataTable();
             DataTable dtDatosArchivo = new DataTable();
@@ -275,13 +266,10 @@ namespace SELRAZO.ReglasNegocio
             {
                 if (sqlCon.State == ConnectionState.Open)
                     sqlCon.Close();
-                if (objConnection.State == ConnectionState.Open)
-                    objConnection.Close();
 
                 sqlCon.Dispose();
                 sqlAdp.Dispose();
                 dtDatosArchivo.Dispose();
-                objConnection.Dispose();
                 objAccesoDatos.Dispose();
             }
         }           

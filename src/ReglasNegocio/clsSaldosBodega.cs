@@ -526,7 +526,6 @@ namespace SELRAZO.ReglasNegocio
             SqlConnection conexion = new SqlConnection();
             SqlDataAdapter adapt = new SqlDataAdapter();
             SqlTransaction objTransaction = null;
-            System.Data.OleDb.OleDbConnection sqliteconnection = new System.Data.OleDb.OleDbConnection();
             DataTable dt = new DataTable();
 
             try
@@ -583,11 +582,8 @@ namespace SELRAZO.ReglasNegocio
             finally
             {
                 if (conexion.State == ConnectionState.Open) conexion.Close();
-                // This OleDb connection is never opened in the code shown.
-                if (sqliteconnection.State == ConnectionState.Open) sqliteconnection.Close();
                 conexion.Dispose();
                 adapt.Dispose();
-                sqliteconnection.Dispose();
                 objetoConectarBd.Dispose();
                 dt.Dispose();
             }

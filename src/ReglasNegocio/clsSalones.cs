@@ -460,8 +460,6 @@ namespace SELRAZO.ReglasNegocio
             SqlDataAdapter adaptador = new SqlDataAdapter();
             SqlTransaction transaccion = null;
 
-            //crear objeto de conexiona archivo de excel
-            OleDbConnection conexionexcel = new OleDbConnection();
 
             System.Data.DataTable registros = new DataTable();
 
@@ -607,14 +605,10 @@ namespace SELRAZO.ReglasNegocio
                 if (conexion.State == System.Data.ConnectionState.Open)
                     conexion.Close();
 
-                //cerrar conexion a excel
-                if (conexionexcel.State == System.Data.ConnectionState.Open)
-                    conexionexcel.Close();
 
                 conexion.Dispose();
                 adaptador.Dispose();
                 registros.Dispose();
-                conexionexcel.Dispose();
                 acceso.Dispose();
             }
         }

@@ -345,7 +345,6 @@ namespace SELRAZO.ReglasNegocio
             System.Data.SqlClient.SqlDataAdapter Adap = new System.Data.SqlClient.SqlDataAdapter();
             System.Data.SqlClient.SqlTransaction Tran = null;
 
-            System.Data.OleDb.OleDbConnection conOleDb = new System.Data.OleDb.OleDbConnection();
             DataTable dtTablaExcel = new DataTable();
             DataTable dt = new DataTable();
             try
@@ -441,13 +440,10 @@ namespace SELRAZO.ReglasNegocio
                 if (conSql.State == ConnectionState.Open)
                     conSql.Close();
 
-                if (conOleDb.State == ConnectionState.Open)
-                    conOleDb.Close();
 
                 conSql.Dispose();
                 Adap.Dispose();
                 dt.Dispose();
-                conOleDb.Dispose();
                 miAccesoBD.Dispose();
             }
         }

@@ -792,7 +792,6 @@ namespace SELRAZO.ReglasNegocio
             SqlConnection cnn = new SqlConnection();
             SqlDataAdapter adapter = new SqlDataAdapter();
             SqlTransaction tr = null;
-            OleDbConnection cnnOleDb = new OleDbConnection();
             DataTable dtExcel = new DataTable();
 
             try
@@ -905,13 +904,10 @@ namespace SELRAZO.ReglasNegocio
                 if (cnn.State == ConnectionState.Open)
                     cnn.Close();
 
-                if (cnnOleDb.State == ConnectionState.Open)
-                    cnnOleDb.Close();
 
                 cnn.Dispose();
                 adapter.Dispose();
                 dtExcel.Dispose();
-                cnnOleDb.Dispose();
                 objAccesoDatos.Dispose();
             }
         }

@@ -513,7 +513,6 @@ namespace SELRAZO.ReglasNegocio
             SqlConnection MivarCon = new SqlConnection();
             SqlDataAdapter MivarDad = new SqlDataAdapter();
             SqlTransaction Tran = null;
-            System.Data.OleDb.OleDbConnection MivarExceldatabase = new OleDbConnection();
             DataTable MivarData = new DataTable();
             try
             {
@@ -605,12 +604,10 @@ namespace SELRAZO.ReglasNegocio
             {
                 // cerrar conexion
                 if (MivarCon.State == ConnectionState.Open) MivarCon.Close();
-                if (MivarExceldatabase.State == ConnectionState.Open) MivarExceldatabase.Close();
 
                 MivarCon.Dispose();
                 MivarDad.Dispose();
                 MivarData.Dispose();
-                MivarExceldatabase.Dispose();
                 MivarAD.Dispose();
 
             }
