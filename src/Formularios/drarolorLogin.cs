@@ -84,7 +84,7 @@ namespace SELRAZO.Formularios
             {
                 if (!General.ValidaLicencia())
                 {
-                    Close();
+                    Application.Exit();
                     return;
                 }
             }
@@ -94,7 +94,7 @@ namespace SELRAZO.Formularios
                 frm.BringToFront();
                 frm.ShowDialog();
                 frm.Dispose();
-                Close();
+                Application.Exit();
             }
         }
 

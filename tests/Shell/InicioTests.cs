@@ -59,6 +59,32 @@ namespace SELRAZO.Tests.Shell
         }
 
         [Fact]
+        public void El_programa_termina_tras_la_solicitud_sin_nit_aunque_se_active_el_ingreso()
+        {
+            drarolorLogin login = new drarolorLogin();
+            bool seguiaAbierto = false;
+            // Ends the run, so the test fails instead of hanging, if the refusal leaves the login open.
+            Timer limite = new Timer { Interval = 30000 };
+            limite.Tick += (s, e) => { seguiaAbierto = true; login.Dispose(); };
+            using (limite)
+            using (Dialogos dialogos = new Dialogos((ventana, texto) =>
+            {
+                if (ventana is drarolorSolicitarLicencia)
+                    ((DevExpress.XtraEditors.SimpleButton)ventana.Controls.Find("btnEnviar", true)[0]).PerformClick();
+                if (texto.StartsWith("Licencia inválida"))
+                    login.Activate();
+                return DialogResult.Yes;
+            }))
+            {
+                limite.Start();
+                Application.Run(login);
+
+                Assert.False(seguiaAbierto);
+                Assert.Contains(dialogos.Textos, t => t.StartsWith("Licencia inválida, Falta ingresar el nit"));
+            }
+        }
+
+        [Fact]
         public void El_ingreso_rechaza_una_clave_errada()
         {
             drarolorLogin.IdUsuario = null;
