@@ -496,7 +496,7 @@ namespace SELRAZO
             // ================================================================
 
             // Cierre completo de la aplicación
-            Application.Exit();
+            if (e.CloseReason != CloseReason.ApplicationExitCall) Application.Exit();
         }
 
         #region Transmisión Automática de Facturas

@@ -75,6 +75,27 @@ namespace SELRAZO.Tests.Shell
         }
 
         [Fact]
+        public void La_ventana_principal_que_su_validacion_rechaza_se_cierra_una_vez()
+        {
+            using (Dialogos dialogos = new Dialogos())
+            {
+                using (drarolorLogin login = new drarolorLogin())
+                    Assert.True(login.Ingresar("admin", "admin"));
+                SELRAZO.ReglasNegocio.clsVehiculos.RegistrarMesaEnUso("M72", "MESA 72", "admin", "ADMINISTRADOR");
+                drarolorPrincipal principal = new drarolorPrincipal();
+                int cierres = 0;
+                // Closing is raised before the window's own FormClosing handler: a second one comes
+                // from Application.Exit raised again in that handler, and disposing the window there
+                // ends the recursion so the test fails instead of hanging.
+                principal.Closing += (s, e) => { if (++cierres > 1) principal.Dispose(); };
+                Application.Run(principal);
+                Assert.Equal(1, cierres);
+            }
+            Assert.Equal(0, SELRAZO.Tests.Reglas.Datos.Numero("select LicenciasActivas from Usuarios where IdUsuario = @p0", "admin"));
+            Assert.Equal(0, SELRAZO.ReglasNegocio.clsVehiculos.ControlMesa("M72").Rows.Count);
+        }
+
+        [Fact]
         public void El_backup_deja_la_copia_de_la_base_de_datos()
         {
             string ruta = Path.Combine(Path.GetTempPath(), "selrazo-backup-" + Guid.NewGuid().ToString("N") + ".bak");
