@@ -32,6 +32,8 @@ namespace SELRAZO
         {
             try
             {
+                if (formulario.Tag == null)
+                    formulario.Tag = formulario.Name;
                 if (!General.ValidarPermisosFormulario(formulario))
                     return;
 
