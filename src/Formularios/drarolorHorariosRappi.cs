@@ -650,7 +650,7 @@ namespace SELRAZO.Formularios
                 // The parsed response is wrapped in a one-element list because DataSource expects
                 // a list. Each create or add therefore shows a single row.
                 var objeto = Newtonsoft.Json.JsonConvert.DeserializeObject(jsonResultado);
-                var lista = new List<dynamic>();
+                var lista = new Newtonsoft.Json.Linq.JArray();
                 lista.Add(objeto);
                 dgv.DataSource = lista;
             }
