@@ -23,6 +23,29 @@ namespace SELRAZO.Tests.Rappi
         }
 
         [Fact]
+        public void Disponibilidad_horarios_y_webhooks_se_abren_desde_el_menu_Rappi()
+        {
+            Sesion();
+            // The menu checks the permissions of the user who logged in.
+            Datos.Sesion("admin");
+            string[] abiertas = null;
+
+            Pantalla p = Pantalla.Ejecutar(pantalla =>
+            {
+                var menu = new drarolorMenuRappi();
+                menu.Show();
+                foreach (string entrada in new[] { "accDisponibilidad_Click", "accHorarios_Click", "accWebhooks_Click" })
+                    Pantalla.Llamar(menu, entrada, null, EventArgs.Empty);
+                pantalla.Asentar();
+                abiertas = Application.OpenForms.Cast<Form>().Where(f => f.Visible).Select(f => f.Name).ToArray();
+            }, Pantalla.Afirmativo);
+
+            Assert.Empty(p.Dialogos);
+            foreach (string abierta in new[] { "drarolorRappiDisponibilidad", "drarolorHorariosRappi", "drarolorWebhooksRappi" })
+                Assert.Contains(abierta, abiertas);
+        }
+
+        [Fact]
         public void Enviar_el_menu_manda_los_productos_de_Rappi_y_lo_registra()
         {
             Sesion();
@@ -104,6 +127,24 @@ namespace SELRAZO.Tests.Rappi
             Assert.Equal(24, especial["day"].Value<int>());
             Assert.Equal(12, especial["month"].Value<int>());
             Assert.Single(especial["storeSchedules"]);
+        }
+
+        [Fact]
+        public void La_franja_creada_se_ve_en_la_tabla_con_los_campos_de_la_respuesta()
+        {
+            Sesion();
+
+            Pantalla.Ejecutar(pantalla =>
+            {
+                var horarios = new drarolorHorariosRappi();
+                horarios.Show();
+                Pantalla.Campo<ComboBox>(horarios, "cmbDia").SelectedIndex = 2;
+                Pantalla.Campo<Button>(horarios, "btnCrearHorarioRegular").PerformClick();
+                DataGridView tabla = Pantalla.Campo<DataGridView>(horarios, "dgvHorarioRegular");
+                pantalla.Esperar(() => tabla.Columns.Contains("hour_start"), "la franja en la tabla");
+                Assert.Equal("wed", tabla.Rows[0].Cells["day"].FormattedValue);
+                Assert.Equal("08:00:00", tabla.Rows[0].Cells["hour_start"].FormattedValue);
+            }, Pantalla.Afirmativo);
         }
     }
 }
