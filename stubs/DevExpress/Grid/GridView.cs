@@ -331,7 +331,7 @@ namespace DevExpress.XtraGrid.Views.Base
         public bool IsValidRowHandle(int rowHandle) { return (rowHandle >= 0 && rowHandle < rows.Count) || (rowHandle == NewRow && pending != null); }
         public bool IsDataRow(int rowHandle) { return rowHandle >= 0 && rowHandle < rows.Count; }
         public bool IsGroupRow(int rowHandle) { return false; }
-        public int GetRowHandle(int dataSourceIndex) { int h = rows.IndexOf(dataSourceIndex); return h >= 0 ? h : Invalid; }
+        public int GetRowHandle(int dataSourceIndex) { int h = rows.IndexOf(dataSourceIndex); return h >= 0 ? h : pending != null && dataSourceIndex == list.IndexOf(pending) ? NewRow : Invalid; }
         public int GetVisibleRowHandle(int rowVisibleIndex) { return rowVisibleIndex >= 0 && rowVisibleIndex < rows.Count ? rowVisibleIndex : Invalid; }
         public int GetVisibleIndex(int rowHandle) { return IsDataRow(rowHandle) ? rowHandle : rowHandle == NewRow ? rows.Count : -1; }
 
