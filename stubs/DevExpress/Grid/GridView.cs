@@ -87,6 +87,8 @@ namespace DevExpress.XtraGrid.Views.Base
         object focusedItem;
         GridColumn focusedColumn;
         bool rowModified, activeFilterEnabled = true;
+        object editedItem;                               // the focused row as it was before its edit
+        Dictionary<PropertyDescriptor, object> editedValues;
         int sync;                                        // > 0 while the view itself moves the DataGridView
 
         protected ColumnView()
@@ -380,6 +382,7 @@ namespace DevExpress.XtraGrid.Views.Base
             if (rowHandle == NewRow && pending == null) StartNewRow();
             object item = ItemAt(rowHandle);
             if (item == null) return;
+            if (rowHandle == focused && !rowModified) { editedItem = item; editedValues = props.Cast<PropertyDescriptor>().ToDictionary(p => p, p => p.GetValue(item)); }
             SetItemValue(item, column, value);
             if (rowHandle == focused) rowModified = true;
             CellValueChanged?.Invoke(this, new CellValueChangedEventArgs(rowHandle, column, GetItemValue(item, column, column.FieldName)));
@@ -476,6 +479,15 @@ namespace DevExpress.XtraGrid.Views.Base
         public void CancelUpdateCurrentRow()
         {
             CloseEditorCore(false);
+            if (pending == null && rowModified && editedItem != null)
+            {
+                // An edited row gets back the values it had before the edit.
+                sync++;
+                try { foreach (var v in editedValues) if (!v.Key.IsReadOnly && !Equals(v.Key.GetValue(editedItem), v.Value)) v.Key.SetValue(editedItem, v.Value); }
+                finally { sync--; }
+                RefreshSummaries();
+                grid?.Invalidate();
+            }
             rowModified = false;
             if (pending == null) return;
             object added = pending;
