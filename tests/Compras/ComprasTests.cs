@@ -11,8 +11,8 @@ namespace SELRAZO.Tests.Compras
     [Collection("Reglas")]
     public class ComprasTests
     {
-        /// <summary>Enters a purchase on the purchases screen as a user does and saves it.</summary>
-        internal static string Comprar(string serie, string bodega, string referencia, string nit, string factura, decimal cantidad, decimal valor, string orden = "", string lineaorden = "")
+        /// <summary>Enters a purchase on the purchases screen as a user does (editar: what the user then does on the line) and saves it.</summary>
+        internal static string Comprar(string serie, string bodega, string referencia, string nit, string factura, decimal cantidad, decimal valor, string orden = "", string lineaorden = "", Action<GridView> editar = null)
         {
             var frm = new drarolorComprasMercancia();
             Pantalla.Abrir(frm);
@@ -35,6 +35,7 @@ namespace SELRAZO.Tests.Compras
                 vista.SetRowCellValue(vista.FocusedRowHandle, "Cantidad", cantidad);
                 vista.SetRowCellValue(vista.FocusedRowHandle, "Valor", valor);
                 vista.UpdateCurrentRow();
+                editar?.Invoke(vista);
             });
             Pantalla.Clic(frm, "bbGuardar");
             string numero = Pantalla.Control<DevExpress.XtraEditors.TextEdit>(frm, "txtNumero").Text;
@@ -148,6 +149,43 @@ namespace SELRAZO.Tests.Compras
             Assert.NotEqual("", compra);
             Assert.Equal(0m, Datos.Numero(porRecibir, orden));
             Assert.Equal(6m, Saldo("Compras", "C13", "RC13"));
+        }
+
+        [Fact]
+        public void Un_lote_rechazado_y_no_corregido_no_queda_en_la_compra_y_la_venta_descarga_del_lote_comprado()
+        {
+            SELRAZO.Tests.Pos.Pantalla.Configurar("manejalotes", "1");
+            try
+            {
+                // The login reads the setting; the counter sale bills from cash box 01 of warehouse 01.
+                SELRAZO.Tests.Pos.Pantalla.AbrirCaja();
+                Datos.Referencia("RL27", 5000m, 0m, manejaInventario: true);
+                Datos.Ejecutar("update Referencias set manejalotes=1 where IdReferencia='RL27'");
+                Datos.Ejecutar("insert into lotes(lote, idreferencia, Fecha, fechavencimiento, Estado) values('L27', 'RL27', @p0, @p1, 1)", DateTime.Today, DateTime.Today.AddYears(1));
+                Proveedor("P27");
+                Datos.Consecutivo("9327", "CM", "QCL", 1, 9999);
+                Pantalla.Dialogos.Clear();
+
+                string compra = Comprar("9327", "01", "RL27", "P27", "FV-27", 3m, 5000m, editar: vista =>
+                {
+                    vista.SetRowCellValue(vista.FocusedRowHandle, "lote", "L27");
+                    vista.UpdateCurrentRow();
+                    // A lot that does not exist, and No to "¿Desea corregir el valor?".
+                    vista.SetRowCellValue(vista.FocusedRowHandle, "lote", "NOEX27");
+                    Pantalla.Respuesta = DialogResult.No;
+                    vista.UpdateCurrentRow();
+                    Pantalla.Respuesta = DialogResult.Yes;
+                });
+
+                Assert.Equal("L27", Datos.Tabla("select lote from Compras2 where Numero=@p0", compra).Rows[0][0]);
+                string venta = SELRAZO.Tests.Pos.Pantalla.Vender("RL27");
+                Assert.Equal("L27", Datos.Tabla("select lote from Facturas2 where Numero=@p0", venta).Rows[0][0]);
+            }
+            finally
+            {
+                Datos.Ejecutar("delete from Configuracion where Definicion='manejalotes'");
+                drarolorLogin.ManejaLotes = "NO";
+            }
         }
     }
 }
