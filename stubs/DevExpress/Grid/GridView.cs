@@ -87,6 +87,8 @@ namespace DevExpress.XtraGrid.Views.Base
         object focusedItem;
         GridColumn focusedColumn;
         bool rowModified, activeFilterEnabled = true;
+        object editedItem;                               // the focused row as it was before its edit
+        Dictionary<PropertyDescriptor, object> editedValues;
         int sync;                                        // > 0 while the view itself moves the DataGridView
 
         protected ColumnView()
@@ -331,7 +333,7 @@ namespace DevExpress.XtraGrid.Views.Base
         public bool IsValidRowHandle(int rowHandle) { return (rowHandle >= 0 && rowHandle < rows.Count) || (rowHandle == NewRow && pending != null); }
         public bool IsDataRow(int rowHandle) { return rowHandle >= 0 && rowHandle < rows.Count; }
         public bool IsGroupRow(int rowHandle) { return false; }
-        public int GetRowHandle(int dataSourceIndex) { int h = rows.IndexOf(dataSourceIndex); return h >= 0 ? h : Invalid; }
+        public int GetRowHandle(int dataSourceIndex) { int h = rows.IndexOf(dataSourceIndex); return h >= 0 ? h : pending != null && dataSourceIndex == list.IndexOf(pending) ? NewRow : Invalid; }
         public int GetVisibleRowHandle(int rowVisibleIndex) { return rowVisibleIndex >= 0 && rowVisibleIndex < rows.Count ? rowVisibleIndex : Invalid; }
         public int GetVisibleIndex(int rowHandle) { return IsDataRow(rowHandle) ? rowHandle : rowHandle == NewRow ? rows.Count : -1; }
 
@@ -380,6 +382,7 @@ namespace DevExpress.XtraGrid.Views.Base
             if (rowHandle == NewRow && pending == null) StartNewRow();
             object item = ItemAt(rowHandle);
             if (item == null) return;
+            if (rowHandle == focused && !rowModified) { editedItem = item; editedValues = props.Cast<PropertyDescriptor>().ToDictionary(p => p, p => p.GetValue(item)); }
             SetItemValue(item, column, value);
             if (rowHandle == focused) rowModified = true;
             CellValueChanged?.Invoke(this, new CellValueChangedEventArgs(rowHandle, column, GetItemValue(item, column, column.FieldName)));
@@ -476,6 +479,15 @@ namespace DevExpress.XtraGrid.Views.Base
         public void CancelUpdateCurrentRow()
         {
             CloseEditorCore(false);
+            if (pending == null && rowModified && editedItem != null)
+            {
+                // An edited row gets back the values it had before the edit.
+                sync++;
+                try { foreach (var v in editedValues) if (!v.Key.IsReadOnly && !Equals(v.Key.GetValue(editedItem), v.Value)) v.Key.SetValue(editedItem, v.Value); }
+                finally { sync--; }
+                RefreshSummaries();
+                grid?.Invalidate();
+            }
             rowModified = false;
             if (pending == null) return;
             object added = pending;
