@@ -28,7 +28,11 @@ namespace SELRAZO.Tests.Compras
             Pantalla.Hacer(frm, () =>
             {
                 vista.AddNewRow();
-                vista.SetRowCellValue(vista.FocusedRowHandle, "Valor", 1900m);
+                vista.FocusedColumn = vista.Columns["Valor"];
+                // The Valor is typed in its cell, as a user does.
+                vista.ShowEditor();
+                vista.ActiveEditor.EditValue = "1900";
+                vista.CloseEditor();
                 vista.SetRowCellValue(vista.FocusedRowHandle, "porcentaje", 19m);
             });
             Pantalla.SinDialogos();

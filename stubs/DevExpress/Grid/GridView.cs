@@ -880,7 +880,11 @@ namespace DevExpress.XtraGrid.Views.Base
             }
             if (value is string text && GetColumnType(editColumn) != typeof(string) && GetColumnType(editColumn) != typeof(object) && text.Trim().Length > 0)
                 try { value = ParseText(text, GetColumnType(editColumn)); } catch (FormatException) { } catch (OverflowException) { }
-            if (!Equals(value, editOldValue) && !(IsEmpty(value) && IsEmpty(editOldValue)))
+            // The old value is the new one before the cell changes: a handler of CellValueChanged that
+            // posts the editor again (PostEditor) finds nothing left to write.
+            object antes = editOldValue;
+            editOldValue = value;
+            if (!Equals(value, antes) && !(IsEmpty(value) && IsEmpty(antes)))
                 SetRowCellValue(editHandle, editColumn, value);
             editOldValue = GetRowCellValue(editHandle, editColumn);
             return true;
