@@ -27,12 +27,16 @@ namespace SELRAZO.Tests.Shell
                 ((DevExpress.XtraEditors.SimpleButton)ventana.Controls.Find("btnAceptar", true)[0]).PerformClick();
             }
             else if (ventana is drarolorInputBox)
-            {
                 // The daily journal of a cash box asks for the number of its opening.
-                ventana.Controls.Find("txtValor", true)[0].Text = "0000000001";
-                ((DevExpress.XtraEditors.SimpleButton)ventana.Controls.Find("btnAceptar", true)[0]).PerformClick();
-            }
+                Responder(ventana, "0000000001");
             return DialogResult.OK;
+        }
+
+        /// <summary>Types numero in a number prompt (drarolorInputBox) and accepts it.</summary>
+        private static void Responder(Form ventana, string numero)
+        {
+            ventana.Controls.Find("txtValor", true)[0].Text = numero;
+            ((DevExpress.XtraEditors.SimpleButton)ventana.Controls.Find("btnAceptar", true)[0]).PerformClick();
         }
 
         [Fact]
@@ -93,9 +97,7 @@ namespace SELRAZO.Tests.Shell
             using (drarolorMenuInformes menu = new drarolorMenuInformes())
             using (new Dialogos((ventana, texto) =>
             {
-                if (!(ventana is drarolorInputBox)) return DialogResult.OK;
-                ventana.Controls.Find("txtValor", true)[0].Text = numero;
-                ((DevExpress.XtraEditors.SimpleButton)ventana.Controls.Find("btnAceptar", true)[0]).PerformClick();
+                if (ventana is drarolorInputBox) Responder(ventana, numero);
                 return DialogResult.OK;
             }))
             {
