@@ -77,9 +77,7 @@ namespace SELRAZO.Tests.Clientes
                 Assert.Contains(vistos, v => v.Contains("El correo se ha enviado correctamente!"));
             }
 
-            DirectoryInfo raiz = new DirectoryInfo(AppDomain.CurrentDomain.BaseDirectory);
-            while (!File.Exists(Path.Combine(raiz.FullName, "SELRAZO.csproj"))) raiz = raiz.Parent;
-            string[] correos = Directory.GetFiles(Path.Combine(raiz.FullName, "run", "tests", "services", "correo"), "*.eml");
+            string[] correos = Directory.GetFiles(Path.Combine(SELRAZO.Tests.Exportes.Pantalla.Servicios, "correo"), "*.eml");
             string eml = correos.Single(c => File.ReadAllText(c).Contains("X-Receiver: cliente970003@correo.example"));
             string adjunto = Assert.Single(Directory.GetFiles(Path.ChangeExtension(eml, null)));
             Assert.StartsWith("%PDF", File.ReadAllText(adjunto));

@@ -92,13 +92,22 @@ namespace SELRAZO.Tests.Exportes
         /// </summary>
         public static JArray Recibidos(string coleccion)
         {
-            // The runner works in the tests' build folder: the data folder is under the
-            // repository's root, the folder of the build file.
-            DirectoryInfo raiz = new DirectoryInfo(AppDomain.CurrentDomain.BaseDirectory);
-            while (!File.Exists(Path.Combine(raiz.FullName, "SELRAZO.csproj"))) raiz = raiz.Parent;
-            string ruta = Path.Combine(raiz.FullName, "run", "tests", "services", "almacen.json");
+            string ruta = Path.Combine(Servicios, "almacen.json");
             if (!File.Exists(ruta)) return new JArray();
             return (JArray)JObject.Parse(File.ReadAllText(ruta))[coleccion] ?? new JArray();
+        }
+
+        /// <summary>The services stand-in's data folder, as tests/run.sh starts it.</summary>
+        public static string Servicios
+        {
+            get
+            {
+                // The runner works in the tests' build folder: the data folder is under the
+                // repository's root, the folder of the build file.
+                DirectoryInfo raiz = new DirectoryInfo(AppDomain.CurrentDomain.BaseDirectory);
+                while (!File.Exists(Path.Combine(raiz.FullName, "SELRAZO.csproj"))) raiz = raiz.Parent;
+                return Path.Combine(raiz.FullName, "run", "tests", "services");
+            }
         }
 
         /// <summary>A new file path in the temporary folder.</summary>
