@@ -166,7 +166,9 @@ namespace SELRAZO.AccesoDatos
                 }
                 else
                 {
-                    return "❌ Error: El archivo de backup no se creó correctamente.";
+                    // The server writes the file on its own disk, which may not be visible from
+                    // this machine. BACKUP raises a SqlException on failure, so reaching here means success.
+                    return $"✅ Backup realizado exitosamente en el servidor:\n{backupPath}";
                 }
             }
             catch (SqlException sqlEx)
@@ -268,7 +270,8 @@ namespace SELRAZO.AccesoDatos
                 }
                 else
                 {
-                    return "❌ Error: El archivo de backup no se creó.";
+                    // The file may exist only on the server's disk; BACKUP already succeeded.
+                    return $"✅ Backup completado exitosamente en el servidor:\n{backupPath}";
                 }
             }
             catch (SqlException sqlEx)
