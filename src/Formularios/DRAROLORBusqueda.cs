@@ -37,8 +37,8 @@ namespace SELRAZO.Formularios
         /// </summary>
         string IdCodigo = "";
         /// <summary>
-        /// Set only by the four-argument constructor and read only by the
-        /// referenciafacturacionbodega query.
+        /// Set only by the four-argument constructor and read only by the referenciafacturacion
+        /// and referenciafacturacionbodega query.
         /// </summary>
         string gIdBodega = "";
         string conftipocosto = "U";
@@ -247,6 +247,7 @@ namespace SELRAZO.Formularios
                             }
                         }
                         break;
+                    case "referenciafacturacion":
                     case "referenciafacturacionbodega":
                         if (chkServicio.Checked)
                         {
