@@ -177,11 +177,13 @@ namespace SELRAZO.Formularios
         /// <summary>
         /// Validates range 1 (desde1..hasta1) against ranges 2 to 4. Each editor's EditValue is
         /// parsed as int on every check, so an empty or non-integer value in any of the eight boxes
-        /// throws out of this handler, which has no try/catch. Any failure resets hasta1 to 0 and
+        /// is reported in the error form. Any failure resets hasta1 to 0 and
         /// returns focus to it.
         /// </summary>
         private void txtHasta1_Validated(object sender, EventArgs e)
         {
+            try
+            {
             // Both bounds 0 means range 1 is unused and nothing is checked.
             if (int.Parse(txtDesde1.EditValue.ToString()) == 0)
                 if (int.Parse(txtHasta1.EditValue.ToString()) == 0) return;
@@ -269,6 +271,14 @@ namespace SELRAZO.Formularios
 
 
                 }
+            }
+            }
+            catch (Exception ex)
+            {
+                frmErrores frmError = new frmErrores(ex);
+                frmError.BringToFront();
+                frmError.ShowDialog(this);
+                frmError.Dispose();
             }
         }
 
