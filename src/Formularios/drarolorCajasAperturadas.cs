@@ -296,13 +296,13 @@ namespace SELRAZO.Formularios
                 // exports in the same process.
                 DevExpress.Export.ExportSettings.DefaultExportType = DevExpress.Export.ExportType.DataAware;
 
-                DevExpress.XtraPrinting.XlsxExportOptionsEx options = new DevExpress.XtraPrinting.XlsxExportOptionsEx();
+                DevExpress.XtraPrinting.XlsExportOptionsEx options = new DevExpress.XtraPrinting.XlsExportOptionsEx();
                 options.CustomizeSheetHeader += options_CustomizeSheetHeader;
 
                 sfdRuta.Filter = "Archivos Excel | *.xls";
                 sfdRuta.FileName = "CIERRES DE CAJAS";
                 if (sfdRuta.ShowDialog() == DialogResult.OK)
-                    grdAperturasCajas.ExportToXls(sfdRuta.FileName);
+                    grdAperturasCajas.ExportToXls(sfdRuta.FileName, options);
 
             }
             catch (Exception ex)

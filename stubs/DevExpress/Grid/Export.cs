@@ -113,6 +113,9 @@ namespace DevExpress.XtraPrinting
         internal void RaiseCustomizeSheetHeader(ContextEventArgs e) { CustomizeSheetHeader?.Invoke(e); }
     }
 
+    /// <summary>The .xls export's options: the stand-in writes the same workbook for both.</summary>
+    public class XlsExportOptionsEx : XlsxExportOptionsEx { }
+
     public class PrintPreviewExportOptions
     {
         public SaveMode SaveMode { get; set; }

@@ -94,6 +94,7 @@ namespace DevExpress.XtraGrid
         public void ExportToXlsx(string filePath) { ExportView.ExportToXlsx(filePath, null); }
         public void ExportToXlsx(string filePath, DevExpress.XtraPrinting.XlsxExportOptions options) { ExportView.ExportToXlsx(filePath, options); }
         public void ExportToXls(string filePath) { ExportView.ExportToXls(filePath, null); }
+        public void ExportToXls(string filePath, DevExpress.XtraPrinting.XlsxExportOptions options) { ExportView.ExportToXls(filePath, options); }
         public void ExportToPdf(string filePath) { ExportView.ExportToPdf(filePath); }
 
         protected override void Dispose(bool disposing)
