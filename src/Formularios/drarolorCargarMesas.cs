@@ -196,7 +196,7 @@ namespace SELRAZO.Formularios
                 switch (paraTipoMovimiento) {
                     case "cambiomesa":
 
-                        if (boton.Tag.ToString() != "") return;
+                        if (boton.Tag.ToString() != "") { clsVehiculos.LiberarMesa(CodigoMesa); return; }
 
                         dtcaja = clsCajas.SeleccionarCajaAperturaUsuario(drarolorLogin.IdUsuario);
                         if (dtcaja.Rows.Count == 0)
@@ -246,10 +246,12 @@ namespace SELRAZO.Formularios
                             }
 
                             // Only the ticket number is handed back through NumTicket; selecting a
-                            // free table does nothing.
+                            // free table only releases it.
                             NumTicket = boton.Tag.ToString();
                             Close();
                         }
+                        else
+                            clsVehiculos.LiberarMesa(CodigoMesa);
                         return;
                     default:
                          dtcaja = clsCajas.SeleccionarCajaAperturaUsuario(drarolorLogin.IdUsuario);
@@ -271,8 +273,8 @@ namespace SELRAZO.Formularios
                 } else {
                     if (clsFacturacion.FacturaPendientePorLiberar(boton.Tag.ToString()))
                     {
-                        // Only "SI" and "MP" act. Any other answer disposes the dialog and
-                        // returns.
+                        // Only "SI" and "MP" act. Any other answer releases the table, disposes
+                        // the dialog and returns.
                         drarolorLiberarFacturaRecogerDinero frmrecogerdinero = new drarolorLiberarFacturaRecogerDinero(boton.Tag.ToString()); frmrecogerdinero.BringToFront(); frmrecogerdinero.StartPosition = FormStartPosition.CenterScreen; frmrecogerdinero.ShowDialog();
                         switch (frmrecogerdinero.LiberarFactura){
                             case "SI":
@@ -301,6 +303,9 @@ namespace SELRAZO.Formularios
                                 refrescarmesas();
                                 clsVehiculos.LiberarMesa(CodigoMesa);
                                 General.AbirCajonMonedero();
+                                break;
+                            default:
+                                clsVehiculos.LiberarMesa(CodigoMesa);
                                 break;
                         }
                         frmrecogerdinero.Dispose();
@@ -510,7 +515,9 @@ namespace SELRAZO.Formularios
                             // This strips numero, mesero, double spaces and line breaks from the
                             // label before rebuilding it. For example, "Mesa 5 W1" with mesa "5"
                             // and mesero "W1" becomes "Mesa", giving "Mesa\r\n5\r\nW1".
-                            texto = texto.Replace(mesa, "").Replace(ocupadopor, "").Replace("  ", "").Replace("\r\n", "") + Environment.NewLine;
+                            if (mesa != "") texto = texto.Replace(mesa, "");
+                            if (ocupadopor != "") texto = texto.Replace(ocupadopor, "");
+                            texto = texto.Replace("  ", "").Replace("\r\n", "") + Environment.NewLine;
                             texto = texto + mesa + Environment.NewLine;
                             texto += ocupadopor;
                             ((Button)pnlMesas.Controls[lstmesas[i]]).Text = texto;
@@ -529,7 +536,9 @@ namespace SELRAZO.Formularios
                                 else
                                     texto = dtserv.Rows[0]["color"].ToString();
 
-                                texto = texto.Replace(mesa, "").Replace(ocupadopor, "").Replace("  ", "").Replace("\r\n", "") + Environment.NewLine;
+                                if (mesa != "") texto = texto.Replace(mesa, "");
+                                if (ocupadopor != "") texto = texto.Replace(ocupadopor, "");
+                                texto = texto.Replace("  ", "").Replace("\r\n", "") + Environment.NewLine;
                                 texto = texto + mesa + Environment.NewLine;
                                 texto += ocupadopor;
                                 ((Button)pnlMesas.Controls[lstmesas[i]]).Text = texto;
