@@ -142,9 +142,10 @@ namespace SELRAZO.Formularios {
                 // Suppliers of type "RS" are loaded with 0% IVA whatever the item's rate.
                 if (gtipoEmpresaProveedor == "RS") fila["IVA"] = 0;
                 else fila["IVA"] = parainformacion.Rows[0]["IVA"].ToString() == "" ? 0 : decimal.Parse(parainformacion.Rows[0]["IVA"].ToString());
-                // Valor is the unit price including IVA. It uses PrecioInicial, or Costo when
+                // Valor is the unit price including IVA and ICUI. It uses PrecioInicial, or Costo when
                 // PrecioInicial is 0. Example: Costo 100 with IVA 19 gives 119.
-                fila["Valor"] = decimal.Parse(parainformacion.Rows[0]["PrecioInicial"].ToString()) == 0 ? decimal.Parse(parainformacion.Rows[0]["Costo"].ToString()) * (1 + decimal.Parse(fila["IVA"].ToString()) / 100) : decimal.Parse(parainformacion.Rows[0]["PrecioInicial"].ToString()) * (1 + decimal.Parse(fila["IVA"].ToString()) / 100);
+                fila["icui"] = parainformacion.Rows[0]["imp_icui"].ToString() == "" ? 0 : decimal.Parse(parainformacion.Rows[0]["imp_icui"].ToString());
+                fila["Valor"] = decimal.Parse(parainformacion.Rows[0]["PrecioInicial"].ToString()) == 0 ? decimal.Parse(parainformacion.Rows[0]["Costo"].ToString()) * (1 + (decimal.Parse(fila["IVA"].ToString()) + decimal.Parse(fila["icui"].ToString())) / 100) : decimal.Parse(parainformacion.Rows[0]["PrecioInicial"].ToString()) * (1 + (decimal.Parse(fila["IVA"].ToString()) + decimal.Parse(fila["icui"].ToString())) / 100);
                 // ValorSinIVA holds the same base without IVA, rounded to the configured decimals.
                 fila["ValorSinIVA"] = Math.Round(decimal.Parse(parainformacion.Rows[0]["PrecioInicial"].ToString()) == 0 ? decimal.Parse(parainformacion.Rows[0]["Costo"].ToString()) : decimal.Parse(parainformacion.Rows[0]["PrecioInicial"].ToString()), gnumdecimales);
                 fila["Descuento"] = parainformacion.Rows[0]["Descuento"].ToString() == "" ? 0 : decimal.Parse(parainformacion.Rows[0]["Descuento"].ToString());
@@ -234,6 +235,7 @@ namespace SELRAZO.Formularios {
                     if (fila["ipc"].ToString() == "") fila["ipc"] = 0;
                     if (fila["ibua"].ToString() == "") fila["ibua"] = "0";
                     if (fila["icui"].ToString() == "") fila["icui"] = "0";
+                    if (fila["Descuento"].ToString() == "") fila["Descuento"] = 0;
                     if (fila["descuentounitario"].ToString() == "") fila["descuentounitario"] = 0;
                     if (fila["precioventa1"].ToString() == "") fila["precioventa1"] = 0;
                     if (fila["ley"].ToString() == "") fila["ley"] = 0;
@@ -305,9 +307,8 @@ namespace SELRAZO.Formularios {
                     else txtTotalReteICA.EditValue = 0;
                 } else {
                     if (chkcalculareteica.Checked) {
-                        decimal porcentajeica = clsProveedores.SeleccionarImpIndustriaComercio(txtIdProveedor.Text);
                         // The ICA base is the discounted net, subtotal − totaldf.
-                        txtTotalReteICA.EditValue = (subtotal - totaldf) * (decimal.Parse(porcentajeica.ToString()) / 100);
+                        CalcularReteICA(subtotal, totaldf);
                     } else txtTotalReteICA.EditValue = 0;
                 }
                 txtTotalReteICA.EditValue = Math.Round(decimal.Parse(txtTotalReteICA.EditValue.ToString()), MidpointRounding.AwayFromZero);

@@ -392,7 +392,7 @@ namespace SELRAZO.ReglasNegocio
                     string.Format(@"SELECT r.*,
                        ISNULL((SELECT TOP 1 valor 
                                FROM (
-                                   SELECT en.numero, en.fecha, ROUND(ISNULL(de.Valor, 0) / (1 + (de.IVA / CAST(100 AS float))), 2) AS valor 
+                                   SELECT en.numero, en.fecha, ROUND(ISNULL(de.Valor, 0) / (1 + ((de.IVA + ISNULL(de.imp_icui, 0)) / CAST(100 AS float))), 2) AS valor 
                                    FROM compras1 en 
                                    INNER JOIN compras2 de ON en.numero = de.numero 
                                    WHERE de.idreferencia = r.idreferencia
@@ -411,7 +411,7 @@ namespace SELRAZO.ReglasNegocio
                 SELECT r.*,
                        ISNULL((SELECT TOP 1 valor 
                                FROM (
-                                   SELECT en.numero, en.fecha, ROUND(ISNULL(de.Valor, 0) / (1 + (de.IVA / CAST(100 AS float))), 2) AS valor 
+                                   SELECT en.numero, en.fecha, ROUND(ISNULL(de.Valor, 0) / (1 + ((de.IVA + ISNULL(de.imp_icui, 0)) / CAST(100 AS float))), 2) AS valor 
                                    FROM compras1 en 
                                    INNER JOIN compras2 de ON en.numero = de.numero 
                                    WHERE de.idreferencia = r.idreferencia
@@ -451,7 +451,7 @@ namespace SELRAZO.ReglasNegocio
                 dt = myData.EjecutarQry(
                     string.Format(@"select r.*,	                                                            
                                                             ISNULL((Select TOP 1 valor from (
-                                                                select en.numero, en.fecha, round((ISNULL(de.Valor ,0) / (1 + (de.IVA/ CAST(100 as float) ))),2) as valor 
+                                                                select en.numero, en.fecha, round((ISNULL(de.Valor ,0) / (1 + ((de.IVA + ISNULL(de.imp_icui,0))/ CAST(100 as float) ))),2) as valor 
                                                                 from compras1 en inner join compras2 de on en.numero=de.numero 
                                                                 where de.idreferencia=r.idreferencia 
                                                                 UNION ALL
@@ -465,7 +465,7 @@ namespace SELRAZO.ReglasNegocio
                                                         UNION ALL
                                                         select r.*,
                                                             ISNULL((Select TOP 1 valor from (
-                                                                select en.numero, en.fecha,  round((ISNULL(de.Valor ,0) / (1 + (de.IVA/ CAST(100 as float) ))),2) as valor 
+                                                                select en.numero, en.fecha,  round((ISNULL(de.Valor ,0) / (1 + ((de.IVA + ISNULL(de.imp_icui,0))/ CAST(100 as float) ))),2) as valor 
                                                                 from compras1 en inner join compras2 de on en.numero=de.numero 
                                                                 where de.idreferencia=r.idreferencia
                                                                 UNION ALL
