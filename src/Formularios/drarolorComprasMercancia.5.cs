@@ -474,13 +474,13 @@ namespace SELRAZO.Formularios
 
                                 var cantidad = decimal.Zero;
 
-                                // Unlike the order branch, this filter does not leave out the
-                                // current row, so the quantity in this row is included in what is
-                                // taken away from the limit.
+                                // As in the order branch, rows with the same ID are left out, so
+                                // the current row is not counted against its own limit.
                                 var listaCantidad = (grdDetalle.DataSource as DataTable).AsEnumerable()
                                     .Where(w => w.Field<string>("idfuente") == drFila["idfuente"].ToString())
                                     .Where(w => w.Field<string>("NumEntradaCia") ==
-                                                drFila["NumEntradaCia"].ToString()).ToList();
+                                                drFila["NumEntradaCia"].ToString())
+                                    .Where(w => w.Field<string>("ID") != drFila["ID"].ToString()).ToList();
 
                                 foreach (var item in listaCantidad)
                                 {
