@@ -80,6 +80,7 @@ namespace SELRAZO.Formularios
             DataTable dtdetalle = new DataTable();
             try
             {
+                if (Convert.ToString(txtvalordescuentoglobal.EditValue) == "") txtvalordescuentoglobal.EditValue = 0;
                 if (txtTotalFactura.Text == "0")
                 {
                     txtporcdescuentoglobal.Text = "0";
@@ -97,8 +98,8 @@ namespace SELRAZO.Formularios
                     {
                         if (decimal.Parse(dtdetalle.Rows[j]["Descuento"].ToString()) > 0) vdescfilacargado = true;
                     }
-                    // The confirmation is shown only when focus cannot go back to the amount box.
-                    if (!txtvalordescuentoglobal.Focus())
+                    // The confirmation is shown whenever a line already has its own discount.
+                    if (vdescfilacargado)
                     {
                         if (vdescfilacargado)
                         {
@@ -183,7 +184,8 @@ namespace SELRAZO.Formularios
             {
                 // Enter moves between the two discount boxes until one of them holds a value above
                 // zero.
-                if (decimal.Parse(txtvalordescuentoglobal.EditValue.ToString()) > 0)
+                decimal vvalordescuento;
+                if (decimal.TryParse(Convert.ToString(txtvalordescuentoglobal.EditValue), out vvalordescuento) && vvalordescuento > 0)
                     txtObservaciones.Focus();
                 else
                     txtporcdescuentoglobal.Focus();
