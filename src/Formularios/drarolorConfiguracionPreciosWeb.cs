@@ -15,6 +15,8 @@ namespace SELRAZO.Formularios
     public class drarolorConfiguracionPreciosWeb : Form
     {
         private DatosFacturacionWeb datosWeb;
+        private decimal precioOriginalFacturas;
+        private decimal precioOriginalGastos;
 
         // Controles del formulario
         private Label lblCliente;
@@ -57,6 +59,8 @@ namespace SELRAZO.Formularios
                 // Mostrar información del cliente
                 lblCliente.Text = $"Cliente: {datosWeb.RazonSocial}";
                 lblPeriodo.Text = $"Período: {datosWeb.Periodo}";
+                precioOriginalFacturas = ObtenerPrecioTransmisionPorNIT(datosWeb.NIT);
+                precioOriginalGastos = ObtenerPrecioGastosPorNIT(datosWeb.NIT);
 
                 // Configurar sección de facturas
                 this.groupFacturas.Enabled = this.datosWeb.TieneFacturas;
@@ -219,8 +223,8 @@ namespace SELRAZO.Formularios
         /// </summary>
         private void txtPrecioFacturas_ValueChanged(object sender, EventArgs e)
         {
-            // Every change, including each spin-button step, issues an UPDATE at once. Cancel does
-            // not undo these writes.
+            // Every change, including each spin-button step, issues an UPDATE at once. Cancel writes
+            // back the prices read when the form was loaded.
             if (datosWeb.TieneFacturas)
             {
                 decimal totalFacturas = txtPrecioFacturas.Value * datosWeb.DocumentosExitososFacturas;
@@ -329,6 +333,10 @@ namespace SELRAZO.Formularios
         {
             // PrecioFacturas and PrecioGastos keep their previous values (0 unless accepted
             // before). Callers should check ConfiguracionConfirmada before reading them.
+            if (datosWeb.TieneFacturas && txtPrecioFacturas.Value != precioOriginalFacturas)
+                GuardarPrecioTransmisionEnBD(precioOriginalFacturas);
+            if (datosWeb.TieneGastos && txtPrecioGastos.Value != precioOriginalGastos)
+                GuardarPrecioGastosEnBD(precioOriginalGastos);
             ConfiguracionConfirmada = false;
             this.DialogResult = DialogResult.Cancel;
             this.Close();
