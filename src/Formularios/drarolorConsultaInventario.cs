@@ -420,7 +420,7 @@ namespace SELRAZO.Formularios
                 // DataAware export writes cell values and keeps the grid's columns and totals
                 // rather than a printed image.
                 DevExpress.Export.ExportSettings.DefaultExportType = DevExpress.Export.ExportType.DataAware;
-                DevExpress.XtraPrinting.XlsxExportOptionsEx options = new XlsxExportOptionsEx();
+                DevExpress.XtraPrinting.XlsExportOptionsEx options = new XlsExportOptionsEx();
                 options.CustomizeSheetHeader += new CustomizeSheetHeaderEventHandler(options_CustomizeSheetHeader);
                
                 sfdRuta.Filter = "Archivos Excel | *.xls"; 
@@ -428,7 +428,7 @@ namespace SELRAZO.Formularios
                 // by date.
                 sfdRuta.FileName = "ConsultaInventario_" + DateTime.Now.ToString("yyyy-MM-dd");
                 if (sfdRuta.ShowDialog() == DialogResult.OK)
-                    grdMateriales.ExportToXls(sfdRuta.FileName);
+                    grdMateriales.ExportToXls(sfdRuta.FileName, options);
 
 
 
