@@ -495,9 +495,10 @@ namespace SELRAZO.Formularios
 
                 string cm = "";
                 string cu = "";
-                string cf = "";
+                string cf = "1";
 
-                // The cost centre and currency are sent as empty text when nothing is selected.
+                // The cost centre is sent as empty text when nothing is selected, and the currency
+                // falls back to "1", the same default used when a quotation is loaded.
                 if (cmbCentroCosto.SelectedValue != null)
                     cu = cmbCentroCosto.SelectedValue.ToString();
 
