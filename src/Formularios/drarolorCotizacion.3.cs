@@ -343,9 +343,9 @@ namespace SELRAZO.Formularios
                     }
                 }
 
-                // Uses the catalogue IVA instead of the row's; both hold the same rate at this
-                // point. A blank catalogue IVA throws here even though the row defaulted it to 0.
-                drDetalle["ValorSinIVA"] = float.Parse(drDetalle["Valor"].ToString()) / (1 + float.Parse(DtReferencia.Rows[0]["IVA"].ToString()) / 100);
+                // Uses the row's IVA, which already holds the catalogue rate with a blank one
+                // defaulted to 0.
+                drDetalle["ValorSinIVA"] = float.Parse(drDetalle["Valor"].ToString()) / (1 + float.Parse(drDetalle["IVA"].ToString()) / 100);
 
                 // A zero or blank exchange rate is forced to 1, so the division below never
                 // divides by zero.
@@ -579,6 +579,7 @@ namespace SELRAZO.Formularios
 
             // Both the current rate and the quoted rate take the currency's stored rate. An
             // unknown currency code leaves no row and throws, and this handler has no catch.
+            float lnumTasaAnterior = (txtTasaCambio.EditValue == null || txtTasaCambio.EditValue.ToString() == "" || float.Parse(txtTasaCambio.EditValue.ToString()) == 0) ? 1 : float.Parse(txtTasaCambio.EditValue.ToString());
             txtTasaCambio.EditValue = float.Parse(DtBasCuentas.Rows[0]["tasacambio"].ToString());
             txtTRMCotizado.EditValue = float.Parse(DtBasCuentas.Rows[0]["tasacambio"].ToString());
             DtBasCuentas.Dispose();
@@ -587,9 +588,9 @@ namespace SELRAZO.Formularios
             for (int i = 0; i <= dt.Rows.Count - 1; i++)
             {
                 if (txtTasaCambio.EditValue == null || txtTasaCambio.EditValue.ToString() == "" || float.Parse(txtTasaCambio.EditValue.ToString()) == 0) txtTasaCambio.EditValue = 1;
-                // Every price is divided by the new rate. Switching currency twice divides twice,
-                // since prices are not first converted back from the previous rate.
-                dt.Rows[i]["Valor"] = float.Parse(dt.Rows[i]["Valor"].ToString()) / float.Parse(txtTasaCambio.EditValue.ToString());
+                // Every price is converted back from the previous rate and then divided by the
+                // new rate.
+                dt.Rows[i]["Valor"] = float.Parse(dt.Rows[i]["Valor"].ToString()) * lnumTasaAnterior / float.Parse(txtTasaCambio.EditValue.ToString());
             }
             Totalizar();
         }
@@ -724,10 +725,9 @@ namespace SELRAZO.Formularios
 
         private void txtFlete_EditValueChanged(object sender, EventArgs e)
         {
-            // A freight of zero skips the total update, so clearing freight back to 0 leaves the
-            // old freight in the total until another event recalculates it. Text that does not
-            // parse as a number throws.
-            if (float.Parse(txtFlete.Text) == 0) return;
+            // A cleared freight is taken as 0, and the total is recalculated for every freight
+            // value, including 0.
+            if (txtFlete.Text.Trim() == "") txtFlete.EditValue = 0;
             Totalizar();
         }
 

@@ -1013,7 +1013,7 @@ namespace SELRAZO.Formularios
                         drFila["Valor"] = float.Parse(drFila["Valor"].ToString()) + (float.Parse(drFila["Valor"].ToString()) * float.Parse(drFila["IVA"].ToString()) / 100);
                     }
                 }
-                drFila["ValorSinIVA"] = float.Parse(drFila["Valor"].ToString()) / (1 + float.Parse(dtReferencia.Rows[0]["IVA"].ToString()) / 100);
+                drFila["ValorSinIVA"] = float.Parse(drFila["Valor"].ToString()) / (1 + float.Parse(drFila["IVA"].ToString()) / 100);
                 Totalizar();
             }
             catch (Exception ex)
