@@ -453,9 +453,8 @@ namespace SELRAZO.Formularios
                 //Si el documento es del mes actual ignoramos el chequeo de permisos
                 if (fechadocumento.Year == DateTime.Now.Year && fechadocumento.Month == DateTime.Now.Month) { bbEditar.Enabled = true; bbAnular.Enabled = true; return; }
                 dtValidar = clsSeguridad.ValidarPermisos(this.Tag.ToString(), drarolorLogin.IdUsuario);
-                // Rows[0] assumes the user has a permission row for this form; with none the
-                // exception is shown through frmErrores and the buttons keep their current state.
-                switch (dtValidar.Rows[0]["modificadocmesanteriores"].ToString())
+                // A user with no permission row for this form counts as "False".
+                switch (dtValidar.Rows.Count > 0 ? dtValidar.Rows[0]["modificadocmesanteriores"].ToString() : "False")
                 {
                     case "False":
                         bbEditar.Enabled = false;

@@ -302,7 +302,7 @@ namespace SELRAZO.Formularios
                 // document from the same month always re-enables Edit and Void, whatever the
                 // user's rights.
                 dtPermisos = clsSeguridad.ValidarPermisos(this.Tag.ToString(), drarolorLogin.IdUsuario);
-                String modificacualquiermes = dtPermisos.Rows[0]["modificadocmesanteriores"].ToString();
+                String modificacualquiermes = dtPermisos.Rows.Count > 0 ? dtPermisos.Rows[0]["modificadocmesanteriores"].ToString() : "False";
                 // The flag is compared as the text "False", so any other stored text leaves the
                 // Edit and Void buttons in their current state.
                 if (modificacualquiermes == "False")

@@ -480,9 +480,8 @@ namespace SELRAZO.Formularios
 
         /// <summary>
         /// Edit and Void stay on for documents dated in the current calendar month. For older
-        /// documents they are switched off only when the user's permission row says earlier months
-        /// may not be changed. This assumes ValidarPermisos returns at least one row, because
-        /// Rows[0] is read without a check.
+        /// documents they are switched off when the user's permission row says earlier months
+        /// may not be changed, or when ValidarPermisos returns no permission row for the user.
         /// </summary>
         private void ValidarPermisos(DateTime fechadocumento)
         {           
@@ -494,7 +493,7 @@ namespace SELRAZO.Formularios
             else
             {
                 System.Data.DataTable dt = clsSeguridad.ValidarPermisos(this.Tag.ToString(), drarolorLogin.IdUsuario);
-                string modificardespuesdecerrarmes = dt.Rows[0]["modificadocmesanteriores"].ToString();
+                string modificardespuesdecerrarmes = dt.Rows.Count > 0 ? dt.Rows[0]["modificadocmesanteriores"].ToString() : "False";
 
                 if (modificardespuesdecerrarmes == "False")
                 {

@@ -214,8 +214,8 @@ namespace SELRAZO.Formularios
 
         /// <summary>
         /// Documents from the current month are always editable and voidable. For older documents,
-        /// only an explicit "False" in modificadocmesanteriores disables the buttons. Any other
-        /// value leaves them as they were.
+        /// an explicit "False" in modificadocmesanteriores, or no permission row, disables the
+        /// buttons. Any other value leaves them as they were.
         /// </summary>
         private void ValidarPermisos(DateTime fechadocumento)
         {
@@ -233,9 +233,8 @@ namespace SELRAZO.Formularios
 
                 //Validar Permisos
                 dt = SELRAZO.ReglasNegocio.clsSeguridad.ValidarPermisos(this.Tag.ToString(), drarolorLogin.IdUsuario);
-                // Assumes at least one permission row. With no rows, the index throws and the
-                // error form is shown.
-                switch (dt.Rows[0]["modificadocmesanteriores"].ToString())
+                // No permission row counts as "False".
+                switch (dt.Rows.Count > 0 ? dt.Rows[0]["modificadocmesanteriores"].ToString() : "False")
                 {
                     case ("False"):
                         bbEditar.Enabled = false;

@@ -558,10 +558,10 @@ namespace SELRAZO.Formularios
                 else
                 {
                     // For older documents the per-form "modificadocmesanteriores" permission
-                    // decides. Only "False" disables Editar and Anular. Any other value leaves the
-                    // buttons as they were.
+                    // decides. Only "False" (or no permission row) disables Editar and Anular. Any
+                    // other value leaves the buttons as they were.
                     table = clsSeguridad.ValidarPermisos(base.Tag.ToString(), drarolorLogin.IdUsuario);
-                    switch (table.Rows[0]["modificadocmesanteriores"].ToString())
+                    switch (table.Rows.Count > 0 ? table.Rows[0]["modificadocmesanteriores"].ToString() : "False")
                     {
                         case "False":
                             this.bbEditar.Enabled = false;

@@ -320,13 +320,13 @@ namespace SELRAZO.Formularios
                     return;
                 }
 
-                // The permission row is looked up by the form's Tag and the logged-in user, and
-                // row 0 is read directly.
+                // The permission row is looked up by the form's Tag and the logged-in user; no
+                // permission row counts as "False".
                 dt = ReglasNegocio.clsSeguridad.ValidarPermisos(this.Tag.ToString(), drarolorLogin.IdUsuario);
 
                 // Only the text "False" disables the buttons. Any other value leaves Edit and Void
                 // in their current state.
-                switch (dt.Rows[0]["modificadocmesanteriores"].ToString())
+                switch (dt.Rows.Count > 0 ? dt.Rows[0]["modificadocmesanteriores"].ToString() : "False")
                 {
                     case "False":
                         this.bbEditar.Enabled = false;

@@ -191,10 +191,9 @@ namespace SELRAZO.Formularios
 
                 // The form's Tag is used as the permission key together with the logged-in user.
                 // Only the literal "False" turns the buttons off, so any other value leaves them
-                // in their current state. An empty result table throws and is reported by the
-                // catch below.
+                // in their current state. An empty result table counts as "False".
                 dt = clsSeguridad.ValidarPermisos(Tag.ToString(), drarolorLogin.IdUsuario);
-                switch (dt.Rows[0]["modificadocmesanteriores"].ToString())
+                switch (dt.Rows.Count > 0 ? dt.Rows[0]["modificadocmesanteriores"].ToString() : "False")
                 {
                     case "False":
                         bbEditar.Enabled = false;

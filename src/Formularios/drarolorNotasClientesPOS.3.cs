@@ -260,10 +260,10 @@ namespace SELRAZO.Formularios
                 }
 
                 // Permissions are looked up by the form's Tag, so Tag must be set before this
-                // runs. If no permission row comes back, Rows[0] throws and the catch reports it.
+                // runs. No permission row counts as "False".
                 dt = clsSeguridad.ValidarPermisos(Tag.ToString(), drarolorLogin.IdUsuario);
 
-                switch (dt.Rows[0]["modificadocmesanteriores"].ToString())
+                switch (dt.Rows.Count > 0 ? dt.Rows[0]["modificadocmesanteriores"].ToString() : "False")
                 {
                     case "False":
                         bbEditar.Enabled = false;

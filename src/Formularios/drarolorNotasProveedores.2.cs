@@ -472,10 +472,9 @@ namespace SELRAZO.Formularios
                 }
 
                 dtpermisos = ns.clsSeguridad.ValidarPermisos(this.Tag.ToString(), drarolorLogin.IdUsuario);
-                // Assumes a permission row exists; with none, Rows[0] throws and leads to the
-                // error dialog. Only "False" turns the buttons off; any other value leaves them as
-                // they were.
-                switch (dtpermisos.Rows[0]["modificadocmesanteriores"].ToString())
+                // No permission row counts as "False". Only "False" turns the buttons off; any
+                // other value leaves them as they were.
+                switch (dtpermisos.Rows.Count > 0 ? dtpermisos.Rows[0]["modificadocmesanteriores"].ToString() : "False")
                 {
                     case "False":
                         {

@@ -379,7 +379,7 @@ namespace SELRAZO.Formularios
                 else
                 {
                     dtPermisos = clsSeguridad.ValidarPermisos(this.Tag.ToString(), drarolorLogin.IdUsuario);
-                    switch (dtPermisos.Rows[0]["modificadocmesanteriores"].ToString())
+                    switch (dtPermisos.Rows.Count > 0 ? dtPermisos.Rows[0]["modificadocmesanteriores"].ToString() : "False")
                     {
                         case ("False"):
                             bbEditar.Enabled = false;

@@ -508,7 +508,7 @@ namespace SELRAZO.Formularios
                 {
                     //Verificamos el grupo del usuario autenticado
                     DataTable dt = clsSeguridad.ValidarPermisos(this.Tag.ToString(), drarolorLogin.IdUsuario);
-                    string ModificaMesesAnteriores = dt.Rows[0]["modificadocmesanteriores"].ToString();
+                    string ModificaMesesAnteriores = dt.Rows.Count > 0 ? dt.Rows[0]["modificadocmesanteriores"].ToString() : "False";
                     if (ModificaMesesAnteriores == "False")
                     {
                         this.bbEditar.Enabled = false;

@@ -1893,8 +1893,8 @@ namespace SELRAZO.Formularios
         /// <summary>
         /// Enables Edit and Void for a receipt dated in the current calendar month. For older
         /// receipts they are disabled only when the user's permission row has
-        /// modificadocmesanteriores equal to "False"; otherwise the buttons keep whatever state
-        /// they had.
+        /// modificadocmesanteriores equal to "False", or there is no permission row; otherwise
+        /// the buttons keep whatever state they had.
         /// </summary>
         private void ValidarPermisos(DateTime fechadocumento)
         {
@@ -1907,10 +1907,8 @@ namespace SELRAZO.Formularios
             else
             {
                 DataTable dtbPermisos = SELRAZO.ReglasNegocio.clsSeguridad.ValidarPermisos(this.Tag.ToString(), drarolorLogin.IdUsuario);
-                // Reads the first permission row with no check for zero rows; a user with no
-                // permission row for this form makes this throw, and CargarRecibo's catch reports
-                // it.
-                string permiso = dtbPermisos.Rows[0]["modificadocmesanteriores"].ToString();
+                // A user with no permission row for this form counts as "False".
+                string permiso = dtbPermisos.Rows.Count > 0 ? dtbPermisos.Rows[0]["modificadocmesanteriores"].ToString() : "False";
                 if(permiso == "False")
                 {
                     this.bbEditar.Enabled = false;

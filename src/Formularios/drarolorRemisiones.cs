@@ -567,10 +567,10 @@ namespace SELRAZO.Formularios
                 else
                 {
                     // Older documents depend on the "modificadocmesanteriores" flag. Only "False"
-                    // disables the buttons; any other value leaves them as they were. With no
-                    // permission row, Rows[0] throws and the error form is shown.
+                    // disables the buttons; any other value leaves them as they were. No
+                    // permission row counts as "False".
                     dtblpermisos = clsSeguridad.ValidarPermisos(this.Tag.ToString(), drarolorLogin.IdUsuario);
-                    switch (dtblpermisos.Rows[0]["modificadocmesanteriores"].ToString())
+                    switch (dtblpermisos.Rows.Count > 0 ? dtblpermisos.Rows[0]["modificadocmesanteriores"].ToString() : "False")
                     {
                         case "False":
                             this.bbEditar.Enabled = false;

@@ -616,8 +616,8 @@ namespace SELRAZO.Formularios
 
         /// <summary>
         /// Edit and void stay enabled for documents from the current calendar month. For older
-        /// documents they are disabled only when modificadocmesanteriores reads "False". If the
-        /// permission query returns no rows, Rows[0] throws and the error dialog is shown.
+        /// documents they are disabled only when modificadocmesanteriores reads "False", or when
+        /// the permission query returns no rows.
         /// </summary>
         private void ValidarPermisos(DateTime fechadocumento)
         {
@@ -636,7 +636,7 @@ namespace SELRAZO.Formularios
 
                 // Si el documento es de un mes anterior se debe verificar los permisos del usuario
                 dtbPermisos = clsSeguridad.ValidarPermisos(this.Tag.ToString(), drarolorLogin.IdUsuario);
-                switch (dtbPermisos.Rows[0]["modificadocmesanteriores"].ToString())
+                switch (dtbPermisos.Rows.Count > 0 ? dtbPermisos.Rows[0]["modificadocmesanteriores"].ToString() : "False")
                 {
                     case "False":
                         bbEditar.Enabled = false;
