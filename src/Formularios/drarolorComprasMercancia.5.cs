@@ -796,7 +796,7 @@ namespace SELRAZO.Formularios
                 // Ctrl+C copies the displayed text of the focused cell rather than its raw value.
                 if (e.Control && e.KeyCode == Keys.C)
                 {
-                    Clipboard.SetText(vwDetalle.GetFocusedDisplayText());
+                    if (!string.IsNullOrEmpty(vwDetalle.GetFocusedDisplayText())) Clipboard.SetText(vwDetalle.GetFocusedDisplayText());
                     e.Handled = true;
                 }
 

@@ -245,7 +245,7 @@ namespace SELRAZO.Formularios
                     {
                         // Ctrl+C copies only the displayed text of the focused cell and marks the
                         // key as handled.
-                        Clipboard.SetText(vwDetalle.GetFocusedDisplayText());
+                        if (!string.IsNullOrEmpty(vwDetalle.GetFocusedDisplayText())) Clipboard.SetText(vwDetalle.GetFocusedDisplayText());
                         e.Handled = true;
                     }
                     break;

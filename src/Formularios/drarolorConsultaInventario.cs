@@ -493,7 +493,7 @@ namespace SELRAZO.Formularios
             {
                 // Ctrl+C copies the formatted text of the focused cell, not the raw value, and the
                 // key is marked handled.
-                Clipboard.SetText(vwMateriales.GetFocusedDisplayText());
+                if (!string.IsNullOrEmpty(vwMateriales.GetFocusedDisplayText())) Clipboard.SetText(vwMateriales.GetFocusedDisplayText());
                 e.Handled = true;
             }
             // Escape returns focus to the filter box so a new search can be typed.

@@ -303,11 +303,12 @@ namespace SELRAZO.Formularios
                                      
                                      MessageBox.Show("La cantidad ha devolver no puede ser mayor a la cantidad facturada!", this.Text, MessageBoxButtons.OK, MessageBoxIcon.Warning);
                                      // An amount above the invoiced quantity is replaced with the
-                                     // invoiced quantity. Return exits before recalculating,
-                                     // because this assignment fires the event again and the
-                                     // totals are recalculated then. For example, returning 15 of
+                                     // invoiced quantity. The totals are recalculated here,
+                                     // because this direct row write does not fire the event
+                                     // again. For example, returning 15 of
                                      // an invoiced 10 sets the cell back to 10.
                                      drdescripcion["Cantidad"] = float.Parse(dt.Rows[i]["Cantidad"].ToString());
+                                     this.TotalizarDevolucion();
                                      return;
                                  }
                             }
@@ -355,7 +356,7 @@ namespace SELRAZO.Formularios
                 // Ctrl+C copies only the focused cell's display text, not the whole row.
                 if (e.Control && e.KeyCode == Keys.C)
                 {
-                    Clipboard.SetText(vwDetalleDevoluciones.GetFocusedDisplayText());
+                    if (!string.IsNullOrEmpty(vwDetalleDevoluciones.GetFocusedDisplayText())) Clipboard.SetText(vwDetalleDevoluciones.GetFocusedDisplayText());
                     e.Handled = true;
                 }
             }
@@ -401,7 +402,8 @@ namespace SELRAZO.Formularios
         {
             if (e.Control && e.KeyCode == Keys.C)
             {
-                Clipboard.SetText(vwDetalleFacturacion.GetFocusedDisplayText());
+                string texto = vwDetalleFacturacion.GetFocusedDisplayText();
+                if (!string.IsNullOrEmpty(texto)) Clipboard.SetText(texto);
                 e.Handled = true;
             }
         }

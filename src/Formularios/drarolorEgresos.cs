@@ -704,7 +704,7 @@ namespace SELRAZO.Formularios
             if (e.Control && e.KeyCode == Keys.C)
             {
                 //Copia el texto completo de la celda
-                Clipboard.SetText(vwDetalle.GetFocusedDisplayText());
+                if (!string.IsNullOrEmpty(vwDetalle.GetFocusedDisplayText())) Clipboard.SetText(vwDetalle.GetFocusedDisplayText());
                 e.Handled = true;
             }
         }

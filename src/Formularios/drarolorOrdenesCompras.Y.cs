@@ -485,7 +485,7 @@ namespace SELRAZO.Formularios
             {
                 // Ctrl+C copies only the focused cell's display text, and the default grid copy is
                 // suppressed.
-                Clipboard.SetText(vwMateriales.GetFocusedDisplayText());
+                if (!string.IsNullOrEmpty(vwMateriales.GetFocusedDisplayText())) Clipboard.SetText(vwMateriales.GetFocusedDisplayText());
                 e.Handled = true;
             }
         }
