@@ -286,7 +286,7 @@ namespace SELRAZO.Formularios {
         private void btnreferencia_Paint(object sender, PaintEventArgs e) {
             TextFormatFlags flags = TextFormatFlags.HorizontalCenter | TextFormatFlags.VerticalCenter | TextFormatFlags.WordBreak;
             // Draws the table code in white on top of the table image.
-            System.Windows.Forms.TextRenderer.DrawText(e.Graphics, ((sender as SimpleButtonRIBI)).Name, new Font("Arial", 14, FontStyle.Bold, GraphicsUnit.Pixel), new Point(((sender as SimpleButtonRIBI)).Width / 1, ((sender as SimpleButtonRIBI)).Height / 2), Color.White, flags);
+            System.Windows.Forms.TextRenderer.DrawText(e.Graphics, ((sender as SimpleButtonRIBI)).Name, new Font("Arial", 14, FontStyle.Bold, GraphicsUnit.Pixel), ((sender as SimpleButtonRIBI)).ClientRectangle, Color.White, flags);
         }
 
 
