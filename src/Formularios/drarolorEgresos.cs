@@ -892,7 +892,7 @@ namespace SELRAZO.Formularios
                                                         UNION
                                                         SELECT '110505' AS Cuenta,'002' AS Comprobante, REPLACE(CONVERT(CHAR(10), EN.fecha, 103), '/', '') AS Fecha, RIGHT('000000'+rtrim(ltrim(EN.Numero)),6) AS NUMERO, '000000' as Doc_referencia, 
                                                         case when CHARINDEX('-',EN.Nit,1) <> 0 then SUBSTRING(EN.Nit,1,CHARINDEX('-',EN.Nit,1)-1) else EN.Nit END as NIT, P.dv,
-                                                        'ANULADA' AS Detalle,'1' AS Tipo, 0 AS Valor, 0 AS Base, '' AS Ccostos FROM {0}.dbo.Egresos1_2000 EN inner join {0}.dbo.proveedores P on P.nit=EN.nit WHERE EN.Anulado='1' AND EN.mes in ('201608','201609')
+                                                        'ANULADA' AS Detalle,'1' AS Tipo, 0 AS Valor, 0 AS Base, '' AS Ccostos FROM {0}.dbo.Egresos1_2000 EN inner join {0}.dbo.proveedores P on P.nit=EN.nit WHERE EN.Anulado='1' AND EN.mes in ('201608','201609', '201610','201611')
                                                         ORDER BY Numero, Tipo", cmbnombrebdgyg.SelectedValue.ToString()));
 
             if (dtosql.Rows.Count == 0)
