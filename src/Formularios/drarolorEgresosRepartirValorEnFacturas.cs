@@ -429,6 +429,8 @@ namespace SELRAZO.Formularios
             {
                 if (dr == null) return;
 
+                if (dr["Abona"].ToString() == "") dr["Abona"] = "0";
+
                 if (decimal.Parse(dr["Abona"].ToString()) > decimal.Parse(dr["Saldo"].ToString()))
                 {
                     e.Valid = false;
@@ -471,7 +473,7 @@ namespace SELRAZO.Formularios
 
                     case "colabona":
                         
-                        if (decimal.Parse(e.Value.ToString())> decimal.Parse(dr["Saldo"].ToString())) 
+                        if (Convert.ToString(e.Value) != "" && decimal.Parse(e.Value.ToString())> decimal.Parse(dr["Saldo"].ToString())) 
                         {
                             MessageBox.Show("El valor abonar no puede ser mayor al saldo!", this.Text, MessageBoxButtons.OK, MessageBoxIcon.Warning);
                             return;
