@@ -298,7 +298,8 @@ namespace SELRAZO.Formularios
             if (e.Control && e.KeyCode == Keys.C)
             {
                 // Copies the text shown in the cell, as displayed, rather than its raw value.
-                Clipboard.SetText(vwMateriales.GetFocusedDisplayText());
+                string texto = vwMateriales.GetFocusedDisplayText();
+                if (!string.IsNullOrEmpty(texto)) Clipboard.SetText(texto);
                 e.Handled = true;
             }
 
@@ -497,12 +498,13 @@ namespace SELRAZO.Formularios
                     if (dr == null) return;
 
                     DataTable dt = clsReferencias.SeleccionarFacturacion(dr["IdReferencia"].ToString());
+                    if (dt.Rows.Count == 0) return;
                     if (dt.Rows[0]["manejaseriales"].ToString() == "") dt.Rows[0]["manejaseriales"] = false;
                     break;
                 case Keys.C:
                     if (e.Control)
                     {
-                        if (vwMateriales.GetFocusedDisplayText() == null) return;
+                        if (string.IsNullOrEmpty(vwMateriales.GetFocusedDisplayText())) return;
                         Clipboard.SetText(vwMateriales.GetFocusedDisplayText());
                         e.Handled = true;
                     }

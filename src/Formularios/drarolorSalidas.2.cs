@@ -595,7 +595,7 @@ namespace SELRAZO.Formularios
         {
             if (e.Control == true && e.KeyCode == Keys.C)
             {
-                Clipboard.SetText(vwMateriales.GetFocusedDisplayText());
+                if (!string.IsNullOrEmpty(vwMateriales.GetFocusedDisplayText())) Clipboard.SetText(vwMateriales.GetFocusedDisplayText());
                 e.Handled = true;
             }
         }

@@ -620,7 +620,7 @@ namespace SELRAZO.Formularios
                     {
                         if (e.Control)
                         {
-                            Clipboard.SetText(vwMateriales.GetFocusedDisplayText());
+                            if (!string.IsNullOrEmpty(vwMateriales.GetFocusedDisplayText())) Clipboard.SetText(vwMateriales.GetFocusedDisplayText());
                             e.Handled = true;
                         }
                     }
