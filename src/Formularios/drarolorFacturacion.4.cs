@@ -116,6 +116,9 @@ namespace SELRAZO.Formularios
                     {
                         MessageBox.Show($"Señor usuario se ha superado el consecutivo de la resolución de facturación, por favor comuníquese con el administrador del sistema!",
                             this.Text, MessageBoxButtons.OK, MessageBoxIcon.Exclamation);
+                        // Only a new invoice takes a number from the range; an existing one
+                        // keeps its number and may still be saved.
+                        if (this.txtNumero.Text.Trim() == "") return;
                     }
 
                     string gstrHasta = dtc.Rows[0]["Hasta"].ToString().Trim();
@@ -127,6 +130,7 @@ namespace SELRAZO.Formularios
                     {
                         MessageBox.Show($"Señor usuario se ha superado el rango de facturación, por favor comuníquese con el administrador del sistema!", this.Text,
                             MessageBoxButtons.OK, MessageBoxIcon.Exclamation);
+                        if (this.txtNumero.Text.Trim() == "") return;
                     }
 
                     // A blank resolution end date means no expiry check is made.
