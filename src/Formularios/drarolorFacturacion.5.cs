@@ -501,12 +501,14 @@ namespace SELRAZO.Formularios
                 else
                 {
                     if (gAutoRetenedor) return 0;
-                    // Reads rows through the view, so only rows visible under the current grid
-                    // filter and sort are summed, and voided lines are not skipped here.
-                    for (int r = 0; r < vwDetalle.RowCount; r++)
+                    // Reads rows from the grid's data table, so rows hidden by a grid filter
+                    // are summed too, and voided lines are skipped here.
+                    DataTable dtLista = (DataTable)grdDetalle.DataSource;
+                    for (int r = 0; r < dtLista.Rows.Count; r++)
                     {
-                        dr = vwDetalle.GetDataRow(vwDetalle.GetRowHandle(r));
+                        dr = dtLista.Rows[r];
                         if (dr == null) break;
+                        if (dr["Anulado"].ToString() != "" && Convert.ToBoolean(dr["Anulado"])) continue;
                         porcIVA = dr["IVA"].ToString() != "" ? decimal.Parse(dr["IVA"].ToString()) : 0m;
                         porcDES = dr["Descuento"].ToString() != "" ? decimal.Parse(dr["Descuento"].ToString()) : 0m;
                         sinIVA = dr["ValorSinIVA"].ToString() != "" ? decimal.Parse(dr["ValorSinIVA"].ToString()) : 0m;
