@@ -267,8 +267,8 @@ namespace SELRAZO.Formularios
                         decimal row = decimal.Parse(dtSaldoLote.Rows[fila]["Saldo"].ToString());
                         row -= TotalIncluyendoNoEscaneados;
 
-                        // Lots that are exactly used up are skipped.
-                        if (row == 0)
+                        // Lots that are used up or overdrawn are skipped.
+                        if (row <= 0)
                             continue;
 
                         // If the lot holds less than what is still needed, it is used in full and
