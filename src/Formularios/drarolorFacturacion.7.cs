@@ -108,7 +108,7 @@ namespace SELRAZO.Formularios
                                 dr["Descripcion"] = frmSaldosremision.dtResultado.Rows[fila]["Referencia"].ToString();
                                 // The quantity is capped at the pending balance. With Cantidad 10
                                 // and Saldo 6, the line gets 6.
-                                if (decimal.Parse(frmSaldosremision.dtResultado.Rows[fila]["Cantidad"].ToString()) > decimal.Parse(frmSaldosremision.dtResultado.Rows[fila]["Saldo"].ToString()))
+                                if (decimal.Parse(frmSaldosremision.dtResultado.Rows[fila]["Cantidad"].ToString()) == 0 || decimal.Parse(frmSaldosremision.dtResultado.Rows[fila]["Cantidad"].ToString()) > decimal.Parse(frmSaldosremision.dtResultado.Rows[fila]["Saldo"].ToString()))
                                     dr["Cantidad"] = frmSaldosremision.dtResultado.Rows[fila]["Saldo"].ToString();
                                 else
                                     dr["Cantidad"] = frmSaldosremision.dtResultado.Rows[fila]["Cantidad"].ToString();
