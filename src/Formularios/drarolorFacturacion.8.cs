@@ -180,6 +180,8 @@ namespace SELRAZO.Formularios
                         // per item. The tax formulas in the colvalor and colvalorsiniva cases
                         // parse these cells, so they must hold numbers.
                         dtDetalle.Rows[i]["impoconsumo"] = 0;
+                        if (dtDetalle.Rows[i]["icui"] == DBNull.Value) dtDetalle.Rows[i]["icui"] = 0;
+                        if (dtDetalle.Rows[i]["ibua"] == DBNull.Value) dtDetalle.Rows[i]["ibua"] = 0;
                         dtDetalle.Rows[i]["costo"] = clsReferencias.SeleccionarCostoReal(dtDetalle.Rows[i]["IdReferencia"].ToString());
                         dtDetalle.Rows[i]["idbodega"] = clsReferencias.SeleccionarBodega(dtDetalle.Rows[i]["IdReferencia"].ToString());
                         dtDetalle.Rows[i]["ipc"] = clsReferencias.SeleccionarIPC(dtDetalle.Rows[i]["IdReferencia"].ToString());
