@@ -100,8 +100,17 @@ namespace SELRAZO.Formularios
                         gDatosFacturacionWeb.Periodo,
                         numeroFactura,
                         gDatosFacturacionWeb.NIT);
-                    // Reached only when the call returns without throwing; an exception leaves the
-                    // pending data in place.
+                    if (!notificacionExitosa)
+                    {
+                        this.Invoke(new Action(() =>
+                        {
+                            MessageBox.Show("La web no confirmó la notificación de facturación.",
+                                "Advertencia", MessageBoxButtons.OK, MessageBoxIcon.Warning);
+                        }));
+                        return;
+                    }
+                    // Reached only when the call reports success; a failed result or an exception
+                    // leaves the pending data in place.
                     gDatosFacturacionWeb = null;
                 }
             }
