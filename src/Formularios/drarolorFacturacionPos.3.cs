@@ -157,11 +157,11 @@ namespace SELRAZO.Formularios
                 txtTotalIBUA.EditValue = totalIbua;
                 txtTotalImpoconsumo.EditValue = totalImpoconsumo;
 
-                // The tip is a percentage of the rounded pre-tax total minus the rounded discount,
-                // rounded to 2 decimals. Because the base is already net of the discount, the
-                // discount is taken off a second time here. Example: totalett 20000, discount 0,
+                // The tip is a percentage of the rounded pre-tax total, rounded to 2 decimals.
+                // Because the base is already net of the discount, the discount is not taken off
+                // again here. Example: totalett 20000, discount 0,
                 // 10% gives 2000.00.
-                Totales_TotalPropina = (totalett - totalValorDescuiento) * (Totales_PorcentajePropina / 100);
+                Totales_TotalPropina = totalett * (Totales_PorcentajePropina / 100);
                 Totales_TotalPropina = Math.Round(Totales_TotalPropina, 2);
 
                 // The invoice total is the pre-tax base plus every tax plus the tip. The discount
