@@ -120,6 +120,7 @@ namespace SELRAZO.Formularios
                                     sp.StopBits = System.IO.Ports.StopBits.One;
                                     sp.Handshake = System.IO.Ports.Handshake.None;
                                     sp.PortName = puerto[0];
+                                    sp.ReadTimeout = 2000;
                                     sp.Open();
                                     // A single line is read from the scale. Only a positive
                                     // reading replaces the quantity, so a zero or empty-pan
