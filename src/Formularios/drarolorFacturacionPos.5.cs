@@ -161,7 +161,10 @@ namespace SELRAZO.Formularios
                             // An invoice with items is saved as pending, not charged, before the
                             // form closes.
                             this.chkespera.Checked = true;
-                            GuardarFactura();
+                            if (!GuardarFactura())
+                            {
+                                return;
+                            }
                         }
                     }
                     else
@@ -171,7 +174,10 @@ namespace SELRAZO.Formularios
                         if (((DataTable)this.grdDetalle.DataSource).Rows.Count > 0)
                         {
                             this.chkespera.Checked = true;
-                            GuardarFactura();
+                            if (!GuardarFactura())
+                            {
+                                return;
+                            }
                         }
                     }
                     this.Close();
@@ -212,6 +218,10 @@ namespace SELRAZO.Formularios
             bool xCompletada = false;
             DataTable DtDatos = new DataTable();
             DataTable xConsecutivo = new DataTable();
+            bool xRestaurar = false;
+            bool xliberarmesas = false;
+            DateTime xFecha = DateTime.MinValue;
+            DateTime xFechaCreacion = DateTime.MinValue;
 
             try
             {
@@ -219,14 +229,15 @@ namespace SELRAZO.Formularios
                 // flag.
                 if (guardaractivado) { return; } guardaractivado = true;
 
-                bool xliberarmesas = chkespera.Checked;
+                xliberarmesas = chkespera.Checked;
                 if (!GuardarTicket())
                 {
                     return;
                 }
 
-                DateTime xFecha = dtmfecha.DateTime;
-                DateTime xFechaCreacion = dtmFechaCreacion;
+                xFecha = dtmfecha.DateTime;
+                xFechaCreacion = dtmFechaCreacion;
+                xRestaurar = true;
 
                 // A pending invoice being charged is re-stamped with the current time.
                 if (chkespera.Checked)
@@ -416,6 +427,7 @@ namespace SELRAZO.Formularios
 
                     if (!String.IsNullOrEmpty(strResultado))
                     {
+                        xRestaurar = false;
                         #region DIAN - Generar CUFE y NIT-EMISOR
                         // Electronic invoicing is skipped for contingency ranges and when no
                         // receipts API URL is configured.
@@ -497,6 +509,12 @@ namespace SELRAZO.Formularios
                 // Both flags are cleared even when an error dialog was shown.
                 guardaractivado = false;
                 gtransmite_enlinea = false;
+                if (xRestaurar && !xCompletada)
+                {
+                    chkespera.Checked = xliberarmesas;
+                    dtmfecha.DateTime = xFecha;
+                    dtmFechaCreacion = xFechaCreacion;
+                }
             }
 
         }
