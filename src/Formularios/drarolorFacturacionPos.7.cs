@@ -51,6 +51,17 @@ namespace SELRAZO.Formularios
             }
         }
 
+        private void RestaurarCantidad(DataRow dr)
+        {
+            if (vwDetalle.ActiveEditor != null)
+            {
+                object anterior = vwDetalle.ActiveEditor.OldEditValue ?? DBNull.Value;
+                vwDetalle.ActiveEditor.EditValue = anterior;
+                dr["Cantidad"] = anterior;
+            }
+            Totalizar();
+        }
+
         private void UltimasFacturas()
         {
             try
@@ -343,6 +354,7 @@ namespace SELRAZO.Formularios
                         if (decimal.Parse(e.Value.ToString()) <= (decimal)0)
                         {
                             MessageBox.Show("La cantidad ingresada debe ser mayor a cero!", this.Text, MessageBoxButtons.OK, MessageBoxIcon.Warning);
+                            RestaurarCantidad(dr);
                             return;
                         }
 
@@ -371,6 +383,7 @@ namespace SELRAZO.Formularios
                                         {
                                             MessageBox.Show(string.Format("La cantidad de la referencia {0} a facturar supera el inventario disponible!",
                                             dr["IdReferencia"].ToString()), this.Text, MessageBoxButtons.OK, MessageBoxIcon.Warning);
+                                            RestaurarCantidad(dr);
                                             return;
                                         }
 
@@ -425,6 +438,7 @@ namespace SELRAZO.Formularios
                                             {
                                                 MessageBox.Show(string.Format("La cantidad de la referencia {0} a facturar supera el inventario disponible!",
                                                     dr["IdReferencia"].ToString()), this.Text, MessageBoxButtons.OK, MessageBoxIcon.Warning);
+                                                RestaurarCantidad(dr);
                                                 return;
                                             }
 
@@ -488,6 +502,7 @@ namespace SELRAZO.Formularios
                                                                 dtcomponentes.Rows[i]["Saldo"].ToString(),
                                                                 float.Parse(dtcomponentes.Rows[i]["Cantidad"].ToString()) * float.Parse(e.Value.ToString())),
                                                                 this.Text, MessageBoxButtons.OK, MessageBoxIcon.Warning);
+                                                            RestaurarCantidad(dr);
                                                             return;
                                                         }
                                                     }
