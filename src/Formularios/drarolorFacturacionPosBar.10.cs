@@ -203,8 +203,8 @@ namespace SELRAZO.Formularios
                             continue;
                         }
 
-                        dtAux.Rows.Clear();
-                        dtAux.Columns.Clear();
+                        if (dtAux != null) dtAux.Rows.Clear();
+                        if (dtAux != null) dtAux.Columns.Clear();
                         // dtAux is replaced by the dialog's result, which may be null when nothing
                         // was chosen. The null check below covers that case.
                         dtAux = Grupo.dtResultado;
