@@ -559,9 +559,10 @@ namespace SELRAZO.Formularios
           formCliente.ShowDialog();
           this.txtIdCliente.Text = formCliente.gdocumento;
           // This recursive call repeats the lookup. If the returned document still doesn't exist,
-          // the user is asked again. The outer call returns true whatever the inner call returned.
-          CargarCliente(this.txtIdCliente.Text);
+          // the user is asked again. The outer call returns what the inner call returned.
+          bool creado = CargarCliente(this.txtIdCliente.Text);
           formCliente.Dispose();
+          return creado;
         }
         else
         {

@@ -51,6 +51,7 @@ namespace SELRAZO.Formularios
                     {
                         System.Windows.Forms.Button btn;
                         btn = (Button)sender;
+                        LiberarControles(pnlreferencias, sender);
                         pnlreferencias.Controls.Clear();
 
                         // The layout starts one pixel up and one pixel left of the panel's own
@@ -510,8 +511,9 @@ namespace SELRAZO.Formularios
             // VerticalScroll.Value may not move the scrollbar.
             if (pnlreferencias.VerticalScroll.Value + 160 <= pnlreferencias.VerticalScroll.Maximum)
             {
-                pnlreferencias.VerticalScroll.Value = pnlreferencias.VerticalScroll.Value + 160;
-                pnlreferencias.VerticalScroll.Value = pnlreferencias.VerticalScroll.Value + 160;
+                int nuevoValor = pnlreferencias.VerticalScroll.Value + 160;
+                pnlreferencias.VerticalScroll.Value = nuevoValor;
+                pnlreferencias.VerticalScroll.Value = nuevoValor;
             }
             else
             {
@@ -526,13 +528,32 @@ namespace SELRAZO.Formularios
             // assigned twice for the same reason.
             if (pnlreferencias.VerticalScroll.Value - 160 >= pnlreferencias.VerticalScroll.Minimum)
             {
-                pnlreferencias.VerticalScroll.Value = pnlreferencias.VerticalScroll.Value - 160;
-                pnlreferencias.VerticalScroll.Value = pnlreferencias.VerticalScroll.Value - 160;
+                int nuevoValor = pnlreferencias.VerticalScroll.Value - 160;
+                pnlreferencias.VerticalScroll.Value = nuevoValor;
+                pnlreferencias.VerticalScroll.Value = nuevoValor;
             }
             else
             {
                 pnlreferencias.VerticalScroll.Value = pnlreferencias.VerticalScroll.Minimum;
                 pnlreferencias.VerticalScroll.Value = pnlreferencias.VerticalScroll.Minimum;
+            }
+        }
+
+        private void LiberarControles(Control contenedor, object conservar)
+        {
+            for (int k = contenedor.Controls.Count - 1; k >= 0; k--)
+            {
+                Control c = contenedor.Controls[k];
+                if (c == conservar)
+                    continue;
+                ButtonBase b = c as ButtonBase;
+                Image imagen = b != null ? b.Image : null;
+                Font fuente = ReferenceEquals(c.Font, contenedor.Font) ? null : c.Font;
+                c.Dispose();
+                if (imagen != null)
+                    imagen.Dispose();
+                if (fuente != null)
+                    fuente.Dispose();
             }
         }
         #endregion
@@ -761,8 +782,9 @@ namespace SELRAZO.Formularios
                     frm.gcrear_desde_documento = true;
                     frm.ShowDialog();
                     txtIdCliente.Text = frm.gdocumento;
-                    CargarCliente(txtIdCliente.Text);
+                    bool creado = CargarCliente(txtIdCliente.Text);
                     frm.Dispose();
+                    return creado;
                 }
                 else
                 {

@@ -728,9 +728,10 @@ namespace SELRAZO.Formularios
                     frmmaestroclientes.ShowDialog();
                     txtIdCliente.Text = frmmaestroclientes.gdocumento;
                     // The customer is reloaded through the same method. The outer call returns
-                    // true whatever the reloaded lookup returned.
-                    CargarCliente(txtIdCliente.Text);
+                    // what the reloaded lookup returned.
+                    bool creado = CargarCliente(txtIdCliente.Text);
                     frmmaestroclientes.Dispose();
+                    return creado;
                 }
                 else
                 {
