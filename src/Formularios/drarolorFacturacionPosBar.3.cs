@@ -495,13 +495,14 @@ namespace SELRAZO.Formularios
                             drarolorInputBox inputBox = new drarolorInputBox(this.Text, "Ingrese la justificación del descuento aplicado");
                             inputBox.ShowDialog();
 
-                            // Payments have already been taken at this point. Returning here
-                            // leaves them charged without an invoice.
-                            if (string.IsNullOrEmpty(inputBox.Valor))
+                            // Payments have already been taken at this point, so the
+                            // justification is requested again until one is entered.
+                            while (string.IsNullOrEmpty(inputBox.Valor))
                             {
                                 MessageBox.Show("Debe ingresar una justificación para el descuento aplicado.", "Advertencia", MessageBoxButtons.OK, MessageBoxIcon.Warning);
                                 inputBox.Dispose();
-                                return false;
+                                inputBox = new drarolorInputBox(this.Text, "Ingrese la justificación del descuento aplicado");
+                                inputBox.ShowDialog();
                             }
 
                             observ = inputBox.Valor;
