@@ -246,10 +246,11 @@ namespace SELRAZO.Formularios
                                     System.Data.DataRow[] dres = null;
                                     if (sidregistro != "")
                                     {
-                                        // The hidden children are collected before the log call so
-                                        // they can be passed along with the main line. They stay
-                                        // null when the line has no idregistro.
-                                        dres = dt.Select(string.Format("idregistro='{0}' and oculto=1", sidregistro));
+                                        // The other lines sharing its idregistro, hidden children
+                                        // and visible options alike, are collected before the log
+                                        // call so they can be passed along with the main line.
+                                        // They stay null when the line has no idregistro.
+                                        dres = dt.Select(string.Format("idregistro='{0}' and ID<>'{1}'", sidregistro, idregistro));
                                     }
 
                                     ReglasNegocio.clsFacturacion.RegistrarProductoEliminadoDevuelveInventario(idregistro, sidregistro, this.txtNumero.Text, this.IdBodega, IdCaja, idcaja, IdUsuario, this.strCodigoMesa, gIdMesero, referencia, descripcioncomanda, cantidadcomanda, valorcomanda, descuentocomanda, ivacomanda, impoconsumocomanda, false, pregunta, dres);
@@ -288,6 +289,9 @@ namespace SELRAZO.Formularios
                                     dt = (System.Data.DataTable)grdDetalle.DataSource;
                                     dt.Rows.Remove(dr); //elimina el producto del dataset
                                     dt.AcceptChanges();
+
+                                    if (sidregistro != "")
+                                        ReglasNegocio.clsFacturacion.EliminarCaracteristicas(this.txtNumero.Text, referencia, sidregistro);//se envia el idregistro para que elimine las que van segun combo y adicionales
 
                                     grdDetalle.DataSource = dt;
 
