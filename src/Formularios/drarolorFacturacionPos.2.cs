@@ -348,17 +348,17 @@ namespace SELRAZO.Formularios
                                                 }
                                                 catch (Exception ex)
                                                 {
-                                                    // Errors on the worker thread are marshalled back to
-                                                    // the UI thread with BeginInvoke, because forms must
-                                                    // not be shown from the pool thread.
-                                                    BeginInvoke(new Action(() =>
+                                                    // Errors on the worker thread are posted back to
+                                                    // the UI thread's context, because forms must not be
+                                                    // shown from the pool thread.
+                                                    contextoUI.Post(_ =>
                                                     {
                                                         using (var frm = new frmErrores(ex))
                                                         {
                                                             frm.BringToFront();
                                                             frm.ShowDialog();
                                                         }
-                                                    }));
+                                                    }, null);
                                                 }
                                             });
                                         }
@@ -576,10 +576,10 @@ namespace SELRAZO.Formularios
                             }
 
                             // Refrescar el formulario
-                            this.BeginInvoke(new Action(() =>
+                            contextoUI.Post(_ =>
                             {
-                                this.Refresh();
-                            }));
+                                if (!this.IsDisposed) this.Refresh();
+                            }, null);
                         }
                         else
                         {
@@ -588,14 +588,14 @@ namespace SELRAZO.Formularios
                     }
                     catch (Exception ex)
                     {
-                        this.BeginInvoke(new Action(() =>
+                        contextoUI.Post(_ =>
                         {
                             using (var frmErrores = new frmErrores(ex))
                             {
                                 frmErrores.BringToFront();
                                 frmErrores.ShowDialog();
                             }
-                        }));
+                        }, null);
                     }
                 });
             }

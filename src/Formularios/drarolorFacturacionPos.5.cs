@@ -799,9 +799,9 @@ namespace SELRAZO.Formularios
                                 string xResult_CUFEQR = this.GeneraCufeQR(strResultado);
                                 if (!String.IsNullOrEmpty(xResult_CUFEQR))
                                 {
-                                    // In this path, background transmission errors are passed to
-                                    // the UI thread through BeginInvoke so the error dialog opens
-                                    // on the form's thread.
+                                    // In this path, background transmission errors are posted to
+                                    // the UI thread's context so the error dialog opens on the
+                                    // form's thread.
                                     Task.Run(() =>
                                     {
                                         try
@@ -810,14 +810,14 @@ namespace SELRAZO.Formularios
                                         }
                                         catch (Exception ex)
                                         {
-                                            this.BeginInvoke((Action)(() =>
+                                            contextoUI.Post(_ =>
                                             {
                                                 using (frmErrores frm = new frmErrores(ex))
                                                 {
                                                     frm.BringToFront();
                                                     frm.ShowDialog();
                                                 }
-                                            }));
+                                            }, null);
                                         }
                                     });
                                 }

@@ -16,6 +16,9 @@ namespace SELRAZO.Formularios
   public partial class drarolorFacturacionPos : Form
   {
     IDIANService _dianService;
+    // The UI thread's context, taken at Load, so background transmission can still show its errors
+    // after the form has closed.
+    System.Threading.SynchronizationContext contextoUI;
     TimeSpan gtimespan;
 
     SplitContainer splitContainer1;
@@ -157,6 +160,7 @@ namespace SELRAZO.Formularios
 
     private void drarolorFacturacionPos_Load(object sender, EventArgs e)
     {
+      contextoUI = System.Threading.SynchronizationContext.Current;
       DataTable dtb = new DataTable();
       try
       {

@@ -595,17 +595,16 @@ namespace SELRAZO.Formularios
                                             catch (Exception ex)
                                             {
                                                 // The worker thread cannot show forms directly, so
-                                                // the error dialog is marshalled back to the UI
-                                                // thread. If the form has already been closed,
-                                                // BeginInvoke itself throws on the worker thread.
-                                                this.BeginInvoke(new Action(() =>
+                                                // the error dialog is posted back to the UI
+                                                // thread's context, which outlives the form.
+                                                contextoUI.Post(_ =>
                                                 {
                                                     using (frmErrores f = new frmErrores(ex))
                                                     {
                                                         f.BringToFront();
                                                         f.ShowDialog();
                                                     }
-                                                }));
+                                                }, null);
                                             }
                                         });
                                     }

@@ -122,10 +122,10 @@ namespace SELRAZO.Formularios
                             }
 
                             // Actualizar UI en el hilo principal
-                            this.BeginInvoke(new Action(() =>
+                            contextoUI.Post(_ =>
                             {
-                                this.Refresh();
-                            }));
+                                if (!this.IsDisposed) this.Refresh();
+                            }, null);
                         }
                         else
                         {
@@ -135,14 +135,14 @@ namespace SELRAZO.Formularios
                     catch (Exception ex)
                     {
                         // Mostrar error amigable sin crashear la aplicación
-                        this.BeginInvoke(new Action(() =>
+                        contextoUI.Post(_ =>
                         {
                             using (frmErrores frm = new frmErrores(ex))
                             {
                                 frm.BringToFront();
                                 frm.ShowDialog();
                             }
-                        }));
+                        }, null);
                     }
                 });
             }

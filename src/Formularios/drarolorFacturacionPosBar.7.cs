@@ -87,8 +87,8 @@ namespace SELRAZO.Formularios
                             return; //salir
                         }
                         //Seleccionar las opciones que se eligieron
-                        dtOpcionales.Rows.Clear();
-                        dtOpcionales.Columns.Clear();
+                        dtOpcionales?.Rows.Clear();
+                        dtOpcionales?.Columns.Clear();
                         dtOpcionales = frm.dtResultado;
                         if (dtOpcionales != null) {
 
@@ -599,20 +599,20 @@ namespace SELRAZO.Formularios
                             string Retorno = GeneraCufeQR(strResultado);
                             if (!string.IsNullOrEmpty(Retorno)) {
                                 // Transmission runs off the UI thread so printing and closing are
-                                // not held up. Its errors are passed back through BeginInvoke,
-                                // because forms may only be shown on the UI thread.
+                                // not held up. Its errors are posted back to the UI thread's
+                                // context, because forms may only be shown on the UI thread.
                                 Task.Run(() =>
                                 {
                                     try {
                                         TrasmitirFE(strResultado);
                                     } catch (Exception enviarFacturaException) {
-                                        this.BeginInvoke(new Action(() =>
+                                        contextoUI.Post(_ =>
                                         {
                                             using (frmErrores frm = new frmErrores(enviarFacturaException)) {
                                                 frm.BringToFront();
                                                 frm.ShowDialog();
                                             }
-                                        }));
+                                        }, null);
                                     }
                                 });
                             }

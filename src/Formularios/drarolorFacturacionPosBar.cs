@@ -18,6 +18,9 @@ namespace SELRAZO.Formularios
     public partial class drarolorFacturacionPosBar : Form
     {
         private IDIANService _dianService;
+        // The UI thread's context, taken at Load, so background transmission can still show its
+        // errors after the form has closed.
+        private System.Threading.SynchronizationContext contextoUI;
         #region Declaración de variables
         #region Variables String
         private String ControlFoco = "";
@@ -207,6 +210,7 @@ namespace SELRAZO.Formularios
         /// </summary>
         private void drarolorFacturacionPosBarP_Load(object sender, EventArgs e)
         {
+            contextoUI = System.Threading.SynchronizationContext.Current;
 			DataTable datos = new DataTable();
 			try
 			{
