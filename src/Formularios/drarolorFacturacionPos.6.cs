@@ -46,8 +46,8 @@ namespace SELRAZO.Formularios {
         }
 
         /// <summary>
-        /// Changes the waiter or seller for the order. The combo is set to whatever document the
-        /// picker returns.
+        /// Changes the waiter or seller for the order. The combo is set to the document chosen in
+        /// the picker; closing it without a choice keeps the current one.
         /// </summary>
         private void CambiarVendedor() {
             try {
@@ -55,6 +55,10 @@ namespace SELRAZO.Formularios {
                     StartPosition = FormStartPosition.CenterScreen
                 };
                 Formulario.ShowDialog();
+                if (string.IsNullOrEmpty(Formulario.Documento)) {
+                    Formulario.Dispose();
+                    return;
+                }
                 gIdMesero = Formulario.Documento;
                 cmbVendedor.SelectedValue = gIdMesero;
                 Formulario.Dispose();

@@ -63,8 +63,13 @@ namespace SELRAZO.Formularios
                 drarolorSeleccionarMesero frm = new drarolorSeleccionarMesero();
                 frm.StartPosition = FormStartPosition.CenterScreen;
                 frm.ShowDialog();
-                // gIdMesero takes whatever the dialog returns, including an empty value when it is
-                // closed without a choice.
+                // gIdMesero takes the waiter chosen in the dialog. Closing it without a choice keeps
+                // the current waiter.
+                if (string.IsNullOrEmpty(frm.Documento))
+                {
+                    frm.Dispose();
+                    return;
+                }
                 gIdMesero = frm.Documento;
 
                 txtIdMesero.Text = gIdMesero + " - " + frm.Nombres;
@@ -443,6 +448,7 @@ namespace SELRAZO.Formularios
                 if (separador.ShowDialog() == DialogResult.OK && separador.gdtSeparar != null)
                 {
                     // Seteamos la grilla con los items que queden en la factura original
+                    DataTable dtGrillaAnterior = (DataTable)grdDetalle.DataSource;
                     grdDetalle.DataSource = separador.gdtFactura;
                     Totalizar();
 
@@ -533,6 +539,11 @@ namespace SELRAZO.Formularios
                             MessageBox.Show($"Error específico: {ex.Message}\nStack: {ex.StackTrace}");
                             gsepararcuenta = false;
                         }
+                    }
+                    else
+                    {
+                        grdDetalle.DataSource = dtGrillaAnterior;
+                        Totalizar();
                     }
 
                     // Al final va afuera

@@ -311,7 +311,13 @@ namespace SELRAZO.Formularios {
             drarolorSeleccionarMesero objSeleccionarMesero = new drarolorSeleccionarMesero();
             objSeleccionarMesero.StartPosition = FormStartPosition.CenterScreen;
             objSeleccionarMesero.ShowDialog();
-            // The chosen stylist is stored globally and shown as "document - name".
+            // The chosen stylist is stored globally and shown as "document - name". Closing the
+            // dialog without a choice keeps the current stylist.
+            if (string.IsNullOrEmpty(objSeleccionarMesero.Documento))
+            {
+                objSeleccionarMesero.Dispose();
+                return;
+            }
             gIdMesero = objSeleccionarMesero.Documento;
             txtIdMesero.Text = gIdMesero + " - " + objSeleccionarMesero.Nombres;
             objSeleccionarMesero.Dispose();

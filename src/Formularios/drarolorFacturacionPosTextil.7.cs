@@ -803,7 +803,13 @@ namespace SELRAZO.Formularios
 				drarolorSeleccionarMesero cmd = new drarolorSeleccionarMesero();
 				cmd.StartPosition = FormStartPosition.CenterScreen;
 				cmd.ShowDialog();
-				// This assigns Documento even if the dialog is closed without choosing a seller.
+				// The seller chosen in the dialog is assigned. Closing it without a choice keeps the
+				// current seller.
+				if (string.IsNullOrEmpty(cmd.Documento))
+				{
+					cmd.Dispose();
+					return;
+				}
 				this.gIdMesero = cmd.Documento;
 				cmbVendedor.SelectedValue = this.gIdMesero;
 				cmd.Dispose();
