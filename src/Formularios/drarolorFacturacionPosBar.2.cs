@@ -283,6 +283,7 @@ namespace SELRAZO.Formularios
                 }
                 else
                 {
+                    LiberarControles(pnlFamilias, null);
                     this.pnlFamilias.Controls.Clear();
                     int posicion_inicio = gposicion_familia;
                     // The position moves a full page even when fewer groups remain. The backward
@@ -410,6 +411,7 @@ namespace SELRAZO.Formularios
                     // Counted before Clear, this is the number of group buttons on the page being
                     // left. It is used to limit how far the new page reads.
                     int numcontroles = pnlFamilias.Controls.Count;
+                    LiberarControles(pnlFamilias, null);
                     this.pnlFamilias.Controls.Clear();
                     int posicion_inicio = gposicion_familia;
                     gposicion_familia -= (NumColumnas * NumFilas);

@@ -468,6 +468,7 @@ namespace SELRAZO.Formularios
 			{
                 // The panel is cleared before the query. If the family has no rows, the panel
                 // stays empty and the heading and IdGrupo keep their old values.
+                LiberarControles(pnlreferencias, null);
                 pnlreferencias.Controls.Clear();
                 datos = clsReferencias.SeleccionarGruposSubgruposReferencias(pidgrupo);
 				if (datos.Rows.Count == 0)
@@ -672,6 +673,7 @@ namespace SELRAZO.Formularios
             Button btn = (Button)sender;
 			try
 			{
+                LiberarControles(pnlreferencias, null);
                 pnlreferencias.Controls.Clear();
                 // btn.Name holds the family id set in CargarFamilias.
                 datos = clsReferencias.SeleccionarGruposSubgruposReferencias(btn.Name);
