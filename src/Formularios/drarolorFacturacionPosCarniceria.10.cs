@@ -15,8 +15,9 @@ namespace SELRAZO.Formularios
     public partial class drarolorFacturacionPosCarniceria : Form
     {
         /// <summary>
-        /// Adds one weighed item from the scale barcode as a new detail row, using the quantity and
-        /// price passed in. It returns false when the reference is unknown or inactive, when saving
+        /// Adds one weighed item from the scale barcode as a new detail row, with the quantity passed
+        /// in and the catalogue price (PrecioVenta1); callers pass 0 or a line total as pprecio, so
+        /// it is not used as the unit price. It returns false when the reference is unknown or inactive, when saving
         /// the new invoice fails, or on any exception. On every path the finally block resets
         /// guardaractivado.
         /// </summary>
@@ -311,14 +312,14 @@ namespace SELRAZO.Formularios
                         }
 
                         // Reinicializar el servicio DIAN con la clave correcta
-                        _dianService = new DIANService(claveTecnica);
+                        DIANService servicioFactura = new DIANService(claveTecnica);
 
                         // Configurar la ruta para que los PDFs se generen en la misma ruta que los XML (en este nuevo contexto)
                         string rutaPDFs = Path.Combine(Application.StartupPath, "PDFs");
-                        _dianService.ConfigurarRutaPDF(rutaPDFs);
+                        servicioFactura.ConfigurarRutaPDF(rutaPDFs);
 
                         // Transmitir la factura
-                        string respuesta = await _dianService.TransmitirFactura(numeroFactura);
+                        string respuesta = await servicioFactura.TransmitirFactura(numeroFactura);
                         
                         // Both "OK" and "CONTINGENCIA" count as success. Any other answer is
                         // raised as an exception so that it reaches the error dialog below.
@@ -328,7 +329,7 @@ namespace SELRAZO.Formularios
                             {
                                 // Asegurarse nuevamente que la ruta esté configurada
                                 rutaPDFs = System.Configuration.ConfigurationManager.AppSettings["RutaPDFs"] ?? Path.Combine(Application.StartupPath, "PDFs");
-                                _dianService.ConfigurarRutaPDF(rutaPDFs);
+                                servicioFactura.ConfigurarRutaPDF(rutaPDFs);
                             }
                             catch (Exception pdfEx)
                             {
