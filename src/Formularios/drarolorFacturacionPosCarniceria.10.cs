@@ -337,6 +337,7 @@ namespace SELRAZO.Formularios
                             }
 
                             // Actualizar UI en el hilo principal
+                            if (!this.IsDisposed && this.IsHandleCreated)
                             this.BeginInvoke(new Action(() => 
                             {
                                 this.Refresh();
@@ -350,8 +351,11 @@ namespace SELRAZO.Formularios
                     catch (Exception ex)
                     {
                         // The error form is created on the UI thread, because Windows Forms
-                        // controls must not be created from a pool thread.
-                        this.BeginInvoke(new Action(() =>
+                        // controls must not be created from a pool thread. Once the form is
+                        // closed, the error goes through the first open form.
+                        Control destino = (!this.IsDisposed && this.IsHandleCreated) ? (Control) this : ((Application.OpenForms.Count > 0) ? Application.OpenForms[0] : null);
+                        if (destino != null)
+                        destino.BeginInvoke(new Action(() =>
                         {
                             using (var fr = new frmErrores(ex))
                             {

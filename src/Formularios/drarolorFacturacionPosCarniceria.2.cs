@@ -625,7 +625,9 @@ namespace SELRAZO.Formularios
                                             catch (Exception ex)
                                             {
                                                 // Manejo de errores en segundo plano (mostrar en el hilo principal)
-                                                this.BeginInvoke(new Action(() =>
+                                                Control destino = (!this.IsDisposed && this.IsHandleCreated) ? (Control) this : ((Application.OpenForms.Count > 0) ? Application.OpenForms[0] : null);
+                                                if (destino != null)
+                                                destino.BeginInvoke(new Action(() =>
                                                 {
                                                     using (frmErrores errorForm = new frmErrores(ex))
                                                     {

@@ -450,7 +450,9 @@ namespace SELRAZO.Formularios
                                                 catch (Exception ex)
                                                 {
                                                     // Si falla, mostrar error en la interfaz
-                                                    this.BeginInvoke(new Action(() =>
+                                                    Control destino = (!this.IsDisposed && this.IsHandleCreated) ? (Control) this : ((Application.OpenForms.Count > 0) ? Application.OpenForms[0] : null);
+                                                    if (destino != null)
+                                                    destino.BeginInvoke(new Action(() =>
                                                     {
                                                         using (var formError = new frmErrores(ex))
                                                         {
@@ -657,7 +659,8 @@ namespace SELRAZO.Formularios
                             }
 
                             // The refresh is marshalled through BeginInvoke because this code runs
-                            // on a pool thread.
+                            // on a pool thread. A form closed meanwhile needs no refresh.
+                            if (!this.IsDisposed && this.IsHandleCreated)
                             this.BeginInvoke(new Action(() =>
                             {
                                 this.Refresh();
@@ -670,8 +673,11 @@ namespace SELRAZO.Formularios
                     }
                     catch (Exception ex)
                     {
-                        // Marshal al hilo de UI para mostrar el error en tu frmErrores
-                        this.BeginInvoke(new Action(() =>
+                        // Marshal al hilo de UI para mostrar el error en tu frmErrores. Once the
+                        // form is closed, the error goes through the first open form.
+                        Control destino = (!this.IsDisposed && this.IsHandleCreated) ? (Control) this : ((Application.OpenForms.Count > 0) ? Application.OpenForms[0] : null);
+                        if (destino != null)
+                        destino.BeginInvoke(new Action(() =>
                         {
                             using (var formError = new frmErrores(ex))
                             {

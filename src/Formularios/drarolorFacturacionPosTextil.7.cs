@@ -577,7 +577,8 @@ namespace SELRAZO.Formularios
 								{
 									// Transmission runs off the UI thread, so printing is not held
 									// up. Errors are sent back through BeginInvoke to show the
-									// error form.
+									// error form, through the first open form once this one is
+									// closed.
 									Task.Run(() =>
 									{
 										try
@@ -586,7 +587,9 @@ namespace SELRAZO.Formularios
 										}
 										catch (Exception ex)
 										{
-											this.BeginInvoke(new Action(() =>
+											Control destino = (!this.IsDisposed && this.IsHandleCreated) ? (Control) this : ((Application.OpenForms.Count > 0) ? Application.OpenForms[0] : null);
+											if (destino != null)
+											destino.BeginInvoke(new Action(() =>
 											{
 												using (var err = new frmErrores(ex))
 												{
