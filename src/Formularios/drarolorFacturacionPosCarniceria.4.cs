@@ -522,8 +522,11 @@ namespace SELRAZO.Formularios
 
                         // The dialog's result table replaces dtResultado. A null result skips
                         // adding rows for that level.
-                        dtResultado.Rows.Clear();
-                        dtResultado.Columns.Clear();
+                        if (dtResultado != null)
+                        {
+                            dtResultado.Rows.Clear();
+                            dtResultado.Columns.Clear();
+                        }
                         dtResultado = frmReferencias.dtResultado;
 
                         if (dtResultado != null)
