@@ -95,8 +95,8 @@ namespace SELRAZO.Formularios
                         // Clears the previous table before the reference is replaced by the dialog
                         // result. A null result adds nothing for this level, and the later levels
                         // still run.
-                        dtbtemporal.Rows.Clear();
-                        dtbtemporal.Columns.Clear();
+                        if (dtbtemporal != null) dtbtemporal.Rows.Clear();
+                        if (dtbtemporal != null) dtbtemporal.Columns.Clear();
 
                         dtbtemporal = refArticulo.dtResultado;
                         if (dtbtemporal != null)
@@ -604,9 +604,10 @@ namespace SELRAZO.Formularios
                                 if (!string.IsNullOrEmpty(cufe))
                                 {
                                     // Transmission runs off the UI thread so printing is not
-                                    // blocked. Errors are marshalled back through BeginInvoke,
-                                    // which needs the form's handle to still exist; the form may
-                                    // already be closed below.
+                                    // blocked. Errors are posted back to the UI thread's
+                                    // synchronization context, which stays usable after the form
+                                    // is closed below.
+                                    var contextoUI = System.Threading.SynchronizationContext.Current;
                                     Task.Run(() => {
                                         try
                                         {                                        
@@ -614,12 +615,12 @@ namespace SELRAZO.Formularios
                                         }
                                         catch (Exception ex)
                                         {
-                                            this.BeginInvoke((Action)(() => {
+                                            contextoUI.Post(_ => {
                                                 using (var frmerror = new frmErrores(ex))
                                                 {
                                                     frmerror.BringToFront(); frmerror.ShowDialog();
                                                 }
-                                            }));
+                                            }, null);
                                         }
                                     });
                                 }
