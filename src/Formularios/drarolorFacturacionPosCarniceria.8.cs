@@ -506,8 +506,8 @@ namespace SELRAZO.Formularios
                         { }
                         else
                         {
-                            dtbObligatorios.Rows.Clear();
-                            dtbObligatorios.Columns.Clear();
+                            if (dtbObligatorios != null) dtbObligatorios.Rows.Clear();
+                            if (dtbObligatorios != null) dtbObligatorios.Columns.Clear();
                             dtbObligatorios = frmOpcionales.dtResultado;
 
                             // A form that closed without cancelling can still return a null
