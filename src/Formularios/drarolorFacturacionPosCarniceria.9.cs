@@ -113,12 +113,10 @@ namespace SELRAZO.Formularios
                                             string nombreSinCeros = nombreSinExt.TrimStart('0');
                                             
                                             // When there is no exact file, a match is accepted if
-                                            // either name, with leading zeros removed, is a prefix
-                                            // of the other. This can match more than one file, and
+                                            // both names, with leading zeros removed, are equal.
+                                            // This can match more than one file, and
                                             // the newest one is then used.
-                                            if (nombreSinCeros == codigoProducto || 
-                                                codigoProducto.StartsWith(nombreSinCeros) || 
-                                                nombreSinCeros.StartsWith(codigoProducto))
+                                            if (nombreSinCeros == codigoProducto.TrimStart('0'))
                                             {
                                                 archivosCoincidentes.Add(archivo);
                                             }
@@ -932,8 +930,8 @@ namespace SELRAZO.Formularios
                         {
 
 
-                            ItemsPromocionales.Rows.Clear();
-                            ItemsPromocionales.Columns.Clear();
+                            ItemsPromocionales?.Rows.Clear();
+                            ItemsPromocionales?.Columns.Clear();
                             ItemsPromocionales = vReferenciasArticulos.dtResultado;
                             // A dialog that returns no result table adds no rows.
                             if (ItemsPromocionales != null)
