@@ -420,6 +420,7 @@ namespace SELRAZO.Formularios
 
             try
             {
+                LiberarReferencias(btnRef);
                 pnlreferencias.Controls.Clear();
 
                 dtbTemporal = SELRAZO.ReglasNegocio.clsReferencias.SeleccionarGruposSubgruposReferencias(btnRef.Name);
@@ -665,6 +666,7 @@ namespace SELRAZO.Formularios
                     {
                         Button btnRefTem = (Button)sender;
 
+                        LiberarReferencias(btnRef);
                         pnlreferencias.Controls.Clear();
 
                         int intTamañoFuente = 9;
@@ -849,8 +851,21 @@ namespace SELRAZO.Formularios
         /// </summary>
         private void btnregresargrupos_Click(object sender, EventArgs e)
         {
+            LiberarReferencias(null);
             pnlreferencias.Controls.Clear();
             this.CargarGrupos();
+        }
+
+        private void LiberarReferencias(Control excepto)
+        {
+            for (int i = pnlreferencias.Controls.Count - 1; i >= 0; i--)
+            {
+                Control c = pnlreferencias.Controls[i];
+                Button b = c as Button;
+                if (b != null && b.Image != null) { Image img = b.Image; b.Image = null; img.Dispose(); }
+                if (b != null && c != excepto && b.Font != pnlreferencias.Font) b.Font.Dispose();
+                if (c != excepto) c.Dispose();
+            }
         }
 
         private void btnbajarreferencias_Click(object sender, EventArgs e)
@@ -858,8 +873,9 @@ namespace SELRAZO.Formularios
             // Moves the panel 160 px per click and stops at Maximum instead of going past it.
             if (this.pnlreferencias.VerticalScroll.Value + 160 <= this.pnlreferencias.VerticalScroll.Maximum)
             {
-                this.pnlreferencias.VerticalScroll.Value = this.pnlreferencias.VerticalScroll.Value + 160;
-                this.pnlreferencias.VerticalScroll.Value = this.pnlreferencias.VerticalScroll.Value + 160;
+                int valor = this.pnlreferencias.VerticalScroll.Value + 160;
+                this.pnlreferencias.VerticalScroll.Value = valor;
+                this.pnlreferencias.VerticalScroll.Value = valor;
             }
             else
             {
@@ -873,8 +889,9 @@ namespace SELRAZO.Formularios
             // Moves the panel up 160 px per click and stops at Minimum.
             if (this.pnlreferencias.VerticalScroll.Value - 160 >= this.pnlreferencias.VerticalScroll.Minimum)
             {
-                this.pnlreferencias.VerticalScroll.Value = this.pnlreferencias.VerticalScroll.Value - 160;
-                this.pnlreferencias.VerticalScroll.Value = this.pnlreferencias.VerticalScroll.Value - 160;
+                int valor = this.pnlreferencias.VerticalScroll.Value - 160;
+                this.pnlreferencias.VerticalScroll.Value = valor;
+                this.pnlreferencias.VerticalScroll.Value = valor;
             }
             else
             {
