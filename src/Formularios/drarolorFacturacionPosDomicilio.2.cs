@@ -45,6 +45,7 @@ namespace SELRAZO.Formularios
                     {
                         // Only a non-empty result replaces the panel. With zero rows the current
                         // buttons stay and the click falls through to the product lookup.
+                        LiberarControles(pnlreferencias);
                         pnlreferencias.Controls.Clear();
                         int top = pnlreferencias.Top - 1;
                         int left = pnlreferencias.Left - 1;
@@ -263,6 +264,7 @@ namespace SELRAZO.Formularios
                 {
                     return;
                 }
+                LiberarControles(pnlFamilias);
                 pnlFamilias.Controls.Clear();
                 int posicion_temporal = gposicion_familia;
                 // The position is moved to the next page before drawing, so it always points one
@@ -382,6 +384,7 @@ namespace SELRAZO.Formularios
                 // The count is read before Clear, because after Clear the panel is empty. It holds
                 // the number of family buttons on the page being left.
                 int numeroitemspintados = pnlFamilias.Controls.Count;
+                LiberarControles(pnlFamilias);
                 pnlFamilias.Controls.Clear();
 
                 int posicion_temporal = gposicion_familia;
@@ -480,8 +483,9 @@ namespace SELRAZO.Formularios
             {
                 // The assignment is made twice. In WinForms auto-scroll panels a single write to
                 // VerticalScroll.Value can leave the bar out of step with the content.
-                pnlreferencias.VerticalScroll.Value = pnlreferencias.VerticalScroll.Value + 160;
-                pnlreferencias.VerticalScroll.Value = pnlreferencias.VerticalScroll.Value + 160; 
+                int valorBajar = pnlreferencias.VerticalScroll.Value + 160;
+                pnlreferencias.VerticalScroll.Value = valorBajar;
+                pnlreferencias.VerticalScroll.Value = valorBajar; 
             }
             else
             {
@@ -498,8 +502,9 @@ namespace SELRAZO.Formularios
         {
             if (pnlreferencias.VerticalScroll.Value - 160 >= pnlreferencias.VerticalScroll.Minimum)
             {
-                pnlreferencias.VerticalScroll.Value = pnlreferencias.VerticalScroll.Value - 160;
-                pnlreferencias.VerticalScroll.Value = pnlreferencias.VerticalScroll.Value - 160;
+                int valorSubir = pnlreferencias.VerticalScroll.Value - 160;
+                pnlreferencias.VerticalScroll.Value = valorSubir;
+                pnlreferencias.VerticalScroll.Value = valorSubir;
             }
             else
             {
@@ -511,6 +516,21 @@ namespace SELRAZO.Formularios
         #endregion
 
         #region Métodos Generales
+
+        private void LiberarControles(Control panel)
+        {
+            foreach (Control ctl in panel.Controls.Cast<Control>().ToList())
+            {
+                Font fuente = ctl.Font;
+                bool fuentePropia = !ReferenceEquals(fuente, panel.Font);
+                ButtonBase boton = ctl as ButtonBase;
+                Image imagen = boton != null ? boton.Image : null;
+                panel.Controls.Remove(ctl);
+                ctl.Dispose();
+                if (imagen != null) imagen.Dispose();
+                if (fuentePropia) fuente.Dispose();
+            }
+        }
 
         /// <summary>
         /// The grid is bound to the result for "**NINGUNO**" so its columns exist before they are
