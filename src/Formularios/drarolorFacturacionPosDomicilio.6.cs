@@ -428,8 +428,11 @@ namespace SELRAZO.Formularios
                             { }
                             else
                             {
-                                dttInfArticulos.Rows.Clear();
-                                dttInfArticulos.Columns.Clear();
+                                if (dttInfArticulos != null)
+                                {
+                                    dttInfArticulos.Rows.Clear();
+                                    dttInfArticulos.Columns.Clear();
+                                }
                                 dttInfArticulos = articulos.dtResultado;
                                 // The dialog may return no table; in that case no lines are added
                                 // for the level.
