@@ -641,8 +641,11 @@ namespace SELRAZO.Formularios
                         }
                         else
                         {
-                            dtbCarac.Rows.Clear();
-                            dtbCarac.Columns.Clear();
+                            if (dtbCarac != null)
+                            {
+                                dtbCarac.Rows.Clear();
+                                dtbCarac.Columns.Clear();
+                            }
                             // dtResultado replaces dtbCarac, so an accepted level with no result
                             // leaves dtbCarac null for the next iteration and for the finally
                             // block.
