@@ -448,6 +448,7 @@ namespace SELRAZO.Formularios
                 int top = pnlreferencias.Top - 1;
                 int left = pnlreferencias.Left - 1;
                 int columnasrefpos = drarolorLogin.CantidadColumnasPV;
+                if (columnasrefpos <= 0) return;
 
                 bool quebrarlinea = false;
                 string maldita_cadena = "";
@@ -669,6 +670,7 @@ namespace SELRAZO.Formularios
                 int top = pnlreferencias.Top - 1;
                 int left = pnlreferencias.Left - 1;
                 int columnasrefpos = drarolorLogin.CantidadColumnasPV;
+                if (columnasrefpos <= 0) return;
 
                 bool quebrarlinea = false;
                 string maldita_cadena = "";

@@ -61,6 +61,7 @@ namespace SELRAZO.Formularios
                         int inicio_col = pnlreferencias.Left - 1;
 
                         int NumColumnas = drarolorLogin.CantidadColumnasPV;
+                        if (NumColumnas <= 0) return;
 
                         bool mayorquince = false;
                         string Nombre = "";

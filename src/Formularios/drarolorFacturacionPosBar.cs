@@ -484,6 +484,7 @@ namespace SELRAZO.Formularios
 				bool tiene_mas_de_15_caracteres = false;
 				string DescripcionRef = "";
                 string nombreref = "";
+                if (numero_columna <= 0) return;
 				for (int x = 0; x <= datos.Rows.Count -1; x++)
 				{
 					tiene_mas_de_15_caracteres = false;
@@ -690,6 +691,7 @@ namespace SELRAZO.Formularios
 				bool tiene_mas_de_15_caracteres = false;
 				string DescripcionRef = "";
                 string nombreref = "";
+                if (numero_columna <= 0) return;
 				for (int x = 0; x <= datos.Rows.Count -1; x++)
 				{
 					tiene_mas_de_15_caracteres = false;

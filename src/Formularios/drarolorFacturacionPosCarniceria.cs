@@ -323,6 +323,7 @@ namespace SELRAZO.Formularios
                 int y = pnlreferencias.Left - 1;
 
                 int columnas = SELRAZO.Formularios.drarolorLogin.CantidadColumnasPV;
+                if (columnas <= 0) return;
 
                 // The inner loop moves l forward once per button placed. The l-- after each row
                 // makes up for the outer l++, so no row is skipped. For example, with 3 columns
@@ -438,6 +439,7 @@ namespace SELRAZO.Formularios
                 int y = pnlreferencias.Left - 1;
 
                 int columnas = SELRAZO.Formularios.drarolorLogin.CantidadColumnasPV;
+                if (columnas <= 0) return;
                 bool saltar = false;
                 string sMensaje = "";
 
@@ -675,6 +677,7 @@ namespace SELRAZO.Formularios
                         int y = pnlreferencias.Left - 1;
 
                         int columnas = SELRAZO.Formularios.drarolorLogin.CantidadColumnasPV;
+                        if (columnas <= 0) return;
                         bool saltar = false;
 
                         string sMensaje = "";

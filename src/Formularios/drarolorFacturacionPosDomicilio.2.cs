@@ -50,6 +50,7 @@ namespace SELRAZO.Formularios
                         int top = pnlreferencias.Top - 1;
                         int left = pnlreferencias.Left - 1;
                         int columnas = drarolorLogin.CantidadColumnasPV;
+                        if (columnas <= 0) return;
                         bool hagosalto = false;
                         string texto = ""; string referencia = "";
                         // The outer loop counts rows and the inner loop counts columns, and both

@@ -454,6 +454,7 @@ namespace SELRAZO.Formularios
                 // The panel is cleared before the query. So an empty group leaves the panel blank,
                 // but lblFamilia and IdGrupo keep the previous family's values because of the
                 // early return.
+                LiberarControles(pnlreferencias);
                 pnlreferencias.Controls.Clear();
 
                 dtbarticulos = clsReferencias.SeleccionarGruposSubgruposReferencias(pidgrupo);
@@ -469,6 +470,7 @@ namespace SELRAZO.Formularios
 
                 string textoboton = "";
                 string texto = "";
+                if (numColumnas <= 0) return;
 
                 // As in CargarFamilias, the inner loop advances k once per column, and "k = k - 1"
                 // after each row undoes the inner loop's extra step before the outer k++. If
@@ -677,6 +679,7 @@ namespace SELRAZO.Formularios
             {
                 #region codigo ejecutado una sola vez
 
+                LiberarControles(pnlreferencias);
                 pnlreferencias.Controls.Clear();
 
                 // tboton.Name holds the IdGrupo set in CargarFamilias.
@@ -695,6 +698,7 @@ namespace SELRAZO.Formularios
 
                 string textoboton = "";
                 string texto = "";
+                if (numColumnas <= 0) return;
 
                 for (int k = 0; k < dtbarticulos.Rows.Count; k++)
                 {

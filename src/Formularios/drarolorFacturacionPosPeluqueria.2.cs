@@ -41,6 +41,7 @@ namespace SELRAZO.Formularios
                         int xtop = pnlreferencias.Top - 1;//coloca la posicion de arriba en la posicion del panel menos 1
                         int xleft = pnlreferencias.Left - 1; //coloca la posicion de la izquierda del panel menos 1
                         int cantcolumnas = drarolorLogin.CantidadColumnasPV;// se captura la cantidad de columnas configuradas en la parametrizacion para el modulo
+                        if (cantcolumnas <= 0) return;
                         bool doblaraltura = false;
                         string texto = "";
                         string subtexto = "";

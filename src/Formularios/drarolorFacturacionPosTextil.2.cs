@@ -44,6 +44,7 @@ namespace SELRAZO.Formularios
                         int filapanel = pnlreferencias.Top - 1;
                         int columnapanel = pnlreferencias.Left - 1;
                         int cantcolumnas = drarolorLogin.CantidadColumnasPV;
+                        if (cantcolumnas <= 0) return;
                         bool salto = false;
                         string tooltipboton = "";
                         string nombreproducto = "";

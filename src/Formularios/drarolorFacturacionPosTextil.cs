@@ -471,6 +471,7 @@ namespace SELRAZO.Formularios
                 int posx = pnlreferencias.Left - 1;
 
                 int col = drarolorLogin.CantidadColumnasPV;
+                if (col <= 0) return;
 
                 bool esllave = false;
 
@@ -696,6 +697,7 @@ namespace SELRAZO.Formularios
                 int posx = pnlreferencias.Left - 1;
 
                 int col = drarolorLogin.CantidadColumnasPV;
+                if (col <= 0) return;
 
                 bool esllave = false;
 
