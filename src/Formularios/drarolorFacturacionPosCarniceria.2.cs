@@ -251,10 +251,10 @@ namespace SELRAZO.Formularios
                     this.txtIdCliente.Text = pos.gdocumento;
                     // Reloads with the document the customer form reported. This recursive call
                     // fills the name, due date and branches, or asks again if that document still
-                    // does not exist. This call returns true whatever the reload returned.
-                    this.CargarCliente(this.txtIdCliente.Text);
+                    // does not exist. This call returns what the reload returned.
+                    bool creado = this.CargarCliente(this.txtIdCliente.Text);
                     pos.Dispose();
-                    return true;
+                    return creado;
                 }
                 // Estado is read as text and converted, so "True" or "False" are expected. Any
                 // other text throws and ends in the error dialog with a false result.

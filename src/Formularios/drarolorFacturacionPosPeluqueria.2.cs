@@ -415,10 +415,11 @@ namespace SELRAZO.Formularios
             if (pnlreferencias.VerticalScroll.Value + 160 <= pnlreferencias.VerticalScroll.Maximum)
             {
                 // Value is assigned twice. Setting a panel's VerticalScroll.Value once does not
-                // always move the scrollbar display in Windows Forms. The second assignment adds
-                // another 160, so one click can scroll by up to 320 px.
-                pnlreferencias.VerticalScroll.Value = pnlreferencias.VerticalScroll.Value + 160;
-                pnlreferencias.VerticalScroll.Value = pnlreferencias.VerticalScroll.Value + 160;
+                // always move the scrollbar display in Windows Forms. Both assignments set the
+                // same value, so one click scrolls 160 px.
+                int valor = pnlreferencias.VerticalScroll.Value + 160;
+                pnlreferencias.VerticalScroll.Value = valor;
+                pnlreferencias.VerticalScroll.Value = valor;
             }
             else
             {
@@ -433,10 +434,10 @@ namespace SELRAZO.Formularios
         {
             if (pnlreferencias.VerticalScroll.Value - 160 >= pnlreferencias.VerticalScroll.Minimum)
             {
-                // Scrolling up mirrors scrolling down: a 160 px step applied twice, clamped to
-                // Minimum.
-                pnlreferencias.VerticalScroll.Value = pnlreferencias.VerticalScroll.Value - 160;
-                pnlreferencias.VerticalScroll.Value = pnlreferencias.VerticalScroll.Value - 160;
+                // Scrolling up mirrors scrolling down: the same 160 px step set twice.
+                int valor = pnlreferencias.VerticalScroll.Value - 160;
+                pnlreferencias.VerticalScroll.Value = valor;
+                pnlreferencias.VerticalScroll.Value = valor;
             }
             else
             {
@@ -644,11 +645,11 @@ namespace SELRAZO.Formularios
                         frm.gcrear_desde_documento = true;
                         frm.ShowDialog();
                         txtIdCliente.Text = frm.gdocumento;
-                        // Calls itself on the document the creation form returns. The outcome of
-                        // that recursive call is not used here, and this call then returns true.
+                        // Calls itself on the document the creation form returns, and this call
+                        // returns the outcome of that recursive call.
                         // If the form was closed without creating the customer, the prompt can
                         // appear again.
-                        CargarCliente(txtIdCliente.Text);
+                        return CargarCliente(txtIdCliente.Text);
                     }
                 }
                 else

@@ -674,8 +674,9 @@ namespace SELRAZO.Formularios
                         frmMaestroClientesPos.gcrear_desde_documento = true;
                         frmMaestroClientesPos.ShowDialog();
                         txtIdCliente.Text = frmMaestroClientesPos.gdocumento;
-                        CargarCliente(txtIdCliente.Text);
+                        bool creado = CargarCliente(txtIdCliente.Text);
                         frmMaestroClientesPos.Dispose();
+                        return creado;
                     }
                 }
                 else
