@@ -465,8 +465,11 @@ namespace SELRAZO.Formularios
                         f.ShowDialog();
                         // The previous result is cleared before it is replaced. On the first pass
                         // this clears the options table, which is no longer needed after grouping.
-                        dtRetorno.Rows.Clear();
-                        dtRetorno.Columns.Clear();
+                        if (dtRetorno != null)
+                        {
+                            dtRetorno.Rows.Clear();
+                            dtRetorno.Columns.Clear();
+                        }
                         dtRetorno = f.dtResultado;
                         // A picker closed without a choice leaves dtResultado null, and that level
                         // adds nothing.
