@@ -76,8 +76,8 @@ namespace SELRAZO.Formularios
 
                         // The optionals query result is emptied before it is replaced by the
                         // dialog's result.
-                        dtable.Rows.Clear();
-                        dtable.Columns.Clear();
+                        if (dtable != null) dtable.Rows.Clear();
+                        if (dtable != null) dtable.Columns.Clear();
                         dtable = objOpcionales.dtResultado;
                         // A null result means the dialog returned nothing, so this level adds no
                         // rows.
