@@ -214,8 +214,11 @@ namespace SELRAZO.Formularios {
                         objReferenciasArticulos.StartPosition = FormStartPosition.CenterScreen;
                         objReferenciasArticulos.ShowDialog();
 
-                        dtOpcionales.Rows.Clear();
-                        dtOpcionales.Columns.Clear();
+                        if (dtOpcionales != null)
+                        {
+                            dtOpcionales.Rows.Clear();
+                            dtOpcionales.Columns.Clear();
+                        }
                         dtOpcionales = objReferenciasArticulos.dtResultado;
 
                         // A null result from the options dialog adds nothing for that level.
