@@ -439,8 +439,9 @@ namespace SELRAZO.Formularios
             // Moves down by 160 px, or snaps to the maximum when 160 px would go past it.
             if ((pnlreferencias.VerticalScroll.Value + 160) <= pnlreferencias.VerticalScroll.Maximum)
             {
-                pnlreferencias.VerticalScroll.Value += 160;
-                pnlreferencias.VerticalScroll.Value += 160;
+                int valor = pnlreferencias.VerticalScroll.Value + 160;
+                pnlreferencias.VerticalScroll.Value = valor;
+                pnlreferencias.VerticalScroll.Value = valor;
             }
             else
             {
@@ -454,8 +455,9 @@ namespace SELRAZO.Formularios
             // Moves up by 160 px, or snaps to the minimum when 160 px would go below it.
             if ((pnlreferencias.VerticalScroll.Value - 160) >= pnlreferencias.VerticalScroll.Minimum)
             {
-                pnlreferencias.VerticalScroll.Value -= 160;
-                pnlreferencias.VerticalScroll.Value -= 160;
+                int valor = pnlreferencias.VerticalScroll.Value - 160;
+                pnlreferencias.VerticalScroll.Value = valor;
+                pnlreferencias.VerticalScroll.Value = valor;
             }
             else
             {
