@@ -161,12 +161,13 @@ namespace SELRAZO.Formularios
                 // Validar consecutivo
                 dtCons = clsConsecutivos.Seleccionar(idConsecutivo);
 
-                // Only a warning is shown here; the save goes on, so GuardarPOS receives the
-                // consecutivo even when it reports no numbers are left.
+                // When no numbers are left the warning is shown and the save stops before
+                // GuardarPOS.
                 if (!clsConsecutivos.ConsecutivoFacDisponible(idConsecutivo))
                 {
                     MessageBox.Show("Señor usuario se ha superado el consecutivo de la resolución de facturación, por favor comuníquese con el administrador del sistema!", this.Text,
                     MessageBoxButtons.OK, MessageBoxIcon.Warning);
+                    return false;
                 }
                 string limite = dtCons.Rows[0]["Hasta"].ToString().Trim();
                 string actual = dtCons.Rows[0]["Actual"].ToString().Trim();
@@ -192,12 +193,13 @@ namespace SELRAZO.Formularios
                     fechaFin = DateTime.Parse(dtCons.Rows[0]["fechafinresolucion"].ToString()).ToString("yyyyMMdd");
                     // Both dates are compared as yyyyMMdd integers, so the time of day is ignored.
                     // For example, an end date of 20240131 against an invoice date of 20240201
-                    // gives 20240131 < 20240201, so the resolution counts as expired and only a
-                    // warning is shown.
+                    // gives 20240131 < 20240201, so the resolution counts as expired, the warning
+                    // is shown and the save stops.
                     if (int.Parse(fechaFin) < int.Parse(dtmfecha.DateTime.ToString("yyyyMMdd")))
                     {
                         MessageBox.Show("Señor usuario, la fecha de la resolución de facturación se encuentra vencida, por favor contacte a su contador para que genere una nueva resolución en la DIAN y posteriormente realice la configuración de la misma en el sistema.",
                         this.Text, MessageBoxButtons.OK, MessageBoxIcon.Warning);
+                        return false;
                     }
                 }
 

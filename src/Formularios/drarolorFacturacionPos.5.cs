@@ -388,11 +388,12 @@ namespace SELRAZO.Formularios
                     bool resolucionTransmitirdirectamenteDian = bool.Parse(xConsecutivo.Rows[0]["transmitefe"].ToString() == "" ? "False" : xConsecutivo.Rows[0]["transmitefe"].ToString());//True/False
                     bool resolucionTransmiteDianPOS = bool.Parse(xConsecutivo.Rows[0]["fepos"].ToString() == "" ? "False" : xConsecutivo.Rows[0]["fepos"].ToString());//True/False
 
-                    // The numbering, range and resolution-date checks below only show a warning;
-                    // the save still proceeds.
+                    // The numbering and resolution-date checks below stop the save; the range check
+                    // only shows a warning.
                     if (!clsConsecutivos.ConsecutivoFacDisponible(this.IdConsecutivo))
                     {
                         MessageBox.Show("Señor usuario se ha superado el consecutivo de la resolución de facturación, por favor comuníquese con el administrador del sistema!", this.Text, MessageBoxButtons.OK, MessageBoxIcon.Warning);
+                        return;
                     }
 
                     string xHasta = xConsecutivo.Rows[0]["Hasta"].ToString().Trim();
@@ -411,6 +412,7 @@ namespace SELRAZO.Formularios
                         if (int.Parse(DateTime.Parse(xConsecutivo.Rows[0]["fechafinresolucion"].ToString()).ToString("yyyyMMdd")) < int.Parse(DateTime.Now.ToString("yyyyMMdd")))
                         {
                             MessageBox.Show("Señor usuario, la fecha de la resolución de facturación se encuentra vencida, por favor contacte a su contador para que genere una nueva resolución en la DIAN y posteriormente realice la configuración de la misma en el sistema.", this.Text, MessageBoxButtons.OK, MessageBoxIcon.Warning);
+                            return;
                         }
                     }
 
@@ -665,6 +667,7 @@ namespace SELRAZO.Formularios
                 if (!clsConsecutivos.ConsecutivoFacDisponible(xConsecutivoSelect))
                 {
                     MessageBox.Show("Señor usuario se ha superado el consecutivo de la resolución de facturación, por favor comuníquese con el administrador del sistema!", this.Text, MessageBoxButtons.OK, MessageBoxIcon.Warning);
+                    return;
                 }
                 string xHasta = xConsecutivo.Rows[0]["Hasta"].ToString().Trim();
                 string xActual = xConsecutivo.Rows[0]["Actual"].ToString().Trim();
@@ -683,6 +686,7 @@ namespace SELRAZO.Formularios
                     if (int.Parse(DateTime.Parse(xConsecutivo.Rows[0]["fechafinresolucion"].ToString()).ToString("yyyyMMdd")) < int.Parse(this.dtmfecha.DateTime.ToString("yyyyMMdd")))
                     {
                         MessageBox.Show(string.Format("Señor usuario, la fecha de la resolución de facturación se encuentra vencida, por favor contacte a su contador para que genere una nueva resolución en la DIAN y posteriormente realice la configuración de la misma en el sistema."), this.Text, MessageBoxButtons.OK, MessageBoxIcon.Warning);
+                        return;
                     }
                 }
 

@@ -234,10 +234,11 @@ namespace SELRAZO.Formularios
                         // catch block shows the error.
                         bool esContingencia = Convert.ToBoolean(dtResolucionNew.Rows[0]["Contingencia"]);
 
-                        // This check only warns. The save continues afterwards.
+                        // This check stops the save before any payment is charged.
                         if(!SELRAZO.ReglasNegocio.clsConsecutivos.ConsecutivoFacDisponible(strIdConsecutivo))
                         {
                             MessageBox.Show("Señor usuario se ha superado el consecutivo de la resolución de facturación, por favor comuníquese con el administrador del sistema!", this.Text, MessageBoxButtons.OK, MessageBoxIcon.Warning);
+                            return false;
                         }
 
                         // strDesde holds the upper limit ("Hasta") of the authorized range. The
@@ -265,6 +266,7 @@ namespace SELRAZO.Formularios
                             if (Int32.Parse(DateTime.Parse(dtResolucionNew.Rows[0]["fechafinresolucion"].ToString()).ToString("yyyyMMdd")) < Int32.Parse(DateTime.Now.ToString("yyyyMMdd")))
                             {
                                 MessageBox.Show(string.Format("Señor usuario, la fecha de la resolución de facturación se encuentra vencida, por favor contacte a su contador para que genere una nueva resolución en la DIAN y posteriormente realice la configuración de la misma en el sistema."), this.Text, MessageBoxButtons.OK, MessageBoxIcon.Warning);
+                                return false;
                             }
                         }
 

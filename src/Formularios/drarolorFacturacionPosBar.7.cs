@@ -399,6 +399,7 @@ namespace SELRAZO.Formularios
 
                 if (clsConsecutivos.ConsecutivoFacDisponible(consecutivoPredeterminado) == false) {
                     MessageBox.Show("Señor usuario se ha superado el consecutivo de la resolución de facturación, por favor comuníquese con el administrador del sistema!", Text, MessageBoxButtons.OK, MessageBoxIcon.Warning);
+                    return;
                 } 
 
 
@@ -419,6 +420,7 @@ namespace SELRAZO.Formularios
                     // A resolution that ends today is still treated as valid.
                     if (int.Parse(DateTime.Parse(dtConsecutivo.Rows[0]["fechafinresolucion"].ToString()).ToString("yyyyMMdd")) < int.Parse(DateTime.Now.ToString("yyyyMMdd"))) {
                         MessageBox.Show($"Señor usuario, la fecha de la resolución de facturación se encuentra vencida, por favor contacte a su contador para que genere una nueva resolución en la DIAN y posteriormente realice la configuración de la misma en el sistema.", Text, MessageBoxButtons.OK, MessageBoxIcon.Warning);
+                        return;
                     }
                 }
 

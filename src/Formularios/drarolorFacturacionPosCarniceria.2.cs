@@ -500,11 +500,12 @@ namespace SELRAZO.Formularios
                         // Rows[0] is read without a count check, so the sequence must exist.
                         // Otherwise this throws into the error dialog.
                         bool contingencia = Convert.ToBoolean(table2.Rows[0]["Contingencia"]);
-                        // This check and the two below only warn the user. The invoice is still
-                        // stored after them.
+                        // This check and the expiry check below stop the save; the range check
+                        // only warns the user.
                         if (!clsConsecutivos.ConsecutivoFacDisponible(iDConsecutivo))
                         {
                             MessageBox.Show("Señor usuario se ha superado el consecutivo de la resolución de facturación, por favor comuníquese con el administrador del sistema!", this.Text, MessageBoxButtons.OK, MessageBoxIcon.Exclamation);
+                            return false;
                         }
                         string str5 = table2.Rows[0]["Hasta"].ToString().Trim();
                         string str6 = table2.Rows[0]["Actual"].ToString().Trim();
@@ -522,6 +523,7 @@ namespace SELRAZO.Formularios
                         if (!string.IsNullOrWhiteSpace(table2.Rows[0]["fechafinresolucion"].ToString()) && (int.Parse(DateTime.Parse(table2.Rows[0]["fechafinresolucion"].ToString()).ToString("yyyyMMdd")) < int.Parse(DateTime.Now.ToString("yyyyMMdd"))))
                         {
                             MessageBox.Show(string.Format("Señor usuario, la fecha de la resolución de facturación se encuentra vencida, por favor contacte a su contador para que genere una nueva resolución en la DIAN y posteriormente realice la configuración de la misma en el sistema.", new object[0]), this.Text, MessageBoxButtons.OK, MessageBoxIcon.Exclamation);
+                            return false;
                         }
                         // The totals are taken from the payment dialog, so a tip added there is
                         // what gets stored.

@@ -432,11 +432,12 @@ namespace SELRAZO.Formularios
                 }
 
                 dtConsecutivos = clsConsecutivos.Seleccionar(idconsecutivo);
-                // The checks on availability, range and expiry only warn the user. Checkout still
-                // continues after each one.
+                // The checks on availability and expiry stop the checkout; the range check only
+                // warns the user.
                 if (!clsConsecutivos.ConsecutivoFacDisponible(idconsecutivo))
                 {
                     MessageBox.Show("Señor usuario se ha superado el consecutivo de la resolución de facturación, por favor comuníquese con el administrador del sistema!", Text, MessageBoxButtons.OK, MessageBoxIcon.Warning);
+                    return;
                 }
 
                 // Rows[0] assumes the numbering exists, or an exception is thrown. Empty flags are
@@ -462,6 +463,7 @@ namespace SELRAZO.Formularios
                     if (int.Parse(fechaFin) < int.Parse(fechaActual)) // Facturación vencida!                
                     {
                         MessageBox.Show("Señor usuario, la fecha de la resolución de facturación se encuentra vencida, por favor contacte a su contador para que genere una nueva resolución en la DIAN y posteriormente realice la configuración de la misma en el sistema.", Text, MessageBoxButtons.OK, MessageBoxIcon.Warning);
+                        return;
                     }
                 }
                 #endregion

@@ -221,10 +221,11 @@ namespace SELRAZO.Formularios
                         bool contingencia = Convert.ToBoolean(dtConsecutivos.Rows[0]["Contingencia"]);
 
 
-                        // This check only warns, so the invoice is still saved after the message.
+                        // This check stops the save before the customer's balance is used.
                         if (!clsConsecutivos.ConsecutivoFacDisponible(IdConsecutivo2))
                         {
                             MessageBox.Show("Señor usuario se ha superado el consecutivo de la resolución de facturación, por favor comuníquese con el administrador del sistema!", this.Text, MessageBoxButtons.OK, MessageBoxIcon.Warning);
+                            return false;
                         }
 
                         // An empty column value is read as "False" before parsing, so a blank flag
@@ -252,6 +253,7 @@ namespace SELRAZO.Formularios
                             if (int.Parse(DateTime.Parse(dtConsecutivos.Rows[0]["fechafinresolucion"].ToString()).ToString("yyyyMMdd")) < int.Parse(DateTime.Now.ToString("yyyyMMdd")))
                             {
                                 MessageBox.Show(string.Format("Señor usuario, la fecha de la resolución de facturación se encuentra vencida, por favor contacte a su contador para que genere una nueva resolución en la DIAN y posteriormente realice la configuración de la misma en el sistema."), this.Text, MessageBoxButtons.OK, MessageBoxIcon.Warning);
+                                return false;
                             }
                         }
                         

@@ -122,11 +122,12 @@ namespace SELRAZO.Formularios
 
                         dt = clsConsecutivos.Seleccionar(this.IdConsecutivo);
 
-                        // These numbering-range and expiry checks only warn the user; the save
-                        // below runs anyway. dt is expected to return a row, and Hasta and Actual
+                        // The availability and expiry checks stop the save; the range check only
+                        // warns the user. dt is expected to return a row, and Hasta and Actual
                         // must be integer text, or parsing throws into the catch.
                         if (!clsConsecutivos.ConsecutivoFacDisponible(IdConsecutivo)) {
                             MessageBox.Show("Señor usuario se ha superado el consecutivo de la resolución de facturación, por favor comuníquese con el administrador del sistema!", this.Text, MessageBoxButtons.OK, MessageBoxIcon.Exclamation);
+                            return false;
                         }
                         string sHasta = dt.Rows[0]["Hasta"].ToString().Trim();
                         string sActual = dt.Rows[0]["Actual"].ToString().Trim();
@@ -138,6 +139,7 @@ namespace SELRAZO.Formularios
                             // is ignored. A resolution ending today is still accepted.
                             if (Int32.Parse(DateTime.Parse(dt.Rows[0]["fechafinresolucion"].ToString()).ToString("yyyyMMdd")) < Int32.Parse(DateTime.Now.ToString("yyyyMMdd"))) {
                                 MessageBox.Show(string.Format("Señor usuario, la fecha de la resolución de facturación se encuentra vencida, por favor contacte a su contador para que genere una nueva resolución en la DIAN y posteriormente realice la configuración de la misma en el sistema.", new object[0]), this.Text, MessageBoxButtons.OK, MessageBoxIcon.Exclamation);
+                                return false;
                             }
                         }
                         string strreimpresion = this.txtNumero.Text;

@@ -356,11 +356,12 @@ namespace SELRAZO.Formularios
                 // is then printed with this earlier number.
                 string _numerofac = txtNumero.Text;
                 dtConsecutivoFacturacion = ReglasNegocio.clsConsecutivos.Seleccionar(IdConsecutivo);
-                // The three numbering checks below only show warnings. None of them returns, so
-                // the invoice is still saved.
+                // The availability and expiry checks below stop the checkout; the range check
+                // only shows a warning.
                 if (!ReglasNegocio.clsConsecutivos.ConsecutivoFacDisponible(IdConsecutivo))
                 {
                     MessageBox.Show("Señor usuario se ha superado el consecutivo de la resolución de facturación, por favor comuníquese con el administrador del sistema!", this.Text, MessageBoxButtons.OK, MessageBoxIcon.Warning);
+                    return;
                 }
                 string _hasta = dtConsecutivoFacturacion.Rows[0]["Hasta"].ToString().Trim();
                 string _actual = dtConsecutivoFacturacion.Rows[0]["Actual"].ToString().Trim();
@@ -377,6 +378,7 @@ namespace SELRAZO.Formularios
                     if (int.Parse(DateTime.Parse(dtConsecutivoFacturacion.Rows[0]["fechafinresolucion"].ToString()).ToString("yyyyMMdd")) < int.Parse(DateTime.Now.ToString("yyyyMMdd")))
                     {
                         MessageBox.Show(string.Format("Señor usuario, la fecha de la resolución de facturación se encuentra vencida, por favor contacte a su contador para que genere una nueva resolución en la DIAN y posteriormente realice la configuración de la misma en el sistema."), this.Text, MessageBoxButtons.OK, MessageBoxIcon.Warning);
+                        return;
                     }
                 }
 

@@ -231,6 +231,7 @@ namespace SELRAZO.Formularios
                         if (!clsConsecutivos.ConsecutivoFacDisponible(strIdConsecutivo))
                         {
                             MessageBox.Show($"Señor usuario se ha superado el consecutivo de la resolución de facturación, por favor comuníquese con el administrador del sistema!", this.Text, MessageBoxButtons.OK, MessageBoxIcon.Warning);
+                            return false;
                         }
 
                         string numfactura_hasta = dtbaux.Rows[0]["Hasta"].ToString().Trim();
@@ -255,6 +256,7 @@ namespace SELRAZO.Formularios
                             if (Int32.Parse(DateTime.Parse(dtbaux.Rows[0]["fechafinresolucion"].ToString()).ToString("yyyyMMdd")) < Int32.Parse(DateTime.Now.ToString("yyyyMMdd")))
                             {
                                 MessageBox.Show($"Señor usuario, la fecha de la resolución de facturación se encuentra vencida, por favor contacte a su contador para que genere una nueva resolución en la DIAN y posteriormente realice la configuración de la misma en el sistema.", this.Text, MessageBoxButtons.OK, MessageBoxIcon.Warning);
+                                return false;
                             }                            
                         }
                         

@@ -429,11 +429,12 @@ namespace SELRAZO.Formularios
 				dtConsecutivo = clsConsecutivos.Seleccionar(idConsecutivo);
 				// This assumes clsConsecutivos.Seleccionar returns at least one row.
 				bool fecontingencia = Convert.ToBoolean(dtConsecutivo.Rows[0]["Contingencia"]);
-				// The range, resolution-date and availability checks only warn the user. Invoicing
-				// still goes ahead.
+				// The availability and resolution-date checks stop the invoicing; the range check
+				// only warns the user.
 				if (!clsConsecutivos.ConsecutivoFacDisponible(idConsecutivo))
 				{
 					MessageBox.Show("Señor usuario se ha superado el consecutivo de la resolución de facturación, por favor comuníquese con el administrador del sistema!", this.Text, MessageBoxButtons.OK, MessageBoxIcon.Warning);
+					return;
 				}
 				string consecutivofinal = dtConsecutivo.Rows[0]["Hasta"].ToString().Trim();
 				string consecutivoactual = dtConsecutivo.Rows[0]["Actual"].ToString().Trim();
@@ -452,6 +453,7 @@ namespace SELRAZO.Formularios
 					if (int.Parse(DateTime.Parse(dtConsecutivo.Rows[0]["fechafinresolucion"].ToString()).ToString("yyyyMMdd")) < int.Parse(DateTime.Now.ToString("yyyyMMdd")))
 					{
 						MessageBox.Show(string.Format("Señor usuario, la fecha de la resolución de facturación se encuentra vencida, por favor contacte a su contador para que genere una nueva resolución en la DIAN y posteriormente realice la configuración de la misma en el sistema.", ""), this.Text, MessageBoxButtons.OK, MessageBoxIcon.Warning);
+						return;
 					}
 				}
 

@@ -654,11 +654,12 @@ namespace SELRAZO.Formularios
                     bool vContingencia = Convert.ToBoolean(diConsecutivo.Rows[0]["Contingencia"]);
                     bool vTransmiteFactura = bool.Parse(diConsecutivo.Rows[0]["transmitefe"].ToString() == "" ? "False" : diConsecutivo.Rows[0]["transmitefe"].ToString());
                     bool vTransmiteDesdePOS = bool.Parse(diConsecutivo.Rows[0]["fepos"].ToString() == "" ? "False" : diConsecutivo.Rows[0]["fepos"].ToString());
-                    // The range, numbering and expiry checks below only warn. Invoicing continues
-                    // after each message.
+                    // The numbering and expiry checks below stop the invoicing; the range check
+                    // only warns.
                     if (!clsConsecutivos.ConsecutivoFacDisponible(IdConsecutivo))
                     {
                         MessageBox.Show("Señor usuario se ha superado el consecutivo de la resolución de facturación, por favor comuníquese con el administrador del sistema!", Text, MessageBoxButtons.OK, MessageBoxIcon.Warning);
+                        return;
                     }
                     string vFacDesde = diConsecutivo.Rows[0]["Hasta"].ToString().Trim();
                     string vFacActual = diConsecutivo.Rows[0]["Actual"].ToString().Trim();
@@ -673,6 +674,7 @@ namespace SELRAZO.Formularios
                         if (int.Parse(DateTime.Parse(diConsecutivo.Rows[0]["fechafinresolucion"].ToString()).ToString("yyyyMMdd")) < int.Parse(DateTime.Now.ToString("yyyyMMdd")))
                         {
                             MessageBox.Show("Señor usuario, la fecha de la resolución de facturación se encuentra vencida, por favor contacte a su contador para que genere una nueva resolución en la DIAN y posteriormente realice la configuración de la misma en el sistema.", Text, MessageBoxButtons.OK, MessageBoxIcon.Warning);
+                            return;
                         }
                     }
                     int diasdecredito = clsClientes.SeleccionarDiasCredito(txtIdCliente.Text);
