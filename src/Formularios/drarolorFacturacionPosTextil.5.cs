@@ -448,8 +448,11 @@ namespace SELRAZO.Formularios
                         if (fO.gcancelar) { }
                         else
                         {
-                            dtDetallesA.Rows.Clear();
-                            dtDetallesA.Columns.Clear();
+                            if (dtDetallesA != null)
+                            {
+                                dtDetallesA.Rows.Clear();
+                                dtDetallesA.Columns.Clear();
+                            }
                             dtDetallesA = fO.dtResultado;
 
                             if (dtDetallesA != null)
