@@ -678,7 +678,7 @@ namespace SELRAZO.Formularios
                     else
                     {
                         chkespera.Checked = true;
-                        GuardarFactura();
+                        if (!GuardarFactura()) return;
                     }
 
                 }
@@ -689,7 +689,7 @@ namespace SELRAZO.Formularios
                     if (((DataTable)this.grdDetalle.DataSource).Rows.Count > 0)
                     {
                         chkespera.Checked = true;
-                        GuardarFactura();
+                        if (!GuardarFactura()) return;
                     }
                 }
 
