@@ -97,8 +97,11 @@ namespace SELRAZO.Formularios
 
 						// dt now points to the dialog's result table. The options table it held
 						// before is cleared first so its data is not kept.
-						dt.Rows.Clear();
-						dt.Columns.Clear();
+						if (dt != null)
+						{
+							dt.Rows.Clear();
+							dt.Columns.Clear();
+						}
 						dt = cmd.dtResultado;
 						if (dt != null)
 						{
