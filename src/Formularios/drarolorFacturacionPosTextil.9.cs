@@ -271,9 +271,14 @@ namespace SELRAZO.Formularios
                 DR["costo"] = LecturaItems_Costo;
                 DR["idbodega"] = LecturaItems_IdBodega;
                 String vIdRegArticulo;
+                bool vEsNuevo = LecturaItems_ID.Trim() == "";
                 // "_" plus 15 hex digits from a new Guid gives a 16-character key. The same value
                 // goes on the item and on every component added below, which is what groups them.
-                vIdRegArticulo = "_" + Guid.NewGuid().ToString("N").Substring(0, 15);
+                // An edited line keeps its existing key.
+                if (vEsNuevo)
+                    vIdRegArticulo = "_" + Guid.NewGuid().ToString("N").Substring(0, 15);
+                else
+                    vIdRegArticulo = DR["idregistro"].ToString();
                 DR["idregistro"] = vIdRegArticulo;
                 LecturaItems_IdRegistro = vIdRegArticulo;
                 // A discount percentage set for the whole invoice overrides the item's own
@@ -304,7 +309,8 @@ namespace SELRAZO.Formularios
                     this.Totalizar();
                     if (this.GuardarFactura() == false) return;
                 }
-                diCompo = clsReferencias.ConsultarObligatorios(vIdReferenciaSelec);
+                if (vEsNuevo)
+                    diCompo = clsReferencias.ConsultarObligatorios(vIdReferenciaSelec);
                 for (int i = 0; i < diCompo.Rows.Count; i++)
                 {
                     DR = diTabla.NewRow();
@@ -362,8 +368,11 @@ namespace SELRAZO.Formularios
                             vnivel = vnivel + 1;
                             continue;
                         }
-                        diOpcio.Rows.Clear();
-                        diOpcio.Columns.Clear();
+                        if (diOpcio != null)
+                        {
+                            diOpcio.Rows.Clear();
+                            diOpcio.Columns.Clear();
+                        }
                         diOpcio = frm.dtResultado;
                         if (!(diOpcio == null))
                         {
