@@ -344,8 +344,8 @@ namespace SELRAZO.Formularios
                 string mensaje;
                 mensaje = "";
                 mensaje = clsFacturacion.GuardarAnularFactura(row["Numero"].ToString(), true, Observacion, bd_Admin);
-                // Only an "OK" result shows a confirmation. Any other result shows nothing, and
-                // the print and reload below still run.
+                // GuardarAnularFactura returns "OK" or throws into the catch below, so the print
+                // and reload below run only after a saved void.
                 if (mensaje == "OK")
                     MessageBox.Show("Factura anulada exitosamente.", this.Text, MessageBoxButtons.OK, MessageBoxIcon.Information);
 
@@ -784,7 +784,7 @@ namespace SELRAZO.Formularios
                 if (row == null) return;
                 // The text returned by General.ImprimirFacturaTexto is what the preview form
                 // shows.
-                string texto = General.ImprimirFacturaTexto(row["Numero"].ToString(), "", true);
+                string texto = General.ImprimirFacturaTexto(row["Numero"].ToString(), bd_Admin, true);
                 drarolorFacturaEnPantalla frm = new drarolorFacturaEnPantalla(texto);
                 frm.StartPosition = FormStartPosition.CenterScreen;
                 frm.BringToFront();
