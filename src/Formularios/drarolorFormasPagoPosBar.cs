@@ -1,5 +1,6 @@
 using System;
 using System.Data;
+using System.Collections.Generic;
 using System.Configuration;
 using System.Drawing;
 using System.Windows.Forms;
@@ -80,6 +81,7 @@ namespace SELRAZO.Formularios
         private string FormaPagoColumn = ""; //Guarda campo que esta en foco de la forma de pago
         private string TipoDocumento = "";
         private string paranit = "";
+        private Dictionary<string, Tuple<string, decimal>> BonosRedimidos = new Dictionary<string, Tuple<string, decimal>>(); //Bonos ya redimidos por forma de pago
         #endregion
 
         #region "Constructor"
@@ -429,6 +431,14 @@ namespace SELRAZO.Formularios
                     bool bono = bool.Parse(FP.Rows[i]["Bono"].ToString() == "" ? "False" : FP.Rows[i]["Bono"].ToString());
                     if (bono && decimal.Parse(FP.Rows[i]["Valor"].ToString()) > 0)
                     {
+                        string codigoFP = FP.Rows[i]["Codigo"].ToString();
+                        decimal valorFP = decimal.Parse(FP.Rows[i]["Valor"].ToString());
+                        if (BonosRedimidos.ContainsKey(codigoFP) && BonosRedimidos[codigoFP].Item2 == valorFP)
+                        {
+                            FP.Rows[i]["CodigoBono"] = BonosRedimidos[codigoFP].Item1;
+                            continue;
+                        }
+
                         //Redimir bono como forma de pago
                         using (drarolorBonosRedimir Bonos = new drarolorBonosRedimir(decimal.Parse(FP.Rows[i]["Valor"].ToString())))
                         {
@@ -465,6 +475,7 @@ namespace SELRAZO.Formularios
                                 {
                                     throw new Exception(string.Format("El bono {0} no se pudo redimir, por favor verifique!", FP.Rows[i]["CodigoBono"].ToString()));
                                 }
+                                BonosRedimidos[codigoFP] = Tuple.Create(Bonos.codigobono, valorFP);
 
 
 
