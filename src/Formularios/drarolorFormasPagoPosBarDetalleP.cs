@@ -40,6 +40,10 @@ namespace SELRAZO.Formularios
         /// Order lines, kept so the tip buttons can recompute taxes and totals.
         /// </summary>
         private DataTable gdtDetalle = new DataTable();
+        /// <summary>
+        /// Voucher rows already redeemed in this window, so a later attempt does not redeem them again.
+        /// </summary>
+        private HashSet<string> BonosRedimidos = new HashSet<string>();
         public decimal PorcentajePropina { get; private set; }
         public decimal TotalFactura { get; private set; }
         public decimal TotalValorPropina { get; private set; }
@@ -731,6 +735,12 @@ namespace SELRAZO.Formularios
                         else
                         {
                             dtInfodet.Rows[i]["CodigoBono"] = fbono.codigobono;
+                            string claveBono = i.ToString() + "|" + fbono.codigobono + "|" + dtInfodet.Rows[i]["Valor"].ToString();
+                            if (BonosRedimidos.Contains(claveBono))
+                            {
+                                fbono.Dispose();
+                                continue;
+                            }
                             WSImportar.SELRAZO selrazo = new WSImportar.SELRAZO();
                             string respuestaBono = "";
                             string urlsws = "";
@@ -754,6 +764,7 @@ namespace SELRAZO.Formularios
                             {
                                 throw new Exception(string.Format("El bono {0} no se pudo redimir, por favor verifique!", dtInfodet.Rows[i]["CodigoBono"].ToString()));
                             }
+                            BonosRedimidos.Add(claveBono);
                         }
                         fbono.Dispose();
                     }
