@@ -215,7 +215,7 @@ namespace SELRAZO.Formularios
                 selectda.Fill(dtimpuestos);
                 selectda.SelectCommand.Parameters.Clear();
 
-                selectda.SelectCommand.CommandText = string.Format("select  sum(valor) as subtotal, sum(valor *(descuento/100)) as valordescuento\r\n                                                                        from Facturas2 f\t\r\n                                                                        where f.Numero=@numero AND  ( CASE WHEN LOWER(f.oculto) = 'true' THEN 1 ELSE 0 END )=0");
+                selectda.SelectCommand.CommandText = string.Format("select  sum(valor) as subtotal, sum(valor * cantidad *(descuento/100)) as valordescuento\r\n                                                                        from Facturas2 f\t\r\n                                                                        where f.Numero=@numero AND  ( CASE WHEN LOWER(f.oculto) = 'true' THEN 1 ELSE 0 END )=0");
                 selectda.SelectCommand.Parameters.AddWithValue("numero", strNumero);
                 selectda.Fill(dtdescuentosglobales);
                 selectda.SelectCommand.Parameters.Clear();
@@ -366,11 +366,11 @@ namespace SELRAZO.Formularios
                             // currency, so the symbol can appear next to the literal "$ ".
                             if (!(dtDatosFormaPago.Rows[i]["Descripcion"].ToString().Length > 28))
                             {
-                                memoedit.Text = memoedit.Text + string.Format("{0:c}", Math.Round(decimal.Parse(dtDatosFormaPago.Rows[i]["Cantidad"].ToString()), 0)).PadRight(5) + dtDatosFormaPago.Rows[i]["Descripcion"].ToString().PadRight(28) + "$ " + string.Format("{0:c}", Math.Round(decimal.Parse(dtDatosFormaPago.Rows[i]["SubTotal"].ToString()), 0)).PadRight(9) + Environment.NewLine;
+                                memoedit.Text = memoedit.Text + Math.Round(decimal.Parse(dtDatosFormaPago.Rows[i]["Cantidad"].ToString()), 0).ToString().PadRight(5) + dtDatosFormaPago.Rows[i]["Descripcion"].ToString().PadRight(28) + "$ " + string.Format("{0:c}", Math.Round(decimal.Parse(dtDatosFormaPago.Rows[i]["SubTotal"].ToString()), 0)).PadRight(9) + Environment.NewLine;
                             }
                             else
                             {
-                                memoedit.Text = memoedit.Text + string.Format("{0:c}", Math.Round(decimal.Parse(dtDatosFormaPago.Rows[i]["Cantidad"].ToString()), 0)).PadRight(5) + dtDatosFormaPago.Rows[i]["Descripcion"].ToString().Substring(0, 28).PadRight(28) + "$ " + string.Format("{0:c}", Math.Round(decimal.Parse(dtDatosFormaPago.Rows[i]["SubTotal"].ToString()), 0)).PadRight(9) + Environment.NewLine;
+                                memoedit.Text = memoedit.Text + Math.Round(decimal.Parse(dtDatosFormaPago.Rows[i]["Cantidad"].ToString()), 0).ToString().PadRight(5) + dtDatosFormaPago.Rows[i]["Descripcion"].ToString().Substring(0, 28).PadRight(28) + "$ " + string.Format("{0:c}", Math.Round(decimal.Parse(dtDatosFormaPago.Rows[i]["SubTotal"].ToString()), 0)).PadRight(9) + Environment.NewLine;
                             }
                             // The subtotal is built only here, while the "detalle" template row
                             // prints. Any "totales" row processed before it, or a template with no
