@@ -328,7 +328,7 @@ namespace SELRAZO.Formularios
                 // Pending edits are committed first. Without this, the focused permission row
                 // could keep its last toggle in the editor, and that change would be missed when
                 // the table is saved.
-                vwDetalle.PostEditor();
+                vwPermisos.PostEditor();
                 vwPermisos.UpdateCurrentRow();
                 // Both toggles are read through bool.Parse on their text form. Any value other
                 // than True or False throws, and the catch below shows the error while the form
