@@ -577,8 +577,11 @@ namespace SELRAZO.Formularios
                         this.Close();
                         break;
                     case Keys.Control | Keys.C:
-                        Clipboard.SetText(vwResultado.GetFocusedDisplayText());
-                        Clipboard.SetText(vwResultado.GetFocusedDisplayText());
+                        if (!string.IsNullOrEmpty(vwResultado.GetFocusedDisplayText()))
+                        {
+                            Clipboard.SetText(vwResultado.GetFocusedDisplayText());
+                            Clipboard.SetText(vwResultado.GetFocusedDisplayText());
+                        }
                         e.Handled = true;
                         break;
                     case Keys.Up:
@@ -663,8 +666,11 @@ namespace SELRAZO.Formularios
                         this.Close();
                         break;
                     case Keys.Control | Keys.C:
-                        Clipboard.SetText(vwResultado.GetFocusedDisplayText());
-                        Clipboard.SetText(vwResultado.GetFocusedDisplayText());
+                        if (!string.IsNullOrEmpty(vwResultado.GetFocusedDisplayText()))
+                        {
+                            Clipboard.SetText(vwResultado.GetFocusedDisplayText());
+                            Clipboard.SetText(vwResultado.GetFocusedDisplayText());
+                        }
                         e.Handled = true;
                         break;
                     case Keys.Up:

@@ -223,7 +223,8 @@ namespace SELRAZO.Formularios
             if (e.Control && e.KeyCode == Keys.C)
             {
                 // Ctrl+C copies the display text of the focused cell, not its underlying value.
-                Clipboard.SetText(vwDetalle.GetFocusedDisplayText());
+                if (!string.IsNullOrEmpty(vwDetalle.GetFocusedDisplayText()))
+                    Clipboard.SetText(vwDetalle.GetFocusedDisplayText());
                 e.Handled = true;
             }
         }

@@ -457,7 +457,8 @@ namespace SELRAZO.Formularios
             {
                 // Ctrl+C copies the focused cell's displayed text, as formatted, instead of the
                 // raw value.
-                Clipboard.SetText(vwDetalle.GetFocusedDisplayText());
+                if (!string.IsNullOrEmpty(vwDetalle.GetFocusedDisplayText()))
+                    Clipboard.SetText(vwDetalle.GetFocusedDisplayText());
                 e.Handled = true;
             }
          }

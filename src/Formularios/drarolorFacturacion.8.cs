@@ -99,7 +99,8 @@ namespace SELRAZO.Formularios
                 // key handled so the grid does not copy as well.
                 if ((e.Control && e.KeyCode == Keys.C))
                 {
-                    Clipboard.SetText(vwDetalle.GetFocusedDisplayText());
+                    if (!string.IsNullOrEmpty(vwDetalle.GetFocusedDisplayText()))
+                        Clipboard.SetText(vwDetalle.GetFocusedDisplayText());
                     e.Handled = true;
                 }
                 

@@ -264,7 +264,8 @@ namespace SELRAZO.Formularios
                         eliminarregistro();
                         break;
                     case Keys.C | Keys.Control:
-                        Clipboard.SetText(vwDetalle.GetFocusedDisplayText());
+                        if (!string.IsNullOrEmpty(vwDetalle.GetFocusedDisplayText()))
+                            Clipboard.SetText(vwDetalle.GetFocusedDisplayText());
                         e.Handled = true;
                         break;
                 }

@@ -524,7 +524,9 @@ namespace SELRAZO.Formularios
         {
             if (e.Control && e.KeyCode == Keys.C)
             {
-                Clipboard.SetText(this.vwDetalle.GetFocusedDisplayText());
+                String texto = this.vwDetalle.GetFocusedDisplayText();
+                if (!String.IsNullOrEmpty(texto))
+                    Clipboard.SetText(texto);
                 e.Handled = true;
             }
         }

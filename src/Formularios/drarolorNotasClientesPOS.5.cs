@@ -469,7 +469,8 @@ namespace SELRAZO.Formularios
         {
             if (e.Control && e.KeyCode == Keys.C)
             {
-                Clipboard.SetText(vwDetalle.GetFocusedDisplayText());
+                if (!string.IsNullOrEmpty(vwDetalle.GetFocusedDisplayText()))
+                    Clipboard.SetText(vwDetalle.GetFocusedDisplayText());
                 e.Handled = true;
             }
         }

@@ -164,7 +164,8 @@ namespace SELRAZO.Formularios
             if (e.Control && e.KeyCode == Keys.C)
             {
                 // Ctrl+C copies the focused cell's displayed text, not its underlying value.
-                Clipboard.SetText(vwDetalle.GetFocusedDisplayText());
+                if (!string.IsNullOrEmpty(vwDetalle.GetFocusedDisplayText()))
+                    Clipboard.SetText(vwDetalle.GetFocusedDisplayText());
                 e.Handled = true;
             }
         }
