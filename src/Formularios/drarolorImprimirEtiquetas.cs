@@ -625,6 +625,8 @@ namespace SELRAZO.Formularios
                     if (System.IO.File.Exists(lRutaTemporal + "temp\\\\" + pId + ".gif")) System.IO.File.Delete(lRutaTemporal + "temp\\\\" + pId + ".gif");
                 }
 
+                I1table.DefaultCell.Border = Rectangle.NO_BORDER;
+                I1table.CompleteRow();
                 doc.Add(I1table);
                 doc.Close();
                 writer.Close();
