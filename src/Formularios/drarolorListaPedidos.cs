@@ -384,7 +384,6 @@ namespace SELRAZO.Formularios
                         MessageBox.Show(string.Format("La mesa se encuentra en uso por el usuario {0}, por favor verifique!", dt.Rows[0]["usuario"].ToString()), this.Text, MessageBoxButtons.OK, MessageBoxIcon.Information);
                         return;
                     }
-                    else clsVehiculos.RegistrarMesaEnUso(drf["IdMesa"].ToString(), drf["IdMesa"].ToString(), drarolorLogin.IdUsuario, clsUsuario.descripcionusuario(drarolorLogin.IdUsuario));
                 }
                 // The cashier password prompt appears only when PideClaveCajeroAbrirMesas is "1".
                 // Any answer other than "OK" stops before the order form opens.
@@ -398,6 +397,8 @@ namespace SELRAZO.Formularios
                     ofrm.Dispose();
                     if (Respuesta != "OK") return;
                 }
+                if (drf["IdMesa"].ToString() != "DOMIC1" && drf["IdMesa"].ToString() != "DOMIC2")
+                    clsVehiculos.RegistrarMesaEnUso(drf["IdMesa"].ToString(), drf["IdMesa"].ToString(), drarolorLogin.IdUsuario, clsUsuario.descripcionusuario(drarolorLogin.IdUsuario));
                 drarolorFacturacionPosDomicilio frm =new drarolorFacturacionPosDomicilio(drf["IdMesa"].ToString(), IdCaja, drarolorLogin.IdUsuario,"", 1, drf["Numero"].ToString());
                 frm.Name = "M. " + drf["IdMesa"].ToString();
                 // When ValidaFormAbierto returns true, the new form is neither shown nor loaded,
@@ -989,6 +990,10 @@ namespace SELRAZO.Formularios
                     FechaFactura = dtFechaEnvio;
                     // Totalizar runs here, before GuardarPOS at 942, because it refills the
                     // Totales_ fields passed there for this order.
+                    // The order's tip percentage is kept on its ticket (Ticket1), not on an invoice.
+                    DataTable dtTicket = clsFacturacion.SeleccionarTicket(dt.Rows[i]["Numero"].ToString());
+                    Totales_PorcentajePropina = decimal.Parse(dtTicket.Rows[0]["propina"].ToString() == "" ? "0" : dtTicket.Rows[0]["propina"].ToString());
+                    dtTicket.Dispose();
                     decimal Total = Totalizar(dtdetalle);
                     // Only the amount placed on the payment row is rounded to a whole unit.
                     // Totales_TotalFactura, which goes to GuardarPOS, keeps any tip cents.
