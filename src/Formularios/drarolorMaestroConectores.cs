@@ -93,8 +93,11 @@ namespace SELRAZO.Formularios
                 // The grid is bound once here and is rebound only after a save.
                 this.grdConectores.DataSource = clsConectores.Seleccionar();
                 CargarConector();
-                BloquearControles(true);
-                this.BloqueaMenu(false);
+                if (this.txtIdConector.Text.Trim() == "" || clsConectores.ExisteConector(this.txtIdConector.Text))
+                {
+                    BloquearControles(true);
+                    this.BloqueaMenu(false);
+                }
             }
             catch (Exception ex)
             {
