@@ -67,7 +67,7 @@ namespace SELRAZO.Formularios
 
         /// <summary>
         /// Runs after either constructor. It sets both resolution dates to now and clears the SIIGO
-        /// type, so values loaded in the constructor are replaced by these.
+        /// type, then reloads an existing series given to the id constructor so its stored values show.
         /// </summary>
         private void drarolorMaestroConsecutivos_Load(object sender, EventArgs e)
         {
@@ -104,6 +104,8 @@ namespace SELRAZO.Formularios
                 cmbTipoComprobanteSIIGO.Properties.View.Columns["active"].Visible = false;
                 // Starts with no SIIGO type selected, so nothing is picked by default.
                 cmbTipoComprobanteSIIGO.EditValue = null;
+                if (txtIdConsecutivo.Text.Trim() != "" && clsConsecutivos.ExisteConsecutivo(txtIdConsecutivo.Text))
+                    CargarConsecutivo();
 
             }
             catch (Exception a)
