@@ -426,11 +426,13 @@ namespace SELRAZO.Formularios {
                 frmError.Dispose();
             }
             finally {
-                // Runs even when the user answers No or an error occurs. The list is re-read and
-                // the form returns to browse mode.
-                grdGrupos.DataSource = clsGruposCaracteristicas.Seleccionar();
-                BloquearControles(true);
-                BloqueaMenu(false);
+                // For the Delete key, runs even when the user answers No or an error occurs. The
+                // list is re-read and the form returns to browse mode.
+                if (e.KeyData == Keys.Delete) {
+                    grdGrupos.DataSource = clsGruposCaracteristicas.Seleccionar();
+                    BloquearControles(true);
+                    BloqueaMenu(false);
+                }
             }
         }
 
