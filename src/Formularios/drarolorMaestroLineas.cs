@@ -43,8 +43,8 @@ namespace SELRAZO.Formularios
         }
 
         /// <summary>
-        /// Load always ends in browse mode with the panel locked, even when the constructor taking
-        /// a code had opened the form in new mode.
+        /// Load ends in browse mode with the panel locked, unless the constructor taking a code
+        /// had opened the form in new mode.
         /// </summary>
         private void drarolorMaestroLineas_Load(object sender, EventArgs e)
         {
@@ -56,8 +56,11 @@ namespace SELRAZO.Formularios
 
                 CargarLinea();
 
-                BloquearControles(true);
-                BloqueaMenu(false);
+                if (txtIdLinea.Text.Trim() == "" || ReglasNegocio.clsLineasAdmin.Existelinea(txtIdLinea.Text))
+                {
+                    BloquearControles(true);
+                    BloqueaMenu(false);
+                }
             }
             catch (Exception ex)
             {
