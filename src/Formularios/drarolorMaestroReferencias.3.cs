@@ -745,7 +745,7 @@ namespace SELRAZO.Formularios
 
                 for (int i = 0; i < dt.Rows.Count; i++)
                 {
-                    if (dr["Barcode"].ToString().Trim() == dt.Rows[i]["Barcode"].ToString().Trim())
+                    if (!ReferenceEquals(dt.Rows[i], dr) && dr["Barcode"].ToString().Trim() == dt.Rows[i]["Barcode"].ToString().Trim())
                     {
                         MessageBox.Show("El código de barras ingresado ya existe, por favor verifique!", Text, MessageBoxButtons.OK, MessageBoxIcon.Warning);
                         dr["Barcode"] = "";
