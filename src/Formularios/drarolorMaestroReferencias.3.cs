@@ -558,9 +558,10 @@ namespace SELRAZO.Formularios
             var keyCode = e.KeyData;
             if (keyCode != Keys.Return) return;
 
-            // The quantity is only checked when Enter is pressed. It must be greater than zero,
-            // and a non-numeric value throws here without being caught.
-            if (decimal.Parse(txtCantidadRef.EditValue.ToString()) <= 0)
+            // The quantity is only checked when Enter is pressed. It must be greater than zero;
+            // an empty or non-numeric value gets the same warning.
+            decimal nCantidad;
+            if (!decimal.TryParse(Convert.ToString(txtCantidadRef.EditValue), out nCantidad) || nCantidad <= 0)
             {
                 MessageBox.Show("La cantidad ingresada debe ser mayor a cero, verifique de nuevo!", Text, MessageBoxButtons.OK, MessageBoxIcon.Warning);
                 txtCantidadRef.Focus();
@@ -624,7 +625,9 @@ namespace SELRAZO.Formularios
             // Ctrl+C copies the displayed text of the focused cell, not the whole row.
             if (e.Control && e.KeyCode == Keys.C)
             {
-                Clipboard.SetText(vwReferencias.GetFocusedDisplayText());
+                string cTexto = vwReferencias.GetFocusedDisplayText();
+                if (!string.IsNullOrEmpty(cTexto))
+                    Clipboard.SetText(cTexto);
                 e.Handled = true;
             }
         }

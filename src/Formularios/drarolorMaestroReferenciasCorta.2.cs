@@ -673,7 +673,8 @@ namespace SELRAZO.Formularios
 
             // Enter with zero or a negative quantity keeps focus on the field; btnAgregar itself
             // rejects only exactly zero.
-            if (decimal.Parse(txtCantidadRef.EditValue.ToString()) <= 0)
+            decimal nCantidad;
+            if (!decimal.TryParse(Convert.ToString(txtCantidadRef.EditValue), out nCantidad) || nCantidad <= 0)
             {
                 MessageBox.Show("La cantidad ingresada debe ser mayor a cero, verifique de nuevo!", this.Text, MessageBoxButtons.OK, MessageBoxIcon.Warning);
                 txtCantidadRef.Focus();
@@ -733,7 +734,9 @@ namespace SELRAZO.Formularios
             {
                 // Ctrl+C copies only the focused cell's displayed text, and marking it handled
                 // stops the grid's own copy.
-                Clipboard.SetText(vwReferencias.GetFocusedDisplayText());
+                string cTexto = vwReferencias.GetFocusedDisplayText();
+                if (!string.IsNullOrEmpty(cTexto))
+                    Clipboard.SetText(cTexto);
                 e.Handled = true;
             }
         }
@@ -849,6 +852,8 @@ namespace SELRAZO.Formularios
 
                 for (int i = 0; i < dtbarcode.Rows.Count; i++)
                 {
+                    if (dtbarcode.Rows[i] == OrdenSeleccionada)
+                        continue;
                     if (OrdenSeleccionada["Barcode"].ToString().Trim() == dtbarcode.Rows[i]["Barcode"].ToString().Trim())
                     {
                         MessageBox.Show("El código de barras ingresado ya existe, por favor verifique!", this.Text, MessageBoxButtons.OK, MessageBoxIcon.Warning);
