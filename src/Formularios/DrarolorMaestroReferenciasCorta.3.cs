@@ -287,6 +287,8 @@ namespace SELRAZO.Formularios
         /// </summary>
         private void txtHasta2_Validated(object sender, EventArgs e)
         {
+            if (HayCantidadInvalida())
+                return;
             if (int.Parse(txtDesde2.EditValue.ToString()) == 0)
                 if (int.Parse(txtHasta2.EditValue.ToString()) == 0) return;
             if (!(int.Parse(txtHasta2.EditValue.ToString()) > (int.Parse(txtDesde2.EditValue.ToString()))))
@@ -382,6 +384,8 @@ namespace SELRAZO.Formularios
         /// </summary>
         private void txtHasta3_Validated(object sender, EventArgs e)
         {
+            if (HayCantidadInvalida())
+                return;
             if (int.Parse(txtDesde3.EditValue.ToString()) == 0)
                 if (int.Parse(txtHasta3.EditValue.ToString()) == 0) return;
             if (!(int.Parse(txtHasta3.EditValue.ToString()) > (int.Parse(txtDesde3.EditValue.ToString()))))

@@ -9,6 +9,24 @@ namespace SELRAZO.Formularios
     public partial class drarolorMaestroReferenciasCorta : DevExpress.XtraBars.Ribbon.RibbonForm
     {
         /// <summary>
+        /// Warns about the first range field whose value is not a whole number, resets it to 0 and
+        /// focuses it. Returns true when such a field was found.
+        /// </summary>
+        private bool HayCantidadInvalida()
+        {
+            foreach (DevExpress.XtraEditors.BaseEdit campo in new DevExpress.XtraEditors.BaseEdit[] { txtDesde1, txtHasta1, txtDesde2, txtHasta2, txtDesde3, txtHasta3, txtDesde4, txtHasta4 })
+            {
+                int valor;
+                if (int.TryParse(Convert.ToString(campo.EditValue), out valor))
+                    continue;
+                MessageBox.Show("La cantidad no puede estar vacia, por favor verifique!", Text, MessageBoxButtons.OK, MessageBoxIcon.Exclamation);
+                campo.EditValue = 0;
+                campo.Focus();
+                return true;
+            }
+            return false;
+        }
+        /// <summary>
         /// Runs after the upper bound of band 4 has been accepted and focus has left it. Each check
         /// that fails shows a warning, resets the field to 0 and calls Focus() to bring the user
         /// back. The checks run in order and stop at the first failure, so the user sees only one
@@ -16,10 +34,12 @@ namespace SELRAZO.Formularios
         /// </summary>
         private void txtHasta4_Validated(object sender, EventArgs e)
         {
+            if (HayCantidadInvalida())
+                return;
             // A band whose bounds are both 0 counts as unused and is never checked. Both values go
-            // through int.Parse on EditValue.ToString(), so a null or non-numeric EditValue throws
-            // here instead of showing a warning. The same applies to every other parse in this
-            // file.
+            // through int.Parse on EditValue.ToString(); a null or non-numeric EditValue has
+            // already been warned about and reset to 0 above. The same applies to every other
+            // handler in this file.
             if (int.Parse(txtDesde4.EditValue.ToString()) == 0)
                 if (int.Parse(txtHasta4.EditValue.ToString()) == 0)
                     return;
@@ -116,6 +136,8 @@ namespace SELRAZO.Formularios
         /// </summary>
         private void txtDesde1_Validated(object sender, EventArgs e)
         {
+            if (HayCantidadInvalida())
+                return;
             // An unused band (0..0) is skipped. If only the lower bound is 0 while the upper bound
             // is set, the checks still run with 0.
             if (int.Parse(txtDesde1.EditValue.ToString()) == 0)
@@ -169,6 +191,8 @@ namespace SELRAZO.Formularios
         /// </summary>
         private void txtDesde2_Validated(object sender, EventArgs e)
         {
+            if (HayCantidadInvalida())
+                return;
             if (int.Parse(txtDesde2.EditValue.ToString()) == 0)
                 if (int.Parse(txtHasta2.EditValue.ToString()) == 0)
                     return;
@@ -219,6 +243,8 @@ namespace SELRAZO.Formularios
         /// </summary>
         private void txtDesde3_Validated(object sender, EventArgs e)
         {
+            if (HayCantidadInvalida())
+                return;
             if (int.Parse(txtDesde3.EditValue.ToString()) == 0)
                 if (int.Parse(txtHasta3.EditValue.ToString()) == 0)
                     return;
@@ -268,6 +294,8 @@ namespace SELRAZO.Formularios
         /// </summary>
         private void txtDesde4_Validated(object sender, EventArgs e)
         {
+            if (HayCantidadInvalida())
+                return;
             // Skips the checks when band 4 is unused (0..0). If txtDesde4 is 0 but txtHasta4 is
             // set, the checks below still run.
             if (int.Parse(txtDesde4.EditValue.ToString()) == 0)
