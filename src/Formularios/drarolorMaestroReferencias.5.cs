@@ -404,7 +404,8 @@ namespace SELRAZO.Formularios
         {
             if (e.KeyCode == Keys.Enter)
             {
-                double c = double.Parse(txtCostoEstandar.EditValue.ToString());
+                double c;
+                double.TryParse(Convert.ToString(txtCostoEstandar.EditValue), out c);
                 // The percentage is a margin on the sale price, not a markup on cost, so price =
                 // cost / (1 - pct/100), rounded to whole units. For example, cost 1000 at 20 gives
                 // 1000 / 0.8 = 1250, while a 20% markup would give 1200. The same formula is
@@ -418,7 +419,8 @@ namespace SELRAZO.Formularios
         {
             if (e.KeyCode == Keys.Enter)
             {
-                double c = double.Parse(txtCostoEstandar.EditValue.ToString());
+                double c;
+                double.TryParse(Convert.ToString(txtCostoEstandar.EditValue), out c);
                 this.txtPrecioVenta2.EditValue = Math.Round(c / (1 - (double.Parse(txtPorcPrecioV2.EditValue.ToString()) / 100)), 0);
 
             }
@@ -430,7 +432,8 @@ namespace SELRAZO.Formularios
             {
 
 
-                double c = double.Parse(txtCostoEstandar.EditValue.ToString());
+                double c;
+                double.TryParse(Convert.ToString(txtCostoEstandar.EditValue), out c);
                 this.txtPrecioVenta3.EditValue = Math.Round(c / (1 - (double.Parse(txtPorcPrecioV3.EditValue.ToString()) / 100)), 0);
 
             }
@@ -440,7 +443,8 @@ namespace SELRAZO.Formularios
         {
             if (e.KeyCode == Keys.Enter)
             {
-                double c = double.Parse(txtCostoEstandar.EditValue.ToString());
+                double c;
+                double.TryParse(Convert.ToString(txtCostoEstandar.EditValue), out c);
                 this.txtPrecioVenta4.EditValue = Math.Round(c / (1 - (double.Parse(txtPorcPrecioV4.EditValue.ToString()) / 100)), 0);
 
             }

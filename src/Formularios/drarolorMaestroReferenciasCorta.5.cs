@@ -127,13 +127,15 @@ namespace SELRAZO.Formularios
         #region Impoconsumo/IVA
         private void txtImpoconsumo_Validated(object sender, EventArgs e)
         {
-            if (double.Parse(txtImpoconsumo.EditValue.ToString()) > 0)
+            double dImpoconsumo;
+            if (double.TryParse(Convert.ToString(txtImpoconsumo.EditValue), out dImpoconsumo) && dImpoconsumo > 0)
                 txtIVA.EditValue = 0;
         }
 
         private void txtIVA_Validated(object sender, EventArgs e)
         {
-            if (double.Parse(txtIVA.EditValue.ToString()) > 0)
+            double dIVA;
+            if (double.TryParse(Convert.ToString(txtIVA.EditValue), out dIVA) && dIVA > 0)
                 txtImpoconsumo.EditValue = 0;
         }
         #endregion
@@ -156,7 +158,8 @@ namespace SELRAZO.Formularios
         {
             if (e.KeyCode == System.Windows.Forms.Keys.Return)
             {
-                double dPrecioBase = double.Parse(txtCostoEstandar.EditValue.ToString());
+                double dPrecioBase;
+                double.TryParse(Convert.ToString(txtCostoEstandar.EditValue), out dPrecioBase);
 
                 txtPrecioVenta1.EditValue = Math.Round(dPrecioBase / (1 - (double.Parse(txtPorcPrecioV1.EditValue.ToString()) / 100)), 0);
             }
@@ -166,7 +169,8 @@ namespace SELRAZO.Formularios
         {
             if (e.KeyCode == System.Windows.Forms.Keys.Return)
             {
-                double dPrecioBase = double.Parse(txtCostoEstandar.EditValue.ToString());
+                double dPrecioBase;
+                double.TryParse(Convert.ToString(txtCostoEstandar.EditValue), out dPrecioBase);
 
                 txtPrecioVenta2.EditValue = Math.Round(dPrecioBase / (1 - (double.Parse(txtPorcPrecioV2.EditValue.ToString()) / 100)), 0);
             }
@@ -176,7 +180,8 @@ namespace SELRAZO.Formularios
         {
             if (e.KeyCode == System.Windows.Forms.Keys.Return)
             {
-                double dPrecioBase = double.Parse(txtCostoEstandar.EditValue.ToString());
+                double dPrecioBase;
+                double.TryParse(Convert.ToString(txtCostoEstandar.EditValue), out dPrecioBase);
 
                 txtPrecioVenta3.EditValue = Math.Round(dPrecioBase / (1 - (double.Parse(txtPorcPrecioV3.EditValue.ToString()) / 100)), 0);
             }
@@ -186,7 +191,8 @@ namespace SELRAZO.Formularios
         {
             if (e.KeyCode == System.Windows.Forms.Keys.Return)
             {
-                double dPrecioBase = double.Parse(txtCostoEstandar.EditValue.ToString());
+                double dPrecioBase;
+                double.TryParse(Convert.ToString(txtCostoEstandar.EditValue), out dPrecioBase);
 
                 txtPrecioVenta4.EditValue = Math.Round(dPrecioBase / (1 - (double.Parse(txtPorcPrecioV4.EditValue.ToString()) / 100)), 0);
             }
