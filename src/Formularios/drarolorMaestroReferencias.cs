@@ -25,14 +25,14 @@ namespace SELRAZO.Formularios
                     // any numeric type convert; Convert.ToInt32 then rounds to even, so 2.5
                     // becomes 2 and 3.5 becomes 4, and fractional edits below that step are not
                     // seen as changes.
-                    int valAnterior = Convert.ToInt32(Convert.ToDecimal(anterior ?? 0));
+                    int valAnterior = Convert.ToInt32(Convert.ToDecimal(anterior is DBNull ? 0 : anterior ?? 0));
                     int valNuevo = Convert.ToInt32(Convert.ToDecimal(nuevo ?? 0));
                     return new SELRAZO.ReglasNegocio.CambioAuditoria(valAnterior, valNuevo);
                 };
 
                 System.Func<object, object, SELRAZO.ReglasNegocio.CambioAuditoria> convDecimal = (anterior, nuevo) =>
                 {
-                    decimal valAnterior = Convert.ToDecimal(anterior ?? 0);
+                    decimal valAnterior = Convert.ToDecimal(anterior is DBNull ? 0 : anterior ?? 0);
                     decimal valNuevo = Convert.ToDecimal(nuevo ?? 0);
                     // Both sides are rounded to two places before comparison, so 10.004 against
                     // 10.00 counts as no change, while 10.005 rounds to 10.00 and 10.015 to 10.02
@@ -49,13 +49,16 @@ namespace SELRAZO.Formularios
                     return new SELRAZO.ReglasNegocio.CambioAuditoria(valAnterior, valNuevo);
                 };
 
+                // A DBNull flag reads as the value CargarReferencia shows for an empty column.
+                System.Func<object, bool, bool> convBool = (valor, vacio) => valor is DBNull ? vacio : Convert.ToBoolean(valor);
+
                 // Información básica
                 cambiosARegistrar.Add("Descripcion", convString(filaAnterior["Referencia"], txtDescripcion.Text));
                 cambiosARegistrar.Add("Grupo", convString(filaAnterior["IdGrupo"], cmbIdGrupo.SelectedValue?.ToString() ?? ""));
                 cambiosARegistrar.Add("Unidad", convString(filaAnterior["IdUnidad"], cmbIdUnidad.SelectedValue?.ToString() ?? ""));
                 // Convert.ToBoolean on a DBNull column throws, which aborts the detailed audit and
-                // ends in the fallback record; the same applies to every boolean and date column
-                // below.
+                // ends in the fallback record; the same applies to ManejaInventario, which
+                // CargarReferencia also reads without a guard.
                 cambiosARegistrar.Add("Estado", new SELRAZO.ReglasNegocio.CambioAuditoria(Convert.ToBoolean(filaAnterior["Estado"]), chkEstado.Checked));
                 cambiosARegistrar.Add("Tipo", new SELRAZO.ReglasNegocio.CambioAuditoria(Convert.ToBoolean(filaAnterior["Tipo"]), chkTipo.Checked));
                 cambiosARegistrar.Add("Ubicacion", convString(filaAnterior["Ubicacion"], txtUbicacion.Text));
@@ -73,10 +76,10 @@ namespace SELRAZO.Formularios
                 cambiosARegistrar.Add("PrecioVenta4", convDecimal(filaAnterior["PrecioVenta4"], txtPrecioVenta4.EditValue));
                 
                 // The initial price is audited only when the column exists and both old and new
-                // values are above zero, so setting it from or to zero is never logged; the check
-                // also throws if the stored value is DBNull.
+                // values are above zero, so setting it from or to zero is never logged; a DBNull
+                // stored value counts as zero.
                 if (filaAnterior.Table.Columns.Contains("PrecioInicial") && 
-                    Convert.ToDecimal(filaAnterior["PrecioInicial"]) > 0 && 
+                    Convert.ToDecimal(filaAnterior["PrecioInicial"] is DBNull ? 0 : filaAnterior["PrecioInicial"]) > 0 && 
                     Convert.ToDecimal(txtPrecioInicial.EditValue) > 0)
                 {
                     cambiosARegistrar.Add("PrecioInicial", convDecimal(filaAnterior["PrecioInicial"], txtPrecioInicial.EditValue));
@@ -108,19 +111,19 @@ namespace SELRAZO.Formularios
                 cambiosARegistrar.Add("Hasta4", convInt(filaAnterior["Hasta4"], txtHasta4.EditValue));
 
                 // Campos booleanos
-                cambiosARegistrar.Add("Compuesto", new SELRAZO.ReglasNegocio.CambioAuditoria(Convert.ToBoolean(filaAnterior["Compuesto"]), chkCompuesto.Checked));
-                cambiosARegistrar.Add("Rappi", new SELRAZO.ReglasNegocio.CambioAuditoria(Convert.ToBoolean(filaAnterior["Rappi"]), chkRappi.Checked));
+                cambiosARegistrar.Add("Compuesto", new SELRAZO.ReglasNegocio.CambioAuditoria(convBool(filaAnterior["Compuesto"], false), chkCompuesto.Checked));
+                cambiosARegistrar.Add("Rappi", new SELRAZO.ReglasNegocio.CambioAuditoria(convBool(filaAnterior["Rappi"], false), chkRappi.Checked));
                 // The form value is inverted before comparing, so the stored flag is treated as
                 // the opposite of the checkbox state; keeping the negation is what makes an
                 // unchanged product compare equal here.
                 cambiosARegistrar.Add("ManejaInventario", new SELRAZO.ReglasNegocio.CambioAuditoria(Convert.ToBoolean(filaAnterior["ManejaInventario"]), !chkManejaInventario.Checked));
-                cambiosARegistrar.Add("PrecioVentaDolar", new SELRAZO.ReglasNegocio.CambioAuditoria(Convert.ToBoolean(filaAnterior["PrecioVentaDolar"]), chkPrecioVentaDorales.Checked));
-                cambiosARegistrar.Add("ManejaSeriales", new SELRAZO.ReglasNegocio.CambioAuditoria(Convert.ToBoolean(filaAnterior["manejaseriales"]), chkmanejaseriales.Checked));
-                cambiosARegistrar.Add("MetalControlado", new SELRAZO.ReglasNegocio.CambioAuditoria(Convert.ToBoolean(filaAnterior["metalcontrolado"]), chkmetalcontrolado.Checked));
-                cambiosARegistrar.Add("ProductoAgotado", new SELRAZO.ReglasNegocio.CambioAuditoria(Convert.ToBoolean(filaAnterior["productoagotado"]), chkAgotado.Checked));
-                cambiosARegistrar.Add("ModificaPrecio", new SELRAZO.ReglasNegocio.CambioAuditoria(Convert.ToBoolean(filaAnterior["modificaprecio"]), chkModificaPrecio.Checked));
-                cambiosARegistrar.Add("SolicitaPeluquero", new SELRAZO.ReglasNegocio.CambioAuditoria(Convert.ToBoolean(filaAnterior["pidevendedor"]), chkSolicitaPeluquero.Checked));
-                cambiosARegistrar.Add("PrioridadImpresoraSalon", new SELRAZO.ReglasNegocio.CambioAuditoria(Convert.ToBoolean(filaAnterior["prioridadimpresorasalon"]), chkprioridadimpresorasalon.Checked));
+                cambiosARegistrar.Add("PrecioVentaDolar", new SELRAZO.ReglasNegocio.CambioAuditoria(convBool(filaAnterior["PrecioVentaDolar"], false), chkPrecioVentaDorales.Checked));
+                cambiosARegistrar.Add("ManejaSeriales", new SELRAZO.ReglasNegocio.CambioAuditoria(convBool(filaAnterior["manejaseriales"], false), chkmanejaseriales.Checked));
+                cambiosARegistrar.Add("MetalControlado", new SELRAZO.ReglasNegocio.CambioAuditoria(convBool(filaAnterior["metalcontrolado"], false), chkmetalcontrolado.Checked));
+                cambiosARegistrar.Add("ProductoAgotado", new SELRAZO.ReglasNegocio.CambioAuditoria(convBool(filaAnterior["productoagotado"], false), chkAgotado.Checked));
+                cambiosARegistrar.Add("ModificaPrecio", new SELRAZO.ReglasNegocio.CambioAuditoria(convBool(filaAnterior["modificaprecio"], false), chkModificaPrecio.Checked));
+                cambiosARegistrar.Add("SolicitaPeluquero", new SELRAZO.ReglasNegocio.CambioAuditoria(convBool(filaAnterior["pidevendedor"], false), chkSolicitaPeluquero.Checked));
+                cambiosARegistrar.Add("PrioridadImpresoraSalon", new SELRAZO.ReglasNegocio.CambioAuditoria(convBool(filaAnterior["prioridadimpresorasalon"], false), chkprioridadimpresorasalon.Checked));
 
                 // Campos de texto
                 cambiosARegistrar.Add("ReferenciaProveedor", convString(filaAnterior["ReferenciaProveedor"], txtReferenciaProveedor.Text));
@@ -161,25 +164,25 @@ namespace SELRAZO.Formularios
                 cambiosARegistrar.Add("ListaPrecioHoraFeliz", convInt(filaAnterior["listapreciohorafeliz"], rdgListaPrecioHoraFeliz.EditValue));
 
                 // Campos de lotes y fechas
-                cambiosARegistrar.Add("ManejaLotes", new SELRAZO.ReglasNegocio.CambioAuditoria(Convert.ToBoolean(filaAnterior["manejalotes"]), chkmanejalotes.Checked));
-                cambiosARegistrar.Add("ManejaVencimiento", new SELRAZO.ReglasNegocio.CambioAuditoria(Convert.ToBoolean(filaAnterior["manejavencimiento"]), chkmanejavencimiento.Checked));
+                cambiosARegistrar.Add("ManejaLotes", new SELRAZO.ReglasNegocio.CambioAuditoria(convBool(filaAnterior["manejalotes"], drarolorLogin.ManejaLotes != "NO"), chkmanejalotes.Checked));
+                cambiosARegistrar.Add("ManejaVencimiento", new SELRAZO.ReglasNegocio.CambioAuditoria(convBool(filaAnterior["manejavencimiento"], drarolorLogin.ManejaLotes != "NO"), chkmanejavencimiento.Checked));
                 cambiosARegistrar.Add("MetodoLote", convString(filaAnterior["metodolote"], rdgmetodolote.EditValue.ToString()));
                 // Only the date part is compared, so time-of-day differences in the stored value
                 // are ignored.
-                cambiosARegistrar.Add("FechaVencimiento", new SELRAZO.ReglasNegocio.CambioAuditoria(Convert.ToDateTime(filaAnterior["fechavencimiento"]).Date, dtmfechavencimiento.DateTime.Date));
+                cambiosARegistrar.Add("FechaVencimiento", new SELRAZO.ReglasNegocio.CambioAuditoria((filaAnterior["fechavencimiento"] is DBNull ? DateTime.Now : Convert.ToDateTime(filaAnterior["fechavencimiento"])).Date, dtmfechavencimiento.DateTime.Date));
 
                 // Horarios
-                cambiosARegistrar.Add("HoraInicio", new SELRAZO.ReglasNegocio.CambioAuditoria(((TimeSpan)filaAnterior["horainicio"]).ToString(), dtminicio.Time.TimeOfDay.ToString()));
-                cambiosARegistrar.Add("HoraFin", new SELRAZO.ReglasNegocio.CambioAuditoria(((TimeSpan)filaAnterior["horafin"]).ToString(), dtmfin.Time.TimeOfDay.ToString()));
+                cambiosARegistrar.Add("HoraInicio", new SELRAZO.ReglasNegocio.CambioAuditoria((filaAnterior["horainicio"] is DBNull ? TimeSpan.Zero : (TimeSpan)filaAnterior["horainicio"]).ToString(), dtminicio.Time.TimeOfDay.ToString()));
+                cambiosARegistrar.Add("HoraFin", new SELRAZO.ReglasNegocio.CambioAuditoria((filaAnterior["horafin"] is DBNull ? TimeSpan.Zero : (TimeSpan)filaAnterior["horafin"]).ToString(), dtmfin.Time.TimeOfDay.ToString()));
                 
                 // Días de la semana
-                cambiosARegistrar.Add("Lunes", new SELRAZO.ReglasNegocio.CambioAuditoria(Convert.ToBoolean(filaAnterior["lunes"]), chkLunes.Checked));
-                cambiosARegistrar.Add("Martes", new SELRAZO.ReglasNegocio.CambioAuditoria(Convert.ToBoolean(filaAnterior["martes"]), chkMartes.Checked));
-                cambiosARegistrar.Add("Miercoles", new SELRAZO.ReglasNegocio.CambioAuditoria(Convert.ToBoolean(filaAnterior["miercoles"]), chkMiercoles.Checked));
-                cambiosARegistrar.Add("Jueves", new SELRAZO.ReglasNegocio.CambioAuditoria(Convert.ToBoolean(filaAnterior["jueves"]), chkJueves.Checked));
-                cambiosARegistrar.Add("Viernes", new SELRAZO.ReglasNegocio.CambioAuditoria(Convert.ToBoolean(filaAnterior["viernes"]), chkViernes.Checked));
-                cambiosARegistrar.Add("Sabado", new SELRAZO.ReglasNegocio.CambioAuditoria(Convert.ToBoolean(filaAnterior["sabado"]), chkSabado.Checked));
-                cambiosARegistrar.Add("Domingo", new SELRAZO.ReglasNegocio.CambioAuditoria(Convert.ToBoolean(filaAnterior["domingo"]), chkDomingo.Checked));
+                cambiosARegistrar.Add("Lunes", new SELRAZO.ReglasNegocio.CambioAuditoria(convBool(filaAnterior["lunes"], false), chkLunes.Checked));
+                cambiosARegistrar.Add("Martes", new SELRAZO.ReglasNegocio.CambioAuditoria(convBool(filaAnterior["martes"], false), chkMartes.Checked));
+                cambiosARegistrar.Add("Miercoles", new SELRAZO.ReglasNegocio.CambioAuditoria(convBool(filaAnterior["miercoles"], false), chkMiercoles.Checked));
+                cambiosARegistrar.Add("Jueves", new SELRAZO.ReglasNegocio.CambioAuditoria(convBool(filaAnterior["jueves"], false), chkJueves.Checked));
+                cambiosARegistrar.Add("Viernes", new SELRAZO.ReglasNegocio.CambioAuditoria(convBool(filaAnterior["viernes"], false), chkViernes.Checked));
+                cambiosARegistrar.Add("Sabado", new SELRAZO.ReglasNegocio.CambioAuditoria(convBool(filaAnterior["sabado"], false), chkSabado.Checked));
+                cambiosARegistrar.Add("Domingo", new SELRAZO.ReglasNegocio.CambioAuditoria(convBool(filaAnterior["domingo"], false), chkDomingo.Checked));
 
                 cambiosARegistrar.Add("TipoCosto", convString(filaAnterior["tipocosto"], rdgTipoCosto.EditValue.ToString()));
 

@@ -36,7 +36,7 @@ namespace SELRAZO.Formularios
                     // convert without a format error. Convert.ToInt32 rounds half to even, so 2.5
                     // becomes 2 and 3.5 becomes 4. A change smaller than that rounding is not
                     // recorded.
-                    int valorAnterior = Convert.ToInt32(Convert.ToDecimal(anterior ?? 0));
+                    int valorAnterior = Convert.ToInt32(Convert.ToDecimal(anterior is DBNull ? 0 : anterior ?? 0));
                     int valorNuevo = Convert.ToInt32(Convert.ToDecimal(nuevo ?? 0));
                     return new ReglasNegocio.CambioAuditoria(valorAnterior, valorNuevo);
                 };
@@ -44,9 +44,9 @@ namespace SELRAZO.Formularios
                 Func<object, object, ReglasNegocio.CambioAuditoria> compararDecimal = (anterior, nuevo) =>
                 {
                     // Both sides are rounded to two decimals before comparing, so 1500.004 against
-                    // 1500 is not logged as a change. A null on either side counts as 0. DBNull is
-                    // not null, so a DBNull column value goes to Convert.ToDecimal as it is.
-                    decimal valorAnterior = Convert.ToDecimal(anterior ?? 0);
+                    // 1500 is not logged as a change. A null on either side counts as 0, and so
+                    // does a DBNull column value.
+                    decimal valorAnterior = Convert.ToDecimal(anterior is DBNull ? 0 : anterior ?? 0);
                     decimal valorNuevo = Convert.ToDecimal(nuevo ?? 0);
                     return new ReglasNegocio.CambioAuditoria(
                         Math.Round(valorAnterior, 2),
@@ -61,6 +61,8 @@ namespace SELRAZO.Formularios
                     string valorNuevo = (nuevo ?? "").ToString().Trim();
                     return new ReglasNegocio.CambioAuditoria(valorAnterior, valorNuevo);
                 };
+
+                Func<object, bool> leerBool = valor => valor is DBNull ? false : Convert.ToBoolean(valor);
 
                 // Campos básicos
                 cambios.Add("Descripcion", compararString(datosAnt["Referencia"], txtDescripcion.Text));
@@ -92,17 +94,17 @@ namespace SELRAZO.Formularios
                 cambios.Add("ClasificacionImpuesto", compararString(datosAnt["clasificacionimpuesto"], rdgClasificacionimpuesto.EditValue?.ToString()));
 
                 // Campos booleanos importantes
-                cambios.Add("Compuesto", new ReglasNegocio.CambioAuditoria(Convert.ToBoolean(datosAnt["Compuesto"]), chkCompuesto.Checked));
+                cambios.Add("Compuesto", new ReglasNegocio.CambioAuditoria(leerBool(datosAnt["Compuesto"]), chkCompuesto.Checked));
                 // The checkbox shows the opposite of the stored ManejaInventario flag, because
                 // CargarReferencia checks it when the column is false. It is negated here so both
                 // sides of the comparison use the stored meaning. Without the negation, every
                 // untouched record would be logged as changed.
                 cambios.Add("ManejaInventario", new ReglasNegocio.CambioAuditoria(Convert.ToBoolean(datosAnt["ManejaInventario"]), !chkManejaInventario.Checked)); // Nota: lógica invertida
-                cambios.Add("PrecioVentaDolar", new ReglasNegocio.CambioAuditoria(Convert.ToBoolean(datosAnt["PrecioVentaDolar"]), chkPrecioVentaDorales.Checked));
-                cambios.Add("ManejaSeriales", new ReglasNegocio.CambioAuditoria(Convert.ToBoolean(datosAnt["manejaseriales"]), chkmanejaseriales.Checked));
-                cambios.Add("MetalControlado", new ReglasNegocio.CambioAuditoria(Convert.ToBoolean(datosAnt["metalcontrolado"]), chkmetalcontrolado.Checked));
-                cambios.Add("ProductoAgotado", new ReglasNegocio.CambioAuditoria(Convert.ToBoolean(datosAnt["productoagotado"]), chkAgotado.Checked));
-                cambios.Add("ModificaPrecio", new ReglasNegocio.CambioAuditoria(Convert.ToBoolean(datosAnt["modificaprecio"]), chkModificaPrecio.Checked));
+                cambios.Add("PrecioVentaDolar", new ReglasNegocio.CambioAuditoria(leerBool(datosAnt["PrecioVentaDolar"]), chkPrecioVentaDorales.Checked));
+                cambios.Add("ManejaSeriales", new ReglasNegocio.CambioAuditoria(leerBool(datosAnt["manejaseriales"]), chkmanejaseriales.Checked));
+                cambios.Add("MetalControlado", new ReglasNegocio.CambioAuditoria(leerBool(datosAnt["metalcontrolado"]), chkmetalcontrolado.Checked));
+                cambios.Add("ProductoAgotado", new ReglasNegocio.CambioAuditoria(leerBool(datosAnt["productoagotado"]), chkAgotado.Checked));
+                cambios.Add("ModificaPrecio", new ReglasNegocio.CambioAuditoria(leerBool(datosAnt["modificaprecio"]), chkModificaPrecio.Checked));
 
                 // Filtrar solo campos que realmente cambiaron
                 var camposCambiados = new Dictionary<string, ReglasNegocio.CambioAuditoria>();
