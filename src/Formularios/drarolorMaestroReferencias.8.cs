@@ -642,7 +642,7 @@ namespace SELRAZO.Formularios
             this.txtRutaImagen.Name = "txtRutaImagen";
             this.txtRutaImagen.Properties.CharacterCasing = System.Windows.Forms.CharacterCasing.Upper;
             this.txtRutaImagen.Properties.Mask.EditMask = "n2";
-            this.txtRutaImagen.Properties.Mask.MaskType = DevExpress.XtraEditors.Mask.MaskType.Numeric;
+            this.txtRutaImagen.Properties.Mask.MaskType = DevExpress.XtraEditors.Mask.MaskType.None;
             this.txtRutaImagen.Properties.MaxLength = 500;
             this.txtRutaImagen.Size = new System.Drawing.Size(533, 22);
             this.txtRutaImagen.TabIndex = 0;
