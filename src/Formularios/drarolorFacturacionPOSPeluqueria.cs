@@ -361,13 +361,13 @@ namespace SELRAZO.Formularios
                             btnografico.FlatStyle = FlatStyle.Flat;
                             if (dttData.Rows[x]["colorboton"].ToString() != "")
                             {
-                                btnografico.BackColor = Color.FromName(dttData.Rows[x]["colorboton"].ToString());
+                                btnografico.BackColor = drarolorMaestroSubgrupos.ColorDesdeNombre(dttData.Rows[x]["colorboton"].ToString());
                                 // A transparent button gets a WhiteSmoke border so its outline
                                 // stays visible; any other color is also used for the border.
                                 if (dttData.Rows[x]["colorboton"].ToString() == "Transparent")
                                     btnografico.FlatAppearance.BorderColor = Color.FromName("WhiteSmoke");
                                 else
-                                    btnografico.FlatAppearance.BorderColor = Color.FromName(dttData.Rows[x]["colorboton"].ToString());
+                                    btnografico.FlatAppearance.BorderColor = drarolorMaestroSubgrupos.ColorDesdeNombre(dttData.Rows[x]["colorboton"].ToString());
                             }
                             else
                             {
@@ -376,7 +376,7 @@ namespace SELRAZO.Formularios
                             }
 
                             if (dttData.Rows[x]["colorletra"].ToString() != "")
-                                btnografico.ForeColor = Color.FromName(dttData.Rows[x]["colorletra"].ToString());
+                                btnografico.ForeColor = drarolorMaestroSubgrupos.ColorDesdeNombre(dttData.Rows[x]["colorletra"].ToString());
 
                             btnografico.Top = top;
                             btnografico.Left = left;
@@ -476,11 +476,11 @@ namespace SELRAZO.Formularios
 
                             if (dttreferencias.Rows[x]["colorboton"].ToString() != "")
                             {
-                                btngrafico.BackColor = Color.FromName(dttreferencias.Rows[x]["colorboton"].ToString());
+                                btngrafico.BackColor = drarolorMaestroSubgrupos.ColorDesdeNombre(dttreferencias.Rows[x]["colorboton"].ToString());
                                 if (dttreferencias.Rows[x]["colorboton"].ToString() == "Transparent")
                                     btngrafico.FlatAppearance.BorderColor = Color.FromName("WhiteSmoke");
                                 else
-                                    btngrafico.FlatAppearance.BorderColor = Color.FromName(dttreferencias.Rows[x]["colorboton"].ToString());
+                                    btngrafico.FlatAppearance.BorderColor = drarolorMaestroSubgrupos.ColorDesdeNombre(dttreferencias.Rows[x]["colorboton"].ToString());
                             }
                             else
                             {
@@ -489,7 +489,7 @@ namespace SELRAZO.Formularios
                             }
 
                             if (dttreferencias.Rows[x]["colorletra"].ToString() != "")
-                                btngrafico.ForeColor = Color.FromName(dttreferencias.Rows[x]["colorletra"].ToString());
+                                btngrafico.ForeColor = drarolorMaestroSubgrupos.ColorDesdeNombre(dttreferencias.Rows[x]["colorletra"].ToString());
 
                             btngrafico.Top = top;
                             btngrafico.Left = left;
@@ -698,11 +698,11 @@ namespace SELRAZO.Formularios
 
                             if (dttreferencias.Rows[x]["colorboton"].ToString() != "")
                             {
-                                btngrafico.BackColor = Color.FromName(dttreferencias.Rows[x]["colorboton"].ToString());
+                                btngrafico.BackColor = drarolorMaestroSubgrupos.ColorDesdeNombre(dttreferencias.Rows[x]["colorboton"].ToString());
                                 if (dttreferencias.Rows[x]["colorboton"].ToString() == "Transparent")
                                     btngrafico.FlatAppearance.BorderColor = Color.FromName("WhiteSmoke");
                                 else
-                                    btngrafico.FlatAppearance.BorderColor = Color.FromName(dttreferencias.Rows[x]["colorboton"].ToString());
+                                    btngrafico.FlatAppearance.BorderColor = drarolorMaestroSubgrupos.ColorDesdeNombre(dttreferencias.Rows[x]["colorboton"].ToString());
                             }
                             else
                             {
@@ -711,7 +711,7 @@ namespace SELRAZO.Formularios
                             }
 
                             if (dttreferencias.Rows[x]["colorletra"].ToString() != "")
-                                btngrafico.ForeColor = Color.FromName(dttreferencias.Rows[x]["colorletra"].ToString());
+                                btngrafico.ForeColor = drarolorMaestroSubgrupos.ColorDesdeNombre(dttreferencias.Rows[x]["colorletra"].ToString());
 
                             btngrafico.Top = top;
                             btngrafico.Left = left;

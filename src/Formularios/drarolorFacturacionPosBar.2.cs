@@ -97,16 +97,17 @@ namespace SELRAZO.Formularios
                                 lblNombreReferencia2.Font = new System.Drawing.Font("Microsoft Sans Serif", 7);
                                 lblPrecioVenta.Font = new System.Drawing.Font("Microsoft Sans Serif", 7);
 
-                                // Colours are stored as known colour names and read with
-                                // Color.FromName. A Transparent button gets a WhiteSmoke border so
-                                // its outline still shows. Empty means WhiteSmoke for both.
+                                // Colours are stored as known colour names, or as the hex value of a
+                                // custom colour, and read with ColorDesdeNombre. A Transparent button
+                                // gets a WhiteSmoke border so its outline still shows. Empty means
+                                // WhiteSmoke for both.
                                 if (tbl.Rows[i]["colorboton"].ToString() != "")
                                 {
-                                    btn_referencia.BackColor = Color.FromName(tbl.Rows[i]["colorboton"].ToString());
+                                    btn_referencia.BackColor = drarolorMaestroSubgrupos.ColorDesdeNombre(tbl.Rows[i]["colorboton"].ToString());
                                     if (tbl.Rows[i]["colorboton"].ToString() == "Transparent")
                                         btn_referencia.FlatAppearance.BorderColor = Color.FromName("WhiteSmoke");
                                     else
-                                        btn_referencia.FlatAppearance.BorderColor = Color.FromName(tbl.Rows[i]["colorboton"].ToString());
+                                        btn_referencia.FlatAppearance.BorderColor = drarolorMaestroSubgrupos.ColorDesdeNombre(tbl.Rows[i]["colorboton"].ToString());
 
                                 }
                                 else
@@ -116,7 +117,7 @@ namespace SELRAZO.Formularios
                                 }
 
                                 if (tbl.Rows[i]["colorletra"].ToString() != "")
-                                    btn_referencia.ForeColor = Color.FromName(tbl.Rows[i]["colorletra"].ToString());
+                                    btn_referencia.ForeColor = drarolorMaestroSubgrupos.ColorDesdeNombre(tbl.Rows[i]["colorletra"].ToString());
 
                                 btn_referencia.Top = inicio_fil;
                                 btn_referencia.Left = inicio_col;
@@ -324,11 +325,11 @@ namespace SELRAZO.Formularios
                                 btngroup.FlatStyle = System.Windows.Forms.FlatStyle.Flat;
                                 if (tblgrupo.Rows[x]["colorboton"].ToString() != "")
                                 {
-                                    btngroup.BackColor = Color.FromName(tblgrupo.Rows[x]["colorboton"].ToString());
+                                    btngroup.BackColor = drarolorMaestroSubgrupos.ColorDesdeNombre(tblgrupo.Rows[x]["colorboton"].ToString());
                                     if (tblgrupo.Rows[x]["colorboton"].ToString() == "Transparent")
                                         btngroup.FlatAppearance.BorderColor = Color.FromName("WhiteSmoke");
                                     else
-                                        btngroup.FlatAppearance.BorderColor = Color.FromName(tblgrupo.Rows[x]["colorboton"].ToString());
+                                        btngroup.FlatAppearance.BorderColor = drarolorMaestroSubgrupos.ColorDesdeNombre(tblgrupo.Rows[x]["colorboton"].ToString());
                                 }
                                 else
                                 {
@@ -337,7 +338,7 @@ namespace SELRAZO.Formularios
                                 }
 
                                 if (tblgrupo.Rows[x]["colorletra"].ToString() != "")
-                                    btngroup.ForeColor = Color.FromName(tblgrupo.Rows[x]["colorletra"].ToString());
+                                    btngroup.ForeColor = drarolorMaestroSubgrupos.ColorDesdeNombre(tblgrupo.Rows[x]["colorletra"].ToString());
 
                                 btngroup.Top = limitesup_fil;
                                 btngroup.Left = limitesup_col;
@@ -452,11 +453,11 @@ namespace SELRAZO.Formularios
                                 btngroup.FlatStyle = System.Windows.Forms.FlatStyle.Flat;
                                 if (tblgrupo.Rows[x]["colorboton"].ToString() != "")
                                 {
-                                    btngroup.BackColor = Color.FromName(tblgrupo.Rows[x]["colorboton"].ToString());
+                                    btngroup.BackColor = drarolorMaestroSubgrupos.ColorDesdeNombre(tblgrupo.Rows[x]["colorboton"].ToString());
                                     if (tblgrupo.Rows[x]["colorboton"].ToString() == "Transparent")
                                         btngroup.FlatAppearance.BorderColor = Color.FromName("WhiteSmoke");
                                     else
-                                        btngroup.FlatAppearance.BorderColor = Color.FromName(tblgrupo.Rows[x]["colorboton"].ToString());
+                                        btngroup.FlatAppearance.BorderColor = drarolorMaestroSubgrupos.ColorDesdeNombre(tblgrupo.Rows[x]["colorboton"].ToString());
                                 }
                                 else
                                 {
@@ -465,7 +466,7 @@ namespace SELRAZO.Formularios
                                 }
 
                                 if (tblgrupo.Rows[x]["colorletra"].ToString() != "")
-                                    btngroup.ForeColor = Color.FromName(tblgrupo.Rows[x]["colorletra"].ToString());
+                                    btngroup.ForeColor = drarolorMaestroSubgrupos.ColorDesdeNombre(tblgrupo.Rows[x]["colorletra"].ToString());
 
                                 btngroup.Top = limitesup_fil;
                                 btngroup.Left = limitesup_col;

@@ -402,14 +402,14 @@ namespace SELRAZO.Formularios
 							btn.FlatStyle = FlatStyle.Flat;
 							if (datos.Rows[x]["colorboton"].ToString() != "")
 							{
-								// Colors are stored as known color names such as "WhiteSmoke". For
-								// "Transparent", a WhiteSmoke border keeps the button outline
-								// visible.
-								btn.BackColor = Color.FromName(datos.Rows[x]["colorboton"].ToString());
+								// Colors are stored as known color names such as "WhiteSmoke", or as
+								// the hex value of a custom colour. For "Transparent", a WhiteSmoke
+								// border keeps the button outline visible.
+								btn.BackColor = drarolorMaestroSubgrupos.ColorDesdeNombre(datos.Rows[x]["colorboton"].ToString());
 								if (datos.Rows[x]["colorboton"].ToString() == "Transparent")
 									btn.FlatAppearance.BorderColor = Color.FromName("WhiteSmoke");
 								else
-									btn.FlatAppearance.BorderColor = Color.FromName(datos.Rows[x]["colorboton"].ToString());
+									btn.FlatAppearance.BorderColor = drarolorMaestroSubgrupos.ColorDesdeNombre(datos.Rows[x]["colorboton"].ToString());
 							}
 							else
 							{
@@ -417,7 +417,7 @@ namespace SELRAZO.Formularios
 								btn.FlatAppearance.BorderColor = Color.WhiteSmoke;
 							}
 							if (datos.Rows[x]["colorletra"].ToString() != "")
-								btn.ForeColor = Color.FromName(datos.Rows[x]["colorletra"].ToString());
+								btn.ForeColor = drarolorMaestroSubgrupos.ColorDesdeNombre(datos.Rows[x]["colorletra"].ToString());
 							btn.Top = Posicion_Vertical;
 							btn.Left = Posicion_Horizontal;
 							// The button's Name carries the IdGrupo. btngrupo_Click reads it from
@@ -510,11 +510,11 @@ namespace SELRAZO.Formularios
 
 						if (datos.Rows[x]["colorboton"].ToString() != "")
 						{
-							btn.BackColor = Color.FromName(datos.Rows[x]["colorboton"].ToString());
+							btn.BackColor = drarolorMaestroSubgrupos.ColorDesdeNombre(datos.Rows[x]["colorboton"].ToString());
 							if (datos.Rows[x]["colorboton"].ToString() == "Transparent")
 								btn.FlatAppearance.BorderColor = Color.FromName("WhiteSmoke");
 							else
-								btn.FlatAppearance.BorderColor = Color.FromName(datos.Rows[x]["colorboton"].ToString());
+								btn.FlatAppearance.BorderColor = drarolorMaestroSubgrupos.ColorDesdeNombre(datos.Rows[x]["colorboton"].ToString());
 						}
 						else
 						{
@@ -522,7 +522,7 @@ namespace SELRAZO.Formularios
 							btn.FlatAppearance.BorderColor = Color.WhiteSmoke;
 						}
 						if (datos.Rows[x]["colorletra"].ToString() != "")
-							btn.ForeColor = Color.FromName(datos.Rows[x]["colorletra"].ToString());
+							btn.ForeColor = drarolorMaestroSubgrupos.ColorDesdeNombre(datos.Rows[x]["colorletra"].ToString());
 						btn.Top = Posicion_Vertical;
 						btn.Left = Posicion_Horizontal;
 						btn.Name = datos.Rows[x]["Codigo"].ToString();
@@ -714,11 +714,11 @@ namespace SELRAZO.Formularios
 
 						if (datos.Rows[x]["colorboton"].ToString() != "")
 						{
-							btnr.BackColor = Color.FromName(datos.Rows[x]["colorboton"].ToString());
+							btnr.BackColor = drarolorMaestroSubgrupos.ColorDesdeNombre(datos.Rows[x]["colorboton"].ToString());
 							if (datos.Rows[x]["colorboton"].ToString() == "Transparent")
 								btnr.FlatAppearance.BorderColor = Color.FromName("WhiteSmoke");
 							else
-								btnr.FlatAppearance.BorderColor = Color.FromName(datos.Rows[x]["colorboton"].ToString());
+								btnr.FlatAppearance.BorderColor = drarolorMaestroSubgrupos.ColorDesdeNombre(datos.Rows[x]["colorboton"].ToString());
 						}
 						else
 						{
@@ -726,7 +726,7 @@ namespace SELRAZO.Formularios
 							btnr.FlatAppearance.BorderColor = Color.WhiteSmoke;
 						}
 						if (datos.Rows[x]["colorletra"].ToString() != "")
-							btnr.ForeColor = Color.FromName(datos.Rows[x]["colorletra"].ToString());
+							btnr.ForeColor = drarolorMaestroSubgrupos.ColorDesdeNombre(datos.Rows[x]["colorletra"].ToString());
 						btnr.Top = Posicion_Vertical;
 						btnr.Left = Posicion_Horizontal;
 						btnr.Name = datos.Rows[x]["Codigo"].ToString();

@@ -349,11 +349,11 @@ namespace SELRAZO.Formularios
                         // WhiteSmoke for both the fill and the border.
                         if (dtbTemporal.Rows[l]["colorboton"].ToString() != "")
                         {
-                            btnReferencia.BackColor = System.Drawing.Color.FromName(dtbTemporal.Rows[l]["colorboton"].ToString());
+                            btnReferencia.BackColor = drarolorMaestroSubgrupos.ColorDesdeNombre(dtbTemporal.Rows[l]["colorboton"].ToString());
                             if (dtbTemporal.Rows[l]["colorboton"].ToString() == "Transparent")
                                 btnReferencia.FlatAppearance.BorderColor = System.Drawing.Color.FromName("WhiteSmoke");
                             else
-                                btnReferencia.FlatAppearance.BorderColor = System.Drawing.Color.FromName(dtbTemporal.Rows[l]["colorboton"].ToString());
+                                btnReferencia.FlatAppearance.BorderColor = drarolorMaestroSubgrupos.ColorDesdeNombre(dtbTemporal.Rows[l]["colorboton"].ToString());
                         }
                         else
                         {
@@ -361,7 +361,7 @@ namespace SELRAZO.Formularios
                             btnReferencia.FlatAppearance.BorderColor = System.Drawing.Color.WhiteSmoke;
                         }
                         if (dtbTemporal.Rows[l]["colorletra"].ToString() != "")
-                            btnReferencia.ForeColor = System.Drawing.Color.FromName(dtbTemporal.Rows[l]["colorletra"].ToString());
+                            btnReferencia.ForeColor = drarolorMaestroSubgrupos.ColorDesdeNombre(dtbTemporal.Rows[l]["colorletra"].ToString());
 
                         btnReferencia.Top = x;
                         btnReferencia.Left = y;
@@ -469,11 +469,11 @@ namespace SELRAZO.Formularios
                         btnReferencia.FlatStyle = FlatStyle.Flat;
                         if (dtbTemporal.Rows[l]["colorboton"].ToString() != "")
                         {
-                            btnReferencia.BackColor = System.Drawing.Color.FromName(dtbTemporal.Rows[l]["colorboton"].ToString());
+                            btnReferencia.BackColor = drarolorMaestroSubgrupos.ColorDesdeNombre(dtbTemporal.Rows[l]["colorboton"].ToString());
                             if (dtbTemporal.Rows[l]["colorboton"].ToString() == "Transparent")
                                 btnReferencia.FlatAppearance.BorderColor = System.Drawing.Color.FromName("WhiteSmoke");
                             else
-                                btnReferencia.FlatAppearance.BorderColor = System.Drawing.Color.FromName(dtbTemporal.Rows[l]["colorboton"].ToString());
+                                btnReferencia.FlatAppearance.BorderColor = drarolorMaestroSubgrupos.ColorDesdeNombre(dtbTemporal.Rows[l]["colorboton"].ToString());
                         }
                         else
                         {
@@ -481,7 +481,7 @@ namespace SELRAZO.Formularios
                             btnReferencia.FlatAppearance.BorderColor = System.Drawing.Color.WhiteSmoke;
                         }
                         if (dtbTemporal.Rows[l]["colorletra"].ToString() != "")
-                            btnReferencia.ForeColor = System.Drawing.Color.FromName(dtbTemporal.Rows[l]["colorletra"].ToString());
+                            btnReferencia.ForeColor = drarolorMaestroSubgrupos.ColorDesdeNombre(dtbTemporal.Rows[l]["colorletra"].ToString());
 
                         btnReferencia.Top = x;
                         btnReferencia.Left = y;
@@ -707,11 +707,11 @@ namespace SELRAZO.Formularios
                                 btnReferencia.FlatStyle = FlatStyle.Flat;
                                 if (dtbTemporal.Rows[l]["colorboton"].ToString() != "")
                                 {
-                                    btnReferencia.BackColor = System.Drawing.Color.FromName(dtbTemporal.Rows[l]["colorboton"].ToString());
+                                    btnReferencia.BackColor = drarolorMaestroSubgrupos.ColorDesdeNombre(dtbTemporal.Rows[l]["colorboton"].ToString());
                                     if (dtbTemporal.Rows[l]["colorboton"].ToString() == "Transparent")
                                         btnReferencia.FlatAppearance.BorderColor = System.Drawing.Color.FromName("WhiteSmoke");
                                     else
-                                        btnReferencia.FlatAppearance.BorderColor = System.Drawing.Color.FromName(dtbTemporal.Rows[l]["colorboton"].ToString());
+                                        btnReferencia.FlatAppearance.BorderColor = drarolorMaestroSubgrupos.ColorDesdeNombre(dtbTemporal.Rows[l]["colorboton"].ToString());
                                 }
                                 else
                                 {
@@ -719,7 +719,7 @@ namespace SELRAZO.Formularios
                                     btnReferencia.FlatAppearance.BorderColor = System.Drawing.Color.WhiteSmoke;
                                 }
                                 if (dtbTemporal.Rows[l]["colorletra"].ToString() != "")
-                                    btnReferencia.ForeColor = System.Drawing.Color.FromName(dtbTemporal.Rows[l]["colorletra"].ToString());
+                                    btnReferencia.ForeColor = drarolorMaestroSubgrupos.ColorDesdeNombre(dtbTemporal.Rows[l]["colorletra"].ToString());
 
                                 btnReferencia.Top = x;
                                 btnReferencia.Left = y;

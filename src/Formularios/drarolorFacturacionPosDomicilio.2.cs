@@ -85,14 +85,14 @@ namespace SELRAZO.Formularios
                                 // button gets a WhiteSmoke border so its outline stays visible.
                                 if (dtbResultado.Rows[i]["colorboton"].ToString() != "")
                                 {
-                                    btntmp.BackColor = Color.FromName(dtbResultado.Rows[i]["colorboton"].ToString());
+                                    btntmp.BackColor = drarolorMaestroSubgrupos.ColorDesdeNombre(dtbResultado.Rows[i]["colorboton"].ToString());
                                     if (dtbResultado.Rows[i]["colorboton"].ToString() == "Transparent")
                                     {
                                         btntmp.FlatAppearance.BorderColor = Color.FromName("WhiteSmoke");
                                     }
                                     else
                                     {
-                                        btntmp.FlatAppearance.BorderColor = Color.FromName(dtbResultado.Rows[i]["colorboton"].ToString());
+                                        btntmp.FlatAppearance.BorderColor = drarolorMaestroSubgrupos.ColorDesdeNombre(dtbResultado.Rows[i]["colorboton"].ToString());
                                     }
                                 }
                                 else
@@ -102,7 +102,7 @@ namespace SELRAZO.Formularios
                                 }
                                 if (dtbResultado.Rows[i]["colorletra"].ToString() != "")
                                 {
-                                    btntmp.ForeColor = Color.FromName(dtbResultado.Rows[i]["colorletra"].ToString());
+                                    btntmp.ForeColor = drarolorMaestroSubgrupos.ColorDesdeNombre(dtbResultado.Rows[i]["colorletra"].ToString());
                                 }
                                 btntmp.Top = top;
                                 btntmp.Left = left;
@@ -302,14 +302,14 @@ namespace SELRAZO.Formularios
                         btntmp.FlatStyle = FlatStyle.Flat;
                         if (dtbResultado.Rows[i]["colorboton"].ToString() != "")
                         {
-                            btntmp.BackColor = Color.FromName(dtbResultado.Rows[i]["colorboton"].ToString());
+                            btntmp.BackColor = drarolorMaestroSubgrupos.ColorDesdeNombre(dtbResultado.Rows[i]["colorboton"].ToString());
                             if (dtbResultado.Rows[i]["colorboton"].ToString() == "Transparent")
                             {
                                 btntmp.FlatAppearance.BorderColor = Color.FromName("WhiteSmoke");
                             }
                             else
                             {
-                                btntmp.FlatAppearance.BorderColor = Color.FromName(dtbResultado.Rows[i]["colorboton"].ToString());
+                                btntmp.FlatAppearance.BorderColor = drarolorMaestroSubgrupos.ColorDesdeNombre(dtbResultado.Rows[i]["colorboton"].ToString());
                             }
                         }
                         else
@@ -319,7 +319,7 @@ namespace SELRAZO.Formularios
                         }
                         if (dtbResultado.Rows[i]["colorletra"].ToString() != "")
                         {
-                            btntmp.ForeColor = Color.FromName(dtbResultado.Rows[i]["colorletra"].ToString());
+                            btntmp.ForeColor = drarolorMaestroSubgrupos.ColorDesdeNombre(dtbResultado.Rows[i]["colorletra"].ToString());
                         }
                         btntmp.Top = top;
                         btntmp.Left = left;
@@ -416,14 +416,14 @@ namespace SELRAZO.Formularios
                         btntmp.FlatStyle = FlatStyle.Flat;
                         if (dtbResultado.Rows[i]["colorboton"].ToString() != "")
                         {
-                            btntmp.BackColor = Color.FromName(dtbResultado.Rows[i]["colorboton"].ToString());
+                            btntmp.BackColor = drarolorMaestroSubgrupos.ColorDesdeNombre(dtbResultado.Rows[i]["colorboton"].ToString());
                             if (dtbResultado.Rows[i]["colorboton"].ToString() == "Transparent")
                             {
                                 btntmp.FlatAppearance.BorderColor = Color.FromName("WhiteSmoke");
                             }
                             else
                             {
-                                btntmp.FlatAppearance.BorderColor = Color.FromName(dtbResultado.Rows[i]["colorboton"].ToString());
+                                btntmp.FlatAppearance.BorderColor = drarolorMaestroSubgrupos.ColorDesdeNombre(dtbResultado.Rows[i]["colorboton"].ToString());
                             }
                         }
                         else
@@ -433,7 +433,7 @@ namespace SELRAZO.Formularios
                         }
                         if (dtbResultado.Rows[i]["colorletra"].ToString() != "")
                         {
-                            btntmp.ForeColor = Color.FromName(dtbResultado.Rows[i]["colorletra"].ToString());
+                            btntmp.ForeColor = drarolorMaestroSubgrupos.ColorDesdeNombre(dtbResultado.Rows[i]["colorletra"].ToString());
                         }
                         btntmp.Top = top;
                         btntmp.Left = left;

@@ -370,16 +370,17 @@ namespace SELRAZO.Formularios
                         btn.FlatStyle = System.Windows.Forms.FlatStyle.Flat;
                         if (dtbgrupos.Rows[i]["colorboton"].ToString() != "")
                         {
-                            // Color.FromName takes a known color name. An unknown name gives a
-                            // color whose components are all zero instead of throwing, so a
-                            // misspelled colorboton shows up as a black button.
-                            btn.BackColor = Color.FromName(dtbgrupos.Rows[i]["colorboton"].ToString());
+                            // ColorDesdeNombre takes a known color name or the hex value of a
+                            // custom colour. An unknown name gives a color whose components are
+                            // all zero instead of throwing, so a misspelled colorboton shows up as
+                            // a black button.
+                            btn.BackColor = drarolorMaestroSubgrupos.ColorDesdeNombre(dtbgrupos.Rows[i]["colorboton"].ToString());
                             // A transparent button gets a WhiteSmoke border so its outline stays
                             // visible on the panel.
                             if (dtbgrupos.Rows[i]["colorboton"].ToString() == "Transparent")
                                 btn.FlatAppearance.BorderColor = Color.FromName("WhiteSmoke");
                             else
-                                btn.FlatAppearance.BorderColor = Color.FromName(dtbgrupos.Rows[i]["colorboton"].ToString());
+                                btn.FlatAppearance.BorderColor = drarolorMaestroSubgrupos.ColorDesdeNombre(dtbgrupos.Rows[i]["colorboton"].ToString());
                         }
                         else
                         {
@@ -387,7 +388,7 @@ namespace SELRAZO.Formularios
                             btn.FlatAppearance.BorderColor = Color.WhiteSmoke;
                         }
                         if (dtbgrupos.Rows[i]["colorletra"].ToString() != "")
-                            btn.ForeColor = Color.FromName(dtbgrupos.Rows[i]["colorletra"].ToString());
+                            btn.ForeColor = drarolorMaestroSubgrupos.ColorDesdeNombre(dtbgrupos.Rows[i]["colorletra"].ToString());
                         btn.Top = pospropertytop;
                         btn.Left = pospropertyleft;
                         // The button's Name carries the IdGrupo, and btngrupo_Click reads it back
@@ -501,11 +502,11 @@ namespace SELRAZO.Formularios
 
                         if (dtbarticulos.Rows[k]["colorboton"].ToString() != "")
                         {
-                            pbtn.BackColor = Color.FromName(dtbarticulos.Rows[k]["colorboton"].ToString());
+                            pbtn.BackColor = drarolorMaestroSubgrupos.ColorDesdeNombre(dtbarticulos.Rows[k]["colorboton"].ToString());
                             if (dtbarticulos.Rows[k]["colorboton"].ToString() == "Transparent")
                                 pbtn.FlatAppearance.BorderColor = Color.FromName("WhiteSmoke");
                             else
-                                pbtn.FlatAppearance.BorderColor = Color.FromName(dtbarticulos.Rows[k]["colorboton"].ToString());
+                                pbtn.FlatAppearance.BorderColor = drarolorMaestroSubgrupos.ColorDesdeNombre(dtbarticulos.Rows[k]["colorboton"].ToString());
                         }
                         else
                         {
@@ -513,7 +514,7 @@ namespace SELRAZO.Formularios
                             pbtn.FlatAppearance.BorderColor = Color.WhiteSmoke;
                         }
                         if (dtbarticulos.Rows[k]["colorletra"].ToString() != "")
-                            pbtn.ForeColor = Color.FromName(dtbarticulos.Rows[k]["colorletra"].ToString());
+                            pbtn.ForeColor = drarolorMaestroSubgrupos.ColorDesdeNombre(dtbarticulos.Rows[k]["colorletra"].ToString());
 
                         pbtn.Top = posreferenciatop;
                         pbtn.Left = posreferenciaLeft;
@@ -723,11 +724,11 @@ namespace SELRAZO.Formularios
 
                         if (dtbarticulos.Rows[k]["colorboton"].ToString() != "")
                         {
-                            pbtn.BackColor = Color.FromName(dtbarticulos.Rows[k]["colorboton"].ToString());
+                            pbtn.BackColor = drarolorMaestroSubgrupos.ColorDesdeNombre(dtbarticulos.Rows[k]["colorboton"].ToString());
                             if (dtbarticulos.Rows[k]["colorboton"].ToString() == "Transparent")
                                 pbtn.FlatAppearance.BorderColor = Color.FromName("WhiteSmoke");
                             else
-                                pbtn.FlatAppearance.BorderColor = Color.FromName(dtbarticulos.Rows[k]["colorboton"].ToString());
+                                pbtn.FlatAppearance.BorderColor = drarolorMaestroSubgrupos.ColorDesdeNombre(dtbarticulos.Rows[k]["colorboton"].ToString());
                         }
                         else
                         {
@@ -735,7 +736,7 @@ namespace SELRAZO.Formularios
                             pbtn.FlatAppearance.BorderColor = Color.WhiteSmoke;
                         }
                         if (dtbarticulos.Rows[k]["colorletra"].ToString() != "")
-                            pbtn.ForeColor = Color.FromName(dtbarticulos.Rows[k]["colorletra"].ToString());
+                            pbtn.ForeColor = drarolorMaestroSubgrupos.ColorDesdeNombre(dtbarticulos.Rows[k]["colorletra"].ToString());
 
                         pbtn.Top = posreferenciatop;
                         pbtn.Left = posreferenciaLeft;

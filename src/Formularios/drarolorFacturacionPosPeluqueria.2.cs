@@ -71,13 +71,13 @@ namespace SELRAZO.Formularios
                                 lblprecioventa.Font = new Font("Microsoft Sans Serif", 7);//se cambia el tamaño del texto del nuevo boton
                                 if (tabla.Rows[x]["colorboton"].ToString() != "") //,,el primer color de los botones, si el campo es diferente de vacio
                                 {
-                                    nuevoboton.BackColor = Color.FromName(tabla.Rows[x]["colorboton"].ToString()); //asigna este color y el borde seleccionar
+                                    nuevoboton.BackColor = drarolorMaestroSubgrupos.ColorDesdeNombre(tabla.Rows[x]["colorboton"].ToString()); //asigna este color y el borde seleccionar
                                     // A transparent button would leave its border invisible, so it
                                     // gets a WhiteSmoke border instead of its own colour.
                                     if (tabla.Rows[x]["colorboton"].ToString() == "Transparent")//si el color seleccionado es currente, asigna a los botones un borde blanco no aprecia
                                         nuevoboton.FlatAppearance.BorderColor = Color.FromName("WhiteSmoke");
                                     else
-                                        nuevoboton.FlatAppearance.BorderColor = Color.FromName(tabla.Rows[x]["colorboton"].ToString());
+                                        nuevoboton.FlatAppearance.BorderColor = drarolorMaestroSubgrupos.ColorDesdeNombre(tabla.Rows[x]["colorboton"].ToString());
                                 }
                                 else//si esta vacio el color, lo deja blanco 
                                 {
@@ -85,7 +85,7 @@ namespace SELRAZO.Formularios
                                     nuevoboton.FlatAppearance.BorderColor = Color.WhiteSmoke;
                                 }
 
-                                if (tabla.Rows[x]["colorletra"].ToString() != "") { nuevoboton.ForeColor = Color.FromName(tabla.Rows[x]["colorletra"].ToString()); }//cambia el color de la letra, si el campo de la base de datos es diferente de vacio
+                                if (tabla.Rows[x]["colorletra"].ToString() != "") { nuevoboton.ForeColor = drarolorMaestroSubgrupos.ColorDesdeNombre(tabla.Rows[x]["colorletra"].ToString()); }//cambia el color de la letra, si el campo de la base de datos es diferente de vacio
                                 nuevoboton.Top = xtop;//coloca la posicion de arriba con la variable xtop
                                 nuevoboton.Left = xleft;//coloca la posicion de la izquierda con la variable xleft
                                 nuevoboton.Name = tabla.Rows[x]["IdReferencia"].ToString();//coloca el nombre al boton, de acuerdo a la base de datos
@@ -267,18 +267,18 @@ namespace SELRAZO.Formularios
                         nuevoboton.FlatStyle = FlatStyle.Flat;// modifica la apariencia o tipo todos los botones tipo flat, 3d, normal..
                         if (tabla.Rows[yreferencia]["colorboton"].ToString() != "") //,,el primer color de los botones, si el campo es diferente de vacio
                         {
-                            nuevoboton.BackColor = Color.FromName(tabla.Rows[yreferencia]["colorboton"].ToString()); //asigna este color y el borde seleccionar
+                            nuevoboton.BackColor = drarolorMaestroSubgrupos.ColorDesdeNombre(tabla.Rows[yreferencia]["colorboton"].ToString()); //asigna este color y el borde seleccionar
                             if (tabla.Rows[yreferencia]["colorboton"].ToString() == "Transparent")//si el color seleccionado es currente, asigna a los botones un borde blanco no aprecia
                                 nuevoboton.FlatAppearance.BorderColor = Color.FromName("WhiteSmoke");
                             else
-                                nuevoboton.FlatAppearance.BorderColor = Color.FromName(tabla.Rows[yreferencia]["colorboton"].ToString());
+                                nuevoboton.FlatAppearance.BorderColor = drarolorMaestroSubgrupos.ColorDesdeNombre(tabla.Rows[yreferencia]["colorboton"].ToString());
                         }
                         else//si esta vacio el color, lo deja blanco 
                         {
                             nuevoboton.BackColor = Color.WhiteSmoke;
                             nuevoboton.FlatAppearance.BorderColor = Color.WhiteSmoke;
                         }
-                        if (tabla.Rows[yreferencia]["colorletra"].ToString() != "") { nuevoboton.ForeColor = Color.FromName(tabla.Rows[yreferencia]["colorletra"].ToString()); }//cambia el color de la letra, si el campo de la base de datos es diferente de vacio
+                        if (tabla.Rows[yreferencia]["colorletra"].ToString() != "") { nuevoboton.ForeColor = drarolorMaestroSubgrupos.ColorDesdeNombre(tabla.Rows[yreferencia]["colorletra"].ToString()); }//cambia el color de la letra, si el campo de la base de datos es diferente de vacio
                         nuevoboton.Top = xtop;//coloca la posicion de arriba con la variable xtop
                         nuevoboton.Left = xleft;//coloca la posicion de la izquierda con la variable xleft
                         nuevoboton.Name = tabla.Rows[yreferencia]["IdGrupo"].ToString();//coloca el nombre al boton, de acuerdo a la base de datos
@@ -359,18 +359,18 @@ namespace SELRAZO.Formularios
                         nuevoboton.FlatStyle = FlatStyle.Flat;// modifica la apariencia o tipo todos los botones tipo flat, 3d, normal..
                         if (tabla.Rows[yreferencia]["colorboton"].ToString() != "") //,,el primer color de los botones, si el campo es diferente de vacio
                         {
-                            nuevoboton.BackColor = Color.FromName(tabla.Rows[yreferencia]["colorboton"].ToString()); //asigna este color y el borde seleccionar
+                            nuevoboton.BackColor = drarolorMaestroSubgrupos.ColorDesdeNombre(tabla.Rows[yreferencia]["colorboton"].ToString()); //asigna este color y el borde seleccionar
                             if (tabla.Rows[yreferencia]["colorboton"].ToString() == "Transparent")//si el color seleccionado es currente, asigna a los botones un borde blanco no aprecia
                                 nuevoboton.FlatAppearance.BorderColor = Color.FromName("WhiteSmoke");
                             else
-                                nuevoboton.FlatAppearance.BorderColor = Color.FromName(tabla.Rows[yreferencia]["colorboton"].ToString());
+                                nuevoboton.FlatAppearance.BorderColor = drarolorMaestroSubgrupos.ColorDesdeNombre(tabla.Rows[yreferencia]["colorboton"].ToString());
                         }
                         else//si esta vacio el color, lo deja blanco 
                         {
                             nuevoboton.BackColor = Color.WhiteSmoke;
                             nuevoboton.FlatAppearance.BorderColor = Color.WhiteSmoke;
                         }
-                        if (tabla.Rows[yreferencia]["colorletra"].ToString() != "") { nuevoboton.ForeColor = Color.FromName(tabla.Rows[yreferencia]["colorletra"].ToString()); }//cambia el color de la letra, si el campo de la base de datos es diferente de vacio
+                        if (tabla.Rows[yreferencia]["colorletra"].ToString() != "") { nuevoboton.ForeColor = drarolorMaestroSubgrupos.ColorDesdeNombre(tabla.Rows[yreferencia]["colorletra"].ToString()); }//cambia el color de la letra, si el campo de la base de datos es diferente de vacio
                         nuevoboton.Top = xtop;//coloca la posicion de arriba con la variable xtop
                         nuevoboton.Left = xleft;//coloca la posicion de la izquierda con la variable xleft
                         nuevoboton.Name = tabla.Rows[yreferencia]["IdGrupo"].ToString();//coloca el nombre al boton, de acuerdo a la base de datos

@@ -76,18 +76,18 @@ namespace SELRAZO.Formularios
                                 lblreferencia.Font = new Font("Microsoft Sans Serif", 7f);
                                 lblreferencia_.Font = new Font("Microsoft Sans Serif", 7f);
                                 lblprecioventa.Font = new Font("Microsoft Sans Serif", 7f);
-                                // An empty colorboton keeps the WhiteSmoke defaults. Color names
-                                // are resolved with Color.FromName, so unknown names produce an
-                                // empty color rather than an exception.
+                                // An empty colorboton keeps the WhiteSmoke defaults. A known color
+                                // name or the hex value stored for a custom colour is read back;
+                                // unknown names produce an empty color rather than an exception.
                                 if (dt.Rows[row]["colorboton"].ToString() != "")
                                 {
-                                    btnreferencia_.BackColor = Color.FromName(dt.Rows[row]["colorboton"].ToString());
+                                    btnreferencia_.BackColor = drarolorMaestroSubgrupos.ColorDesdeNombre(dt.Rows[row]["colorboton"].ToString());
                                     // A transparent button still gets a visible WhiteSmoke border.
                                     // Otherwise the border takes the button's own color.
                                     if (dt.Rows[row]["colorboton"].ToString() == "Transparent")
                                         btnreferencia_.FlatAppearance.BorderColor = Color.FromName("WhiteSmoke");
                                     else
-                                        btnreferencia_.FlatAppearance.BorderColor = Color.FromName(dt.Rows[row]["colorboton"].ToString());
+                                        btnreferencia_.FlatAppearance.BorderColor = drarolorMaestroSubgrupos.ColorDesdeNombre(dt.Rows[row]["colorboton"].ToString());
                                 }
                                 else
                                 {
@@ -95,7 +95,7 @@ namespace SELRAZO.Formularios
                                     btnreferencia_.FlatAppearance.BorderColor = Color.WhiteSmoke;
                                 }
                                 if (dt.Rows[row]["colorletra"].ToString() != "")
-                                    btnreferencia_.ForeColor = Color.FromName(dt.Rows[row]["colorletra"].ToString());
+                                    btnreferencia_.ForeColor = drarolorMaestroSubgrupos.ColorDesdeNombre(dt.Rows[row]["colorletra"].ToString());
 
                                 btnreferencia_.Top = filapanel;
                                 btnreferencia_.Left = columnapanel;
@@ -286,11 +286,11 @@ namespace SELRAZO.Formularios
                         btnfamilia.FlatStyle = FlatStyle.Flat;
                         if (dt.Rows[i]["colorboton"].ToString() != "")
                         {
-                            btnfamilia.BackColor = Color.FromName(dt.Rows[i]["colorboton"].ToString());
+                            btnfamilia.BackColor = drarolorMaestroSubgrupos.ColorDesdeNombre(dt.Rows[i]["colorboton"].ToString());
                             if (dt.Rows[i]["colorboton"].ToString() == "Transparent")
                                 btnfamilia.FlatAppearance.BorderColor = Color.FromName("WhiteSmoke");
                             else
-                                btnfamilia.FlatAppearance.BorderColor = Color.FromName(dt.Rows[i]["colorboton"].ToString());
+                                btnfamilia.FlatAppearance.BorderColor = drarolorMaestroSubgrupos.ColorDesdeNombre(dt.Rows[i]["colorboton"].ToString());
                         }
                         else
                         {
@@ -298,7 +298,7 @@ namespace SELRAZO.Formularios
                             btnfamilia.FlatAppearance.BorderColor = Color.WhiteSmoke;
                         }
                         if (dt.Rows[i]["colorletra"].ToString() != "")
-                            btnfamilia.ForeColor = Color.FromName(dt.Rows[i]["colorletra"].ToString());
+                            btnfamilia.ForeColor = drarolorMaestroSubgrupos.ColorDesdeNombre(dt.Rows[i]["colorletra"].ToString());
                         btnfamilia.Top = filapanel;
                         btnfamilia.Left = columnapanel;
                         btnfamilia.Name = dt.Rows[i]["IdGrupo"].ToString();
@@ -385,11 +385,11 @@ namespace SELRAZO.Formularios
                         btnfamilia.FlatStyle = FlatStyle.Flat;
                         if (dt.Rows[i]["colorboton"].ToString() != "")
                         {
-                            btnfamilia.BackColor = Color.FromName(dt.Rows[i]["colorboton"].ToString());
+                            btnfamilia.BackColor = drarolorMaestroSubgrupos.ColorDesdeNombre(dt.Rows[i]["colorboton"].ToString());
                             if (dt.Rows[i]["colorboton"].ToString() == "Transparent")
                                 btnfamilia.FlatAppearance.BorderColor = Color.FromName("WhiteSmoke");
                             else
-                                btnfamilia.FlatAppearance.BorderColor = Color.FromName(dt.Rows[i]["colorboton"].ToString());
+                                btnfamilia.FlatAppearance.BorderColor = drarolorMaestroSubgrupos.ColorDesdeNombre(dt.Rows[i]["colorboton"].ToString());
                         }
                         else
                         {
@@ -397,7 +397,7 @@ namespace SELRAZO.Formularios
                             btnfamilia.FlatAppearance.BorderColor = Color.WhiteSmoke;
                         }
                         if (dt.Rows[i]["colorletra"].ToString() != "")
-                            btnfamilia.ForeColor = Color.FromName(dt.Rows[i]["colorletra"].ToString());
+                            btnfamilia.ForeColor = drarolorMaestroSubgrupos.ColorDesdeNombre(dt.Rows[i]["colorletra"].ToString());
                         btnfamilia.Top = filapanel;
                         btnfamilia.Left = columnapanel;
                         btnfamilia.Name = dt.Rows[i]["IdGrupo"].ToString();

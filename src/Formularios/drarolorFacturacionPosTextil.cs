@@ -386,13 +386,13 @@ namespace SELRAZO.Formularios
 
                         if (dtbltr.Rows[x]["colorboton"].ToString() != "")
                         {
-                            btngrup.BackColor = System.Drawing.Color.FromName(dtbltr.Rows[x]["colorboton"].ToString());
+                            btngrup.BackColor = drarolorMaestroSubgrupos.ColorDesdeNombre(dtbltr.Rows[x]["colorboton"].ToString());
                             // A transparent back colour would also make the flat border invisible,
                             // so a WhiteSmoke border is used to keep the button's edge showing.
                             if (dtbltr.Rows[x]["colorboton"].ToString() == "Transparent")
                                 btngrup.FlatAppearance.BorderColor = System.Drawing.Color.FromName("WhiteSmoke");
                             else
-                                btngrup.FlatAppearance.BorderColor = System.Drawing.Color.FromName(dtbltr.Rows[x]["colorboton"].ToString());
+                                btngrup.FlatAppearance.BorderColor = drarolorMaestroSubgrupos.ColorDesdeNombre(dtbltr.Rows[x]["colorboton"].ToString());
                         }
                         else
                         {
@@ -400,7 +400,7 @@ namespace SELRAZO.Formularios
                             btngrup.FlatAppearance.BorderColor = System.Drawing.Color.WhiteSmoke;
                         }
                         if (dtbltr.Rows[x]["colorletra"].ToString() != "")
-                            btngrup.ForeColor = System.Drawing.Color.FromName(dtbltr.Rows[x]["colorletra"].ToString());
+                            btngrup.ForeColor = drarolorMaestroSubgrupos.ColorDesdeNombre(dtbltr.Rows[x]["colorletra"].ToString());
 
                         // Family buttons are 90×48 and are placed 93 px apart across and 49 px
                         // down, which leaves a 3 px gap between columns and a 1 px gap between
@@ -501,11 +501,11 @@ namespace SELRAZO.Formularios
 
                         if (dtbleferencia.Rows[x]["colorboton"].ToString() != "")
                         {
-                            btnprodu.BackColor = System.Drawing.Color.FromName(dtbleferencia.Rows[x]["colorboton"].ToString());
+                            btnprodu.BackColor = drarolorMaestroSubgrupos.ColorDesdeNombre(dtbleferencia.Rows[x]["colorboton"].ToString());
                             if (dtbleferencia.Rows[x]["colorboton"].ToString() == "Transparent")
                                 btnprodu.FlatAppearance.BorderColor = System.Drawing.Color.FromName("WhiteSmoke");
                             else
-                                btnprodu.FlatAppearance.BorderColor = System.Drawing.Color.FromName(dtbleferencia.Rows[x]["colorboton"].ToString());
+                                btnprodu.FlatAppearance.BorderColor = drarolorMaestroSubgrupos.ColorDesdeNombre(dtbleferencia.Rows[x]["colorboton"].ToString());
                         }
                         else
                         {
@@ -513,7 +513,7 @@ namespace SELRAZO.Formularios
                             btnprodu.FlatAppearance.BorderColor = System.Drawing.Color.WhiteSmoke;
                         }
                         if (dtbleferencia.Rows[x]["colorletra"].ToString() != "")
-                            btnprodu.ForeColor = System.Drawing.Color.FromName(dtbleferencia.Rows[x]["colorletra"].ToString());
+                            btnprodu.ForeColor = drarolorMaestroSubgrupos.ColorDesdeNombre(dtbleferencia.Rows[x]["colorletra"].ToString());
 
                         btnprodu.Top = posy;
                         btnprodu.Left = posx;
@@ -741,11 +741,11 @@ namespace SELRAZO.Formularios
 
                         if (dtbleferencia.Rows[x]["colorboton"].ToString() != "")
                         {
-                            btnprodu.BackColor = System.Drawing.Color.FromName(dtbleferencia.Rows[x]["colorboton"].ToString());
+                            btnprodu.BackColor = drarolorMaestroSubgrupos.ColorDesdeNombre(dtbleferencia.Rows[x]["colorboton"].ToString());
                             if (dtbleferencia.Rows[x]["colorboton"].ToString() == "Transparent")
                                 btnprodu.FlatAppearance.BorderColor = System.Drawing.Color.FromName("WhiteSmoke");
                             else
-                                btnprodu.FlatAppearance.BorderColor = System.Drawing.Color.FromName(dtbleferencia.Rows[x]["colorboton"].ToString());
+                                btnprodu.FlatAppearance.BorderColor = drarolorMaestroSubgrupos.ColorDesdeNombre(dtbleferencia.Rows[x]["colorboton"].ToString());
                         }
                         else
                         {
@@ -753,7 +753,7 @@ namespace SELRAZO.Formularios
                             btnprodu.FlatAppearance.BorderColor = System.Drawing.Color.WhiteSmoke;
                         }
                         if (dtbleferencia.Rows[x]["colorletra"].ToString() != "")
-                            btnprodu.ForeColor = System.Drawing.Color.FromName(dtbleferencia.Rows[x]["colorletra"].ToString());
+                            btnprodu.ForeColor = drarolorMaestroSubgrupos.ColorDesdeNombre(dtbleferencia.Rows[x]["colorletra"].ToString());
 
                         btnprodu.Top = posy;
                         btnprodu.Left = posx;

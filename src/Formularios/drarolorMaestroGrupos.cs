@@ -253,7 +253,7 @@ namespace SELRAZO.Formularios
                 // flags, which are passed as bool. CargarGrupo reads it back with Convert.ToInt32.
                 string sInventario = "1";
                 if (!chkInventario.Checked) sInventario = "0";
-                // Colours are stored by Color.Name so that Color.FromName can restore them. The
+                // Colours are stored by Color.Name so that ColorDesdeNombre can restore them. The
                 // last argument is empty here; the replicate handler passes a target "rutabd"
                 // value in that position instead.
                 clsGrupos.Guardar(txtIdGrupo.Text, txtGrupo.Text, chkEstado.Checked, txtRutaImagen.Text, chkMenuPos.Checked, colorEditBoton.Color.Name, colorEditLetra.Color.Name,sInventario, "");
@@ -446,10 +446,11 @@ namespace SELRAZO.Formularios
                 // An empty sales flag (DBNull gives "") counts as false.
                 chkMenuPos.Checked = (dt.Rows[0]["menupos"].ToString() == "") ? false : bool.Parse(dt.Rows[0]["menupos"].ToString());
                 txtRutaImagen.Text = dt.Rows[0]["RutaImagen"].ToString();
-                // Empty colours fall back to the LimpiarControles defaults. An unknown name gives
-                // a Color that is not a known colour, rather than an exception.
-                colorEditBoton.Color = System.Drawing.Color.FromName((dt.Rows[0]["colorboton"].ToString() == "") ? "WhiteSmoke" : dt.Rows[0]["colorboton"].ToString());
-                colorEditLetra.Color = System.Drawing.Color.FromName((dt.Rows[0]["colorletra"].ToString() == "") ? "Black" : dt.Rows[0]["colorletra"].ToString());
+                // Empty colours fall back to the LimpiarControles defaults. A custom colour, stored
+                // as the hex value of Color.Name, is read back too; an unknown name gives a Color
+                // that is not a known colour, rather than an exception.
+                colorEditBoton.Color = drarolorMaestroSubgrupos.ColorDesdeNombre((dt.Rows[0]["colorboton"].ToString() == "") ? "WhiteSmoke" : dt.Rows[0]["colorboton"].ToString());
+                colorEditLetra.Color = drarolorMaestroSubgrupos.ColorDesdeNombre((dt.Rows[0]["colorletra"].ToString() == "") ? "Black" : dt.Rows[0]["colorletra"].ToString());
                 if (dt.Rows[0]["inventario"] != DBNull.Value)
                 {
                     chkInventario.Checked = Convert.ToInt32(dt.Rows[0]["inventario"]) == 1;

@@ -148,10 +148,10 @@ namespace SELRAZO.Formularios
                 chkSabado.Checked = dt.Rows[0]["sabado"].ToString() == "" ? false : bool.Parse(dt.Rows[0]["sabado"].ToString());
                 chkDomingo.Checked = dt.Rows[0]["domingo"].ToString() == "" ? false : bool.Parse(dt.Rows[0]["domingo"].ToString());
                 // An empty button colour becomes WhiteSmoke and an empty text colour becomes
-                // Black. Color.FromName gives an empty colour for unknown names instead of
-                // throwing.
-                colorEditBoton.Color = Color.FromName(dt.Rows[0]["colorboton"].ToString() == "" ? "WhiteSmoke" : dt.Rows[0]["colorboton"].ToString());
-                colorEditLetra.Color = Color.FromName(dt.Rows[0]["colorletra"].ToString() == "" ? "Black" : dt.Rows[0]["colorletra"].ToString());
+                // Black. A custom colour, stored as the hex value of Color.Name, is read back too;
+                // an unknown name gives an empty colour instead of throwing.
+                colorEditBoton.Color = drarolorMaestroSubgrupos.ColorDesdeNombre(dt.Rows[0]["colorboton"].ToString() == "" ? "WhiteSmoke" : dt.Rows[0]["colorboton"].ToString());
+                colorEditLetra.Color = drarolorMaestroSubgrupos.ColorDesdeNombre(dt.Rows[0]["colorletra"].ToString() == "" ? "Black" : dt.Rows[0]["colorletra"].ToString());
                 rdgTipoCosto.EditValue = dt.Rows[0]["tipocosto"].ToString() == "" ? "1" : dt.Rows[0]["tipocosto"].ToString();
                 rdgListaPrecioHoraFeliz.EditValue = dt.Rows[0]["listapreciohorafeliz"].ToString() == "" ? 0 : int.Parse(dt.Rows[0]["listapreciohorafeliz"].ToString());
                 // An empty expiry date shows the current date. The value is converted to text and

@@ -334,10 +334,10 @@ namespace SELRAZO.Formularios
                 chkViernes.Checked = (dtConsulta.Rows[0]["viernes"].ToString() == "" ? false : bool.Parse(dtConsulta.Rows[0]["viernes"].ToString()));
                 chkSabado.Checked = (dtConsulta.Rows[0]["sabado"].ToString() == "" ? false : bool.Parse(dtConsulta.Rows[0]["sabado"].ToString()));
                 chkDomingo.Checked = (dtConsulta.Rows[0]["domingo"].ToString() == "" ? false : bool.Parse(dtConsulta.Rows[0]["domingo"].ToString()));
-                // Color.FromName accepts only known color names. An empty value falls back to
-                // WhiteSmoke for the button and Black for the text.
-                colorEditBoton.Color = Color.FromName(dtConsulta.Rows[0]["colorboton"].ToString() == "" ? "WhiteSmoke" : dtConsulta.Rows[0]["colorboton"].ToString());
-                colorEditLetra.Color = Color.FromName(dtConsulta.Rows[0]["colorletra"].ToString() == "" ? "Black" : dtConsulta.Rows[0]["colorletra"].ToString());
+                // A known color name or the hex value Color.Name stores for a custom colour. An
+                // empty value falls back to WhiteSmoke for the button and Black for the text.
+                colorEditBoton.Color = drarolorMaestroSubgrupos.ColorDesdeNombre(dtConsulta.Rows[0]["colorboton"].ToString() == "" ? "WhiteSmoke" : dtConsulta.Rows[0]["colorboton"].ToString());
+                colorEditLetra.Color = drarolorMaestroSubgrupos.ColorDesdeNombre(dtConsulta.Rows[0]["colorletra"].ToString() == "" ? "Black" : dtConsulta.Rows[0]["colorletra"].ToString());
                 rdgTipoCosto.EditValue = (dtConsulta.Rows[0]["tipocosto"].ToString() == "" ? "1" : dtConsulta.Rows[0]["tipocosto"].ToString());
                 rdgListaPrecioHoraFeliz.EditValue = (dtConsulta.Rows[0]["listapreciohorafeliz"].ToString() == "" ? 0 : int.Parse(dtConsulta.Rows[0]["listapreciohorafeliz"].ToString()));
                 // An empty expiry date shows the current moment. Saving without editing therefore

@@ -123,6 +123,18 @@ namespace SELRAZO.Formularios
         }
 
         /// <summary>
+        /// Obtiene el color a partir del nombre guardado, admitiendo también valores ARGB en hexadecimal
+        /// </summary>
+        internal static System.Drawing.Color ColorDesdeNombre(string nombre)
+        {
+            System.Drawing.Color color = System.Drawing.Color.FromName(nombre);
+            int argb;
+            if (!color.IsKnownColor && int.TryParse(nombre, System.Globalization.NumberStyles.HexNumber, null, out argb))
+                color = System.Drawing.Color.FromArgb(argb);
+            return color;
+        }
+
+        /// <summary>
         /// Permite cargar por parametros en los controles del formulario
         /// </summary>
         private void CargarSubgrupo()
@@ -154,10 +166,10 @@ namespace SELRAZO.Formularios
                 // as a new one. Color.FromName never throws on an unknown name; it yields a colour
                 // whose components are all zero, so a misspelt stored name silently shows as
                 // transparent black.
-                colorEditBoton.Color = System.Drawing.Color.FromName(Datos.Rows[0]["colorboton"].ToString() == "" ? "WhiteSmoke" : Datos.Rows[0]["colorboton"].ToString());
+                colorEditBoton.Color = ColorDesdeNombre(Datos.Rows[0]["colorboton"].ToString() == "" ? "WhiteSmoke" : Datos.Rows[0]["colorboton"].ToString());
                 // Same fallback for the text colour: an empty value becomes Black, the same
                 // default as LimpiarControles.
-                colorEditLetra.Color = System.Drawing.Color.FromName(Datos.Rows[0]["colorletra"].ToString() == "" ? "Black" : Datos.Rows[0]["colorletra"].ToString());
+                colorEditLetra.Color = ColorDesdeNombre(Datos.Rows[0]["colorletra"].ToString() == "" ? "Black" : Datos.Rows[0]["colorletra"].ToString());
 
                 #region Imagen
                 // The picture is cleared in both the empty-path and missing-file cases so an image
