@@ -180,8 +180,8 @@ namespace SELRAZO.Formularios
             finally
             {
                 // dato holds the last table assigned to it, normally the table list of the first
-                // salon. So the 9 s refresh starts only when that salon has tables, and nothing
-                // else in this form starts it.
+                // salon. So the 9 s refresh starts here only when that salon has tables, and
+                // otherwise on the first salon switch.
                 if(dato.Rows.Count>0 ) this.tmrrefrescar.Start();
 
                 dato.Dispose();
@@ -214,6 +214,7 @@ namespace SELRAZO.Formularios
                 this.panel1.Controls.Add(this.pnlMesas);
                 cargarmapamesas();
                 cargarmapaobjetos();
+                this.tmrrefrescar.Start();
             }
             catch (Exception ex)
             {
@@ -427,7 +428,7 @@ namespace SELRAZO.Formularios
             // Draws the table's Name, its placa, in white over the icon. Descripcion is not drawn.
             TextRenderer.DrawText(e.Graphics, (sender as SimpleButtonRIBI).Name,
             new Font("Arial", 14, FontStyle.Bold, GraphicsUnit.Pixel),
-            new Point((sender as SimpleButtonRIBI).Width / 1, (sender as SimpleButtonRIBI).Height / 2),
+            (sender as SimpleButtonRIBI).ClientRectangle,
             Color.White, flags);
         }
         #endregion
@@ -490,6 +491,8 @@ namespace SELRAZO.Formularios
                                 }
                                 this.Close();
                             }
+                            else
+                                clsVehiculos.LiberarMesa(this.CodigoMesa);
                         }
                         break;
                     case "ajuntarmesas":
@@ -522,6 +525,8 @@ namespace SELRAZO.Formularios
                             NumTicket = btnreferencia.Tag.ToString();
                             this.Close();
                         }
+                        else
+                            clsVehiculos.LiberarMesa(this.CodigoMesa);
                         break;
                     default:
                     // default and the empty mode share this branch, so an unknown mode behaves
