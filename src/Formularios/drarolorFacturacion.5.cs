@@ -67,15 +67,14 @@ namespace SELRAZO.Formularios
                     }
                     
                     // The new client form may return a different document, so the id is copied
-                    // back and the load is repeated. The recursive call's result is ignored and
-                    // this call still returns true.
+                    // back and the load is repeated. The recursive call's result is returned.
                     drarolorMaestroClientes f = new drarolorMaestroClientes(txtIdCliente.Text);
                     f.StartPosition = FormStartPosition.CenterScreen;
                     f.gcrear_desde_documento = true;
                     f.ShowDialog();
                     txtIdCliente.Text = f.gdocumento;
-                    CargarCliente();
                     f.Dispose();
+                    return CargarCliente();
                 }
                 else
                 {

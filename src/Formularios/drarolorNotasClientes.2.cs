@@ -225,9 +225,9 @@ namespace SELRAZO.Formularios
                     f.ShowDialog(this);
                     f.Dispose();
                     // Recursive call re-reads the client the user may have just created; its
-                    // return value is ignored, so this path returns true even if the client still
-                    // does not exist or is inactive.
-                    CargarCliente();
+                    // result is returned, so this path fails if the client still does not exist
+                    // or is inactive.
+                    return CargarCliente();
 
                 }
                 else

@@ -862,9 +862,8 @@ namespace SELRAZO.Formularios
                     frCliente.gcrear_desde_documento = true;
                     frCliente.ShowDialog();
                     txtIdCliente.Text = frCliente.gdocumento;
-                    CargarCliente();
                     frCliente.Dispose();
-                    return true;
+                    return CargarCliente();
                 }
                 if (!Convert.ToBoolean(dtCliente.Rows[0]["Estado"].ToString()))
                 {

@@ -310,7 +310,7 @@ namespace SELRAZO.Formularios
                         {
                             drarolorMaestroClientes frmClientes = new drarolorMaestroClientes(this.txtIdCliente.Text);
                             frmClientes.ShowDialog();
-                            CargarCliente();
+                            return CargarCliente();
                         }
                         
                     }

@@ -1609,10 +1609,9 @@ namespace SELRAZO.Formularios
                     {
                         drarolorMaestroClientes cliente = new drarolorMaestroClientes(this.txtIdCliente.Text);
                         cliente.ShowDialog();
-                        // The value returned by the recursive call is ignored; the code then
-                        // carries on and reloads the debt and invoice list for whatever is in
-                        // txtIdCliente.
-                        this.CargarCliente();
+                        // The recursive call loads the debt and invoice list and its result is
+                        // returned.
+                        return this.CargarCliente();
                     }
                 }
                 else
