@@ -99,12 +99,12 @@ namespace SELRAZO.Formularios
             }
             else
             {
-                GridViewInfo info = view.GetViewInfo() as GridViewInfo;
-                // The row taken is one before the last visible row index, which is the line typed
-                // just above the new row. Its third party, document, description, concept,
+                // The row taken is the last row of the detail table, which is the line typed
+                // just before the new row. Its third party, document, description, concept,
                 // percentage and base are copied so repeated lines need less typing. Valor and
                 // Naturaleza are not copied.
-                System.Data.DataRow Fila = view.GetDataRow(info.RowsInfo.GetLastVisibleRowIndex() - 1);
+                DataTable dt = grdDetalle.DataSource as DataTable;
+                System.Data.DataRow Fila = dt != null && dt.Rows.Count > 0 ? dt.Rows[dt.Rows.Count - 1] : null;
                 if (Fila == null) return;
 
                 //autocompletar los datos de la ultima linea digitada

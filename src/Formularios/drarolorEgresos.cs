@@ -680,8 +680,8 @@ namespace SELRAZO.Formularios
             }
             else
             {
-                DevExpress.XtraGrid.Views.Grid.ViewInfo.GridViewInfo viewInfo = View.GetViewInfo() as DevExpress.XtraGrid.Views.Grid.ViewInfo.GridViewInfo;
-                DataRow dr = View.GetDataRow(viewInfo.RowsInfo.GetLastVisibleRowIndex() - 1);
+                DataTable dt = grdDetalle.DataSource as DataTable;
+                DataRow dr = dt != null && dt.Rows.Count > 0 ? dt.Rows[dt.Rows.Count - 1] : null;
                 if (dr == null) return;
 
                 View.SetRowCellValue(e.RowHandle, View.Columns["Nit"], dr["Nit"].ToString());

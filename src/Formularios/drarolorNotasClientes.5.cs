@@ -218,7 +218,7 @@ namespace SELRAZO.Formularios
                 vSumIBUA = Math.Round(vSumIBUA, MidpointRounding.AwayFromZero);
                 vSumICUI = Math.Round(vSumICUI, MidpointRounding.AwayFromZero);
 
-                vSumTotalAntesDescuento = vBaseProductos + vBaseServicios;
+                vSumTotalAntesDescuento = vBaseProductos + vBaseServicios + vBaseRetencionFlete;
                 vSumTotalAntesDescuento = Math.Round(vSumTotalAntesDescuento, MidpointRounding.AwayFromZero);
                 txtTotalAntesDescuento.EditValue = vSumTotalAntesDescuento;
                 txtTotalDescuento.EditValue = Math.Round(vSumDescuento, MidpointRounding.AwayFromZero);
@@ -286,6 +286,7 @@ namespace SELRAZO.Formularios
                                                             + (vSumIVA + vSumImpoconsumo - (vSumIVANaturalezaC + vSumImpoconsumoNaturalezaC))
                                                             - Math.Round(decimal.Parse(txtTotalRetencion.EditValue.ToString()), 0)
                                                             - Math.Round(decimal.Parse(txtTotalRetencionServicios.EditValue.ToString()), MidpointRounding.AwayFromZero)
+                                                            - Math.Round(decimal.Parse(txtTotalRetencionFlete.EditValue.ToString()), MidpointRounding.AwayFromZero)
                                                             - Math.Round(decimal.Parse(txtTotalReteIVA.EditValue.ToString()), MidpointRounding.AwayFromZero)
                                                             - Math.Round(decimal.Parse(txtTotalOtrasRetenciones.EditValue.ToString()),
                                                                 0)
@@ -464,7 +465,8 @@ namespace SELRAZO.Formularios
             else
             {
                 var viewInfo = gridView.GetViewInfo() as GridViewInfo;
-                var row = gridView.GetDataRow(viewInfo.RowsInfo.GetLastVisibleRowIndex() - 1);
+                var dt = grdDetalle.DataSource as DataTable;
+                var row = dt != null && dt.Rows.Count > 0 ? dt.Rows[dt.Rows.Count - 1] : null;
 
                 if (row == null) return;
 
@@ -619,6 +621,7 @@ namespace SELRAZO.Formularios
                                         if (x.FieldName == "Estado") x.Visible = false;
                                     }
                             // Entering the editor opens its dropdown straight away.
+                            cmbidcentrocostos.Enter -= cmbidcentrocostos_Enter;
                             cmbidcentrocostos.Enter += cmbidcentrocostos_Enter;
                             e.RepositoryItem = cmbidcentrocostos;
                         }
@@ -633,6 +636,7 @@ namespace SELRAZO.Formularios
                                     {
                                         if (x.FieldName == "IdConceptoContable") x.Visible = false;
                                     }
+                            idconceptocontable.Enter -= idconceptocontable_Enter;
                             idconceptocontable.Enter += idconceptocontable_Enter;
                             e.RepositoryItem = idconceptocontable;
                         }
@@ -647,6 +651,7 @@ namespace SELRAZO.Formularios
                                     {
                                         if (x.FieldName == "IdNaturaleza") x.Visible = false;
                                     }
+                            cmbnaturaleza.Enter -= naturaleza_Enter;
                             cmbnaturaleza.Enter += naturaleza_Enter;
                             e.RepositoryItem = cmbnaturaleza;
                         }

@@ -112,8 +112,8 @@ namespace SELRAZO.Formularios
                             break;
                     }
                     // Each line goes to exactly one bucket: products, services, or freight when it
-                    // is neither a product nor marked esflete. Only the product and service
-                    // buckets form BaseIva. Freight feeds only BaseRetencionFlete.
+                    // is neither a product nor marked esflete. The product, service and freight
+                    // buckets together form BaseIva.
                     if (Boolean.Parse(row["esproducto"].ToString()))
                     {
                         TotalProductos = TotalProductos + bruto;
@@ -145,7 +145,7 @@ namespace SELRAZO.Formularios
                 TotalIBUA = Math.Round(TotalIBUA, MidpointRounding.AwayFromZero);
                 TotalICUI = Math.Round(TotalICUI, MidpointRounding.AwayFromZero);
 
-                BaseIva = TotalProductos + TotalServicios;
+                BaseIva = TotalProductos + TotalServicios + BaseRetencionFlete;
                 BaseIva = Math.Round(BaseIva, MidpointRounding.AwayFromZero);
 
                 txtTotalAntesDescuento.EditValue = BaseIva;
@@ -209,6 +209,7 @@ namespace SELRAZO.Formularios
                    Neto = Neto + IvaDebito + ImpoconsumoDebito - (IvaCredito + ImpoconsumoCredito);
                    Neto = Neto - decimal.Parse(txtTotalRetencion.EditValue.ToString());
                    Neto = Neto - decimal.Parse(txtTotalRetencionServicios.EditValue.ToString());
+                   Neto = Neto - decimal.Parse(txtTotalRetencionFlete.EditValue.ToString());
                    Neto = Neto - decimal.Parse(txtTotalReteIVA.EditValue.ToString());
                    Neto = Neto - decimal.Parse(txtTotalOtrasRetenciones.EditValue.ToString());
                    Neto = Neto - decimal.Parse(txtTotalReteICA.EditValue.ToString());
@@ -361,15 +362,14 @@ namespace SELRAZO.Formularios
         {
             DevExpress.XtraGrid.Views.Grid.GridView view = sender as DevExpress.XtraGrid.Views.Grid.GridView;
             // The first row has nothing above it to copy from. Later rows inherit the document,
-            // description, concept, product flag and IVA from the last visible row before the new
-            // one.
+            // description, concept, product flag and IVA from the last row of the detail table.
             if (view.RowCount == 1)
             { }
             else
             {
                 //Lee la ultima fila anterior siempre   
-                DevExpress.XtraGrid.Views.Grid.ViewInfo.GridViewInfo grid = view.GetViewInfo() as DevExpress.XtraGrid.Views.Grid.ViewInfo.GridViewInfo;
-                DataRow row = view.GetDataRow(grid.RowsInfo.GetLastVisibleRowIndex() - 1);
+                DataTable dt = grdDetalle.DataSource as DataTable;
+                DataRow row = dt != null && dt.Rows.Count > 0 ? dt.Rows[dt.Rows.Count - 1] : null;
                 if (row == null)
                     return;
                 view.SetRowCellValue(e.RowHandle, view.Columns["Documento"], row["Documento"].ToString());

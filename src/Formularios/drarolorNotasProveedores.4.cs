@@ -25,14 +25,13 @@ namespace SELRAZO.Formularios
             }
             else
             {
-                DevExpress.XtraGrid.Views.Grid.ViewInfo.GridViewInfo viewInfo = view.GetViewInfo() as DevExpress.XtraGrid.Views.Grid.ViewInfo.GridViewInfo;
-                // The new row has already been appended when InitNewRow fires, so the last visible
-                // row index minus one points at the row entered just before it; its values are
-                // copied so consecutive lines keep the same third party, document, description and
-                // concept.
-                DataRow rowAnterior = view.GetDataRow(viewInfo.RowsInfo.GetLastVisibleRowIndex() - 1);
-                // When the previous visible row maps to no data row (for example a group row),
-                // nothing is copied and the totals are not recalculated either.
+                // The last row of the detail table is the row entered just before the new one; its
+                // values are copied so consecutive lines keep the same third party, document,
+                // description and concept.
+                DataTable dt = grdDetalle.DataSource as DataTable;
+                DataRow rowAnterior = dt != null && dt.Rows.Count > 0 ? dt.Rows[dt.Rows.Count - 1] : null;
+                // With no detail table, nothing is copied and the totals are not recalculated
+                // either.
                 if (rowAnterior == null)
                     return;
 
