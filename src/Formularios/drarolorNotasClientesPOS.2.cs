@@ -248,10 +248,10 @@ namespace SELRAZO.Formularios
                     drarolorMaestroClientes f = new drarolorMaestroClientes(txtIdCliente.Text);
                     f.ShowDialog(this);
                     f.Dispose();
-                    // Calls itself again to load the customer just created. Its result is ignored
-                    // and this call still returns true. If the customer was not created, the "does
+                    // Calls itself again to load the customer just created and returns its
+                    // result. If the customer was not created, the "does
                     // not exist" prompt appears again.
-                    CargarCliente();
+                    return CargarCliente();
                 }
                 else
                 {
