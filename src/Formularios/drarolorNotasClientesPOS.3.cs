@@ -56,7 +56,7 @@ namespace SELRAZO.Formularios
                     return;
                 }
 
-                if (cmbfactura.EditValue == null || cmbfactura.EditValue.ToString() == "")
+                if (bool.Parse(tgaplicafactura.EditValue.ToString()) && (cmbfactura.EditValue == null || cmbfactura.EditValue.ToString() == ""))
                 {
                     MessageBox.Show("Debe seleccionar una factura de la lista, por favor verifique!", Text, MessageBoxButtons.OK, MessageBoxIcon.Exclamation, MessageBoxDefaultButton.Button1);
                     cmbfactura.Focus();
