@@ -415,9 +415,8 @@ namespace SELRAZO.Formularios
                     // The base is backed out from the tax value and its percentage, rounded to
                     // whole units. With Valor 19000 and porcentaje 19, base = 19000 / 0.19 =
                     // 100000. The percentage must be above zero, or the division would be by zero.
-                    // Both fields are parsed as decimals, so an empty or non-numeric cell throws
-                    // here, and this handler has no catch.
-                    if (decimal.Parse(rd["porcentaje"].ToString()) > 0) rd["base"] = Math.Round(decimal.Parse(rd["Valor"].ToString()) / (decimal.Parse(rd["porcentaje"].ToString()) / 100), 0);
+                    // An empty cell counts as zero.
+                    if (decimal.Parse(rd["porcentaje"].ToString() == "" ? "0" : rd["porcentaje"].ToString()) > 0) rd["base"] = Math.Round(decimal.Parse(rd["Valor"].ToString() == "" ? "0" : rd["Valor"].ToString()) / (decimal.Parse(rd["porcentaje"].ToString()) / 100), 0);
                     else rd["base"] = "0";
                     if (string.IsNullOrEmpty(rd["Naturaleza"].ToString())) rd["Naturaleza"] = (this.rbnc.Checked ? "D" : "C");
                     Totalizar();

@@ -466,8 +466,8 @@ namespace SELRAZO.Formularios
                     // porcentaje 19 gives 19000 / 0.19 = 100000, rounded to whole units. A zero or
                     // negative rate skips the division, so base is set to zero instead of dividing
                     // by zero.
-                    if(decimal.Parse(drCabecera["porcentaje"].ToString()) > 0)
-                        drCabecera["base"] = Math.Round(decimal.Parse(drCabecera["Valor"].ToString()) / (decimal.Parse(drCabecera["porcentaje"].ToString()) / 100),0);
+                    if(decimal.Parse(drCabecera["porcentaje"].ToString() == "" ? "0" : drCabecera["porcentaje"].ToString()) > 0)
+                        drCabecera["base"] = Math.Round(decimal.Parse(drCabecera["Valor"].ToString() == "" ? "0" : drCabecera["Valor"].ToString()) / (decimal.Parse(drCabecera["porcentaje"].ToString()) / 100),0);
                     else {
                         drCabecera["base"]="0";
                     }
