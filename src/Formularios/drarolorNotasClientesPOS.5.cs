@@ -485,21 +485,23 @@ namespace SELRAZO.Formularios
                     cmbidcentrocostos.PopulateViewColumns();
                     cmbidcentrocostos.View.Columns["IdBodega"].Visible = false;
                     cmbidcentrocostos.View.Columns["Estado"].Visible = false;
-                    // This handler is attached again on every CustomRowCellEdit call, so the
-                    // handlers pile up on the shared repository item and the popup code runs once
-                    // per attachment.
+                    // The handler is detached before it is attached on every CustomRowCellEdit
+                    // call, so the shared repository item keeps a single attachment.
+                    cmbidcentrocostos.Enter -= new EventHandler(cmbidcentrocostos_Enter);
                     cmbidcentrocostos.Enter += new EventHandler(cmbidcentrocostos_Enter);
                     e.RepositoryItem = cmbidcentrocostos;
                     break;
                 case "idconceptocontable":
                     idconceptocontable.PopulateViewColumns();
                     idconceptocontable.View.Columns["IdConceptoContable"].Visible = false;
+                    idconceptocontable.Enter -= new EventHandler(idconceptocontable_Enter);
                     idconceptocontable.Enter += new EventHandler(idconceptocontable_Enter);
                     e.RepositoryItem = idconceptocontable;
                     break;
                 case "naturaleza":
                     cmbnaturaleza.PopulateViewColumns();
                     cmbnaturaleza.View.Columns["IdNaturaleza"].Visible = false;
+                    cmbnaturaleza.Enter -= new EventHandler(naturaleza_Enter);
                     cmbnaturaleza.Enter += new EventHandler(naturaleza_Enter);
                     e.RepositoryItem = cmbnaturaleza;
                     break;
