@@ -369,6 +369,10 @@ namespace SELRAZO.Formularios
                         dtConsecutivos.Dispose();
                     }
                 }
+                else
+                {
+                    RegresarAConsecutivoOriginal();
+                }
             }
             catch (Exception ex)
             {
