@@ -477,7 +477,7 @@ namespace SELRAZO.Formularios
 			else
 			{
 				dataTable = SELRAZO.ReglasNegocio.clsSeguridad.ValidarPermisos(base.Tag.ToString(), drarolorLogin.IdUsuario);
-				string text = dataTable.Rows[0]["modificadocmesanteriores"].ToString();
+				string text = (dataTable.Rows.Count == 0) ? "False" : dataTable.Rows[0]["modificadocmesanteriores"].ToString();
 				if (text == "False")
 				{
 					this.bbEditar.Enabled = false;
