@@ -174,7 +174,7 @@ namespace SELRAZO.Formularios
 
                 // When PrecioInicial is zero the price falls back to Costo, and IVA is added as a
                 // percentage: a cost of 100 with IVA 19 gives a Valor of 100 × 1.19 = 119.
-                drFila["Valor"] = double.Parse(dtReferencia.Rows[0]["PrecioInicial"].ToString()) == 0 ? double.Parse(dtReferencia.Rows[0]["Costo"].ToString()) * (1 + double.Parse(dtReferencia.Rows[0]["IVA"].ToString()) / 100) : double.Parse(dtReferencia.Rows[0]["PrecioInicial"].ToString()) * (1 + double.Parse(dtReferencia.Rows[0]["IVA"].ToString()) / 100);
+                drFila["Valor"] = double.Parse(dtReferencia.Rows[0]["PrecioInicial"].ToString()) == 0 ? double.Parse(dtReferencia.Rows[0]["Costo"].ToString()) * (1 + (dtReferencia.Rows[0]["IVA"].ToString() == "" ? 0 : double.Parse(dtReferencia.Rows[0]["IVA"].ToString())) / 100) : double.Parse(dtReferencia.Rows[0]["PrecioInicial"].ToString()) * (1 + (dtReferencia.Rows[0]["IVA"].ToString() == "" ? 0 : double.Parse(dtReferencia.Rows[0]["IVA"].ToString())) / 100);
                 drFila["IVA"] = dtReferencia.Rows[0]["IVA"].ToString() == "" ? 0 : double.Parse(dtReferencia.Rows[0]["IVA"].ToString());
                 drFila["Descuento"] = dtReferencia.Rows[0]["Descuento"].ToString() == "" ? 0 : double.Parse(dtReferencia.Rows[0]["Descuento"].ToString());
                 // ValorSinIVA uses the same choice between PrecioInicial and Costo as Valor, but
@@ -369,7 +369,7 @@ namespace SELRAZO.Formularios
                         if (drFilaCantidad == null) return;
                         // A zero or negative quantity raises only a warning here. Rejection of the
                         // row happens in vwMateriales_ValidateRow.
-                        if (float.Parse(e.Value.ToString()) <= 0)
+                        if (Convert.ToString(e.Value).Trim() == "" || float.Parse(e.Value.ToString()) <= 0)
                         {
                             MessageBox.Show("La cantidad ingresada debe ser mayor a cero!", this.Text, MessageBoxButtons.OK, MessageBoxIcon.Warning);
                             return;
