@@ -131,7 +131,7 @@ namespace SELRAZO.Formularios
                 // CargarOrdenCompra looks up like any other. When the lookup returns no row, that
                 // method leaves the current fields unchanged. Either way the controls are locked
                 // again.
-                DataTable dt = clsTraslados.Seleccionar(txtNumero.Text);
+                DataTable dt = clsOrdenesCompra.Seleccionar(txtNumero.Text);
                 if (dt.Rows.Count == 0)
                 {
                     CargarOrdenCompra("*NINGUNO*");
