@@ -5,6 +5,7 @@ using DevExpress.XtraGrid.Views.Grid;
 using SELRAZO.ReglasNegocio;
 using SELRAZO.ReglasNegocios;
 using System;
+using System.Collections.Generic;
 using System.Configuration;
 using System.Data;
 using System.Data.SqlClient;
@@ -17,6 +18,8 @@ namespace SELRAZO.Formularios
 {
     public partial class drarolorOrdenesRappi : DevExpress.XtraEditors.XtraForm
     {
+        // Local ticket already generated for each Rappi order id, reused when acceptance is retried.
+        private readonly Dictionary<string, string> _ticketsRappiGenerados = new Dictionary<string, string>();
         private string ConvertirMetodoPago(string paymentMethod)
         {
             // Unknown or null codes fall to "No especificado"; matching ignores case, so "CASH"
@@ -265,11 +268,16 @@ namespace SELRAZO.Formularios
                             }
 
                             // 2. Procesar pedido con clsFacturacion.cs usando el método específico de Rappi
-                            string numeroTicketRappi = clsFacturacion.ProcesarOrdenRappiATicket(
-                                orderData,
-                                gIdMesero,
-                                "222222222222"
-                            );
+                            string numeroTicketRappi;
+                            if (!_ticketsRappiGenerados.TryGetValue(orden.OrderId, out numeroTicketRappi))
+                            {
+                                numeroTicketRappi = clsFacturacion.ProcesarOrdenRappiATicket(
+                                    orderData,
+                                    gIdMesero,
+                                    "222222222222"
+                                );
+                                _ticketsRappiGenerados[orden.OrderId] = numeroTicketRappi;
+                            }
 
                             // 3. Aceptar orden en Rappi API
                             var resultadoRappi = await _rappiApi.AceptarOrdenAsync(orden.OrderId, tiempoPreparacion);
@@ -496,6 +504,8 @@ namespace SELRAZO.Formularios
                 clsFacturacion.GuardarReimpresion(numeroTicket, drarolorLogin.IdUsuario);
 
                 // Imprimir comandas específicas para Rappi
+                int comandasEnviadas = 0;
+                int comandasFallidas = 0;
                 for (int i = 0; i < Categorias.Rows.Count; i++)
                 {
                     string nombreImpresora = Categorias.Rows[i]["nombreimpresora"].ToString();
@@ -525,11 +535,18 @@ namespace SELRAZO.Formularios
                         }
 
                         Console.WriteLine($"Comanda Rappi enviada exitosamente a: {nombreImpresora}");
+                        comandasEnviadas++;
                     }
                     catch (Exception exImpresion)
                     {
                         Console.WriteLine($"Error al imprimir comanda Rappi en {nombreImpresora}: {exImpresion.Message}");
+                        comandasFallidas++;
                     }
+                }
+
+                if (comandasEnviadas == 0 && comandasFallidas > 0)
+                {
+                    throw new Exception("No se pudo imprimir la comanda en ninguna impresora.");
                 }
 
                 // Marcar el pedido como impreso

@@ -202,7 +202,12 @@ namespace SELRAZO.Formularios
 
                 // PASO 3: SIMULAR LA ACEPTACIÓN MANUAL - LLAMAR LA MISMA LÓGICA
                 // 3.1: Llamar a la misma lógica de creación de ticket
-                string numeroTicketRappi = clsFacturacion.ProcesarOrdenRappiATicket(orderData, gIdMesero, "222222222222");
+                string numeroTicketRappi;
+                if (!_ticketsRappiGenerados.TryGetValue(orden.OrderId, out numeroTicketRappi))
+                {
+                    numeroTicketRappi = clsFacturacion.ProcesarOrdenRappiATicket(orderData, gIdMesero, "222222222222");
+                    _ticketsRappiGenerados[orden.OrderId] = numeroTicketRappi;
+                }
 
                 // 3.2: Aceptar el pedido en Rappi (igual que manual)
                 bool resultadoRappi = await _rappiApi.AceptarOrdenAsync(orden.OrderId, tiempoPreparacionAuto);
