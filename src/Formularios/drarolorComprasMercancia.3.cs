@@ -321,7 +321,7 @@ namespace SELRAZO.Formularios
                     return;
                 if(dt.Rows[0]["DiasCredito"].ToString().Trim() == "" || dt.Rows[0]["DiasCredito"] == null)
                 {
-                    this.dtmFechaVencimiento.Text = DateTime.UtcNow.ToString();
+                    this.dtmFechaVencimiento.Text = DateTime.Now.ToString();
                 }
                 else
                 {

@@ -285,7 +285,7 @@ namespace SELRAZO.Formularios
                 cmbCentroCosto.SelectedIndex = -1;
                 cmbIdVendedor.SelectedIndex = -1;
                 chkTransmitido.Checked = false;
-                dtmFechaCreacion.Text = DateTime.UtcNow.ToShortDateString();
+                dtmFechaCreacion.Text = DateTime.Now.ToShortDateString();
                 chkAnulado.Checked = false;
                 txtIdCliente.Focus();
                 dtDetalle= clsPedidosClientes.SeleccionarDetalle("**NINGUNO**");
@@ -1258,7 +1258,9 @@ namespace SELRAZO.Formularios
         {
             if (e.Control && e.KeyCode == Keys.C)
             {
-                Clipboard.SetText(vwMateriales.GetFocusedDisplayText());
+                string textoCelda = vwMateriales.GetFocusedDisplayText();
+                if (!string.IsNullOrEmpty(textoCelda))
+                    Clipboard.SetText(textoCelda);
                 e.Handled = true;
             }
         }
@@ -1343,7 +1345,8 @@ namespace SELRAZO.Formularios
                     fr.StartPosition = FormStartPosition.CenterScreen;
                     fr.Show();
                 }
-                fr.Dispose();
+                else
+                    fr.Dispose();
             }
             catch (Exception ex)
             {
