@@ -350,6 +350,8 @@ namespace SELRAZO.Formularios
             private void cmbFacturasCliente_EditValueChanged(object sender, EventArgs e)
             {
                 LookUpEdit itemedit = (LookUpEdit)sender;
+                if (itemedit.EditValue == null)
+                    return;
                 double valorfactura = clsRecibos.SeleccionarSaldoFactura(this.txtIdCliente.Text, itemedit.EditValue.ToString());
                 DataRow dr = vwDetalle.GetDataRow(vwDetalle.FocusedRowHandle);
                 dr["Valor"] = Math.Abs(valorfactura);
@@ -911,7 +913,7 @@ namespace SELRAZO.Formularios
                         if (dr == null)
                             return;
                         // Evitamos el error cuando seleccionan NUEVO ANTICIPO
-                        if (!(e.Value.ToString().IndexOf("NUEVO ANTICIPO") < 0))
+                        if (e.Value == null || !(e.Value.ToString().IndexOf("NUEVO ANTICIPO") < 0))
                             return;
                         // Verificamos que exista la factura corespondiente
                         if (!clsRecibos.ExisteFacturaEnCxC(this.txtIdCliente.Text.Trim(), e.Value.ToString()))
@@ -1167,6 +1169,7 @@ namespace SELRAZO.Formularios
                 case "naturaleza":
                     cmbnaturaleza.PopulateViewColumns();
                     cmbnaturaleza.View.Columns["IdNaturaleza"].Visible = false;
+                    cmbnaturaleza.Enter -= Cmbnaturaleza_Enter;
                     cmbnaturaleza.Enter += Cmbnaturaleza_Enter;
                     e.RepositoryItem = cmbnaturaleza;
                     break;

@@ -1664,6 +1664,8 @@ namespace SELRAZO.Formularios
         private void cmbFacturasCliente_EditValueChanged(object sender, EventArgs e)
         {
             LookUpEdit cmbFacturasCliente = (LookUpEdit)sender;
+            if (cmbFacturasCliente.EditValue == null)
+                return;
 
             decimal saldo = decimal.Parse(SELRAZO.ReglasNegocio.clsRecibos.SeleccionarSaldoFactura(this.txtIdCliente.Text, cmbFacturasCliente.EditValue.ToString()).ToString());
             DataRow drFactura = this.vwDetalle.GetDataRow(this.vwDetalle.FocusedRowHandle);
@@ -2369,7 +2371,7 @@ namespace SELRAZO.Formularios
                 // and the total. Other invoices not found in receivables get a warning, but the
                 // value stays in the row and the total is not recomputed.
                 case "colfactura":
-                    if (e.Value.ToString().IndexOf("NUEVO ANTICIPO") >= 0)
+                    if (e.Value == null || e.Value.ToString().IndexOf("NUEVO ANTICIPO") >= 0)
                         return;
 
                     if (!SELRAZO.ReglasNegocio.clsRecibos.ExisteFacturaEnCxC(this.txtIdCliente.Text.Trim(), e.Value.ToString()))
