@@ -1786,7 +1786,7 @@ namespace SELRAZO.Formularios
         /// <summary>
         /// The pending edit is committed and the total refreshed before saving, because
         /// GuardarRecibo reads the bound table and Totalizar decides whether the payment dialog
-        /// opens. The form closes after any attempt, even when the save was refused or failed.
+        /// opens. The form closes only when the save succeeded and the menu left editing mode.
         /// </summary>
         private void bbGuardar_ItemClick(object sender, DevExpress.XtraBars.ItemClickEventArgs e)
         {
@@ -1794,7 +1794,8 @@ namespace SELRAZO.Formularios
             this.vwDetalle.UpdateCurrentRow();
             this.Totalizar();
             this.GuardarRecibo();
-            this.Close();
+            if (!this.bbGuardar.Enabled)
+                this.Close();
         }
 
         /// <summary>
@@ -2949,14 +2950,15 @@ namespace SELRAZO.Formularios
                     else
                         this.txtabono.Focus();
                     break;
-                // F10 repeats the Save button sequence, closing the form after the save attempt as
+                // F10 repeats the Save button sequence, closing the form after a successful save as
                 // that button does.
                 case Keys.F10:
                     this.vwDetalle.PostEditor();
                     this.vwDetalle.UpdateCurrentRow();
                     this.Totalizar();
                     this.GuardarRecibo();
-                    this.Close();
+                    if (!this.bbGuardar.Enabled)
+                        this.Close();
                     break;
                 case Keys.F2:
                     this.vwFacturas.PostEditor();
