@@ -499,10 +499,10 @@ namespace SELRAZO.Formularios
                 decimal cantidad = decimal.Parse(dr["cantidad"].ToString());
 
                 // The quantity never drops below 1 here. Only Quitar takes a component out.
-                if (cantidad == 1)
-                    dr["cantidad"] = 1;
+                if (cantidad <= 1)
+                    dr["cantidad"] = cantidad;
                 else
-                    dr["cantidad"] = cantidad - 1;
+                    dr["cantidad"] = Math.Max(cantidad - 1, 1);
             }
             catch (System.Exception ex)
             {
