@@ -655,11 +655,10 @@ namespace SELRAZO.Formularios
                     form.ShowDialog();
                     // The document from the customer form replaces the typed one and is looked up
                     // again, so a freshly created customer fills in the name through the recursive
-                    // call.
+                    // call, whose result is returned.
                     txtIdCliente.Text = form.gdocumento;
-                    CargarCliente();
                     form.Dispose();
-                    return false;
+                    return CargarCliente();
                 }
                 // An inactive customer keeps the typed document but selects it, so the user can
                 // overwrite it.

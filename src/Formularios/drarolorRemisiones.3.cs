@@ -429,8 +429,8 @@ namespace SELRAZO.Formularios
                 //Seleccionar Cliente
                 dtCliente = clsClientes.Seleccionar(this.txtIdCliente.Text);
                 // An unknown document number offers to create the customer and then calls this
-                // method again with the new document number. The outer call still returns false,
-                // so the caller treats it as a failure even when creation succeeded.
+                // method again with the new document number. The outer call returns the result
+                // of that second load.
                 if (dtCliente.Rows.Count == 0)
                 {
                     this.txtNombreCliente.Text = "";
@@ -446,9 +446,8 @@ namespace SELRAZO.Formularios
                     frmClientes.gcrear_desde_documento = true;
                     frmClientes.ShowDialog();
                     this.txtIdCliente.Text = frmClientes.gdocumento;
-                    CargarCliente();
                     frmClientes.Dispose();
-                    return false;
+                    return CargarCliente();
                 }
                 else
                 {
