@@ -78,10 +78,15 @@ namespace SELRAZO.Formularios
                     dtEmp.Rows.Clear();
 
                     dtEmp = info(dtbd_Admin.Rows[i]["rutabd"].ToString());
+                    if (dtEmp == null)
+                    {
+                        dtEmp = new DataTable();
+                        continue;
+                    }
 
-                    // Every database runs the same query, so the first result's schema serves as
+                    // Every database runs the same query, so the first loaded result's schema serves as
                     // the target for all of them. ImportRow copies each row into it.
-                    if (i == 0)
+                    if (dt.Columns.Count == 0)
                         dt = dtEmp.Clone();
 
                     for (int j = 0; j < dtEmp.Rows.Count; j++)
@@ -206,13 +211,13 @@ namespace SELRAZO.Formularios
                                                                         (SELECT TOP 1 nombrecomercial FROM InformacionEmpresa) AS Empresa,
                                                                         b.descripcion AS Bodega, 
                                                                         g.Grupo AS Familia, 
-                                                                        sb.idreferencia, 
+                                                                        sb.idreferencia AS IdReferencia, 
                                                                         r.referencia AS Referencia, 
-                                                                        sb.saldoinicial, 
-                                                                        sb.compras, 
-                                                                        sb.entradas, 
-                                                                        sb.ventas, 
-                                                                        sb.salidas, 
+                                                                        sb.saldoinicial AS SaldoInicial, 
+                                                                        sb.compras AS Compras, 
+                                                                        sb.entradas AS Entradas, 
+                                                                        sb.ventas AS Ventas, 
+                                                                        sb.salidas AS Salidas, 
                                                                         ROUND(CAST(ISNULL((sb.SaldoInicial + sb.Compras + sb.Entradas - sb.Salidas - sb.Ventas), 0) AS DECIMAL(14,3)), 3) AS Saldo, 
                                                                         ISNULL((
                                                                             SELECT TOP 1 valor 
