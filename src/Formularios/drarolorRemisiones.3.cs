@@ -354,7 +354,7 @@ namespace SELRAZO.Formularios
                     decSaldo = decSaldo - decSaldoAfectado;
 
                     // A fully used lot produces no row. If every lot runs out, the units still
-                    // left in pCantidad are dropped without a message.
+                    // left in pCantidad go to one row with an empty lote below.
                     if (decSaldo == 0)
                         continue;
 
@@ -408,6 +408,28 @@ namespace SELRAZO.Formularios
                             pCantidad -= pCantidad;
                         }
                     }
+                }
+                // Whatever the lots could not cover (all of it when there are no lots) becomes one
+                // more row with an empty lote, so the reference keeps its row in the grid.
+                if (pCantidad > 0)
+                {
+                    DataRow drFilaCantidad = dtDetalle.NewRow();
+                    drFilaCantidad["Numero"] = pNumero;
+                    drFilaCantidad["IdReferencia"] = pIdReferencia;
+                    drFilaCantidad["Descripcion"] = pDescripcion;
+                    drFilaCantidad["lote"] = "";
+                    drFilaCantidad["Cantidad"] = pCantidad;
+                    drFilaCantidad["Valor"] = pValor;
+                    drFilaCantidad["ValorSinIVA"] = pValorSinIVA;
+                    drFilaCantidad["IVA"] = pIVA;
+                    drFilaCantidad["impoconsumo"] = pImpoconsumo;
+                    drFilaCantidad["Descuento"] = pDescuento;
+                    drFilaCantidad["pedido"] = pPedido;
+                    drFilaCantidad["idfuente"] = pIdfuente;
+                    drFilaCantidad["Anulado"] = 0;
+                    drFilaCantidad["ID"] = "_" + Guid.NewGuid().ToString("N").Substring(0, 10);
+                    dtDetalle.Rows.Add(drFilaCantidad);
+                    pCantidad -= pCantidad;
                 }
                 // The same table is assigned back to refresh the grid after rows were added.
                 grdDetalle.DataSource = dtDetalle;

@@ -58,9 +58,10 @@ namespace SELRAZO.Formularios
                     {
                         drDetalle = vwMateriales.GetDataRow(vwMateriales.FocusedRowHandle);
                         if (drDetalle == null) return;
-                        // The quantity branch parses e.Value without checking it, so a value that
-                        // is not a number throws here, since this handler has no try/catch.
-                        if (decimal.Parse(e.Value.ToString()) <= 0)
+                        // A blank or non-numeric quantity gets the same warning as zero, since this
+                        // handler has no try/catch.
+                        decimal dCantidadIngresada;
+                        if (e.Value == null || !decimal.TryParse(e.Value.ToString(), out dCantidadIngresada) || dCantidadIngresada <= 0)
                         {
                             MessageBox.Show("La cantidad ingresada debe ser mayor a cero!", this.Text, MessageBoxButtons.OK, MessageBoxIcon.Warning);
                             return;
@@ -447,29 +448,29 @@ namespace SELRAZO.Formularios
                             }
                         }
                     }
+                }
 
-                    // Whatever the batches could not cover becomes one more row with an empty
-                    // lote. This only runs when at least one batch row was returned; with no
-                    // batches, the reference is left with no rows in the grid.
-                    if (pCantidad > 0)
-                    {
-                        DataRow drDetalle = dtAcarreo.NewRow();
-                        drDetalle["Numero"] = pNumero;
-                        drDetalle["IdReferencia"] = pIdReferencia;
-                        drDetalle["Descripcion"] = pDescripcion;
-                        drDetalle["lote"] = "";
-                        drDetalle["Cantidad"] = pCantidad;
-                        drDetalle["Valor"] = pValor;
-                        drDetalle["IVA"] = pIVA;
-                        drDetalle["Descuento"] = pDescuento;
-                        drDetalle["impoconsumo"] = pimpoconsumo;
-                        drDetalle["ipc"] = pipc;
-                        drDetalle["imp_ibua"] = pimp_ibua;
-                        drDetalle["imp_icui"] = pimp_icui;
-                        drDetalle["ID"] = "_" + Guid.NewGuid().ToString("N").Substring(0, 10);
-                        dtAcarreo.Rows.Add(drDetalle);
-                        pCantidad -= pCantidad;
-                    }
+                // Whatever the batches could not cover becomes one more row with an empty
+                // lote. This also runs when no batch rows were returned, so the reference
+                // keeps a row in the grid.
+                if (pCantidad > 0)
+                {
+                    DataRow drDetalle = dtAcarreo.NewRow();
+                    drDetalle["Numero"] = pNumero;
+                    drDetalle["IdReferencia"] = pIdReferencia;
+                    drDetalle["Descripcion"] = pDescripcion;
+                    drDetalle["lote"] = "";
+                    drDetalle["Cantidad"] = pCantidad;
+                    drDetalle["Valor"] = pValor;
+                    drDetalle["IVA"] = pIVA;
+                    drDetalle["Descuento"] = pDescuento;
+                    drDetalle["impoconsumo"] = pimpoconsumo;
+                    drDetalle["ipc"] = pipc;
+                    drDetalle["imp_ibua"] = pimp_ibua;
+                    drDetalle["imp_icui"] = pimp_icui;
+                    drDetalle["ID"] = "_" + Guid.NewGuid().ToString("N").Substring(0, 10);
+                    dtAcarreo.Rows.Add(drDetalle);
+                    pCantidad -= pCantidad;
                 }
 
                 // The same table is assigned back to the grid so the view shows the rebuilt rows.
