@@ -513,9 +513,9 @@ namespace SELRAZO.Formularios
                             nRowAux["IdReferencia"] = rwAux3["IdReferencia"];
                             nRowAux["Descripcion"] = rwAux3["Descripcion"];
                             nRowAux["Descuento"] = rwAux3["Descuento"];
-                            // Linked hidden rows are copied with Cantidad 1, while their source
-                            // rows lose Cantidad / contad below.
-                            nRowAux["Cantidad"] = Convert.ToDecimal("1");
+                            // Linked hidden rows are copied with Cantidad / contad, the same
+                            // share their source rows lose below.
+                            nRowAux["Cantidad"] = Convert.ToDecimal(rwAux3["Cantidad"].ToString()) / contad;
                             nRowAux["IVA"] = rwAux3["IVA"];
                             nRowAux["ipc"] = rwAux3["ipc"];
                             nRowAux["icui"] = rwAux3["icui"];
@@ -744,7 +744,7 @@ namespace SELRAZO.Formularios
                             nRowAux["IdReferencia"] = rwAux3["IdReferencia"];
                             nRowAux["Descripcion"] = rwAux3["Descripcion"];
                             nRowAux["Descuento"] = rwAux3["Descuento"];
-                            nRowAux["Cantidad"] = Convert.ToDecimal("1");
+                            nRowAux["Cantidad"] = Convert.ToDecimal(rwAux3["Cantidad"].ToString()) / contad;
                             nRowAux["IVA"] = rwAux3["IVA"];
                             nRowAux["ipc"] = rwAux3["ipc"];
                             nRowAux["icui"] = rwAux3["icui"];
