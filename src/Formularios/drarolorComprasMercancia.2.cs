@@ -533,6 +533,7 @@ namespace SELRAZO.Formularios
                 CargarCompra(txtNumero.Text);
                 BloquearControles(true);
                 BloqueaMenu(false);
+                ValidarPermisos(this.dtmFechaCreacion.DateTime);
             }
             catch (Exception ex)
             {

@@ -188,10 +188,9 @@ namespace SELRAZO.Formularios
                 if (strConsecutivoActual == "") return false;
                 this.txtNumero.Text = strConsecutivoActual;
                                 
-                CargarDevolucion(this.txtNumero.Text.Trim());
-
                 BloquearControles(true);
                 BloqueaMenu(false);
+                CargarDevolucion(this.txtNumero.Text.Trim());
 
                 return true;
             }
@@ -357,9 +356,9 @@ namespace SELRAZO.Formularios
                 }
                 else
                 {
-                    CargarDevolucion(this.txtNumero.Text);
                     BloquearControles(true);
                     BloqueaMenu(false);
+                    CargarDevolucion(this.txtNumero.Text);
                 }
             }
             catch (Exception ex)

@@ -32,9 +32,9 @@ namespace SELRAZO.Formularios
                     BloqueaMenu(false);
                     return;
                 }
-                CargarEntrada(txtNumero.Text);
                 BloquearControles(true);
                 BloqueaMenu(false);
+                CargarEntrada(txtNumero.Text);
             }
             catch (Exception ex)
             {
@@ -362,9 +362,9 @@ namespace SELRAZO.Formularios
                     (DataTable)grdMateriales.DataSource, strObservacion, null, dtmFecha.DateTime, txtIdCliente.Text, decimal.Parse(txtTotalAntesDescuento.EditValue.ToString()),
                     decimal.Parse(txtValorIVA.EditValue.ToString()), decimal.Parse(txtTotalImpoconsumo.EditValue.ToString()), decimal.Parse(txtTotalIPC.EditValue.ToString()), decimal.Parse(txtTotalIBUA.EditValue.ToString()),
                         decimal.Parse(txtTotalICUI.EditValue.ToString()), decimal.Parse(txtTotalDocumento.EditValue.ToString()));
-                CargarEntrada(txtNumero.Text.Trim());
                 BloquearControles(true);
                 BloqueaMenu(false);
+                CargarEntrada(txtNumero.Text.Trim());
             }
             catch (Exception ex)
             {

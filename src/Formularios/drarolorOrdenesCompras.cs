@@ -139,9 +139,9 @@ namespace SELRAZO.Formularios
                     BloqueaMenu(false);
                     return;
                 }
-                CargarOrdenCompra(txtNumero.Text);
                 BloquearControles(true);
                 BloqueaMenu(false);
+                CargarOrdenCompra(txtNumero.Text);
             }
 
             catch (Exception ex)
@@ -659,9 +659,9 @@ namespace SELRAZO.Formularios
                     (DataTable)grdMateriales.DataSource, cmbIdBodega.SelectedValue.ToString(),int.Parse(cmbmoneda.SelectedValue.ToString()),
                     float.Parse(txtTasaCambio.EditValue.ToString()),cmbConsecutivo.SelectedValue.ToString(),CentroCosto, 
                     txtSolicita.Text, txtAprueba.Text);
-                CargarOrdenCompra(txtNumero.Text.Trim());
                 BloquearControles(true);
                 BloqueaMenu(false);
+                CargarOrdenCompra(txtNumero.Text.Trim());
             }
             catch (Exception ex)
             {

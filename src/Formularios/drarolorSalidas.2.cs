@@ -146,9 +146,9 @@ namespace SELRAZO.Formularios
                     return;
                 }
 
-                CargarSalida(txtNumero.Text);
                 BloquearControles(true);
                 BloqueaMenu(false);
+                CargarSalida(txtNumero.Text);
             }
             catch (Exception ex)
             {

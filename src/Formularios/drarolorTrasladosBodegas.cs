@@ -567,11 +567,11 @@ namespace SELRAZO.Formularios
                     return;
 
                 this.txtNumero.Text = Numero;
+                BloquearControles(true);
+                BloqueaMenu(false);
                 // After saving, the record is reloaded from the store, so the form shows the
                 // persisted state and the permissions for its date.
                 CargarTraslado(this.txtNumero.Text.Trim());
-                BloquearControles(true);
-                BloqueaMenu(false);
                 this.cmbIdBodegaOrigen.Enabled = false;
                 this.cmbIdBodegaDestino.Enabled = false;
             }
@@ -733,9 +733,9 @@ namespace SELRAZO.Formularios
                     this.BloqueaMenu(false);
                     return;
                 }
-                this.CargarTraslado(this.txtNumero.Text);
                 this.BloquearControles(true);
                 this.BloqueaMenu(false);
+                this.CargarTraslado(this.txtNumero.Text);
             }
             catch (Exception ex)
             {
@@ -1286,6 +1286,8 @@ namespace SELRAZO.Formularios
 
         private void vwbusqueda_DoubleClick(object sender, EventArgs e)
         {
+            if (this.bbGuardar.Enabled)
+                return;
             DataRow drwBusqueda = vwbusqueda.GetDataRow(this.vwbusqueda.FocusedRowHandle);
             if (drwBusqueda == null)
                 return;
@@ -1343,7 +1345,8 @@ namespace SELRAZO.Formularios
         {
             if (e.Control && e.KeyCode == Keys.C)
             {
-                Clipboard.SetText(vwMateriales.GetFocusedDisplayText());
+                if (!string.IsNullOrEmpty(vwMateriales.GetFocusedDisplayText()))
+                    Clipboard.SetText(vwMateriales.GetFocusedDisplayText());
                 e.Handled = true;
             }
         }
@@ -1646,7 +1649,8 @@ namespace SELRAZO.Formularios
                 case Keys.C:
                     if (e.Control == true)
                     {
-                        Clipboard.SetText(vwMateriales.GetFocusedDisplayText());
+                        if (!string.IsNullOrEmpty(vwMateriales.GetFocusedDisplayText()))
+                            Clipboard.SetText(vwMateriales.GetFocusedDisplayText());
                         e.Handled = true;
                     }
                     break;
