@@ -371,10 +371,10 @@ namespace SELRAZO.Formularios
             {
                 if (!ValidarCamposCrear()) return;
 
-                ActualizarEstado("Creando webhook...");
                 // The button is disabled before the store check, so the early return relies on
                 // finally to re-enable it.
                 btnCrearWebhook.Enabled = false;
+                ActualizarEstado("Creando webhook...");
 
                 // ValidarCamposCrear has already ensured a non-null selection.
                 string evento = cmbEvento.SelectedItem.ToString();
@@ -966,6 +966,7 @@ namespace SELRAZO.Formularios
             dgvWebhooks.SelectionMode = DataGridViewSelectionMode.FullRowSelect;
             dgvWebhooks.Size = new Size(1146, 484);
             dgvWebhooks.TabIndex = 1;
+            dgvWebhooks.SelectionChanged += new EventHandler(dgvWebhooks_SelectionChanged);
 
             pnlConsultarControls.Controls.Add(cmbEventoConsulta);
             pnlConsultarControls.Controls.Add(lblEventoConsulta);
