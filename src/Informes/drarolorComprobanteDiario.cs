@@ -491,7 +491,7 @@ namespace SELRAZO.Informes
                                                                                COUNT(en.numero) NumTransacciones
                                                                         FROM Notas_CxC1 en  
                                                                         INNER JOIN Consecutivos co ON co.idconsecutivo = en.idconsecutivo
-                                                                        INNER JOIN FormasPago fp ON fp.numero = en.factura
+                                                                        INNER JOIN FormasPago fp ON fp.tipo = 'F' AND fp.numero = en.factura
                                                                         INNER JOIN MediosPago mp ON mp.Codigo = fp.MedioPago
                                                                         WHERE en.anulado = 0  
                                                                           AND ISNULL(co.excluyecomprobante,0) != 1
@@ -645,9 +645,11 @@ CASE
                                                                             FROM FormasPago fp
                                                                             INNER JOIN MediosPago mp ON mp.codigo = fp.mediopago 
                                                                             INNER JOIN Facturas1 en ON fp.numero = en.numero
+                                                                            INNER JOIN Consecutivos co ON co.idconsecutivo = en.idconsecutivo
                                                                             WHERE (fp.fecha BETWEEN @inicio AND @fin) 
                                                                               AND (fp.anulado = '0' OR fp.anulado = 'False') 
                                                                               AND NOT (fp.valor = 0 AND fp.devuelta = 0)
+                                                                              AND ISNULL(co.excluyecomprobante,0) != 1
                                                                               {filtroCajas}
                                                                             GROUP BY mp.codigo, mp.descripcion
                                                                         ) Ing
@@ -708,10 +710,10 @@ CASE
 
                                                                         SELECT 'Z10' + 'NC' as codigo, 
                                                                                'PROPINA NOTAS CR.' as DescVentas, 
-                                                                               ISNULL(SUM(en.total),0)*-1, 
+                                                                               (ISNULL(SUM(en.total),0)-ISNULL(SUM(en.valorpropina),0))*-1, 
                                                                                'PROPINA NOTAS CR.' as DescPropinas, 
                                                                                ISNULL(SUM(en.valorpropina),0)*-1 as ValorPropina, 
-                                                                               (ISNULL(SUM(en.total),0)+ISNULL(SUM(en.valorpropina),0))*-1 as Total  
+                                                                               ISNULL(SUM(en.total),0)*-1 as Total  
                                                                         FROM Notas_cxc1 en
                                                                         INNER JOIN Consecutivos co ON co.idconsecutivo = en.idconsecutivo                                                                                
                                                                         WHERE en.anulado = 0 
@@ -946,11 +948,16 @@ CASE
             {
                 // One strip per calendar day, from the start date to the end date inclusive. Each
                 // strip starts on its day at the start time's hour and minute, with seconds
-                // dropped, and ends at the full range end. Example: start 06:30 on day one and end
-                // three days later gives four strips, each from 06:30 of its day to the range end.
+                // dropped, and ends one second before the next day's start or at the range end,
+                // whichever comes first. Example: start 06:30 on day one and end three days later
+                // gives four strips, each from 06:30 of its day to 06:29:59 of the next, capped at
+                // the range end.
                 for (DateTime i = dtmFechaInicio.DateTime.Date; i <= dtmFechaFin.DateTime.Date; i = i.AddDays(1))
                 {
-                    General.ImprimirComprobanteDiarioTexto(i.AddHours(dtmFechaInicio.DateTime.Hour).AddMinutes(dtmFechaInicio.DateTime.Minute), dtmFechaFin.DateTime, reportViewer1.PrinterSettings.PrinterName);
+                    DateTime inicioDia = i.AddHours(dtmFechaInicio.DateTime.Hour).AddMinutes(dtmFechaInicio.DateTime.Minute);
+                    DateTime finDia = inicioDia.AddDays(1).AddSeconds(-1);
+                    if (finDia > dtmFechaFin.DateTime) finDia = dtmFechaFin.DateTime;
+                    General.ImprimirComprobanteDiarioTexto(inicioDia, finDia, reportViewer1.PrinterSettings.PrinterName);
                 }
             }
             catch (Exception ex)

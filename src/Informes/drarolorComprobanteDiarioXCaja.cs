@@ -326,7 +326,8 @@ namespace SELRAZO.Informes
                 // method B paid 10000. Pagable is 3000 and 5000 and the running sums are 3000 and
                 // 8000, so A gets 3000 and B gets 5000-(8000-5000) = 2000. Negative shares become
                 // 0, and zero shares are dropped before grouping by method. Sales per method come
-                // from every FormasPago row of the session that is not voided. Both '0' and
+                // from every FormasPago row of the session that is not voided and not paid on an
+                // invoice of an excluded sequence. Both '0' and
                 // 'False' count as not voided, and rows where value and change are both 0 are
                 // skipped. Credit notes add one row coded Z01NC with every amount negated. With no
                 // notes, ISNULL turns that row into zeros, and the outer valorpropina != 0 filter
@@ -350,7 +351,10 @@ namespace SELRAZO.Informes
                                                                            SUM(fp.valor-fp.devuelta) Total
                                                                     FROM FormasPago fp
                                                                     INNER JOIN MediosPago mp ON mp.codigo = fp.mediopago 
+                                                                    LEFT JOIN Facturas1 en ON fp.tipo = 'F' AND fp.numero = en.numero
+                                                                    LEFT JOIN Consecutivos co ON co.idconsecutivo = en.idconsecutivo
                                                                     WHERE fp.numerocajaapertura = @numeroapertura  
+                                                                        AND ISNULL(co.excluyecomprobante,0) != 1
                                                                         AND (fp.anulado = '0' OR fp.anulado = 'False') 
                                                                         AND NOT (fp.valor = 0 AND fp.devuelta = 0)  
                                                                     GROUP BY mp.codigo, mp.descripcion

@@ -182,9 +182,9 @@ namespace SELRAZO.Informes
 
                                                 UNION ALL
 
-                                                Select '01' as codigo, 'EFECTIVO' as DescVentas, ISNULL(sum(en.total),0)*-1, 
+                                                Select '01' as codigo, 'EFECTIVO' as DescVentas, (ISNULL(sum(en.total),0)-ISNULL(sum(en.valorpropina),0))*-1, 
                                                        'PROPINA EFECTIVO' as DescPropinas, ISNULL(sum(en.valorpropina),0)*-1 as ValorPropina, 
-                                                       (ISNULL(sum(en.total),0)+ISNULL(sum(en.valorpropina),0))*-1 as Total  
+                                                       ISNULL(sum(en.total),0)*-1 as Total  
                                                 from Notas_cxc1 en 
                                                 where en.anulado=0 and (en.fecha between @inicio and @fin)
   
@@ -756,8 +756,8 @@ namespace SELRAZO.Informes
 		
 		                                                                ) Prop on Prop.mediopago=Ing.codigo
 		                                                                UNION ALL
-		                                                                Select '01' as codigo, 'EFECTIVO' as DescVentas, ISNULL(sum(en.total),0)*-1, 'PROPINA EFECTIVO' as DescPropinas, ISNULL(sum(en.valorpropina),0)*-1 as ValorPropina, 
-		                                                                (ISNULL(sum(en.total),0)+ISNULL(sum(en.valorpropina),0))*-1 as Total  from Notas_cxc1 en where en.anulado=0 and (en.fecha between @inicio and @fin)    
+		                                                                Select '01' as codigo, 'EFECTIVO' as DescVentas, (ISNULL(sum(en.total),0)-ISNULL(sum(en.valorpropina),0))*-1, 'PROPINA EFECTIVO' as DescPropinas, ISNULL(sum(en.valorpropina),0)*-1 as ValorPropina, 
+		                                                                ISNULL(sum(en.total),0)*-1 as Total  from Notas_cxc1 en where en.anulado=0 and (en.fecha between @inicio and @fin)    
 		  
 		                                                                  --1 Mas externo
 		                                                                  ) A

@@ -182,8 +182,8 @@ namespace SELRAZO.Informes
                                                                                 UNION ALL
 
                                                                                 Select (SELECT TOP 1 f1.vendedor from Facturas1 f1 where f1.numero=en.factura) as vendedor, 
-                                                                                 '01' as codigo, 'EFECTIVO' as DescVentas, ISNULL(sum(en.total),0)*-1, 'PROPINA EFECTIVO' as DescPropinas, ISNULL(sum(en.valorpropina),0)*-1 as ValorPropina, 
-                                                                                (ISNULL(sum(en.total),0)+ISNULL(sum(en.valorpropina),0))*-1 as Total  from Notas_cxc1 en where en.anulado=0 and (en.fecha between @inicio and @fin)    
+                                                                                 '01' as codigo, 'EFECTIVO' as DescVentas, (ISNULL(sum(en.total),0)-ISNULL(sum(en.valorpropina),0))*-1, 'PROPINA EFECTIVO' as DescPropinas, ISNULL(sum(en.valorpropina),0)*-1 as ValorPropina, 
+                                                                                ISNULL(sum(en.total),0)*-1 as Total  from Notas_cxc1 en where en.anulado=0 and (en.fecha between @inicio and @fin)    
 
                                                                                 --1 Mas externo
                                                                                 ) A
@@ -781,8 +781,8 @@ namespace SELRAZO.Informes
                                                                         UNION ALL
 
                                                                         Select (SELECT TOP 1 f1.vendedor from Facturas1 f1 where f1.numero=en.factura) as vendedor, 
-                                                                         '01' as codigo, 'EFECTIVO' as DescVentas, ISNULL(sum(en.total),0)*-1, 'PROPINA EFECTIVO' as DescPropinas, ISNULL(sum(en.valorpropina),0)*-1 as ValorPropina, 
-                                                                        (ISNULL(sum(en.total),0)+ISNULL(sum(en.valorpropina),0))*-1 as Total  from Notas_cxc1 en where en.anulado=0 and (en.fecha between @inicio and @fin)    
+                                                                         '01' as codigo, 'EFECTIVO' as DescVentas, (ISNULL(sum(en.total),0)-ISNULL(sum(en.valorpropina),0))*-1, 'PROPINA EFECTIVO' as DescPropinas, ISNULL(sum(en.valorpropina),0)*-1 as ValorPropina, 
+                                                                        ISNULL(sum(en.total),0)*-1 as Total  from Notas_cxc1 en where en.anulado=0 and (en.fecha between @inicio and @fin)    
 
                                                                         --1 Mas externo
                                                                         ) A

@@ -225,10 +225,10 @@ namespace SELRAZO.Informes
                                                                                 cast(en.fecha as date) as Fecha,
                                                                                 '10' as codigo, 
                                                                                 'EFECTIVO' as DescVentas, 
-                                                                                ISNULL(sum(en.total),0)*-1 as TotalVentas, 
+                                                                                (ISNULL(sum(en.total),0)-ISNULL(sum(en.valorpropina),0))*-1 as TotalVentas, 
                                                                                 'PROPINA EFECTIVO' as DescPropinas, 
                                                                                 ISNULL(sum(en.valorpropina),0)*-1 as ValorPropina,
-                                                                                (ISNULL(sum(en.total),0)+ISNULL(sum(en.valorpropina),0))*-1 as Total
+                                                                                ISNULL(sum(en.total),0)*-1 as Total
                                                                             from Notas_cxc1 en 
                                                                             where en.anulado=0 and (en.fecha between @inicio and @fin)
                                                                             group by cast(en.fecha as date), DATENAME(mm,en.Fecha), right('00'+Cast(DATEPART(dd,en.fecha) as varchar),2)+' - '+DATENAME(dw,en.Fecha)
