@@ -675,8 +675,7 @@ CASE
                                                                                                    THEN propinaTotal-(SUM(CASE WHEN propinaTotal > pagado THEN pagado ELSE propinaTotal END) 
                                                                                                         OVER (PARTITION BY numerocajaapertura, numero ORDER BY MedioPago, numerocajaapertura, numero ROWS UNBOUNDED PRECEDING)-
                                                                                                         CASE WHEN propinaTotal > pagado THEN pagado ELSE propinaTotal END)
-                                                                                                   ELSE SUM(CASE WHEN propinaTotal > pagado THEN pagado ELSE propinaTotal END) 
-                                                                                                        OVER (PARTITION BY numerocajaapertura, numero ORDER BY MedioPago, numerocajaapertura, numero ROWS UNBOUNDED PRECEDING) 
+                                                                                                   ELSE CASE WHEN propinaTotal > pagado THEN pagado ELSE propinaTotal END 
                                                                                                END propinamediopago
                                                                                         FROM (
                                                                                             SELECT TOP 100 PERCENT fp1.MedioPago, 

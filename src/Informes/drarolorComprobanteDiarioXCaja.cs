@@ -217,7 +217,7 @@ namespace SELRAZO.Informes
                                                                                COUNT(en.numero) NumTransacciones
                                                                         FROM Notas_CxC1 en  
                                                                         INNER JOIN Consecutivos co ON co.idconsecutivo = en.idconsecutivo
-                                                                        INNER JOIN FormasPago fp ON fp.numero = en.factura
+                                                                        INNER JOIN FormasPago fp ON fp.tipo = 'F' AND fp.numero = en.factura
                                                                         INNER JOIN MediosPago mp ON mp.Codigo = fp.MedioPago
                                                                         WHERE en.anulado = 0 
                                                                             AND en.numerocajaapertura = @numeroapertura 
@@ -383,7 +383,7 @@ namespace SELRAZO.Informes
                                                                                            WHEN SUM(SUM(CASE WHEN propinaTotal > pagado THEN pagado ELSE propinaTotal END)) OVER (PARTITION BY numerocajaapertura, numero ORDER BY MedioPago, numerocajaapertura, numero) > propinaTotal
                                                                                            THEN propinaTotal-(SUM(CASE WHEN propinaTotal > pagado THEN pagado ELSE propinaTotal END) OVER (PARTITION BY numerocajaapertura, numero ORDER BY MedioPago, numerocajaapertura, numero)-
                                                                                                 CASE WHEN propinaTotal > pagado THEN pagado ELSE propinaTotal END)
-                                                                                           ELSE SUM(CASE WHEN propinaTotal > pagado THEN pagado ELSE propinaTotal END) OVER (PARTITION BY numerocajaapertura, numero ORDER BY MedioPago, numerocajaapertura, numero) 
+                                                                                           ELSE CASE WHEN propinaTotal > pagado THEN pagado ELSE propinaTotal END 
                                                                                        END propinamediopago
                                                                                 FROM (
                                                                                     SELECT fp1.MedioPago, 
@@ -422,10 +422,10 @@ namespace SELRAZO.Informes
                                                                 FROM (
                                                                     SELECT 'Z01NC' as codigo, 
                                                                            'PROPINA NOTAS CR.' as descVentas, 
-                                                                           ISNULL(SUM(en.total),0)*-1 as totalVentas, 
+                                                                           (ISNULL(SUM(en.total),0)-ISNULL(SUM(en.valorpropina),0))*-1 as totalVentas, 
                                                                            'PROPINA NOTAS CR.' as descPropinas, 
                                                                            ISNULL(SUM(en.valorpropina),0)*-1 as valorPropina, 
-                                                                           (ISNULL(SUM(en.total),0)+ISNULL(SUM(en.valorpropina),0))*-1 as total
+                                                                           ISNULL(SUM(en.total),0)*-1 as total
                                                                     FROM Notas_cxc1 en 
                                                                     INNER JOIN Consecutivos co ON co.idconsecutivo = en.idconsecutivo
                                                                     WHERE en.anulado = 0 
