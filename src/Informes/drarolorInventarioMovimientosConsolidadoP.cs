@@ -270,7 +270,7 @@ namespace SELRAZO.Informes
                 adaptador.SelectCommand.Connection = conexion;
 
                 // This query is not the one used by the report. Exits are summed per line without
-                // composite expansion, and invoices are not filtered on espera, so the totals here
+                // composite expansion, so the totals here
                 // can differ from the report for the same range. Changes to one query do not carry
                 // over to the other.
                 adaptador.SelectCommand.CommandText = string.Format(@"select * from 
@@ -300,7 +300,7 @@ namespace SELRAZO.Informes
                                                                         inner join Referencias r on r.IdReferencia=de.IdReferencia
                                                                         left join ReferenciasCompuestos rc on de.idreferencia=rc.idcompuesto
                                                                         left join Referencias r2 on rc.idreferencia=r2.idreferencia
-                                                                        where en.anulado=0 and r.tipo=0 and (en.fecha between @inicio and @fin)
+                                                                        where en.anulado=0 and en.espera=0 and r.tipo=0 and (en.fecha between @inicio and @fin)
                                                                         group by ISNULL(r2.idreferencia,de.idreferencia), ISNULL(r2.referencia,r.referencia)
                                                                         --order by  ISNULL(r2.referencia,r.referencia) asc
                                                                         ) as Dev
