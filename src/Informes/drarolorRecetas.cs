@@ -66,6 +66,7 @@ namespace SELRAZO.Informes
                 this.reportViewer1.LocalReport.ReportPath = reportPath;
                 // Sub-report rows are supplied only through this event. Without it the ingredient
                 // sub-report gets no data.
+                this.reportViewer1.LocalReport.SubreportProcessing -= this.LocalReport_SubreportProcessing1;
                 this.reportViewer1.LocalReport.SubreportProcessing += this.LocalReport_SubreportProcessing1;
                 this.reportViewer1.ShowParameterPrompts = true;
                 this.reportViewer1.RefreshReport();
