@@ -118,10 +118,12 @@ namespace SELRAZO.Informes
                 {
                     dtbDetalle.Rows.Clear();
                     dtbDetalle = info(dtbd_Admin.Rows[i]["rutabd"].ToString());
-                    // The column layout is taken from the first database. ImportRow then copies
-                    // later rows into it by column name, so every database must return the same
-                    // aliases.
-                    if (i == 0) dtbResumen = dtbDetalle.Clone();
+                    // A database that could not be read has already shown its error and is skipped.
+                    if (dtbDetalle == null) { dtbDetalle = new System.Data.DataTable(); continue; }
+                    // The column layout is taken from the first database that answered. ImportRow
+                    // then copies later rows into it by column name, so every database must return
+                    // the same aliases.
+                    if (dtbResumen.Columns.Count == 0) dtbResumen = dtbDetalle.Clone();
                     for (int y = 0; y < dtbDetalle.Rows.Count; y++)
                     {
                         dtbResumen.ImportRow(dtbDetalle.Rows[y]);
