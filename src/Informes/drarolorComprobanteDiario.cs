@@ -879,6 +879,7 @@ CASE
         {
             try
             {
+                if (!ValidarPermisos(dtmFechaInicio.DateTime)) return;
                 // Prints one text strip for the whole range on the printer currently set in the
                 // report viewer.
                 General.ImprimirComprobanteDiarioTexto(dtmFechaInicio.DateTime, dtmFechaFin.DateTime, reportViewer1.PrinterSettings.PrinterName);
@@ -945,6 +946,7 @@ CASE
         {
             try
             {
+                if (!ValidarPermisos(dtmFechaInicio.DateTime)) return;
                 // One strip per calendar day, from the start date to the end date inclusive. Each
                 // strip starts on its day at the start time's hour and minute, with seconds
                 // dropped, and ends one second before the next day's start or at the range end,

@@ -404,6 +404,7 @@ namespace SELRAZO.Informes
 
             try
             {
+                if (!ValidarPermisos(dtmFechaInicio.DateTime)) return;
                 ConfigurarConexion(sqlconexion);
                 sqlconexion.Open();
                 dataadapter.SelectCommand = new SqlCommand();
@@ -483,7 +484,7 @@ namespace SELRAZO.Informes
 		                                                                            group by R.IdGrupo, G.Grupo , R.IdReferencia,  R.Referencia
                                                                             ) as V
 
-                                                                            GROUP by V.cod_producto, V.Nombre_producto,  V.IdGrupo, V.Familia, V.TOTAL 
+                                                                            GROUP by V.cod_producto, V.Nombre_producto,  V.IdGrupo, V.Familia 
                                                                             having SUM(V.Cantidad) !=  0
                                                                             order by  V.Familia, V.cod_producto");
                         dataadapter.SelectCommand.Parameters.Add("@inicio", SqlDbType.DateTime).Value = dtmFechaInicio.DateTime;
