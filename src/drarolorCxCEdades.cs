@@ -28,10 +28,10 @@ namespace SELRAZO
 
         private void drarolorCxCEdades_Load(object sender, EventArgs e)
         {
-            // Both editors start at the same current instant, and the report loads immediately
-            // with that range.
+            // The range runs from midnight today to the current instant, and the report loads
+            // immediately with that range.
             dtmFechaFin.DateTime = DateTime.Now;
-            dtmFechaInicio.DateTime = DateTime.Now;
+            dtmFechaInicio.DateTime = DateTime.Today;
             txtNit.Text = gNit;
             CargarReporte();
         }

@@ -40,10 +40,10 @@ namespace SELRAZO
         {
             try
             {
-                // Both dates start at the current moment, so the first load always passes the
-                // month permission check.
+                // The range runs from midnight today to the current moment, so the first load
+                // always passes the month permission check.
                 this.dtmFechaFin.DateTime = DateTime.Now;
-                this.dtmFechaInicio.DateTime = DateTime.Now;
+                this.dtmFechaInicio.DateTime = DateTime.Today;
                 CargarImpresoras();
                 CargarReporte();
             }

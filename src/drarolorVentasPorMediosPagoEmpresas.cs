@@ -41,9 +41,9 @@ namespace SELRAZO
         private void drarolorVentasPorMediosPago_Load(object sender, EventArgs e)
         {
             dtmFechaFin.DateTime = DateTime.Now;
-            // Both dates start at the current moment, so the first load on opening falls in the
-            // current month and passes the permission check without a lookup.
-            dtmFechaInicio.DateTime = DateTime.Now;
+            // The range runs from midnight today to the current moment, so the first load on
+            // opening falls in the current month and passes the permission check without a lookup.
+            dtmFechaInicio.DateTime = DateTime.Today;
             CargarReporte();
         }
 
@@ -103,9 +103,10 @@ namespace SELRAZO
                     // Each row of dtbd_Admin names a config file through "rutabd". An empty path
                     // makes info fall back to this application's own "globalConexion" string.
                     _dtbAux = info(dtbd_Admin.Rows[i]["rutabd"].ToString());
-                    // The first store's result sets the schema, and rows from every later store
-                    // are imported into that same shape. All stores must return identical columns.
-                    if (i == 0)
+                    // The first store's result that has columns sets the schema, and rows from
+                    // every later store are imported into that same shape. All stores must return
+                    // identical columns.
+                    if (_dtbDatos.Columns.Count == 0)
                         _dtbDatos = _dtbAux.Clone();
 
                     for (int s = 0; s < _dtbAux.Rows.Count; s++)
@@ -236,7 +237,7 @@ namespace SELRAZO
                 _error.BringToFront();
                 _error.ShowDialog(this);
                 _error.Dispose();
-                return null;
+                return new DataTable();
             }
             finally
             {

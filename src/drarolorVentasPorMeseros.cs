@@ -51,10 +51,10 @@ namespace SELRAZO
                     break;
             }
 
-            // Both pickers start at the current moment, which lies in the current month, so the
-            // first load passes the permission check without a lookup.
+            // The range runs from midnight today to the current moment, which lies in the current
+            // month, so the first load passes the permission check without a lookup.
             dtmFechaFin.DateTime = DateTime.Now;
-            dtmFechaInicio.DateTime = DateTime.Now;
+            dtmFechaInicio.DateTime = DateTime.Today;
 
             CargarReporte();
         }

@@ -45,11 +45,11 @@ namespace SELRAZO
 
         private void drarolorVentasPorProductos_Load(object sender, EventArgs e)
         {
-            // Both ends start at the same instant, so the report loaded on open covers only that
-            // moment until the user widens the range. Because that date is in the current month,
-            // the permission lookup is skipped on open.
+            // The range runs from midnight today to the current instant, so the report loaded on
+            // open covers today until the user changes the range. Because that date is in the
+            // current month, the permission lookup is skipped on open.
             dtmFechaFin.DateTime = DateTime.Now;
-            dtmFechaInicio.DateTime = DateTime.Now;
+            dtmFechaInicio.DateTime = DateTime.Today;
             CargarReporte();
         }
 

@@ -65,8 +65,8 @@ namespace SELRAZO.Formularios
 
         private void drarolorProductosPorTicket_Load(object sender, EventArgs e)
         {
-            // configurargrid runs its ticket query with these two equal values.
-            dtmFechaInicio.DateTime = DateTime.Now;
+            // configurargrid runs its ticket query from midnight today to the current moment.
+            dtmFechaInicio.DateTime = DateTime.Today;
             dtmFechaFin.DateTime = DateTime.Now;
 
             try

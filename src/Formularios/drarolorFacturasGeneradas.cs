@@ -32,9 +32,9 @@ namespace SELRAZO.Formularios
         #region Eventos
         private void drarolorFacturasGeneradasP_Load(object sender, EventArgs e)
         {
-            // Both ends of the range start at the same moment. The first query, run from
-            // configurargrid at the end of Load, uses this range.
-            dtmFechaInicio.DateTime = DateTime.Now;
+            // The range starts at midnight today and ends at the current moment. The first
+            // query, run from configurargrid at the end of Load, uses this range.
+            dtmFechaInicio.DateTime = DateTime.Today;
             dtmFechaFin.DateTime = DateTime.Now;
 
 

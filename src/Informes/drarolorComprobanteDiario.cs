@@ -40,7 +40,7 @@ namespace SELRAZO.Informes
         private void drarolorComprobanteDiarioP_Load(object sender, EventArgs e)
         {
             dtmFechaFin.DateTime = DateTime.Now;
-            dtmFechaInicio.DateTime = DateTime.Now;
+            dtmFechaInicio.DateTime = DateTime.Today;
             try
             {
                  

@@ -32,10 +32,10 @@ namespace SELRAZO.Informes
 
         private void drarolorCostoMercanciaVendidaXDia_Load(object sender, EventArgs e)
         {
-            // Both pickers start at the same instant, so the report shown on first load covers a
-            // range of zero length.
+            // The range starts at midnight today and ends at the current instant, so the report
+            // shown on first load covers today.
             dtmFechaFin.DateTime = DateTime.Now;
-            dtmFechaInicio.DateTime = DateTime.Now;
+            dtmFechaInicio.DateTime = DateTime.Today;
             CargarReporte();
         }
 

@@ -35,7 +35,7 @@ namespace SELRAZO.Informes
         private void drarolorInventarioMovimientosConsolidadoP_Load(object sender, EventArgs e)
         {
             dtmFechaFin.DateTime = DateTime.Now;
-            dtmFechaInicio.DateTime = DateTime.Now;
+            dtmFechaInicio.DateTime = DateTime.Today;
             CargarReporte();
         }
 

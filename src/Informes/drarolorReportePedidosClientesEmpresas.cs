@@ -88,10 +88,10 @@ namespace SELRAZO.Informes
         {
             try
             {
-                // Both editors start at the current time, so the load-time permission check falls
-                // in the current month and needs no lookup.
+                // The range runs from midnight today to the current time, so the load-time
+                // permission check falls in the current month and needs no lookup.
                 dtmFechaFin.DateTime = DateTime.Now;
-                dtmFechaInicio.DateTime = DateTime.Now;
+                dtmFechaInicio.DateTime = DateTime.Today;
                 CargarReporte();
             }
             catch (Exception ex)

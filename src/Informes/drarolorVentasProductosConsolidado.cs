@@ -87,11 +87,11 @@ namespace SELRAZO.Informes
         {
             try
             {
-                // Both ends start at the current moment. The first report covers the instant the
-                // form opens and passes the permission check as current month. Earlier data needs
-                // a new range and Ver reporte.
+                // The range runs from midnight today to the current moment. The first report covers
+                // today and passes the permission check as current month. Earlier data needs a new
+                // range and Ver reporte.
                 dtmFechaFin.DateTime = DateTime.Now;
-                dtmFechaInicio.DateTime = DateTime.Now;
+                dtmFechaInicio.DateTime = DateTime.Today;
                 // The report is built once as soon as the form loads.
                 CargarReporte();
             }

@@ -90,9 +90,10 @@ namespace SELRAZO.Informes
         {
             try
             {
-                // Both dates start at the current instant, and the query runs once right away.
+                // The range starts at midnight today and ends at the current instant, and the query
+                // runs once right away.
                 dtmFechaFin.DateTime = DateTime.Now;
-                dtmFechaInicio.DateTime = DateTime.Now;
+                dtmFechaInicio.DateTime = DateTime.Today;
                 CargarReporte();
 
             }
@@ -129,10 +130,10 @@ namespace SELRAZO.Informes
                     // table afterwards does not touch rows already imported.
                     dtbDatosAgregar.Rows.Clear();
                     dtbDatosAgregar = info(dtbd_Admin.Rows[i]["rutabd"].ToString());
-                    // The combined table takes its columns from the first company's result. Later
-                    // companies are imported into that schema, and ImportRow matches columns by
-                    // name.
-                    if (i == 0)
+                    // The combined table takes its columns from the first company's result that
+                    // has columns. Later companies are imported into that schema, and ImportRow
+                    // matches columns by name.
+                    if (dtbDatos.Columns.Count == 0)
                         dtbDatos = dtbDatosAgregar.Clone();
 
                     for (int p = 0; p < dtbDatosAgregar.Rows.Count; p++)
@@ -418,8 +419,8 @@ namespace SELRAZO.Informes
                 frmErrores.BringToFront();
                 frmErrores.ShowDialog(this);
                 frmErrores.Dispose();
-                // After showing the error, this returns null to the caller instead of a table.
-                return null;
+                // After showing the error, this returns an empty table to the caller.
+                return new DataTable();
             }
             finally
             {

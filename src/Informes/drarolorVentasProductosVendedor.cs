@@ -78,10 +78,10 @@ namespace SELRAZO.Informes
         {
             try
             {
-                // Both pickers start at the current moment, so the initial load falls in the
-                // current month and passes the permission check without a lookup.
+                // The range runs from midnight today to the current moment, so the initial load
+                // falls in the current month and passes the permission check without a lookup.
                 dtmFechaFin.DateTime = DateTime.Now;
-                dtmFechaInicio.DateTime = DateTime.Now;
+                dtmFechaInicio.DateTime = DateTime.Today;
                 CargarReporte();
             }
             catch (Exception ex)

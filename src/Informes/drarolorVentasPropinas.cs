@@ -374,15 +374,15 @@ namespace SELRAZO.Informes
         }
 
         /// <summary>
-        /// Both ends start at the current moment, so the first report covers almost no time until
-        /// the user widens the range. The current month always passes the permission check.
+        /// The range runs from midnight today to the current moment, so the first report covers
+        /// today. The current month always passes the permission check.
         /// </summary>
         private void drarolorVentasPropinasp_Load(object sender, EventArgs e)
         {
             try
             {
                 dtmFechaFin.DateTime = DateTime.Now;
-                dtmFechaInicio.DateTime = DateTime.Now;
+                dtmFechaInicio.DateTime = DateTime.Today;
                 CargarReporte();
             }
             catch (Exception ex)

@@ -382,10 +382,10 @@ namespace SELRAZO.Informes
         {
             try
             {
-                // Both ends start at the current moment, so the first load covers an almost empty
-                // range until the user edits the dates.
+                // The range runs from midnight today to the current moment, so the first load
+                // covers today until the user edits the dates.
                 dtmFechaFin.DateTime = DateTime.Now;
-                dtmFechaInicio.DateTime = DateTime.Now;
+                dtmFechaInicio.DateTime = DateTime.Today;
          
                 // On load the start date is in the current month, so the permission check passes
                 // without a lookup.

@@ -49,10 +49,10 @@ namespace SELRAZO.Informes
 
         private void drarolorVentasPropinasXDias_Load(object sender, EventArgs e)
         {
-            // Both ends start at the current moment, which lies in the current month, so the first
-            // load passes the permission check.
+            // The range runs from midnight today to the current moment, which lies in the current
+            // month, so the first load passes the permission check.
             dtmFechaFin.DateTime = DateTime.Now;
-            dtmFechaInicio.DateTime = DateTime.Now;
+            dtmFechaInicio.DateTime = DateTime.Today;
             CargarReporte();
         }
 

@@ -29,9 +29,9 @@ namespace SELRAZO.Informes
         private void drarolorVentasXComision_Load(object sender, EventArgs e)
         {
             dtmFechaFin.DateTime = DateTime.Now;
-            // Both editors start at the current moment. That puts the start date in the current
-            // month, so the first load skips the permission lookup.
-            dtmFechaInicio.DateTime = DateTime.Now;
+            // The range runs from midnight today to the current moment. That puts the start date
+            // in the current month, so the first load skips the permission lookup.
+            dtmFechaInicio.DateTime = DateTime.Today;
             CargarReporte();
         }
 

@@ -33,13 +33,13 @@ namespace SELRAZO.Informes
         }
 
         /// <summary>
-        /// The report loads as soon as the form opens, using the current time in both pickers.
+        /// The report loads as soon as the form opens, from midnight today to the current time.
         /// </summary>
         private void drarolorVentasXComision_Load(object sender, EventArgs e)
         {
             //Obtiene la fecha y hora desde el C# y no la del servidor msSQL
             dtmFechaFin.DateTime = DateTime.Now;
-            dtmFechaInicio.DateTime = DateTime.Now;
+            dtmFechaInicio.DateTime = DateTime.Today;
             CargarReporte();
         }
 

@@ -28,9 +28,9 @@ namespace SELRAZO.Informes
         private void drarolorVentasXDiasHoras_Load(object sender, EventArgs e)
         {
             dtmFechaFin.DateTime = DateTime.Now;
-            // Both editors get the same instant, so the first load covers a zero-length range.
-            // Because it falls in the current month, it always passes the permission check.
-            dtmFechaInicio.DateTime = DateTime.Now;
+            // The range runs from midnight today to the current instant, so the first load covers
+            // today. Because it falls in the current month, it always passes the permission check.
+            dtmFechaInicio.DateTime = DateTime.Today;
             CargarReporte();
         }
 

@@ -35,13 +35,13 @@ namespace SELRAZO.Informes
         }
 
         /// <summary>
-        /// Both pickers start at the current moment, seconds included. The report built on open
-        /// therefore spans only the instant between the two reads until the user widens the range.
+        /// The range starts at midnight today and ends at the current moment, seconds included, so
+        /// the report built on open covers today until the user changes the range.
         /// </summary>
         private void drarolorVentasPropinasXDias_Load(object sender, EventArgs e)
         {
             dtmFechaFin.DateTime = DateTime.Now;
-            dtmFechaInicio.DateTime = DateTime.Now;
+            dtmFechaInicio.DateTime = DateTime.Today;
 
             CargarReporte();
         }

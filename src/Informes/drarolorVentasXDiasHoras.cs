@@ -35,13 +35,13 @@ namespace SELRAZO.Informes
         }
 
         /// <summary>
-        /// Both editors start at the current time, so the first load falls in the current month and
-        /// skips the permission lookup.
+        /// The range runs from midnight today to the current time, so the first load falls in the
+        /// current month and skips the permission lookup.
         /// </summary>
         private void drarolorVentasXDiasHoras_Load(object sender, EventArgs e)
         {
             dtmFechaFin.DateTime = DateTime.Now;
-            dtmFechaInicio.DateTime = DateTime.Now;
+            dtmFechaInicio.DateTime = DateTime.Today;
 
             CargarReporte();
         }

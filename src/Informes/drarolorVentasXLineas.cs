@@ -84,10 +84,10 @@ namespace SELRAZO.Informes
         {
             try
             {
-                // Both dates default to now, which is in the current month, so the first load
-                // skips the permission lookup.
+                // The range defaults to midnight today until now, which is in the current month, so
+                // the first load skips the permission lookup.
                 dtmFechaFin.DateTime = DateTime.Now;
-                dtmFechaInicio.DateTime = DateTime.Now;
+                dtmFechaInicio.DateTime = DateTime.Today;
                 CargarReporte();
             }
             catch (Exception ex)

@@ -191,13 +191,12 @@ namespace SELRAZO.Tests.Informes
         [Fact]
         public void Un_usuario_sin_permiso_de_meses_anteriores_no_ve_el_informe()
         {
-            DataTable dt = Informe(() =>
-            {
-                drarolorLogin.IdUsuario = "admin";
-                return new drarolorVentasXLineas(SinMesesAnteriores, "");
-            }, "Ventas", Inicio.AddMonths(-1), Fin.AddMonths(-1));
+            drarolorLogin.IdUsuario = "admin";
+            DataTable alAbrir = Ver(() => new drarolorVentasXLineas(SinMesesAnteriores, ""), null, null, null, f => Fuente(f, "Ventas"));
+            DataTable dt = Informe(() => new drarolorVentasXLineas(SinMesesAnteriores, ""), "Ventas", Inicio.AddMonths(-1), Fin.AddMonths(-1));
             Assert.Contains(Mensajes, m => m.Contains("no tiene permiso"));
-            Assert.Empty(dt.Rows);
+            // The refused period is not queried: the report keeps the day's sales it showed on opening.
+            Assert.Equal(alAbrir.Rows.Count, dt.Rows.Count);
         }
     }
 }
