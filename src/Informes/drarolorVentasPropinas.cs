@@ -155,9 +155,7 @@ namespace SELRAZO.Informes
                                                                       over (partition by numerocajaapertura, numero order by MedioPago, numerocajaapertura, numero 
                                                                             ROWS UNBOUNDED PRECEDING)-
                                                                       case when propinaTotal>pagado then pagado else propinaTotal end)
-                                                    else sum(case when propinaTotal>pagado then pagado else propinaTotal end) 
-                                                         over (partition by numerocajaapertura, numero order by MedioPago, numerocajaapertura, numero 
-                                                               ROWS UNBOUNDED PRECEDING) 
+                                                    else case when propinaTotal>pagado then pagado else propinaTotal end 
                                                     end propinamediopago
                                                     from (
                                                         select fp1.MedioPago, fp1.numerocajaapertura, fp1.numero, 
@@ -506,10 +504,7 @@ namespace SELRAZO.Informes
                                                                                                                      ROWS UNBOUNDED PRECEDING) -
                                                                                                                CASE WHEN propinaTotal > pagado THEN pagado ELSE propinaTotal END
                                                                                                            )
-                                                                                                           ELSE SUM(CASE WHEN propinaTotal > pagado THEN pagado ELSE propinaTotal END) 
-                                                                                                                OVER (PARTITION BY numerocajaapertura, numero 
-                                                                                                                      ORDER BY MedioPago, numerocajaapertura, numero 
-                                                                                                                      ROWS UNBOUNDED PRECEDING) 
+                                                                                                           ELSE CASE WHEN propinaTotal > pagado THEN pagado ELSE propinaTotal END 
                                                                                                        END AS propinamediopago
                                                                                                 FROM (
                                                                                                     SELECT fp1.MedioPago, fp1.numerocajaapertura, fp1.numero, 
@@ -729,7 +724,7 @@ namespace SELRAZO.Informes
 		                                                                case when sum(sum(case when propinaTotal>pagado then pagado else propinaTotal end)) over (partition by numerocajaapertura, numero order by MedioPago, numerocajaapertura, numero)>propinaTotal
 		                                                                then propinaTotal-(sum(case when propinaTotal>pagado then pagado else propinaTotal end) over (partition by numerocajaapertura, numero order by MedioPago, numerocajaapertura, numero)-
 		                                                                case when propinaTotal>pagado then pagado else propinaTotal end)
-		                                                                else sum(case when propinaTotal>pagado then pagado else propinaTotal end) over (partition by numerocajaapertura, numero order by MedioPago, numerocajaapertura, numero) end propinamediopago
+		                                                                else case when propinaTotal>pagado then pagado else propinaTotal end end propinamediopago
 		                                                                from (
 			                                                                select fp1.MedioPago, fp1.numerocajaapertura, fp1.numero, valor-devuelta pagado, en.valorpropina propinaTotal, 
 			                                                                sum(sum(valor-devuelta)) over (partition by fp1.numerocajaapertura, fp1.numero order by fp1.MedioPago, fp1.numerocajaapertura, fp1.numero) Acumulado

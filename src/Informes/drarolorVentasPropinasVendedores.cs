@@ -153,7 +153,7 @@ namespace SELRAZO.Informes
                                                                                 case when sum(sum(case when propinaTotal>pagado then pagado else propinaTotal end)) over (partition by numerocajaapertura, numero order by MedioPago, numerocajaapertura, numero)>propinaTotal
                                                                                 then propinaTotal-(sum(case when propinaTotal>pagado then pagado else propinaTotal end) over (partition by numerocajaapertura, numero order by MedioPago, numerocajaapertura, numero)-
                                                                                 case when propinaTotal>pagado then pagado else propinaTotal end)
-                                                                                else sum(case when propinaTotal>pagado then pagado else propinaTotal end) over (partition by numerocajaapertura, numero  order by MedioPago, numerocajaapertura, numero) end propinamediopago
+                                                                                else case when propinaTotal>pagado then pagado else propinaTotal end end propinamediopago
                                                                                 from (
                                                                                 select en.vendedor, fp1.MedioPago, fp1.numerocajaapertura, fp1.numero, valor-devuelta pagado, en.valorpropina propinaTotal, 
                                                                                 sum(sum(valor-devuelta)) over (partition by fp1.numerocajaapertura, fp1.numero  order by fp1.MedioPago, fp1.numerocajaapertura, fp1.numero) Acumulado
@@ -533,9 +533,7 @@ namespace SELRAZO.Informes
                                                                                                             ORDER BY MedioPago, numerocajaapertura, numero) -
                                                                                                             CASE WHEN propinaTotal > pagado THEN pagado ELSE propinaTotal END
                                                                                                         )
-                                                                                                        ELSE SUM(CASE WHEN propinaTotal > pagado THEN pagado ELSE propinaTotal END) 
-                                                                                                            OVER (PARTITION BY numerocajaapertura, numero  
-                                                                                                            ORDER BY MedioPago, numerocajaapertura, numero) 
+                                                                                                        ELSE CASE WHEN propinaTotal > pagado THEN pagado ELSE propinaTotal END 
                                                                                                     END AS propinamediopago
                                                                                                 FROM (
                                                                                                     SELECT 
@@ -752,7 +750,7 @@ namespace SELRAZO.Informes
                                                                         case when sum(sum(case when propinaTotal>pagado then pagado else propinaTotal end)) over (partition by numerocajaapertura, numero order by MedioPago, numerocajaapertura, numero)>propinaTotal
                                                                         then propinaTotal-(sum(case when propinaTotal>pagado then pagado else propinaTotal end) over (partition by numerocajaapertura, numero order by MedioPago, numerocajaapertura, numero)-
                                                                         case when propinaTotal>pagado then pagado else propinaTotal end)
-                                                                        else sum(case when propinaTotal>pagado then pagado else propinaTotal end) over (partition by numerocajaapertura, numero  order by MedioPago, numerocajaapertura, numero) end propinamediopago
+                                                                        else case when propinaTotal>pagado then pagado else propinaTotal end end propinamediopago
                                                                         from (
                                                                         select en.vendedor, fp1.MedioPago, fp1.numerocajaapertura, fp1.numero, valor-devuelta pagado, en.valorpropina propinaTotal, 
                                                                         sum(sum(valor-devuelta)) over (partition by fp1.numerocajaapertura, fp1.numero  order by fp1.MedioPago, fp1.numerocajaapertura, fp1.numero) Acumulado

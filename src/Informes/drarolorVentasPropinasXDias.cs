@@ -196,8 +196,7 @@ namespace SELRAZO.Informes
                                                                                                        then propinaTotal - (SUM(case when propinaTotal > pagado then pagado else propinaTotal end) 
                                                                                                                             over (partition by numerocajaapertura, numero order by MedioPago, numerocajaapertura, numero) -
                                                                                                                             case when propinaTotal > pagado then pagado else propinaTotal end)
-                                                                                                       else SUM(case when propinaTotal > pagado then pagado else propinaTotal end) 
-                                                                                                            over (partition by numerocajaapertura, numero order by MedioPago, numerocajaapertura, numero) 
+                                                                                                       else case when propinaTotal > pagado then pagado else propinaTotal end
                                                                                                    end as propinamediopago
                                                                                             from (
                                                                                                 select cast(fp1.fecha as date) fecha, fp1.MedioPago, fp1.numerocajaapertura, fp1.numero, 
@@ -424,13 +423,12 @@ namespace SELRAZO.Informes
                                                                                     SELECT *, 
                                                                                            CASE WHEN propinaTotal > pagado THEN pagado ELSE propinaTotal END AS pagable,
                                                                                            CASE 
-                                                                                               WHEN SUM(SUM(CASE WHEN propinaTotal > pagado THEN pagado ELSE propinaTotal END)) 
+                                                                                               WHEN SUM(CASE WHEN propinaTotal > pagado THEN pagado ELSE propinaTotal END) 
                                                                                                     OVER (PARTITION BY numerocajaapertura, numero ORDER BY MedioPago, numerocajaapertura, numero) > propinaTotal
                                                                                                THEN propinaTotal - (SUM(CASE WHEN propinaTotal > pagado THEN pagado ELSE propinaTotal END) 
                                                                                                                     OVER (PARTITION BY numerocajaapertura, numero ORDER BY MedioPago, numerocajaapertura, numero) -
                                                                                                                     CASE WHEN propinaTotal > pagado THEN pagado ELSE propinaTotal END)
-                                                                                               ELSE SUM(CASE WHEN propinaTotal > pagado THEN pagado ELSE propinaTotal END) 
-                                                                                                    OVER (PARTITION BY numerocajaapertura, numero ORDER BY MedioPago, numerocajaapertura, numero) 
+                                                                                               ELSE CASE WHEN propinaTotal > pagado THEN pagado ELSE propinaTotal END 
                                                                                            END AS propinamediopago
                                                                                     FROM (
                                                                                         SELECT CAST(fp1.fecha AS DATE) AS fecha, fp1.MedioPago, fp1.numerocajaapertura, fp1.numero, 
