@@ -333,8 +333,6 @@ namespace SELRAZO.Informes
                 sqladapter.SelectCommand = new SqlCommand();
                 sqladapter.SelectCommand.Connection = sqlconexion;
 
-                reportViewer1.LocalReport.DataSources.Clear();
-
                 // This query must stay identical to the one in CargarReporte, so the cube shows
                 // the same rows as the printed report.
                 sqladapter.SelectCommand.CommandText = String.Format(
