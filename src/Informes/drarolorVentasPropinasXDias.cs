@@ -371,8 +371,8 @@ namespace SELRAZO.Informes
                 da.SelectCommand.Connection = sqlconexion;
 
                 // This connection does not run SET LANGUAGE, so the month and weekday names come
-                // from CASE rather than DATENAME. Weekday 1 is Sunday only when DATEFIRST is 7,
-                // and the day number here is not zero-padded.
+                // from CASE rather than DATENAME. The weekday names assume the server's DATEFIRST
+                // is 1, so Monday is 1 and Sunday is 7, and the day number here is not zero-padded.
                 da.SelectCommand.CommandText = string.Format(@"SELECT 
                                                                         CASE 
                                                                             WHEN DATEPART(MONTH, Ing.Fecha) = 1 THEN 'Enero'
@@ -390,13 +390,13 @@ namespace SELRAZO.Informes
                                                                         END AS Mes,
                                                                         CAST(DAY(Ing.Fecha) AS VARCHAR(2)) + ' - ' +
                                                                         CASE 
-                                                                            WHEN DATEPART(WEEKDAY, Ing.Fecha) = 1 THEN 'Domingo'
-                                                                            WHEN DATEPART(WEEKDAY, Ing.Fecha) = 2 THEN 'Lunes'
-                                                                            WHEN DATEPART(WEEKDAY, Ing.Fecha) = 3 THEN 'Martes'
-                                                                            WHEN DATEPART(WEEKDAY, Ing.Fecha) = 4 THEN 'Miércoles'
-                                                                            WHEN DATEPART(WEEKDAY, Ing.Fecha) = 5 THEN 'Jueves'
-                                                                            WHEN DATEPART(WEEKDAY, Ing.Fecha) = 6 THEN 'Viernes'
-                                                                            WHEN DATEPART(WEEKDAY, Ing.Fecha) = 7 THEN 'Sábado'
+                                                                            WHEN DATEPART(WEEKDAY, Ing.Fecha) = 7 THEN 'Domingo'
+                                                                            WHEN DATEPART(WEEKDAY, Ing.Fecha) = 1 THEN 'Lunes'
+                                                                            WHEN DATEPART(WEEKDAY, Ing.Fecha) = 2 THEN 'Martes'
+                                                                            WHEN DATEPART(WEEKDAY, Ing.Fecha) = 3 THEN 'Miércoles'
+                                                                            WHEN DATEPART(WEEKDAY, Ing.Fecha) = 4 THEN 'Jueves'
+                                                                            WHEN DATEPART(WEEKDAY, Ing.Fecha) = 5 THEN 'Viernes'
+                                                                            WHEN DATEPART(WEEKDAY, Ing.Fecha) = 6 THEN 'Sábado'
                                                                         END AS Dia,
                                                                         Ing.Fecha, Ing.codigo, Ing.DescVentas, 
                                                                         Total - ISNULL(ValorPropina, 0) AS TotalVentas, 

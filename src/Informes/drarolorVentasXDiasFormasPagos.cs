@@ -395,7 +395,8 @@ namespace SELRAZO.Informes
                 // Same per-method, per-day totals and the same tip split as the report query.
                 // Month names come from a fixed CASE instead of SET LANGUAGE, so they do not
                 // depend on the session language. The '01'..'12' literals are compared as numbers
-                // because DATEPART returns an int. Here the day is not padded (5 gives "5 - "),
+                // because DATEPART returns an int. The weekday names assume the server's DATEFIRST
+                // is 1, so Monday is 1 and Sunday is 7. Here the day is not padded (5 gives "5 - "),
                 // and DescPropinas reads "PROPINA  - " plus the method description.
                 sqldt.SelectCommand.CommandText = string.Format($@"Select case 
 	                                                                        WHEN DATEPART(MONTH, Ing.Fecha)='01' then 'Enero'
@@ -413,7 +414,7 @@ namespace SELRAZO.Informes
                                                                         end Mes,
                                                                         cast(DAY(Ing.Fecha) as varchar) + ' - ' +
                                                                         case 
-	                                                                        WHEN DATEPART(WEEKDAY,  Ing.Fecha)='0' then 'Domingo'
+	                                                                        WHEN DATEPART(WEEKDAY,  Ing.Fecha)='7' then 'Domingo'
 	                                                                        WHEN DATEPART(WEEKDAY,  Ing.Fecha)='1' then 'Lunes'
 	                                                                        WHEN DATEPART(WEEKDAY,  Ing.Fecha)='2' then 'Martes'
 	                                                                        WHEN DATEPART(WEEKDAY,  Ing.Fecha)='3' then 'Miércoles'
