@@ -6,6 +6,7 @@ namespace Microsoft.Office.Interop.Excel
     /// </summary>
     [global::System.Runtime.InteropServices.ComImport]
     [global::System.Runtime.InteropServices.Guid("000208D7-0000-0000-C000-000000000046")]
+    [global::System.Runtime.InteropServices.InterfaceType(global::System.Runtime.InteropServices.ComInterfaceType.InterfaceIsIDispatch)]
     [global::System.Runtime.InteropServices.TypeIdentifier]
     public interface Sheets : global::System.Collections.IEnumerable
     {
