@@ -552,7 +552,7 @@ namespace SELRAZO.ReglasNegocio
                             else
                                 memo.Text = memo.Text + dtProductos.Rows[i]["IdReferencia"].ToString().Trim().PadRight(8) + dtProductos.Rows[i]["Descripcion"].ToString().Trim() + Environment.NewLine;
 
-                            memo.Text = memo.Text + dtProductos.Rows[i]["IdUnidad"].ToString().Trim().PadRight(8) + decimal.Parse(dtProductos.Rows[i]["Cantidad"].ToString()).ToString("c" + cantidaddecimaleso).PadRight(7) + "$" + decimal.Parse(dtProductos.Rows[i]["Valor"].ToString()).ToString("c0").PadRight(10) + "$" + decimal.Parse(dtProductos.Rows[i]["Subtotal"].ToString()).ToString("c0").PadRight(9) + Environment.NewLine;
+                            memo.Text = memo.Text + dtProductos.Rows[i]["IdUnidad"].ToString().Trim().PadRight(8) + decimal.Parse(dtProductos.Rows[i]["Cantidad"].ToString()).ToString("F" + cantidaddecimaleso).PadRight(7) + "$" + decimal.Parse(dtProductos.Rows[i]["Valor"].ToString()).ToString("c0").PadRight(10) + "$" + decimal.Parse(dtProductos.Rows[i]["Subtotal"].ToString()).ToString("c0").PadRight(9) + Environment.NewLine;
                             // SUBTOTAL is the sum of the line subtotals, each rounded to whole
                             // units, over the printed lines only. It can therefore differ from the
                             // header total shown in TOTAL.
