@@ -106,7 +106,7 @@ namespace SELRAZO.ReglasNegocio
 		                                                                from Facturas2
 		                                                                where Numero=@numero  
                                                                         group by IdReferencia, Descripcion
-		                                                                order by ID");
+		                                                                order by min(ID)");
                         adapter.SelectCommand.Parameters.AddWithValue("numero", strNumero);
                         adapter.Fill(dtdetalle);
                         adapter.SelectCommand.Parameters.Clear();
