@@ -204,9 +204,9 @@ namespace SELRAZO.ReglasNegocio
                 ReportDataSource rdsimpuestos = new ReportDataSource("impuestos", dtimpuestos);
                 rv.LocalReport.DataSources.Add(rdsimpuestos);
 
-                // This sums unit values without multiplying by quantity, while the discount does
-                // use valor × cantidad. The two figures are therefore not on the same basis.
-                da.SelectCommand.CommandText = string.Format(@"select  sum(valor) as subtotal, sum((valor*cantidad) *(descuento/100))  as valordescuento
+                // This sums valor × cantidad, the same basis the discount uses, so the two
+                // figures are on the same basis.
+                da.SelectCommand.CommandText = string.Format(@"select  sum(valor*cantidad) as subtotal, sum((valor*cantidad) *(descuento/100))  as valordescuento
                                                                         from Facturas2 f	
                                                                         where f.Numero=@numero  ");
                 da.SelectCommand.Parameters.AddWithValue("numero", strNumero);
