@@ -172,7 +172,7 @@ namespace SELRAZO.ReglasNegocio
                                                                                 SELECT mp.Codigo, mp.Descripcion, ISNULL(SUM(fp.valor - fp.devuelta), 0) * -1 AS TotalMediosPago, COUNT(en.numero) AS NumTransacciones
                                                                                 FROM Notas_CxC1 en  
                                                                                 INNER JOIN Consecutivos co ON co.idconsecutivo = en.idconsecutivo
-                                                                                INNER JOIN FormasPago fp ON fp.numero = en.factura
+                                                                                INNER JOIN FormasPago fp ON fp.tipo = 'F' AND fp.numero = en.factura
                                                                                 INNER JOIN MediosPago mp ON mp.Codigo = fp.MedioPago
                                                                                 WHERE en.anulado = 0 
                                                                                     AND (en.fecha BETWEEN @inicio AND @fin)
@@ -319,7 +319,6 @@ namespace SELRAZO.ReglasNegocio
                                                                                                         OVER (PARTITION BY numerocajaapertura, numero ORDER BY MedioPago, numerocajaapertura, numero ROWS UNBOUNDED PRECEDING)-
                                                                                                         CASE WHEN propinaTotal > pagado THEN pagado ELSE propinaTotal END)
                                                                                                    ELSE SUM(CASE WHEN propinaTotal > pagado THEN pagado ELSE propinaTotal END) 
-                                                                                                        OVER (PARTITION BY numerocajaapertura, numero ORDER BY MedioPago, numerocajaapertura, numero ROWS UNBOUNDED PRECEDING) 
                                                                                                END propinamediopago
                                                                                         FROM (
                                                                                             SELECT TOP 100 PERCENT fp1.MedioPago, 
@@ -544,7 +543,7 @@ namespace SELRAZO.ReglasNegocio
                     // Every row for this group, normally one from invoices and one from credit
                     // notes. Each is printed on its own line under the same heading, so a group's
                     // net amount is not shown as a single line.
-                    rowsDetalle = dtautorizaciones.AsEnumerable().Where(w => w.Field<string>("idgrupo") == dtagruparcategoria.Rows[fila]["idgrupo"].ToString());
+                    rowsDetalle = dtautorizaciones.AsEnumerable().Where(w => (w.Field<string>("idgrupo") ?? "") == dtagruparcategoria.Rows[fila]["idgrupo"].ToString());
                     // Clone gives an empty table with the same columns when no row matches, so the
                     // loop below simply does nothing.
                     dt = rowsDetalle.Any() ? rowsDetalle.CopyToDataTable() : dtautorizaciones.Clone();

@@ -165,7 +165,6 @@ namespace SELRAZO.ReglasNegocio
                                                                                                                OVER (PARTITION BY numerocajaapertura, numero ORDER BY MedioPago, numerocajaapertura, numero) -
                                                                                                                CASE WHEN propinaTotal > pagado THEN pagado ELSE propinaTotal END)
                                                                                             ELSE SUM(CASE WHEN propinaTotal > pagado THEN pagado ELSE propinaTotal END) 
-                                                                                                 OVER (PARTITION BY numerocajaapertura, numero ORDER BY MedioPago, numerocajaapertura, numero) 
                                                                                         END AS propinamediopago
                                                                                     FROM (
                                                                                         SELECT fp1.MedioPago, fp1.numerocajaapertura, fp1.numero, 
@@ -205,7 +204,7 @@ namespace SELRAZO.ReglasNegocio
                                                                                    ISNULL(mp.descripcion,'EFECTIVO') + ' NOTAS CR.' AS DescVentas, 
                                                                                    ISNULL(SUM(fp.valor-fp.devuelta),0) * -1 AS Total
                                                                             FROM Notas_CxC1 en
-                                                                            LEFT JOIN FormasPago fp ON en.Factura = fp.Numero
+                                                                            LEFT JOIN FormasPago fp ON fp.Tipo = 'F' AND en.Factura = fp.Numero
                                                                             LEFT JOIN MediosPago mp ON mp.codigo = fp.MedioPago
                                                                             WHERE en.numerocajaapertura = @numero 
                                                                             AND (en.anulado = '0' OR en.anulado = 'False')
@@ -230,14 +229,13 @@ namespace SELRAZO.ReglasNegocio
                                                                                                                    over (partition by numerocajaapertura, numero order by MedioPago, numerocajaapertura, numero) -
                                                                                                                    CASE WHEN propinaTotal > pagado THEN pagado ELSE propinaTotal END)
                                                                                                 ELSE sum(CASE WHEN propinaTotal > pagado THEN pagado ELSE propinaTotal END) 
-                                                                                                     over (partition by numerocajaapertura, numero order by MedioPago, numerocajaapertura, numero) 
                                                                                            END AS propinamediopago
                                                                                     FROM (
                                                                                         SELECT fp1.MedioPago, fp1.numerocajaapertura, en.factura AS numero, 
                                                                                                SUM(valor-devuelta) AS pagado, 
                                                                                                MAX(en.valorpropina) AS propinaTotal
                                                                                         FROM FormasPago fp1
-                                                                                        INNER JOIN Notas_CxC1 en ON fp1.numero = en.factura
+                                                                                        INNER JOIN Notas_CxC1 en ON fp1.tipo = 'F' AND fp1.numero = en.factura
                                                                                         WHERE en.numerocajaapertura = @numero 
                                                                                         AND (fp1.anulado = '0' OR fp1.anulado = 'False') 
                                                                                         AND NOT (fp1.valor = 0 AND fp1.devuelta = 0)
@@ -281,7 +279,6 @@ namespace SELRAZO.ReglasNegocio
                                                                                                            OVER (PARTITION BY numerocajaapertura, numero ORDER BY MedioPago, numerocajaapertura, numero) -
                                                                                                            CASE WHEN propinaTotal > pagado THEN pagado ELSE propinaTotal END)
                                                                                         ELSE SUM(CASE WHEN propinaTotal > pagado THEN pagado ELSE propinaTotal END) 
-                                                                                             OVER (PARTITION BY numerocajaapertura, numero ORDER BY MedioPago, numerocajaapertura, numero) 
                                                                                     END AS propinamediopago
                                                                                 FROM (
                                                                                     SELECT fp1.MedioPago, fp1.numerocajaapertura, fp1.numero, 
@@ -331,7 +328,6 @@ namespace SELRAZO.ReglasNegocio
                                                                                                            OVER (PARTITION BY numerocajaapertura, numero ORDER BY MedioPago, numerocajaapertura, numero) -
                                                                                                            CASE WHEN propinaTotal > pagado THEN pagado ELSE propinaTotal END)
                                                                                         ELSE SUM(CASE WHEN propinaTotal > pagado THEN pagado ELSE propinaTotal END) 
-                                                                                             OVER (PARTITION BY numerocajaapertura, numero ORDER BY MedioPago, numerocajaapertura, numero) 
                                                                                     END AS propinamediopago
                                                                                 FROM (
                                                                                     SELECT fp1.MedioPago + 'NC' AS MedioPago, fp1.numerocajaapertura, fp1.numero, 
@@ -426,7 +422,7 @@ namespace SELRAZO.ReglasNegocio
                                                                        0 ValorDescuento, 
                                                                        ISNULL(SUM((fp.valor-fp.devuelta)*-1), 0) as NotasCredito
                                                                 from Notas_cxc1 en 
-                                                                inner join FormasPago fp on fp.numero=en.factura
+                                                                inner join FormasPago fp on fp.tipo='F' and fp.numero=en.factura
                                                                 where en.Anulado=0 
                                                                 and en.numerocajaapertura=@numero 
                                                                 AND fp.mediopago='10'  -- Asumiendo que '10' es el código de efectivo en SQL Server
