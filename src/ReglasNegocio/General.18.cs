@@ -68,7 +68,7 @@ namespace SELRAZO.ReglasNegocio
 	                                                                    UNION ALL
 	                                                                    select g.idgrupo, g.Grupo, 
 	                                                                  --  ROUND(sum(((DE.Valor/(1+((de.IVA+de.impoconsumo)/100.00)))-((DE.Valor/(1+((de.IVA+de.impoconsumo)/100.00)))*(DE.descuento/100.00)))*DE.cantidad),0)*-1 as ValorBase, 
-                                                                         sum(DE.Valor*DE.cantidad)  *-1 as ValorBase, 
+                                                                         ROUND(sum(((DE.Valor/(1+((de.IVA+de.impoconsumo)/100.00)))-((DE.Valor/(1+((de.IVA+de.impoconsumo)/100.00)))*(DE.descuento/100.00)))*DE.cantidad),0)*-1 as ValorBase, 
 	                                                                    ROUND(sum(((DE.Valor/(1+((de.IVA+de.impoconsumo)/100.00)))*(DE.descuento/100.00))*DE.Cantidad),0)*-1 as ValorDescuento,
 	                                                                    ROUND(SUM((((DE.Valor/(1+((de.IVA+de.impoconsumo)/100.00)))-((DE.Valor/(1+((de.IVA+de.impoconsumo)/100.00)))*(DE.descuento/100.00)))*DE.cantidad)*((de.IVA+de.impoconsumo)/100.00)),0)*-1 as ValorImpuestos, 
 	                                                                    (ROUND(sum(((DE.Valor/(1+((de.IVA+de.impoconsumo)/100.00)))-((DE.Valor/(1+((de.IVA+de.impoconsumo)/100.00)))*(DE.descuento/100.00)))*DE.cantidad),0) +
@@ -154,7 +154,7 @@ namespace SELRAZO.ReglasNegocio
                                                                         UNION ALL
                                                                        select mp.Codigo Codigo, mp.Descripcion Descripcion, ISNULL(sum(fp.valor-fp.devuelta),0)*-1 as TotalMediosPago, count(en.numero) NumTransacciones
                                                                             from Notas_CxC1 en  
-                                                                            inner join FormasPago fp on fp.numero=en.factura
+                                                                            inner join FormasPago fp on fp.tipo='F' and fp.numero=en.factura
                                                                             inner join MediosPago mp on mp.Codigo=fp.MedioPago
                                                                         where en.anulado=0 and en.numerocajaapertura=@numeroapertura     
                                                                         group by Codigo, Descripcion) A
@@ -207,8 +207,9 @@ namespace SELRAZO.ReglasNegocio
 
                 // Tips are split across payment methods per invoice. Each method's share starts as
                 // the smaller of the invoice tip (max of valorpropina) and what that method paid.
-                // When those shares over the whole invoice add up to more than the tip, a method
-                // gets the tip minus the other methods' shares. Otherwise it keeps its own share.
+                // When those shares over the whole invoice add up to more than the tip, methods are
+                // taken in code order and each gets what is left of the tip after the earlier
+                // methods, up to its own share. Otherwise it keeps its own share.
                 // For example, a tip of 15 on an invoice paid 8 in cash alone gives cash a share
                 // of 8. A tip of 10 on 30 paid by card alone gives the card 10. Negative shares
                 // are clamped to 0, and methods whose share comes out as 0 are dropped before
@@ -256,8 +257,10 @@ namespace SELRAZO.ReglasNegocio
                                                                                                     case when propinaTotal>pagado then pagado else propinaTotal end as pagable,
                                                                                                     case 
                                                                                                         when SUM(case when propinaTotal>pagado then pagado else propinaTotal end) over (partition by numerocajaapertura, numero) > propinaTotal
-                                                                                                        then propinaTotal - (SUM(case when propinaTotal>pagado then pagado else propinaTotal end) over (partition by numerocajaapertura, numero) -
-                                                                                                            case when propinaTotal>pagado then pagado else propinaTotal end)
+                                                                                                        then case when SUM(case when propinaTotal>pagado then pagado else propinaTotal end) over (partition by numerocajaapertura, numero order by MedioPago rows unbounded preceding) <= propinaTotal
+                                                                                                            then case when propinaTotal>pagado then pagado else propinaTotal end
+                                                                                                            else propinaTotal - (SUM(case when propinaTotal>pagado then pagado else propinaTotal end) over (partition by numerocajaapertura, numero order by MedioPago rows unbounded preceding) -
+                                                                                                            case when propinaTotal>pagado then pagado else propinaTotal end) end
                                                                                                         else case when propinaTotal>pagado then pagado else propinaTotal end
                                                                                                     end as propinamediopago
                                                                                                 from 
@@ -510,7 +513,7 @@ namespace SELRAZO.ReglasNegocio
                 {
                     txtImprimir.Text = txtImprimir.Text + "---->" + dtagruparcategoria.Rows[fila]["Grupo"].ToString() + Environment.NewLine;
                     resultingRows = from w in dtaIngresos.AsEnumerable()
-                                        where w.Field<string>("idgrupo") == dtagruparcategoria.Rows[fila]["idgrupo"].ToString()
+                                        where w["idgrupo"].ToString() == dtagruparcategoria.Rows[fila]["idgrupo"].ToString()
                                         select w;
 
                     // CopyToDataTable throws on an empty sequence, so an empty clone with the same

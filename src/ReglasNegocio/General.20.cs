@@ -300,9 +300,10 @@ namespace SELRAZO.ReglasNegocio
                                                                                             Select B.MedioPago, B.numerocajaapertura, B.numero, B.pagado, B.propinaTotal, 
                                                                                             case when propinaTotal>pagado then pagado else propinaTotal end pagable,
                                                                                             case when sum(sum(case when propinaTotal>pagado then pagado else propinaTotal end)) over (partition by numerocajaapertura, numero)>propinaTotal
-                                                                                            then propinaTotal-(sum(case when propinaTotal>pagado then pagado else propinaTotal end) over (partition by numerocajaapertura, numero)-
-                                                                                            case when propinaTotal>pagado then pagado else propinaTotal end)
-                                                                                            else sum(case when propinaTotal>pagado then pagado else propinaTotal end) over (partition by numerocajaapertura, numero) end propinamediopago
+                                                                                            then case when sum(case when propinaTotal>pagado then pagado else propinaTotal end) over (partition by numerocajaapertura, numero order by MedioPago rows unbounded preceding) <= propinaTotal then case when propinaTotal>pagado then pagado else propinaTotal end
+                                                                                            else propinaTotal-(sum(case when propinaTotal>pagado then pagado else propinaTotal end) over (partition by numerocajaapertura, numero order by MedioPago rows unbounded preceding)-
+                                                                                            case when propinaTotal>pagado then pagado else propinaTotal end) end
+                                                                                            else case when propinaTotal>pagado then pagado else propinaTotal end end propinamediopago
                                                                                             from (
                                                                                                 select fp1.MedioPago, fp1.numerocajaapertura, fp1.numero, 
                                                                                                        sum(valor-devuelta) as pagado, 
@@ -345,9 +346,10 @@ namespace SELRAZO.ReglasNegocio
                                                                                             Select B.MedioPago, B.numerocajaapertura, B.numero, B.pagado, B.propinaTotal,
                                                                                             case when propinaTotal>pagado then pagado else propinaTotal end pagable,
                                                                                             case when sum(sum(case when propinaTotal>pagado then pagado else propinaTotal end)) over (partition by numerocajaapertura, numero)>propinaTotal
-                                                                                            then propinaTotal-(sum(case when propinaTotal>pagado then pagado else propinaTotal end) over (partition by numerocajaapertura, numero)-
-                                                                                            case when propinaTotal>pagado then pagado else propinaTotal end)
-                                                                                            else sum(case when propinaTotal>pagado then pagado else propinaTotal end) over (partition by numerocajaapertura, numero) end propinamediopago
+                                                                                            then case when sum(case when propinaTotal>pagado then pagado else propinaTotal end) over (partition by numerocajaapertura, numero order by MedioPago rows unbounded preceding) <= propinaTotal then case when propinaTotal>pagado then pagado else propinaTotal end
+                                                                                            else propinaTotal-(sum(case when propinaTotal>pagado then pagado else propinaTotal end) over (partition by numerocajaapertura, numero order by MedioPago rows unbounded preceding)-
+                                                                                            case when propinaTotal>pagado then pagado else propinaTotal end) end
+                                                                                            else case when propinaTotal>pagado then pagado else propinaTotal end end propinamediopago
                                                                                             from (
                                                                                                 select fp1.MedioPago, fp1.numerocajaapertura, fp1.numero, 
                                                                                                        sum(valor-devuelta) as pagado,
