@@ -368,7 +368,7 @@ namespace SELRAZO.ReglasNegocio
                                                                                 ) Propinas inner join MediosPago mp on mp.codigo=Propinas.mediopago
                                                                                 group by Propinas.mediopago, mp.descripcion
                                                                                 UNION ALL
-                                                                                Select '01NC' mediopago, 'PROPINA NOTAS CR.' DescPropinas, ISNULL((sum(valorpropina)*-1),0) ValorPropina from Notas_CxC1 EN where numerocajaapertura=@cierre and (en.anulado='0' or en.anulado='False')
+                                                                                Select '10NC' mediopago, 'PROPINA NOTAS CR.' DescPropinas, ISNULL((sum(valorpropina)*-1),0) ValorPropina from Notas_CxC1 EN where numerocajaapertura=@cierre and (en.anulado='0' or en.anulado='False')
                                                                             ) Prop on Prop.mediopago=Ing.codigo
                                                                             WHERE ISNULL(Prop.ValorPropina,0)<>0");
                     // The parameter is cleared after each Fill, so it has to be added again on
@@ -469,6 +469,10 @@ namespace SELRAZO.ReglasNegocio
                 sqlAdaptador.SelectCommand.Parameters.Clear();
                 #endregion
 
+                if (dtcierres.Rows.Count == 0)
+                {
+                    return dtdatos;
+                }
                 // Recorremos todos los cierres de caja encontrados
                 columnas = "";
                 for (int i = 0; i < dtcierres.Rows.Count; i++)
