@@ -285,6 +285,7 @@ namespace SELRAZO.ReglasNegocio
         public static void RadialMenu(RibbonForm form, RadialMenu radialMenu1, BarManager barManager1)
         {
             barManager = barManager1;
+            barManager.ItemClick -= new ItemClickEventHandler(BarManager_ItemClick);
             barManager.ItemClick += new ItemClickEventHandler(BarManager_ItemClick);
             radialmenu = new RadialMenu(barManager);
             radialmenu.AddItems(GetRadialMenuItems(barManager));
