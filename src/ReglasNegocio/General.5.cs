@@ -187,13 +187,13 @@ namespace SELRAZO.ReglasNegocio
                             if (dtDetalle2.Rows[i]["Descripcion"].ToString().Length > 25)
                             {
                                 // Descriptions over 25 chars are cut to 25 so the value column
-                                // stays aligned at column 32. The "c0" format depends on the
-                                // current culture's currency symbol.
-                                t.Text += decimal.Parse(dtDetalle2.Rows[i]["Cantidad"].ToString()).ToString("c0").PadRight(6) + dtDetalle2.Rows[i]["Descripcion"].ToString().Substring(0, 25).PadRight(26) + "$ " + decimal.Parse(dtDetalle2.Rows[i]["Valor"].ToString()).ToString("c0") + Environment.NewLine;
+                                // stays aligned at column 32. The "n0" format depends on the
+                                // current culture's group separator.
+                                t.Text += decimal.Parse(dtDetalle2.Rows[i]["Cantidad"].ToString()).ToString("0.##").PadRight(6) + dtDetalle2.Rows[i]["Descripcion"].ToString().Substring(0, 25).PadRight(26) + "$ " + decimal.Parse(dtDetalle2.Rows[i]["Valor"].ToString()).ToString("n0") + Environment.NewLine;
                             }
                             else
                             {
-                                t.Text += decimal.Parse(dtDetalle2.Rows[i]["Cantidad"].ToString()).ToString("c0").PadRight(6) + dtDetalle2.Rows[i]["Descripcion"].ToString().PadRight(26) + "$ " + decimal.Parse(dtDetalle2.Rows[i]["Valor"].ToString()).ToString("c0") + Environment.NewLine;
+                                t.Text += decimal.Parse(dtDetalle2.Rows[i]["Cantidad"].ToString()).ToString("0.##").PadRight(6) + dtDetalle2.Rows[i]["Descripcion"].ToString().PadRight(26) + "$ " + decimal.Parse(dtDetalle2.Rows[i]["Valor"].ToString()).ToString("n0") + Environment.NewLine;
                             }
 
 
