@@ -333,7 +333,7 @@ namespace SELRAZO.ReglasNegocio
                 string strMarcaimpresora = clsImpresoras.MarcaImpresora(strNombreImpresora.Trim());
                 string str = "";
                 //aqui hago la agrupación por vendedor                
-                dtUltimaImpresion = dt.AsEnumerable().GroupBy(r => r.Field<string>("vendedor")).Select(g => g.First()).CopyToDataTable();
+                dtUltimaImpresion = dt.Rows.Count > 0 ? dt.AsEnumerable().GroupBy(r => r.Field<string>("vendedor")).Select(g => g.First()).CopyToDataTable() : dt.Clone();
 
                 for (int j = 0; j < dtUltimaImpresion.Rows.Count; j++)
                 {
@@ -422,13 +422,13 @@ namespace SELRAZO.ReglasNegocio
                             // text to 26 keeps at least one space before the price column.
                             if (dt2.Rows[i]["Descripcion"].ToString().Length <= 25)
                             {
-                                // The quantity and value are formatted with the current culture's
-                                // currency format and no decimals.
-                                mmo.Text += decimal.Parse(dt2.Rows[i]["Cantidad"].ToString()).ToString("c0").PadRight(6) + dt2.Rows[i]["Descripcion"].ToString().PadRight(26) + "$ " + decimal.Parse(dt2.Rows[i]["Valor"].ToString()).ToString("c0") + Environment.NewLine;
+                                // The quantity and value are formatted as numbers with no
+                                // decimals. Only the value carries the "$ " prefix.
+                                mmo.Text += decimal.Parse(dt2.Rows[i]["Cantidad"].ToString()).ToString("n0").PadRight(6) + dt2.Rows[i]["Descripcion"].ToString().PadRight(26) + "$ " + decimal.Parse(dt2.Rows[i]["Valor"].ToString()).ToString("n0") + Environment.NewLine;
                             }
                             else
                             {
-                                mmo.Text += decimal.Parse(dt2.Rows[i]["Cantidad"].ToString()).ToString("c0").PadRight(6) + dt2.Rows[i]["Descripcion"].ToString().Substring(0, 25).PadRight(26) + "$ " + decimal.Parse(dt2.Rows[i]["Valor"].ToString()).ToString("c0") + Environment.NewLine;
+                                mmo.Text += decimal.Parse(dt2.Rows[i]["Cantidad"].ToString()).ToString("n0").PadRight(6) + dt2.Rows[i]["Descripcion"].ToString().Substring(0, 25).PadRight(26) + "$ " + decimal.Parse(dt2.Rows[i]["Valor"].ToString()).ToString("n0") + Environment.NewLine;
                             }
                             // Reset clears both the rows and the schema, so the previous item's
                             // extras never carry over.
