@@ -191,7 +191,7 @@ namespace SELRAZO.ReglasNegocio
 
                 // The item count sums quantities of lines with a positive price only, so
                 // zero-priced lines are excluded from CANT. ART.
-                DADBuscador.SelectCommand.CommandText = string.Format(@"select sum(cantidad) items from Facturas2 where numero=@numero and Valor > 0 ");
+                DADBuscador.SelectCommand.CommandText = string.Format(@"select ISNULL(sum(cantidad),0) items from Facturas2 where numero=@numero and Valor > 0 ");
                 DADBuscador.SelectCommand.Parameters.AddWithValue("numero", strNumero);
                 DADBuscador.Fill(dtBuscar9);
                 DADBuscador.SelectCommand.Parameters.Clear();
@@ -786,7 +786,7 @@ namespace SELRAZO.ReglasNegocio
                 memoEdit1.Text += "==".PadRight(anchoimpresora, '=') + Environment.NewLine;
 
                 // The item-count row always exists because the query is an aggregate. With no
-                // priced lines, items is NULL and Decimal.Parse throws.
+                // priced lines, items is 0.
                 if (dtBuscar9.Rows.Count > 0)
                 {
                     if (DTBArticulosDocumento.Rows.Count > 0)

@@ -155,7 +155,7 @@ namespace SELRAZO.ReglasNegocio
 
                 // The item count adds quantities only for rows with a positive value, so
                 // zero-value rows do not count as articles.
-                MySqlDataAdapter.SelectCommand.CommandText = string.Format(@"select sum(cantidad) items from Facturas2 where numero=@numero and Valor > 0 ");
+                MySqlDataAdapter.SelectCommand.CommandText = string.Format(@"select ISNULL(sum(cantidad),0) items from Facturas2 where numero=@numero and Valor > 0 ");
                 MySqlDataAdapter.SelectCommand.Parameters.AddWithValue("numero", strNumero);
                 MySqlDataAdapter.Fill(DtbDatos8);
                 MySqlDataAdapter.SelectCommand.Parameters.Clear();
@@ -658,8 +658,7 @@ namespace SELRAZO.ReglasNegocio
                     if (dtbCantidadImpresiones.Rows.Count > 0)
                         decEfectivo = decimal.Parse(dtbCantidadImpresiones.Rows[0]["cantidadimpresion"].ToString());
 
-                    // If every row has a zero or negative value, the SUM is NULL, the parse fails,
-                    // and the exception goes to the catch.
+                    // If every row has a zero or negative value, the item count prints as zero.
                     mmTicket.Text = mmTicket.Text + "CANT. ART: " + decimal.Parse(DtbDatos8.Rows[0]["items"].ToString()).ToString("c" + intCantidadDecimales).PadRight(18 - (48 - intcantidaddigitos)) + " IMPRESION: " + decEfectivo.ToString().PadRight(7) + Environment.NewLine;
                 }
 

@@ -1354,7 +1354,7 @@ namespace SELRAZO.ReglasNegocio
 
                 string sqlcantidadproductos;
                 // Only lines with a positive Valor count toward the article total.
-                sqlcantidadproductos = string.Format(@"select sum(cantidad) items from Facturas2 where numero=@numero and Valor > 0 ");
+                sqlcantidadproductos = string.Format(@"select ISNULL(sum(cantidad),0) items from Facturas2 where numero=@numero and Valor > 0 ");
 
                 adaptador.SelectCommand.CommandText = sqlcantidadproductos;
                 adaptador.SelectCommand.Parameters.AddWithValue("numero", gnumero);

@@ -1127,7 +1127,7 @@ namespace SELRAZO.ReglasNegocio
                 dbDatos.SelectCommand.Parameters.Clear();
 
                 // The article count sums quantities only of lines priced above zero.
-                dbDatos.SelectCommand.CommandText = string.Format("select sum(cantidad) items from Facturas2 where numero=@numero and Valor > 0 ");
+                dbDatos.SelectCommand.CommandText = string.Format("select ISNULL(sum(cantidad),0) items from Facturas2 where numero=@numero and Valor > 0 ");
                 dbDatos.SelectCommand.Parameters.AddWithValue("numero", gnumero);
                 dbDatos.Fill(dtcantidadproductos);
                 dbDatos.SelectCommand.Parameters.Clear();                
