@@ -59,10 +59,10 @@ namespace SELRAZO.ReglasNegocio
                 {
                     if (ConfigurationManager.AppSettings["activarlog"].ToString() == "1")
                     {
-                        using (StreamWriter writer = new StreamWriter(logFilePath, true))
+                        using (StreamWriter writer = new StreamWriter(logFilePath, false))
                         {
                             // Borrar el contenido del archivo
-                            File.WriteAllText(logFilePath, string.Empty); // Escribe una cadena vacía para vaciar el archivo
+                            writer.Write(string.Empty); // Escribe una cadena vacía para vaciar el archivo
                         }
                     }
                 }
