@@ -137,6 +137,7 @@ namespace SELRAZO.ReglasNegocio
                         // The insert does not supply Id, so the new key comes from the database.
                         // The Id parameter added below is simply unused by this statement.
                         sqlScrip = string.Format(@"insert into Agenda(IdVendedor, IdCliente, Placa, FechaInicio, FechaFin, IdTipoCita, Observaciones)
+                                                    output inserted.Id
 	                                                values (@idvendedor, @idcliente, @placa, @fechainicio, @fechafin, @idtipocita, @observaciones)",
                                                     bdAdmitivo);
                         break;
@@ -168,7 +169,9 @@ namespace SELRAZO.ReglasNegocio
                 own_SqlCommand.SelectCommand.Parameters.AddWithValue("@idtipocita", TipoCita ?? "");
                 own_SqlCommand.SelectCommand.Parameters.AddWithValue("@observaciones", Observaciones ?? "");
 
-                own_SqlCommand.SelectCommand.ExecuteNonQuery();
+                object nuevoId = own_SqlCommand.SelectCommand.ExecuteScalar();
+                if (Id == "" && nuevoId != null && nuevoId != DBNull.Value)
+                    Id = nuevoId.ToString();
 
                 // This always runs after the Agenda write. It is not part of a transaction, so a
                 // failure here leaves the Agenda change already applied.
