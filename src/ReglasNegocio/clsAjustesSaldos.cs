@@ -185,7 +185,8 @@ namespace SELRAZO.ReglasNegocio
                 string bdAdmi = System.Configuration.ConfigurationManager.AppSettings["bdAdmitivo"];
                 dtDatos = datos.EjecutarQry(String.Format(@"select top 1 * 
                                                              from AjustesSaldos1 
-                                                             where numero > '{1}' ", bdAdmi, Escapar(Numero)));
+                                                             where numero > '{1}' 
+                                                             order by numero asc", bdAdmi, Escapar(Numero)));
                 return dtDatos;
             }
             catch (Exception ex)
@@ -378,9 +379,12 @@ namespace SELRAZO.ReglasNegocio
                                 break;
                         }
 
-                        adapter.SelectCommand.CommandText = sqlQry;
-                        adapter.SelectCommand.ExecuteNonQuery();
-                        adapter.SelectCommand.Parameters.Clear();
+                        if (adapter.SelectCommand.Parameters.Count > 0)
+                        {
+                            adapter.SelectCommand.CommandText = sqlQry;
+                            adapter.SelectCommand.ExecuteNonQuery();
+                            adapter.SelectCommand.Parameters.Clear();
+                        }
                     }
                 }
                 
