@@ -150,7 +150,8 @@ namespace SELRAZO.ReglasNegocio
                 string parabdadmisionesynomina = ConfigurationManager.AppSettings["bdAdmitivo"];
                 dt = objconsultasdatos.EjecutarQry(string.Format(
                     @"select top 1 * 
-                                                             from ReferenciasArticulos1"));
+                                                             from ReferenciasArticulos1
+                                                             order by IdArticulo"));
 
                 return dt;
             }
@@ -202,7 +203,8 @@ namespace SELRAZO.ReglasNegocio
                 dt = objconsultasdatos.EjecutarQry(string.Format(
                     @"select top 1 * 
                                                              from ReferenciasArticulos1 
-                                                             where IdArticulo > @idarticulo"),
+                                                             where IdArticulo > @idarticulo
+                                                             order by IdArticulo"),
                     new SqlParameter[] { new SqlParameter("idarticulo", Codigo ?? "") });
 
                 return dt;
@@ -344,9 +346,9 @@ namespace SELRAZO.ReglasNegocio
                     sqlDa.SelectCommand.Parameters.AddWithValue("idarticulo", paraIdReferencia);
                     sqlDa.SelectCommand.Parameters.AddWithValue("idreferencia", paradtMateriales.Rows[i]["IdReferencia"].ToString());
                     sqlDa.SelectCommand.Parameters.AddWithValue("descripcion", paradtMateriales.Rows[i]["Descripcion"].ToString());
-                    sqlDa.SelectCommand.Parameters.AddWithValue("cantidad", paradtMateriales.Rows[i]["Cantidad"].ToString());
+                    sqlDa.SelectCommand.Parameters.AddWithValue("cantidad", paradtMateriales.Rows[i]["Cantidad"]);
                     sqlDa.SelectCommand.Parameters.AddWithValue("idbodega", paradtMateriales.Rows[i]["IdBodega"].ToString());
-                    sqlDa.SelectCommand.Parameters.AddWithValue("costoponderado", paradtMateriales.Rows[i]["CostoPonderado"].ToString());
+                    sqlDa.SelectCommand.Parameters.AddWithValue("costoponderado", paradtMateriales.Rows[i]["CostoPonderado"]);
                     sqlDa.SelectCommand.Parameters.AddWithValue("idunidad", paradtMateriales.Rows[i]["IdUnidad"].ToString());
                     sqlDa.SelectCommand.CommandText = strQry;
                     sqlDa.SelectCommand.ExecuteNonQuery();
@@ -364,8 +366,8 @@ namespace SELRAZO.ReglasNegocio
                     sqlDa.SelectCommand.Parameters.AddWithValue("idarticulo", paraIdReferencia);
                     sqlDa.SelectCommand.Parameters.AddWithValue("idreferencia", paradtProcesos.Rows[i]["IdReferencia"].ToString());
                     sqlDa.SelectCommand.Parameters.AddWithValue("descripcion", paradtProcesos.Rows[i]["Descripcion"].ToString());
-                    sqlDa.SelectCommand.Parameters.AddWithValue("tiempo", paradtProcesos.Rows[i]["Tiempo"].ToString());
-                    sqlDa.SelectCommand.Parameters.AddWithValue("costo", paradtProcesos.Rows[i]["Costo"].ToString());
+                    sqlDa.SelectCommand.Parameters.AddWithValue("tiempo", paradtProcesos.Rows[i]["Tiempo"]);
+                    sqlDa.SelectCommand.Parameters.AddWithValue("costo", paradtProcesos.Rows[i]["Costo"]);
                     sqlDa.SelectCommand.Parameters.AddWithValue("idequipo", paradtProcesos.Rows[i]["IdEquipo"].ToString());
                     sqlDa.SelectCommand.Parameters.AddWithValue("idunidad", paradtProcesos.Rows[i]["IdUnidad"].ToString());
                     sqlDa.SelectCommand.CommandText = strQry;
