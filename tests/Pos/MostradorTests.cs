@@ -160,6 +160,33 @@ namespace SELRAZO.Tests.Pos
         }
 
         [Fact]
+        public void Una_cantidad_en_cero_se_rechaza_y_la_linea_vuelve_a_su_cantidad()
+        {
+            Pantalla.AbrirCaja();
+            Datos.Referencia("PM7", 5000m, 0m);
+            Datos.SaldoInicial("01", "PM7", 10m);
+
+            using (Dialogos ventanas = new Dialogos())
+            using (drarolorFacturacionPos pos = new drarolorFacturacionPos("", "01", "admin", "", 1, ""))
+            {
+                pos.Show();
+                Application.DoEvents();
+                Pantalla.Producto(pos, "PM7");
+                // The cashier types 0 in the line's quantity cell.
+                pos.vwDetalle.FocusedRowHandle = 0;
+                pos.vwDetalle.FocusedColumn = pos.vwDetalle.Columns["Cantidad"];
+                pos.vwDetalle.ShowEditor();
+                pos.vwDetalle.ActiveEditor.EditValue = 0m;
+                pos.vwDetalle.PostEditor();
+                Application.DoEvents();
+
+                Assert.Contains("La cantidad ingresada debe ser mayor a cero!", ventanas.Textos);
+                Assert.Equal(1m, Convert.ToDecimal(pos.vwDetalle.GetRowCellValue(0, "Cantidad")));
+                Assert.Equal(5000m, decimal.Parse(pos.txtTotalFactura.EditValue.ToString()));
+            }
+        }
+
+        [Fact]
         public void Anular_una_factura_elegida_de_la_lista_la_marca_con_su_motivo()
         {
             Pantalla.AbrirCaja();
