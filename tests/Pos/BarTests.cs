@@ -171,5 +171,35 @@ namespace SELRAZO.Tests.Pos
             Assert.DoesNotContain("ARTICULO PB5", reimpresa);
             Assert.Equal(0m, Datos.Numero("select count(*) from Ticket2 where IdReferencia in ('PB5','PB6') and imprimir=1"));
         }
+
+        [Fact]
+        public void Cerrar_el_cambio_de_mesero_sin_elegir_deja_el_mesero_del_pedido()
+        {
+            Pantalla.AbrirCaja();
+            Pantalla.Mesa("MB9", "MESA B9");
+            Pantalla.ProductoCocina("PB9", 6000m, "COCINA");
+            string mesero;
+
+            using (Dialogos ventanas = new Dialogos((ventana, texto) =>
+            {
+                if (ventana is drarolorOpcionesFacturador) Pantalla.Opcion(ventana, "cambiarvendedor");
+                else if (ventana is drarolorSeleccionarMesero) return DialogResult.Cancel;
+                else return DialogResult.Yes;
+                return DialogResult.None;
+            }))
+            {
+                drarolorFacturacionPosBar pedido = Pantalla.AbrirMesa("MB9");
+                Pantalla.Producto(pedido, "PB9");
+                mesero = Pantalla.Control<TextBox>(pedido, "txtIdMesero").Text;
+                Pantalla.Clic(pedido, "btnMasOpciones");
+                Assert.Equal(mesero, Pantalla.Control<TextBox>(pedido, "txtIdMesero").Text);
+                Pantalla.Clic(pedido, "btnMesas");
+                Assert.DoesNotContain("Debe seleccionar un vendedor de la lista.", ventanas.Textos);
+                CerrarVentanas();
+            }
+
+            Assert.Equal(1m, Datos.Numero("select count(*) from Ticket2 where IdReferencia='PB9'"));
+            Assert.NotEqual("", Datos.Tabla("select Vendedor from Ticket1 where placa='MB9'").Rows[0][0].ToString());
+        }
     }
 }
