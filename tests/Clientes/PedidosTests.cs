@@ -1,5 +1,6 @@
 using System;
 using System.Data;
+using System.Linq;
 using System.Windows.Forms;
 using DevExpress.XtraGrid;
 using DevExpress.XtraGrid.Views.Grid;
@@ -18,7 +19,7 @@ namespace SELRAZO.Tests.Clientes
         }
 
         /// <summary>A customer order of `cantidad` units taken on the orders screen.</summary>
-        public static string Pedido(string nit, string articulo, decimal cantidad)
+        public static string Pedido(string nit, string articulo, decimal cantidad, Action<drarolorPedidosClientes> luego = null)
         {
             using (drarolorPedidosClientes frm = new drarolorPedidosClientes())
             {
@@ -33,6 +34,7 @@ namespace SELRAZO.Tests.Clientes
                 Pantalla.SinErrores(() => { vw.AddNewRow(); vw.SetRowCellValue(vw.FocusedRowHandle, "IdReferencia", articulo); });
                 Pantalla.SinErrores(() => { vw.SetRowCellValue(vw.FocusedRowHandle, "Cantidad", cantidad); vw.UpdateCurrentRow(); });
                 Pantalla.SinErrores(() => Pantalla.Clic(frm, "bbGuardar"));
+                luego?.Invoke(frm);
                 return Pantalla.Texto(frm, "txtNumero");
             }
         }
@@ -61,6 +63,26 @@ namespace SELRAZO.Tests.Clientes
         }
 
         [Fact]
+        public void CrearPlantillaAbreLaFichaDeLaPlantilla()
+        {
+            DatosClientes.Cliente("940004");
+            DatosClientes.Articulo("PEA4");
+
+            bool abierta = false;
+            Pedido("940004", "PEA4", 2, frm =>
+            {
+                Pantalla.SinErrores(() => Pantalla.Evento(frm, "btnCrearPlantilla_Click"));
+                foreach (drarolorMaestroPlantillas plantilla in Application.OpenForms.OfType<drarolorMaestroPlantillas>().ToList())
+                {
+                    abierta = plantilla.Visible;
+                    plantilla.Close();
+                }
+            });
+
+            Assert.True(abierta);
+        }
+
+        [Fact]
         public void ListaDePedidosMuestraLosPendientesDeCadaTipo()
         {
             DatosClientes.Cliente("940002");
@@ -83,6 +105,34 @@ namespace SELRAZO.Tests.Clientes
                 Pantalla.SinErrores(() => Pantalla.Evento(frm, "btnParallevar_Click"));
                 Assert.Empty(DatosClientes.Tabla(Pantalla.Control<GridControl>(frm, "grdPedidos")).Select("Numero='" + ticket + "'"));
             }
+        }
+
+        [Fact]
+        public void FacturarPedidosConservaLaPropinaDelPedido()
+        {
+            SELRAZO.Tests.Pos.Pantalla.AbrirCaja();
+            DatosClientes.Cliente("940003");
+            DatosClientes.Articulo("PEA3");
+            // A home-delivery order of 100 before tax with a 10% tip, not yet invoiced.
+            Venta venta = new Venta().Linea("PEA3", 1, 119, 19);
+            venta.Detalle.Columns.Add("ID", typeof(string));
+            string ticket = clsFacturacion.GuardarTicket("", "", false, "01", "", "940003", "CLIENTE 940003", "01", 0, 0, "", "01",
+                venta.Detalle, DateTime.Today, DateTime.Now, DateTime.Now, "", 0, drarolorLogin.IdUsuario, "", 10, false,
+                1, 100, 0, 19, 0, 129, 0, "", 0, 0, 0, 0, "", "", false, false, 1, 10, "DOMICILIO", "", "", "10", false, 0, 0, 0, "");
+
+            using (drarolorListaPedidos frm = new drarolorListaPedidos("01", drarolorLogin.IdUsuario, "10", "01"))
+            {
+                Pantalla.Abrir(frm);
+                foreach (DataRow r in DatosClientes.Tabla(Pantalla.Control<GridControl>(frm, "grdPedidos")).Rows)
+                    r["Activo"] = r["Numero"].ToString() == ticket;
+                Pantalla.Control<DevExpress.XtraEditors.GridLookUpEdit>(frm, "cmbVendedores").EditValue = "01";
+                Pantalla.SinErrores(() => Pantalla.Evento(frm, "btnFacturarPedidos_Click"));
+            }
+
+            DataTable factura = Datos.Tabla("select propina, valorpropina from Facturas1 where numeroticket=@p0", ticket);
+            Assert.Single(factura.Rows);
+            Assert.Equal(10m, Convert.ToDecimal(factura.Rows[0]["propina"]));
+            Assert.Equal(10m, Convert.ToDecimal(factura.Rows[0]["valorpropina"]));
         }
     }
 }
