@@ -72,6 +72,59 @@ namespace SELRAZO.Tests.Clientes
         }
 
         [Fact]
+        public void UnFleteSumaAlTotalDeLaNotaYSeLeRestaSuRetencion()
+        {
+            DatosClientes.Cliente("910003");
+            using (drarolorNotasClientes frm = new drarolorNotasClientes())
+            {
+                Pantalla.Abrir(frm);
+                Pantalla.SinErrores(() => Pantalla.Clic(frm, "bbNuevo"));
+                Pantalla.SinErrores(() => Pantalla.Enter(frm, "txtIdCliente", "910003"));
+                // A freight retention of 1% picked for the note.
+                Pantalla.Control<TextEdit>(frm, "txtPorcentajeRetencionFlete").EditValue = 1m;
+                DataTable detalle = DatosClientes.Tabla(Pantalla.Control<GridControl>(frm, "grdDetalle"));
+                DataRow flete = detalle.NewRow();
+                flete["Descripcion"] = "FLETE";
+                flete["Naturaleza"] = "D";
+                flete["esflete"] = true;
+                flete["Valor"] = 1000m;
+                detalle.Rows.Add(flete);
+                Pantalla.SinErrores(() => Miembros.Llamar(frm, "Totalizar"));
+
+                // The freight of 1000 less its retention of 10.
+                Assert.Equal(990m, Convert.ToDecimal(Pantalla.Control<TextEdit>(frm, "txtTotalFactura").EditValue));
+            }
+        }
+
+        [Fact]
+        public void NotaPosSinFacturaSeGuarda()
+        {
+            DatosClientes.Cliente("910004");
+            string nota;
+            using (drarolorNotasClientesPOS frm = new drarolorNotasClientesPOS("01", drarolorLogin.IdUsuario))
+            {
+                Pantalla.Abrir(frm);
+                Pantalla.SinErrores(() => Pantalla.Clic(frm, "bbNuevo"));
+                Pantalla.SinErrores(() => Pantalla.Enter(frm, "txtIdCliente", "910004"));
+                Pantalla.Control<GridLookUpEdit>(frm, "cmbIdBodega").EditValue = "01";
+                // The note applies to no invoice: the toggle the customer turned on is turned off,
+                // and a line is typed by hand.
+                Pantalla.SinErrores(() => Pantalla.Control<ToggleSwitch>(frm, "tgaplicafactura").EditValue = false);
+                DataTable detalle = DatosClientes.Tabla(Pantalla.Control<GridControl>(frm, "grdDetalle"));
+                DataRow linea = detalle.NewRow();
+                linea["Descripcion"] = "AJUSTE";
+                linea["Naturaleza"] = "D";
+                linea["Valor"] = 100m;
+                detalle.Rows.Add(linea);
+                Pantalla.SinErrores(() => Pantalla.Clic(frm, "bbGuardar"));
+                nota = Pantalla.Texto(frm, "txtNumero");
+            }
+
+            Assert.NotEqual("", nota);
+            Assert.Equal("", Datos.Tabla("select Factura from Notas_CxC1 where Numero=@p0", nota).Rows[0]["Factura"].ToString());
+        }
+
+        [Fact]
         public void LaFacturaSoloOfreceLoQueLeQuedaPorDevolver()
         {
             DatosClientes.Cliente("910002");
