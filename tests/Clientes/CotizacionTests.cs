@@ -63,5 +63,41 @@ namespace SELRAZO.Tests.Clientes
             Assert.Equal("COA1", facturadas.Rows[0]["IdReferencia"]);
             Assert.Equal(3m, Convert.ToDecimal(facturadas.Rows[0]["Cantidad"]));
         }
+
+        [Fact]
+        public void CambiarDeMonedaYVolverDejaLosPreciosComoEstaban()
+        {
+            DatosClientes.Cliente("930002");
+            DatosClientes.Articulo("COA2");
+            Datos.Ejecutar("insert into Monedas(codigo, descripcion, tasacambio, estado) values('2', 'DOLAR', 4000, 1)");
+            try
+            {
+                using (drarolorCotizacion frm = new drarolorCotizacion())
+                {
+                    Pantalla.Abrir(frm);
+                    Pantalla.Control<ComboBox>(frm, "cmbConsecutivo").SelectedIndex = 0;
+                    Pantalla.SinErrores(() => Pantalla.Evento(frm, "cmbConsecutivo_SelectionChangeCommitted"));
+                    Pantalla.SinErrores(() => Pantalla.Clic(frm, "bbNuevo"));
+                    Pantalla.SinErrores(() => Pantalla.Enter(frm, "txtIdCliente", "930002"));
+                    GridView vw = Pantalla.Control<GridView>(frm, "vwDetalle");
+                    Pantalla.SinErrores(() => { vw.AddNewRow(); vw.SetRowCellValue(vw.FocusedRowHandle, "IdReferencia", "COA2"); });
+                    Pantalla.SinErrores(() => { vw.SetRowCellValue(vw.FocusedRowHandle, "Cantidad", 1); vw.UpdateCurrentRow(); });
+
+                    // Dollars at 4000, then back to pesos at 1.
+                    foreach (string moneda in new[] { "2", "1" })
+                    {
+                        Pantalla.Control<ComboBox>(frm, "cmbmoneda").SelectedValue = moneda;
+                        Pantalla.SinErrores(() => Pantalla.Evento(frm, "cmbmoneda_SelectionChangeCommitted"));
+                    }
+
+                    DataTable lineas = (DataTable)Pantalla.Control<DevExpress.XtraGrid.GridControl>(frm, "grdDetalle").DataSource;
+                    Assert.Equal(119m, Math.Round(Convert.ToDecimal(lineas.Rows[0]["Valor"]), 2));
+                }
+            }
+            finally
+            {
+                Datos.Ejecutar("delete from Monedas where codigo='2'");
+            }
+        }
     }
 }
