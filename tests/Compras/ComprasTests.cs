@@ -155,6 +155,122 @@ namespace SELRAZO.Tests.Compras
         }
 
         [Fact]
+        public void Cancelar_la_edicion_de_una_orden_de_compra_vuelve_a_lo_guardado()
+        {
+            Datos.Sesion("admin");
+            Datos.Bodega("C18");
+            Datos.Referencia("RC18", 5000m, 19m);
+            Proveedor("P18");
+            Datos.Ejecutar("insert into Monedas(codigo, descripcion, tasacambio, estado) select '1', 'PESOS', 1, 1 where not exists(select codigo from Monedas)");
+            Datos.Consecutivo("9318", "OC", "QOD", 1, 9999);
+            Pantalla.Dialogos.Clear();
+
+            var frm = new drarolorOrdenesCompras();
+            Pantalla.Abrir(frm);
+            Pantalla.Serie(frm, "9318");
+            Pantalla.Clic(frm, "bbNuevo");
+            Pantalla.Elegir(Pantalla.Control<ComboBox>(frm, "cmbIdBodega"), "C18");
+            var txtNit = Pantalla.Control<DevExpress.XtraEditors.TextEdit>(frm, "txtIdProveedor");
+            txtNit.Text = "P18";
+            Pantalla.Hacer(frm, () => Pantalla.Llamar(frm, "txtIdProveedor_KeyDown", txtNit, new KeyEventArgs(Keys.Return)));
+            var vista = Pantalla.Control<GridView>(frm, "vwMateriales");
+            Pantalla.Hacer(frm, () =>
+            {
+                vista.AddNewRow();
+                vista.SetRowCellValue(vista.FocusedRowHandle, "IdReferencia", "RC18");
+                vista.SetRowCellValue(vista.FocusedRowHandle, "CantidadPedida", 2m);
+                vista.SetRowCellValue(vista.FocusedRowHandle, "Valor", 1190m);
+                vista.UpdateCurrentRow();
+            });
+            var txtSolicita = Pantalla.Control<DevExpress.XtraEditors.TextEdit>(frm, "txtSolicita");
+            txtSolicita.Text = "ANA PEREZ";
+            Pantalla.Clic(frm, "bbGuardar");
+            Pantalla.Clic(frm, "bbEditar");
+            txtSolicita.Text = "LUIS GOMEZ";
+            Pantalla.Clic(frm, "bbCancelar");
+            string solicita = txtSolicita.Text;
+            Pantalla.Cerrar(frm);
+
+            Pantalla.SinDialogos();
+            Assert.Equal("ANA PEREZ", solicita);
+        }
+
+        [Fact]
+        public void Un_articulo_con_icui_se_carga_con_su_costo_sin_impuestos()
+        {
+            Datos.Sesion("admin");
+            Datos.Bodega("C15");
+            Datos.Referencia("RC15", 5000m, 19m);
+            Datos.Ejecutar("update Referencias set Costo=1000, imp_icui=10 where IdReferencia='RC15'");
+            Proveedor("P15");
+            Datos.Consecutivo("9316", "CM", "QCE", 1, 9999);
+            Pantalla.Dialogos.Clear();
+
+            var frm = new drarolorComprasMercancia();
+            Pantalla.Abrir(frm);
+            Pantalla.Serie(frm, "9316");
+            Pantalla.Clic(frm, "bbNuevo");
+            Pantalla.Elegir(Pantalla.Control<ComboBox>(frm, "cmbIdBodega"), "C15");
+            var txtNit = Pantalla.Control<DevExpress.XtraEditors.TextEdit>(frm, "txtIdProveedor");
+            txtNit.Text = "P15";
+            Pantalla.Hacer(frm, () => Pantalla.Llamar(frm, "txtIdProveedor_KeyDown", txtNit, new KeyEventArgs(Keys.Return)));
+            var vista = Pantalla.Control<GridView>(frm, "vwDetalle");
+            Pantalla.Hacer(frm, () =>
+            {
+                vista.AddNewRow();
+                vista.SetRowCellValue(vista.FocusedRowHandle, "IdReferencia", "RC15");
+                vista.UpdateCurrentRow();
+            });
+            DataRow linea = vista.GetDataRow(0);
+            decimal valor = Convert.ToDecimal(linea["Valor"]), costo = Convert.ToDecimal(linea["ValorSinIVA"]);
+            Pantalla.Cerrar(frm);
+
+            Pantalla.SinDialogos();
+            // The cost of 1000 carries IVA 19 and ICUI 10: 1290 with taxes, and 1000 without them.
+            Assert.Equal(1290m, valor);
+            Assert.Equal(1000m, costo);
+        }
+
+        [Fact]
+        public void La_reteica_de_un_proveedor_de_fuera_de_bogota_usa_la_tarifa_de_su_municipio()
+        {
+            Datos.Sesion("admin");
+            Datos.Bodega("C16");
+            Datos.Referencia("RC16", 5000m, 0m);
+            Datos.Ejecutar("insert into ActividadEconomicas(IdActividadEconomica, Descripcion, TarifaPorcentual) values('A16', 'ACTIVIDAD A16', 1)");
+            Datos.Ejecutar("insert into Ciudades(IdCiudad, Ciudad, IdDepartamento, Estado, porcreteica) values('016', 'CIUDAD 16', '05', 1, 0.5)");
+            Datos.Ejecutar("insert into Proveedores(Nit, RazonSocial, Estado, Autoretenedor, DiasCredito, Actividad, IdCiudad, IdDepartamento) values('P16', 'PROVEEDOR P16', 1, 0, 30, 'A16', '016', '05')");
+            Datos.Consecutivo("9317", "CM", "QCF", 1, 9999);
+            Pantalla.Dialogos.Clear();
+
+            var frm = new drarolorComprasMercancia();
+            Pantalla.Abrir(frm);
+            Pantalla.Serie(frm, "9317");
+            Pantalla.Clic(frm, "bbNuevo");
+            Pantalla.Elegir(Pantalla.Control<ComboBox>(frm, "cmbIdBodega"), "C16");
+            var txtNit = Pantalla.Control<DevExpress.XtraEditors.TextEdit>(frm, "txtIdProveedor");
+            txtNit.Text = "P16";
+            Pantalla.Hacer(frm, () => Pantalla.Llamar(frm, "txtIdProveedor_KeyDown", txtNit, new KeyEventArgs(Keys.Return)));
+            var vista = Pantalla.Control<GridView>(frm, "vwDetalle");
+            Pantalla.Hacer(frm, () =>
+            {
+                vista.AddNewRow();
+                vista.SetRowCellValue(vista.FocusedRowHandle, "IdReferencia", "RC16");
+                vista.SetRowCellValue(vista.FocusedRowHandle, "Cantidad", 10m);
+                vista.SetRowCellValue(vista.FocusedRowHandle, "Valor", 1000m);
+                vista.UpdateCurrentRow();
+                Pantalla.Control<DevExpress.XtraEditors.CheckEdit>(frm, "chkcalculareteica").Checked = true;
+            });
+            decimal reteica = Convert.ToDecimal(Pantalla.Control<DevExpress.XtraEditors.TextEdit>(frm, "txtTotalReteICA").EditValue);
+            Pantalla.Cerrar(frm);
+
+            Pantalla.SinDialogos();
+            // The supplier is not from Bogotá: its municipality's 0.5% applies to the 10000 base,
+            // not the 1% of its activity.
+            Assert.Equal(50m, reteica);
+        }
+
+        [Fact]
         public void Un_lote_rechazado_y_no_corregido_no_queda_en_la_compra_y_la_venta_descarga_del_lote_comprado()
         {
             SELRAZO.Tests.Pos.Pantalla.Configurar("manejalotes", "1");

@@ -38,5 +38,31 @@ namespace SELRAZO.Tests.Compras
             // Each label carries its barcode as an image.
             Assert.Contains("/Image", pdf);
         }
+
+        [Fact]
+        public void Las_etiquetas_de_un_producto_salen_todas_aunque_no_llenen_la_ultima_fila()
+        {
+            Datos.Sesion("admin");
+            Datos.Referencia("E43", 12000m, 19m);
+            Directory.CreateDirectory(AppDomain.CurrentDomain.BaseDirectory + "temp\\");
+            Pantalla.Dialogos.Clear();
+            string pdf = null;
+            Pantalla.AlAbrir = f => { if (f is drarolorAbrirPDF) pdf = File.ReadAllText(Pantalla.Control<string>(f, "RutaPDF")); };
+
+            var frm = new drarolorImprimirEtiquetas();
+            Pantalla.Abrir(frm);
+            Pantalla.Control<DevExpress.XtraEditors.TextEdit>(frm, "txtCantidadColumnas").EditValue = 3;
+            Pantalla.Control<DevExpress.XtraEditors.TextEdit>(frm, "txtCodigoReferencia").Text = "E43";
+            Pantalla.Control<DevExpress.XtraEditors.TextEdit>(frm, "txtNumeroImpresion").EditValue = 4;
+            Pantalla.Clic(frm, "btnImprimirProducto");
+            Pantalla.Cerrar(frm);
+            Pantalla.AlAbrir = null;
+
+            Assert.True(Pantalla.Dialogos.Count == 1, string.Join(Environment.NewLine, Pantalla.Dialogos));
+            Assert.NotNull(pdf);
+            // Four labels in three columns: the second row holds one label, and its barcode is
+            // printed too.
+            Assert.Equal(4, System.Text.RegularExpressions.Regex.Matches(pdf, @"/Subtype\s*/Image").Count);
+        }
     }
 }
