@@ -104,6 +104,44 @@ namespace SELRAZO.Tests.Compras
         }
 
         [Fact]
+        public void Cancelar_la_edicion_de_un_traslado_de_un_mes_anterior_no_devuelve_la_edicion_sin_permiso()
+        {
+            Datos.Ejecutar("insert into Usuarios(IdUsuario, Descripcion, Grupo, Estado) values('U27', 'USUARIO U27', 27, 1)");
+            Datos.Ejecutar(@"insert into GrupoPermisos(IdGrupo, Formulario, Tag, Apertura, Edicion, Nuevo, Editar, Anular, Navegacion, Impresion, modificadocmesanteriores, Categoria)
+                             values(27, 'TRASLADOS', '65', 1, 1, 1, 1, 1, 1, 1, 0, '')");
+            Datos.Sesion("U27");
+            Datos.Bodega("I27");
+            Datos.Bodega("I28");
+            Datos.Referencia("RI27", 5000m, 0m);
+            Datos.SaldoInicial("I27", "RI27", 10m);
+            Datos.Consecutivo("9327", "TB", "QTC", 1, 9999);
+            Pantalla.Dialogos.Clear();
+
+            var frm = new drarolorTrasladosBodegas();
+            Pantalla.Abrir(frm);
+            Pantalla.Serie(frm, "9327");
+            Pantalla.Clic(frm, "bbNuevo");
+            Pantalla.Elegir(Pantalla.Control<ComboBox>(frm, "cmbIdBodegaOrigen"), "I27");
+            Pantalla.Elegir(Pantalla.Control<ComboBox>(frm, "cmbIdBodegaDestino"), "I28");
+            Linea(frm, "vwMateriales", "RI27", 3m, 2000m);
+            Pantalla.Clic(frm, "bbGuardar");
+            string numero = Numero(frm);
+            // The month turns while the transfer is being edited: it now belongs to an earlier
+            // month, and cancelling reloads it as such.
+            Pantalla.Clic(frm, "bbEditar");
+            Datos.Ejecutar("update Traslados1 set FechaCreacion=@p0 where Numero=@p1", DateTime.Today.AddMonths(-1), numero);
+            Pantalla.Clic(frm, "bbCancelar");
+            bool editar = Pantalla.Control<DevExpress.XtraBars.BarButtonItem>(frm, "bbEditar").Enabled;
+            Pantalla.Cerrar(frm);
+            Datos.Sesion("admin");
+
+            Pantalla.SinDialogos();
+            Assert.NotEqual("", numero);
+            // The group may not change documents of earlier months.
+            Assert.False(editar);
+        }
+
+        [Fact]
         public void El_inventario_fisico_aprobado_ajusta_el_saldo_a_lo_contado()
         {
             Datos.Sesion("admin");
