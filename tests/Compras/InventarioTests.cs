@@ -76,6 +76,42 @@ namespace SELRAZO.Tests.Compras
         }
 
         [Fact]
+        public void Una_salida_de_un_articulo_con_lotes_sin_lotes_en_el_mes_conserva_su_linea()
+        {
+            Datos.Sesion("admin");
+            Datos.Bodega("I29");
+            Datos.Referencia("RI29", 5000m, 0m);
+            Datos.Ejecutar("update Referencias set manejalotes=1, metodolote='F' where IdReferencia='RI29'");
+            // The stock is in last month's balance only; the working month has no batch rows yet.
+            Datos.Ejecutar(@"insert into SaldosBodega(IdBodega, Mes, IdReferencia, SaldoInicial, Ventas, Compras, Entradas, Salidas, costoponderado, lote)
+                             values('I29', @p0, 'RI29', 10, 0, 0, 0, 0, 0, '')", DateTime.Today.AddMonths(-1).ToString("yyyyMM"));
+            Datos.Consecutivo("9329", "SA", "QSC", 1, 9999);
+            Pantalla.Dialogos.Clear();
+            drarolorLogin.ManejaLotes = "SI";
+            System.Data.DataTable lineas;
+            try
+            {
+                var salida = new drarolorSalidas();
+                Pantalla.Abrir(salida);
+                Pantalla.Serie(salida, "9329");
+                Pantalla.Clic(salida, "bbNuevo");
+                Pantalla.Elegir(Pantalla.Control<ComboBox>(salida, "cmbIdBodega"), "I29");
+                Linea(salida, "vwMateriales", "RI29", 4m, 2000m);
+                lineas = ((System.Data.DataTable)Pantalla.Control<DevExpress.XtraGrid.GridControl>(salida, "grdMateriales").DataSource).Copy();
+                Pantalla.Cerrar(salida);
+            }
+            finally
+            {
+                drarolorLogin.ManejaLotes = "NO";
+            }
+
+            Pantalla.SinDialogos();
+            var filas = lineas.Select("IdReferencia='RI29'");
+            Assert.Single(filas);
+            Assert.Equal(4m, Convert.ToDecimal(filas[0]["Cantidad"]));
+        }
+
+        [Fact]
         public void Un_traslado_saca_de_una_bodega_y_entra_en_la_otra()
         {
             Datos.Sesion("admin");
