@@ -47,6 +47,24 @@ namespace SELRAZO.Tests.Pos
             return mapa;
         }
 
+        /// <summary>A free table picked while joining tables is left free for other terminals.</summary>
+        [Fact]
+        public void Una_mesa_libre_elegida_al_juntar_mesas_no_queda_en_uso()
+        {
+            Pantalla.Mesa("MM3", "MESA M3");
+            using (Dialogos ventanas = new Dialogos())
+            using (drarolorCargarMesas mesas = new drarolorCargarMesas("ajuntarmesas"))
+            {
+                using (drarolorLogin login = new drarolorLogin())
+                    Assert.True(login.Ingresar("admin", "admin"));
+                mesas.Show();
+                Application.DoEvents();
+                Pantalla.Clic(mesas, "MM3");
+                Assert.Empty(ventanas.Textos);
+            }
+            Assert.Equal(0m, Datos.Numero("select count(*) from controlmesasusuarios where idmesa='MM3'"));
+        }
+
         [Fact]
         public void La_mesa_del_mapa_se_ocupa_con_el_pedido_y_se_libera_al_facturar()
         {
