@@ -119,6 +119,29 @@ namespace SELRAZO.Tests.Rappi
             Assert.False(p.Mostro("Pedido Rappi Aceptado"));
         }
 
+        /// <summary>Taking again an order that Rappi did not confirm reuses its ticket.</summary>
+        [Fact]
+        public void Tomar_otra_vez_un_pedido_que_Rappi_no_confirmo_no_repite_su_ticket()
+        {
+            Sesion();
+            Plataforma.Producto("RAP7", 6000m);
+            string orderId = Plataforma.NuevoPedido("RAP7", 6000m, 1, "Rita");
+
+            Pantalla.Ejecutar(pantalla =>
+            {
+                drarolorOrdenesRappi ordenes = Abrir(pantalla, orderId);
+                Assert.True(System.Threading.Tasks.Task.Run(() => new clsRappiApi().AceptarOrdenAsync(orderId, 10)).Result);
+                Datos.Ejecutar("update RappiPedidos set Estado='Pendiente' where OrderId=@p0", orderId);
+                for (int vez = 1; vez <= 2; vez++)
+                {
+                    Pantalla.Llamar(ordenes, "RepBtnAceptar_ButtonClick", null, null);
+                    pantalla.Esperar(() => pantalla.Dialogos.Count(d => d.Contains("Advertencia - Verificar Estado")) == vez, "el aviso de verificar el estado");
+                }
+            }, Pantalla.Afirmativo);
+
+            Assert.Equal(1, Datos.Tabla("select Numero from Ticket3 where vale=@p0", orderId).Rows.Count);
+        }
+
         [Fact]
         public void Un_pedido_nuevo_se_guarda_y_se_avisa_y_el_aviso_abre_su_detalle()
         {
