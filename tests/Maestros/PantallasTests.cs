@@ -84,6 +84,28 @@ namespace SELRAZO.Tests.Maestros
             }
         }
 
+        /// <summary>A change to a product whose stored price and flag are empty is still audited field by field.</summary>
+        [Fact]
+        public void Referencias_ficha_corta_audita_un_producto_con_columnas_vacias()
+        {
+            using (Pantalla p = Base.Abrir(new drarolorMaestroReferenciasCorta()))
+            {
+                p.Clic("bbNuevo");
+                p.Escribir("txtIdReferencia", "RC2");
+                p.Escribir("txtDescripcion", "TE ROJO");
+                p.Escribir("cmbIdGrupo", "01");
+                p.Escribir("cmbIdUnidad", "UND");
+                p.Clic("bbGuardar");
+                Datos.Ejecutar("update Referencias set PrecioVenta2=null, productoagotado=null where IdReferencia='RC2'");
+
+                p.Clic("bbEditar");
+                p.Escribir("txtDescripcion", "TE BLANCO");
+                p.Clic("bbGuardar");
+                Assert.Empty(p.Errores);
+                Assert.Equal("TE BLANCO", Base.Valor("select ValorNuevo from AuditoriaReferencias where IdReferencia='RC2' and Campo='Descripcion'"));
+            }
+        }
+
         /// <summary>A customer: new, changed, made inactive; a customer without document refused.</summary>
         [Fact]
         public void Clientes()
