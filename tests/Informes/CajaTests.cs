@@ -42,6 +42,24 @@ namespace SELRAZO.Tests.Informes
         }
 
         [Fact]
+        public void Comprobante_diario_por_caja_reparte_la_propina_entre_los_medios_de_pago()
+        {
+            DataTable propinas = Ver(() => new drarolorComprobanteDiarioXCaja(Reporte, "0000090002"), null, null, null, f => Fuente(f, "Propinas"));
+            Assert.Equal(3m, (decimal)Fila(propinas, "codigo", "04")["ValorPropina"]);
+            Assert.Equal(4m, (decimal)Fila(propinas, "codigo", "0601")["ValorPropina"]);
+            Assert.Equal(3m, (decimal)Fila(propinas, "codigo", "10")["ValorPropina"]);
+        }
+
+        [Fact]
+        public void Comprobante_diario_por_caja_resta_la_nota_credito_con_su_propina_una_vez()
+        {
+            DataRow nota = Ver(() => new drarolorComprobanteDiarioXCaja(Reporte, "0000090002"), null, null, null, f => Fila(Fuente(f, "Propinas"), "codigo", "Z01NC"));
+            Assert.Equal(-100m, (decimal)nota["TotalVentas"]);
+            Assert.Equal(-10m, (decimal)nota["ValorPropina"]);
+            Assert.Equal(-110m, (decimal)nota["Total"]);
+        }
+
+        [Fact]
         public void Cierre_de_cajas_por_rango_y_su_grafica_resumen_cada_apertura()
         {
             DataTable dt = Ver(() => new drarolorCierreCajaRangos(), Inicio, Fin, "btnconsultar", f => Grilla(f, "grdFacturas"));

@@ -10,7 +10,8 @@ namespace SELRAZO.Tests.Informes
     /// program's database with the columns the POS, purchase and stock screens fill. All fall in
     /// one minute of the first day of the month (Inicio..Fin), so the reports are asked for a
     /// period of the current month and no other test's documents fall in it; the minute after
-    /// (VacioInicio..VacioFin) holds none.
+    /// (VacioInicio..VacioFin) holds none. Only the sale and note of the second cash-box opening
+    /// fall later, five minutes after Inicio.
     /// </summary>
     static class Movimientos
     {
@@ -18,7 +19,7 @@ namespace SELRAZO.Tests.Informes
         public static readonly DateTime Fin = Inicio.AddSeconds(59);
         public static readonly DateTime VacioInicio = Inicio.AddMinutes(1);
         public static readonly DateTime VacioFin = VacioInicio.AddSeconds(59);
-        static readonly DateTime Venta1 = Inicio.AddSeconds(10), Anulada = Inicio.AddSeconds(20), Venta2 = Inicio.AddSeconds(30), Nota = Inicio.AddSeconds(40);
+        static readonly DateTime Venta1 = Inicio.AddSeconds(10), Anulada = Inicio.AddSeconds(20), Venta2 = Inicio.AddSeconds(30), Nota = Inicio.AddSeconds(40), Propina = Inicio.AddMinutes(5);
 
         /// <summary>The report name the screens are opened with (their permission key).</summary>
         public const string Reporte = "INFORMES DE PRUEBA";
@@ -57,6 +58,8 @@ namespace SELRAZO.Tests.Informes
         /// VAT (500 + 95). Stock entry INFE1 (4 AGUA at 20), exit INFS1 (1 AGUA), transfer INFT1,
         /// receipt INFR1 (107 for INF2), payment INFEG1 (595 for INFC1), purchase return INFD1
         /// (2 GASEOSA), production order INFP1 and a cash-box opening 0000090001 for the sales (numbered as the program numbers openings).
+        /// Outside the period, in the opening 0000090002: INF4 (2 AGUA, 110 with 10 of tip, paid 3
+        /// by transfer, 4 by card and 103 cash) and the credit note INFNC2 returning all of it.
         /// </summary>
         public static void Cargar()
         {
@@ -95,6 +98,9 @@ namespace SELRAZO.Tests.Informes
                   values('INFNC1', @p1, 'INF222', @p0, 0, 'INF1', '01', 'admin', @p0, 100, 19, 119, 14, '0000090001', 0)", Nota, Nota.ToString("yyyyMM"));
             Sql(@"insert into Notas_CxC2(ID, Numero, Factura, Descripcion, Valor, Naturaleza, Anulado, IVA, descuento, impoconsumo, IdReferencia, cantidad, esproducto, costo)
                   values('INFNC1-1', 'INFNC1', 'INF1', 'GASEOSA', 119, 'C', 0, 19, 0, 0, 'INFP1', 1, 1, 40)");
+            Factura("INF4", Propina, false, 100, 0, 110, 10, new object[,] { { "INFP2", "AGUA", 2m, 50m, 0m, 0m, 20m } }, new object[,] { { "04", 3m, 0m }, { "0601", 4m, 0m }, { "10", 103m, 0m } }, "0000090002");
+            Sql(@"insert into Notas_CxC1(Numero, Mes, Nit, Fecha, anulado, Factura, idcaja, IdUsuario, FechaCreacion, subtotal, totaliva, total, idconsecutivo, numerocajaapertura, valorpropina)
+                  values('INFNC2', @p1, 'INF222', @p0, 0, 'INF4', '01', 'admin', @p0, 100, 0, 110, 14, '0000090002', 10)", Propina, Propina.ToString("yyyyMM"));
 
             Sql(@"insert into Compras1(Numero, Mes, Anulado, idbodega, Observaciones, FechaCreacion, IdUsuario, fecha, Nit, NumFactura, Vencimiento, IdConsecutivo, subtotal, totaliva, total, retefuente, reteiva, reteica, descuento, totaldescuento)
                   values('INFC1', @p1, 0, '01', 'COMPRA INF', @p0, 'admin', @p0, 'INF800', 'FP-1', @p0, 2, 500, 95, 595, 0, 0, 0, 0, 0)", Venta1, Venta1.ToString("yyyyMM"));
@@ -127,20 +133,20 @@ namespace SELRAZO.Tests.Informes
         }
 
         /// <summary>An invoice as the POS saves it: header, lines (prices with VAT) and payments.</summary>
-        static void Factura(string numero, DateTime fecha, bool anulada, decimal subtotal, decimal iva, decimal total, decimal propina, object[,] lineas, object[,] pagos)
+        static void Factura(string numero, DateTime fecha, bool anulada, decimal subtotal, decimal iva, decimal total, decimal propina, object[,] lineas, object[,] pagos, string apertura = "0000090001")
         {
             Sql(@"insert into Facturas1(Numero, Mes, Anulado, idbodega, Nit, Vendedor, Descuento, FechaCreacion, Observaciones, IdUsuario, FechaVencimiento, fecha, idcaja, espera, IdConsecutivo,
                       propina, numerocajaapertura, totalitems, subtotal, valordescuento, valoriva, valorimpoconsumo, total, totalanticipo, valorpropina, cantidadclientes, prefijo, tipopedido, Cortesia, Flete, totalipc, total_icui, total_ibua)
-                  values(@p0, @p1, @p2, '01', 'INF222', 'INFV', 0, @p3, '', 'admin', @p3, @p3, '01', 0, 10, 0, '0000090001', 0, @p4, 0, @p5, 0, @p6, 0, @p7, 1, 'F', '', 0, 0, 0, 0, 0)",
-                numero, fecha.ToString("yyyyMM"), anulada, fecha, subtotal, iva, total, propina);
+                  values(@p0, @p1, @p2, '01', 'INF222', 'INFV', 0, @p3, '', 'admin', @p3, @p3, '01', 0, 10, 0, @p8, 0, @p4, 0, @p5, 0, @p6, 0, @p7, 1, 'F', '', 0, 0, 0, 0, 0)",
+                numero, fecha.ToString("yyyyMM"), anulada, fecha, subtotal, iva, total, propina, apertura);
             for (int i = 0; i < lineas.GetLength(0); i++)
                 Sql(@"insert into Facturas2(ID, Numero, IdReferencia, Descripcion, cantidad, Valor, IVA, descuento, Anulado, impoconsumo, costo, idvendedor, idbodega, lote, ipc, imp_icui, imp_ibua, oculto, tipo)
                       values(@p0, @p1, @p2, @p3, @p4, @p5, @p6, @p7, 0, 0, @p8, 'INFV', '01', '', 0, 0, 0, 0, 0)",
                     numero + "-" + i, numero, lineas[i, 0], lineas[i, 1], lineas[i, 2], lineas[i, 3], lineas[i, 4], lineas[i, 5], lineas[i, 6]);
             for (int i = 0; i < pagos.GetLength(0); i++)
                 Sql(@"insert into FormasPago(id, numero, Tipo, Mes, fecha, MedioPago, FechaCobro, valor, devuelta, anulado, IdBodega, IdCaja, IdUsuario, numerocajaapertura)
-                      values(@p0, @p1, 'F', @p2, @p3, @p4, @p3, @p5, @p6, @p7, '01', '01', 'admin', '0000090001')",
-                    numero + "-P" + i, numero, fecha.ToString("yyyyMM"), fecha, pagos[i, 0], pagos[i, 1], pagos[i, 2], anulada);
+                      values(@p0, @p1, 'F', @p2, @p3, @p4, @p3, @p5, @p6, @p7, '01', '01', 'admin', @p8)",
+                    numero + "-P" + i, numero, fecha.ToString("yyyyMM"), fecha, pagos[i, 0], pagos[i, 1], pagos[i, 2], anulada, apertura);
         }
     }
 }
