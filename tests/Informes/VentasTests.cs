@@ -180,6 +180,31 @@ namespace SELRAZO.Tests.Informes
         }
 
         [Fact]
+        public void Ventas_agrupadas_por_empresas_sigue_con_las_demas_si_una_no_responde()
+        {
+            DataTable tabla = new DataTable();
+            tabla.Columns.Add("rutabd");
+            tabla.Rows.Add("no-existe.config");
+            tabla.Rows.Add("");
+            DataTable dt = En(() =>
+            {
+                using (System.Windows.Forms.Form f = new drarolorVentasProductosConsolidadoEmpresas(Reporte, tabla))
+                {
+                    f.Show();
+                    System.Windows.Forms.Application.DoEvents();
+                    Campo<DevExpress.XtraEditors.DateEdit>(f, "dtmFechaInicio").DateTime = Inicio;
+                    Campo<DevExpress.XtraEditors.DateEdit>(f, "dtmFechaFin").DateTime = Fin;
+                    Errores.Clear();
+                    Campo<System.Windows.Forms.Button>(f, "btnConsultar").PerformClick();
+                    System.Windows.Forms.Application.DoEvents();
+                    return Grilla(f, "grdDetalle");
+                }
+            });
+            Assert.Single(Errores);
+            Assert.Equal(226m, (decimal)Fila(dt, "cod_producto", "INFP1")["TOTAL"]);
+        }
+
+        [Fact]
         public void Costo_de_la_mercancia_vendida_da_venta_y_costo_del_dia()
         {
             DataTable dt = Informe(() => new drarolorCostoMercanciaVendidaXDia(Reporte, ""), "VentasProducto", Inicio, Fin);
