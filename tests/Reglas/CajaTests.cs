@@ -30,5 +30,28 @@ namespace SELRAZO.Tests.Reglas
             Assert.Equal(50000d + 20000d + 5000d - 2000d, clsCajas.EfectivoCaja(apertura));
             Assert.Equal(apertura, Datos.Tabla("select numerocajaapertura from Facturas1 where Numero='FD1'").Rows[0][0].ToString());
         }
+
+        [Fact]
+        public void La_propina_pagada_con_varios_medios_se_cuenta_una_vez_en_el_cierre()
+        {
+            Datos.Sesion("1");
+            Datos.Consecutivo("9302", "POS", "FG", 1, 999);
+            Datos.Bodega("B32");
+            Datos.Referencia("S32", 5000m, 0m, servicio: true);
+            Venta.Terceros("N32", "V32");
+
+            clsCajas.AbrirCaja("B32", "C32", 0, 0, "1", "CAJERO");
+            string apertura = clsCajas.ConsultarIdCajaApertura("1", "C32");
+            // 5,000 of sale and 5,000 of tip, paid 1,000 by transfer, 1,000 by card and 8,000 in cash.
+            string numero = new Venta().Linea("S32", 1m, 5000m, 0m).Pago("04", 1000m).Pago("0601", 1000m).Pago("10", 8000m)
+                .Guardar("9302", "B32", "C32", "N32", "V32", 5000m, 0, 0, 10000m);
+            Datos.Ejecutar("update Facturas1 set valorpropina=5000 where Numero=@p0", numero);
+
+            string texto;
+            using (new Dialogos())
+                texto = General.GenerarTextoCierreCaja(apertura, false, "0");
+
+            Assert.Contains("TOTAL PROPINAS:           $ " + 5000m.ToString("c0"), texto);
+        }
     }
 }

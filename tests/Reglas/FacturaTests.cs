@@ -114,6 +114,25 @@ namespace SELRAZO.Tests.Reglas
         }
 
         [Fact]
+        public void El_tiquete_de_una_venta_de_cortesia_lleva_la_cantidad_de_articulos()
+        {
+            Datos.Ejecutar("update InformacionEmpresa set TipoEmpresa='RC'");
+            Datos.Sesion("1");
+            Datos.Consecutivo("9406", "POS", "F46", 1, 999);
+            Datos.Bodega("B46");
+            Datos.Referencia("S46", 0m, 0m, servicio: true);
+            Venta.Terceros("N46", "V46");
+            string numero = new Venta().Linea("S46", 1m, 0m, 0m).Guardar("9406", "B46", "C46", "N46", "V46", 0, 0, 0, 0);
+
+            string texto;
+            using (new Dialogos())
+                texto = General.ImprimirFacturaTexto(numero, "", true);
+
+            // Only priced lines count as articles, so a sale of courtesies counts none.
+            Assert.Contains("CANT. ART: " + 0m.ToString("c0"), texto);
+        }
+
+        [Fact]
         public void La_factura_impresa_sale_por_la_impresora_de_tiquetes()
         {
             string numero = VentaConIva("45", "9405");
