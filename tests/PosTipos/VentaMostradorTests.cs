@@ -174,6 +174,48 @@ namespace SELRAZO.Tests.PosTipos
         }
 
         /// <summary>
+        /// The counter's invoice series has a DIAN resolution that ended yesterday: the cashier is
+        /// told so when paying, and the sale is not issued as an invoice.
+        /// </summary>
+        [Fact]
+        public void El_almacen_textil_no_factura_con_la_resolucion_vencida()
+        {
+            Tienda.Abrir("TEXT");
+            Tienda.Producto("TVE1", "PANTALON DRIL", 20000m, 0m, 10m);
+            SELRAZO.ReglasNegocio.clsConsecutivos.Guardar("9702", "FACTURA POS VENCIDA", "F", "FVE", "1", "999", "1", "RES9702", DateTime.Today.AddYears(-2), "", true, "", 0, "",
+                false, DateTime.Today.AddDays(-1), false, false, "HAB", "", 0, false, false, "", "");
+            Datos.Ejecutar("update Cajas set IdConsecutivo=9702 where idcaja=@p0", Tienda.Caja);
+
+            Form pantalla = null;
+            Guion guion = new Guion();
+            guion.Esperar(() => pantalla != null && pantalla.Visible)
+                 .Hacer(() => Guion.Escribir(pantalla, "txtCodigoRef", "TVE1"))
+                 .Hacer(() => Guion.Pulsar(pantalla, "btnTotalizar"))
+                 .En<drarolorFormasPagoPosBarDetalleP>(pago =>
+                 {
+                     DataGridView medios = Guion.Campo<DataGridView>(pago, "grdDetalle");
+                     medios.CurrentCell = medios.Rows.Cast<DataGridViewRow>()
+                         .First(r => ((DataRowView)r.DataBoundItem)["Codigo"].ToString() == "10").Cells.Cast<DataGridViewCell>().First(c => c.Visible);
+                     Guion.Pulsar(pago, "btnBillete20mil");
+                     Guion.Pulsar(pago, "btnFinalizar");
+                 })
+                 .Esperar(() => !(Guion.Arriba() is drarolorFormasPagoPosBarDetalleP));
+            try
+            {
+                guion.Correr(() => pantalla = new drarolorFacturacionPosTextil("", Tienda.Caja, Tienda.Cajero, "", 1, ""));
+            }
+            finally
+            {
+                Datos.Ejecutar("update Cajas set IdConsecutivo=10 where idcaja=@p0", Tienda.Caja);
+            }
+
+            Assert.True(guion.Errores.Count == 0, string.Join(Environment.NewLine, guion.Errores));
+            Assert.Contains(guion.Mensajes, m => m.Contains("se encuentra vencida"));
+            DataRow factura = Tienda.Factura("TVE1");
+            Assert.True(factura == null || Convert.ToBoolean(factura["espera"]), "se facturó con la resolución vencida");
+        }
+
+        /// <summary>
         /// The counter's invoice series transmits electronically with its technical key: the sale
         /// records the CUFE that the receipt prints (Facturas1.cufe), and once the DIAN library has
         /// transmitted it, the invoicing screen finds it transmitted and refuses to edit or void it.
