@@ -90,6 +90,7 @@ namespace DevExpress.XtraGrid.Views.Base
         object editedItem;                               // the focused row as it was before its edit
         Dictionary<PropertyDescriptor, object> editedValues;
         int sync;                                        // > 0 while the view itself moves the DataGridView
+        bool validating;                                 // true while ValidateRow runs; a commit its handler asks for returns at once
 
         protected ColumnView()
         {
@@ -432,13 +433,15 @@ namespace DevExpress.XtraGrid.Views.Base
 
         bool CommitFocusedRow()
         {
-            if (!rowModified && pending == null) return true;
+            if (validating || (!rowModified && pending == null)) return true;
             int h = focused;
             object item = ItemAt(h);
             if (item != null && ValidateRow != null)
             {
                 var e = new ValidateRowEventArgs(h, item);
-                ValidateRow(this, e);
+                validating = true;
+                try { ValidateRow(this, e); }
+                finally { validating = false; }
                 if (!e.Valid)
                 {
                     var ie = new InvalidRowExceptionEventArgs(h, item, e.ErrorText);
