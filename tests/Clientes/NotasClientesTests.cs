@@ -97,6 +97,30 @@ namespace SELRAZO.Tests.Clientes
         }
 
         [Fact]
+        public void UnaLineaEscritaEnLaGrillaSumaAlTotalDeLaNota()
+        {
+            DatosClientes.Cliente("910005");
+            using (drarolorNotasClientes frm = new drarolorNotasClientes())
+            {
+                Pantalla.Abrir(frm);
+                Pantalla.SinErrores(() => Pantalla.Clic(frm, "bbNuevo"));
+                Pantalla.SinErrores(() => Pantalla.Enter(frm, "txtIdCliente", "910005"));
+                var vista = Pantalla.Control<DevExpress.XtraGrid.Views.Grid.GridView>(frm, "vwDetalle");
+                // A line typed into the grid: its row is validated, and the check re-totals.
+                Pantalla.SinErrores(() =>
+                {
+                    vista.AddNewRow();
+                    vista.SetRowCellValue(vista.FocusedRowHandle, "Descripcion", "AJUSTE");
+                    vista.SetRowCellValue(vista.FocusedRowHandle, "Naturaleza", "D");
+                    vista.SetRowCellValue(vista.FocusedRowHandle, "Valor", 1000m);
+                    vista.UpdateCurrentRow();
+                });
+
+                Assert.Equal(1000m, Convert.ToDecimal(Pantalla.Control<TextEdit>(frm, "txtTotalFactura").EditValue));
+            }
+        }
+
+        [Fact]
         public void NotaPosSinFacturaSeGuarda()
         {
             DatosClientes.Cliente("910004");
