@@ -15,14 +15,7 @@ namespace SELRAZO.Tests.Compras
         internal static string Comprar(string serie, string bodega, string referencia, string nit, string factura, decimal cantidad, decimal valor, string orden = "", string lineaorden = "", Action<GridView> editar = null)
         {
             var frm = new drarolorComprasMercancia();
-            Pantalla.Abrir(frm);
-            Pantalla.Serie(frm, serie);
-            Pantalla.Clic(frm, "bbNuevo");
-            Pantalla.Control<DevExpress.XtraEditors.TextEdit>(frm, "txtFactura").Text = factura;
-            Pantalla.Elegir(Pantalla.Control<ComboBox>(frm, "cmbIdBodega"), bodega);
-            var txtNit = Pantalla.Control<DevExpress.XtraEditors.TextEdit>(frm, "txtIdProveedor");
-            txtNit.Text = nit;
-            Pantalla.Hacer(frm, () => Pantalla.Llamar(frm, "txtIdProveedor_KeyDown", txtNit, new KeyEventArgs(Keys.Return)));
+            Encabezado(frm, serie, bodega, nit, factura);
             var vista = Pantalla.Control<GridView>(frm, "vwDetalle");
             Pantalla.Hacer(frm, () =>
             {
@@ -41,6 +34,40 @@ namespace SELRAZO.Tests.Compras
             string numero = Pantalla.Control<DevExpress.XtraEditors.TextEdit>(frm, "txtNumero").Text;
             Pantalla.Cerrar(frm);
             return numero;
+        }
+
+        /// <summary>
+        /// Opens the screen and starts a new document of the series, as a user does: the supplier's
+        /// invoice number (factura, on the purchases screen), the warehouse, then the supplier's NIT
+        /// and Enter.
+        /// </summary>
+        private static void Encabezado(Form frm, string serie, string bodega, string nit, string factura = null)
+        {
+            Pantalla.Abrir(frm);
+            Pantalla.Serie(frm, serie);
+            Pantalla.Clic(frm, "bbNuevo");
+            if (factura != null) Pantalla.Control<DevExpress.XtraEditors.TextEdit>(frm, "txtFactura").Text = factura;
+            Pantalla.Elegir(Pantalla.Control<ComboBox>(frm, "cmbIdBodega"), bodega);
+            var txtNit = Pantalla.Control<DevExpress.XtraEditors.TextEdit>(frm, "txtIdProveedor");
+            txtNit.Text = nit;
+            Pantalla.Hacer(frm, () => Pantalla.Llamar(frm, "txtIdProveedor_KeyDown", txtNit, new KeyEventArgs(Keys.Return)));
+        }
+
+        /// <summary>A new purchase order on its screen with one line (item, quantity ordered, value), not yet saved; the screen stays open.</summary>
+        private static drarolorOrdenesCompras Orden(string serie, string bodega, string nit, string referencia, decimal cantidad, decimal valor)
+        {
+            var frm = new drarolorOrdenesCompras();
+            Encabezado(frm, serie, bodega, nit);
+            var vista = Pantalla.Control<GridView>(frm, "vwMateriales");
+            Pantalla.Hacer(frm, () =>
+            {
+                vista.AddNewRow();
+                vista.SetRowCellValue(vista.FocusedRowHandle, "IdReferencia", referencia);
+                vista.SetRowCellValue(vista.FocusedRowHandle, "CantidadPedida", cantidad);
+                vista.SetRowCellValue(vista.FocusedRowHandle, "Valor", valor);
+                vista.UpdateCurrentRow();
+            });
+            return frm;
         }
 
         internal static void Proveedor(string nit)
@@ -117,23 +144,7 @@ namespace SELRAZO.Tests.Compras
             Datos.Consecutivo("9315", "CM", "QCC", 1, 9999);
             Pantalla.Dialogos.Clear();
 
-            var frm = new drarolorOrdenesCompras();
-            Pantalla.Abrir(frm);
-            Pantalla.Serie(frm, "9314");
-            Pantalla.Clic(frm, "bbNuevo");
-            Pantalla.Elegir(Pantalla.Control<ComboBox>(frm, "cmbIdBodega"), "C13");
-            var txtNit = Pantalla.Control<DevExpress.XtraEditors.TextEdit>(frm, "txtIdProveedor");
-            txtNit.Text = "P13";
-            Pantalla.Hacer(frm, () => Pantalla.Llamar(frm, "txtIdProveedor_KeyDown", txtNit, new KeyEventArgs(Keys.Return)));
-            var vista = Pantalla.Control<GridView>(frm, "vwMateriales");
-            Pantalla.Hacer(frm, () =>
-            {
-                vista.AddNewRow();
-                vista.SetRowCellValue(vista.FocusedRowHandle, "IdReferencia", "RC13");
-                vista.SetRowCellValue(vista.FocusedRowHandle, "CantidadPedida", 6m);
-                vista.SetRowCellValue(vista.FocusedRowHandle, "Valor", 1190m);
-                vista.UpdateCurrentRow();
-            });
+            var frm = Orden("9314", "C13", "P13", "RC13", 6m, 1190m);
             Pantalla.Control<DevExpress.XtraEditors.TextEdit>(frm, "txtSolicita").Text = "ANA PEREZ";
             Pantalla.Clic(frm, "bbGuardar");
             string orden = Pantalla.Control<DevExpress.XtraEditors.TextEdit>(frm, "txtNumero").Text;
@@ -165,23 +176,7 @@ namespace SELRAZO.Tests.Compras
             Datos.Consecutivo("9318", "OC", "QOD", 1, 9999);
             Pantalla.Dialogos.Clear();
 
-            var frm = new drarolorOrdenesCompras();
-            Pantalla.Abrir(frm);
-            Pantalla.Serie(frm, "9318");
-            Pantalla.Clic(frm, "bbNuevo");
-            Pantalla.Elegir(Pantalla.Control<ComboBox>(frm, "cmbIdBodega"), "C18");
-            var txtNit = Pantalla.Control<DevExpress.XtraEditors.TextEdit>(frm, "txtIdProveedor");
-            txtNit.Text = "P18";
-            Pantalla.Hacer(frm, () => Pantalla.Llamar(frm, "txtIdProveedor_KeyDown", txtNit, new KeyEventArgs(Keys.Return)));
-            var vista = Pantalla.Control<GridView>(frm, "vwMateriales");
-            Pantalla.Hacer(frm, () =>
-            {
-                vista.AddNewRow();
-                vista.SetRowCellValue(vista.FocusedRowHandle, "IdReferencia", "RC18");
-                vista.SetRowCellValue(vista.FocusedRowHandle, "CantidadPedida", 2m);
-                vista.SetRowCellValue(vista.FocusedRowHandle, "Valor", 1190m);
-                vista.UpdateCurrentRow();
-            });
+            var frm = Orden("9318", "C18", "P18", "RC18", 2m, 1190m);
             var txtSolicita = Pantalla.Control<DevExpress.XtraEditors.TextEdit>(frm, "txtSolicita");
             txtSolicita.Text = "ANA PEREZ";
             Pantalla.Clic(frm, "bbGuardar");
@@ -207,13 +202,7 @@ namespace SELRAZO.Tests.Compras
             Pantalla.Dialogos.Clear();
 
             var frm = new drarolorComprasMercancia();
-            Pantalla.Abrir(frm);
-            Pantalla.Serie(frm, "9316");
-            Pantalla.Clic(frm, "bbNuevo");
-            Pantalla.Elegir(Pantalla.Control<ComboBox>(frm, "cmbIdBodega"), "C15");
-            var txtNit = Pantalla.Control<DevExpress.XtraEditors.TextEdit>(frm, "txtIdProveedor");
-            txtNit.Text = "P15";
-            Pantalla.Hacer(frm, () => Pantalla.Llamar(frm, "txtIdProveedor_KeyDown", txtNit, new KeyEventArgs(Keys.Return)));
+            Encabezado(frm, "9316", "C15", "P15");
             var vista = Pantalla.Control<GridView>(frm, "vwDetalle");
             Pantalla.Hacer(frm, () =>
             {
@@ -244,13 +233,7 @@ namespace SELRAZO.Tests.Compras
             Pantalla.Dialogos.Clear();
 
             var frm = new drarolorComprasMercancia();
-            Pantalla.Abrir(frm);
-            Pantalla.Serie(frm, "9317");
-            Pantalla.Clic(frm, "bbNuevo");
-            Pantalla.Elegir(Pantalla.Control<ComboBox>(frm, "cmbIdBodega"), "C16");
-            var txtNit = Pantalla.Control<DevExpress.XtraEditors.TextEdit>(frm, "txtIdProveedor");
-            txtNit.Text = "P16";
-            Pantalla.Hacer(frm, () => Pantalla.Llamar(frm, "txtIdProveedor_KeyDown", txtNit, new KeyEventArgs(Keys.Return)));
+            Encabezado(frm, "9317", "C16", "P16");
             var vista = Pantalla.Control<GridView>(frm, "vwDetalle");
             Pantalla.Hacer(frm, () =>
             {

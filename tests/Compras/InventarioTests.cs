@@ -33,6 +33,30 @@ namespace SELRAZO.Tests.Compras
             });
         }
 
+        /// <summary>Opens the screen and starts a new document of the series in the warehouse with one line; the screen stays open.</summary>
+        private static void Nuevo(Form frm, string serie, string bodega, string referencia, decimal cantidad, decimal valor)
+        {
+            Pantalla.Abrir(frm);
+            Pantalla.Serie(frm, serie);
+            Pantalla.Clic(frm, "bbNuevo");
+            Pantalla.Elegir(Pantalla.Control<ComboBox>(frm, "cmbIdBodega"), bodega);
+            Linea(frm, "vwMateriales", referencia, cantidad, valor);
+        }
+
+        /// <summary>Saves a transfer of one line from one warehouse to the other on its screen; the screen stays open.</summary>
+        private static drarolorTrasladosBodegas Trasladar(string serie, string origen, string destino, string referencia, decimal cantidad, decimal valor)
+        {
+            var frm = new drarolorTrasladosBodegas();
+            Pantalla.Abrir(frm);
+            Pantalla.Serie(frm, serie);
+            Pantalla.Clic(frm, "bbNuevo");
+            Pantalla.Elegir(Pantalla.Control<ComboBox>(frm, "cmbIdBodegaOrigen"), origen);
+            Pantalla.Elegir(Pantalla.Control<ComboBox>(frm, "cmbIdBodegaDestino"), destino);
+            Linea(frm, "vwMateriales", referencia, cantidad, valor);
+            Pantalla.Clic(frm, "bbGuardar");
+            return frm;
+        }
+
         private static string Numero(Form frm)
         {
             return Pantalla.Control<DevExpress.XtraEditors.TextEdit>(frm, "txtNumero").Text;
@@ -49,21 +73,13 @@ namespace SELRAZO.Tests.Compras
             Pantalla.Dialogos.Clear();
 
             var entrada = new drarolorEntradas();
-            Pantalla.Abrir(entrada);
-            Pantalla.Serie(entrada, "9321");
-            Pantalla.Clic(entrada, "bbNuevo");
-            Pantalla.Elegir(Pantalla.Control<ComboBox>(entrada, "cmbIdBodega"), "I21");
-            Linea(entrada, "vwMateriales", "RI21", 10m, 2000m);
+            Nuevo(entrada, "9321", "I21", "RI21", 10m, 2000m);
             Pantalla.Clic(entrada, "bbGuardar");
             string numeroEntrada = Numero(entrada);
             Pantalla.Cerrar(entrada);
 
             var salida = new drarolorSalidas();
-            Pantalla.Abrir(salida);
-            Pantalla.Serie(salida, "9322");
-            Pantalla.Clic(salida, "bbNuevo");
-            Pantalla.Elegir(Pantalla.Control<ComboBox>(salida, "cmbIdBodega"), "I21");
-            Linea(salida, "vwMateriales", "RI21", 4m, 2000m);
+            Nuevo(salida, "9322", "I21", "RI21", 4m, 2000m);
             Pantalla.Clic(salida, "bbGuardar");
             string numeroSalida = Numero(salida);
             Pantalla.Cerrar(salida);
@@ -92,11 +108,7 @@ namespace SELRAZO.Tests.Compras
             try
             {
                 var salida = new drarolorSalidas();
-                Pantalla.Abrir(salida);
-                Pantalla.Serie(salida, "9329");
-                Pantalla.Clic(salida, "bbNuevo");
-                Pantalla.Elegir(Pantalla.Control<ComboBox>(salida, "cmbIdBodega"), "I29");
-                Linea(salida, "vwMateriales", "RI29", 4m, 2000m);
+                Nuevo(salida, "9329", "I29", "RI29", 4m, 2000m);
                 lineas = ((System.Data.DataTable)Pantalla.Control<DevExpress.XtraGrid.GridControl>(salida, "grdMateriales").DataSource).Copy();
                 Pantalla.Cerrar(salida);
             }
@@ -122,14 +134,7 @@ namespace SELRAZO.Tests.Compras
             Datos.Consecutivo("9323", "TB", "QTB", 1, 9999);
             Pantalla.Dialogos.Clear();
 
-            var frm = new drarolorTrasladosBodegas();
-            Pantalla.Abrir(frm);
-            Pantalla.Serie(frm, "9323");
-            Pantalla.Clic(frm, "bbNuevo");
-            Pantalla.Elegir(Pantalla.Control<ComboBox>(frm, "cmbIdBodegaOrigen"), "I22");
-            Pantalla.Elegir(Pantalla.Control<ComboBox>(frm, "cmbIdBodegaDestino"), "I23");
-            Linea(frm, "vwMateriales", "RI22", 3m, 2000m);
-            Pantalla.Clic(frm, "bbGuardar");
+            var frm = Trasladar("9323", "I22", "I23", "RI22", 3m, 2000m);
             string numero = Numero(frm);
             Pantalla.Cerrar(frm);
 
@@ -153,14 +158,7 @@ namespace SELRAZO.Tests.Compras
             Datos.Consecutivo("9327", "TB", "QTC", 1, 9999);
             Pantalla.Dialogos.Clear();
 
-            var frm = new drarolorTrasladosBodegas();
-            Pantalla.Abrir(frm);
-            Pantalla.Serie(frm, "9327");
-            Pantalla.Clic(frm, "bbNuevo");
-            Pantalla.Elegir(Pantalla.Control<ComboBox>(frm, "cmbIdBodegaOrigen"), "I27");
-            Pantalla.Elegir(Pantalla.Control<ComboBox>(frm, "cmbIdBodegaDestino"), "I28");
-            Linea(frm, "vwMateriales", "RI27", 3m, 2000m);
-            Pantalla.Clic(frm, "bbGuardar");
+            var frm = Trasladar("9327", "I27", "I28", "RI27", 3m, 2000m);
             string numero = Numero(frm);
             // The month turns while the transfer is being edited: it now belongs to an earlier
             // month, and cancelling reloads it as such.
