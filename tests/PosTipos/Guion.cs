@@ -52,6 +52,23 @@ namespace SELRAZO.Tests.PosTipos
         }
 
         /// <summary>
+        /// On the payment window: picks cash (method 10), pays with the note's button (billete) and
+        /// finishes, then waits for the window to close.
+        /// </summary>
+        public Guion PagarEnEfectivo(string billete)
+        {
+            return En<drarolorFormasPagoPosBarDetalleP>(pago =>
+            {
+                DataGridView medios = Campo<DataGridView>(pago, "grdDetalle");
+                medios.CurrentCell = medios.Rows.Cast<DataGridViewRow>()
+                    .First(r => ((System.Data.DataRowView)r.DataBoundItem)["Codigo"].ToString() == "10").Cells.Cast<DataGridViewCell>().First(c => c.Visible);
+                Pulsar(pago, billete);
+                Pulsar(pago, "btnFinalizar");
+            })
+            .Esperar(() => !(Arriba() is drarolorFormasPagoPosBarDetalleP));
+        }
+
+        /// <summary>
         /// Opens the screen, runs the steps and closes every window it left open. Fails when a
         /// step waits longer than the time given.
         /// </summary>

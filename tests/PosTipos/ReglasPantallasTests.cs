@@ -80,15 +80,7 @@ namespace SELRAZO.Tests.PosTipos
                  .Hacer(() => Guion.Pulsar(pantalla, "btnParallevar"))
                  .Hacer(() => Guion.Escribir(pantalla, "txtCodigoRef", "LLE1"))
                  .Hacer(() => Guion.Pulsar(pantalla, "btnTotalizar"))
-                 .En<drarolorFormasPagoPosBarDetalleP>(pago =>
-                 {
-                     DataGridView medios = Guion.Campo<DataGridView>(pago, "grdDetalle");
-                     medios.CurrentCell = medios.Rows.Cast<DataGridViewRow>()
-                         .First(r => ((DataRowView)r.DataBoundItem)["Codigo"].ToString() == "10").Cells.Cast<DataGridViewCell>().First(c => c.Visible);
-                     Guion.Pulsar(pago, "btnBillete20mil");
-                     Guion.Pulsar(pago, "btnFinalizar");
-                 })
-                 .Esperar(() => !(Guion.Arriba() is drarolorFormasPagoPosBarDetalleP));
+                 .PagarEnEfectivo("btnBillete20mil");
             guion.Correr(() => pantalla = new drarolorFacturacionPosDomicilio("DOMIC1", Tienda.Caja, Tienda.Cajero, "", 1, ""));
 
             Assert.True(guion.Errores.Count == 0, string.Join(Environment.NewLine, guion.Errores));

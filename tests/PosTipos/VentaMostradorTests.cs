@@ -70,15 +70,7 @@ namespace SELRAZO.Tests.PosTipos
                  .En<drarolorOpcionesFacturador>(opciones => Miembros.Todos(opciones).OfType<Button>().Single(b => b.Name == "btn" + opcion).PerformClick());
             descuento(guion);
             guion.Hacer(() => Guion.Pulsar(pantalla, "btnTotalizar"))
-                 .En<drarolorFormasPagoPosBarDetalleP>(pago =>
-                 {
-                     DataGridView medios = Guion.Campo<DataGridView>(pago, "grdDetalle");
-                     DataGridViewRow efectivo = medios.Rows.Cast<DataGridViewRow>().First(r => ((DataRowView)r.DataBoundItem)["Codigo"].ToString() == "10");
-                     medios.CurrentCell = efectivo.Cells.Cast<DataGridViewCell>().First(c => c.Visible);
-                     Guion.Pulsar(pago, "btnBillete50mil");
-                     Guion.Pulsar(pago, "btnFinalizar");
-                 })
-                 .Esperar(() => !(Guion.Arriba() is drarolorFormasPagoPosBarDetalleP));
+                 .PagarEnEfectivo("btnBillete50mil");
             try
             {
                 guion.Correr(() => pantalla = abrir());
@@ -191,15 +183,7 @@ namespace SELRAZO.Tests.PosTipos
             guion.Esperar(() => pantalla != null && pantalla.Visible)
                  .Hacer(() => Guion.Escribir(pantalla, "txtCodigoRef", "TVE1"))
                  .Hacer(() => Guion.Pulsar(pantalla, "btnTotalizar"))
-                 .En<drarolorFormasPagoPosBarDetalleP>(pago =>
-                 {
-                     DataGridView medios = Guion.Campo<DataGridView>(pago, "grdDetalle");
-                     medios.CurrentCell = medios.Rows.Cast<DataGridViewRow>()
-                         .First(r => ((DataRowView)r.DataBoundItem)["Codigo"].ToString() == "10").Cells.Cast<DataGridViewCell>().First(c => c.Visible);
-                     Guion.Pulsar(pago, "btnBillete20mil");
-                     Guion.Pulsar(pago, "btnFinalizar");
-                 })
-                 .Esperar(() => !(Guion.Arriba() is drarolorFormasPagoPosBarDetalleP));
+                 .PagarEnEfectivo("btnBillete20mil");
             try
             {
                 guion.Correr(() => pantalla = new drarolorFacturacionPosTextil("", Tienda.Caja, Tienda.Cajero, "", 1, ""));
