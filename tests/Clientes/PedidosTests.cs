@@ -39,6 +39,20 @@ namespace SELRAZO.Tests.Clientes
             }
         }
 
+        /// <summary>
+        /// A home-delivery order of the article (100 before tax, 119 with its 19% VAT) saved as a
+        /// ticket at the till, not yet invoiced, with a tip of `propina` percent (as much in pesos);
+        /// returns its number.
+        /// </summary>
+        private static string Domicilio(string nit, string articulo, decimal propina)
+        {
+            Venta venta = new Venta().Linea(articulo, 1, 119, 19);
+            venta.Detalle.Columns.Add("ID", typeof(string));
+            return clsFacturacion.GuardarTicket("", "", false, "01", "", nit, "CLIENTE " + nit, "01", 0, 0, "", "01",
+                venta.Detalle, DateTime.Today, DateTime.Now, DateTime.Now, "", 0, drarolorLogin.IdUsuario, "", propina, false,
+                1, 100, 0, 19, 0, 119 + propina, 0, "", 0, 0, 0, 0, "", "", false, false, 1, propina, "DOMICILIO", "", "", "10", false, 0, 0, 0, "");
+        }
+
         [Fact]
         public void PedidoTomadoQuedaPendienteDeEntregar()
         {
@@ -88,11 +102,7 @@ namespace SELRAZO.Tests.Clientes
             DatosClientes.Cliente("940002");
             DatosClientes.Articulo("PEA2");
             // An order for delivery taken at the home-delivery till, not yet invoiced.
-            Venta venta = new Venta().Linea("PEA2", 1, 119, 19);
-            venta.Detalle.Columns.Add("ID", typeof(string));
-            string ticket = clsFacturacion.GuardarTicket("", "", false, "01", "", "940002", "CLIENTE 940002", "01", 0, 0, "", "01",
-                venta.Detalle, DateTime.Today, DateTime.Now, DateTime.Now, "", 0, drarolorLogin.IdUsuario, "", 0, false,
-                1, 100, 0, 19, 0, 119, 0, "", 0, 0, 0, 0, "", "", false, false, 1, 0, "DOMICILIO", "", "", "10", false, 0, 0, 0, "");
+            string ticket = Domicilio("940002", "PEA2", 0);
 
             using (drarolorListaPedidos frm = new drarolorListaPedidos("01", drarolorLogin.IdUsuario, "10", "01"))
             {
@@ -114,11 +124,7 @@ namespace SELRAZO.Tests.Clientes
             DatosClientes.Cliente("940003");
             DatosClientes.Articulo("PEA3");
             // A home-delivery order of 100 before tax with a 10% tip, not yet invoiced.
-            Venta venta = new Venta().Linea("PEA3", 1, 119, 19);
-            venta.Detalle.Columns.Add("ID", typeof(string));
-            string ticket = clsFacturacion.GuardarTicket("", "", false, "01", "", "940003", "CLIENTE 940003", "01", 0, 0, "", "01",
-                venta.Detalle, DateTime.Today, DateTime.Now, DateTime.Now, "", 0, drarolorLogin.IdUsuario, "", 10, false,
-                1, 100, 0, 19, 0, 129, 0, "", 0, 0, 0, 0, "", "", false, false, 1, 10, "DOMICILIO", "", "", "10", false, 0, 0, 0, "");
+            string ticket = Domicilio("940003", "PEA3", 10);
 
             using (drarolorListaPedidos frm = new drarolorListaPedidos("01", drarolorLogin.IdUsuario, "10", "01"))
             {

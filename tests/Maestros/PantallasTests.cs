@@ -18,6 +18,17 @@ namespace SELRAZO.Tests.Maestros
     /// </summary>
     public class PantallasTests
     {
+        /// <summary>A new product on the short product screen (group 01, unit UND), saved.</summary>
+        private static void FichaCorta(Pantalla p, string codigo, string descripcion)
+        {
+            p.Clic("bbNuevo");
+            p.Escribir("txtIdReferencia", codigo);
+            p.Escribir("txtDescripcion", descripcion);
+            p.Escribir("cmbIdGrupo", "01");
+            p.Escribir("cmbIdUnidad", "UND");
+            p.Clic("bbGuardar");
+        }
+
         /// <summary>A product through the full product screen: new (its code from the product sequence), changed, deleted.</summary>
         [Fact]
         public void Referencias()
@@ -59,12 +70,7 @@ namespace SELRAZO.Tests.Maestros
         {
             using (Pantalla p = Base.Abrir(new drarolorMaestroReferenciasCorta()))
             {
-                p.Clic("bbNuevo");
-                p.Escribir("txtIdReferencia", "RC1");
-                p.Escribir("txtDescripcion", "TE VERDE");
-                p.Escribir("cmbIdGrupo", "01");
-                p.Escribir("cmbIdUnidad", "UND");
-                p.Clic("bbGuardar");
+                FichaCorta(p, "RC1", "TE VERDE");
                 Assert.Empty(p.Errores);
                 Assert.Equal("TE VERDE", Base.Valor("select Referencia from Referencias where IdReferencia='RC1'"));
 
@@ -90,12 +96,7 @@ namespace SELRAZO.Tests.Maestros
         {
             using (Pantalla p = Base.Abrir(new drarolorMaestroReferenciasCorta()))
             {
-                p.Clic("bbNuevo");
-                p.Escribir("txtIdReferencia", "RC2");
-                p.Escribir("txtDescripcion", "TE ROJO");
-                p.Escribir("cmbIdGrupo", "01");
-                p.Escribir("cmbIdUnidad", "UND");
-                p.Clic("bbGuardar");
+                FichaCorta(p, "RC2", "TE ROJO");
                 Datos.Ejecutar("update Referencias set PrecioVenta2=null, productoagotado=null where IdReferencia='RC2'");
 
                 p.Clic("bbEditar");

@@ -11,17 +11,27 @@ namespace SELRAZO.Tests.Reglas
     [Collection("Reglas")]
     public class CajaTests
     {
+        /// <summary>
+        /// Cashier "1" with a POS series, and named by the suffix as in FacturaTests: a warehouse
+        /// (B), a service at the price (S), a customer (N) and a seller (V); box C + suffix opened
+        /// in the warehouse with its base. Returns the id of the box's opening.
+        /// </summary>
+        private static string AbrirCaja(string sufijo, string consecutivo, string prefijo, decimal precio, double baseCaja)
+        {
+            Datos.Sesion("1");
+            Datos.Consecutivo(consecutivo, "POS", prefijo, 1, 999);
+            Datos.Bodega("B" + sufijo);
+            Datos.Referencia("S" + sufijo, precio, 0m, servicio: true);
+            Venta.Terceros("N" + sufijo, "V" + sufijo);
+
+            clsCajas.AbrirCaja("B" + sufijo, "C" + sufijo, baseCaja, 0, "1", "CAJERO");
+            return clsCajas.ConsultarIdCajaApertura("1", "C" + sufijo);
+        }
+
         [Fact]
         public void El_efectivo_del_cierre_suma_base_ventas_en_efectivo_e_ingresos_y_resta_salidas()
         {
-            Datos.Sesion("1");
-            Datos.Consecutivo("9301", "POS", "FD", 1, 999);
-            Datos.Bodega("B31");
-            Datos.Referencia("S31", 10000m, 0m, servicio: true);
-            Venta.Terceros("N31", "V31");
-
-            clsCajas.AbrirCaja("B31", "C31", 50000, 0, "1", "CAJERO");
-            string apertura = clsCajas.ConsultarIdCajaApertura("1", "C31");
+            string apertura = AbrirCaja("31", "9301", "FD", 10000m, 50000);
             new Venta().Linea("S31", 2m, 10000m, 0m).Pago("10", 30000m, 10000m).Guardar("9301", "B31", "C31", "N31", "V31", 20000m, 0, 0, 20000m);
             new Venta().Linea("S31", 1m, 10000m, 0m).Pago("CR", 10000m).Guardar("9301", "B31", "C31", "N31", "V31", 10000m, 0, 0, 10000m);
             clsCajas.GuardarMovimientoCaja("C31", "B31", apertura, "1", "CAMBIO", 5000m, "ingreso", "", "10");
@@ -34,14 +44,7 @@ namespace SELRAZO.Tests.Reglas
         [Fact]
         public void La_propina_pagada_con_varios_medios_se_cuenta_una_vez_en_el_cierre()
         {
-            Datos.Sesion("1");
-            Datos.Consecutivo("9302", "POS", "FG", 1, 999);
-            Datos.Bodega("B32");
-            Datos.Referencia("S32", 5000m, 0m, servicio: true);
-            Venta.Terceros("N32", "V32");
-
-            clsCajas.AbrirCaja("B32", "C32", 0, 0, "1", "CAJERO");
-            string apertura = clsCajas.ConsultarIdCajaApertura("1", "C32");
+            string apertura = AbrirCaja("32", "9302", "FG", 5000m, 0);
             // 5,000 of sale and 5,000 of tip, paid 1,000 by transfer, 1,000 by card and 8,000 in cash.
             string numero = new Venta().Linea("S32", 1m, 5000m, 0m).Pago("04", 1000m).Pago("0601", 1000m).Pago("10", 8000m)
                 .Guardar("9302", "B32", "C32", "N32", "V32", 5000m, 0, 0, 10000m);
