@@ -199,6 +199,7 @@ namespace SELRAZO.Formularios
                 CargarCompra(txtNumero.Text);
                 BloquearControles(true);
                 BloqueaMenu(false);
+                ValidarPermisos(this.dtmFechaCreacion.DateTime);
             }
             catch (Exception MsgError)
             {
@@ -321,7 +322,7 @@ namespace SELRAZO.Formularios
                     return;
                 if(dt.Rows[0]["DiasCredito"].ToString().Trim() == "" || dt.Rows[0]["DiasCredito"] == null)
                 {
-                    this.dtmFechaVencimiento.Text = DateTime.UtcNow.ToString();
+                    this.dtmFechaVencimiento.Text = DateTime.Now.ToString();
                 }
                 else
                 {

@@ -420,7 +420,7 @@ namespace SELRAZO.Formularios
                 // DataAware export writes cell values and keeps the grid's columns and totals
                 // rather than a printed image.
                 DevExpress.Export.ExportSettings.DefaultExportType = DevExpress.Export.ExportType.DataAware;
-                DevExpress.XtraPrinting.XlsxExportOptionsEx options = new XlsxExportOptionsEx();
+                DevExpress.XtraPrinting.XlsExportOptionsEx options = new XlsExportOptionsEx();
                 options.CustomizeSheetHeader += new CustomizeSheetHeaderEventHandler(options_CustomizeSheetHeader);
                
                 sfdRuta.Filter = "Archivos Excel | *.xls"; 
@@ -428,7 +428,7 @@ namespace SELRAZO.Formularios
                 // by date.
                 sfdRuta.FileName = "ConsultaInventario_" + DateTime.Now.ToString("yyyy-MM-dd");
                 if (sfdRuta.ShowDialog() == DialogResult.OK)
-                    grdMateriales.ExportToXls(sfdRuta.FileName);
+                    grdMateriales.ExportToXls(sfdRuta.FileName, options);
 
 
 
@@ -493,7 +493,7 @@ namespace SELRAZO.Formularios
             {
                 // Ctrl+C copies the formatted text of the focused cell, not the raw value, and the
                 // key is marked handled.
-                Clipboard.SetText(vwMateriales.GetFocusedDisplayText());
+                if (!string.IsNullOrEmpty(vwMateriales.GetFocusedDisplayText())) Clipboard.SetText(vwMateriales.GetFocusedDisplayText());
                 e.Handled = true;
             }
             // Escape returns focus to the filter box so a new search can be typed.

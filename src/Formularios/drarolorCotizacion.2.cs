@@ -495,9 +495,10 @@ namespace SELRAZO.Formularios
 
                 string cm = "";
                 string cu = "";
-                string cf = "";
+                string cf = "1";
 
-                // The cost centre and currency are sent as empty text when nothing is selected.
+                // The cost centre is sent as empty text when nothing is selected, and the currency
+                // falls back to "1", the same default used when a quotation is loaded.
                 if (cmbCentroCosto.SelectedValue != null)
                     cu = cmbCentroCosto.SelectedValue.ToString();
 
@@ -654,11 +655,10 @@ namespace SELRAZO.Formularios
                     form.ShowDialog();
                     // The document from the customer form replaces the typed one and is looked up
                     // again, so a freshly created customer fills in the name through the recursive
-                    // call.
+                    // call, whose result is returned.
                     txtIdCliente.Text = form.gdocumento;
-                    CargarCliente();
                     form.Dispose();
-                    return false;
+                    return CargarCliente();
                 }
                 // An inactive customer keeps the typed document but selects it, so the user can
                 // overwrite it.

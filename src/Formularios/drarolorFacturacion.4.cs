@@ -116,6 +116,9 @@ namespace SELRAZO.Formularios
                     {
                         MessageBox.Show($"Señor usuario se ha superado el consecutivo de la resolución de facturación, por favor comuníquese con el administrador del sistema!",
                             this.Text, MessageBoxButtons.OK, MessageBoxIcon.Exclamation);
+                        // Only a new invoice takes a number from the range; an existing one
+                        // keeps its number and may still be saved.
+                        if (this.txtNumero.Text.Trim() == "") return;
                     }
 
                     string gstrHasta = dtc.Rows[0]["Hasta"].ToString().Trim();
@@ -127,6 +130,7 @@ namespace SELRAZO.Formularios
                     {
                         MessageBox.Show($"Señor usuario se ha superado el rango de facturación, por favor comuníquese con el administrador del sistema!", this.Text,
                             MessageBoxButtons.OK, MessageBoxIcon.Exclamation);
+                        if (this.txtNumero.Text.Trim() == "") return;
                     }
 
                     // A blank resolution end date means no expiry check is made.
@@ -320,13 +324,13 @@ namespace SELRAZO.Formularios
                     return;
                 }
 
-                // The permission row is looked up by the form's Tag and the logged-in user, and
-                // row 0 is read directly.
+                // The permission row is looked up by the form's Tag and the logged-in user; no
+                // permission row counts as "False".
                 dt = ReglasNegocio.clsSeguridad.ValidarPermisos(this.Tag.ToString(), drarolorLogin.IdUsuario);
 
                 // Only the text "False" disables the buttons. Any other value leaves Edit and Void
                 // in their current state.
-                switch (dt.Rows[0]["modificadocmesanteriores"].ToString())
+                switch (dt.Rows.Count > 0 ? dt.Rows[0]["modificadocmesanteriores"].ToString() : "False")
                 {
                     case "False":
                         this.bbEditar.Enabled = false;

@@ -361,13 +361,13 @@ namespace SELRAZO.Formularios
                             btnografico.FlatStyle = FlatStyle.Flat;
                             if (dttData.Rows[x]["colorboton"].ToString() != "")
                             {
-                                btnografico.BackColor = Color.FromName(dttData.Rows[x]["colorboton"].ToString());
+                                btnografico.BackColor = drarolorMaestroSubgrupos.ColorDesdeNombre(dttData.Rows[x]["colorboton"].ToString());
                                 // A transparent button gets a WhiteSmoke border so its outline
                                 // stays visible; any other color is also used for the border.
                                 if (dttData.Rows[x]["colorboton"].ToString() == "Transparent")
                                     btnografico.FlatAppearance.BorderColor = Color.FromName("WhiteSmoke");
                                 else
-                                    btnografico.FlatAppearance.BorderColor = Color.FromName(dttData.Rows[x]["colorboton"].ToString());
+                                    btnografico.FlatAppearance.BorderColor = drarolorMaestroSubgrupos.ColorDesdeNombre(dttData.Rows[x]["colorboton"].ToString());
                             }
                             else
                             {
@@ -376,7 +376,7 @@ namespace SELRAZO.Formularios
                             }
 
                             if (dttData.Rows[x]["colorletra"].ToString() != "")
-                                btnografico.ForeColor = Color.FromName(dttData.Rows[x]["colorletra"].ToString());
+                                btnografico.ForeColor = drarolorMaestroSubgrupos.ColorDesdeNombre(dttData.Rows[x]["colorletra"].ToString());
 
                             btnografico.Top = top;
                             btnografico.Left = left;
@@ -437,7 +437,7 @@ namespace SELRAZO.Formularios
             {
                 // The panel is cleared before the query. A group with no records leaves it empty,
                 // while lblFamilia and IdGrupo keep the previous group.
-                pnlreferencias.Controls.Clear();
+                LiberarControlesReferencias();
                 dttreferencias = ReglasNegocio.clsReferencias.SeleccionarGruposSubgruposReferencias(pidgrupo);
                 if (dttreferencias.Rows.Count == 0) return;
 
@@ -448,6 +448,7 @@ namespace SELRAZO.Formularios
                 int top = pnlreferencias.Top - 1;
                 int left = pnlreferencias.Left - 1;
                 int columnasrefpos = drarolorLogin.CantidadColumnasPV;
+                if (columnasrefpos <= 0) return;
 
                 bool quebrarlinea = false;
                 string maldita_cadena = "";
@@ -475,11 +476,11 @@ namespace SELRAZO.Formularios
 
                             if (dttreferencias.Rows[x]["colorboton"].ToString() != "")
                             {
-                                btngrafico.BackColor = Color.FromName(dttreferencias.Rows[x]["colorboton"].ToString());
+                                btngrafico.BackColor = drarolorMaestroSubgrupos.ColorDesdeNombre(dttreferencias.Rows[x]["colorboton"].ToString());
                                 if (dttreferencias.Rows[x]["colorboton"].ToString() == "Transparent")
                                     btngrafico.FlatAppearance.BorderColor = Color.FromName("WhiteSmoke");
                                 else
-                                    btngrafico.FlatAppearance.BorderColor = Color.FromName(dttreferencias.Rows[x]["colorboton"].ToString());
+                                    btngrafico.FlatAppearance.BorderColor = drarolorMaestroSubgrupos.ColorDesdeNombre(dttreferencias.Rows[x]["colorboton"].ToString());
                             }
                             else
                             {
@@ -488,7 +489,7 @@ namespace SELRAZO.Formularios
                             }
 
                             if (dttreferencias.Rows[x]["colorletra"].ToString() != "")
-                                btngrafico.ForeColor = Color.FromName(dttreferencias.Rows[x]["colorletra"].ToString());
+                                btngrafico.ForeColor = drarolorMaestroSubgrupos.ColorDesdeNombre(dttreferencias.Rows[x]["colorletra"].ToString());
 
                             btngrafico.Top = top;
                             btngrafico.Left = left;
@@ -658,7 +659,7 @@ namespace SELRAZO.Formularios
             Button btnClicked = (Button)sender;
             try
             {
-                pnlreferencias.Controls.Clear();
+                LiberarControlesReferencias();
                 dttreferencias = ReglasNegocio.clsReferencias.SeleccionarGruposSubgruposReferencias(btnClicked.Name);
                 if (dttreferencias.Rows.Count == 0) return;
 
@@ -669,6 +670,7 @@ namespace SELRAZO.Formularios
                 int top = pnlreferencias.Top - 1;
                 int left = pnlreferencias.Left - 1;
                 int columnasrefpos = drarolorLogin.CantidadColumnasPV;
+                if (columnasrefpos <= 0) return;
 
                 bool quebrarlinea = false;
                 string maldita_cadena = "";
@@ -696,11 +698,11 @@ namespace SELRAZO.Formularios
 
                             if (dttreferencias.Rows[x]["colorboton"].ToString() != "")
                             {
-                                btngrafico.BackColor = Color.FromName(dttreferencias.Rows[x]["colorboton"].ToString());
+                                btngrafico.BackColor = drarolorMaestroSubgrupos.ColorDesdeNombre(dttreferencias.Rows[x]["colorboton"].ToString());
                                 if (dttreferencias.Rows[x]["colorboton"].ToString() == "Transparent")
                                     btngrafico.FlatAppearance.BorderColor = Color.FromName("WhiteSmoke");
                                 else
-                                    btngrafico.FlatAppearance.BorderColor = Color.FromName(dttreferencias.Rows[x]["colorboton"].ToString());
+                                    btngrafico.FlatAppearance.BorderColor = drarolorMaestroSubgrupos.ColorDesdeNombre(dttreferencias.Rows[x]["colorboton"].ToString());
                             }
                             else
                             {
@@ -709,7 +711,7 @@ namespace SELRAZO.Formularios
                             }
 
                             if (dttreferencias.Rows[x]["colorletra"].ToString() != "")
-                                btngrafico.ForeColor = Color.FromName(dttreferencias.Rows[x]["colorletra"].ToString());
+                                btngrafico.ForeColor = drarolorMaestroSubgrupos.ColorDesdeNombre(dttreferencias.Rows[x]["colorletra"].ToString());
 
                             btngrafico.Top = top;
                             btngrafico.Left = left;
@@ -849,6 +851,26 @@ namespace SELRAZO.Formularios
             finally
             {
                 dttreferencias.Dispose();
+            }
+        }
+
+        /// <summary>
+        /// Removes the product buttons and labels from pnlreferencias and releases their fonts and images.
+        /// </summary>
+        private void LiberarControlesReferencias()
+        {
+            Control[] anteriores = new Control[pnlreferencias.Controls.Count];
+            pnlreferencias.Controls.CopyTo(anteriores, 0);
+            pnlreferencias.Controls.Clear();
+            foreach (Control ctl in anteriores)
+            {
+                Font fnt = ctl.Font;
+                Button btn = ctl as Button;
+                Image img = btn != null ? btn.Image : null;
+                if (btn != null) btn.Image = null;
+                ctl.Dispose();
+                if (img != null) img.Dispose();
+                if (fnt != null && !ReferenceEquals(fnt, pnlreferencias.Font)) fnt.Dispose();
             }
         }
 

@@ -161,7 +161,10 @@ namespace SELRAZO.Formularios
                             // An invoice with items is saved as pending, not charged, before the
                             // form closes.
                             this.chkespera.Checked = true;
-                            GuardarFactura();
+                            if (!GuardarFactura())
+                            {
+                                return;
+                            }
                         }
                     }
                     else
@@ -171,7 +174,10 @@ namespace SELRAZO.Formularios
                         if (((DataTable)this.grdDetalle.DataSource).Rows.Count > 0)
                         {
                             this.chkespera.Checked = true;
-                            GuardarFactura();
+                            if (!GuardarFactura())
+                            {
+                                return;
+                            }
                         }
                     }
                     this.Close();
@@ -212,6 +218,10 @@ namespace SELRAZO.Formularios
             bool xCompletada = false;
             DataTable DtDatos = new DataTable();
             DataTable xConsecutivo = new DataTable();
+            bool xRestaurar = false;
+            bool xliberarmesas = false;
+            DateTime xFecha = DateTime.MinValue;
+            DateTime xFechaCreacion = DateTime.MinValue;
 
             try
             {
@@ -219,14 +229,15 @@ namespace SELRAZO.Formularios
                 // flag.
                 if (guardaractivado) { return; } guardaractivado = true;
 
-                bool xliberarmesas = chkespera.Checked;
+                xliberarmesas = chkespera.Checked;
                 if (!GuardarTicket())
                 {
                     return;
                 }
 
-                DateTime xFecha = dtmfecha.DateTime;
-                DateTime xFechaCreacion = dtmFechaCreacion;
+                xFecha = dtmfecha.DateTime;
+                xFechaCreacion = dtmFechaCreacion;
+                xRestaurar = true;
 
                 // A pending invoice being charged is re-stamped with the current time.
                 if (chkespera.Checked)
@@ -377,11 +388,12 @@ namespace SELRAZO.Formularios
                     bool resolucionTransmitirdirectamenteDian = bool.Parse(xConsecutivo.Rows[0]["transmitefe"].ToString() == "" ? "False" : xConsecutivo.Rows[0]["transmitefe"].ToString());//True/False
                     bool resolucionTransmiteDianPOS = bool.Parse(xConsecutivo.Rows[0]["fepos"].ToString() == "" ? "False" : xConsecutivo.Rows[0]["fepos"].ToString());//True/False
 
-                    // The numbering, range and resolution-date checks below only show a warning;
-                    // the save still proceeds.
+                    // The numbering and resolution-date checks below stop the save; the range check
+                    // only shows a warning.
                     if (!clsConsecutivos.ConsecutivoFacDisponible(this.IdConsecutivo))
                     {
                         MessageBox.Show("Señor usuario se ha superado el consecutivo de la resolución de facturación, por favor comuníquese con el administrador del sistema!", this.Text, MessageBoxButtons.OK, MessageBoxIcon.Warning);
+                        return;
                     }
 
                     string xHasta = xConsecutivo.Rows[0]["Hasta"].ToString().Trim();
@@ -400,6 +412,7 @@ namespace SELRAZO.Formularios
                         if (int.Parse(DateTime.Parse(xConsecutivo.Rows[0]["fechafinresolucion"].ToString()).ToString("yyyyMMdd")) < int.Parse(DateTime.Now.ToString("yyyyMMdd")))
                         {
                             MessageBox.Show("Señor usuario, la fecha de la resolución de facturación se encuentra vencida, por favor contacte a su contador para que genere una nueva resolución en la DIAN y posteriormente realice la configuración de la misma en el sistema.", this.Text, MessageBoxButtons.OK, MessageBoxIcon.Warning);
+                            return;
                         }
                     }
 
@@ -416,6 +429,7 @@ namespace SELRAZO.Formularios
 
                     if (!String.IsNullOrEmpty(strResultado))
                     {
+                        xRestaurar = false;
                         #region DIAN - Generar CUFE y NIT-EMISOR
                         // Electronic invoicing is skipped for contingency ranges and when no
                         // receipts API URL is configured.
@@ -497,6 +511,12 @@ namespace SELRAZO.Formularios
                 // Both flags are cleared even when an error dialog was shown.
                 guardaractivado = false;
                 gtransmite_enlinea = false;
+                if (xRestaurar && !xCompletada)
+                {
+                    chkespera.Checked = xliberarmesas;
+                    dtmfecha.DateTime = xFecha;
+                    dtmFechaCreacion = xFechaCreacion;
+                }
             }
 
         }
@@ -647,6 +667,7 @@ namespace SELRAZO.Formularios
                 if (!clsConsecutivos.ConsecutivoFacDisponible(xConsecutivoSelect))
                 {
                     MessageBox.Show("Señor usuario se ha superado el consecutivo de la resolución de facturación, por favor comuníquese con el administrador del sistema!", this.Text, MessageBoxButtons.OK, MessageBoxIcon.Warning);
+                    return;
                 }
                 string xHasta = xConsecutivo.Rows[0]["Hasta"].ToString().Trim();
                 string xActual = xConsecutivo.Rows[0]["Actual"].ToString().Trim();
@@ -665,6 +686,7 @@ namespace SELRAZO.Formularios
                     if (int.Parse(DateTime.Parse(xConsecutivo.Rows[0]["fechafinresolucion"].ToString()).ToString("yyyyMMdd")) < int.Parse(this.dtmfecha.DateTime.ToString("yyyyMMdd")))
                     {
                         MessageBox.Show(string.Format("Señor usuario, la fecha de la resolución de facturación se encuentra vencida, por favor contacte a su contador para que genere una nueva resolución en la DIAN y posteriormente realice la configuración de la misma en el sistema."), this.Text, MessageBoxButtons.OK, MessageBoxIcon.Warning);
+                        return;
                     }
                 }
 
@@ -781,9 +803,9 @@ namespace SELRAZO.Formularios
                                 string xResult_CUFEQR = this.GeneraCufeQR(strResultado);
                                 if (!String.IsNullOrEmpty(xResult_CUFEQR))
                                 {
-                                    // In this path, background transmission errors are passed to
-                                    // the UI thread through BeginInvoke so the error dialog opens
-                                    // on the form's thread.
+                                    // In this path, background transmission errors are posted to
+                                    // the UI thread's context so the error dialog opens on the
+                                    // form's thread.
                                     Task.Run(() =>
                                     {
                                         try
@@ -792,14 +814,14 @@ namespace SELRAZO.Formularios
                                         }
                                         catch (Exception ex)
                                         {
-                                            this.BeginInvoke((Action)(() =>
+                                            contextoUI.Post(_ =>
                                             {
                                                 using (frmErrores frm = new frmErrores(ex))
                                                 {
                                                     frm.BringToFront();
                                                     frm.ShowDialog();
                                                 }
-                                            }));
+                                            }, null);
                                         }
                                     });
                                 }

@@ -16,6 +16,9 @@ namespace SELRAZO.Formularios
   public partial class drarolorFacturacionPos : Form
   {
     IDIANService _dianService;
+    // The UI thread's context, taken at Load, so background transmission can still show its errors
+    // after the form has closed.
+    System.Threading.SynchronizationContext contextoUI;
     TimeSpan gtimespan;
 
     SplitContainer splitContainer1;
@@ -157,6 +160,7 @@ namespace SELRAZO.Formularios
 
     private void drarolorFacturacionPos_Load(object sender, EventArgs e)
     {
+      contextoUI = System.Threading.SynchronizationContext.Current;
       DataTable dtb = new DataTable();
       try
       {
@@ -559,9 +563,10 @@ namespace SELRAZO.Formularios
           formCliente.ShowDialog();
           this.txtIdCliente.Text = formCliente.gdocumento;
           // This recursive call repeats the lookup. If the returned document still doesn't exist,
-          // the user is asked again. The outer call returns true whatever the inner call returned.
-          CargarCliente(this.txtIdCliente.Text);
+          // the user is asked again. The outer call returns what the inner call returned.
+          bool creado = CargarCliente(this.txtIdCliente.Text);
           formCliente.Dispose();
+          return creado;
         }
         else
         {

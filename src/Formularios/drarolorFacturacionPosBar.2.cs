@@ -51,6 +51,7 @@ namespace SELRAZO.Formularios
                     {
                         System.Windows.Forms.Button btn;
                         btn = (Button)sender;
+                        LiberarControles(pnlreferencias, sender);
                         pnlreferencias.Controls.Clear();
 
                         // The layout starts one pixel up and one pixel left of the panel's own
@@ -60,6 +61,7 @@ namespace SELRAZO.Formularios
                         int inicio_col = pnlreferencias.Left - 1;
 
                         int NumColumnas = drarolorLogin.CantidadColumnasPV;
+                        if (NumColumnas <= 0) return;
 
                         bool mayorquince = false;
                         string Nombre = "";
@@ -95,16 +97,17 @@ namespace SELRAZO.Formularios
                                 lblNombreReferencia2.Font = new System.Drawing.Font("Microsoft Sans Serif", 7);
                                 lblPrecioVenta.Font = new System.Drawing.Font("Microsoft Sans Serif", 7);
 
-                                // Colours are stored as known colour names and read with
-                                // Color.FromName. A Transparent button gets a WhiteSmoke border so
-                                // its outline still shows. Empty means WhiteSmoke for both.
+                                // Colours are stored as known colour names, or as the hex value of a
+                                // custom colour, and read with ColorDesdeNombre. A Transparent button
+                                // gets a WhiteSmoke border so its outline still shows. Empty means
+                                // WhiteSmoke for both.
                                 if (tbl.Rows[i]["colorboton"].ToString() != "")
                                 {
-                                    btn_referencia.BackColor = Color.FromName(tbl.Rows[i]["colorboton"].ToString());
+                                    btn_referencia.BackColor = drarolorMaestroSubgrupos.ColorDesdeNombre(tbl.Rows[i]["colorboton"].ToString());
                                     if (tbl.Rows[i]["colorboton"].ToString() == "Transparent")
                                         btn_referencia.FlatAppearance.BorderColor = Color.FromName("WhiteSmoke");
                                     else
-                                        btn_referencia.FlatAppearance.BorderColor = Color.FromName(tbl.Rows[i]["colorboton"].ToString());
+                                        btn_referencia.FlatAppearance.BorderColor = drarolorMaestroSubgrupos.ColorDesdeNombre(tbl.Rows[i]["colorboton"].ToString());
 
                                 }
                                 else
@@ -114,7 +117,7 @@ namespace SELRAZO.Formularios
                                 }
 
                                 if (tbl.Rows[i]["colorletra"].ToString() != "")
-                                    btn_referencia.ForeColor = Color.FromName(tbl.Rows[i]["colorletra"].ToString());
+                                    btn_referencia.ForeColor = drarolorMaestroSubgrupos.ColorDesdeNombre(tbl.Rows[i]["colorletra"].ToString());
 
                                 btn_referencia.Top = inicio_fil;
                                 btn_referencia.Left = inicio_col;
@@ -282,6 +285,7 @@ namespace SELRAZO.Formularios
                 }
                 else
                 {
+                    LiberarControles(pnlFamilias, null);
                     this.pnlFamilias.Controls.Clear();
                     int posicion_inicio = gposicion_familia;
                     // The position moves a full page even when fewer groups remain. The backward
@@ -321,11 +325,11 @@ namespace SELRAZO.Formularios
                                 btngroup.FlatStyle = System.Windows.Forms.FlatStyle.Flat;
                                 if (tblgrupo.Rows[x]["colorboton"].ToString() != "")
                                 {
-                                    btngroup.BackColor = Color.FromName(tblgrupo.Rows[x]["colorboton"].ToString());
+                                    btngroup.BackColor = drarolorMaestroSubgrupos.ColorDesdeNombre(tblgrupo.Rows[x]["colorboton"].ToString());
                                     if (tblgrupo.Rows[x]["colorboton"].ToString() == "Transparent")
                                         btngroup.FlatAppearance.BorderColor = Color.FromName("WhiteSmoke");
                                     else
-                                        btngroup.FlatAppearance.BorderColor = Color.FromName(tblgrupo.Rows[x]["colorboton"].ToString());
+                                        btngroup.FlatAppearance.BorderColor = drarolorMaestroSubgrupos.ColorDesdeNombre(tblgrupo.Rows[x]["colorboton"].ToString());
                                 }
                                 else
                                 {
@@ -334,7 +338,7 @@ namespace SELRAZO.Formularios
                                 }
 
                                 if (tblgrupo.Rows[x]["colorletra"].ToString() != "")
-                                    btngroup.ForeColor = Color.FromName(tblgrupo.Rows[x]["colorletra"].ToString());
+                                    btngroup.ForeColor = drarolorMaestroSubgrupos.ColorDesdeNombre(tblgrupo.Rows[x]["colorletra"].ToString());
 
                                 btngroup.Top = limitesup_fil;
                                 btngroup.Left = limitesup_col;
@@ -409,6 +413,7 @@ namespace SELRAZO.Formularios
                     // Counted before Clear, this is the number of group buttons on the page being
                     // left. It is used to limit how far the new page reads.
                     int numcontroles = pnlFamilias.Controls.Count;
+                    LiberarControles(pnlFamilias, null);
                     this.pnlFamilias.Controls.Clear();
                     int posicion_inicio = gposicion_familia;
                     gposicion_familia -= (NumColumnas * NumFilas);
@@ -448,11 +453,11 @@ namespace SELRAZO.Formularios
                                 btngroup.FlatStyle = System.Windows.Forms.FlatStyle.Flat;
                                 if (tblgrupo.Rows[x]["colorboton"].ToString() != "")
                                 {
-                                    btngroup.BackColor = Color.FromName(tblgrupo.Rows[x]["colorboton"].ToString());
+                                    btngroup.BackColor = drarolorMaestroSubgrupos.ColorDesdeNombre(tblgrupo.Rows[x]["colorboton"].ToString());
                                     if (tblgrupo.Rows[x]["colorboton"].ToString() == "Transparent")
                                         btngroup.FlatAppearance.BorderColor = Color.FromName("WhiteSmoke");
                                     else
-                                        btngroup.FlatAppearance.BorderColor = Color.FromName(tblgrupo.Rows[x]["colorboton"].ToString());
+                                        btngroup.FlatAppearance.BorderColor = drarolorMaestroSubgrupos.ColorDesdeNombre(tblgrupo.Rows[x]["colorboton"].ToString());
                                 }
                                 else
                                 {
@@ -461,7 +466,7 @@ namespace SELRAZO.Formularios
                                 }
 
                                 if (tblgrupo.Rows[x]["colorletra"].ToString() != "")
-                                    btngroup.ForeColor = Color.FromName(tblgrupo.Rows[x]["colorletra"].ToString());
+                                    btngroup.ForeColor = drarolorMaestroSubgrupos.ColorDesdeNombre(tblgrupo.Rows[x]["colorletra"].ToString());
 
                                 btngroup.Top = limitesup_fil;
                                 btngroup.Left = limitesup_col;
@@ -510,8 +515,9 @@ namespace SELRAZO.Formularios
             // VerticalScroll.Value may not move the scrollbar.
             if (pnlreferencias.VerticalScroll.Value + 160 <= pnlreferencias.VerticalScroll.Maximum)
             {
-                pnlreferencias.VerticalScroll.Value = pnlreferencias.VerticalScroll.Value + 160;
-                pnlreferencias.VerticalScroll.Value = pnlreferencias.VerticalScroll.Value + 160;
+                int nuevoValor = pnlreferencias.VerticalScroll.Value + 160;
+                pnlreferencias.VerticalScroll.Value = nuevoValor;
+                pnlreferencias.VerticalScroll.Value = nuevoValor;
             }
             else
             {
@@ -526,13 +532,32 @@ namespace SELRAZO.Formularios
             // assigned twice for the same reason.
             if (pnlreferencias.VerticalScroll.Value - 160 >= pnlreferencias.VerticalScroll.Minimum)
             {
-                pnlreferencias.VerticalScroll.Value = pnlreferencias.VerticalScroll.Value - 160;
-                pnlreferencias.VerticalScroll.Value = pnlreferencias.VerticalScroll.Value - 160;
+                int nuevoValor = pnlreferencias.VerticalScroll.Value - 160;
+                pnlreferencias.VerticalScroll.Value = nuevoValor;
+                pnlreferencias.VerticalScroll.Value = nuevoValor;
             }
             else
             {
                 pnlreferencias.VerticalScroll.Value = pnlreferencias.VerticalScroll.Minimum;
                 pnlreferencias.VerticalScroll.Value = pnlreferencias.VerticalScroll.Minimum;
+            }
+        }
+
+        private void LiberarControles(Control contenedor, object conservar)
+        {
+            for (int k = contenedor.Controls.Count - 1; k >= 0; k--)
+            {
+                Control c = contenedor.Controls[k];
+                if (c == conservar)
+                    continue;
+                ButtonBase b = c as ButtonBase;
+                Image imagen = b != null ? b.Image : null;
+                Font fuente = ReferenceEquals(c.Font, contenedor.Font) ? null : c.Font;
+                c.Dispose();
+                if (imagen != null)
+                    imagen.Dispose();
+                if (fuente != null)
+                    fuente.Dispose();
             }
         }
         #endregion
@@ -761,8 +786,9 @@ namespace SELRAZO.Formularios
                     frm.gcrear_desde_documento = true;
                     frm.ShowDialog();
                     txtIdCliente.Text = frm.gdocumento;
-                    CargarCliente(txtIdCliente.Text);
+                    bool creado = CargarCliente(txtIdCliente.Text);
                     frm.Dispose();
+                    return creado;
                 }
                 else
                 {

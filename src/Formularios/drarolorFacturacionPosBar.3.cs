@@ -234,10 +234,11 @@ namespace SELRAZO.Formularios
                         // catch block shows the error.
                         bool esContingencia = Convert.ToBoolean(dtResolucionNew.Rows[0]["Contingencia"]);
 
-                        // This check only warns. The save continues afterwards.
+                        // This check stops the save before any payment is charged.
                         if(!SELRAZO.ReglasNegocio.clsConsecutivos.ConsecutivoFacDisponible(strIdConsecutivo))
                         {
                             MessageBox.Show("Señor usuario se ha superado el consecutivo de la resolución de facturación, por favor comuníquese con el administrador del sistema!", this.Text, MessageBoxButtons.OK, MessageBoxIcon.Warning);
+                            return false;
                         }
 
                         // strDesde holds the upper limit ("Hasta") of the authorized range. The
@@ -265,6 +266,7 @@ namespace SELRAZO.Formularios
                             if (Int32.Parse(DateTime.Parse(dtResolucionNew.Rows[0]["fechafinresolucion"].ToString()).ToString("yyyyMMdd")) < Int32.Parse(DateTime.Now.ToString("yyyyMMdd")))
                             {
                                 MessageBox.Show(string.Format("Señor usuario, la fecha de la resolución de facturación se encuentra vencida, por favor contacte a su contador para que genere una nueva resolución en la DIAN y posteriormente realice la configuración de la misma en el sistema."), this.Text, MessageBoxButtons.OK, MessageBoxIcon.Warning);
+                                return false;
                             }
                         }
 
@@ -495,13 +497,14 @@ namespace SELRAZO.Formularios
                             drarolorInputBox inputBox = new drarolorInputBox(this.Text, "Ingrese la justificación del descuento aplicado");
                             inputBox.ShowDialog();
 
-                            // Payments have already been taken at this point. Returning here
-                            // leaves them charged without an invoice.
-                            if (string.IsNullOrEmpty(inputBox.Valor))
+                            // Payments have already been taken at this point, so the
+                            // justification is requested again until one is entered.
+                            while (string.IsNullOrEmpty(inputBox.Valor))
                             {
                                 MessageBox.Show("Debe ingresar una justificación para el descuento aplicado.", "Advertencia", MessageBoxButtons.OK, MessageBoxIcon.Warning);
                                 inputBox.Dispose();
-                                return false;
+                                inputBox = new drarolorInputBox(this.Text, "Ingrese la justificación del descuento aplicado");
+                                inputBox.ShowDialog();
                             }
 
                             observ = inputBox.Valor;
@@ -594,17 +597,16 @@ namespace SELRAZO.Formularios
                                             catch (Exception ex)
                                             {
                                                 // The worker thread cannot show forms directly, so
-                                                // the error dialog is marshalled back to the UI
-                                                // thread. If the form has already been closed,
-                                                // BeginInvoke itself throws on the worker thread.
-                                                this.BeginInvoke(new Action(() =>
+                                                // the error dialog is posted back to the UI
+                                                // thread's context, which outlives the form.
+                                                contextoUI.Post(_ =>
                                                 {
                                                     using (frmErrores f = new frmErrores(ex))
                                                     {
                                                         f.BringToFront();
                                                         f.ShowDialog();
                                                     }
-                                                }));
+                                                }, null);
                                             }
                                         });
                                     }

@@ -87,8 +87,8 @@ namespace SELRAZO.Formularios
                             return; //salir
                         }
                         //Seleccionar las opciones que se eligieron
-                        dtOpcionales.Rows.Clear();
-                        dtOpcionales.Columns.Clear();
+                        dtOpcionales?.Rows.Clear();
+                        dtOpcionales?.Columns.Clear();
                         dtOpcionales = frm.dtResultado;
                         if (dtOpcionales != null) {
 
@@ -399,6 +399,7 @@ namespace SELRAZO.Formularios
 
                 if (clsConsecutivos.ConsecutivoFacDisponible(consecutivoPredeterminado) == false) {
                     MessageBox.Show("Señor usuario se ha superado el consecutivo de la resolución de facturación, por favor comuníquese con el administrador del sistema!", Text, MessageBoxButtons.OK, MessageBoxIcon.Warning);
+                    return;
                 } 
 
 
@@ -419,6 +420,7 @@ namespace SELRAZO.Formularios
                     // A resolution that ends today is still treated as valid.
                     if (int.Parse(DateTime.Parse(dtConsecutivo.Rows[0]["fechafinresolucion"].ToString()).ToString("yyyyMMdd")) < int.Parse(DateTime.Now.ToString("yyyyMMdd"))) {
                         MessageBox.Show($"Señor usuario, la fecha de la resolución de facturación se encuentra vencida, por favor contacte a su contador para que genere una nueva resolución en la DIAN y posteriormente realice la configuración de la misma en el sistema.", Text, MessageBoxButtons.OK, MessageBoxIcon.Warning);
+                        return;
                     }
                 }
 
@@ -599,20 +601,20 @@ namespace SELRAZO.Formularios
                             string Retorno = GeneraCufeQR(strResultado);
                             if (!string.IsNullOrEmpty(Retorno)) {
                                 // Transmission runs off the UI thread so printing and closing are
-                                // not held up. Its errors are passed back through BeginInvoke,
-                                // because forms may only be shown on the UI thread.
+                                // not held up. Its errors are posted back to the UI thread's
+                                // context, because forms may only be shown on the UI thread.
                                 Task.Run(() =>
                                 {
                                     try {
                                         TrasmitirFE(strResultado);
                                     } catch (Exception enviarFacturaException) {
-                                        this.BeginInvoke(new Action(() =>
+                                        contextoUI.Post(_ =>
                                         {
                                             using (frmErrores frm = new frmErrores(enviarFacturaException)) {
                                                 frm.BringToFront();
                                                 frm.ShowDialog();
                                             }
-                                        }));
+                                        }, null);
                                     }
                                 });
                             }

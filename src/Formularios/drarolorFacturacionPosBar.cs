@@ -18,6 +18,9 @@ namespace SELRAZO.Formularios
     public partial class drarolorFacturacionPosBar : Form
     {
         private IDIANService _dianService;
+        // The UI thread's context, taken at Load, so background transmission can still show its
+        // errors after the form has closed.
+        private System.Threading.SynchronizationContext contextoUI;
         #region Declaración de variables
         #region Variables String
         private String ControlFoco = "";
@@ -207,6 +210,7 @@ namespace SELRAZO.Formularios
         /// </summary>
         private void drarolorFacturacionPosBarP_Load(object sender, EventArgs e)
         {
+            contextoUI = System.Threading.SynchronizationContext.Current;
 			DataTable datos = new DataTable();
 			try
 			{
@@ -398,14 +402,14 @@ namespace SELRAZO.Formularios
 							btn.FlatStyle = FlatStyle.Flat;
 							if (datos.Rows[x]["colorboton"].ToString() != "")
 							{
-								// Colors are stored as known color names such as "WhiteSmoke". For
-								// "Transparent", a WhiteSmoke border keeps the button outline
-								// visible.
-								btn.BackColor = Color.FromName(datos.Rows[x]["colorboton"].ToString());
+								// Colors are stored as known color names such as "WhiteSmoke", or as
+								// the hex value of a custom colour. For "Transparent", a WhiteSmoke
+								// border keeps the button outline visible.
+								btn.BackColor = drarolorMaestroSubgrupos.ColorDesdeNombre(datos.Rows[x]["colorboton"].ToString());
 								if (datos.Rows[x]["colorboton"].ToString() == "Transparent")
 									btn.FlatAppearance.BorderColor = Color.FromName("WhiteSmoke");
 								else
-									btn.FlatAppearance.BorderColor = Color.FromName(datos.Rows[x]["colorboton"].ToString());
+									btn.FlatAppearance.BorderColor = drarolorMaestroSubgrupos.ColorDesdeNombre(datos.Rows[x]["colorboton"].ToString());
 							}
 							else
 							{
@@ -413,7 +417,7 @@ namespace SELRAZO.Formularios
 								btn.FlatAppearance.BorderColor = Color.WhiteSmoke;
 							}
 							if (datos.Rows[x]["colorletra"].ToString() != "")
-								btn.ForeColor = Color.FromName(datos.Rows[x]["colorletra"].ToString());
+								btn.ForeColor = drarolorMaestroSubgrupos.ColorDesdeNombre(datos.Rows[x]["colorletra"].ToString());
 							btn.Top = Posicion_Vertical;
 							btn.Left = Posicion_Horizontal;
 							// The button's Name carries the IdGrupo. btngrupo_Click reads it from
@@ -464,6 +468,7 @@ namespace SELRAZO.Formularios
 			{
                 // The panel is cleared before the query. If the family has no rows, the panel
                 // stays empty and the heading and IdGrupo keep their old values.
+                LiberarControles(pnlreferencias, null);
                 pnlreferencias.Controls.Clear();
                 datos = clsReferencias.SeleccionarGruposSubgruposReferencias(pidgrupo);
 				if (datos.Rows.Count == 0)
@@ -479,6 +484,7 @@ namespace SELRAZO.Formularios
 				bool tiene_mas_de_15_caracteres = false;
 				string DescripcionRef = "";
                 string nombreref = "";
+                if (numero_columna <= 0) return;
 				for (int x = 0; x <= datos.Rows.Count -1; x++)
 				{
 					tiene_mas_de_15_caracteres = false;
@@ -504,11 +510,11 @@ namespace SELRAZO.Formularios
 
 						if (datos.Rows[x]["colorboton"].ToString() != "")
 						{
-							btn.BackColor = Color.FromName(datos.Rows[x]["colorboton"].ToString());
+							btn.BackColor = drarolorMaestroSubgrupos.ColorDesdeNombre(datos.Rows[x]["colorboton"].ToString());
 							if (datos.Rows[x]["colorboton"].ToString() == "Transparent")
 								btn.FlatAppearance.BorderColor = Color.FromName("WhiteSmoke");
 							else
-								btn.FlatAppearance.BorderColor = Color.FromName(datos.Rows[x]["colorboton"].ToString());
+								btn.FlatAppearance.BorderColor = drarolorMaestroSubgrupos.ColorDesdeNombre(datos.Rows[x]["colorboton"].ToString());
 						}
 						else
 						{
@@ -516,7 +522,7 @@ namespace SELRAZO.Formularios
 							btn.FlatAppearance.BorderColor = Color.WhiteSmoke;
 						}
 						if (datos.Rows[x]["colorletra"].ToString() != "")
-							btn.ForeColor = Color.FromName(datos.Rows[x]["colorletra"].ToString());
+							btn.ForeColor = drarolorMaestroSubgrupos.ColorDesdeNombre(datos.Rows[x]["colorletra"].ToString());
 						btn.Top = Posicion_Vertical;
 						btn.Left = Posicion_Horizontal;
 						btn.Name = datos.Rows[x]["Codigo"].ToString();
@@ -668,6 +674,7 @@ namespace SELRAZO.Formularios
             Button btn = (Button)sender;
 			try
 			{
+                LiberarControles(pnlreferencias, null);
                 pnlreferencias.Controls.Clear();
                 // btn.Name holds the family id set in CargarFamilias.
                 datos = clsReferencias.SeleccionarGruposSubgruposReferencias(btn.Name);
@@ -684,6 +691,7 @@ namespace SELRAZO.Formularios
 				bool tiene_mas_de_15_caracteres = false;
 				string DescripcionRef = "";
                 string nombreref = "";
+                if (numero_columna <= 0) return;
 				for (int x = 0; x <= datos.Rows.Count -1; x++)
 				{
 					tiene_mas_de_15_caracteres = false;
@@ -706,11 +714,11 @@ namespace SELRAZO.Formularios
 
 						if (datos.Rows[x]["colorboton"].ToString() != "")
 						{
-							btnr.BackColor = Color.FromName(datos.Rows[x]["colorboton"].ToString());
+							btnr.BackColor = drarolorMaestroSubgrupos.ColorDesdeNombre(datos.Rows[x]["colorboton"].ToString());
 							if (datos.Rows[x]["colorboton"].ToString() == "Transparent")
 								btnr.FlatAppearance.BorderColor = Color.FromName("WhiteSmoke");
 							else
-								btnr.FlatAppearance.BorderColor = Color.FromName(datos.Rows[x]["colorboton"].ToString());
+								btnr.FlatAppearance.BorderColor = drarolorMaestroSubgrupos.ColorDesdeNombre(datos.Rows[x]["colorboton"].ToString());
 						}
 						else
 						{
@@ -718,7 +726,7 @@ namespace SELRAZO.Formularios
 							btnr.FlatAppearance.BorderColor = Color.WhiteSmoke;
 						}
 						if (datos.Rows[x]["colorletra"].ToString() != "")
-							btnr.ForeColor = Color.FromName(datos.Rows[x]["colorletra"].ToString());
+							btnr.ForeColor = drarolorMaestroSubgrupos.ColorDesdeNombre(datos.Rows[x]["colorletra"].ToString());
 						btnr.Top = Posicion_Vertical;
 						btnr.Left = Posicion_Horizontal;
 						btnr.Name = datos.Rows[x]["Codigo"].ToString();

@@ -95,8 +95,8 @@ namespace SELRAZO.Formularios
                         // Clears the previous table before the reference is replaced by the dialog
                         // result. A null result adds nothing for this level, and the later levels
                         // still run.
-                        dtbtemporal.Rows.Clear();
-                        dtbtemporal.Columns.Clear();
+                        if (dtbtemporal != null) dtbtemporal.Rows.Clear();
+                        if (dtbtemporal != null) dtbtemporal.Columns.Clear();
 
                         dtbtemporal = refArticulo.dtResultado;
                         if (dtbtemporal != null)
@@ -432,11 +432,12 @@ namespace SELRAZO.Formularios
                 }
 
                 dtConsecutivos = clsConsecutivos.Seleccionar(idconsecutivo);
-                // The checks on availability, range and expiry only warn the user. Checkout still
-                // continues after each one.
+                // The checks on availability and expiry stop the checkout; the range check only
+                // warns the user.
                 if (!clsConsecutivos.ConsecutivoFacDisponible(idconsecutivo))
                 {
                     MessageBox.Show("Señor usuario se ha superado el consecutivo de la resolución de facturación, por favor comuníquese con el administrador del sistema!", Text, MessageBoxButtons.OK, MessageBoxIcon.Warning);
+                    return;
                 }
 
                 // Rows[0] assumes the numbering exists, or an exception is thrown. Empty flags are
@@ -462,6 +463,7 @@ namespace SELRAZO.Formularios
                     if (int.Parse(fechaFin) < int.Parse(fechaActual)) // Facturación vencida!                
                     {
                         MessageBox.Show("Señor usuario, la fecha de la resolución de facturación se encuentra vencida, por favor contacte a su contador para que genere una nueva resolución en la DIAN y posteriormente realice la configuración de la misma en el sistema.", Text, MessageBoxButtons.OK, MessageBoxIcon.Warning);
+                        return;
                     }
                 }
                 #endregion
@@ -604,9 +606,10 @@ namespace SELRAZO.Formularios
                                 if (!string.IsNullOrEmpty(cufe))
                                 {
                                     // Transmission runs off the UI thread so printing is not
-                                    // blocked. Errors are marshalled back through BeginInvoke,
-                                    // which needs the form's handle to still exist; the form may
-                                    // already be closed below.
+                                    // blocked. Errors are posted back to the UI thread's
+                                    // synchronization context, which stays usable after the form
+                                    // is closed below.
+                                    var contextoUI = System.Threading.SynchronizationContext.Current;
                                     Task.Run(() => {
                                         try
                                         {                                        
@@ -614,12 +617,12 @@ namespace SELRAZO.Formularios
                                         }
                                         catch (Exception ex)
                                         {
-                                            this.BeginInvoke((Action)(() => {
+                                            contextoUI.Post(_ => {
                                                 using (var frmerror = new frmErrores(ex))
                                                 {
                                                     frmerror.BringToFront(); frmerror.ShowDialog();
                                                 }
-                                            }));
+                                            }, null);
                                         }
                                     });
                                 }

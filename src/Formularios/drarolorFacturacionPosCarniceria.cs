@@ -323,6 +323,7 @@ namespace SELRAZO.Formularios
                 int y = pnlreferencias.Left - 1;
 
                 int columnas = SELRAZO.Formularios.drarolorLogin.CantidadColumnasPV;
+                if (columnas <= 0) return;
 
                 // The inner loop moves l forward once per button placed. The l-- after each row
                 // makes up for the outer l++, so no row is skipped. For example, with 3 columns
@@ -348,11 +349,11 @@ namespace SELRAZO.Formularios
                         // WhiteSmoke for both the fill and the border.
                         if (dtbTemporal.Rows[l]["colorboton"].ToString() != "")
                         {
-                            btnReferencia.BackColor = System.Drawing.Color.FromName(dtbTemporal.Rows[l]["colorboton"].ToString());
+                            btnReferencia.BackColor = drarolorMaestroSubgrupos.ColorDesdeNombre(dtbTemporal.Rows[l]["colorboton"].ToString());
                             if (dtbTemporal.Rows[l]["colorboton"].ToString() == "Transparent")
                                 btnReferencia.FlatAppearance.BorderColor = System.Drawing.Color.FromName("WhiteSmoke");
                             else
-                                btnReferencia.FlatAppearance.BorderColor = System.Drawing.Color.FromName(dtbTemporal.Rows[l]["colorboton"].ToString());
+                                btnReferencia.FlatAppearance.BorderColor = drarolorMaestroSubgrupos.ColorDesdeNombre(dtbTemporal.Rows[l]["colorboton"].ToString());
                         }
                         else
                         {
@@ -360,7 +361,7 @@ namespace SELRAZO.Formularios
                             btnReferencia.FlatAppearance.BorderColor = System.Drawing.Color.WhiteSmoke;
                         }
                         if (dtbTemporal.Rows[l]["colorletra"].ToString() != "")
-                            btnReferencia.ForeColor = System.Drawing.Color.FromName(dtbTemporal.Rows[l]["colorletra"].ToString());
+                            btnReferencia.ForeColor = drarolorMaestroSubgrupos.ColorDesdeNombre(dtbTemporal.Rows[l]["colorletra"].ToString());
 
                         btnReferencia.Top = x;
                         btnReferencia.Left = y;
@@ -420,6 +421,7 @@ namespace SELRAZO.Formularios
 
             try
             {
+                LiberarReferencias(btnRef);
                 pnlreferencias.Controls.Clear();
 
                 dtbTemporal = SELRAZO.ReglasNegocio.clsReferencias.SeleccionarGruposSubgruposReferencias(btnRef.Name);
@@ -437,6 +439,7 @@ namespace SELRAZO.Formularios
                 int y = pnlreferencias.Left - 1;
 
                 int columnas = SELRAZO.Formularios.drarolorLogin.CantidadColumnasPV;
+                if (columnas <= 0) return;
                 bool saltar = false;
                 string sMensaje = "";
 
@@ -466,11 +469,11 @@ namespace SELRAZO.Formularios
                         btnReferencia.FlatStyle = FlatStyle.Flat;
                         if (dtbTemporal.Rows[l]["colorboton"].ToString() != "")
                         {
-                            btnReferencia.BackColor = System.Drawing.Color.FromName(dtbTemporal.Rows[l]["colorboton"].ToString());
+                            btnReferencia.BackColor = drarolorMaestroSubgrupos.ColorDesdeNombre(dtbTemporal.Rows[l]["colorboton"].ToString());
                             if (dtbTemporal.Rows[l]["colorboton"].ToString() == "Transparent")
                                 btnReferencia.FlatAppearance.BorderColor = System.Drawing.Color.FromName("WhiteSmoke");
                             else
-                                btnReferencia.FlatAppearance.BorderColor = System.Drawing.Color.FromName(dtbTemporal.Rows[l]["colorboton"].ToString());
+                                btnReferencia.FlatAppearance.BorderColor = drarolorMaestroSubgrupos.ColorDesdeNombre(dtbTemporal.Rows[l]["colorboton"].ToString());
                         }
                         else
                         {
@@ -478,7 +481,7 @@ namespace SELRAZO.Formularios
                             btnReferencia.FlatAppearance.BorderColor = System.Drawing.Color.WhiteSmoke;
                         }
                         if (dtbTemporal.Rows[l]["colorletra"].ToString() != "")
-                            btnReferencia.ForeColor = System.Drawing.Color.FromName(dtbTemporal.Rows[l]["colorletra"].ToString());
+                            btnReferencia.ForeColor = drarolorMaestroSubgrupos.ColorDesdeNombre(dtbTemporal.Rows[l]["colorletra"].ToString());
 
                         btnReferencia.Top = x;
                         btnReferencia.Left = y;
@@ -665,6 +668,7 @@ namespace SELRAZO.Formularios
                     {
                         Button btnRefTem = (Button)sender;
 
+                        LiberarReferencias(btnRef);
                         pnlreferencias.Controls.Clear();
 
                         int intTamañoFuente = 9;
@@ -673,6 +677,7 @@ namespace SELRAZO.Formularios
                         int y = pnlreferencias.Left - 1;
 
                         int columnas = SELRAZO.Formularios.drarolorLogin.CantidadColumnasPV;
+                        if (columnas <= 0) return;
                         bool saltar = false;
 
                         string sMensaje = "";
@@ -702,11 +707,11 @@ namespace SELRAZO.Formularios
                                 btnReferencia.FlatStyle = FlatStyle.Flat;
                                 if (dtbTemporal.Rows[l]["colorboton"].ToString() != "")
                                 {
-                                    btnReferencia.BackColor = System.Drawing.Color.FromName(dtbTemporal.Rows[l]["colorboton"].ToString());
+                                    btnReferencia.BackColor = drarolorMaestroSubgrupos.ColorDesdeNombre(dtbTemporal.Rows[l]["colorboton"].ToString());
                                     if (dtbTemporal.Rows[l]["colorboton"].ToString() == "Transparent")
                                         btnReferencia.FlatAppearance.BorderColor = System.Drawing.Color.FromName("WhiteSmoke");
                                     else
-                                        btnReferencia.FlatAppearance.BorderColor = System.Drawing.Color.FromName(dtbTemporal.Rows[l]["colorboton"].ToString());
+                                        btnReferencia.FlatAppearance.BorderColor = drarolorMaestroSubgrupos.ColorDesdeNombre(dtbTemporal.Rows[l]["colorboton"].ToString());
                                 }
                                 else
                                 {
@@ -714,7 +719,7 @@ namespace SELRAZO.Formularios
                                     btnReferencia.FlatAppearance.BorderColor = System.Drawing.Color.WhiteSmoke;
                                 }
                                 if (dtbTemporal.Rows[l]["colorletra"].ToString() != "")
-                                    btnReferencia.ForeColor = System.Drawing.Color.FromName(dtbTemporal.Rows[l]["colorletra"].ToString());
+                                    btnReferencia.ForeColor = drarolorMaestroSubgrupos.ColorDesdeNombre(dtbTemporal.Rows[l]["colorletra"].ToString());
 
                                 btnReferencia.Top = x;
                                 btnReferencia.Left = y;
@@ -849,8 +854,21 @@ namespace SELRAZO.Formularios
         /// </summary>
         private void btnregresargrupos_Click(object sender, EventArgs e)
         {
+            LiberarReferencias(null);
             pnlreferencias.Controls.Clear();
             this.CargarGrupos();
+        }
+
+        private void LiberarReferencias(Control excepto)
+        {
+            for (int i = pnlreferencias.Controls.Count - 1; i >= 0; i--)
+            {
+                Control c = pnlreferencias.Controls[i];
+                Button b = c as Button;
+                if (b != null && b.Image != null) { Image img = b.Image; b.Image = null; img.Dispose(); }
+                if (b != null && c != excepto && b.Font != pnlreferencias.Font) b.Font.Dispose();
+                if (c != excepto) c.Dispose();
+            }
         }
 
         private void btnbajarreferencias_Click(object sender, EventArgs e)
@@ -858,8 +876,9 @@ namespace SELRAZO.Formularios
             // Moves the panel 160 px per click and stops at Maximum instead of going past it.
             if (this.pnlreferencias.VerticalScroll.Value + 160 <= this.pnlreferencias.VerticalScroll.Maximum)
             {
-                this.pnlreferencias.VerticalScroll.Value = this.pnlreferencias.VerticalScroll.Value + 160;
-                this.pnlreferencias.VerticalScroll.Value = this.pnlreferencias.VerticalScroll.Value + 160;
+                int valor = this.pnlreferencias.VerticalScroll.Value + 160;
+                this.pnlreferencias.VerticalScroll.Value = valor;
+                this.pnlreferencias.VerticalScroll.Value = valor;
             }
             else
             {
@@ -873,8 +892,9 @@ namespace SELRAZO.Formularios
             // Moves the panel up 160 px per click and stops at Minimum.
             if (this.pnlreferencias.VerticalScroll.Value - 160 >= this.pnlreferencias.VerticalScroll.Minimum)
             {
-                this.pnlreferencias.VerticalScroll.Value = this.pnlreferencias.VerticalScroll.Value - 160;
-                this.pnlreferencias.VerticalScroll.Value = this.pnlreferencias.VerticalScroll.Value - 160;
+                int valor = this.pnlreferencias.VerticalScroll.Value - 160;
+                this.pnlreferencias.VerticalScroll.Value = valor;
+                this.pnlreferencias.VerticalScroll.Value = valor;
             }
             else
             {

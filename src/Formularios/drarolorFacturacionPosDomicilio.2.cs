@@ -45,10 +45,12 @@ namespace SELRAZO.Formularios
                     {
                         // Only a non-empty result replaces the panel. With zero rows the current
                         // buttons stay and the click falls through to the product lookup.
+                        LiberarControles(pnlreferencias);
                         pnlreferencias.Controls.Clear();
                         int top = pnlreferencias.Top - 1;
                         int left = pnlreferencias.Left - 1;
                         int columnas = drarolorLogin.CantidadColumnasPV;
+                        if (columnas <= 0) return;
                         bool hagosalto = false;
                         string texto = ""; string referencia = "";
                         // The outer loop counts rows and the inner loop counts columns, and both
@@ -83,14 +85,14 @@ namespace SELRAZO.Formularios
                                 // button gets a WhiteSmoke border so its outline stays visible.
                                 if (dtbResultado.Rows[i]["colorboton"].ToString() != "")
                                 {
-                                    btntmp.BackColor = Color.FromName(dtbResultado.Rows[i]["colorboton"].ToString());
+                                    btntmp.BackColor = drarolorMaestroSubgrupos.ColorDesdeNombre(dtbResultado.Rows[i]["colorboton"].ToString());
                                     if (dtbResultado.Rows[i]["colorboton"].ToString() == "Transparent")
                                     {
                                         btntmp.FlatAppearance.BorderColor = Color.FromName("WhiteSmoke");
                                     }
                                     else
                                     {
-                                        btntmp.FlatAppearance.BorderColor = Color.FromName(dtbResultado.Rows[i]["colorboton"].ToString());
+                                        btntmp.FlatAppearance.BorderColor = drarolorMaestroSubgrupos.ColorDesdeNombre(dtbResultado.Rows[i]["colorboton"].ToString());
                                     }
                                 }
                                 else
@@ -100,7 +102,7 @@ namespace SELRAZO.Formularios
                                 }
                                 if (dtbResultado.Rows[i]["colorletra"].ToString() != "")
                                 {
-                                    btntmp.ForeColor = Color.FromName(dtbResultado.Rows[i]["colorletra"].ToString());
+                                    btntmp.ForeColor = drarolorMaestroSubgrupos.ColorDesdeNombre(dtbResultado.Rows[i]["colorletra"].ToString());
                                 }
                                 btntmp.Top = top;
                                 btntmp.Left = left;
@@ -263,6 +265,7 @@ namespace SELRAZO.Formularios
                 {
                     return;
                 }
+                LiberarControles(pnlFamilias);
                 pnlFamilias.Controls.Clear();
                 int posicion_temporal = gposicion_familia;
                 // The position is moved to the next page before drawing, so it always points one
@@ -299,14 +302,14 @@ namespace SELRAZO.Formularios
                         btntmp.FlatStyle = FlatStyle.Flat;
                         if (dtbResultado.Rows[i]["colorboton"].ToString() != "")
                         {
-                            btntmp.BackColor = Color.FromName(dtbResultado.Rows[i]["colorboton"].ToString());
+                            btntmp.BackColor = drarolorMaestroSubgrupos.ColorDesdeNombre(dtbResultado.Rows[i]["colorboton"].ToString());
                             if (dtbResultado.Rows[i]["colorboton"].ToString() == "Transparent")
                             {
                                 btntmp.FlatAppearance.BorderColor = Color.FromName("WhiteSmoke");
                             }
                             else
                             {
-                                btntmp.FlatAppearance.BorderColor = Color.FromName(dtbResultado.Rows[i]["colorboton"].ToString());
+                                btntmp.FlatAppearance.BorderColor = drarolorMaestroSubgrupos.ColorDesdeNombre(dtbResultado.Rows[i]["colorboton"].ToString());
                             }
                         }
                         else
@@ -316,7 +319,7 @@ namespace SELRAZO.Formularios
                         }
                         if (dtbResultado.Rows[i]["colorletra"].ToString() != "")
                         {
-                            btntmp.ForeColor = Color.FromName(dtbResultado.Rows[i]["colorletra"].ToString());
+                            btntmp.ForeColor = drarolorMaestroSubgrupos.ColorDesdeNombre(dtbResultado.Rows[i]["colorletra"].ToString());
                         }
                         btntmp.Top = top;
                         btntmp.Left = left;
@@ -382,6 +385,7 @@ namespace SELRAZO.Formularios
                 // The count is read before Clear, because after Clear the panel is empty. It holds
                 // the number of family buttons on the page being left.
                 int numeroitemspintados = pnlFamilias.Controls.Count;
+                LiberarControles(pnlFamilias);
                 pnlFamilias.Controls.Clear();
 
                 int posicion_temporal = gposicion_familia;
@@ -412,14 +416,14 @@ namespace SELRAZO.Formularios
                         btntmp.FlatStyle = FlatStyle.Flat;
                         if (dtbResultado.Rows[i]["colorboton"].ToString() != "")
                         {
-                            btntmp.BackColor = Color.FromName(dtbResultado.Rows[i]["colorboton"].ToString());
+                            btntmp.BackColor = drarolorMaestroSubgrupos.ColorDesdeNombre(dtbResultado.Rows[i]["colorboton"].ToString());
                             if (dtbResultado.Rows[i]["colorboton"].ToString() == "Transparent")
                             {
                                 btntmp.FlatAppearance.BorderColor = Color.FromName("WhiteSmoke");
                             }
                             else
                             {
-                                btntmp.FlatAppearance.BorderColor = Color.FromName(dtbResultado.Rows[i]["colorboton"].ToString());
+                                btntmp.FlatAppearance.BorderColor = drarolorMaestroSubgrupos.ColorDesdeNombre(dtbResultado.Rows[i]["colorboton"].ToString());
                             }
                         }
                         else
@@ -429,7 +433,7 @@ namespace SELRAZO.Formularios
                         }
                         if (dtbResultado.Rows[i]["colorletra"].ToString() != "")
                         {
-                            btntmp.ForeColor = Color.FromName(dtbResultado.Rows[i]["colorletra"].ToString());
+                            btntmp.ForeColor = drarolorMaestroSubgrupos.ColorDesdeNombre(dtbResultado.Rows[i]["colorletra"].ToString());
                         }
                         btntmp.Top = top;
                         btntmp.Left = left;
@@ -480,8 +484,9 @@ namespace SELRAZO.Formularios
             {
                 // The assignment is made twice. In WinForms auto-scroll panels a single write to
                 // VerticalScroll.Value can leave the bar out of step with the content.
-                pnlreferencias.VerticalScroll.Value = pnlreferencias.VerticalScroll.Value + 160;
-                pnlreferencias.VerticalScroll.Value = pnlreferencias.VerticalScroll.Value + 160; 
+                int valorBajar = pnlreferencias.VerticalScroll.Value + 160;
+                pnlreferencias.VerticalScroll.Value = valorBajar;
+                pnlreferencias.VerticalScroll.Value = valorBajar; 
             }
             else
             {
@@ -498,8 +503,9 @@ namespace SELRAZO.Formularios
         {
             if (pnlreferencias.VerticalScroll.Value - 160 >= pnlreferencias.VerticalScroll.Minimum)
             {
-                pnlreferencias.VerticalScroll.Value = pnlreferencias.VerticalScroll.Value - 160;
-                pnlreferencias.VerticalScroll.Value = pnlreferencias.VerticalScroll.Value - 160;
+                int valorSubir = pnlreferencias.VerticalScroll.Value - 160;
+                pnlreferencias.VerticalScroll.Value = valorSubir;
+                pnlreferencias.VerticalScroll.Value = valorSubir;
             }
             else
             {
@@ -511,6 +517,21 @@ namespace SELRAZO.Formularios
         #endregion
 
         #region Métodos Generales
+
+        private void LiberarControles(Control panel)
+        {
+            foreach (Control ctl in panel.Controls.Cast<Control>().ToList())
+            {
+                Font fuente = ctl.Font;
+                bool fuentePropia = !ReferenceEquals(fuente, panel.Font);
+                ButtonBase boton = ctl as ButtonBase;
+                Image imagen = boton != null ? boton.Image : null;
+                panel.Controls.Remove(ctl);
+                ctl.Dispose();
+                if (imagen != null) imagen.Dispose();
+                if (fuentePropia) fuente.Dispose();
+            }
+        }
 
         /// <summary>
         /// The grid is bound to the result for "**NINGUNO**" so its columns exist before they are
@@ -728,9 +749,10 @@ namespace SELRAZO.Formularios
                     frmmaestroclientes.ShowDialog();
                     txtIdCliente.Text = frmmaestroclientes.gdocumento;
                     // The customer is reloaded through the same method. The outer call returns
-                    // true whatever the reloaded lookup returned.
-                    CargarCliente(txtIdCliente.Text);
+                    // what the reloaded lookup returned.
+                    bool creado = CargarCliente(txtIdCliente.Text);
                     frmmaestroclientes.Dispose();
+                    return creado;
                 }
                 else
                 {

@@ -370,16 +370,17 @@ namespace SELRAZO.Formularios
                         btn.FlatStyle = System.Windows.Forms.FlatStyle.Flat;
                         if (dtbgrupos.Rows[i]["colorboton"].ToString() != "")
                         {
-                            // Color.FromName takes a known color name. An unknown name gives a
-                            // color whose components are all zero instead of throwing, so a
-                            // misspelled colorboton shows up as a black button.
-                            btn.BackColor = Color.FromName(dtbgrupos.Rows[i]["colorboton"].ToString());
+                            // ColorDesdeNombre takes a known color name or the hex value of a
+                            // custom colour. An unknown name gives a color whose components are
+                            // all zero instead of throwing, so a misspelled colorboton shows up as
+                            // a black button.
+                            btn.BackColor = drarolorMaestroSubgrupos.ColorDesdeNombre(dtbgrupos.Rows[i]["colorboton"].ToString());
                             // A transparent button gets a WhiteSmoke border so its outline stays
                             // visible on the panel.
                             if (dtbgrupos.Rows[i]["colorboton"].ToString() == "Transparent")
                                 btn.FlatAppearance.BorderColor = Color.FromName("WhiteSmoke");
                             else
-                                btn.FlatAppearance.BorderColor = Color.FromName(dtbgrupos.Rows[i]["colorboton"].ToString());
+                                btn.FlatAppearance.BorderColor = drarolorMaestroSubgrupos.ColorDesdeNombre(dtbgrupos.Rows[i]["colorboton"].ToString());
                         }
                         else
                         {
@@ -387,7 +388,7 @@ namespace SELRAZO.Formularios
                             btn.FlatAppearance.BorderColor = Color.WhiteSmoke;
                         }
                         if (dtbgrupos.Rows[i]["colorletra"].ToString() != "")
-                            btn.ForeColor = Color.FromName(dtbgrupos.Rows[i]["colorletra"].ToString());
+                            btn.ForeColor = drarolorMaestroSubgrupos.ColorDesdeNombre(dtbgrupos.Rows[i]["colorletra"].ToString());
                         btn.Top = pospropertytop;
                         btn.Left = pospropertyleft;
                         // The button's Name carries the IdGrupo, and btngrupo_Click reads it back
@@ -454,6 +455,7 @@ namespace SELRAZO.Formularios
                 // The panel is cleared before the query. So an empty group leaves the panel blank,
                 // but lblFamilia and IdGrupo keep the previous family's values because of the
                 // early return.
+                LiberarControles(pnlreferencias);
                 pnlreferencias.Controls.Clear();
 
                 dtbarticulos = clsReferencias.SeleccionarGruposSubgruposReferencias(pidgrupo);
@@ -469,6 +471,7 @@ namespace SELRAZO.Formularios
 
                 string textoboton = "";
                 string texto = "";
+                if (numColumnas <= 0) return;
 
                 // As in CargarFamilias, the inner loop advances k once per column, and "k = k - 1"
                 // after each row undoes the inner loop's extra step before the outer k++. If
@@ -499,11 +502,11 @@ namespace SELRAZO.Formularios
 
                         if (dtbarticulos.Rows[k]["colorboton"].ToString() != "")
                         {
-                            pbtn.BackColor = Color.FromName(dtbarticulos.Rows[k]["colorboton"].ToString());
+                            pbtn.BackColor = drarolorMaestroSubgrupos.ColorDesdeNombre(dtbarticulos.Rows[k]["colorboton"].ToString());
                             if (dtbarticulos.Rows[k]["colorboton"].ToString() == "Transparent")
                                 pbtn.FlatAppearance.BorderColor = Color.FromName("WhiteSmoke");
                             else
-                                pbtn.FlatAppearance.BorderColor = Color.FromName(dtbarticulos.Rows[k]["colorboton"].ToString());
+                                pbtn.FlatAppearance.BorderColor = drarolorMaestroSubgrupos.ColorDesdeNombre(dtbarticulos.Rows[k]["colorboton"].ToString());
                         }
                         else
                         {
@@ -511,7 +514,7 @@ namespace SELRAZO.Formularios
                             pbtn.FlatAppearance.BorderColor = Color.WhiteSmoke;
                         }
                         if (dtbarticulos.Rows[k]["colorletra"].ToString() != "")
-                            pbtn.ForeColor = Color.FromName(dtbarticulos.Rows[k]["colorletra"].ToString());
+                            pbtn.ForeColor = drarolorMaestroSubgrupos.ColorDesdeNombre(dtbarticulos.Rows[k]["colorletra"].ToString());
 
                         pbtn.Top = posreferenciatop;
                         pbtn.Left = posreferenciaLeft;
@@ -677,6 +680,7 @@ namespace SELRAZO.Formularios
             {
                 #region codigo ejecutado una sola vez
 
+                LiberarControles(pnlreferencias);
                 pnlreferencias.Controls.Clear();
 
                 // tboton.Name holds the IdGrupo set in CargarFamilias.
@@ -695,6 +699,7 @@ namespace SELRAZO.Formularios
 
                 string textoboton = "";
                 string texto = "";
+                if (numColumnas <= 0) return;
 
                 for (int k = 0; k < dtbarticulos.Rows.Count; k++)
                 {
@@ -719,11 +724,11 @@ namespace SELRAZO.Formularios
 
                         if (dtbarticulos.Rows[k]["colorboton"].ToString() != "")
                         {
-                            pbtn.BackColor = Color.FromName(dtbarticulos.Rows[k]["colorboton"].ToString());
+                            pbtn.BackColor = drarolorMaestroSubgrupos.ColorDesdeNombre(dtbarticulos.Rows[k]["colorboton"].ToString());
                             if (dtbarticulos.Rows[k]["colorboton"].ToString() == "Transparent")
                                 pbtn.FlatAppearance.BorderColor = Color.FromName("WhiteSmoke");
                             else
-                                pbtn.FlatAppearance.BorderColor = Color.FromName(dtbarticulos.Rows[k]["colorboton"].ToString());
+                                pbtn.FlatAppearance.BorderColor = drarolorMaestroSubgrupos.ColorDesdeNombre(dtbarticulos.Rows[k]["colorboton"].ToString());
                         }
                         else
                         {
@@ -731,7 +736,7 @@ namespace SELRAZO.Formularios
                             pbtn.FlatAppearance.BorderColor = Color.WhiteSmoke;
                         }
                         if (dtbarticulos.Rows[k]["colorletra"].ToString() != "")
-                            pbtn.ForeColor = Color.FromName(dtbarticulos.Rows[k]["colorletra"].ToString());
+                            pbtn.ForeColor = drarolorMaestroSubgrupos.ColorDesdeNombre(dtbarticulos.Rows[k]["colorletra"].ToString());
 
                         pbtn.Top = posreferenciatop;
                         pbtn.Left = posreferenciaLeft;

@@ -41,6 +41,7 @@ namespace SELRAZO.Formularios
                         int xtop = pnlreferencias.Top - 1;//coloca la posicion de arriba en la posicion del panel menos 1
                         int xleft = pnlreferencias.Left - 1; //coloca la posicion de la izquierda del panel menos 1
                         int cantcolumnas = drarolorLogin.CantidadColumnasPV;// se captura la cantidad de columnas configuradas en la parametrizacion para el modulo
+                        if (cantcolumnas <= 0) return;
                         bool doblaraltura = false;
                         string texto = "";
                         string subtexto = "";
@@ -70,13 +71,13 @@ namespace SELRAZO.Formularios
                                 lblprecioventa.Font = new Font("Microsoft Sans Serif", 7);//se cambia el tamaño del texto del nuevo boton
                                 if (tabla.Rows[x]["colorboton"].ToString() != "") //,,el primer color de los botones, si el campo es diferente de vacio
                                 {
-                                    nuevoboton.BackColor = Color.FromName(tabla.Rows[x]["colorboton"].ToString()); //asigna este color y el borde seleccionar
+                                    nuevoboton.BackColor = drarolorMaestroSubgrupos.ColorDesdeNombre(tabla.Rows[x]["colorboton"].ToString()); //asigna este color y el borde seleccionar
                                     // A transparent button would leave its border invisible, so it
                                     // gets a WhiteSmoke border instead of its own colour.
                                     if (tabla.Rows[x]["colorboton"].ToString() == "Transparent")//si el color seleccionado es currente, asigna a los botones un borde blanco no aprecia
                                         nuevoboton.FlatAppearance.BorderColor = Color.FromName("WhiteSmoke");
                                     else
-                                        nuevoboton.FlatAppearance.BorderColor = Color.FromName(tabla.Rows[x]["colorboton"].ToString());
+                                        nuevoboton.FlatAppearance.BorderColor = drarolorMaestroSubgrupos.ColorDesdeNombre(tabla.Rows[x]["colorboton"].ToString());
                                 }
                                 else//si esta vacio el color, lo deja blanco 
                                 {
@@ -84,7 +85,7 @@ namespace SELRAZO.Formularios
                                     nuevoboton.FlatAppearance.BorderColor = Color.WhiteSmoke;
                                 }
 
-                                if (tabla.Rows[x]["colorletra"].ToString() != "") { nuevoboton.ForeColor = Color.FromName(tabla.Rows[x]["colorletra"].ToString()); }//cambia el color de la letra, si el campo de la base de datos es diferente de vacio
+                                if (tabla.Rows[x]["colorletra"].ToString() != "") { nuevoboton.ForeColor = drarolorMaestroSubgrupos.ColorDesdeNombre(tabla.Rows[x]["colorletra"].ToString()); }//cambia el color de la letra, si el campo de la base de datos es diferente de vacio
                                 nuevoboton.Top = xtop;//coloca la posicion de arriba con la variable xtop
                                 nuevoboton.Left = xleft;//coloca la posicion de la izquierda con la variable xleft
                                 nuevoboton.Name = tabla.Rows[x]["IdReferencia"].ToString();//coloca el nombre al boton, de acuerdo a la base de datos
@@ -266,18 +267,18 @@ namespace SELRAZO.Formularios
                         nuevoboton.FlatStyle = FlatStyle.Flat;// modifica la apariencia o tipo todos los botones tipo flat, 3d, normal..
                         if (tabla.Rows[yreferencia]["colorboton"].ToString() != "") //,,el primer color de los botones, si el campo es diferente de vacio
                         {
-                            nuevoboton.BackColor = Color.FromName(tabla.Rows[yreferencia]["colorboton"].ToString()); //asigna este color y el borde seleccionar
+                            nuevoboton.BackColor = drarolorMaestroSubgrupos.ColorDesdeNombre(tabla.Rows[yreferencia]["colorboton"].ToString()); //asigna este color y el borde seleccionar
                             if (tabla.Rows[yreferencia]["colorboton"].ToString() == "Transparent")//si el color seleccionado es currente, asigna a los botones un borde blanco no aprecia
                                 nuevoboton.FlatAppearance.BorderColor = Color.FromName("WhiteSmoke");
                             else
-                                nuevoboton.FlatAppearance.BorderColor = Color.FromName(tabla.Rows[yreferencia]["colorboton"].ToString());
+                                nuevoboton.FlatAppearance.BorderColor = drarolorMaestroSubgrupos.ColorDesdeNombre(tabla.Rows[yreferencia]["colorboton"].ToString());
                         }
                         else//si esta vacio el color, lo deja blanco 
                         {
                             nuevoboton.BackColor = Color.WhiteSmoke;
                             nuevoboton.FlatAppearance.BorderColor = Color.WhiteSmoke;
                         }
-                        if (tabla.Rows[yreferencia]["colorletra"].ToString() != "") { nuevoboton.ForeColor = Color.FromName(tabla.Rows[yreferencia]["colorletra"].ToString()); }//cambia el color de la letra, si el campo de la base de datos es diferente de vacio
+                        if (tabla.Rows[yreferencia]["colorletra"].ToString() != "") { nuevoboton.ForeColor = drarolorMaestroSubgrupos.ColorDesdeNombre(tabla.Rows[yreferencia]["colorletra"].ToString()); }//cambia el color de la letra, si el campo de la base de datos es diferente de vacio
                         nuevoboton.Top = xtop;//coloca la posicion de arriba con la variable xtop
                         nuevoboton.Left = xleft;//coloca la posicion de la izquierda con la variable xleft
                         nuevoboton.Name = tabla.Rows[yreferencia]["IdGrupo"].ToString();//coloca el nombre al boton, de acuerdo a la base de datos
@@ -358,18 +359,18 @@ namespace SELRAZO.Formularios
                         nuevoboton.FlatStyle = FlatStyle.Flat;// modifica la apariencia o tipo todos los botones tipo flat, 3d, normal..
                         if (tabla.Rows[yreferencia]["colorboton"].ToString() != "") //,,el primer color de los botones, si el campo es diferente de vacio
                         {
-                            nuevoboton.BackColor = Color.FromName(tabla.Rows[yreferencia]["colorboton"].ToString()); //asigna este color y el borde seleccionar
+                            nuevoboton.BackColor = drarolorMaestroSubgrupos.ColorDesdeNombre(tabla.Rows[yreferencia]["colorboton"].ToString()); //asigna este color y el borde seleccionar
                             if (tabla.Rows[yreferencia]["colorboton"].ToString() == "Transparent")//si el color seleccionado es currente, asigna a los botones un borde blanco no aprecia
                                 nuevoboton.FlatAppearance.BorderColor = Color.FromName("WhiteSmoke");
                             else
-                                nuevoboton.FlatAppearance.BorderColor = Color.FromName(tabla.Rows[yreferencia]["colorboton"].ToString());
+                                nuevoboton.FlatAppearance.BorderColor = drarolorMaestroSubgrupos.ColorDesdeNombre(tabla.Rows[yreferencia]["colorboton"].ToString());
                         }
                         else//si esta vacio el color, lo deja blanco 
                         {
                             nuevoboton.BackColor = Color.WhiteSmoke;
                             nuevoboton.FlatAppearance.BorderColor = Color.WhiteSmoke;
                         }
-                        if (tabla.Rows[yreferencia]["colorletra"].ToString() != "") { nuevoboton.ForeColor = Color.FromName(tabla.Rows[yreferencia]["colorletra"].ToString()); }//cambia el color de la letra, si el campo de la base de datos es diferente de vacio
+                        if (tabla.Rows[yreferencia]["colorletra"].ToString() != "") { nuevoboton.ForeColor = drarolorMaestroSubgrupos.ColorDesdeNombre(tabla.Rows[yreferencia]["colorletra"].ToString()); }//cambia el color de la letra, si el campo de la base de datos es diferente de vacio
                         nuevoboton.Top = xtop;//coloca la posicion de arriba con la variable xtop
                         nuevoboton.Left = xleft;//coloca la posicion de la izquierda con la variable xleft
                         nuevoboton.Name = tabla.Rows[yreferencia]["IdGrupo"].ToString();//coloca el nombre al boton, de acuerdo a la base de datos
@@ -414,10 +415,11 @@ namespace SELRAZO.Formularios
             if (pnlreferencias.VerticalScroll.Value + 160 <= pnlreferencias.VerticalScroll.Maximum)
             {
                 // Value is assigned twice. Setting a panel's VerticalScroll.Value once does not
-                // always move the scrollbar display in Windows Forms. The second assignment adds
-                // another 160, so one click can scroll by up to 320 px.
-                pnlreferencias.VerticalScroll.Value = pnlreferencias.VerticalScroll.Value + 160;
-                pnlreferencias.VerticalScroll.Value = pnlreferencias.VerticalScroll.Value + 160;
+                // always move the scrollbar display in Windows Forms. Both assignments set the
+                // same value, so one click scrolls 160 px.
+                int valor = pnlreferencias.VerticalScroll.Value + 160;
+                pnlreferencias.VerticalScroll.Value = valor;
+                pnlreferencias.VerticalScroll.Value = valor;
             }
             else
             {
@@ -432,10 +434,10 @@ namespace SELRAZO.Formularios
         {
             if (pnlreferencias.VerticalScroll.Value - 160 >= pnlreferencias.VerticalScroll.Minimum)
             {
-                // Scrolling up mirrors scrolling down: a 160 px step applied twice, clamped to
-                // Minimum.
-                pnlreferencias.VerticalScroll.Value = pnlreferencias.VerticalScroll.Value - 160;
-                pnlreferencias.VerticalScroll.Value = pnlreferencias.VerticalScroll.Value - 160;
+                // Scrolling up mirrors scrolling down: the same 160 px step set twice.
+                int valor = pnlreferencias.VerticalScroll.Value - 160;
+                pnlreferencias.VerticalScroll.Value = valor;
+                pnlreferencias.VerticalScroll.Value = valor;
             }
             else
             {
@@ -643,11 +645,11 @@ namespace SELRAZO.Formularios
                         frm.gcrear_desde_documento = true;
                         frm.ShowDialog();
                         txtIdCliente.Text = frm.gdocumento;
-                        // Calls itself on the document the creation form returns. The outcome of
-                        // that recursive call is not used here, and this call then returns true.
+                        // Calls itself on the document the creation form returns, and this call
+                        // returns the outcome of that recursive call.
                         // If the form was closed without creating the customer, the prompt can
                         // appear again.
-                        CargarCliente(txtIdCliente.Text);
+                        return CargarCliente(txtIdCliente.Text);
                     }
                 }
                 else

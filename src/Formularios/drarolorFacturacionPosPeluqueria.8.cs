@@ -214,8 +214,11 @@ namespace SELRAZO.Formularios {
                         objReferenciasArticulos.StartPosition = FormStartPosition.CenterScreen;
                         objReferenciasArticulos.ShowDialog();
 
-                        dtOpcionales.Rows.Clear();
-                        dtOpcionales.Columns.Clear();
+                        if (dtOpcionales != null)
+                        {
+                            dtOpcionales.Rows.Clear();
+                            dtOpcionales.Columns.Clear();
+                        }
                         dtOpcionales = objReferenciasArticulos.dtResultado;
 
                         // A null result from the options dialog adds nothing for that level.
@@ -311,7 +314,13 @@ namespace SELRAZO.Formularios {
             drarolorSeleccionarMesero objSeleccionarMesero = new drarolorSeleccionarMesero();
             objSeleccionarMesero.StartPosition = FormStartPosition.CenterScreen;
             objSeleccionarMesero.ShowDialog();
-            // The chosen stylist is stored globally and shown as "document - name".
+            // The chosen stylist is stored globally and shown as "document - name". Closing the
+            // dialog without a choice keeps the current stylist.
+            if (string.IsNullOrEmpty(objSeleccionarMesero.Documento))
+            {
+                objSeleccionarMesero.Dispose();
+                return;
+            }
             gIdMesero = objSeleccionarMesero.Documento;
             txtIdMesero.Text = gIdMesero + " - " + objSeleccionarMesero.Nombres;
             objSeleccionarMesero.Dispose();

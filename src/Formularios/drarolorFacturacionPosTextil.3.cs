@@ -231,6 +231,7 @@ namespace SELRAZO.Formularios
                         if (!clsConsecutivos.ConsecutivoFacDisponible(strIdConsecutivo))
                         {
                             MessageBox.Show($"Señor usuario se ha superado el consecutivo de la resolución de facturación, por favor comuníquese con el administrador del sistema!", this.Text, MessageBoxButtons.OK, MessageBoxIcon.Warning);
+                            return false;
                         }
 
                         string numfactura_hasta = dtbaux.Rows[0]["Hasta"].ToString().Trim();
@@ -255,6 +256,7 @@ namespace SELRAZO.Formularios
                             if (Int32.Parse(DateTime.Parse(dtbaux.Rows[0]["fechafinresolucion"].ToString()).ToString("yyyyMMdd")) < Int32.Parse(DateTime.Now.ToString("yyyyMMdd")))
                             {
                                 MessageBox.Show($"Señor usuario, la fecha de la resolución de facturación se encuentra vencida, por favor contacte a su contador para que genere una nueva resolución en la DIAN y posteriormente realice la configuración de la misma en el sistema.", this.Text, MessageBoxButtons.OK, MessageBoxIcon.Warning);
+                                return false;
                             }                            
                         }
                         
@@ -450,7 +452,9 @@ namespace SELRAZO.Formularios
                                                 catch (Exception ex)
                                                 {
                                                     // Si falla, mostrar error en la interfaz
-                                                    this.BeginInvoke(new Action(() =>
+                                                    Control destino = (!this.IsDisposed && this.IsHandleCreated) ? (Control) this : ((Application.OpenForms.Count > 0) ? Application.OpenForms[0] : null);
+                                                    if (destino != null)
+                                                    destino.BeginInvoke(new Action(() =>
                                                     {
                                                         using (var formError = new frmErrores(ex))
                                                         {
@@ -657,7 +661,8 @@ namespace SELRAZO.Formularios
                             }
 
                             // The refresh is marshalled through BeginInvoke because this code runs
-                            // on a pool thread.
+                            // on a pool thread. A form closed meanwhile needs no refresh.
+                            if (!this.IsDisposed && this.IsHandleCreated)
                             this.BeginInvoke(new Action(() =>
                             {
                                 this.Refresh();
@@ -670,8 +675,11 @@ namespace SELRAZO.Formularios
                     }
                     catch (Exception ex)
                     {
-                        // Marshal al hilo de UI para mostrar el error en tu frmErrores
-                        this.BeginInvoke(new Action(() =>
+                        // Marshal al hilo de UI para mostrar el error en tu frmErrores. Once the
+                        // form is closed, the error goes through the first open form.
+                        Control destino = (!this.IsDisposed && this.IsHandleCreated) ? (Control) this : ((Application.OpenForms.Count > 0) ? Application.OpenForms[0] : null);
+                        if (destino != null)
+                        destino.BeginInvoke(new Action(() =>
                         {
                             using (var formError = new frmErrores(ex))
                             {

@@ -97,8 +97,11 @@ namespace SELRAZO.Formularios
 
 						// dt now points to the dialog's result table. The options table it held
 						// before is cleared first so its data is not kept.
-						dt.Rows.Clear();
-						dt.Columns.Clear();
+						if (dt != null)
+						{
+							dt.Rows.Clear();
+							dt.Columns.Clear();
+						}
 						dt = cmd.dtResultado;
 						if (dt != null)
 						{
@@ -429,11 +432,12 @@ namespace SELRAZO.Formularios
 				dtConsecutivo = clsConsecutivos.Seleccionar(idConsecutivo);
 				// This assumes clsConsecutivos.Seleccionar returns at least one row.
 				bool fecontingencia = Convert.ToBoolean(dtConsecutivo.Rows[0]["Contingencia"]);
-				// The range, resolution-date and availability checks only warn the user. Invoicing
-				// still goes ahead.
+				// The availability and resolution-date checks stop the invoicing; the range check
+				// only warns the user.
 				if (!clsConsecutivos.ConsecutivoFacDisponible(idConsecutivo))
 				{
 					MessageBox.Show("Señor usuario se ha superado el consecutivo de la resolución de facturación, por favor comuníquese con el administrador del sistema!", this.Text, MessageBoxButtons.OK, MessageBoxIcon.Warning);
+					return;
 				}
 				string consecutivofinal = dtConsecutivo.Rows[0]["Hasta"].ToString().Trim();
 				string consecutivoactual = dtConsecutivo.Rows[0]["Actual"].ToString().Trim();
@@ -452,6 +456,7 @@ namespace SELRAZO.Formularios
 					if (int.Parse(DateTime.Parse(dtConsecutivo.Rows[0]["fechafinresolucion"].ToString()).ToString("yyyyMMdd")) < int.Parse(DateTime.Now.ToString("yyyyMMdd")))
 					{
 						MessageBox.Show(string.Format("Señor usuario, la fecha de la resolución de facturación se encuentra vencida, por favor contacte a su contador para que genere una nueva resolución en la DIAN y posteriormente realice la configuración de la misma en el sistema.", ""), this.Text, MessageBoxButtons.OK, MessageBoxIcon.Warning);
+						return;
 					}
 				}
 
@@ -577,7 +582,8 @@ namespace SELRAZO.Formularios
 								{
 									// Transmission runs off the UI thread, so printing is not held
 									// up. Errors are sent back through BeginInvoke to show the
-									// error form.
+									// error form, through the first open form once this one is
+									// closed.
 									Task.Run(() =>
 									{
 										try
@@ -586,7 +592,9 @@ namespace SELRAZO.Formularios
 										}
 										catch (Exception ex)
 										{
-											this.BeginInvoke(new Action(() =>
+											Control destino = (!this.IsDisposed && this.IsHandleCreated) ? (Control) this : ((Application.OpenForms.Count > 0) ? Application.OpenForms[0] : null);
+											if (destino != null)
+											destino.BeginInvoke(new Action(() =>
 											{
 												using (var err = new frmErrores(ex))
 												{
@@ -803,7 +811,13 @@ namespace SELRAZO.Formularios
 				drarolorSeleccionarMesero cmd = new drarolorSeleccionarMesero();
 				cmd.StartPosition = FormStartPosition.CenterScreen;
 				cmd.ShowDialog();
-				// This assigns Documento even if the dialog is closed without choosing a seller.
+				// The seller chosen in the dialog is assigned. Closing it without a choice keeps the
+				// current seller.
+				if (string.IsNullOrEmpty(cmd.Documento))
+				{
+					cmd.Dispose();
+					return;
+				}
 				this.gIdMesero = cmd.Documento;
 				cmbVendedor.SelectedValue = this.gIdMesero;
 				cmd.Dispose();

@@ -271,9 +271,14 @@ namespace SELRAZO.Formularios
                 DR["costo"] = LecturaItems_Costo;
                 DR["idbodega"] = LecturaItems_IdBodega;
                 String vIdRegArticulo;
+                bool vEsNuevo = LecturaItems_ID.Trim() == "";
                 // "_" plus 15 hex digits from a new Guid gives a 16-character key. The same value
                 // goes on the item and on every component added below, which is what groups them.
-                vIdRegArticulo = "_" + Guid.NewGuid().ToString("N").Substring(0, 15);
+                // An edited line keeps its existing key.
+                if (vEsNuevo)
+                    vIdRegArticulo = "_" + Guid.NewGuid().ToString("N").Substring(0, 15);
+                else
+                    vIdRegArticulo = DR["idregistro"].ToString();
                 DR["idregistro"] = vIdRegArticulo;
                 LecturaItems_IdRegistro = vIdRegArticulo;
                 // A discount percentage set for the whole invoice overrides the item's own
@@ -304,7 +309,8 @@ namespace SELRAZO.Formularios
                     this.Totalizar();
                     if (this.GuardarFactura() == false) return;
                 }
-                diCompo = clsReferencias.ConsultarObligatorios(vIdReferenciaSelec);
+                if (vEsNuevo)
+                    diCompo = clsReferencias.ConsultarObligatorios(vIdReferenciaSelec);
                 for (int i = 0; i < diCompo.Rows.Count; i++)
                 {
                     DR = diTabla.NewRow();
@@ -362,8 +368,11 @@ namespace SELRAZO.Formularios
                             vnivel = vnivel + 1;
                             continue;
                         }
-                        diOpcio.Rows.Clear();
-                        diOpcio.Columns.Clear();
+                        if (diOpcio != null)
+                        {
+                            diOpcio.Rows.Clear();
+                            diOpcio.Columns.Clear();
+                        }
                         diOpcio = frm.dtResultado;
                         if (!(diOpcio == null))
                         {
@@ -654,11 +663,12 @@ namespace SELRAZO.Formularios
                     bool vContingencia = Convert.ToBoolean(diConsecutivo.Rows[0]["Contingencia"]);
                     bool vTransmiteFactura = bool.Parse(diConsecutivo.Rows[0]["transmitefe"].ToString() == "" ? "False" : diConsecutivo.Rows[0]["transmitefe"].ToString());
                     bool vTransmiteDesdePOS = bool.Parse(diConsecutivo.Rows[0]["fepos"].ToString() == "" ? "False" : diConsecutivo.Rows[0]["fepos"].ToString());
-                    // The range, numbering and expiry checks below only warn. Invoicing continues
-                    // after each message.
+                    // The numbering and expiry checks below stop the invoicing; the range check
+                    // only warns.
                     if (!clsConsecutivos.ConsecutivoFacDisponible(IdConsecutivo))
                     {
                         MessageBox.Show("Señor usuario se ha superado el consecutivo de la resolución de facturación, por favor comuníquese con el administrador del sistema!", Text, MessageBoxButtons.OK, MessageBoxIcon.Warning);
+                        return;
                     }
                     string vFacDesde = diConsecutivo.Rows[0]["Hasta"].ToString().Trim();
                     string vFacActual = diConsecutivo.Rows[0]["Actual"].ToString().Trim();
@@ -673,6 +683,7 @@ namespace SELRAZO.Formularios
                         if (int.Parse(DateTime.Parse(diConsecutivo.Rows[0]["fechafinresolucion"].ToString()).ToString("yyyyMMdd")) < int.Parse(DateTime.Now.ToString("yyyyMMdd")))
                         {
                             MessageBox.Show("Señor usuario, la fecha de la resolución de facturación se encuentra vencida, por favor contacte a su contador para que genere una nueva resolución en la DIAN y posteriormente realice la configuración de la misma en el sistema.", Text, MessageBoxButtons.OK, MessageBoxIcon.Warning);
+                            return;
                         }
                     }
                     int diasdecredito = clsClientes.SeleccionarDiasCredito(txtIdCliente.Text);

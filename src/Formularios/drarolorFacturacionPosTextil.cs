@@ -386,13 +386,13 @@ namespace SELRAZO.Formularios
 
                         if (dtbltr.Rows[x]["colorboton"].ToString() != "")
                         {
-                            btngrup.BackColor = System.Drawing.Color.FromName(dtbltr.Rows[x]["colorboton"].ToString());
+                            btngrup.BackColor = drarolorMaestroSubgrupos.ColorDesdeNombre(dtbltr.Rows[x]["colorboton"].ToString());
                             // A transparent back colour would also make the flat border invisible,
                             // so a WhiteSmoke border is used to keep the button's edge showing.
                             if (dtbltr.Rows[x]["colorboton"].ToString() == "Transparent")
                                 btngrup.FlatAppearance.BorderColor = System.Drawing.Color.FromName("WhiteSmoke");
                             else
-                                btngrup.FlatAppearance.BorderColor = System.Drawing.Color.FromName(dtbltr.Rows[x]["colorboton"].ToString());
+                                btngrup.FlatAppearance.BorderColor = drarolorMaestroSubgrupos.ColorDesdeNombre(dtbltr.Rows[x]["colorboton"].ToString());
                         }
                         else
                         {
@@ -400,7 +400,7 @@ namespace SELRAZO.Formularios
                             btngrup.FlatAppearance.BorderColor = System.Drawing.Color.WhiteSmoke;
                         }
                         if (dtbltr.Rows[x]["colorletra"].ToString() != "")
-                            btngrup.ForeColor = System.Drawing.Color.FromName(dtbltr.Rows[x]["colorletra"].ToString());
+                            btngrup.ForeColor = drarolorMaestroSubgrupos.ColorDesdeNombre(dtbltr.Rows[x]["colorletra"].ToString());
 
                         // Family buttons are 90×48 and are placed 93 px apart across and 49 px
                         // down, which leaves a 3 px gap between columns and a 1 px gap between
@@ -454,7 +454,7 @@ namespace SELRAZO.Formularios
             DataTable dtbleferencia = new DataTable();
             try
             {
-                pnlreferencias.Controls.Clear();
+                LiberarControlesReferencias();
                 dtbleferencia = SELRAZO.ReglasNegocio.clsReferencias.SeleccionarGruposSubgruposReferencias(pidgrupo);
                 // If the group has no references, the panel has already been cleared but the
                 // family label and IdGrupo keep their previous values.
@@ -471,6 +471,7 @@ namespace SELRAZO.Formularios
                 int posx = pnlreferencias.Left - 1;
 
                 int col = drarolorLogin.CantidadColumnasPV;
+                if (col <= 0) return;
 
                 bool esllave = false;
 
@@ -500,11 +501,11 @@ namespace SELRAZO.Formularios
 
                         if (dtbleferencia.Rows[x]["colorboton"].ToString() != "")
                         {
-                            btnprodu.BackColor = System.Drawing.Color.FromName(dtbleferencia.Rows[x]["colorboton"].ToString());
+                            btnprodu.BackColor = drarolorMaestroSubgrupos.ColorDesdeNombre(dtbleferencia.Rows[x]["colorboton"].ToString());
                             if (dtbleferencia.Rows[x]["colorboton"].ToString() == "Transparent")
                                 btnprodu.FlatAppearance.BorderColor = System.Drawing.Color.FromName("WhiteSmoke");
                             else
-                                btnprodu.FlatAppearance.BorderColor = System.Drawing.Color.FromName(dtbleferencia.Rows[x]["colorboton"].ToString());
+                                btnprodu.FlatAppearance.BorderColor = drarolorMaestroSubgrupos.ColorDesdeNombre(dtbleferencia.Rows[x]["colorboton"].ToString());
                         }
                         else
                         {
@@ -512,7 +513,7 @@ namespace SELRAZO.Formularios
                             btnprodu.FlatAppearance.BorderColor = System.Drawing.Color.WhiteSmoke;
                         }
                         if (dtbleferencia.Rows[x]["colorletra"].ToString() != "")
-                            btnprodu.ForeColor = System.Drawing.Color.FromName(dtbleferencia.Rows[x]["colorletra"].ToString());
+                            btnprodu.ForeColor = drarolorMaestroSubgrupos.ColorDesdeNombre(dtbleferencia.Rows[x]["colorletra"].ToString());
 
                         btnprodu.Top = posy;
                         btnprodu.Left = posx;
@@ -670,6 +671,22 @@ namespace SELRAZO.Formularios
                 dtbleferencia.Dispose();
             }
         }
+        private void LiberarControlesReferencias()
+        {
+            Control[] anteriores = pnlreferencias.Controls.Cast<Control>().ToArray();
+            Font[] fuentes = anteriores.Select(c => c.Font).ToArray();
+            Font fuentePanel = pnlreferencias.Font;
+            pnlreferencias.Controls.Clear();
+            for (int i = 0; i < anteriores.Length; i++)
+            {
+                Button b = anteriores[i] as Button;
+                Image img = b != null ? b.Image : null;
+                anteriores[i].Dispose();
+                if (img != null) img.Dispose();
+                if (fuentes[i] != null && !ReferenceEquals(fuentes[i], fuentePanel)) fuentes[i].Dispose();
+            }
+        }
+
         /// <summary>
         /// This repeats CargarProductos step by step, taking the group id from the clicked button's
         /// Name and the caption from its Text. Any layout change has to be made in both methods.
@@ -682,7 +699,7 @@ namespace SELRAZO.Formularios
             {
                 // The old buttons are cleared here before the query runs, so an empty group leaves
                 // the panel blank.
-                pnlreferencias.Controls.Clear();
+                LiberarControlesReferencias();
                 dtbleferencia = SELRAZO.ReglasNegocio.clsReferencias.SeleccionarGruposSubgruposReferencias(tipogrupo.Name);
                 // As in CargarProductos, returning here leaves the family label and IdGrupo
                 // unchanged.
@@ -696,6 +713,7 @@ namespace SELRAZO.Formularios
                 int posx = pnlreferencias.Left - 1;
 
                 int col = drarolorLogin.CantidadColumnasPV;
+                if (col <= 0) return;
 
                 bool esllave = false;
 
@@ -723,11 +741,11 @@ namespace SELRAZO.Formularios
 
                         if (dtbleferencia.Rows[x]["colorboton"].ToString() != "")
                         {
-                            btnprodu.BackColor = System.Drawing.Color.FromName(dtbleferencia.Rows[x]["colorboton"].ToString());
+                            btnprodu.BackColor = drarolorMaestroSubgrupos.ColorDesdeNombre(dtbleferencia.Rows[x]["colorboton"].ToString());
                             if (dtbleferencia.Rows[x]["colorboton"].ToString() == "Transparent")
                                 btnprodu.FlatAppearance.BorderColor = System.Drawing.Color.FromName("WhiteSmoke");
                             else
-                                btnprodu.FlatAppearance.BorderColor = System.Drawing.Color.FromName(dtbleferencia.Rows[x]["colorboton"].ToString());
+                                btnprodu.FlatAppearance.BorderColor = drarolorMaestroSubgrupos.ColorDesdeNombre(dtbleferencia.Rows[x]["colorboton"].ToString());
                         }
                         else
                         {
@@ -735,7 +753,7 @@ namespace SELRAZO.Formularios
                             btnprodu.FlatAppearance.BorderColor = System.Drawing.Color.WhiteSmoke;
                         }
                         if (dtbleferencia.Rows[x]["colorletra"].ToString() != "")
-                            btnprodu.ForeColor = System.Drawing.Color.FromName(dtbleferencia.Rows[x]["colorletra"].ToString());
+                            btnprodu.ForeColor = drarolorMaestroSubgrupos.ColorDesdeNombre(dtbleferencia.Rows[x]["colorletra"].ToString());
 
                         btnprodu.Top = posy;
                         btnprodu.Left = posx;

@@ -56,7 +56,7 @@ namespace SELRAZO.Formularios
                     return;
                 }
 
-                if (cmbfactura.EditValue == null || cmbfactura.EditValue.ToString() == "")
+                if (bool.Parse(tgaplicafactura.EditValue.ToString()) && (cmbfactura.EditValue == null || cmbfactura.EditValue.ToString() == ""))
                 {
                     MessageBox.Show("Debe seleccionar una factura de la lista, por favor verifique!", Text, MessageBoxButtons.OK, MessageBoxIcon.Exclamation, MessageBoxDefaultButton.Button1);
                     cmbfactura.Focus();
@@ -260,10 +260,10 @@ namespace SELRAZO.Formularios
                 }
 
                 // Permissions are looked up by the form's Tag, so Tag must be set before this
-                // runs. If no permission row comes back, Rows[0] throws and the catch reports it.
+                // runs. No permission row counts as "False".
                 dt = clsSeguridad.ValidarPermisos(Tag.ToString(), drarolorLogin.IdUsuario);
 
-                switch (dt.Rows[0]["modificadocmesanteriores"].ToString())
+                switch (dt.Rows.Count > 0 ? dt.Rows[0]["modificadocmesanteriores"].ToString() : "False")
                 {
                     case "False":
                         bbEditar.Enabled = false;

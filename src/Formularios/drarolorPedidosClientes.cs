@@ -285,7 +285,7 @@ namespace SELRAZO.Formularios
                 cmbCentroCosto.SelectedIndex = -1;
                 cmbIdVendedor.SelectedIndex = -1;
                 chkTransmitido.Checked = false;
-                dtmFechaCreacion.Text = DateTime.UtcNow.ToShortDateString();
+                dtmFechaCreacion.Text = DateTime.Now.ToShortDateString();
                 chkAnulado.Checked = false;
                 txtIdCliente.Focus();
                 dtDetalle= clsPedidosClientes.SeleccionarDetalle("**NINGUNO**");
@@ -379,7 +379,7 @@ namespace SELRAZO.Formularios
                 else
                 {
                     dtPermisos = clsSeguridad.ValidarPermisos(this.Tag.ToString(), drarolorLogin.IdUsuario);
-                    switch (dtPermisos.Rows[0]["modificadocmesanteriores"].ToString())
+                    switch (dtPermisos.Rows.Count > 0 ? dtPermisos.Rows[0]["modificadocmesanteriores"].ToString() : "False")
                     {
                         case ("False"):
                             bbEditar.Enabled = false;
@@ -862,9 +862,8 @@ namespace SELRAZO.Formularios
                     frCliente.gcrear_desde_documento = true;
                     frCliente.ShowDialog();
                     txtIdCliente.Text = frCliente.gdocumento;
-                    CargarCliente();
                     frCliente.Dispose();
-                    return true;
+                    return CargarCliente();
                 }
                 if (!Convert.ToBoolean(dtCliente.Rows[0]["Estado"].ToString()))
                 {
@@ -1013,7 +1012,7 @@ namespace SELRAZO.Formularios
                         drFila["Valor"] = float.Parse(drFila["Valor"].ToString()) + (float.Parse(drFila["Valor"].ToString()) * float.Parse(drFila["IVA"].ToString()) / 100);
                     }
                 }
-                drFila["ValorSinIVA"] = float.Parse(drFila["Valor"].ToString()) / (1 + float.Parse(dtReferencia.Rows[0]["IVA"].ToString()) / 100);
+                drFila["ValorSinIVA"] = float.Parse(drFila["Valor"].ToString()) / (1 + float.Parse(drFila["IVA"].ToString()) / 100);
                 Totalizar();
             }
             catch (Exception ex)
@@ -1259,7 +1258,9 @@ namespace SELRAZO.Formularios
         {
             if (e.Control && e.KeyCode == Keys.C)
             {
-                Clipboard.SetText(vwMateriales.GetFocusedDisplayText());
+                string textoCelda = vwMateriales.GetFocusedDisplayText();
+                if (!string.IsNullOrEmpty(textoCelda))
+                    Clipboard.SetText(textoCelda);
                 e.Handled = true;
             }
         }
@@ -1344,7 +1345,8 @@ namespace SELRAZO.Formularios
                     fr.StartPosition = FormStartPosition.CenterScreen;
                     fr.Show();
                 }
-                fr.Dispose();
+                else
+                    fr.Dispose();
             }
             catch (Exception ex)
             {

@@ -310,7 +310,7 @@ namespace SELRAZO.Formularios
                         {
                             drarolorMaestroClientes frmClientes = new drarolorMaestroClientes(this.txtIdCliente.Text);
                             frmClientes.ShowDialog();
-                            CargarCliente();
+                            return CargarCliente();
                         }
                         
                     }
@@ -350,6 +350,8 @@ namespace SELRAZO.Formularios
             private void cmbFacturasCliente_EditValueChanged(object sender, EventArgs e)
             {
                 LookUpEdit itemedit = (LookUpEdit)sender;
+                if (itemedit.EditValue == null)
+                    return;
                 double valorfactura = clsRecibos.SeleccionarSaldoFactura(this.txtIdCliente.Text, itemedit.EditValue.ToString());
                 DataRow dr = vwDetalle.GetDataRow(vwDetalle.FocusedRowHandle);
                 dr["Valor"] = Math.Abs(valorfactura);
@@ -508,7 +510,7 @@ namespace SELRAZO.Formularios
                 {
                     //Verificamos el grupo del usuario autenticado
                     DataTable dt = clsSeguridad.ValidarPermisos(this.Tag.ToString(), drarolorLogin.IdUsuario);
-                    string ModificaMesesAnteriores = dt.Rows[0]["modificadocmesanteriores"].ToString();
+                    string ModificaMesesAnteriores = dt.Rows.Count > 0 ? dt.Rows[0]["modificadocmesanteriores"].ToString() : "False";
                     if (ModificaMesesAnteriores == "False")
                     {
                         this.bbEditar.Enabled = false;
@@ -911,7 +913,7 @@ namespace SELRAZO.Formularios
                         if (dr == null)
                             return;
                         // Evitamos el error cuando seleccionan NUEVO ANTICIPO
-                        if (!(e.Value.ToString().IndexOf("NUEVO ANTICIPO") < 0))
+                        if (e.Value == null || !(e.Value.ToString().IndexOf("NUEVO ANTICIPO") < 0))
                             return;
                         // Verificamos que exista la factura corespondiente
                         if (!clsRecibos.ExisteFacturaEnCxC(this.txtIdCliente.Text.Trim(), e.Value.ToString()))
@@ -1147,7 +1149,8 @@ namespace SELRAZO.Formularios
             {
                 if (e.Control && e.KeyCode == Keys.C)
                 {
-                    Clipboard.SetText(vwDetalle.GetFocusedDisplayText());
+                    if (!string.IsNullOrEmpty(vwDetalle.GetFocusedDisplayText()))
+                        Clipboard.SetText(vwDetalle.GetFocusedDisplayText());
                     e.Handled = true;
                 }
 
@@ -1166,6 +1169,7 @@ namespace SELRAZO.Formularios
                 case "naturaleza":
                     cmbnaturaleza.PopulateViewColumns();
                     cmbnaturaleza.View.Columns["IdNaturaleza"].Visible = false;
+                    cmbnaturaleza.Enter -= Cmbnaturaleza_Enter;
                     cmbnaturaleza.Enter += Cmbnaturaleza_Enter;
                     e.RepositoryItem = cmbnaturaleza;
                     break;

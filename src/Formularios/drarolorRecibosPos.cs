@@ -1609,10 +1609,9 @@ namespace SELRAZO.Formularios
                     {
                         drarolorMaestroClientes cliente = new drarolorMaestroClientes(this.txtIdCliente.Text);
                         cliente.ShowDialog();
-                        // The value returned by the recursive call is ignored; the code then
-                        // carries on and reloads the debt and invoice list for whatever is in
-                        // txtIdCliente.
-                        this.CargarCliente();
+                        // The recursive call loads the debt and invoice list and its result is
+                        // returned.
+                        return this.CargarCliente();
                     }
                 }
                 else
@@ -1665,6 +1664,8 @@ namespace SELRAZO.Formularios
         private void cmbFacturasCliente_EditValueChanged(object sender, EventArgs e)
         {
             LookUpEdit cmbFacturasCliente = (LookUpEdit)sender;
+            if (cmbFacturasCliente.EditValue == null)
+                return;
 
             decimal saldo = decimal.Parse(SELRAZO.ReglasNegocio.clsRecibos.SeleccionarSaldoFactura(this.txtIdCliente.Text, cmbFacturasCliente.EditValue.ToString()).ToString());
             DataRow drFactura = this.vwDetalle.GetDataRow(this.vwDetalle.FocusedRowHandle);
@@ -1785,7 +1786,7 @@ namespace SELRAZO.Formularios
         /// <summary>
         /// The pending edit is committed and the total refreshed before saving, because
         /// GuardarRecibo reads the bound table and Totalizar decides whether the payment dialog
-        /// opens. The form closes after any attempt, even when the save was refused or failed.
+        /// opens. The form closes only when the save succeeded and the menu left editing mode.
         /// </summary>
         private void bbGuardar_ItemClick(object sender, DevExpress.XtraBars.ItemClickEventArgs e)
         {
@@ -1793,7 +1794,8 @@ namespace SELRAZO.Formularios
             this.vwDetalle.UpdateCurrentRow();
             this.Totalizar();
             this.GuardarRecibo();
-            this.Close();
+            if (!this.bbGuardar.Enabled)
+                this.Close();
         }
 
         /// <summary>
@@ -1893,8 +1895,8 @@ namespace SELRAZO.Formularios
         /// <summary>
         /// Enables Edit and Void for a receipt dated in the current calendar month. For older
         /// receipts they are disabled only when the user's permission row has
-        /// modificadocmesanteriores equal to "False"; otherwise the buttons keep whatever state
-        /// they had.
+        /// modificadocmesanteriores equal to "False", or there is no permission row; otherwise
+        /// the buttons keep whatever state they had.
         /// </summary>
         private void ValidarPermisos(DateTime fechadocumento)
         {
@@ -1907,10 +1909,8 @@ namespace SELRAZO.Formularios
             else
             {
                 DataTable dtbPermisos = SELRAZO.ReglasNegocio.clsSeguridad.ValidarPermisos(this.Tag.ToString(), drarolorLogin.IdUsuario);
-                // Reads the first permission row with no check for zero rows; a user with no
-                // permission row for this form makes this throw, and CargarRecibo's catch reports
-                // it.
-                string permiso = dtbPermisos.Rows[0]["modificadocmesanteriores"].ToString();
+                // A user with no permission row for this form counts as "False".
+                string permiso = dtbPermisos.Rows.Count > 0 ? dtbPermisos.Rows[0]["modificadocmesanteriores"].ToString() : "False";
                 if(permiso == "False")
                 {
                     this.bbEditar.Enabled = false;
@@ -2372,7 +2372,7 @@ namespace SELRAZO.Formularios
                 // and the total. Other invoices not found in receivables get a warning, but the
                 // value stays in the row and the total is not recomputed.
                 case "colfactura":
-                    if (e.Value.ToString().IndexOf("NUEVO ANTICIPO") >= 0)
+                    if (e.Value == null || e.Value.ToString().IndexOf("NUEVO ANTICIPO") >= 0)
                         return;
 
                     if (!SELRAZO.ReglasNegocio.clsRecibos.ExisteFacturaEnCxC(this.txtIdCliente.Text.Trim(), e.Value.ToString()))
@@ -2691,7 +2691,8 @@ namespace SELRAZO.Formularios
         {
             if (e.Control && e.KeyCode == Keys.C)
             {
-                Clipboard.SetText(vwDetalle.GetFocusedDisplayText());
+                if (!string.IsNullOrEmpty(vwDetalle.GetFocusedDisplayText()))
+                    Clipboard.SetText(vwDetalle.GetFocusedDisplayText());
                 e.Handled = true;
             }
         }
@@ -2949,14 +2950,15 @@ namespace SELRAZO.Formularios
                     else
                         this.txtabono.Focus();
                     break;
-                // F10 repeats the Save button sequence, closing the form after the save attempt as
+                // F10 repeats the Save button sequence, closing the form after a successful save as
                 // that button does.
                 case Keys.F10:
                     this.vwDetalle.PostEditor();
                     this.vwDetalle.UpdateCurrentRow();
                     this.Totalizar();
                     this.GuardarRecibo();
-                    this.Close();
+                    if (!this.bbGuardar.Enabled)
+                        this.Close();
                     break;
                 case Keys.F2:
                     this.vwFacturas.PostEditor();

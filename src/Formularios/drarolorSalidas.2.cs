@@ -75,7 +75,7 @@ namespace SELRAZO.Formularios
                 }
 
                 dt = clsSeguridad.ValidarPermisos(Tag.ToString(), drarolorLogin.IdUsuario);
-                switch (dt.Rows[0]["modificadocmesanteriores"].ToString())
+                switch (dt.Rows.Count > 0 ? dt.Rows[0]["modificadocmesanteriores"].ToString() : "False")
                 {
                     case "False":
                         bbEditar.Enabled = false;
@@ -146,9 +146,9 @@ namespace SELRAZO.Formularios
                     return;
                 }
 
-                CargarSalida(txtNumero.Text);
                 BloquearControles(true);
                 BloqueaMenu(false);
+                CargarSalida(txtNumero.Text);
             }
             catch (Exception ex)
             {
@@ -595,7 +595,7 @@ namespace SELRAZO.Formularios
         {
             if (e.Control == true && e.KeyCode == Keys.C)
             {
-                Clipboard.SetText(vwMateriales.GetFocusedDisplayText());
+                if (!string.IsNullOrEmpty(vwMateriales.GetFocusedDisplayText())) Clipboard.SetText(vwMateriales.GetFocusedDisplayText());
                 e.Handled = true;
             }
         }

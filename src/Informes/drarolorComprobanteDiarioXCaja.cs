@@ -217,7 +217,7 @@ namespace SELRAZO.Informes
                                                                                COUNT(en.numero) NumTransacciones
                                                                         FROM Notas_CxC1 en  
                                                                         INNER JOIN Consecutivos co ON co.idconsecutivo = en.idconsecutivo
-                                                                        INNER JOIN FormasPago fp ON fp.numero = en.factura
+                                                                        INNER JOIN FormasPago fp ON fp.tipo = 'F' AND fp.numero = en.factura
                                                                         INNER JOIN MediosPago mp ON mp.Codigo = fp.MedioPago
                                                                         WHERE en.anulado = 0 
                                                                             AND en.numerocajaapertura = @numeroapertura 
@@ -326,7 +326,8 @@ namespace SELRAZO.Informes
                 // method B paid 10000. Pagable is 3000 and 5000 and the running sums are 3000 and
                 // 8000, so A gets 3000 and B gets 5000-(8000-5000) = 2000. Negative shares become
                 // 0, and zero shares are dropped before grouping by method. Sales per method come
-                // from every FormasPago row of the session that is not voided. Both '0' and
+                // from every FormasPago row of the session that is not voided and not paid on an
+                // invoice of an excluded sequence. Both '0' and
                 // 'False' count as not voided, and rows where value and change are both 0 are
                 // skipped. Credit notes add one row coded Z01NC with every amount negated. With no
                 // notes, ISNULL turns that row into zeros, and the outer valorpropina != 0 filter
@@ -350,7 +351,10 @@ namespace SELRAZO.Informes
                                                                            SUM(fp.valor-fp.devuelta) Total
                                                                     FROM FormasPago fp
                                                                     INNER JOIN MediosPago mp ON mp.codigo = fp.mediopago 
+                                                                    LEFT JOIN Facturas1 en ON fp.tipo = 'F' AND fp.numero = en.numero
+                                                                    LEFT JOIN Consecutivos co ON co.idconsecutivo = en.idconsecutivo
                                                                     WHERE fp.numerocajaapertura = @numeroapertura  
+                                                                        AND ISNULL(co.excluyecomprobante,0) != 1
                                                                         AND (fp.anulado = '0' OR fp.anulado = 'False') 
                                                                         AND NOT (fp.valor = 0 AND fp.devuelta = 0)  
                                                                     GROUP BY mp.codigo, mp.descripcion
@@ -379,7 +383,7 @@ namespace SELRAZO.Informes
                                                                                            WHEN SUM(SUM(CASE WHEN propinaTotal > pagado THEN pagado ELSE propinaTotal END)) OVER (PARTITION BY numerocajaapertura, numero ORDER BY MedioPago, numerocajaapertura, numero) > propinaTotal
                                                                                            THEN propinaTotal-(SUM(CASE WHEN propinaTotal > pagado THEN pagado ELSE propinaTotal END) OVER (PARTITION BY numerocajaapertura, numero ORDER BY MedioPago, numerocajaapertura, numero)-
                                                                                                 CASE WHEN propinaTotal > pagado THEN pagado ELSE propinaTotal END)
-                                                                                           ELSE SUM(CASE WHEN propinaTotal > pagado THEN pagado ELSE propinaTotal END) OVER (PARTITION BY numerocajaapertura, numero ORDER BY MedioPago, numerocajaapertura, numero) 
+                                                                                           ELSE CASE WHEN propinaTotal > pagado THEN pagado ELSE propinaTotal END 
                                                                                        END propinamediopago
                                                                                 FROM (
                                                                                     SELECT fp1.MedioPago, 
@@ -418,10 +422,10 @@ namespace SELRAZO.Informes
                                                                 FROM (
                                                                     SELECT 'Z01NC' as codigo, 
                                                                            'PROPINA NOTAS CR.' as descVentas, 
-                                                                           ISNULL(SUM(en.total),0)*-1 as totalVentas, 
+                                                                           (ISNULL(SUM(en.total),0)-ISNULL(SUM(en.valorpropina),0))*-1 as totalVentas, 
                                                                            'PROPINA NOTAS CR.' as descPropinas, 
                                                                            ISNULL(SUM(en.valorpropina),0)*-1 as valorPropina, 
-                                                                           (ISNULL(SUM(en.total),0)+ISNULL(SUM(en.valorpropina),0))*-1 as total
+                                                                           ISNULL(SUM(en.total),0)*-1 as total
                                                                     FROM Notas_cxc1 en 
                                                                     INNER JOIN Consecutivos co ON co.idconsecutivo = en.idconsecutivo
                                                                     WHERE en.anulado = 0 

@@ -87,11 +87,11 @@ namespace SELRAZO.Informes
         {
             try
             {
-                // Both ends start at the current moment. The first report covers the instant the
-                // form opens and passes the permission check as current month. Earlier data needs
-                // a new range and Ver reporte.
+                // The range runs from midnight today to the current moment. The first report covers
+                // today and passes the permission check as current month. Earlier data needs a new
+                // range and Ver reporte.
                 dtmFechaFin.DateTime = DateTime.Now;
-                dtmFechaInicio.DateTime = DateTime.Now;
+                dtmFechaInicio.DateTime = DateTime.Today;
                 // The report is built once as soon as the form loads.
                 CargarReporte();
             }
@@ -404,6 +404,7 @@ namespace SELRAZO.Informes
 
             try
             {
+                if (!ValidarPermisos(dtmFechaInicio.DateTime)) return;
                 ConfigurarConexion(sqlconexion);
                 sqlconexion.Open();
                 dataadapter.SelectCommand = new SqlCommand();
@@ -483,7 +484,7 @@ namespace SELRAZO.Informes
 		                                                                            group by R.IdGrupo, G.Grupo , R.IdReferencia,  R.Referencia
                                                                             ) as V
 
-                                                                            GROUP by V.cod_producto, V.Nombre_producto,  V.IdGrupo, V.Familia, V.TOTAL 
+                                                                            GROUP by V.cod_producto, V.Nombre_producto,  V.IdGrupo, V.Familia 
                                                                             having SUM(V.Cantidad) !=  0
                                                                             order by  V.Familia, V.cod_producto");
                         dataadapter.SelectCommand.Parameters.Add("@inicio", SqlDbType.DateTime).Value = dtmFechaInicio.DateTime;

@@ -155,9 +155,7 @@ namespace SELRAZO.Informes
                                                                       over (partition by numerocajaapertura, numero order by MedioPago, numerocajaapertura, numero 
                                                                             ROWS UNBOUNDED PRECEDING)-
                                                                       case when propinaTotal>pagado then pagado else propinaTotal end)
-                                                    else sum(case when propinaTotal>pagado then pagado else propinaTotal end) 
-                                                         over (partition by numerocajaapertura, numero order by MedioPago, numerocajaapertura, numero 
-                                                               ROWS UNBOUNDED PRECEDING) 
+                                                    else case when propinaTotal>pagado then pagado else propinaTotal end 
                                                     end propinamediopago
                                                     from (
                                                         select fp1.MedioPago, fp1.numerocajaapertura, fp1.numero, 
@@ -182,9 +180,9 @@ namespace SELRAZO.Informes
 
                                                 UNION ALL
 
-                                                Select '01' as codigo, 'EFECTIVO' as DescVentas, ISNULL(sum(en.total),0)*-1, 
+                                                Select '01' as codigo, 'EFECTIVO' as DescVentas, (ISNULL(sum(en.total),0)-ISNULL(sum(en.valorpropina),0))*-1, 
                                                        'PROPINA EFECTIVO' as DescPropinas, ISNULL(sum(en.valorpropina),0)*-1 as ValorPropina, 
-                                                       (ISNULL(sum(en.total),0)+ISNULL(sum(en.valorpropina),0))*-1 as Total  
+                                                       ISNULL(sum(en.total),0)*-1 as Total  
                                                 from Notas_cxc1 en 
                                                 where en.anulado=0 and (en.fecha between @inicio and @fin)
   
@@ -374,15 +372,15 @@ namespace SELRAZO.Informes
         }
 
         /// <summary>
-        /// Both ends start at the current moment, so the first report covers almost no time until
-        /// the user widens the range. The current month always passes the permission check.
+        /// The range runs from midnight today to the current moment, so the first report covers
+        /// today. The current month always passes the permission check.
         /// </summary>
         private void drarolorVentasPropinasp_Load(object sender, EventArgs e)
         {
             try
             {
                 dtmFechaFin.DateTime = DateTime.Now;
-                dtmFechaInicio.DateTime = DateTime.Now;
+                dtmFechaInicio.DateTime = DateTime.Today;
                 CargarReporte();
             }
             catch (Exception ex)
@@ -506,10 +504,7 @@ namespace SELRAZO.Informes
                                                                                                                      ROWS UNBOUNDED PRECEDING) -
                                                                                                                CASE WHEN propinaTotal > pagado THEN pagado ELSE propinaTotal END
                                                                                                            )
-                                                                                                           ELSE SUM(CASE WHEN propinaTotal > pagado THEN pagado ELSE propinaTotal END) 
-                                                                                                                OVER (PARTITION BY numerocajaapertura, numero 
-                                                                                                                      ORDER BY MedioPago, numerocajaapertura, numero 
-                                                                                                                      ROWS UNBOUNDED PRECEDING) 
+                                                                                                           ELSE CASE WHEN propinaTotal > pagado THEN pagado ELSE propinaTotal END 
                                                                                                        END AS propinamediopago
                                                                                                 FROM (
                                                                                                     SELECT fp1.MedioPago, fp1.numerocajaapertura, fp1.numero, 
@@ -729,7 +724,7 @@ namespace SELRAZO.Informes
 		                                                                case when sum(sum(case when propinaTotal>pagado then pagado else propinaTotal end)) over (partition by numerocajaapertura, numero order by MedioPago, numerocajaapertura, numero)>propinaTotal
 		                                                                then propinaTotal-(sum(case when propinaTotal>pagado then pagado else propinaTotal end) over (partition by numerocajaapertura, numero order by MedioPago, numerocajaapertura, numero)-
 		                                                                case when propinaTotal>pagado then pagado else propinaTotal end)
-		                                                                else sum(case when propinaTotal>pagado then pagado else propinaTotal end) over (partition by numerocajaapertura, numero order by MedioPago, numerocajaapertura, numero) end propinamediopago
+		                                                                else case when propinaTotal>pagado then pagado else propinaTotal end end propinamediopago
 		                                                                from (
 			                                                                select fp1.MedioPago, fp1.numerocajaapertura, fp1.numero, valor-devuelta pagado, en.valorpropina propinaTotal, 
 			                                                                sum(sum(valor-devuelta)) over (partition by fp1.numerocajaapertura, fp1.numero order by fp1.MedioPago, fp1.numerocajaapertura, fp1.numero) Acumulado
@@ -756,8 +751,8 @@ namespace SELRAZO.Informes
 		
 		                                                                ) Prop on Prop.mediopago=Ing.codigo
 		                                                                UNION ALL
-		                                                                Select '01' as codigo, 'EFECTIVO' as DescVentas, ISNULL(sum(en.total),0)*-1, 'PROPINA EFECTIVO' as DescPropinas, ISNULL(sum(en.valorpropina),0)*-1 as ValorPropina, 
-		                                                                (ISNULL(sum(en.total),0)+ISNULL(sum(en.valorpropina),0))*-1 as Total  from Notas_cxc1 en where en.anulado=0 and (en.fecha between @inicio and @fin)    
+		                                                                Select '01' as codigo, 'EFECTIVO' as DescVentas, (ISNULL(sum(en.total),0)-ISNULL(sum(en.valorpropina),0))*-1, 'PROPINA EFECTIVO' as DescPropinas, ISNULL(sum(en.valorpropina),0)*-1 as ValorPropina, 
+		                                                                ISNULL(sum(en.total),0)*-1 as Total  from Notas_cxc1 en where en.anulado=0 and (en.fecha between @inicio and @fin)    
 		  
 		                                                                  --1 Mas externo
 		                                                                  ) A

@@ -153,7 +153,7 @@ namespace SELRAZO.Informes
                                                                                 case when sum(sum(case when propinaTotal>pagado then pagado else propinaTotal end)) over (partition by numerocajaapertura, numero order by MedioPago, numerocajaapertura, numero)>propinaTotal
                                                                                 then propinaTotal-(sum(case when propinaTotal>pagado then pagado else propinaTotal end) over (partition by numerocajaapertura, numero order by MedioPago, numerocajaapertura, numero)-
                                                                                 case when propinaTotal>pagado then pagado else propinaTotal end)
-                                                                                else sum(case when propinaTotal>pagado then pagado else propinaTotal end) over (partition by numerocajaapertura, numero  order by MedioPago, numerocajaapertura, numero) end propinamediopago
+                                                                                else case when propinaTotal>pagado then pagado else propinaTotal end end propinamediopago
                                                                                 from (
                                                                                 select en.vendedor, fp1.MedioPago, fp1.numerocajaapertura, fp1.numero, valor-devuelta pagado, en.valorpropina propinaTotal, 
                                                                                 sum(sum(valor-devuelta)) over (partition by fp1.numerocajaapertura, fp1.numero  order by fp1.MedioPago, fp1.numerocajaapertura, fp1.numero) Acumulado
@@ -182,8 +182,8 @@ namespace SELRAZO.Informes
                                                                                 UNION ALL
 
                                                                                 Select (SELECT TOP 1 f1.vendedor from Facturas1 f1 where f1.numero=en.factura) as vendedor, 
-                                                                                 '01' as codigo, 'EFECTIVO' as DescVentas, ISNULL(sum(en.total),0)*-1, 'PROPINA EFECTIVO' as DescPropinas, ISNULL(sum(en.valorpropina),0)*-1 as ValorPropina, 
-                                                                                (ISNULL(sum(en.total),0)+ISNULL(sum(en.valorpropina),0))*-1 as Total  from Notas_cxc1 en where en.anulado=0 and (en.fecha between @inicio and @fin)    
+                                                                                 '01' as codigo, 'EFECTIVO' as DescVentas, (ISNULL(sum(en.total),0)-ISNULL(sum(en.valorpropina),0))*-1, 'PROPINA EFECTIVO' as DescPropinas, ISNULL(sum(en.valorpropina),0)*-1 as ValorPropina, 
+                                                                                ISNULL(sum(en.total),0)*-1 as Total  from Notas_cxc1 en where en.anulado=0 and (en.fecha between @inicio and @fin)    
 
                                                                                 --1 Mas externo
                                                                                 ) A
@@ -382,10 +382,10 @@ namespace SELRAZO.Informes
         {
             try
             {
-                // Both ends start at the current moment, so the first load covers an almost empty
-                // range until the user edits the dates.
+                // The range runs from midnight today to the current moment, so the first load
+                // covers today until the user edits the dates.
                 dtmFechaFin.DateTime = DateTime.Now;
-                dtmFechaInicio.DateTime = DateTime.Now;
+                dtmFechaInicio.DateTime = DateTime.Today;
          
                 // On load the start date is in the current month, so the permission check passes
                 // without a lookup.
@@ -533,9 +533,7 @@ namespace SELRAZO.Informes
                                                                                                             ORDER BY MedioPago, numerocajaapertura, numero) -
                                                                                                             CASE WHEN propinaTotal > pagado THEN pagado ELSE propinaTotal END
                                                                                                         )
-                                                                                                        ELSE SUM(CASE WHEN propinaTotal > pagado THEN pagado ELSE propinaTotal END) 
-                                                                                                            OVER (PARTITION BY numerocajaapertura, numero  
-                                                                                                            ORDER BY MedioPago, numerocajaapertura, numero) 
+                                                                                                        ELSE CASE WHEN propinaTotal > pagado THEN pagado ELSE propinaTotal END 
                                                                                                     END AS propinamediopago
                                                                                                 FROM (
                                                                                                     SELECT 
@@ -752,7 +750,7 @@ namespace SELRAZO.Informes
                                                                         case when sum(sum(case when propinaTotal>pagado then pagado else propinaTotal end)) over (partition by numerocajaapertura, numero order by MedioPago, numerocajaapertura, numero)>propinaTotal
                                                                         then propinaTotal-(sum(case when propinaTotal>pagado then pagado else propinaTotal end) over (partition by numerocajaapertura, numero order by MedioPago, numerocajaapertura, numero)-
                                                                         case when propinaTotal>pagado then pagado else propinaTotal end)
-                                                                        else sum(case when propinaTotal>pagado then pagado else propinaTotal end) over (partition by numerocajaapertura, numero  order by MedioPago, numerocajaapertura, numero) end propinamediopago
+                                                                        else case when propinaTotal>pagado then pagado else propinaTotal end end propinamediopago
                                                                         from (
                                                                         select en.vendedor, fp1.MedioPago, fp1.numerocajaapertura, fp1.numero, valor-devuelta pagado, en.valorpropina propinaTotal, 
                                                                         sum(sum(valor-devuelta)) over (partition by fp1.numerocajaapertura, fp1.numero  order by fp1.MedioPago, fp1.numerocajaapertura, fp1.numero) Acumulado
@@ -781,8 +779,8 @@ namespace SELRAZO.Informes
                                                                         UNION ALL
 
                                                                         Select (SELECT TOP 1 f1.vendedor from Facturas1 f1 where f1.numero=en.factura) as vendedor, 
-                                                                         '01' as codigo, 'EFECTIVO' as DescVentas, ISNULL(sum(en.total),0)*-1, 'PROPINA EFECTIVO' as DescPropinas, ISNULL(sum(en.valorpropina),0)*-1 as ValorPropina, 
-                                                                        (ISNULL(sum(en.total),0)+ISNULL(sum(en.valorpropina),0))*-1 as Total  from Notas_cxc1 en where en.anulado=0 and (en.fecha between @inicio and @fin)    
+                                                                         '01' as codigo, 'EFECTIVO' as DescVentas, (ISNULL(sum(en.total),0)-ISNULL(sum(en.valorpropina),0))*-1, 'PROPINA EFECTIVO' as DescPropinas, ISNULL(sum(en.valorpropina),0)*-1 as ValorPropina, 
+                                                                        ISNULL(sum(en.total),0)*-1 as Total  from Notas_cxc1 en where en.anulado=0 and (en.fecha between @inicio and @fin)    
 
                                                                         --1 Mas externo
                                                                         ) A

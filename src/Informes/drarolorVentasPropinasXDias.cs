@@ -49,10 +49,10 @@ namespace SELRAZO.Informes
 
         private void drarolorVentasPropinasXDias_Load(object sender, EventArgs e)
         {
-            // Both ends start at the current moment, which lies in the current month, so the first
-            // load passes the permission check.
+            // The range runs from midnight today to the current moment, which lies in the current
+            // month, so the first load passes the permission check.
             dtmFechaFin.DateTime = DateTime.Now;
-            dtmFechaInicio.DateTime = DateTime.Now;
+            dtmFechaInicio.DateTime = DateTime.Today;
             CargarReporte();
         }
 
@@ -196,8 +196,7 @@ namespace SELRAZO.Informes
                                                                                                        then propinaTotal - (SUM(case when propinaTotal > pagado then pagado else propinaTotal end) 
                                                                                                                             over (partition by numerocajaapertura, numero order by MedioPago, numerocajaapertura, numero) -
                                                                                                                             case when propinaTotal > pagado then pagado else propinaTotal end)
-                                                                                                       else SUM(case when propinaTotal > pagado then pagado else propinaTotal end) 
-                                                                                                            over (partition by numerocajaapertura, numero order by MedioPago, numerocajaapertura, numero) 
+                                                                                                       else case when propinaTotal > pagado then pagado else propinaTotal end
                                                                                                    end as propinamediopago
                                                                                             from (
                                                                                                 select cast(fp1.fecha as date) fecha, fp1.MedioPago, fp1.numerocajaapertura, fp1.numero, 
@@ -225,10 +224,10 @@ namespace SELRAZO.Informes
                                                                                 cast(en.fecha as date) as Fecha,
                                                                                 '10' as codigo, 
                                                                                 'EFECTIVO' as DescVentas, 
-                                                                                ISNULL(sum(en.total),0)*-1 as TotalVentas, 
+                                                                                (ISNULL(sum(en.total),0)-ISNULL(sum(en.valorpropina),0))*-1 as TotalVentas, 
                                                                                 'PROPINA EFECTIVO' as DescPropinas, 
                                                                                 ISNULL(sum(en.valorpropina),0)*-1 as ValorPropina,
-                                                                                (ISNULL(sum(en.total),0)+ISNULL(sum(en.valorpropina),0))*-1 as Total
+                                                                                ISNULL(sum(en.total),0)*-1 as Total
                                                                             from Notas_cxc1 en 
                                                                             where en.anulado=0 and (en.fecha between @inicio and @fin)
                                                                             group by cast(en.fecha as date), DATENAME(mm,en.Fecha), right('00'+Cast(DATEPART(dd,en.fecha) as varchar),2)+' - '+DATENAME(dw,en.Fecha)
@@ -372,8 +371,8 @@ namespace SELRAZO.Informes
                 da.SelectCommand.Connection = sqlconexion;
 
                 // This connection does not run SET LANGUAGE, so the month and weekday names come
-                // from CASE rather than DATENAME. Weekday 1 is Sunday only when DATEFIRST is 7,
-                // and the day number here is not zero-padded.
+                // from CASE rather than DATENAME. The weekday names assume the server's DATEFIRST
+                // is 1, so Monday is 1 and Sunday is 7, and the day number here is not zero-padded.
                 da.SelectCommand.CommandText = string.Format(@"SELECT 
                                                                         CASE 
                                                                             WHEN DATEPART(MONTH, Ing.Fecha) = 1 THEN 'Enero'
@@ -391,13 +390,13 @@ namespace SELRAZO.Informes
                                                                         END AS Mes,
                                                                         CAST(DAY(Ing.Fecha) AS VARCHAR(2)) + ' - ' +
                                                                         CASE 
-                                                                            WHEN DATEPART(WEEKDAY, Ing.Fecha) = 1 THEN 'Domingo'
-                                                                            WHEN DATEPART(WEEKDAY, Ing.Fecha) = 2 THEN 'Lunes'
-                                                                            WHEN DATEPART(WEEKDAY, Ing.Fecha) = 3 THEN 'Martes'
-                                                                            WHEN DATEPART(WEEKDAY, Ing.Fecha) = 4 THEN 'Miércoles'
-                                                                            WHEN DATEPART(WEEKDAY, Ing.Fecha) = 5 THEN 'Jueves'
-                                                                            WHEN DATEPART(WEEKDAY, Ing.Fecha) = 6 THEN 'Viernes'
-                                                                            WHEN DATEPART(WEEKDAY, Ing.Fecha) = 7 THEN 'Sábado'
+                                                                            WHEN DATEPART(WEEKDAY, Ing.Fecha) = 7 THEN 'Domingo'
+                                                                            WHEN DATEPART(WEEKDAY, Ing.Fecha) = 1 THEN 'Lunes'
+                                                                            WHEN DATEPART(WEEKDAY, Ing.Fecha) = 2 THEN 'Martes'
+                                                                            WHEN DATEPART(WEEKDAY, Ing.Fecha) = 3 THEN 'Miércoles'
+                                                                            WHEN DATEPART(WEEKDAY, Ing.Fecha) = 4 THEN 'Jueves'
+                                                                            WHEN DATEPART(WEEKDAY, Ing.Fecha) = 5 THEN 'Viernes'
+                                                                            WHEN DATEPART(WEEKDAY, Ing.Fecha) = 6 THEN 'Sábado'
                                                                         END AS Dia,
                                                                         Ing.Fecha, Ing.codigo, Ing.DescVentas, 
                                                                         Total - ISNULL(ValorPropina, 0) AS TotalVentas, 
@@ -424,13 +423,12 @@ namespace SELRAZO.Informes
                                                                                     SELECT *, 
                                                                                            CASE WHEN propinaTotal > pagado THEN pagado ELSE propinaTotal END AS pagable,
                                                                                            CASE 
-                                                                                               WHEN SUM(SUM(CASE WHEN propinaTotal > pagado THEN pagado ELSE propinaTotal END)) 
+                                                                                               WHEN SUM(CASE WHEN propinaTotal > pagado THEN pagado ELSE propinaTotal END) 
                                                                                                     OVER (PARTITION BY numerocajaapertura, numero ORDER BY MedioPago, numerocajaapertura, numero) > propinaTotal
                                                                                                THEN propinaTotal - (SUM(CASE WHEN propinaTotal > pagado THEN pagado ELSE propinaTotal END) 
                                                                                                                     OVER (PARTITION BY numerocajaapertura, numero ORDER BY MedioPago, numerocajaapertura, numero) -
                                                                                                                     CASE WHEN propinaTotal > pagado THEN pagado ELSE propinaTotal END)
-                                                                                               ELSE SUM(CASE WHEN propinaTotal > pagado THEN pagado ELSE propinaTotal END) 
-                                                                                                    OVER (PARTITION BY numerocajaapertura, numero ORDER BY MedioPago, numerocajaapertura, numero) 
+                                                                                               ELSE CASE WHEN propinaTotal > pagado THEN pagado ELSE propinaTotal END 
                                                                                            END AS propinamediopago
                                                                                     FROM (
                                                                                         SELECT CAST(fp1.fecha AS DATE) AS fecha, fp1.MedioPago, fp1.numerocajaapertura, fp1.numero, 

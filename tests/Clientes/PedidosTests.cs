@@ -1,5 +1,6 @@
 using System;
 using System.Data;
+using System.Linq;
 using System.Windows.Forms;
 using DevExpress.XtraGrid;
 using DevExpress.XtraGrid.Views.Grid;
@@ -18,7 +19,7 @@ namespace SELRAZO.Tests.Clientes
         }
 
         /// <summary>A customer order of `cantidad` units taken on the orders screen.</summary>
-        public static string Pedido(string nit, string articulo, decimal cantidad)
+        public static string Pedido(string nit, string articulo, decimal cantidad, Action<drarolorPedidosClientes> luego = null)
         {
             using (drarolorPedidosClientes frm = new drarolorPedidosClientes())
             {
@@ -33,8 +34,23 @@ namespace SELRAZO.Tests.Clientes
                 Pantalla.SinErrores(() => { vw.AddNewRow(); vw.SetRowCellValue(vw.FocusedRowHandle, "IdReferencia", articulo); });
                 Pantalla.SinErrores(() => { vw.SetRowCellValue(vw.FocusedRowHandle, "Cantidad", cantidad); vw.UpdateCurrentRow(); });
                 Pantalla.SinErrores(() => Pantalla.Clic(frm, "bbGuardar"));
+                luego?.Invoke(frm);
                 return Pantalla.Texto(frm, "txtNumero");
             }
+        }
+
+        /// <summary>
+        /// A home-delivery order of the article (100 before tax, 119 with its 19% VAT) saved as a
+        /// ticket at the till, not yet invoiced, with a tip of `propina` percent (as much in pesos);
+        /// returns its number.
+        /// </summary>
+        private static string Domicilio(string nit, string articulo, decimal propina)
+        {
+            Venta venta = new Venta().Linea(articulo, 1, 119, 19);
+            venta.Detalle.Columns.Add("ID", typeof(string));
+            return clsFacturacion.GuardarTicket("", "", false, "01", "", nit, "CLIENTE " + nit, "01", 0, 0, "", "01",
+                venta.Detalle, DateTime.Today, DateTime.Now, DateTime.Now, "", 0, drarolorLogin.IdUsuario, "", propina, false,
+                1, 100, 0, 19, 0, 119 + propina, 0, "", 0, 0, 0, 0, "", "", false, false, 1, propina, "DOMICILIO", "", "", "10", false, 0, 0, 0, "");
         }
 
         [Fact]
@@ -61,16 +77,32 @@ namespace SELRAZO.Tests.Clientes
         }
 
         [Fact]
+        public void CrearPlantillaAbreLaFichaDeLaPlantilla()
+        {
+            DatosClientes.Cliente("940004");
+            DatosClientes.Articulo("PEA4");
+
+            bool abierta = false;
+            Pedido("940004", "PEA4", 2, frm =>
+            {
+                Pantalla.SinErrores(() => Pantalla.Evento(frm, "btnCrearPlantilla_Click"));
+                foreach (drarolorMaestroPlantillas plantilla in Application.OpenForms.OfType<drarolorMaestroPlantillas>().ToList())
+                {
+                    abierta = plantilla.Visible;
+                    plantilla.Close();
+                }
+            });
+
+            Assert.True(abierta);
+        }
+
+        [Fact]
         public void ListaDePedidosMuestraLosPendientesDeCadaTipo()
         {
             DatosClientes.Cliente("940002");
             DatosClientes.Articulo("PEA2");
             // An order for delivery taken at the home-delivery till, not yet invoiced.
-            Venta venta = new Venta().Linea("PEA2", 1, 119, 19);
-            venta.Detalle.Columns.Add("ID", typeof(string));
-            string ticket = clsFacturacion.GuardarTicket("", "", false, "01", "", "940002", "CLIENTE 940002", "01", 0, 0, "", "01",
-                venta.Detalle, DateTime.Today, DateTime.Now, DateTime.Now, "", 0, drarolorLogin.IdUsuario, "", 0, false,
-                1, 100, 0, 19, 0, 119, 0, "", 0, 0, 0, 0, "", "", false, false, 1, 0, "DOMICILIO", "", "", "10", false, 0, 0, 0, "");
+            string ticket = Domicilio("940002", "PEA2", 0);
 
             using (drarolorListaPedidos frm = new drarolorListaPedidos("01", drarolorLogin.IdUsuario, "10", "01"))
             {
@@ -83,6 +115,30 @@ namespace SELRAZO.Tests.Clientes
                 Pantalla.SinErrores(() => Pantalla.Evento(frm, "btnParallevar_Click"));
                 Assert.Empty(DatosClientes.Tabla(Pantalla.Control<GridControl>(frm, "grdPedidos")).Select("Numero='" + ticket + "'"));
             }
+        }
+
+        [Fact]
+        public void FacturarPedidosConservaLaPropinaDelPedido()
+        {
+            SELRAZO.Tests.Pos.Pantalla.AbrirCaja();
+            DatosClientes.Cliente("940003");
+            DatosClientes.Articulo("PEA3");
+            // A home-delivery order of 100 before tax with a 10% tip, not yet invoiced.
+            string ticket = Domicilio("940003", "PEA3", 10);
+
+            using (drarolorListaPedidos frm = new drarolorListaPedidos("01", drarolorLogin.IdUsuario, "10", "01"))
+            {
+                Pantalla.Abrir(frm);
+                foreach (DataRow r in DatosClientes.Tabla(Pantalla.Control<GridControl>(frm, "grdPedidos")).Rows)
+                    r["Activo"] = r["Numero"].ToString() == ticket;
+                Pantalla.Control<DevExpress.XtraEditors.GridLookUpEdit>(frm, "cmbVendedores").EditValue = "01";
+                Pantalla.SinErrores(() => Pantalla.Evento(frm, "btnFacturarPedidos_Click"));
+            }
+
+            DataTable factura = Datos.Tabla("select propina, valorpropina from Facturas1 where numeroticket=@p0", ticket);
+            Assert.Single(factura.Rows);
+            Assert.Equal(10m, Convert.ToDecimal(factura.Rows[0]["propina"]));
+            Assert.Equal(10m, Convert.ToDecimal(factura.Rows[0]["valorpropina"]));
         }
     }
 }

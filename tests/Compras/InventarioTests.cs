@@ -33,6 +33,30 @@ namespace SELRAZO.Tests.Compras
             });
         }
 
+        /// <summary>Opens the screen and starts a new document of the series in the warehouse with one line; the screen stays open.</summary>
+        private static void Nuevo(Form frm, string serie, string bodega, string referencia, decimal cantidad, decimal valor)
+        {
+            Pantalla.Abrir(frm);
+            Pantalla.Serie(frm, serie);
+            Pantalla.Clic(frm, "bbNuevo");
+            Pantalla.Elegir(Pantalla.Control<ComboBox>(frm, "cmbIdBodega"), bodega);
+            Linea(frm, "vwMateriales", referencia, cantidad, valor);
+        }
+
+        /// <summary>Saves a transfer of one line from one warehouse to the other on its screen; the screen stays open.</summary>
+        private static drarolorTrasladosBodegas Trasladar(string serie, string origen, string destino, string referencia, decimal cantidad, decimal valor)
+        {
+            var frm = new drarolorTrasladosBodegas();
+            Pantalla.Abrir(frm);
+            Pantalla.Serie(frm, serie);
+            Pantalla.Clic(frm, "bbNuevo");
+            Pantalla.Elegir(Pantalla.Control<ComboBox>(frm, "cmbIdBodegaOrigen"), origen);
+            Pantalla.Elegir(Pantalla.Control<ComboBox>(frm, "cmbIdBodegaDestino"), destino);
+            Linea(frm, "vwMateriales", referencia, cantidad, valor);
+            Pantalla.Clic(frm, "bbGuardar");
+            return frm;
+        }
+
         private static string Numero(Form frm)
         {
             return Pantalla.Control<DevExpress.XtraEditors.TextEdit>(frm, "txtNumero").Text;
@@ -49,21 +73,13 @@ namespace SELRAZO.Tests.Compras
             Pantalla.Dialogos.Clear();
 
             var entrada = new drarolorEntradas();
-            Pantalla.Abrir(entrada);
-            Pantalla.Serie(entrada, "9321");
-            Pantalla.Clic(entrada, "bbNuevo");
-            Pantalla.Elegir(Pantalla.Control<ComboBox>(entrada, "cmbIdBodega"), "I21");
-            Linea(entrada, "vwMateriales", "RI21", 10m, 2000m);
+            Nuevo(entrada, "9321", "I21", "RI21", 10m, 2000m);
             Pantalla.Clic(entrada, "bbGuardar");
             string numeroEntrada = Numero(entrada);
             Pantalla.Cerrar(entrada);
 
             var salida = new drarolorSalidas();
-            Pantalla.Abrir(salida);
-            Pantalla.Serie(salida, "9322");
-            Pantalla.Clic(salida, "bbNuevo");
-            Pantalla.Elegir(Pantalla.Control<ComboBox>(salida, "cmbIdBodega"), "I21");
-            Linea(salida, "vwMateriales", "RI21", 4m, 2000m);
+            Nuevo(salida, "9322", "I21", "RI21", 4m, 2000m);
             Pantalla.Clic(salida, "bbGuardar");
             string numeroSalida = Numero(salida);
             Pantalla.Cerrar(salida);
@@ -73,6 +89,38 @@ namespace SELRAZO.Tests.Compras
             Assert.NotEqual("", numeroSalida);
             Assert.Equal(10m, Saldo("Entradas", "I21", "RI21"));
             Assert.Equal(4m, Saldo("Salidas", "I21", "RI21"));
+        }
+
+        [Fact]
+        public void Una_salida_de_un_articulo_con_lotes_sin_lotes_en_el_mes_conserva_su_linea()
+        {
+            Datos.Sesion("admin");
+            Datos.Bodega("I29");
+            Datos.Referencia("RI29", 5000m, 0m);
+            Datos.Ejecutar("update Referencias set manejalotes=1, metodolote='F' where IdReferencia='RI29'");
+            // The stock is in last month's balance only; the working month has no batch rows yet.
+            Datos.Ejecutar(@"insert into SaldosBodega(IdBodega, Mes, IdReferencia, SaldoInicial, Ventas, Compras, Entradas, Salidas, costoponderado, lote)
+                             values('I29', @p0, 'RI29', 10, 0, 0, 0, 0, 0, '')", DateTime.Today.AddMonths(-1).ToString("yyyyMM"));
+            Datos.Consecutivo("9329", "SA", "QSC", 1, 9999);
+            Pantalla.Dialogos.Clear();
+            drarolorLogin.ManejaLotes = "SI";
+            System.Data.DataTable lineas;
+            try
+            {
+                var salida = new drarolorSalidas();
+                Nuevo(salida, "9329", "I29", "RI29", 4m, 2000m);
+                lineas = ((System.Data.DataTable)Pantalla.Control<DevExpress.XtraGrid.GridControl>(salida, "grdMateriales").DataSource).Copy();
+                Pantalla.Cerrar(salida);
+            }
+            finally
+            {
+                drarolorLogin.ManejaLotes = "NO";
+            }
+
+            Pantalla.SinDialogos();
+            var filas = lineas.Select("IdReferencia='RI29'");
+            Assert.Single(filas);
+            Assert.Equal(4m, Convert.ToDecimal(filas[0]["Cantidad"]));
         }
 
         [Fact]
@@ -86,14 +134,7 @@ namespace SELRAZO.Tests.Compras
             Datos.Consecutivo("9323", "TB", "QTB", 1, 9999);
             Pantalla.Dialogos.Clear();
 
-            var frm = new drarolorTrasladosBodegas();
-            Pantalla.Abrir(frm);
-            Pantalla.Serie(frm, "9323");
-            Pantalla.Clic(frm, "bbNuevo");
-            Pantalla.Elegir(Pantalla.Control<ComboBox>(frm, "cmbIdBodegaOrigen"), "I22");
-            Pantalla.Elegir(Pantalla.Control<ComboBox>(frm, "cmbIdBodegaDestino"), "I23");
-            Linea(frm, "vwMateriales", "RI22", 3m, 2000m);
-            Pantalla.Clic(frm, "bbGuardar");
+            var frm = Trasladar("9323", "I22", "I23", "RI22", 3m, 2000m);
             string numero = Numero(frm);
             Pantalla.Cerrar(frm);
 
@@ -101,6 +142,37 @@ namespace SELRAZO.Tests.Compras
             Assert.NotEqual("", numero);
             Assert.Equal(3m, Saldo("Salidas", "I22", "RI22"));
             Assert.Equal(3m, Saldo("Entradas", "I23", "RI22"));
+        }
+
+        [Fact]
+        public void Cancelar_la_edicion_de_un_traslado_de_un_mes_anterior_no_devuelve_la_edicion_sin_permiso()
+        {
+            Datos.Ejecutar("insert into Usuarios(IdUsuario, Descripcion, Grupo, Estado) values('U27', 'USUARIO U27', 27, 1)");
+            Datos.Ejecutar(@"insert into GrupoPermisos(IdGrupo, Formulario, Tag, Apertura, Edicion, Nuevo, Editar, Anular, Navegacion, Impresion, modificadocmesanteriores, Categoria)
+                             values(27, 'TRASLADOS', '65', 1, 1, 1, 1, 1, 1, 1, 0, '')");
+            Datos.Sesion("U27");
+            Datos.Bodega("I27");
+            Datos.Bodega("I28");
+            Datos.Referencia("RI27", 5000m, 0m);
+            Datos.SaldoInicial("I27", "RI27", 10m);
+            Datos.Consecutivo("9327", "TB", "QTC", 1, 9999);
+            Pantalla.Dialogos.Clear();
+
+            var frm = Trasladar("9327", "I27", "I28", "RI27", 3m, 2000m);
+            string numero = Numero(frm);
+            // The month turns while the transfer is being edited: it now belongs to an earlier
+            // month, and cancelling reloads it as such.
+            Pantalla.Clic(frm, "bbEditar");
+            Datos.Ejecutar("update Traslados1 set FechaCreacion=@p0 where Numero=@p1", DateTime.Today.AddMonths(-1), numero);
+            Pantalla.Clic(frm, "bbCancelar");
+            bool editar = Pantalla.Control<DevExpress.XtraBars.BarButtonItem>(frm, "bbEditar").Enabled;
+            Pantalla.Cerrar(frm);
+            Datos.Sesion("admin");
+
+            Pantalla.SinDialogos();
+            Assert.NotEqual("", numero);
+            // The group may not change documents of earlier months.
+            Assert.False(editar);
         }
 
         [Fact]

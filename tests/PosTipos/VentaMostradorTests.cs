@@ -70,15 +70,7 @@ namespace SELRAZO.Tests.PosTipos
                  .En<drarolorOpcionesFacturador>(opciones => Miembros.Todos(opciones).OfType<Button>().Single(b => b.Name == "btn" + opcion).PerformClick());
             descuento(guion);
             guion.Hacer(() => Guion.Pulsar(pantalla, "btnTotalizar"))
-                 .En<drarolorFormasPagoPosBarDetalleP>(pago =>
-                 {
-                     DataGridView medios = Guion.Campo<DataGridView>(pago, "grdDetalle");
-                     DataGridViewRow efectivo = medios.Rows.Cast<DataGridViewRow>().First(r => ((DataRowView)r.DataBoundItem)["Codigo"].ToString() == "10");
-                     medios.CurrentCell = efectivo.Cells.Cast<DataGridViewCell>().First(c => c.Visible);
-                     Guion.Pulsar(pago, "btnBillete50mil");
-                     Guion.Pulsar(pago, "btnFinalizar");
-                 })
-                 .Esperar(() => !(Guion.Arriba() is drarolorFormasPagoPosBarDetalleP));
+                 .PagarEnEfectivo("btnBillete50mil");
             try
             {
                 guion.Correr(() => pantalla = abrir());
@@ -171,6 +163,40 @@ namespace SELRAZO.Tests.PosTipos
             Guion guion = Vender(() => new drarolorFacturacionPosTextil("", Tienda.Caja, Tienda.Cajero, "", 1, ""), "TEX1", "TEX2", "descuentoglobal", DescuentoGlobal);
 
             Comprobar(guion, "TEX1", "TEX2", "CAMISA LINO");
+        }
+
+        /// <summary>
+        /// The counter's invoice series has a DIAN resolution that ended yesterday: the cashier is
+        /// told so when paying, and the sale is not issued as an invoice.
+        /// </summary>
+        [Fact]
+        public void El_almacen_textil_no_factura_con_la_resolucion_vencida()
+        {
+            Tienda.Abrir("TEXT");
+            Tienda.Producto("TVE1", "PANTALON DRIL", 20000m, 0m, 10m);
+            SELRAZO.ReglasNegocio.clsConsecutivos.Guardar("9702", "FACTURA POS VENCIDA", "F", "FVE", "1", "999", "1", "RES9702", DateTime.Today.AddYears(-2), "", true, "", 0, "",
+                false, DateTime.Today.AddDays(-1), false, false, "HAB", "", 0, false, false, "", "");
+            Datos.Ejecutar("update Cajas set IdConsecutivo=9702 where idcaja=@p0", Tienda.Caja);
+
+            Form pantalla = null;
+            Guion guion = new Guion();
+            guion.Esperar(() => pantalla != null && pantalla.Visible)
+                 .Hacer(() => Guion.Escribir(pantalla, "txtCodigoRef", "TVE1"))
+                 .Hacer(() => Guion.Pulsar(pantalla, "btnTotalizar"))
+                 .PagarEnEfectivo("btnBillete20mil");
+            try
+            {
+                guion.Correr(() => pantalla = new drarolorFacturacionPosTextil("", Tienda.Caja, Tienda.Cajero, "", 1, ""));
+            }
+            finally
+            {
+                Datos.Ejecutar("update Cajas set IdConsecutivo=10 where idcaja=@p0", Tienda.Caja);
+            }
+
+            Assert.True(guion.Errores.Count == 0, string.Join(Environment.NewLine, guion.Errores));
+            Assert.Contains(guion.Mensajes, m => m.Contains("se encuentra vencida"));
+            DataRow factura = Tienda.Factura("TVE1");
+            Assert.True(factura == null || Convert.ToBoolean(factura["espera"]), "se facturó con la resolución vencida");
         }
 
         /// <summary>
