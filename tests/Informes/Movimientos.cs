@@ -58,7 +58,7 @@ namespace SELRAZO.Tests.Informes
         /// VAT (500 + 95). Stock entry INFE1 (4 AGUA at 20), exit INFS1 (1 AGUA), transfer INFT1,
         /// receipt INFR1 (107 for INF2), payment INFEG1 (595 for INFC1), purchase return INFD1
         /// (2 GASEOSA), production order INFP1 and a cash-box opening 0000090001 for the sales (numbered as the program numbers openings).
-        /// Outside the period, in the opening 0000090002: INF4 (2 AGUA, 110 with 10 of tip, paid 3
+        /// Outside the period, in the closed opening 0000090002 (stored, so later openings take later numbers): INF4 (2 AGUA, 110 with 10 of tip, paid 3
         /// by transfer, 4 by card and 103 cash) and the credit note INFNC2 returning all of it.
         /// </summary>
         public static void Cargar()
@@ -98,6 +98,8 @@ namespace SELRAZO.Tests.Informes
                   values('INFNC1', @p1, 'INF222', @p0, 0, 'INF1', '01', 'admin', @p0, 100, 19, 119, 14, '0000090001', 0)", Nota, Nota.ToString("yyyyMM"));
             Sql(@"insert into Notas_CxC2(ID, Numero, Factura, Descripcion, Valor, Naturaleza, Anulado, IVA, descuento, impoconsumo, IdReferencia, cantidad, esproducto, costo)
                   values('INFNC1-1', 'INFNC1', 'INF1', 'GASEOSA', 119, 'C', 0, 19, 0, 0, 'INFP1', 1, 1, 40)");
+            Sql(@"insert into CajasAperturas(ID, IdBodega, Caja, FechaApertura, FechaCierre, Base, IdUsuario, numero, Consecutivo, turno, horacierre)
+                  values('0000090002', '01', '01', @p0, @p1, 0, 'admin', '0000090002', 1, '1', @p1)", Propina.AddSeconds(-1), Propina.AddSeconds(59));
             Factura("INF4", Propina, false, 100, 0, 110, 10, new object[,] { { "INFP2", "AGUA", 2m, 50m, 0m, 0m, 20m } }, new object[,] { { "04", 3m, 0m }, { "0601", 4m, 0m }, { "10", 103m, 0m } }, "0000090002");
             Sql(@"insert into Notas_CxC1(Numero, Mes, Nit, Fecha, anulado, Factura, idcaja, IdUsuario, FechaCreacion, subtotal, totaliva, total, idconsecutivo, numerocajaapertura, valorpropina)
                   values('INFNC2', @p1, 'INF222', @p0, 0, 'INF4', '01', 'admin', @p0, 100, 0, 110, 14, '0000090002', 10)", Propina, Propina.ToString("yyyyMM"));
