@@ -437,7 +437,7 @@ namespace SELRAZO.Formularios
             {
                 // The panel is cleared before the query. A group with no records leaves it empty,
                 // while lblFamilia and IdGrupo keep the previous group.
-                LiberarControlesReferencias();
+                drarolorFacturacionPosBar.LiberarControles(pnlreferencias, null);
                 dttreferencias = ReglasNegocio.clsReferencias.SeleccionarGruposSubgruposReferencias(pidgrupo);
                 if (dttreferencias.Rows.Count == 0) return;
 
@@ -659,7 +659,7 @@ namespace SELRAZO.Formularios
             Button btnClicked = (Button)sender;
             try
             {
-                LiberarControlesReferencias();
+                drarolorFacturacionPosBar.LiberarControles(pnlreferencias, null);
                 dttreferencias = ReglasNegocio.clsReferencias.SeleccionarGruposSubgruposReferencias(btnClicked.Name);
                 if (dttreferencias.Rows.Count == 0) return;
 
@@ -851,26 +851,6 @@ namespace SELRAZO.Formularios
             finally
             {
                 dttreferencias.Dispose();
-            }
-        }
-
-        /// <summary>
-        /// Removes the product buttons and labels from pnlreferencias and releases their fonts and images.
-        /// </summary>
-        private void LiberarControlesReferencias()
-        {
-            Control[] anteriores = new Control[pnlreferencias.Controls.Count];
-            pnlreferencias.Controls.CopyTo(anteriores, 0);
-            pnlreferencias.Controls.Clear();
-            foreach (Control ctl in anteriores)
-            {
-                Font fnt = ctl.Font;
-                Button btn = ctl as Button;
-                Image img = btn != null ? btn.Image : null;
-                if (btn != null) btn.Image = null;
-                ctl.Dispose();
-                if (img != null) img.Dispose();
-                if (fnt != null && !ReferenceEquals(fnt, pnlreferencias.Font)) fnt.Dispose();
             }
         }
 

@@ -543,7 +543,11 @@ namespace SELRAZO.Formularios
             }
         }
 
-        private void LiberarControles(Control contenedor, object conservar)
+        /// <summary>
+        /// Disposes the controls of a panel of buttons, with their images and the fonts they do not
+        /// share with the panel, except conservar. The other POS screens free their panels with it too.
+        /// </summary>
+        internal static void LiberarControles(Control contenedor, object conservar)
         {
             for (int k = contenedor.Controls.Count - 1; k >= 0; k--)
             {

@@ -165,12 +165,6 @@ namespace SELRAZO.Formularios
     partial class drarolorFacturacionPosBar
     {
 
-        private static string EscaparJson(string valor)
-        {
-            string texto = Newtonsoft.Json.JsonConvert.ToString(valor ?? "");
-            return texto.Substring(1, texto.Length - 2);
-        }
-
         public bool ActualizarSaldoConsumo(string pedido, string nit, string idmesero, DataTable dtdetalle, DataTable dtformaspago)
         {
             try
@@ -283,7 +277,7 @@ namespace SELRAZO.Formularios
                                              ""dato02"":""" + IdBodega + @""", 
                                              ""dato03"":"""", 
                                              ""dato04"":""" + dtdetalle.Rows[i]["IdReferencia"].ToString() + @""", 
-                                             ""dato05"":""" + EscaparJson(dtdetalle.Rows[i]["Descripcion"].ToString()) + @""", 
+                                             ""dato05"":""" + drarolorFacturacionPosDomicilio.TextoJson(dtdetalle.Rows[i]["Descripcion"].ToString()) + @""", 
                                              ""dato06"":""" + dtdetalle.Rows[i]["Cantidad"].ToString() + @""", 
                                              ""dato07"":""" + dtdetalle.Rows[i]["Valor"].ToString() + @""",
                                              ""dato08"":""" + (decimal.Parse(dtdetalle.Rows[i]["Valor"].ToString()) * decimal.Parse(dtdetalle.Rows[i]["Cantidad"].ToString())).ToString() + @""",
@@ -372,7 +366,7 @@ namespace SELRAZO.Formularios
                                     ""dato09"":""" + nit + @""",
                                     ""dato10"":""0"",
                                     ""dato11"":""0"",
-                                    ""dato12"":""" + EscaparJson(txtObservaciones.Text) + @""",
+                                    ""dato12"":""" + drarolorFacturacionPosDomicilio.TextoJson(txtObservaciones.Text) + @""",
                                     ""dato13"":""0"",
                                     ""dato14"":""" + Totales_TotalUnidades.ToString() + @""",
                                     ""dato15"":""" + Totales_TotalAntesDescuento.ToString() + @""",
@@ -463,7 +457,7 @@ namespace SELRAZO.Formularios
                                     ""dato02"":""" + pedido + @""", 
                                     ""dato03"":""" + dtformaspago.Rows[i]["Codigo"].ToString() + @""", 
                                     ""dato04"":""" + dtformaspago.Rows[i]["Valor"].ToString() + @""", 
-                                    ""dato05"":""" + EscaparJson(dtformaspago.Rows[i]["Descripcion"].ToString()) + @"""
+                                    ""dato05"":""" + drarolorFacturacionPosDomicilio.TextoJson(dtformaspago.Rows[i]["Descripcion"].ToString()) + @"""
                                 }";
 
                         using (System.Net.Http.HttpClient client = new System.Net.Http.HttpClient())

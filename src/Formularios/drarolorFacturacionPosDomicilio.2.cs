@@ -45,7 +45,7 @@ namespace SELRAZO.Formularios
                     {
                         // Only a non-empty result replaces the panel. With zero rows the current
                         // buttons stay and the click falls through to the product lookup.
-                        LiberarControles(pnlreferencias);
+                        drarolorFacturacionPosBar.LiberarControles(pnlreferencias, null);
                         pnlreferencias.Controls.Clear();
                         int top = pnlreferencias.Top - 1;
                         int left = pnlreferencias.Left - 1;
@@ -265,7 +265,7 @@ namespace SELRAZO.Formularios
                 {
                     return;
                 }
-                LiberarControles(pnlFamilias);
+                drarolorFacturacionPosBar.LiberarControles(pnlFamilias, null);
                 pnlFamilias.Controls.Clear();
                 int posicion_temporal = gposicion_familia;
                 // The position is moved to the next page before drawing, so it always points one
@@ -385,7 +385,7 @@ namespace SELRAZO.Formularios
                 // The count is read before Clear, because after Clear the panel is empty. It holds
                 // the number of family buttons on the page being left.
                 int numeroitemspintados = pnlFamilias.Controls.Count;
-                LiberarControles(pnlFamilias);
+                drarolorFacturacionPosBar.LiberarControles(pnlFamilias, null);
                 pnlFamilias.Controls.Clear();
 
                 int posicion_temporal = gposicion_familia;
@@ -517,21 +517,6 @@ namespace SELRAZO.Formularios
         #endregion
 
         #region Métodos Generales
-
-        private void LiberarControles(Control panel)
-        {
-            foreach (Control ctl in panel.Controls.Cast<Control>().ToList())
-            {
-                Font fuente = ctl.Font;
-                bool fuentePropia = !ReferenceEquals(fuente, panel.Font);
-                ButtonBase boton = ctl as ButtonBase;
-                Image imagen = boton != null ? boton.Image : null;
-                panel.Controls.Remove(ctl);
-                ctl.Dispose();
-                if (imagen != null) imagen.Dispose();
-                if (fuentePropia) fuente.Dispose();
-            }
-        }
 
         /// <summary>
         /// The grid is bound to the result for "**NINGUNO**" so its columns exist before they are

@@ -797,7 +797,7 @@ namespace SELRAZO.Formularios
             
         }
 
-            private static string TextoJson(string valor)
+            internal static string TextoJson(string valor)
             {
                 // JsonConvert.ToString returns a quoted, escaped JSON string. The surrounding
                 // quotes are stripped so the text can be dropped between the quotes of the

@@ -455,7 +455,7 @@ namespace SELRAZO.Formularios
                 // The panel is cleared before the query. So an empty group leaves the panel blank,
                 // but lblFamilia and IdGrupo keep the previous family's values because of the
                 // early return.
-                LiberarControles(pnlreferencias);
+                drarolorFacturacionPosBar.LiberarControles(pnlreferencias, null);
                 pnlreferencias.Controls.Clear();
 
                 dtbarticulos = clsReferencias.SeleccionarGruposSubgruposReferencias(pidgrupo);
@@ -680,7 +680,7 @@ namespace SELRAZO.Formularios
             {
                 #region codigo ejecutado una sola vez
 
-                LiberarControles(pnlreferencias);
+                drarolorFacturacionPosBar.LiberarControles(pnlreferencias, null);
                 pnlreferencias.Controls.Clear();
 
                 // tboton.Name holds the IdGrupo set in CargarFamilias.

@@ -454,7 +454,7 @@ namespace SELRAZO.Formularios
             DataTable dtbleferencia = new DataTable();
             try
             {
-                LiberarControlesReferencias();
+                drarolorFacturacionPosBar.LiberarControles(pnlreferencias, null);
                 dtbleferencia = SELRAZO.ReglasNegocio.clsReferencias.SeleccionarGruposSubgruposReferencias(pidgrupo);
                 // If the group has no references, the panel has already been cleared but the
                 // family label and IdGrupo keep their previous values.
@@ -671,21 +671,6 @@ namespace SELRAZO.Formularios
                 dtbleferencia.Dispose();
             }
         }
-        private void LiberarControlesReferencias()
-        {
-            Control[] anteriores = pnlreferencias.Controls.Cast<Control>().ToArray();
-            Font[] fuentes = anteriores.Select(c => c.Font).ToArray();
-            Font fuentePanel = pnlreferencias.Font;
-            pnlreferencias.Controls.Clear();
-            for (int i = 0; i < anteriores.Length; i++)
-            {
-                Button b = anteriores[i] as Button;
-                Image img = b != null ? b.Image : null;
-                anteriores[i].Dispose();
-                if (img != null) img.Dispose();
-                if (fuentes[i] != null && !ReferenceEquals(fuentes[i], fuentePanel)) fuentes[i].Dispose();
-            }
-        }
 
         /// <summary>
         /// This repeats CargarProductos step by step, taking the group id from the clicked button's
@@ -699,7 +684,7 @@ namespace SELRAZO.Formularios
             {
                 // The old buttons are cleared here before the query runs, so an empty group leaves
                 // the panel blank.
-                LiberarControlesReferencias();
+                drarolorFacturacionPosBar.LiberarControles(pnlreferencias, null);
                 dtbleferencia = SELRAZO.ReglasNegocio.clsReferencias.SeleccionarGruposSubgruposReferencias(tipogrupo.Name);
                 // As in CargarProductos, returning here leaves the family label and IdGrupo
                 // unchanged.
