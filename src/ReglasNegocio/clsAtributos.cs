@@ -185,9 +185,8 @@ namespace SELRAZO.ReglasNegocio
             {
                 string bdAdmitivo = System.Configuration.ConfigurationManager.AppSettings["bdAdmitivo"];
 
-                // Without an ORDER BY, "first" is whatever row the server returns first. It is not
-                // guaranteed to be the lowest IdAtributo.
-                dtAuxiliar = Ado.EjecutarQry(string.Format(@"select top 1 * from Atributos1", bdAdmitivo));
+                // Ordered by IdAtributo, so "first" is the lowest IdAtributo.
+                dtAuxiliar = Ado.EjecutarQry(string.Format(@"select top 1 * from Atributos1 order by IdAtributo", bdAdmitivo));
 
                 return dtAuxiliar;
             }
@@ -243,9 +242,9 @@ namespace SELRAZO.ReglasNegocio
                 string bdAdmitivo = System.Configuration.ConfigurationManager.AppSettings["bdAdmitivo"];
 
                 // The comparison uses the column's type. With a string Codigo against a varchar
-                // column, "10" sorts before "9". There is no ORDER BY, so the row returned is not
-                // guaranteed to be the nearest next one.
-                dtAuxiliar = Ado.EjecutarQry(string.Format(@"select top 1 * from Atributos1 where IdAtributo >@codigo ", bdAdmitivo),
+                // column, "10" sorts before "9". The ascending order makes the row returned the
+                // nearest next one.
+                dtAuxiliar = Ado.EjecutarQry(string.Format(@"select top 1 * from Atributos1 where IdAtributo >@codigo order by IdAtributo", bdAdmitivo),
                                              new SqlParameter[] { new SqlParameter("@codigo", Codigo ?? "") });
 
                 return dtAuxiliar;
@@ -362,12 +361,13 @@ namespace SELRAZO.ReglasNegocio
                         // because that row holds the old column name that the rename needs.
                         dt = Seleccionar(Codigo);
 
-                        if (dt.Rows.Count > 0)
+                        if (dt.Rows.Count > 0 && dt.Rows[0]["Atributo"].ToString() != Descripcion)
                         {                             
                             // Single quotes are quadrupled because the names pass through two
                             // levels of string literal: the outer execute('...') and the inner
                             // sp_rename arguments. For example, O'B becomes O''''B, then O''B,
-                            // then O'B. The rename runs only when the Atributos1 row was found.
+                            // then O'B. The rename runs only when the Atributos1 row was found
+                            // and the description differs from the current column name.
                             sqlScrip = string.Format(@"execute('USE {0} EXEC sp_RENAME ''Referencias.[{1}]'', ''{2}'', ''COLUMN''')", bdAdmitivo,
                                                      dt.Rows[0]["Atributo"].ToString().Replace("]", "]]").Replace("'", "''''"),
                                                      (Descripcion ?? "").Replace("'", "''''"));
