@@ -180,7 +180,7 @@ namespace SELRAZO.ReglasNegocio
             {
                 string bdAdmitivo = ConfigurationManager.AppSettings["bdAdmitivo"];
 
-                dtDatos = oAccesoDatos.EjecutarQry(String.Format(@"SELECT TOP 1  * from Bancos"
+                dtDatos = oAccesoDatos.EjecutarQry(String.Format(@"SELECT TOP 1  * from Bancos order by IdBanco"
                                                         , bdAdmitivo));
                 return dtDatos;
             }
@@ -228,7 +228,7 @@ namespace SELRAZO.ReglasNegocio
             {
                 string bdAdmitivo = ConfigurationManager.AppSettings["bdAdmitivo"];
 
-                dtDatos = oAccesoDatos.EjecutarQry(String.Format(@"SELECT TOP 1 * from Bancos where IdBanco>@idbanco", bdAdmitivo),
+                dtDatos = oAccesoDatos.EjecutarQry(String.Format(@"SELECT TOP 1 * from Bancos where IdBanco>@idbanco order by IdBanco", bdAdmitivo),
                                                             new SqlParameter("idbanco", paraidbanco));
 
                 return dtDatos;

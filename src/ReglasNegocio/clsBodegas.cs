@@ -287,8 +287,7 @@ namespace SELRAZO.ReglasNegocio
 
 
         /// <summary>
-        /// Takes TOP 1 without an ORDER BY, so the row returned depends on how the server reads the
-        /// table.
+        /// Ascending order by code makes TOP 1 the lowest code.
         /// </summary>
         public static DataTable SeleccionarPrimerRegistro()
         {
@@ -299,7 +298,8 @@ namespace SELRAZO.ReglasNegocio
             try
             {
                 dt = objdatos.EjecutarQry(string.Format(@"SELECT TOP 1  * 
-                                                             from Bodegas"));
+                                                             from Bodegas
+                                                             order by IdBodega asc"));
 
                 return dt;
 
@@ -352,7 +352,8 @@ namespace SELRAZO.ReglasNegocio
 
 
         /// <summary>
-        /// Takes the first row whose code is greater than the given one. There is no ORDER BY here.
+        /// Takes the first row whose code is greater than the given one. The ascending order makes
+        /// TOP 1 the nearest code above the given one, which is the next record.
         /// </summary>
         public static DataTable SeleccionarSiguienteRegistro(string Codigo)
         {
@@ -364,7 +365,8 @@ namespace SELRAZO.ReglasNegocio
             {
                 dt = objdatos.EjecutarQry(string.Format(@"SELECT TOP 1  * 
                                                              from Bodegas 
-                                                             where IdBodega > @codigo"), new SqlParameter("codigo", Codigo ?? ""));
+                                                             where IdBodega > @codigo
+                                                             order by IdBodega asc"), new SqlParameter("codigo", Codigo ?? ""));
 
                 return dt;
 

@@ -797,7 +797,7 @@ namespace SELRAZO.ReglasNegocio
             DataTable dtbTabla = new DataTable();
             try
             {
-                dtbTabla = lngAccesoDatos.EjecutarQry(String.Format(@"SELECT TOP 1 * FROM Cajas"));
+                dtbTabla = lngAccesoDatos.EjecutarQry(String.Format(@"SELECT TOP 1 * FROM Cajas ORDER BY IdCaja"));
 
                 return dtbTabla;
             }
@@ -841,7 +841,7 @@ namespace SELRAZO.ReglasNegocio
             DataTable dtbTabla = new DataTable();
             try
             {
-                dtbTabla = lngAccesoDatos.EjecutarQry(String.Format(@"SELECT TOP 1 * FROM Cajas WHERE IdCaja > @idcaja"), new SqlParameter("idcaja", Codigo));
+                dtbTabla = lngAccesoDatos.EjecutarQry(String.Format(@"SELECT TOP 1 * FROM Cajas WHERE IdCaja > @idcaja ORDER BY IdCaja"), new SqlParameter("idcaja", Codigo));
 
                 return dtbTabla;
             }

@@ -141,8 +141,7 @@ namespace SELRAZO.ReglasNegocio
         }
 
         /// <summary>
-        /// No ORDER BY is given, so which row of the department counts as "first" is left to the
-        /// server.
+        /// Ordered by IdCiudad, so the first row is the department's lowest city code.
         /// </summary>
         public static DataTable SeleccionarPrimerRegistro(string paraiddepartamento)
         {
@@ -151,7 +150,7 @@ namespace SELRAZO.ReglasNegocio
 
             try
             {
-                dt = AccesoDatos.EjecutarQry("SELECT TOP 1 * FROM Ciudades WHERE iddepartamento = @iddepartamento", new SqlParameter("@iddepartamento", paraiddepartamento));
+                dt = AccesoDatos.EjecutarQry("SELECT TOP 1 * FROM Ciudades WHERE iddepartamento = @iddepartamento ORDER BY IdCiudad", new SqlParameter("@iddepartamento", paraiddepartamento));
 
                 return dt;
             }

@@ -388,7 +388,7 @@ namespace SELRAZO.ReglasNegocio
 
             try
             {
-                dtbClientes = objClientes.EjecutarQry(string.Format(@"SELECT TOP 1 * from Clientes"));
+                dtbClientes = objClientes.EjecutarQry(string.Format(@"SELECT TOP 1 * from Clientes order by IdCliente"));
                 return dtbClientes;
             }
             catch (Exception Ex)
@@ -443,7 +443,7 @@ namespace SELRAZO.ReglasNegocio
             {
                 // The method returns an empty table when no IdCliente is greater than the one
                 // given.
-                dtbClientes = objClientes.EjecutarQry(string.Format(@"SELECT TOP 1  * from Clientes where IdCliente > @idcliente"),
+                dtbClientes = objClientes.EjecutarQry(string.Format(@"SELECT TOP 1  * from Clientes where IdCliente > @idcliente order by IdCliente"),
                                                             new SqlParameter("idcliente", IdCliente));
                 return dtbClientes;
             }

@@ -179,7 +179,7 @@ namespace SELRAZO.ReglasNegocio
             {
                 string bdAdmitivo = ConfigurationManager.AppSettings["bdAdmitivo"];
 
-                dtDatos = oAccesoDatos.EjecutarQry(String.Format(@"select top 1 * from Contratos1"
+                dtDatos = oAccesoDatos.EjecutarQry(String.Format(@"select top 1 * from Contratos1 order by Numero"
                                                         , bdAdmitivo));
                 return dtDatos;
             }
@@ -227,7 +227,7 @@ namespace SELRAZO.ReglasNegocio
             {
                 string bdAdmitivo = ConfigurationManager.AppSettings["bdAdmitivo"];
 
-                dtDatos = oAccesoDatos.EjecutarQry(String.Format(@"select top 1 * from Contratos1 where Numero >@numero ", bdAdmitivo),
+                dtDatos = oAccesoDatos.EjecutarQry(String.Format(@"select top 1 * from Contratos1 where Numero >@numero order by Numero", bdAdmitivo),
                                                             new SqlParameter("numero", Codigo));
 
                 return dtDatos;

@@ -188,7 +188,8 @@ namespace SELRAZO.ReglasNegocio
                 string mvarBDContabilidad = ConfigurationManager.AppSettings["bdAdmitivo"];
                 string mvarSql =
                                 String.Format(@"select top 1 * 
-                                                             from Devoluciones1", mvarBDContabilidad);
+                                                             from Devoluciones1
+                                                             order by numero", mvarBDContabilidad);
                 dtResul = AD.EjecutarQry(mvarSql);
                 return dtResul;
             }
@@ -216,7 +217,8 @@ namespace SELRAZO.ReglasNegocio
                 string mvarSql =
                                 String.Format(@"select top 1 * 
                                                              from Devoluciones1 
-                                                             where  IdConsecutivo=@idconsecutivo", mvarBDContabilidad);
+                                                             where  IdConsecutivo=@idconsecutivo
+                                                             order by numero", mvarBDContabilidad);
                 dtResul = AD.EjecutarQry(mvarSql, new SqlParameter("idconsecutivo", IdConsecutivo));
                 return dtResul;
             }
@@ -299,7 +301,8 @@ namespace SELRAZO.ReglasNegocio
                 string mvarBDContabilidad = ConfigurationManager.AppSettings["bdAdmitivo"];
                 dtResultado = AD.EjecutarQry(String.Format(@"select top 1 * 
                                                              from Devoluciones1 
-                                                             where  numero > @numero ", mvarBDContabilidad), new SqlParameter("numero", Numero));
+                                                             where  numero > @numero
+                                                             order by numero", mvarBDContabilidad), new SqlParameter("numero", Numero));
                 return dtResultado;
             }
             catch (Exception e)
@@ -323,7 +326,8 @@ namespace SELRAZO.ReglasNegocio
                 string mvarBDContabilidad = ConfigurationManager.AppSettings["bdAdmitivo"];
                 dtResultado = AD.EjecutarQry(String.Format(@"select top 1 * 
                                                              from Devoluciones1 
-                                                             where numero > @numero and IdConsecutivo=@idconsecutivo ", mvarBDContabilidad),
+                                                             where numero > @numero and IdConsecutivo=@idconsecutivo
+                                                             order by numero", mvarBDContabilidad),
                                              new SqlParameter("numero", Numero), new SqlParameter("idconsecutivo", IdConsecutivo));
                 return dtResultado;
             }

@@ -604,7 +604,7 @@ namespace SELRAZO.ReglasNegocio
 
             string pConsulta;
 
-            pConsulta = @"SELECT TOP 1 * FROM InformacionEmpresa";
+            pConsulta = @"SELECT TOP 1 * FROM InformacionEmpresa ORDER BY Nit";
             try
             {
                 pTabla = objDatos.EjecutarQry(pConsulta);

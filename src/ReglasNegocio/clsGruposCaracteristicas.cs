@@ -240,8 +240,8 @@ namespace SELRAZO.ReglasNegocio
 
             try
             {
-                // No ORDER BY, so the first row is whatever the server returns first.
-                dtConsulta = o_AccesoDatos.EjecutarQry(string.Format(@"SELECT TOP 1  * from gruposcaracteristicas"));
+                // Ordered by IdGrupo, so the first row is the lowest id.
+                dtConsulta = o_AccesoDatos.EjecutarQry(string.Format(@"SELECT TOP 1  * from gruposcaracteristicas order by IdGrupo"));
 
                 return dtConsulta;
             }
@@ -279,8 +279,8 @@ namespace SELRAZO.ReglasNegocio
         }
 
         /// <summary>
-        /// Returns an empty table at the last group; without ORDER BY the row chosen is not
-        /// guaranteed to be the nearest higher id.
+        /// Returns an empty table at the last group; the ascending order makes the row chosen the
+        /// nearest higher id.
         /// </summary>
         public static DataTable SeleccionarSiguienteRegistro(string IdGrupo)
         {
@@ -289,7 +289,7 @@ namespace SELRAZO.ReglasNegocio
 
             try
             {
-                dtConsulta = o_AccesoDatos.EjecutarQry(string.Format(@"SELECT TOP 1  * from gruposcaracteristicas where IdGrupo > @idgrupo"), new SqlParameter("idgrupo", IdGrupo));
+                dtConsulta = o_AccesoDatos.EjecutarQry(string.Format(@"SELECT TOP 1  * from gruposcaracteristicas where IdGrupo > @idgrupo order by IdGrupo"), new SqlParameter("idgrupo", IdGrupo));
 
                 return dtConsulta;
             }

@@ -188,7 +188,8 @@ namespace SELRAZO.ReglasNegocio
                 dtResultado = ad.EjecutarQry
                    (string.Format(@"SELECT TOP 1   * 
                                                              from Salidas1 
-                                                             where  IdConsecutivo={0}", IdConsecutivo
+                                                             where  IdConsecutivo={0}
+                                                             order by fechacreacion asc", IdConsecutivo
                                                              ));
 
                 return dtResultado;
@@ -246,7 +247,8 @@ namespace SELRAZO.ReglasNegocio
                    (string.Format(@"SELECT TOP 1  * 
                                                              from Salidas1 
                                                              where  fechacreacion > (select fechacreacion from Salidas1 where numero='{0}')
-                                                                and IdConsecutivo={1}", TextoSql(Numero), IdConsecutivo
+                                                                and IdConsecutivo={1}
+                                                             order by fechacreacion asc", TextoSql(Numero), IdConsecutivo
                                                              ));
 
                 return dtResultado;

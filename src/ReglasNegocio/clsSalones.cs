@@ -128,8 +128,8 @@ namespace SELRAZO.ReglasNegocio
 
             try
             {
-                // Only one row is requested, and no ORDER BY is given.
-                registros = acceso.EjecutarQry(string.Format(@"SELECT TOP 1 * from salones"));
+                // Only one row is requested, the lowest code.
+                registros = acceso.EjecutarQry(string.Format(@"SELECT TOP 1 * from salones order by codigo"));
 
                 return registros;
             }
@@ -177,7 +177,7 @@ namespace SELRAZO.ReglasNegocio
             {
                 // The strict ">" keeps the current record out of the result. A null code is sent
                 // as an empty string.
-                registros = acceso.EjecutarQry(string.Format(@"SELECT TOP 1 * from salones where codigo > @codigo"), new SqlParameter("codigo", placa ?? ""));
+                registros = acceso.EjecutarQry(string.Format(@"SELECT TOP 1 * from salones where codigo > @codigo order by codigo"), new SqlParameter("codigo", placa ?? ""));
 
                 return registros;
             }

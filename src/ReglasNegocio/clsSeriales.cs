@@ -178,7 +178,7 @@ namespace SELRAZO.ReglasNegocio
             {
                 string Fuente = ConfigurationManager.AppSettings["bdAdmitivo"];
 
-                string qry = string.Format(@"select top 1 * from Seriales1");
+                string qry = string.Format(@"select top 1 * from Seriales1 order by Numero");
 
                 dt = CdCnx.EjecutarQry(qry);
                 return dt;
@@ -220,8 +220,7 @@ namespace SELRAZO.ReglasNegocio
         }
 
         /// <summary>
-        /// Next record: a Numero greater than the current one. With no order clause, the row that
-        /// top 1 returns is whatever the server yields first.
+        /// Next record: the nearest Numero greater than the current one.
         /// </summary>
         public static DataTable SeleccionarSiguienteRegistro(string Codigo)
         {
@@ -231,7 +230,7 @@ namespace SELRAZO.ReglasNegocio
             {
                 string Fuente = ConfigurationManager.AppSettings["bdAdmitivo"];
 
-                string qry = string.Format(@"select top 1 * from Seriales1 where Numero>@codigo "
+                string qry = string.Format(@"select top 1 * from Seriales1 where Numero>@codigo order by Numero"
                                             , Fuente, Codigo);
 
                 dt = CdCnx.EjecutarQry(qry,

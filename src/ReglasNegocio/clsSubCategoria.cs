@@ -144,7 +144,7 @@ namespace SELRAZO.ReglasNegocio
             DataTable dttablaconsulta = new DataTable();
             try
             {
-                string strqry = String.Format(@"SELECT TOP 1  * from subcategorias where idsubcategoria=@idsubcategoria");
+                string strqry = String.Format(@"SELECT TOP 1  * from subcategorias where idsubcategoria=@idsubcategoria order by idsubcategoria, idsubgrupo");
 
                 dttablaconsulta = objClase.EjecutarQry(strqry,
                       new SqlParameter("idsubcategoria", paraidsubgrupo));
@@ -192,8 +192,7 @@ namespace SELRAZO.ReglasNegocio
         }
 
         /// <summary>
-        /// Without ORDER BY, TOP 1 can return any subcategory with a greater code, not necessarily
-        /// the next one.
+        /// Ordered by idsubcategoria, so TOP 1 returns the nearest greater code, the next one.
         /// </summary>
         public static DataTable SeleccionarSiguienteRegistro(string Codigo)
         {
@@ -203,7 +202,7 @@ namespace SELRAZO.ReglasNegocio
             try
             {
                 // Comparison follows the column's string collation, so "10" sorts before "9".
-                string strqry = String.Format(@"SELECT TOP 1  * from subcategorias where idsubcategoria > @idsubcategoria");
+                string strqry = String.Format(@"SELECT TOP 1  * from subcategorias where idsubcategoria > @idsubcategoria order by idsubcategoria");
 
 
                 dttablaconsulta = objClase.EjecutarQry(strqry,

@@ -205,7 +205,7 @@ namespace SELRAZO.ReglasNegocio
         }
 
         /// <summary>
-        /// No ORDER BY is used, so the server decides which subgroup is returned as the first one.
+        /// Ordered by IdSubgrupo, so the lowest subgroup is returned as the first one.
         /// </summary>
         public static DataTable SeleccionarPrimerRegistro()
         {
@@ -214,7 +214,7 @@ namespace SELRAZO.ReglasNegocio
 
             try
             {
-                dtRetVal = miAccesoBD.EjecutarQry("SELECT TOP 1 * from Subgrupos");
+                dtRetVal = miAccesoBD.EjecutarQry("SELECT TOP 1 * from Subgrupos order by IdSubgrupo");
                 return dtRetVal;
             }
             catch (Exception ex)
@@ -250,8 +250,8 @@ namespace SELRAZO.ReglasNegocio
         }
 
         /// <summary>
-        /// There is no TOP 1 here, so every row with a greater IdSubgrupo comes back, in an order
-        /// the server chooses.
+        /// Returns only the nearest greater IdSubgrupo, ordered ascending, mirroring the
+        /// previous-record version.
         /// </summary>
         public static DataTable SeleccionarSiguienteRegistro(string paraCodigo)
         {
@@ -259,7 +259,7 @@ namespace SELRAZO.ReglasNegocio
             DataTable dtRetVal = new DataTable();
             try
             {
-                dtRetVal = miAccesoBD.EjecutarQry("select  * from Subgrupos where IdSubgrupo >  @idsubgrupo ",
+                dtRetVal = miAccesoBD.EjecutarQry("select TOP 1  * from Subgrupos where IdSubgrupo >  @idsubgrupo order by IdSubgrupo asc",
                                                              new SqlParameter("idsubgrupo",paraCodigo));
                 return dtRetVal;
             }

@@ -127,7 +127,8 @@ namespace SELRAZO.ReglasNegocio
             {
                 rDatos = acceso.EjecutarQry(string.Format(@"SELECT TOP 1  * 
                                                              from Traslados1 
-                                                             where  IdConsecutivo={0}", IdConsecutivo));
+                                                             where  IdConsecutivo={0}
+                                                             order by numero", IdConsecutivo));
                 return rDatos;
             }
             catch (Exception ex) { throw new Exception(ex.Message, ex.InnerException); }
@@ -168,7 +169,8 @@ namespace SELRAZO.ReglasNegocio
             {
                 rDatos = acceso.EjecutarQry(string.Format(@"SELECT TOP 1  * 
                                                              from Traslados1 
-                                                             where   numero > @numero and IdConsecutivo={0}", IdConsecutivo),
+                                                             where   numero > @numero and IdConsecutivo={0}
+                                                             order by numero", IdConsecutivo),
                                             new SqlParameter[] { new SqlParameter("@numero", Numero) });
                 return rDatos;
             }

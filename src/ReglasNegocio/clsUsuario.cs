@@ -760,7 +760,7 @@ namespace SELRAZO.ReglasNegocio
             try
             {
                 tabla = accesoDatos.EjecutarQry(String.Format(
-                                                             @"SELECT TOP 1 * FROM Usuarios"));
+                                                             @"SELECT TOP 1 * FROM Usuarios ORDER BY IdUsuario"));
 
                 return tabla;
             }
@@ -803,7 +803,7 @@ namespace SELRAZO.ReglasNegocio
             try
             {
                 tabla = accesoDatos.EjecutarQry(String.Format(
-                                                                @"SELECT TOP 1 * from Usuarios where IdUsuario>@idusuario"),
+                                                                @"SELECT TOP 1 * from Usuarios where IdUsuario>@idusuario order by IdUsuario"),
                                                                       new SqlParameter("idusuario", Codigo));
                 
                 return tabla;

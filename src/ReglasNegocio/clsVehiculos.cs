@@ -342,7 +342,7 @@ namespace SELRAZO.ReglasNegocio
 
             try
             {
-                Registro = objAccesoDatos.EjecutarQry(string.Format(@"SELECT TOP 1 * from Vehiculos"));
+                Registro = objAccesoDatos.EjecutarQry(string.Format(@"SELECT TOP 1 * from Vehiculos order by placa"));
                 return Registro;
             }
             catch (Exception ex)
@@ -394,7 +394,7 @@ namespace SELRAZO.ReglasNegocio
 
             try
             {
-                Registro = objAccesoDatos.EjecutarQryConParametros(@"SELECT TOP 1 * from Vehiculos where placa > @placa",
+                Registro = objAccesoDatos.EjecutarQryConParametros(@"SELECT TOP 1 * from Vehiculos where placa > @placa order by placa",
                                                 new Dictionary<string, object> { { "@placa", placa ?? "" } });
                 return Registro;
             }

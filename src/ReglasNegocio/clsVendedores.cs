@@ -223,7 +223,7 @@ namespace SELRAZO.ReglasNegocio
             {
                
                 
-                    DTabla = MivarAD.EjecutarQry(string.Format(@"SELECT TOP 1  * from Vendedores"));
+                    DTabla = MivarAD.EjecutarQry(string.Format(@"SELECT TOP 1  * from Vendedores order by IdVendedor"));
 
                 return DTabla;
             }
@@ -267,7 +267,7 @@ namespace SELRAZO.ReglasNegocio
             {
 
 
-                DTabla = MivarAD.EjecutarQry(string.Format(@"SELECT TOP 1  * from Vendedores where IdVendedor > @idvendedor"), new SqlParameter("idvendedor", IdVendedor));
+                DTabla = MivarAD.EjecutarQry(string.Format(@"SELECT TOP 1  * from Vendedores where IdVendedor > @idvendedor order by IdVendedor"), new SqlParameter("idvendedor", IdVendedor));
 
                 return DTabla;
             }
