@@ -174,7 +174,7 @@ namespace SELRAZO.ReglasNegocio
         }
 
         /// <summary>
-        /// Without ORDER BY, SQL Server does not guarantee which row is returned.
+        /// Ordered by codigo, so the row with the lowest code is returned.
         /// </summary>
         public static DataTable SeleccionarPrimerRegistro()
         {
@@ -183,7 +183,7 @@ namespace SELRAZO.ReglasNegocio
             DataTable infoBonos = new DataTable();
             try
             {
-                infoBonos = ObjetoConexion.EjecutarQry(string.Format(@"SELECT TOP 1 * from Bonos"));
+                infoBonos = ObjetoConexion.EjecutarQry(string.Format(@"SELECT TOP 1 * from Bonos order by codigo asc"));
 
                 return infoBonos;
 
@@ -224,7 +224,7 @@ namespace SELRAZO.ReglasNegocio
         }
 
         /// <summary>
-        /// No ORDER BY is given, so which greater code comes back is not guaranteed.
+        /// Ordered by codigo, so the smallest greater code comes back.
         /// </summary>
         public static DataTable SeleccionarSiguienteRegistro(String Codigo)
         {
@@ -233,7 +233,7 @@ namespace SELRAZO.ReglasNegocio
             DataTable infoBonos = new DataTable();
             try
             {
-                infoBonos = ObjetoConexion.EjecutarQry(string.Format(@"SELECT TOP 1 * from Bonos where codigo > @codigo"),
+                infoBonos = ObjetoConexion.EjecutarQry(string.Format(@"SELECT TOP 1 * from Bonos where codigo > @codigo order by codigo asc"),
                             new SqlParameter("codigo", Codigo));
 
                 return infoBonos;
@@ -390,9 +390,8 @@ namespace SELRAZO.ReglasNegocio
             }
             catch (Exception err)
             {
-                // If the connection failed to open, Transaccion is null and this line throws in
-                // place of the original error.
-                Transaccion.Rollback();
+                if (Transaccion != null)
+                    Transaccion.Rollback();
                 throw new Exception(err.Message, err.InnerException);
             }
             finally
