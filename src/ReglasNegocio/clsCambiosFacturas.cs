@@ -179,7 +179,8 @@ namespace SELRAZO.ReglasNegocio
              {
                  string bdAdmi = ConfigurationManager.AppSettings["bdAdmitivo"];
                  dt = objConexion.EjecutarQry(String.Format(@"select top 1 * 
-                                                             from CambiosFacturas1", bdAdmi));
+                                                             from CambiosFacturas1
+                                                             order by numero", bdAdmi));
                  return dt;
              }
              catch (Exception ex)
@@ -200,7 +201,8 @@ namespace SELRAZO.ReglasNegocio
                  string bdAdmi = ConfigurationManager.AppSettings["bdAdmitivo"];
                  dt = objConexion.EjecutarQry(String.Format(@"select top 1 * 
                                                              from CambiosFacturas1 
-                                                             where IdConsecutivo=@idconsecutivo", bdAdmi), new SqlParameter("idconsecutivo", IdConsecutivo));
+                                                             where IdConsecutivo=@idconsecutivo
+                                                             order by numero", bdAdmi), new SqlParameter("idconsecutivo", IdConsecutivo));
                  return dt;
              }
              catch (Exception ex)
@@ -264,7 +266,8 @@ namespace SELRAZO.ReglasNegocio
                  string bdAdmi = ConfigurationManager.AppSettings["bdAdmitivo"];
                  dt = objConexion.EjecutarQry(String.Format(@"select top 1 * 
                                                              from CambiosFacturas1 
-                                                             where numero > @numero ", bdAdmi), new SqlParameter("numero", Numero));
+                                                             where numero > @numero
+                                                             order by numero", bdAdmi), new SqlParameter("numero", Numero));
                  return dt;
              }
              catch (Exception ex)
@@ -285,7 +288,8 @@ namespace SELRAZO.ReglasNegocio
                  string bdAdmi = ConfigurationManager.AppSettings["bdAdmitivo"];
                  dt = objConexion.EjecutarQry(String.Format(@"select top 1 * 
                                                              from CambiosFacturas1 
-                                                             where numero > @numero and IdConsecutivo=@idconsecutivo", bdAdmi),
+                                                             where numero > @numero and IdConsecutivo=@idconsecutivo
+                                                             order by numero", bdAdmi),
                                                               new SqlParameter("numero", Numero), new SqlParameter("idconsecutivo", IdConsecutivo));
                  return dt;
              }
@@ -693,6 +697,19 @@ namespace SELRAZO.ReglasNegocio
                              sqlCmd.SelectCommand.Parameters.AddWithValue("idbodega", IdBodega);
                              sqlCmd.SelectCommand.ExecuteNonQuery();
                              sqlCmd.SelectCommand.Parameters.Clear();
+
+                             sqlComm = String.Format(@"if exists(select idbodega from saldosmercancia where Mes='{1}' AND IdBodega=@idbodega AND IdReferencia=@idreferencia)
+                                                    update saldosmercancia
+                                                    set Ventas=Ventas-@cantidad
+                                                    where Mes='{1}'
+                                                        AND IdBodega=@idbodega
+                                                        AND IdReferencia=@idreferencia", bdAdmi, Fecha.ToString("yyyyMMdd"), IdBodega);
+                             sqlCmd.SelectCommand.CommandText = sqlComm;
+                             sqlCmd.SelectCommand.Parameters.AddWithValue("idreferencia", dtDetalleDevolucion.Rows[i]["IdReferencia"].ToString());
+                             sqlCmd.SelectCommand.Parameters.AddWithValue("cantidad", float.Parse(dtDetalleDevolucion.Rows[i]["Cantidad"].ToString()));
+                             sqlCmd.SelectCommand.Parameters.AddWithValue("idbodega", IdBodega);
+                             sqlCmd.SelectCommand.ExecuteNonQuery();
+                             sqlCmd.SelectCommand.Parameters.Clear();
                          }
                      }
 
@@ -787,7 +804,8 @@ namespace SELRAZO.ReglasNegocio
                              break;
 
                          default://Si ya existe la forma de Pago; si se va ha editar
-                             sqlComm = string.Format(@"update FormasPago 
+                             sqlComm = string.Format(@"if exists(select ID from FormasPago where ID=@id)
+                                                       update FormasPago
                                                        set MedioPago=@mediopago, 
                                                            Cheque=@cheque, 
                                                            Entidad=@entidad, 
@@ -800,8 +818,11 @@ namespace SELRAZO.ReglasNegocio
                                                            IdUsuario=@idusuario
                                                        where mes=@mes 
                                                          AND Numero=@numero
-                                                         AND Tipo='F'
-                                                         AND ID=@id", bdAdmi);
+                                                         AND Tipo='C'
+                                                         AND ID=@id
+                                                       else
+                                                       insert into FormasPago(ID, Numero, Tipo, Mes, Fecha, MedioPago, Cheque, Entidad, FechaCobro, Valor, Devuelta, Anulado, IdBodega, IdCaja, IdUsuario)
+                                                       values(@id, @numero, 'C', @mes, GETDATE(), @mediopago, @cheque, @entidad, @fechacobro, @valor, @devuelta, @anulado, @idbodega, @idcaja, @idusuario)", bdAdmi);
                              sqlCmd.SelectCommand.Parameters.AddWithValue("id", dtFormaPago.Rows[i]["ID"].ToString());
                              sqlCmd.SelectCommand.Parameters.AddWithValue("numero", Numero);
                              sqlCmd.SelectCommand.Parameters.AddWithValue("mes", drarolorLogin.Mes.Substring(0, 6));
@@ -834,13 +855,13 @@ namespace SELRAZO.ReglasNegocio
                  sqlCmd.SelectCommand.CommandText = String.Format(@"select * from MediosPago where estado=1", bdAdmi);
                  sqlCmd.Fill(dtMediosPago);
 
-                 float Saldo = 0;
+                 decimal Saldo = 0;
                  for (int i = 0; i < dtFormaPago.Rows.Count; i++)
                  {
                      System.Data.DataRow[] foundRows = dtMediosPago.Select(String.Format("codigo='{0}'", dtFormaPago.Rows[i]["Codigo"].ToString().Replace("'", "''")));
                      if (Convert.ToBoolean(foundRows[0]["GeneraCxC"].ToString()))
                      {
-                         Saldo += float.Parse(dtFormaPago.Rows[i]["Valor"].ToString());
+                         Saldo += decimal.Parse(dtFormaPago.Rows[i]["Valor"].ToString());
                      }
                  }
 
@@ -854,7 +875,7 @@ namespace SELRAZO.ReglasNegocio
                                                                         else
                                                                             insert into CxC (Numero, Mes, Nit, Anulado, Fecha, Vencimiento, SaldoInicial, Debitos, Creditos)
                                                                             values(@numero,'{2}',@nit,'{4}', GETDATE(), @fechavencimiento,'{5}','{6}','{7}')",
-                     bdAdmi, Numero, drarolorLogin.Mes.Substring(0, 6), Nit, Anulado, Saldo, 0, 0);
+                     bdAdmi, Numero, drarolorLogin.Mes.Substring(0, 6), Nit, Anulado, Saldo.ToString(System.Globalization.CultureInfo.InvariantCulture), 0, 0);
 
                      sqlCmd.SelectCommand.Parameters.Add(new SqlParameter("fechavencimiento", FechaVencimiento));
                      sqlCmd.SelectCommand.Parameters.AddWithValue("numero", Numero);
@@ -882,7 +903,8 @@ namespace SELRAZO.ReglasNegocio
              }
             catch (Exception ex)
             {
-                sqlTran.Rollback();
+                if (sqlTran != null)
+                    sqlTran.Rollback();
                 throw new Exception(ex.Message, ex.InnerException);
             }
             finally
@@ -890,7 +912,8 @@ namespace SELRAZO.ReglasNegocio
                 if (sqlCon.State == ConnectionState.Open)
                     sqlCon.Close();
                 sqlCon.Dispose();
-                sqlTran.Dispose();
+                if (sqlTran != null)
+                    sqlTran.Dispose();
                 sqlCmd.Dispose();
                 dtDetalleCambio.Dispose();
                 dtDetalleFactura.Dispose();
