@@ -149,7 +149,7 @@ namespace SELRAZO.ReglasNegocio
             {
                 string bdPrincipal = ConfigurationManager.AppSettings["bdAdmitivo"];
                 string sql = "";
-                sql = string.Format(@"select top 1 * from Celdas", bdPrincipal);
+                sql = string.Format(@"select top 1 * from Celdas order by IdCelda", bdPrincipal);
                 dtinfo = dt.EjecutarQry(sql);
                 return dtinfo;
             }
@@ -195,7 +195,7 @@ namespace SELRAZO.ReglasNegocio
             {
                 string bdPrincipal = ConfigurationManager.AppSettings["bdAdmitivo"];
                 string sql = "";
-                sql = string.Format(@"select top 1 * from Celdas where IdCelda > @idcelda ", bdPrincipal);
+                sql = string.Format(@"select top 1 * from Celdas where IdCelda > @idcelda order by IdCelda", bdPrincipal);
                 dtinfo = dt.EjecutarQry(sql, new SqlParameter("idcelda", Codigo ?? ""));
                 return dtinfo;
             }
