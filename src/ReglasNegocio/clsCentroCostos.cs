@@ -284,9 +284,9 @@ namespace SELRAZO.ReglasNegocio
 
             try
             {
-                // No ORDER BY is given, so which row counts as "first" is left to the server. The
-                // last record, by contrast, is ordered explicitly by id.
-                dt = accesoDatos.EjecutarQry("SELECT TOP 1   * from CentroCostos");
+                // First record means the lowest IdCentroCosto, matching the explicit id order used
+                // for the last record.
+                dt = accesoDatos.EjecutarQry("SELECT TOP 1   * from CentroCostos order by IdCentroCosto asc");
 
                 return dt;
             }
@@ -333,7 +333,7 @@ namespace SELRAZO.ReglasNegocio
             {
                 // Finds a centre whose id is greater than the current one. An empty table means
                 // there is no later record.
-                dt = accesoDatos.EjecutarQry("SELECT TOP 1   * from CentroCostos where IdCentroCosto > @idcentrocosto", new SqlParameter("@idcentrocosto", IdCentroCosto ?? ""));
+                dt = accesoDatos.EjecutarQry("SELECT TOP 1   * from CentroCostos where IdCentroCosto > @idcentrocosto order by IdCentroCosto asc", new SqlParameter("@idcentrocosto", IdCentroCosto ?? ""));
 
                 return dt;
             }
