@@ -274,7 +274,8 @@ namespace SELRAZO.ReglasNegocio
             {
                 dt = acceso.EjecutarQry(string.Format(@"SELECT TOP 1  * 
                                                              from Compras1 
-                                                             where   idconsecutivo=@idconsecutivo"), new SqlParameter[] { new SqlParameter("idconsecutivo", idconsecutivo ?? "") });
+                                                             where   idconsecutivo=@idconsecutivo
+                                                             order by fechacreacion asc"), new SqlParameter[] { new SqlParameter("idconsecutivo", idconsecutivo ?? "") });
                 return dt;
             }
             catch (Exception ex)
@@ -342,7 +343,8 @@ namespace SELRAZO.ReglasNegocio
                 dt = acceso.EjecutarQry(string.Format(@"SELECT TOP 1   * 
                                                              from Compras1 
                                                               where  fechacreacion > (select fechacreacion from Compras1 where numero=@numero)
-                                                                and IdConsecutivo=@idconsecutivo"), new SqlParameter[] { new SqlParameter("numero", Numero ?? ""), new SqlParameter("idconsecutivo", idconsecutivo ?? "") });
+                                                                and IdConsecutivo=@idconsecutivo
+                                                             order by fechacreacion asc"), new SqlParameter[] { new SqlParameter("numero", Numero ?? ""), new SqlParameter("idconsecutivo", idconsecutivo ?? "") });
                 return dt;
             }
             catch (Exception ex)
@@ -529,13 +531,14 @@ namespace SELRAZO.ReglasNegocio
                         {
                             sql = @"UPDATE SaldosBodega
                                              SET Compras=Compras-@cantidad
-                                             WHERE UPPER(IdBodega)=UPPER(@idbodega)
+                                             WHERE Mes=@mes
+                                              AND UPPER(IdBodega)=UPPER(@idbodega)
                                               AND UPPER(IdReferencia)=UPPER(@idreferencia)
                                               AND ISNULL(lote,'')=@lote;
                                             
                                              INSERT INTO SaldosBodega (idbodega, mes, idreferencia, saldoinicial, ventas, compras, entradas, salidas, costoponderado, lote)
-                                              SELECT @idbodega, @mes, @idreferencia, 0, 0, @cantidad, 0, 0, 0, @lote
-                                                WHERE NOT EXISTS(SELECT idbodega FROM SaldosBodega WHERE UPPER(IdBodega)=UPPER(@idbodega) AND UPPER(IdReferencia)=UPPER(@idreferencia) AND ISNULL(lote,'')=@lote);";
+                                              SELECT @idbodega, @mes, @idreferencia, 0, 0, -@cantidad, 0, 0, 0, @lote
+                                                WHERE NOT EXISTS(SELECT idbodega FROM SaldosBodega WHERE Mes=@mes AND UPPER(IdBodega)=UPPER(@idbodega) AND UPPER(IdReferencia)=UPPER(@idreferencia) AND ISNULL(lote,'')=@lote);";
                             adapter.SelectCommand.CommandText = sql;
                             adapter.SelectCommand.Parameters.AddWithValue("mes", drarolorLogin.Mes.Substring(0, 6));
                             adapter.SelectCommand.Parameters.AddWithValue("idreferencia", dtCompra.Rows[i]["IdReferencia"].ToString());
@@ -737,7 +740,7 @@ namespace SELRAZO.ReglasNegocio
                                                                 
                                                 INSERT INTO SaldosBodega (idbodega, mes, idreferencia, saldoinicial, ventas, compras, entradas, salidas, costoponderado, lote)
                                                 SELECT @idbodega, @mes, @idreferencia, 0, 0, @cantidad, 0, 0, 0, @lote
-                                                WHERE NOT EXISTS(SELECT idbodega FROM SaldosBodega WHERE UPPER(IdReferencia)=UPPER(@idreferencia) AND UPPER(IdBodega)=UPPER(@idbodega) AND ISNULL(lote,'')=@lote);";
+                                                WHERE NOT EXISTS(SELECT idbodega FROM SaldosBodega WHERE Mes=@mes AND UPPER(IdReferencia)=UPPER(@idreferencia) AND UPPER(IdBodega)=UPPER(@idbodega) AND ISNULL(lote,'')=@lote);";
                             adapter.SelectCommand.CommandText = sql;
                             adapter.SelectCommand.Parameters.AddWithValue("idbodega", IdBodega);
                             adapter.SelectCommand.Parameters.AddWithValue("mes", drarolorLogin.Mes.Substring(0, 6));
@@ -905,7 +908,8 @@ namespace SELRAZO.ReglasNegocio
             }
             catch (Exception ex)
             {
-                transaccion.Rollback();
+                if (transaccion != null)
+                    transaccion.Rollback();
                 throw new Exception(ex.Message, ex.InnerException);
             }
             finally
@@ -914,7 +918,8 @@ namespace SELRAZO.ReglasNegocio
                     conexion.Close();
                 conexion.Dispose();
                 adapter.Dispose();
-                transaccion.Dispose();
+                if (transaccion != null)
+                    transaccion.Dispose();
                 dtFacturaCompra.Dispose();
                 dtDetalleCompra.Dispose();
                 dt.Dispose();

@@ -289,5 +289,28 @@ namespace SELRAZO.Tests.Compras
                 drarolorLogin.ManejaLotes = "NO";
             }
         }
+
+        /// <summary>A purchase of an item whose balances are all of earlier months is counted in the working month.</summary>
+        [Fact]
+        public void Una_compra_de_un_articulo_con_saldo_solo_de_meses_anteriores_sube_el_saldo_del_mes()
+        {
+            Datos.Sesion("admin");
+            Datos.Bodega("C51");
+            Datos.Referencia("RC51", 5000m, 19m);
+            Proveedor("P51");
+            Datos.Consecutivo("9351", "CM", "QCM", 1, 9999);
+            string anterior = DateTime.Now.AddMonths(-1).ToString("yyyyMM");
+            Datos.Ejecutar(@"insert into SaldosBodega(IdBodega, Mes, IdReferencia, SaldoInicial, Ventas, Compras, Entradas, Salidas, costoponderado, lote)
+                             values('C51', @p0, 'RC51', 0, 0, 7, 0, 0, 0, '')", anterior);
+            Pantalla.Dialogos.Clear();
+
+            string numero = Comprar("9351", "C51", "RC51", "P51", "FV-51", 4m, 1190m);
+
+            Pantalla.SinDialogos();
+            Assert.NotEqual("", numero);
+            const string compras = "select Compras from SaldosBodega where IdBodega='C51' and IdReferencia='RC51' and Mes=@p0";
+            Assert.Equal(4m, Datos.Numero(compras, drarolorLogin.Mes));
+            Assert.Equal(7m, Datos.Numero(compras, anterior));
+        }
     }
 }
