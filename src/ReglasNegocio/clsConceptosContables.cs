@@ -42,9 +42,8 @@ namespace SELRAZO.ReglasNegocio
             }
         }
         /// <summary>
-        /// Deletes the concept with this code. The result reflects the row count of the table
-        /// returned by EjecutarQry, not a count of deleted rows, so it cannot be read as proof that
-        /// a row was removed.
+        /// Deletes the concept with this code. The result is true only when the delete removed at
+        /// least one row.
         /// </summary>
         public static bool EliminarConceptoContable(string Codigo)
         {
@@ -53,7 +52,8 @@ namespace SELRAZO.ReglasNegocio
             try
             {
                 qry = datos.EjecutarQry($@"delete   from ConceptosContables
-                                                            where  IdConceptoContable=@codigo ", new SqlParameter("codigo", Codigo ?? string.Empty));
+                                                            where  IdConceptoContable=@codigo;
+                                                            select 1 as Eliminado where @@ROWCOUNT > 0", new SqlParameter("codigo", Codigo ?? string.Empty));
                 if (qry.Rows.Count > 0)
                     return true;
                 else
@@ -199,7 +199,7 @@ namespace SELRAZO.ReglasNegocio
             }
         }
         /// <summary>
-        /// TOP 1 without ORDER BY, so which row comes first is up to the server, not the lowest id.
+        /// Ordered by IdConceptoContable, so the first row is the lowest id.
         /// </summary>
         public static DataTable SeleccionarPrimerRegistro()
         {
@@ -207,7 +207,7 @@ namespace SELRAZO.ReglasNegocio
             DataTable qry = new DataTable();
             try
             {
-                qry = datos.EjecutarQry($@"SELECT TOP 1  * from ConceptosContables");
+                qry = datos.EjecutarQry($@"SELECT TOP 1  * from ConceptosContables order by IdConceptoContable");
                 return qry;
             }
             catch (Exception ex)
@@ -244,8 +244,8 @@ namespace SELRAZO.ReglasNegocio
             }
         }
         /// <summary>
-        /// Next record after the given code. With no ORDER BY, TOP 1 can return any greater id
-        /// rather than the nearest one. An empty result means there is nothing after it.
+        /// Next record after the given code: the ascending order makes TOP 1 the nearest greater
+        /// id. An empty result means there is nothing after it.
         /// </summary>
         public static DataTable SeleccionarSiguienteRegistro(string Codigo)
         {
@@ -253,7 +253,7 @@ namespace SELRAZO.ReglasNegocio
             DataTable qry = new DataTable();
             try
             {
-                qry = datos.EjecutarQry($@"SELECT TOP 1   * from ConceptosContables where IdConceptoContable > @codigo", new SqlParameter("codigo", Codigo ?? string.Empty));
+                qry = datos.EjecutarQry($@"SELECT TOP 1   * from ConceptosContables where IdConceptoContable > @codigo order by IdConceptoContable", new SqlParameter("codigo", Codigo ?? string.Empty));
                 return qry;
             }
             catch (Exception ex)
