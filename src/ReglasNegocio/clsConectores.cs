@@ -123,8 +123,7 @@ namespace SELRAZO.ReglasNegocio
         }
 
         /// <summary>
-        /// Without ORDER BY, SQL Server does not guarantee which row is "first". In practice it
-        /// usually follows the clustered index.
+        /// Ordered by idconector, which is a string, so the first row is the lowest id in text order.
         /// </summary>
         public static DataTable SeleccionarPrimerRegistro()
         {
@@ -133,7 +132,7 @@ namespace SELRAZO.ReglasNegocio
             DataTable infoConector = new DataTable();
             try
             {
-                infoConector = ObjetoConexion.EjecutarQry(string.Format(@"SELECT TOP 1 * from Conectores"));
+                infoConector = ObjetoConexion.EjecutarQry(string.Format(@"SELECT TOP 1 * from Conectores order by idconector"));
 
                 return infoConector;
 
@@ -176,8 +175,8 @@ namespace SELRAZO.ReglasNegocio
         }
 
         /// <summary>
-        /// Returns the next id in text order after Codigo. No ORDER BY is given, so which greater
-        /// row comes back is not guaranteed.
+        /// Returns the next id in text order after Codigo; an empty table means Codigo is the
+        /// last.
         /// </summary>
         public static DataTable SeleccionarSiguienteRegistro(String Codigo)
         {
@@ -186,7 +185,7 @@ namespace SELRAZO.ReglasNegocio
             DataTable infoConector = new DataTable();
             try
             {
-                infoConector = ObjetoConexion.EjecutarQry(string.Format(@"SELECT TOP 1 * from Conectores where idconector > @idconector"),
+                infoConector = ObjetoConexion.EjecutarQry(string.Format(@"SELECT TOP 1 * from Conectores where idconector > @idconector order by idconector"),
                             new SqlParameter("idconector", Codigo));
 
                 return infoConector;
