@@ -121,7 +121,7 @@ namespace SELRAZO.ReglasNegocio
             }
             catch (Exception ex)
             {
-                throw new Exception(ex.StackTrace, ex.InnerException);
+                throw new Exception(ex.Message, ex.InnerException);
             }
             finally
             {
@@ -494,7 +494,7 @@ namespace SELRAZO.ReglasNegocio
             {
                 dts = ado.EjecutarQry(
                     string.Format(
-                    @"SELECT * FROM Consecutivos")
+                    @"SELECT TOP 1 * FROM Consecutivos ORDER BY IdConsecutivo")
                     );
                 return dts;
             }
@@ -554,7 +554,7 @@ namespace SELRAZO.ReglasNegocio
                 // alphabetical order.
                 dts = ado.EjecutarQry(
                     string.Format(
-                    @"SELECT TOP 1 * FROM Consecutivos WHERE IdConsecutivo > @idconsecutivo"),
+                    @"SELECT TOP 1 * FROM Consecutivos WHERE IdConsecutivo > @idconsecutivo ORDER BY IdConsecutivo"),
                     new System.Data.SqlClient.SqlParameter[]{
                         new System.Data.SqlClient.SqlParameter("idconsecutivo", IdConsecutivo ?? "")
                     }
@@ -667,12 +667,8 @@ namespace SELRAZO.ReglasNegocio
 
             try
             {
-                // Both dates are sent as text in day/month/year order with a 24-hour clock, not as
-                // DateTime parameters. The server has to read that order for the values to land on
-                // the right day and month.
-                string fechar = FechaResolucion.ToString("dd/MM/yyyy HH:mm:ss");
-                string fechafr = parafechafinresolucion.ToString("dd/MM/yyyy HH:mm:ss");
-
+                // Both dates are sent as DateTime parameters, so the server's date order does not
+                // affect the day and month stored.
                 string query = "";
                 // Upsert in one batch. The UPDATE changes the row if it exists. The INSERT runs
                 // only when no row with that IdConsecutivo exists, so saving is the same call for
@@ -729,14 +725,14 @@ namespace SELRAZO.ReglasNegocio
                         new SqlParameter("hasta", Hasta),
                         new SqlParameter("actual", Actual),
                         new SqlParameter("resolucion", Resolucion),
-                        new SqlParameter("fecharesolucion", fechar),
+                        new SqlParameter("fecharesolucion", FechaResolucion),
                         new SqlParameter("observaciones", Observaciones),
                         new SqlParameter("estado", Estado),
                         new SqlParameter("comprobante", Comprobante),
                         new SqlParameter("cantidadalerta", pcantidadalerta),
                         new SqlParameter("querycontabilidad", paraquerycontabilidad),
                         new SqlParameter("transmitefe", paratransmitefe),
-                        new SqlParameter("fechafinresolucion", fechafr),
+                        new SqlParameter("fechafinresolucion", parafechafinresolucion),
                         new SqlParameter("contingencia", paracontingencia),
                         new SqlParameter("cajaunica", paracajaunica),
                         new SqlParameter("tiporesolucion", paratiporesolucion),
