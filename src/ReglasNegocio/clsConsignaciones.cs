@@ -2,6 +2,7 @@ using System;
 using System.Linq;
 using System.Data;
 using System.Data.OleDb;
+using System.Globalization;
 using SELRAZO.Formularios;
 namespace SELRAZO.ReglasNegocio
 {
@@ -109,7 +110,8 @@ namespace SELRAZO.ReglasNegocio
                 DataTable dtTabla = new DataTable();
                 dtTabla = cAccesoDatos.EjecutarQry(String.Format(@"select top 1 * 
                                                              from Consignaciones1 
-                                                             where mes='{1}'", bdAdmitivo, drarolorLogin.Mes.Substring(0,6)));
+                                                             where mes='{1}'
+                                                             order by numero", bdAdmitivo, drarolorLogin.Mes.Substring(0,6)));
                 return dtTabla;
             }
             catch (Exception ex)
@@ -134,7 +136,8 @@ namespace SELRAZO.ReglasNegocio
                 dtTabla = cAccesoDatos.EjecutarQry(String.Format(@"select top 1 * 
                                                              from Consignaciones1 
                                                              where mes='{1}'
-                                                               AND idbodega='{2}'", bdAdmitivo, drarolorLogin.Mes.Substring(0,6), Escapar(IdBodega)));
+                                                               AND idbodega='{2}'
+                                                             order by numero", bdAdmitivo, drarolorLogin.Mes.Substring(0,6), Escapar(IdBodega)));
                 return dtTabla;
             }
             catch (Exception ex)
@@ -219,7 +222,8 @@ namespace SELRAZO.ReglasNegocio
                 DataTable dtTabla = new DataTable();
                 dtTabla = cAccesoDatos.EjecutarQry(String.Format(@"select top 1 * 
                                                              from Consignaciones1 
-                                                             where mes='{2}' AND numero>'{1}' ", bdAdmitivo, Escapar(Numero), drarolorLogin.Mes.Substring(0,6)));
+                                                             where mes='{2}' AND numero>'{1}'
+                                                             order by numero", bdAdmitivo, Escapar(Numero), drarolorLogin.Mes.Substring(0,6)));
                 return dtTabla;
             }
             catch (Exception ex)
@@ -245,7 +249,8 @@ namespace SELRAZO.ReglasNegocio
                                                              from Consignaciones1 
                                                              where mes='{1}' 
                                                                AND idbodega='{2}'
-                                                               AND numero>'{3}' ", bdAdmitivo, drarolorLogin.Mes.Substring(0,6), Escapar(IdBodega), Escapar(Numero)));
+                                                               AND numero>'{3}'
+                                                             order by numero", bdAdmitivo, drarolorLogin.Mes.Substring(0,6), Escapar(IdBodega), Escapar(Numero)));
                 return dtTabla;
             }
             catch (Exception ex)
@@ -401,13 +406,14 @@ namespace SELRAZO.ReglasNegocio
                     // The ID check runs inside this transaction, so it also sees lines already
                     // inserted earlier in this same loop.
                     String ID = GenerarID(8, Numero, sqlConexion, sqlTransaccion);
-                    // Valor is parsed and written with the current culture, and Fecha is written
+                    // Valor is parsed with the current culture and written with the invariant
+                    // culture, and Fecha is written
                     // as yyyy-MM-dd so SQL Server reads the date the same way whatever the
                     // culture.
                     strSql = String.Format(@"insert into Consignaciones2(ID, Numero, Banco, Cuenta, Nit, Valor, Consignado, Fecha)
                                                 values('{1}','{2}','{3}','{4}','{5}','{6}','{7}','{8}')",
                                                     bdAdmitivo, Escapar(ID), Escapar(Numero), Escapar(Convert.ToString(dtDetalleConsignacion.Rows[x]["Banco"])), Escapar(Convert.ToString(dtDetalleConsignacion.Rows[x]["Cuenta"])),
-                                                    Escapar(Convert.ToString(dtDetalleConsignacion.Rows[x]["Nit"])), Single.Parse(dtDetalleConsignacion.Rows[x]["Valor"].ToString()), Escapar(Convert.ToString(dtDetalleConsignacion.Rows[x]["Consignado"])),
+                                                    Escapar(Convert.ToString(dtDetalleConsignacion.Rows[x]["Nit"])), Decimal.Parse(dtDetalleConsignacion.Rows[x]["Valor"].ToString(), NumberStyles.Float | NumberStyles.AllowThousands).ToString(CultureInfo.InvariantCulture), Escapar(Convert.ToString(dtDetalleConsignacion.Rows[x]["Consignado"])),
                                                     Convert.ToDateTime(dtDetalleConsignacion.Rows[x]["Fecha"].ToString()).ToString("yyyy-MM-dd"));
                     sqlAdaptador.SelectCommand.CommandText = strSql;
                     sqlAdaptador.SelectCommand.ExecuteNonQuery();
@@ -532,7 +538,7 @@ namespace SELRAZO.ReglasNegocio
                 string Banco = "";
                 string Cuenta = "";
                 string Nit = "";
-                float fValor = 0;
+                decimal fValor = 0;
                 DateTime dFecha = DateTime.Now;
                 Boolean Consignado = false;
 
@@ -597,12 +603,12 @@ namespace SELRAZO.ReglasNegocio
                     Nit = dtArchivoExcel.Rows[x]["Nit"].ToString();
                     // Valor and Fecha are parsed with the current culture. A row that fails to
                     // parse aborts and rolls back the whole import.
-                    fValor = Single.Parse(dtArchivoExcel.Rows[x]["Valor"].ToString());
+                    fValor = Decimal.Parse(dtArchivoExcel.Rows[x]["Valor"].ToString(), NumberStyles.Float | NumberStyles.AllowThousands);
                     dFecha = Convert.ToDateTime(dtArchivoExcel.Rows[x]["Fecha"].ToString());
 
                     strSql = String.Format(@"insert into Consignaciones2(ID, Numero, Banco, Cuenta, Nit, Valor, Fecha, Consignado)
 	                                                values ('{1}','{2}','{3}','{4}','{5}','{6}','{7}','{8}')",
-                                                    bdAdmitivo, Escapar(ID), Escapar(Consecutivo), Escapar(Banco), Escapar(Cuenta), Escapar(Nit), fValor, dFecha.ToString("yyyy-MM-dd"), Consignado);
+                                                    bdAdmitivo, Escapar(ID), Escapar(Consecutivo), Escapar(Banco), Escapar(Cuenta), Escapar(Nit), fValor.ToString(CultureInfo.InvariantCulture), dFecha.ToString("yyyy-MM-dd"), Consignado);
                     sqlAdaptador.SelectCommand.CommandText = strSql;
                     sqlAdaptador.SelectCommand.ExecuteNonQuery();
                 }
@@ -613,7 +619,8 @@ namespace SELRAZO.ReglasNegocio
             }
             catch (Exception ex)
             {
-                sqlTransaccion.Rollback();
+                if (sqlTransaccion != null)
+                    sqlTransaccion.Rollback();
                 throw new Exception(ex.Message, ex.InnerException);
             }
             finally
@@ -694,7 +701,7 @@ namespace SELRAZO.ReglasNegocio
                 // 300 - 300 = 0, so it is marked '1'.
                 sqlAdaptador.SelectCommand.CommandText = String.Format(@"insert into Consignaciones3(ID,Numero,Consignacion,Consecutivo,Valor,FechaCreacion)
                                                                     values('{1}', '{2}', '{3}', '{4}', '{5}', '{6}')",
-                                                                        bdAdmitivo, Escapar(ID), Escapar(Numero), Escapar(Consignacion), Escapar(Consecutivo), Valor, Escapar(fechaCierre));
+                                                                        bdAdmitivo, Escapar(ID), Escapar(Numero), Escapar(Consignacion), Escapar(Consecutivo), Decimal.Parse(Valor.ToString("R", CultureInfo.InvariantCulture), NumberStyles.Float, CultureInfo.InvariantCulture).ToString(CultureInfo.InvariantCulture), Escapar(fechaCierre));
                 sqlAdaptador.SelectCommand.ExecuteNonQuery();
 
                 // The balance is the line value minus the sum of its payments, with ISNULL turning
