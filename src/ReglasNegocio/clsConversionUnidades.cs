@@ -183,7 +183,7 @@ namespace SELRAZO.ReglasNegocio
             DataTable tabla = new DataTable();
             try
             {
-                tabla = manejadatos.EjecutarQry(@"select top 1 * from dbo.ConversionUnidades");
+                tabla = manejadatos.EjecutarQry(@"select top 1 * from dbo.ConversionUnidades order by IdUnidadDe");
 
                 return tabla;
             }
@@ -229,7 +229,7 @@ namespace SELRAZO.ReglasNegocio
             DataTable tabla = new DataTable();
             try
             {
-                tabla = manejadatos.EjecutarQry("select top 1 * from dbo.ConversionUnidades where IdUnidadDe>@idunidadde "
+                tabla = manejadatos.EjecutarQry("select top 1 * from dbo.ConversionUnidades where IdUnidadDe>@idunidadde order by IdUnidadDe"
                                                 , new System.Data.SqlClient.SqlParameter("idunidadde", IdUnidadDe ?? ""));
 
                 return tabla;
