@@ -146,7 +146,8 @@ namespace SELRAZO.ReglasNegocio
             {
                 tabla = manejadatos.EjecutarQry(string.Format(@"SELECT TOP 1  * 
                                                              from Cotizaciones1 
-                                                             where  IdConsecutivo='{0}'", IdConsecutivo))
+                                                             where  IdConsecutivo='{0}'
+                                                             order by numero", IdConsecutivo))
                     ;
                 return tabla;
             }
@@ -198,7 +199,8 @@ namespace SELRAZO.ReglasNegocio
                 string bdAdmitivo = System.Configuration.ConfigurationManager.AppSettings["bdAdmitivo"];
                 tabla = manejadatos.EjecutarQry(string.Format(@"SELECT TOP 1  * 
                                                              from Cotizaciones1 
-                                                             where mes='{1}' AND numero>@numero and IdConsecutivo='{2}'",
+                                                             where mes='{1}' AND numero>@numero and IdConsecutivo='{2}'
+                                                             order by numero",
                                                               bdAdmitivo, drarolorLogin.Mes.Substring(0, 6), IdConsecutivo)
                                                 , new System.Data.SqlClient.SqlParameter("numero", Numero ?? ""));
 
