@@ -89,7 +89,8 @@ namespace SELRAZO.ReglasNegocio
             {
                 /////////***********DATOS DEL ENCABEZADO***********//////
                 dt = MiAccesoDatos.EjecutarQry(String.Format(@"SELECT TOP 1  * 
-                                                             from CruceCuentas"));               
+                                                             from CruceCuentas
+                                                             order by numero"));               
                 return dt;
             }
             catch (Exception ex)
@@ -113,7 +114,8 @@ namespace SELRAZO.ReglasNegocio
                 /////////***********DATOS DEL ENCABEZADO***********//////
                 dt = MiAccesoDatos.EjecutarQry(String.Format(@"SELECT TOP 1  * 
                                                              from CruceCuentas 
-                                                             where IdConsecutivo={0}",IdConsecutivo));
+                                                             where IdConsecutivo={0}
+                                                             order by numero",IdConsecutivo));
                 return dt;
             }
             catch (Exception ex)
@@ -160,7 +162,8 @@ namespace SELRAZO.ReglasNegocio
                 /////////***********DATOS DEL ENCABEZADO***********//////
                 dt = MiAccesoDatos.EjecutarQry(String.Format(@"SELECT TOP 1 * 
                                                              from CruceCuentas 
-                                                             where  numero > '{0}' and IdConsecutivo={1}", (Numero ?? "").Replace("'", "''"), IdConsecutivo));              
+                                                             where  numero > '{0}' and IdConsecutivo={1}
+                                                             order by numero", (Numero ?? "").Replace("'", "''"), IdConsecutivo));              
                 return dt;
             }
             catch (Exception ex)
@@ -264,6 +267,22 @@ namespace SELRAZO.ReglasNegocio
 
                 string StrSqlCommand = "";
 
+                if (estado == 2)
+                {
+                    sqlAdapt.SelectCommand.CommandText = @"update CxC
+                                                            set Creditos=CxC.Creditos - d.abona
+                                                            from CxC inner join (select factura, sum(abona) as abona from CruceCuentasCxC where numero=@numero and abona > 0 group by factura) d on CxC.Numero=d.factura
+                                                            where CxC.mes=@mes and CxC.Nit=(select Nit from CruceCuentas where numero=@numero);
+                                                           update CxP
+                                                            set Debitos=CxP.Debitos - d.abona
+                                                            from CxP inner join (select factura, sum(abona) as abona from CruceCuentasCxP where numero=@numero and abona > 0 group by factura) d on CxP.Numero=d.factura
+                                                            where CxP.mes=@mes and CxP.Nit=(select Nit from CruceCuentas where numero=@numero);";
+                    sqlAdapt.SelectCommand.Parameters.AddWithValue("numero", Numero);
+                    sqlAdapt.SelectCommand.Parameters.AddWithValue("mes", drarolorLogin.Mes.Substring(0, 6));
+                    sqlAdapt.SelectCommand.ExecuteNonQuery();
+                    sqlAdapt.SelectCommand.Parameters.Clear();
+                }
+
 
                 StrSqlCommand = String.Format(@" update CruceCuentas
 	                                                set Anulado=@anulado,
@@ -295,7 +314,7 @@ namespace SELRAZO.ReglasNegocio
                 sqlAdapt.SelectCommand.ExecuteNonQuery();
                 sqlAdapt.SelectCommand.Parameters.Clear();
 
-               StrSqlCommand = String.Format(@"delete from CruceCuentasCxC where numero=@numero");
+               StrSqlCommand = String.Format(@"delete from CruceCuentasCxC where numero=@numero; delete from CruceCuentasCxP where numero=@numero");
 
                 sqlAdapt.SelectCommand.CommandText = StrSqlCommand;
                 sqlAdapt.SelectCommand.Parameters.AddWithValue("numero", Numero);
