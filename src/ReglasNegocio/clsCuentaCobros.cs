@@ -61,7 +61,8 @@ namespace SELRAZO.ReglasNegocio
                 DataTable dtDatos = new DataTable();
                 dtDatos = datos.EjecutarQry(String.Format(@"select top 1 * 
                                                              from CuentaCobros 
-                                                             where IdConsecutivo={1}", bdAdmi, IdConsecutivo));
+                                                             where IdConsecutivo={1}
+                                                             order by numero asc", bdAdmi, IdConsecutivo));
                 return dtDatos;
             }
             catch (Exception ex)
@@ -106,7 +107,8 @@ namespace SELRAZO.ReglasNegocio
                 DataTable dtDatos = new DataTable();
                 dtDatos = datos.EjecutarQry(String.Format(@"select top 1 * 
                                                              from CuentaCobros 
-                                                             where numero>'{1}' and IdConsecutivo={2}", bdAdmi, Escapar(Numero), IdConsecutivo));
+                                                             where numero>'{1}' and IdConsecutivo={2}
+                                                             order by numero asc", bdAdmi, Escapar(Numero), IdConsecutivo));
                 return dtDatos;
             }
             catch (Exception ex)
