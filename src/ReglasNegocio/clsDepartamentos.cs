@@ -122,9 +122,8 @@ namespace SELRAZO.ReglasNegocio
             DataTable Datos = new DataTable();
             try
             {
-                // TOP 1 has no ORDER BY here, so the first record is whichever row the server
-                // returns first.
-                Datos = accesoDatos.EjecutarQry(string.Format(@"SELECT TOP 1 * from Departamentos"));
+                // Ascending order makes TOP 1 the lowest IdDepartamento.
+                Datos = accesoDatos.EjecutarQry(string.Format(@"SELECT TOP 1 * from Departamentos order by IdDepartamento asc"));
 
                 return Datos;
             }
@@ -168,10 +167,9 @@ namespace SELRAZO.ReglasNegocio
             DataTable Datos = new DataTable();
             try
             {
-                // The next record is the first row found with a greater IdDepartamento. No ORDER
-                // BY is given, so which of those rows comes back depends on the order the server
-                // returns them in. The result is empty when Codigo is already the highest.
-                Datos = accesoDatos.EjecutarQry(string.Format(@"SELECT TOP 1  * from Departamentos where IdDepartamento>@codigo "), new SqlParameter("codigo", Codigo));
+                // The next record is the row with the closest greater IdDepartamento. Ascending
+                // order makes TOP 1 that row. The result is empty when Codigo is already the highest.
+                Datos = accesoDatos.EjecutarQry(string.Format(@"SELECT TOP 1  * from Departamentos where IdDepartamento>@codigo order by IdDepartamento asc"), new SqlParameter("codigo", Codigo));
 
                 return Datos;
             }
