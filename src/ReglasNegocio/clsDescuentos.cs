@@ -164,7 +164,7 @@ namespace SELRAZO.ReglasNegocio
             DataTable dtbDatos = new DataTable();
             try
             {
-                dtbDatos = objDAtos.EjecutarQry(string.Format(@"SELECT TOP 1  * from descuentos"));
+                dtbDatos = objDAtos.EjecutarQry(string.Format(@"SELECT TOP 1  * from descuentos order by porcentaje asc"));
                 return dtbDatos;
             }
             catch (Exception ex)
@@ -204,10 +204,9 @@ namespace SELRAZO.ReglasNegocio
             DataTable dtbDatos = new DataTable();
             try
             {
-                // Unlike the lines version this has no TOP 1, so it returns every higher
-                // percentage; callers that need one row must take the first, and even then the
-                // order is not guaranteed.
-                dtbDatos = objDAtos.EjecutarQry(string.Format(@"select  * from descuentos where porcentaje > @porcentaje "), new SqlParameter("porcentaje", Codigo));
+                // Returns only the next higher percentage, ordered ascending, mirroring the
+                // previous-record version.
+                dtbDatos = objDAtos.EjecutarQry(string.Format(@"select TOP 1  * from descuentos where porcentaje > @porcentaje order by porcentaje asc"), new SqlParameter("porcentaje", Codigo));
                 return dtbDatos;
             }
             catch (Exception ex)
@@ -321,7 +320,8 @@ namespace SELRAZO.ReglasNegocio
             }
             catch (Exception ex)
             {
-                transaccion.Rollback();
+                if (transaccion != null)
+                    transaccion.Rollback();
                 throw new Exception(ex.Message, ex.InnerException);
             }
             finally
@@ -331,7 +331,8 @@ namespace SELRAZO.ReglasNegocio
 
                 objConn.Dispose();
                 objSQLData.Dispose();
-                transaccion.Dispose();
+                if (transaccion != null)
+                    transaccion.Dispose();
             }
         }
 
