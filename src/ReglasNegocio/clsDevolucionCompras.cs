@@ -174,7 +174,8 @@ namespace SELRAZO.ReglasNegocio
 
                 dtDevoluciones = classAccesoDatos.EjecutarQry(string.Format(@"select top 1 * 
                                                              from DevolucionCompras1 
-                                                             where mes=@mes", bdAdmitivo),
+                                                             where mes=@mes
+                                                             order by numero", bdAdmitivo),
                     new SqlParameter("mes", drarolorLogin.Mes.Substring(0, 6)));
 
                 return dtDevoluciones;
@@ -205,7 +206,8 @@ namespace SELRAZO.ReglasNegocio
 
                 dtDevoluciones = classAccesoDatos.EjecutarQry(string.Format(@"select top 1 * 
                                                              from DevolucionCompras1 
-                                                             where mes=@mes and IdConsecutivo=@idconsecutivo", bdAdmitivo),
+                                                             where mes=@mes and IdConsecutivo=@idconsecutivo
+                                                             order by numero", bdAdmitivo),
                     new SqlParameter("mes", drarolorLogin.Mes.Substring(0, 6)),
                     new SqlParameter("idconsecutivo", IdConsecutivo ?? ""));
 
@@ -305,7 +307,8 @@ namespace SELRAZO.ReglasNegocio
 
                 dtDevoluciones = classAccesoDatos.EjecutarQry(string.Format(@"select top 1 * 
                                                              from DevolucionCompras1 
-                                                             where mes=@mes AND numero>@numero ", bdAdmitivo),
+                                                             where mes=@mes AND numero>@numero
+                                                             order by numero", bdAdmitivo),
                     new SqlParameter("mes", drarolorLogin.Mes.Substring(0, 6)),
                     new SqlParameter("numero", Numero ?? ""));
 
@@ -335,7 +338,8 @@ namespace SELRAZO.ReglasNegocio
 
                 dtDevoluciones = classAccesoDatos.EjecutarQry(string.Format(@"select top 1 * 
                                                              from DevolucionCompras1 
-                                                             where mes=@mes AND numero> @numero and IdConsecutivo=@idconsecutivo",
+                                                             where mes=@mes AND numero> @numero and IdConsecutivo=@idconsecutivo
+                                                             order by numero",
                     bdAdmitivo),
                     new SqlParameter("mes", drarolorLogin.Mes.Substring(0, 6)),
                     new SqlParameter("numero", Numero ?? ""),
@@ -561,7 +565,7 @@ namespace SELRAZO.ReglasNegocio
 		                                                AND IdBodega=@idbodega
 		                                                AND IdReferencia=@idreferencia
                                                 else
-	                                                insert into SaldosBodega (idbodega, mes, idreferencia, saldoinicial, ventas, compras, entradas, salidas, costoponderado) values(@idbodega, @mes, @idreferencia, 0, 0, 0, @cantidad, 0, 0)", bdAdmitivo);
+	                                                insert into SaldosBodega (idbodega, mes, idreferencia, saldoinicial, ventas, compras, entradas, salidas, costoponderado) values(@idbodega, @mes, @idreferencia, 0, 0, @cantidad, 0, 0, 0)", bdAdmitivo);
                             sqlDataAdapter.SelectCommand.Parameters.AddWithValue("idreferencia", dtDetalleOriginal.Rows[i]["IdReferencia"].ToString());
                             sqlDataAdapter.SelectCommand.Parameters.AddWithValue("cantidad", decimal.Parse(dtDetalleOriginal.Rows[i]["Cantidad"].ToString(), System.Globalization.NumberStyles.Float));
                             sqlDataAdapter.SelectCommand.Parameters.AddWithValue("idbodega", idbodega);
@@ -579,9 +583,9 @@ namespace SELRAZO.ReglasNegocio
 		                                                AND IdBodega=@idbodega
 		                                                AND IdReferencia=@idreferencia
                                                 else
-	                                                insert into SaldosMercancia values(@idbodega, @mes, @idreferencia, 0, 0, 0, @cantidad*-1, 0)", bdAdmitivo);
+	                                                insert into SaldosMercancia values(@idbodega, @mes, @idreferencia, 0, 0, 0, @cantidad, 0)", bdAdmitivo);
                             sqlDataAdapter.SelectCommand.Parameters.AddWithValue("idbodega", idbodega);
-                            sqlDataAdapter.SelectCommand.Parameters.AddWithValue("mes", DateTime.Now.ToString("yyyyMMdd"));
+                            sqlDataAdapter.SelectCommand.Parameters.AddWithValue("mes", Convert.ToDateTime(dtDevolucionesOriginal.Rows[0]["fechamodificacion"]).ToString("yyyyMMdd"));
                             sqlDataAdapter.SelectCommand.Parameters.AddWithValue("idreferencia", dtDetalleOriginal.Rows[i]["IdReferencia"].ToString());
                             sqlDataAdapter.SelectCommand.Parameters.AddWithValue("cantidad", decimal.Parse(dtDetalleOriginal.Rows[i]["Cantidad"].ToString(), System.Globalization.NumberStyles.Float));
                             sqlDataAdapter.SelectCommand.CommandText = qry;
@@ -590,7 +594,7 @@ namespace SELRAZO.ReglasNegocio
 
                             //si está asociado a la entrada de una importación sumar a los saldoscompras del numero de compra 
 
-                            if (!string.IsNullOrEmpty(dtDetalleOriginal.Rows[i]["NumEntradaCia"].ToString()))
+                            if (!string.IsNullOrEmpty(dtDetalleOriginal.Rows[i]["NumOrdenCompra"].ToString()))
                             {
                                 qry = string.Format(@"update saldoscompras
 	                                                set entradas=entradas + @cantidad
@@ -600,7 +604,7 @@ namespace SELRAZO.ReglasNegocio
 		                                            AND referencia=@idreferencia", bdAdmitivo);
                                 sqlDataAdapter.SelectCommand.CommandText = qry;
                                 sqlDataAdapter.SelectCommand.Parameters.AddWithValue("mes", drarolorLogin.Mes.Substring(0, 6));
-                                sqlDataAdapter.SelectCommand.Parameters.AddWithValue("numentrada", dtDetalleOriginal.Rows[i]["NumEntradaCia"].ToString());
+                                sqlDataAdapter.SelectCommand.Parameters.AddWithValue("numentrada", dtDetalleOriginal.Rows[i]["NumOrdenCompra"].ToString());
                                 sqlDataAdapter.SelectCommand.Parameters.AddWithValue("idfuente", dtDetalleOriginal.Rows[i]["idfuente"].ToString());
                                 sqlDataAdapter.SelectCommand.Parameters.AddWithValue("idreferencia", dtDetalleOriginal.Rows[i]["IdReferencia"].ToString());
                                 sqlDataAdapter.SelectCommand.Parameters.AddWithValue("cantidad", double.Parse(dtDetalleOriginal.Rows[i]["Cantidad"].ToString()));
@@ -722,7 +726,7 @@ namespace SELRAZO.ReglasNegocio
 		                                                AND IdBodega=@idbodega
 		                                                AND IdReferencia=@idreferencia
                                                 else
-	                                                insert into SaldosBodega (idbodega, mes, idreferencia, saldoinicial, ventas, compras, entradas, salidas, costoponderado) values(@idbodega, @mes, @idreferencia, 0, 0, 0, @cantidad, 0, 0)", bdAdmitivo);
+	                                                insert into SaldosBodega (idbodega, mes, idreferencia, saldoinicial, ventas, compras, entradas, salidas, costoponderado) values(@idbodega, @mes, @idreferencia, 0, 0, @cantidad*-1, 0, 0, 0)", bdAdmitivo);
                             sqlDataAdapter.SelectCommand.CommandText = qry;
                             sqlDataAdapter.SelectCommand.Parameters.AddWithValue("idbodega", IdBodega);
                             sqlDataAdapter.SelectCommand.Parameters.AddWithValue("mes", drarolorLogin.Mes.Substring(0, 6));
@@ -740,7 +744,7 @@ namespace SELRAZO.ReglasNegocio
 		                                                AND IdBodega=@idbodega
 		                                                AND IdReferencia=@idreferencia
                                                 else
-	                                                insert into SaldosMercancia values(@idbodega, @mes, @idreferencia, 0, 0, 0, @cantidad, 0)", bdAdmitivo, DateTime.Now.ToString("yyyyMMdd"), IdBodega, dtDetalleDevolucion.Rows[a]["IdReferencia"]);
+	                                                insert into SaldosMercancia values(@idbodega, @mes, @idreferencia, 0, 0, 0, @cantidad*-1, 0)", bdAdmitivo, DateTime.Now.ToString("yyyyMMdd"), IdBodega, dtDetalleDevolucion.Rows[a]["IdReferencia"]);
                             sqlDataAdapter.SelectCommand.CommandText = qry;
                             sqlDataAdapter.SelectCommand.Parameters.AddWithValue("idbodega", IdBodega);
                             sqlDataAdapter.SelectCommand.Parameters.AddWithValue("mes", DateTime.Now.ToString("yyyyMMdd"));
@@ -803,7 +807,8 @@ namespace SELRAZO.ReglasNegocio
             }
             catch (Exception ex)
             {
-                sqlTransaccion.Rollback();
+                if (sqlTransaccion != null)
+                    sqlTransaccion.Rollback();
                 throw new Exception(ex.Message, ex.InnerException);
             }
             finally
@@ -813,7 +818,8 @@ namespace SELRAZO.ReglasNegocio
                 sqlConexion.Dispose();
                 dtConfigSistema.Dispose();
                 sqlDataAdapter.Dispose();
-                sqlTransaccion.Dispose();
+                if (sqlTransaccion != null)
+                    sqlTransaccion.Dispose();
                 dtDetalleDevolucion.Dispose();
                 dtDetalleOriginal.Dispose();
                 dtDevolucionesOriginal.Dispose();

@@ -112,9 +112,19 @@ namespace SELRAZO.Tests.Compras
             Pantalla.Dialogos.Clear();
             string compra = Comprar("9312", "C12", "RC12", "P12", "FV-12", 5m, 1190m);
 
+            string numero = Devolver("9313", compra, 2m);
+
+            Pantalla.SinDialogos();
+            Assert.NotEqual("", numero);
+            Assert.Equal(3m, Saldo("Compras", "C12", "RC12"));
+        }
+
+        /// <summary>Returns part of the first line of a purchase on the purchase returns screen, as a user does, and saves it.</summary>
+        private static string Devolver(string serie, string compra, decimal cantidad)
+        {
             var frm = new drarolorDevolucionCompras();
             Pantalla.Abrir(frm);
-            Pantalla.Serie(frm, "9313");
+            Pantalla.Serie(frm, serie);
             Pantalla.Clic(frm, "bbNuevo");
             var txtCompra = Pantalla.Control<DevExpress.XtraEditors.TextEdit>(frm, "txtNumeroCompra");
             txtCompra.Text = compra;
@@ -122,14 +132,35 @@ namespace SELRAZO.Tests.Compras
             Pantalla.Control<GridView>(frm, "vwDetalleFacturacion").SelectRow(0);
             Pantalla.Clic(frm, "btnConfirmar");
             var devolucion = Pantalla.Control<GridView>(frm, "vwDetalleDevoluciones");
-            Pantalla.Hacer(frm, () => devolucion.SetRowCellValue(0, "Cantidad", 2m));
+            Pantalla.Hacer(frm, () => devolucion.SetRowCellValue(0, "Cantidad", cantidad));
             Pantalla.Clic(frm, "bbGuardar");
             string numero = Pantalla.Control<DevExpress.XtraEditors.TextEdit>(frm, "txtNumero").Text;
             Pantalla.Cerrar(frm);
+            return numero;
+        }
+
+        /// <summary>A return of an item bought in an earlier month lowers what the working month bought.</summary>
+        [Fact]
+        public void La_devolucion_de_lo_comprado_el_mes_anterior_rebaja_lo_comprado_en_el_mes()
+        {
+            Datos.Sesion("admin");
+            Datos.Bodega("C52");
+            Datos.Referencia("RC52", 5000m, 19m);
+            Proveedor("P52");
+            Datos.Consecutivo("9352", "CM", "QCN", 1, 9999);
+            Datos.Consecutivo("9353", "DC", "QDN", 1, 9999);
+            Pantalla.Dialogos.Clear();
+            string compra = Comprar("9352", "C52", "RC52", "P52", "FV-52", 5m, 1190m);
+            // The purchase's balance is of the month before: this month has no balance row yet.
+            Datos.Ejecutar("update SaldosBodega set Mes=@p0 where IdBodega='C52' and IdReferencia='RC52'", DateTime.Now.AddMonths(-1).ToString("yyyyMM"));
+
+            string numero = Devolver("9353", compra, 2m);
 
             Pantalla.SinDialogos();
             Assert.NotEqual("", numero);
-            Assert.Equal(3m, Saldo("Compras", "C12", "RC12"));
+            const string mes = "select {0} from SaldosBodega where IdBodega='C52' and IdReferencia='RC52' and Mes=@p0";
+            Assert.Equal(-2m, Datos.Numero(string.Format(mes, "Compras"), drarolorLogin.Mes));
+            Assert.Equal(0m, Datos.Numero(string.Format(mes, "Entradas"), drarolorLogin.Mes));
         }
 
         [Fact]
