@@ -271,8 +271,8 @@ namespace SELRAZO.ReglasNegocio
                 filtro = filtro.Replace("nit encabezado", "e1.Nit");
                 filtro = filtro.Replace("Nit Detalle", "e2.Nit");
                 filtro = filtro.Replace("nit detalle", "e2.Nit");
-                filtro = filtro.Replace("Fecha", "date(e1.Fecha)");
-                filtro = filtro.Replace("fecha", "date(e1.Fecha)");
+                filtro = filtro.Replace("Fecha", "CAST(e1.Fecha AS DATE)");
+                filtro = filtro.Replace("fecha", "CAST(e1.Fecha AS DATE)");
                 filtro = filtro.Replace("Razon Social", "p.RazonSocial");
                 filtro = filtro.Replace("razon social", "p.RazonSocial");
 
@@ -424,7 +424,8 @@ namespace SELRAZO.ReglasNegocio
                 {
                     //VERIFICAR SI YA ESXISTE GUARDAR PARA DESHACER CAMBIOS QUE SE HABIAN GUARDADO EN ANTERIOR GUARDO
                     dtExistegreso = clsEgresos.Seleccionar(Numero, sqladapt);
-                    if (dtExistegreso.Rows.Count > 0)
+                    bool anuladoPrevio = dtExistegreso.Rows.Count > 0 && dtExistegreso.Rows[0]["Anulado"].Equals(true);
+                    if (dtExistegreso.Rows.Count > 0 && !anuladoPrevio)
                     {
                         //ACTUALIZAR VALOR DEL BANCO
                         sqladapt.SelectCommand.CommandText = string.Format(@" update saldosbancos
@@ -444,7 +445,7 @@ namespace SELRAZO.ReglasNegocio
                     dtDetalleEgresosviejo = clsEgresos.SeleccionarDetalle(Numero, sqladapt);
                     for (int y = 0; y < dtDetalleEgresosviejo.Rows.Count; y++)
                     {
-                        if (System.Convert.ToBoolean(dtDetalleEgresosviejo.Rows[y]["Anulado"]))
+                        if (anuladoPrevio || System.Convert.ToBoolean(dtDetalleEgresosviejo.Rows[y]["Anulado"]))
                             continue;
                         switch (dtDetalleEgresosviejo.Rows[y]["Naturaleza"].ToString().ToUpper())
                         {
@@ -722,8 +723,9 @@ namespace SELRAZO.ReglasNegocio
             }
             catch (Exception ex)
             {
-                string cmd = General.GetQuery(sqladapt.SelectCommand);
-                otransaccion.Rollback();
+                string cmd = sqladapt.SelectCommand != null ? General.GetQuery(sqladapt.SelectCommand) : "";
+                if (otransaccion != null)
+                    otransaccion.Rollback();
                 throw new Exception(ex.Message + ". QUERY ERROR: " + cmd, ex.InnerException);
             }
             finally
@@ -732,7 +734,8 @@ namespace SELRAZO.ReglasNegocio
                     oconexion.Close();
                 oconexion.Dispose();
                 sqladapt.Dispose();
-                otransaccion.Dispose();
+                if (otransaccion != null)
+                    otransaccion.Dispose();
 
 
                 bbprogreso.Visibility = DevExpress.XtraBars.BarItemVisibility.Never;
