@@ -182,7 +182,7 @@ namespace SELRAZO.ReglasNegocio
             {
                 string bdPrincipal = ConfigurationManager.AppSettings["bdAdmitivo"];
                 string sql = "";
-                sql = string.Format(@"select top 1 * from encuestas1", bdPrincipal);
+                sql = string.Format(@"select top 1 * from encuestas1 order by numero", bdPrincipal);
                 dtinfo = dt.EjecutarQry(sql);
                 return dtinfo;
             }
@@ -207,7 +207,8 @@ namespace SELRAZO.ReglasNegocio
                 string sql = "";
                 sql = string.Format(@"select top 1 * 
                                                              from encuestas1 
-                                                             where IdConsecutivo=@idconsecutivo", bdPrincipal);
+                                                             where IdConsecutivo=@idconsecutivo
+                                                             order by numero", bdPrincipal);
                 dtinfo = dt.EjecutarQry(sql, new SqlParameter("idconsecutivo", IdConsecutivo));
                 return dtinfo;
             }
@@ -279,7 +280,7 @@ namespace SELRAZO.ReglasNegocio
             {
                 string bdPrincipal = ConfigurationManager.AppSettings["bdAdmitivo"];
                 string sql = "";
-                sql = string.Format(@"select top 1 * from encuestas1 where numero>@numero ", bdPrincipal);
+                sql = string.Format(@"select top 1 * from encuestas1 where numero>@numero order by numero", bdPrincipal);
                 dtinfo = dt.EjecutarQry(sql, new SqlParameter("numero", pnumero));
                 return dtinfo;
             }
@@ -304,7 +305,8 @@ namespace SELRAZO.ReglasNegocio
                 string sql = "";
                 sql = string.Format(@"select top 1 * 
                                                              from encuestas1 
-                                                             where numero>@numero and IdConsecutivo=@idconsecutivo", bdPrincipal);
+                                                             where numero>@numero and IdConsecutivo=@idconsecutivo
+                                                             order by numero", bdPrincipal);
                 dtinfo = dt.EjecutarQry(sql, new SqlParameter("numero", Numero), new SqlParameter("idconsecutivo", IdConsecutivo));
                 return dtinfo;
             }
