@@ -141,7 +141,8 @@ namespace SELRAZO.ReglasNegocio
             {
                 dtReglasNegocio = AccesoDatos.EjecutarQry(string.Format(@"SELECT TOP 1   * 
                                                              from Entradas1 
-                                                             where   IdConsecutivo={0}", IdConsecutivo));
+                                                             where   IdConsecutivo={0}
+                                                             order by fechacreacion", IdConsecutivo));
                 return dtReglasNegocio;
             }
             catch (Exception ex) { throw new Exception(ex.Message, ex.InnerException); }
@@ -181,7 +182,8 @@ namespace SELRAZO.ReglasNegocio
                 dtReglasNegocio = AccesoDatos.EjecutarQry(string.Format(@"SELECT TOP 1   * 
                                                              from Entradas1 
                                                              where fechacreacion > (select fechacreacion from Entradas1 where numero=@numero)
-                                                            and IdConsecutivo={0}", IdConsecutivo), new SqlParameter("numero", Numero ?? ""));
+                                                            and IdConsecutivo={0}
+                                                             order by fechacreacion", IdConsecutivo), new SqlParameter("numero", Numero ?? ""));
                 return dtReglasNegocio;
             }
             catch (Exception ex) { throw new Exception(ex.Message, ex.InnerException); }
@@ -201,7 +203,7 @@ namespace SELRAZO.ReglasNegocio
                 string bdAdmitivo = System.Configuration.ConfigurationManager.AppSettings["bdAdmitivo"];
                 dtReglasNegocio = AccesoDatos.EjecutarQry(string.Format(@"SELECT TOP 1  * 
                                                              from Entradas1 
-                                                             where fechacreacion < @numero and IdConsecutivo={0}
+                                                             where fechacreacion < (select fechacreacion from Entradas1 where numero=@numero) and IdConsecutivo={0}
                                                              order by fechacreacion desc", IdConsecutivo), new SqlParameter("numero", Numero ?? ""));
                 return dtReglasNegocio;
             }
@@ -382,12 +384,12 @@ namespace SELRAZO.ReglasNegocio
                     {
                         sSQL = string.Format(@"update SaldosBodega
                                                  set entradas=entradas-@cantidad
-                                                 where IdBodega=@idbodega
+                                                 where Mes=@mes AND IdBodega=@idbodega
                                                   AND IdReferencia=@idreferencia  AND ISNULL(lote,'')=@lote ;
                                                 
                                                  insert into SaldosBodega (idbodega, mes, idreferencia, saldoinicial, ventas, compras, entradas, salidas, costoponderado, lote)
-                                                 select @idbodega, @mes, @idreferencia, 0, 0, 0, @cantidad, 0, 0, @lote
-                                                 where NOT EXISTS(select idbodega from SaldosBodega where IdBodega=@idbodega AND IdReferencia=@idreferencia  AND ISNULL(lote,'')=@lote );");
+                                                 select @idbodega, @mes, @idreferencia, 0, 0, 0, -@cantidad, 0, 0, @lote
+                                                 where NOT EXISTS(select idbodega from SaldosBodega where Mes=@mes AND IdBodega=@idbodega AND IdReferencia=@idreferencia  AND ISNULL(lote,'')=@lote );");
                         AccesoDatos.SelectCommand.CommandText = sSQL;
                         AccesoDatos.SelectCommand.Parameters.AddWithValue("mes", drarolorLogin.Mes.Substring(0,6));
                         AccesoDatos.SelectCommand.Parameters.AddWithValue("idreferencia", dtDetalleReferenciasCompuestos.Rows[fila]["IdReferencia"].ToString());
@@ -419,7 +421,7 @@ namespace SELRAZO.ReglasNegocio
                                                     total_icui=@total_icui,   
                                                     total=@total
  
-	                                            where mes=@mes AND numero=@numero;
+	                                            where numero=@numero;
                                           
 	                                            insert into Entradas1(Numero, Mes, Anulado, IdBodega, CuentaDebito, CuentaCredito, Observaciones, FechaCreacion, IdUsuario, IdProyecto, fechamodificacion, IdConsecutivo, fecha, idcliente,
                                                                      subtotal, total_iva, total_impoconsumo, total_ipc, total_ibua, total_icui, total)
@@ -521,7 +523,7 @@ namespace SELRAZO.ReglasNegocio
                                                                         
                                                         insert into SaldosBodega (idbodega, mes, idreferencia, saldoinicial, ventas, compras, entradas, salidas, costoponderado, lote)
                                                        select @idbodega, @mes, @idreferencia, 0, 0, 0, @cantidad, 0, 0, @lote
-                                                       where NOT EXISTS(select IdBodega from SaldosBodega where IdBodega=@idbodega AND IdReferencia=@idreferencia  AND ISNULL(lote,'')=@lote );");
+                                                       where NOT EXISTS(select IdBodega from SaldosBodega where Mes=@mes AND IdBodega=@idbodega AND IdReferencia=@idreferencia  AND ISNULL(lote,'')=@lote );");
 
                         AccesoDatos.SelectCommand.CommandText = sSQL;
                         AccesoDatos.SelectCommand.Parameters.AddWithValue("idbodega", IdBodega);
@@ -583,13 +585,13 @@ namespace SELRAZO.ReglasNegocio
                 transaccion.Commit();
                 return Numero;
             }
-            catch (Exception ex) { transaccion.Rollback(); throw new Exception(ex.Message, ex.InnerException); }
+            catch (Exception ex) { if (transaccion != null) transaccion.Rollback(); throw new Exception(ex.Message, ex.InnerException); }
             finally
             {
                 if (Conexion.State == ConnectionState.Open) Conexion.Close();
                 Conexion.Dispose();
                 AccesoDatos.Dispose();
-                transaccion.Dispose();
+                if (transaccion != null) transaccion.Dispose();
                 dtReglasNegocio.Dispose();
                 dtDetalleReferenciasCompuestos.Dispose();
                 dtEntradaTemporal.Dispose();
@@ -643,13 +645,13 @@ namespace SELRAZO.ReglasNegocio
                     {
                         sSQL = string.Format(@"update SaldosBodega
 	                                                set Entradas=Entradas-@cantidad
-	                                                where IdBodega=@idbodega
+	                                                where Mes=@mes AND IdBodega=@idbodega
 		                                                AND IdReferencia=@idreferencia 
                                                         AND ISNULL(lote,'')=@lote ;
                                                 
 	                                                insert into SaldosBodega (idbodega, mes, idreferencia, saldoinicial, ventas, compras, entradas, salidas, costoponderado, lote) 
-                                                    select @idbodega, @mes, @idreferencia, 0, 0, 0, @cantidad, 0, 0, @lote
-                                                    where NOT EXISTS(select IdBodega from SaldosBodega where IdBodega=@idbodega AND IdReferencia=@idreferencia  AND ISNULL(lote,'')=@lote );");
+                                                    select @idbodega, @mes, @idreferencia, 0, 0, 0, -@cantidad, 0, 0, @lote
+                                                    where NOT EXISTS(select IdBodega from SaldosBodega where Mes=@mes AND IdBodega=@idbodega AND IdReferencia=@idreferencia  AND ISNULL(lote,'')=@lote );");
                         sqlAdapt.SelectCommand.Parameters.AddWithValue("idbodega", IdBodegaAnterior);
                         sqlAdapt.SelectCommand.Parameters.AddWithValue("mes", drarolorLogin.Mes.Substring(0,6));
                         sqlAdapt.SelectCommand.Parameters.AddWithValue("idreferencia", dtDetalleReferenciasCompuestos.Rows[fila]["IdReferencia"].ToString());
@@ -671,7 +673,7 @@ namespace SELRAZO.ReglasNegocio
                                                     IdProyecto=@idproyecto,
                                                     fechamodificacion=@fechamodificacion,
                                                     IdConsecutivo=@idconsecutivo
-	                                        where mes=@mes AND numero=@numero;
+	                                        where numero=@numero;
                                             
 	                                        insert into Entradas1(Numero, Mes, Anulado, IdBodega, CuentaDebito, CuentaCredito, Observaciones, FechaCreacion, IdUsuario, IdProyecto, fechamodificacion, IdConsecutivo, fecha)
 	                                        select @numero, @mes, @anulado, @idbodega, @cuentadebito, @cuentacredito, @observaciones, @fecha, @idusuario, @idproyecto, @fecha, @idconsecutivo, @fecha
@@ -727,13 +729,13 @@ namespace SELRAZO.ReglasNegocio
                     {
                         sSQL = string.Format(@"update SaldosBodega
 	                                                set Entradas=Entradas+@cantidad
-	                                                where  IdBodega=@idbodega
+	                                                where  Mes=@mes AND IdBodega=@idbodega
 		                                                AND IdReferencia=@idreferencia 
                                                         AND ISNULL(lote,'')=@lote ;
                                                 
 	                                                insert into SaldosBodega (idbodega, mes, idreferencia, saldoinicial, ventas, compras, entradas, salidas, costoponderado, lote) 
                                                     select @idbodega, @mes, @idreferencia, 0, 0, 0, @cantidad, 0, 0, @lote
-                                                    where NOT EXISTS(select IdBodega from SaldosBodega where  IdBodega=@idbodega AND IdReferencia=@idreferencia  AND ISNULL(lote,'')=@lote );", bdAdmitivo);
+                                                    where NOT EXISTS(select IdBodega from SaldosBodega where  Mes=@mes AND IdBodega=@idbodega AND IdReferencia=@idreferencia  AND ISNULL(lote,'')=@lote );", bdAdmitivo);
                         
                         sqlAdapt.SelectCommand.CommandText = sSQL;
                         sqlAdapt.SelectCommand.Parameters.AddWithValue("idbodega", IdBodega);
@@ -830,10 +832,17 @@ namespace SELRAZO.ReglasNegocio
                     sSQL = string.Format(@"update SaldosBodega
 	                                                set Entradas=Entradas-@cantidad
 	                                               where IdBodega=@idbodega
-		                                                AND IdReferencia=@idreferencia",bdAdmitivo);
+		                                                AND IdReferencia=@idreferencia
+                                                        AND ISNULL(lote,'')=@lote AND Mes=@mes;
+
+	                                                insert into SaldosBodega (idbodega, mes, idreferencia, saldoinicial, ventas, compras, entradas, salidas, costoponderado, lote) 
+                                                    select @idbodega, @mes, @idreferencia, 0, 0, 0, -@cantidad, 0, 0, @lote
+                                                    where NOT EXISTS(select IdBodega from SaldosBodega where Mes=@mes AND IdBodega=@idbodega AND IdReferencia=@idreferencia  AND ISNULL(lote,'')=@lote );",bdAdmitivo);
                     sqlAdapt.SelectCommand.Parameters.AddWithValue("idbodega", IdBodegaAnterior);
                     sqlAdapt.SelectCommand.Parameters.AddWithValue("idreferencia", dtDetalleReferenciasCompuestos.Rows[fila]["IdReferencia"].ToString());
                     sqlAdapt.SelectCommand.Parameters.AddWithValue("cantidad", Decimal.Parse(dtDetalleReferenciasCompuestos.Rows[fila]["Cantidad"].ToString()));
+                    sqlAdapt.SelectCommand.Parameters.AddWithValue("lote", dtDetalleReferenciasCompuestos.Rows[fila]["lote"].ToString());
+                    sqlAdapt.SelectCommand.Parameters.AddWithValue("mes", drarolorLogin.Mes.Substring(0, 6));
                     sqlAdapt.SelectCommand.CommandText = sSQL;
                     sqlAdapt.SelectCommand.ExecuteNonQuery();
                     sqlAdapt.SelectCommand.Parameters.Clear();

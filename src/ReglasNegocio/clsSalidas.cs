@@ -1205,16 +1205,18 @@ namespace SELRAZO.ReglasNegocio
                     quSql = string.Format(@" update SaldosBodega
 	                                                set Salidas=Salidas-@cantidad
 	                                                where  IdBodega=@idbodega
-		                                                AND IdReferencia=@idreferencia;                                                  
+		                                                AND IdReferencia=@idreferencia
+                                                        AND ISNULL(lote,'')=@lote ;                                                  
                                              
-	                                                insert into SaldosBodega (idbodega, mes, idreferencia, saldoinicial, ventas, compras, entradas, salidas, costoponderado)
-                                                      select @idbodega, @mes, @idreferencia, 0, 0, 0, 0, @cantidad, 0
-                                                    where NOT EXISTS(select IdBodega from SaldosBodega where IdBodega=@idbodega AND IdReferencia=@idreferencia);",  nombreBDAdmitivo);
+	                                                insert into SaldosBodega (idbodega, mes, idreferencia, saldoinicial, ventas, compras, entradas, salidas, costoponderado, lote)
+                                                      select @idbodega, @mes, @idreferencia, 0, 0, 0, 0, @cantidad, 0, @lote
+                                                    where NOT EXISTS(select IdBodega from SaldosBodega where IdBodega=@idbodega AND IdReferencia=@idreferencia  AND ISNULL(lote,'')=@lote );",  nombreBDAdmitivo);
                     sqlAdapt.SelectCommand.CommandText = quSql;
                     sqlAdapt.SelectCommand.Parameters.AddWithValue("mes", drarolorLogin.Mes.Substring(0, 6));
                     sqlAdapt.SelectCommand.Parameters.AddWithValue("idbodega", dtEncabezado.Rows[0]["IdBodega"].ToString());
                     sqlAdapt.SelectCommand.Parameters.AddWithValue("idreferencia", dtDetalle.Rows[i]["IdReferencia"].ToString());
                     sqlAdapt.SelectCommand.Parameters.AddWithValue("cantidad", decimal.Parse(dtDetalle.Rows[i]["Cantidad"].ToString()));
+                    sqlAdapt.SelectCommand.Parameters.AddWithValue("lote", dtDetalle.Rows[i]["lote"].ToString());
                     sqlAdapt.SelectCommand.ExecuteNonQuery();
                     sqlAdapt.SelectCommand.Parameters.Clear();
                 }

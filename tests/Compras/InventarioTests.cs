@@ -124,6 +124,27 @@ namespace SELRAZO.Tests.Compras
         }
 
         [Fact]
+        public void Una_entrada_en_un_mes_sin_saldos_suma_al_saldo_del_mes()
+        {
+            Datos.Sesion("admin");
+            Datos.Bodega("I30");
+            Datos.Referencia("RI30", 5000m, 0m);
+            // The stock is in last month's balance only; the working month has no row yet.
+            Datos.Ejecutar(@"insert into SaldosBodega(IdBodega, Mes, IdReferencia, SaldoInicial, Ventas, Compras, Entradas, Salidas, costoponderado, lote)
+                             values('I30', @p0, 'RI30', 10, 0, 0, 0, 0, 0, '')", DateTime.Today.AddMonths(-1).ToString("yyyyMM"));
+            Datos.Consecutivo("9330", "EN", "QEM", 1, 9999);
+            Pantalla.Dialogos.Clear();
+
+            var entrada = new drarolorEntradas();
+            Nuevo(entrada, "9330", "I30", "RI30", 6m, 2000m);
+            Pantalla.Clic(entrada, "bbGuardar");
+            Pantalla.Cerrar(entrada);
+
+            Pantalla.SinDialogos();
+            Assert.Equal(6m, Datos.Numero("select Entradas from SaldosBodega where IdBodega='I30' and IdReferencia='RI30' and Mes=@p0", DateTime.Today.ToString("yyyyMM")));
+        }
+
+        [Fact]
         public void Un_traslado_saca_de_una_bodega_y_entra_en_la_otra()
         {
             Datos.Sesion("admin");
