@@ -211,7 +211,8 @@ namespace SELRAZO.ReglasNegocio
                 string strBD = System.Configuration.ConfigurationManager.AppSettings["bdAdmitivo"];
                 dt = Acceso.EjecutarQry(string.Format(@"select top 1 * 
                                                              from EntradasMercancia1 
-                                                             where mes=@mes", strBD),
+                                                             where mes=@mes
+                                                             order by numero asc", strBD),
                     new SqlParameter("mes", drarolorLogin.Mes.Substring(0, 6)));
 
                 return dt;
@@ -237,7 +238,8 @@ namespace SELRAZO.ReglasNegocio
                 string strBD = System.Configuration.ConfigurationManager.AppSettings["bdAdmitivo"];
                 dt = Acceso.EjecutarQry(string.Format(@"select top 1 * 
                                                              from EntradasMercancia1 
-                                                             where mes=@mes and IdConsecutivo=@idconsecutivo", strBD),
+                                                             where mes=@mes and IdConsecutivo=@idconsecutivo
+                                                             order by numero asc", strBD),
                     new SqlParameter("mes", drarolorLogin.Mes.Substring(0, 6)),
                     new SqlParameter("idconsecutivo", idconsecutivo));
 
@@ -319,7 +321,8 @@ namespace SELRAZO.ReglasNegocio
                 string strBD = System.Configuration.ConfigurationManager.AppSettings["bdAdmitivo"];
                 dt = Acceso.EjecutarQry(string.Format(@"select top 1 * 
                                                              from EntradasMercancia1 
-                                                             where mes=@mes AND numero>@numero ", strBD),
+                                                             where mes=@mes AND numero>@numero 
+                                                             order by numero asc", strBD),
                     new SqlParameter("mes", drarolorLogin.Mes.Substring(0, 6)),
                     new SqlParameter("numero", Numero));
 
@@ -346,7 +349,8 @@ namespace SELRAZO.ReglasNegocio
                 string strBD = System.Configuration.ConfigurationManager.AppSettings["bdAdmitivo"];
                 dt = Acceso.EjecutarQry(string.Format(@"select top 1 * 
                                                              from EntradasMercancia1 
-                                                             where mes=@mes AND numero >@numero and IdConsecutivo=@idconsecutivo ", strBD),
+                                                             where mes=@mes AND numero >@numero and IdConsecutivo=@idconsecutivo 
+                                                             order by numero asc", strBD),
                     new SqlParameter("mes", drarolorLogin.Mes.Substring(0, 6)),
                     new SqlParameter("numero", Numero),
                     new SqlParameter("idconsecutivo", idconsecutivo));
@@ -1006,7 +1010,7 @@ namespace SELRAZO.ReglasNegocio
             }
             catch (Exception ex)
             {
-                sqlTransaccion.Rollback();
+                if (sqlTransaccion != null) sqlTransaccion.Rollback();
                 throw new Exception(ex.Message, ex.InnerException);
             }
             finally
