@@ -176,7 +176,7 @@ namespace SELRAZO.ReglasNegocio
             try
             {
                 DataTable dt = new DataTable();
-                dt = Datos.EjecutarQry(@"select top 1 * from dbo.Equipos");
+                dt = Datos.EjecutarQry(@"select top 1 * from dbo.Equipos order by IdEquipo");
                 Datos = null;
                 return dt;
             }
@@ -210,7 +210,7 @@ namespace SELRAZO.ReglasNegocio
             try
             {
                 DataTable dt = new DataTable();
-                dt = Datos.EjecutarQry(string.Format(@"select top 1 * from dbo.Equipos where IdEquipo>'{0}' ", Escapar(IdEquipo)));
+                dt = Datos.EjecutarQry(string.Format(@"select top 1 * from dbo.Equipos where IdEquipo>'{0}' order by IdEquipo", Escapar(IdEquipo)));
                 Datos = null;
                 return dt;
             }
@@ -267,7 +267,8 @@ namespace SELRAZO.ReglasNegocio
                                                    else
                                         	          insert into dbo.Equipos(IdEquipo, Equipo, IdUnidad, Capacidad, Estado, ValorMinuto)
                                         	          values ('{0}', '{1}', '{2}', '{3}', '{4}', '{5}')", IdEquipo, Equipo, Escapar(IdUnidad), 
-                                                                 Capacidad, Estado, ValorMinuto);
+                                                                 Capacidad.ToString(System.Globalization.CultureInfo.InvariantCulture), Estado,
+                                                                 ValorMinuto.ToString(System.Globalization.CultureInfo.InvariantCulture));
                 Datos.EjecutarQry(strSql);
             }
             catch (Exception err)
