@@ -94,10 +94,11 @@ namespace SELRAZO.ReglasNegocio
             {
                 // The command text is captured before the rollback so the exception message
                 // reports which statement failed.
-                string query = General.GetQuery(sda.SelectCommand);
+                string query = sda.SelectCommand != null ? General.GetQuery(sda.SelectCommand) : "";
                 // If the connection fails to open, transaction is still null when this line runs,
-                // so the Rollback call itself throws.
-                transaction.Rollback();
+                // so there is nothing to roll back.
+                if (transaction != null)
+                    transaction.Rollback();
                 throw new Exception(e.Message + ". QUERY ERROR: " + query, e.InnerException);
             }
             finally
@@ -106,9 +107,10 @@ namespace SELRAZO.ReglasNegocio
                     cnn.Close();
                 cnn.Dispose();
                 sda.Dispose();
-                // transaction is null when the failure happened before BeginTransaction, so this
-                // Dispose call can throw from finally.
-                transaction.Dispose();
+                // transaction is null when the failure happened before BeginTransaction, so it is
+                // only disposed when it exists.
+                if (transaction != null)
+                    transaction.Dispose();
             }
         }
     }
