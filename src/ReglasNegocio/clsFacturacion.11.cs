@@ -307,9 +307,8 @@ namespace SELRAZO.ReglasNegocio
                             // Upsert of one line keyed on (numero, ID). If the ID already belongs
                             // to another ticket, the inserted row gets a new ID made of the ticket
                             // number, an underscore and a GUID, so lines from two tickets never
-                            // share an ID. That replacement happens only inside SQL; the C#
-                            // variable ID keeps the old value and is the one written to the print
-                            // queue.
+                            // share an ID. That replacement is read back into the C# variable ID
+                            // and into the table, and is the one written to the print queue.
                             miQuery = string.Format(@"
                                                 IF EXISTS (
                                                     SELECT 1 
@@ -374,7 +373,9 @@ namespace SELRAZO.ReglasNegocio
                                                 END");
 
                             miAdaptadorSQL.SelectCommand.CommandText = miQuery;
-                            miAdaptadorSQL.SelectCommand.Parameters.AddWithValue("id", ID);
+                            SqlParameter parId = miAdaptadorSQL.SelectCommand.Parameters.AddWithValue("id", ID);
+                            parId.Direction = ParameterDirection.InputOutput;
+                            parId.Size = -1;
                             miAdaptadorSQL.SelectCommand.Parameters.AddWithValue("numero", Numero);
                             miAdaptadorSQL.SelectCommand.Parameters.AddWithValue("idreferencia", dtDetalleFactura.Rows[f]["IdReferencia"]);
                             miAdaptadorSQL.SelectCommand.Parameters.AddWithValue("descripcion", dtDetalleFactura.Rows[f]["Descripcion"]);
@@ -418,6 +419,11 @@ namespace SELRAZO.ReglasNegocio
                                 miAdaptadorSQL.SelectCommand.Parameters.AddWithValue("lote", "");
 
                             miAdaptadorSQL.SelectCommand.ExecuteNonQuery();
+                            if (parId.Value != null && parId.Value != DBNull.Value && parId.Value.ToString() != ID)
+                            {
+                                ID = parId.Value.ToString();
+                                dtDetalleFactura.Rows[f]["ID"] = ID;
+                            }
                             miAdaptadorSQL.SelectCommand.Parameters.Clear();
 
                             // An empty oculto cell counts as not hidden. Any other value must
