@@ -206,13 +206,9 @@ namespace SELRAZO.ReglasNegocio {
                     //SELECCIONAR REFERENCIA PARA PODER SABER LA IMPRESORA QUE DEBE DE IMPRIMIR LA COMANDA
                     dtReferencia = clsReferencias.SeleccionarTipoRefer(dtDetalleFactura.Rows[i]["IdReferencia"].ToString(), da);
 
-                    // A reference with no rows is skipped entirely. Such a line is written neither
-                    // to Ticket4 nor to the print queue, yet it still counted in the header
-                    // totals.
-                    if (dtReferencia.Rows.Count == 0) {
-
-                        //NO GUARDA EN FACTURASREFERENCIASIMPRIMIR PORQUE ES UN PRODUCTO LIBRE
-                    } else {
+                    // A reference with no rows is a free product. Such a line is written to
+                    // Ticket4 like any other line, but not to the print queue.
+                    {
                         // Line IDs are generated when missing or when they start with "_". The
                         // generated ID is written back into the row. The empty check comes first,
                         // so Substring never runs on an empty string.
@@ -313,7 +309,9 @@ namespace SELRAZO.ReglasNegocio {
                         // below and are queued with tipo "A" and a "--> " prefix on the
                         // description, so both kinds reach the kitchen printers but look different
                         // on the ticket.
-                        if (boolOculto == false) {
+                        if (dtReferencia.Rows.Count == 0) {
+                            //NO GUARDA EN FACTURASREFERENCIASIMPRIMIR PORQUE ES UN PRODUCTO LIBRE
+                        } else if (boolOculto == false) {
 
                             //GUARDAR EN LA TABLA facturasreferenciasimprimir
                             da.SelectCommand.CommandText = @"

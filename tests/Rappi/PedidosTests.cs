@@ -64,6 +64,23 @@ namespace SELRAZO.Tests.Rappi
         }
 
         [Fact]
+        public void Un_pedido_de_un_producto_que_no_esta_en_el_catalogo_guarda_su_linea()
+        {
+            Datos.Sesion("1");
+            drarolorLogin.IdCaja = "01";
+            drarolorLogin.IdBodega = "01";
+            Plataforma.Credenciales();
+            Datos.Ejecutar("delete from Referencias where IdReferencia='RAPLIBRE'");
+            string orderId = Plataforma.NuevoPedido("RAPLIBRE", 9000m, 2, "Lina");
+
+            string numero = clsFacturacion.ProcesarOrdenRappiATicket(Plataforma.Pedido(orderId)["order"], "01", "222222222222");
+
+            DataRow linea = clsFacturacion.SeleccionarDetalleRappi(numero).Rows.Cast<DataRow>().Single();
+            Assert.Equal("RAPLIBRE", linea["IdReferencia"]);
+            Assert.Equal(2m, Convert.ToDecimal(linea["Cantidad"]));
+        }
+
+        [Fact]
         public void Un_pedido_se_entrega_al_POS_para_facturarlo_y_uno_ya_facturado_no()
         {
             string orderId = PedidoTomado("RAP7", "Sara");
