@@ -708,8 +708,8 @@ namespace SELRAZO.ReglasNegocio
                 // The query text is captured before rollback so the rethrown message shows the
                 // statement that was running. Only the original exception's inner exception is
                 // passed on, not the original exception itself.
-                string ss = General.GetQuery(miAdaptadorSQL.SelectCommand);
-                miTransaccionSQL.Rollback();
+                string ss = miAdaptadorSQL.SelectCommand != null ? General.GetQuery(miAdaptadorSQL.SelectCommand) : "";
+                miTransaccionSQL?.Rollback();
                 throw new Exception(e.Message + ". QUERY ERROR: " + ss, e.InnerException);
             }
             finally
@@ -718,7 +718,7 @@ namespace SELRAZO.ReglasNegocio
                 // disposed here as well, so the caller must not use it after this call.
                 if (miConexionSQL.State == ConnectionState.Open) { miConexionSQL.Close(); }
                 miConexionSQL.Dispose();
-                miTransaccionSQL.Dispose();
+                miTransaccionSQL?.Dispose();
                 miAdaptadorSQL.Dispose();
                 dt.Dispose();
                 tipoReferencia.Dispose();

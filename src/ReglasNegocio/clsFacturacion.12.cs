@@ -444,7 +444,7 @@ namespace SELRAZO.ReglasNegocio {
             catch (Exception ex) {
                 // The query is captured before the rollback, so the error message carries the SQL
                 // that was running when the failure happened.
-                string query = General.GetQuery(da.SelectCommand);
+                string query = da.SelectCommand != null ? General.GetQuery(da.SelectCommand) : "";
                 // The transaction is null only if opening the connection or starting the
                 // transaction failed. In that case there is nothing to roll back.
                 if (Transaccion != null) Transaccion.Rollback();

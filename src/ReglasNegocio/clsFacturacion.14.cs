@@ -239,7 +239,7 @@ namespace SELRAZO.ReglasNegocio
             }
             catch (Exception error)
             {
-                transaction.Rollback();
+                transaction?.Rollback();
                 // The rethrown exception keeps only the message and inner exception of the
                 // original error, not its type or stack trace.
                 throw new Exception(error.Message, error.InnerException);
@@ -248,7 +248,7 @@ namespace SELRAZO.ReglasNegocio
             {
                 if (mySqlConnection.State == ConnectionState.Open) mySqlConnection.Close();
                 mySqlConnection.Dispose();
-                transaction.Dispose();
+                transaction?.Dispose();
                 myAdapter.Dispose();
                 // This method disposes the DataTables passed in by the caller, so they must not be
                 // used after the call, whether it succeeds or fails.
@@ -296,14 +296,14 @@ namespace SELRAZO.ReglasNegocio
             }
             catch (Exception error)
             {
-                transaction.Rollback();
+                transaction?.Rollback();
                 throw new Exception(error.Message, error.InnerException);
             }
             finally
             {
                 if (mySqlConnection.State == ConnectionState.Open) mySqlConnection.Close();
                 mySqlConnection.Dispose();
-                transaction.Dispose();
+                transaction?.Dispose();
                 myAdapter.Dispose();
             }
         }
@@ -346,15 +346,15 @@ namespace SELRAZO.ReglasNegocio
             {
                 // The command text is captured before the rollback and appended to the message, to
                 // show what was being run.
-                string sql = General.GetQuery(myAdapter.SelectCommand);
-                transaction.Rollback();
+                string sql = myAdapter.SelectCommand != null ? General.GetQuery(myAdapter.SelectCommand) : "";
+                transaction?.Rollback();
                 throw new Exception(error.Message + ". QUERY ERROR: " + sql, error.InnerException);
             }
             finally
             {
                 if (mySqlConnection.State == ConnectionState.Open) mySqlConnection.Close();
                 mySqlConnection.Dispose();
-                transaction.Dispose();
+                transaction?.Dispose();
                 myAdapter.Dispose();
             }
         }
@@ -394,14 +394,14 @@ namespace SELRAZO.ReglasNegocio
             }
             catch (Exception error)
             {
-                transaction.Rollback();
+                transaction?.Rollback();
                 throw new Exception(error.Message, error.InnerException);
             }
             finally
             {
                 if (mySqlConnection.State == ConnectionState.Open) mySqlConnection.Close();
                 mySqlConnection.Dispose();
-                transaction.Dispose();
+                transaction?.Dispose();
                 myAdapter.Dispose();
             }
         }

@@ -927,7 +927,7 @@ namespace SELRAZO.ReglasNegocio
             }
             catch (Exception ex)
             {
-                vTransaccion.Rollback();
+                vTransaccion?.Rollback();
                 // The rethrown exception carries the original message and inner exception, but not
                 // the original stack trace.
                 throw new Exception(ex.Message, ex.InnerException);
@@ -940,7 +940,7 @@ namespace SELRAZO.ReglasNegocio
                     vConexion.Close();
                 vConexion.Dispose();
                 vDataAdapter.Dispose();
-                vTransaccion.Dispose();
+                vTransaccion?.Dispose();
                 dtFacturasDetalle.Dispose();
                 dtFacturas1.Dispose();
                 dtReferencias.Dispose();
