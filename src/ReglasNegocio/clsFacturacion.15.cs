@@ -323,7 +323,7 @@ namespace SELRAZO.ReglasNegocio
                                                         @retefuente, @numerocajaapertura, @totalitems, @subtotal, @valordescuento, 
                                                         @valoriva, @valorimpoconsumo, @total, @totalanticipo, @reteiva, @reteica, 
                                                         @tipoempresa, @tipocliente, @calculareteiva, @calculareteica, @vale, 
-                                                        @valorpropina, @propina, @totalipc, @total_icui, @total_ibua
+                                                        @valorpropina, @totalipc, @total_icui, @total_ibua
                                                     );
                                                 END");
 
@@ -428,7 +428,7 @@ namespace SELRAZO.ReglasNegocio
                     }
                 }
 
-                vselect = string.Format(@"select isnull((seleisnullor from Configuracion where definicion='FacturaNegativos'),'0') as valor");
+                vselect = string.Format(@"select isnull((select valor from Configuracion where definicion='FacturaNegativos'),'0') as valor");
                 vDataAdapter.SelectCommand.CommandText = vselect;
                 vDataAdapter.Fill(dtConfiguracion);
 

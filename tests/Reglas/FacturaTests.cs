@@ -57,6 +57,27 @@ namespace SELRAZO.Tests.Reglas
         }
 
         [Fact]
+        public void Reemplazar_el_numero_de_una_factura_la_deja_bajo_el_nuevo_numero()
+        {
+            Datos.Sesion("1");
+            Datos.Consecutivo("9409", "POS", "FR", 1, 999);
+            Datos.Bodega("B49");
+            Datos.Referencia("S49", 10000m, 0m, servicio: true);
+            Venta.Terceros("N49", "V49");
+            Venta venta = new Venta().Linea("S49", 1m, 10000m, 0m).Pago("10", 10000m);
+            string numero = venta.Guardar("9409", "B49", "C49", "N49", "V49", 10000m, 0, 0, 10000m);
+
+            string nuevo = clsFacturacion.ReemplazarNumero("9409", numero, "", false, "B49", "", "N49", "CLIENTE N49", "", "V49", 0, 0, "", "C49",
+                clsFacturacion.SeleccionarDetalle(numero), DateTime.Today, DateTime.Now, DateTime.Now, venta.Pagos, "", 0, false, "", 0, null, "", "",
+                10000m, "", 0, 0, 10000m, 0, 0, 0, null, 0, 0, 0, "RC", "", false, false, "FR900", "", 0, 0, 0, 0, 0);
+
+            Assert.Equal("FR900", nuevo);
+            Assert.Equal(10000m, Datos.Numero("select total from Facturas1 where Numero='FR900'"));
+            Assert.Equal(1, Datos.Tabla("select * from Facturas2 where Numero='FR900'").Rows.Count);
+            Assert.Equal(0, Datos.Tabla("select * from Facturas1 where Numero=@p0", numero).Rows.Count);
+        }
+
+        [Fact]
         public void Una_venta_a_credito_deja_su_saldo_por_cobrar()
         {
             Datos.Sesion("1");
