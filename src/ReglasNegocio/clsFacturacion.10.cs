@@ -955,7 +955,7 @@ namespace SELRAZO.ReglasNegocio
                 // The failing command text is captured before rollback so it can be added to the
                 // error message. The new exception keeps the original's inner exception.
                 string cmd = General.GetQuery(vSqlDataAdapter.SelectCommand);
-                vSqlTransaction.Rollback();
+                if (vSqlTransaction != null) vSqlTransaction.Rollback();
                 throw (new Exception((exc.Message + ". QUERY ERROR: " + cmd), exc.InnerException));
             }
             finally
@@ -965,7 +965,7 @@ namespace SELRAZO.ReglasNegocio
                 if (vSqlConnection.State == ConnectionState.Open)
                     vSqlConnection.Close();
                 vSqlConnection.Dispose();
-                vSqlTransaction.Dispose();
+                if (vSqlTransaction != null) vSqlTransaction.Dispose();
                 vSqlDataAdapter.Dispose();
                 dtconsecutivo.Dispose();
                 dt2.Dispose();

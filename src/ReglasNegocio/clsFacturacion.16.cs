@@ -334,8 +334,8 @@ namespace SELRAZO.ReglasNegocio
                 // step failed.
                 string Query = General.GetQuery(da.SelectCommand);
                 // If the connection string lookup or Open fails, transaction is still null and
-                // this line throws a NullReferenceException that replaces the original error.
-                transaction.Rollback();
+                // there is nothing to roll back.
+                if (transaction != null) transaction.Rollback();
                 // Only the message and the inner exception are carried over; the original stack
                 // trace is not.
                 throw (new System.Exception(ex.Message + ". QUERY ERROR: " + Query, ex.InnerException));
@@ -346,7 +346,7 @@ namespace SELRAZO.ReglasNegocio
                 // or dtFormaPago after this call, whether it succeeded or not.
                 if (conn.State == ConnectionState.Open) conn.Close();
                 conn.Dispose();
-                transaction.Dispose();
+                if (transaction != null) transaction.Dispose();
                 da.Dispose();
 
                 dtUsuario.Dispose();
@@ -513,16 +513,16 @@ namespace SELRAZO.ReglasNegocio
             catch (System.Exception ex)
             {
                 string Query = General.GetQuery(da.SelectCommand);
-                // As in the save path, a failure before the transaction starts makes this line
-                // throw a NullReferenceException.
-                transaction.Rollback();
+                // As in the save path, a failure before the transaction starts leaves nothing to
+                // roll back.
+                if (transaction != null) transaction.Rollback();
                 throw (new System.Exception(ex.Message + ". QUERY ERROR: " + Query, ex.InnerException));
             }
             finally
             {
                 if (conn.State == ConnectionState.Open) conn.Close();
                 conn.Dispose();
-                transaction.Dispose();
+                if (transaction != null) transaction.Dispose();
                 da.Dispose();
                 tempo.Dispose();
 
@@ -574,14 +574,14 @@ namespace SELRAZO.ReglasNegocio
             catch (System.Exception ex)
             {
                 string Query = General.GetQuery(da.SelectCommand);
-                transaction.Rollback();
+                if (transaction != null) transaction.Rollback();
                 throw (new System.Exception(ex.Message + ". QUERY ERROR: " + Query, ex.InnerException));
             }
             finally
             {
                 if (conn.State == ConnectionState.Open) conn.Close();
                 conn.Dispose();
-                transaction.Dispose();
+                if (transaction != null) transaction.Dispose();
                 da.Dispose();
             }
         }

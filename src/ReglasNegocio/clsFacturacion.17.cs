@@ -103,7 +103,7 @@ namespace SELRAZO.ReglasNegocio
             }
             catch (Exception ex)
             {
-                MyTransaccion.Rollback();
+                if (MyTransaccion != null) MyTransaccion.Rollback();
                 throw (new Exception(ex.Message, ex.InnerException));
             }
             finally
@@ -112,7 +112,7 @@ namespace SELRAZO.ReglasNegocio
                     Conexion.Close();
                 Conexion.Dispose();
                 myCommand.Dispose();
-                MyTransaccion.Dispose();
+                if (MyTransaccion != null) MyTransaccion.Dispose();
             }
         }
 
@@ -293,8 +293,8 @@ namespace SELRAZO.ReglasNegocio
             {
                 // The failing command text is captured before rollback so it can be attached to
                 // the rethrown message.
-                string pdebug = General.GetQuery(myCommand.SelectCommand);
-                MyTransaccion.Rollback();
+                string pdebug = myCommand.SelectCommand != null ? General.GetQuery(myCommand.SelectCommand) : "";
+                if (MyTransaccion != null) MyTransaccion.Rollback();
                 throw (new Exception(ex.Message + ". QUERY ERROR: " + pdebug, ex.InnerException));
             }
             finally
@@ -302,7 +302,7 @@ namespace SELRAZO.ReglasNegocio
                 if (Conexion.State == ConnectionState.Open)
                     Conexion.Close();
                 Conexion.Dispose();
-                MyTransaccion.Dispose();
+                if (MyTransaccion != null) MyTransaccion.Dispose();
                 myCommand.Dispose();
                 dtMedioPago.Dispose();
                 dtFactura.Dispose();
@@ -397,7 +397,7 @@ namespace SELRAZO.ReglasNegocio
             }
             catch (Exception ex)
             {
-                MyTransaccion.Rollback();
+                if (MyTransaccion != null) MyTransaccion.Rollback();
                 throw (new Exception(ex.Message, ex.InnerException));
             }
             finally
@@ -405,7 +405,7 @@ namespace SELRAZO.ReglasNegocio
                 if (Conexion.State == ConnectionState.Open)
                     Conexion.Close();
                 Conexion.Dispose();
-                MyTransaccion.Dispose();
+                if (MyTransaccion != null) MyTransaccion.Dispose();
                 myCommand.Dispose();
             }
         }
@@ -537,8 +537,8 @@ namespace SELRAZO.ReglasNegocio
             }
             catch (Exception ex)
             {
-                string pdebug = General.GetQuery(myCommand.SelectCommand);
-                MyTransaccion.Rollback();
+                string pdebug = myCommand.SelectCommand != null ? General.GetQuery(myCommand.SelectCommand) : "";
+                if (MyTransaccion != null) MyTransaccion.Rollback();
                 throw (new Exception(ex.Message + ". QUERY ERROR: " + pdebug, ex.InnerException));
             }
             finally
@@ -546,7 +546,7 @@ namespace SELRAZO.ReglasNegocio
                 if (Conexion.State == ConnectionState.Open)
                     Conexion.Close();
                 Conexion.Dispose();
-                MyTransaccion.Dispose();
+                if (MyTransaccion != null) MyTransaccion.Dispose();
                 myCommand.Dispose();
                 // The caller's DataTable is disposed here, so it must not be used after this call.
                 pdtMesas.Dispose();
@@ -593,7 +593,7 @@ namespace SELRAZO.ReglasNegocio
             }
             catch (Exception ex)
             {
-                string pdebug = General.GetQuery(myCommand.SelectCommand);
+                string pdebug = myCommand.SelectCommand != null ? General.GetQuery(myCommand.SelectCommand) : "";
                 throw (new Exception(ex.Message + ". QUERY ERROR: " + pdebug, ex.InnerException));
             }
             finally
@@ -640,7 +640,7 @@ namespace SELRAZO.ReglasNegocio
             }
             catch (Exception ex)
             {
-                string pdebug = General.GetQuery(myCommand.SelectCommand);
+                string pdebug = myCommand.SelectCommand != null ? General.GetQuery(myCommand.SelectCommand) : "";
                 throw (new Exception(ex.Message + ". QUERY ERROR: " + pdebug, ex.InnerException));
             }
             finally
@@ -713,8 +713,8 @@ namespace SELRAZO.ReglasNegocio
             }
             catch (Exception ex)
             {
-                string pdebug = General.GetQuery(myCommand.SelectCommand);
-                MyTransaccion.Rollback();
+                string pdebug = myCommand.SelectCommand != null ? General.GetQuery(myCommand.SelectCommand) : "";
+                if (MyTransaccion != null) MyTransaccion.Rollback();
                 throw (new Exception(ex.Message + ". QUERY ERROR: " + pdebug, ex.InnerException));
             }
             finally
@@ -722,7 +722,7 @@ namespace SELRAZO.ReglasNegocio
                 if (Conexion.State == ConnectionState.Open)
                     Conexion.Close();
                 Conexion.Dispose();
-                MyTransaccion.Dispose();
+                if (MyTransaccion != null) MyTransaccion.Dispose();
                 myCommand.Dispose();
                 // The caller's DataTable is disposed here.
                 dtCaracteristicas.Dispose();
@@ -801,7 +801,7 @@ namespace SELRAZO.ReglasNegocio
             }
             catch (Exception ex)
             {
-                MyTransaccion.Rollback();
+                if (MyTransaccion != null) MyTransaccion.Rollback();
                 throw (new Exception(ex.Message, ex.InnerException));
             }
             finally
@@ -809,7 +809,7 @@ namespace SELRAZO.ReglasNegocio
                 if (Conexion.State == ConnectionState.Open)
                     Conexion.Close();
                 Conexion.Dispose();
-                MyTransaccion.Dispose();
+                if (MyTransaccion != null) MyTransaccion.Dispose();
                 myCommand.Dispose();
                 dtCaracteristicas.Dispose();
             }
@@ -881,7 +881,7 @@ namespace SELRAZO.ReglasNegocio
             }
             catch (Exception ex)
             {
-                string pdebug = General.GetQuery(myCommand.SelectCommand);
+                string pdebug = myCommand.SelectCommand != null ? General.GetQuery(myCommand.SelectCommand) : "";
                 throw (new Exception(ex.Message + ". QUERY ERROR: " + pdebug, ex.InnerException));
             }
             finally
