@@ -94,9 +94,10 @@ namespace SELRAZO.ReglasNegocio
             {
                 // The query text is captured before the rollback so the thrown message shows the
                 // statement that was running.
-                string TextoError = General.GetQuery(sqlAdapt.SelectCommand);
+                string TextoError = sqlAdapt.SelectCommand != null ? General.GetQuery(sqlAdapt.SelectCommand) : "";
 
-                transaction.Rollback();
+                if (transaction != null)
+                    transaction.Rollback();
                 // The new exception carries the original message plus the query text. Its inner
                 // exception is the original's inner exception, not the original exception itself.
                 throw new Exception(ex.Message + ". QUERY ERROR: " + TextoError, ex.InnerException);
@@ -107,7 +108,8 @@ namespace SELRAZO.ReglasNegocio
                     sqlCon.Close();
 
                 sqlCon.Dispose();
-                transaction.Dispose();
+                if (transaction != null)
+                    transaction.Dispose();
                 sqlAdapt.Dispose();
 
             }
@@ -306,9 +308,10 @@ namespace SELRAZO.ReglasNegocio
             }
             catch (Exception ex)
             {
-                string TextoError = General.GetQuery(sqlAdapt.SelectCommand);
+                string TextoError = sqlAdapt.SelectCommand != null ? General.GetQuery(sqlAdapt.SelectCommand) : "";
 
-                transaction.Rollback();
+                if (transaction != null)
+                    transaction.Rollback();
                 throw new Exception(ex.Message + ". QUERY ERROR: " + TextoError, ex.InnerException);
             }
             finally
@@ -317,7 +320,8 @@ namespace SELRAZO.ReglasNegocio
                     sqlCon.Close();
 
                 sqlCon.Dispose();
-                transaction.Dispose();
+                if (transaction != null)
+                    transaction.Dispose();
                 sqlAdapt.Dispose();
                 dtConsecutivo.Dispose();
                 row = null;
@@ -535,7 +539,8 @@ namespace SELRAZO.ReglasNegocio
             }
             catch (Exception ex)
             {
-                transaction.Rollback();
+                if (transaction != null)
+                    transaction.Rollback();
                 throw new Exception(ex.Message, ex.InnerException);
             }
             finally
@@ -653,7 +658,8 @@ namespace SELRAZO.ReglasNegocio
             }
             catch (Exception ex)
             {
-                transaction.Rollback();
+                if (transaction != null)
+                    transaction.Rollback();
                 throw new Exception(ex.Message, ex.InnerException);
             }
             finally
@@ -718,7 +724,7 @@ namespace SELRAZO.ReglasNegocio
             {
                 // No transaction was opened, so there is nothing to roll back. The query text is
                 // added to the error message.
-                string TextoError = General.GetQuery(sqlAdapt.SelectCommand);
+                string TextoError = sqlAdapt.SelectCommand != null ? General.GetQuery(sqlAdapt.SelectCommand) : "";
 
                 throw new Exception(ex.Message + ". QUERY ERROR: " + TextoError, ex.InnerException);
             }
@@ -791,8 +797,9 @@ namespace SELRAZO.ReglasNegocio
             }
             catch (Exception ex)
             {
-                string TextoError = General.GetQuery(sqlAdapt.SelectCommand);
-                transaction.Rollback();
+                string TextoError = sqlAdapt.SelectCommand != null ? General.GetQuery(sqlAdapt.SelectCommand) : "";
+                if (transaction != null)
+                    transaction.Rollback();
                 throw new Exception(ex.Message + ". QUERY ERROR: " + TextoError, ex.InnerException);
             }
             finally
@@ -801,7 +808,8 @@ namespace SELRAZO.ReglasNegocio
                     sqlCon.Close();
 
                 sqlCon.Dispose();
-                transaction.Dispose();
+                if (transaction != null)
+                    transaction.Dispose();
                 sqlAdapt.Dispose();
                 // The caller's dtDetalle is disposed here, so it should not be used after this
                 // call.
