@@ -130,11 +130,11 @@ namespace SELRAZO.ReglasNegocio
                     // separator. An error here aborts the whole import, unlike the columns read
                     // through ConvertToDecimal, which turn blanks into 0.
                     parms2.AddWithValue("@Descuento", decimal.Parse(dtFacturas1.Rows[i]["Descuento"].ToString()));
-                    parms2.AddWithValue("@FechaCreacion", ParseFechaExcel(dtFacturas1.Rows[i]["FechaCreacion"], "FechaCreacion"));
+                    parms2.AddWithValue("@FechaCreacion", ParseFechaExcel(dtFacturas1.Rows[i]["FechaCreacion"], "FechaCreacion") ?? (object)DBNull.Value);
                     parms2.AddWithValue("@Observaciones", dtFacturas1.Rows[i]["Observaciones"]);
                     parms2.AddWithValue("@IdUsuario", dtFacturas1.Rows[i]["IdUsuario"]);
-                    parms2.AddWithValue("@FechaVencimiento", ParseFechaExcel(dtFacturas1.Rows[i]["FechaVencimiento"], "FechaVencimiento"));
-                    parms2.AddWithValue("@Fecha", ParseFechaExcel(dtFacturas1.Rows[i]["Fecha"], "Fecha"));
+                    parms2.AddWithValue("@FechaVencimiento", ParseFechaExcel(dtFacturas1.Rows[i]["FechaVencimiento"], "FechaVencimiento") ?? (object)DBNull.Value);
+                    parms2.AddWithValue("@Fecha", ParseFechaExcel(dtFacturas1.Rows[i]["Fecha"], "Fecha") ?? (object)DBNull.Value);
                     parms2.AddWithValue("@IdCaja", dtFacturas1.Rows[i]["IdCaja"]);
                     parms2.AddWithValue("@Transmitido", ConvertToBoolean(dtFacturas1.Rows[i]["Transmitido"]));
                     parms2.AddWithValue("@placa", dtFacturas1.Rows[i]["placa"]);
@@ -340,7 +340,7 @@ namespace SELRAZO.ReglasNegocio
                     // Si termina en PM y la hora es 12, dejarlo así (mediodía)
                     else if (fechaStr.EndsWith("PM", StringComparison.OrdinalIgnoreCase))
                     {
-                        if (fecha.Hour != 12)
+                        if (fecha.Hour < 12)
                             fecha = fecha.AddHours(12);
                     }
                     

@@ -158,7 +158,7 @@ namespace SELRAZO.ReglasNegocio
                     parameters.AddWithValue("@Nit", dtExcel.Rows[i]["Nit"]);
                     // The second argument names the column and is passed to ParseFechaExcel
                     // alongside the cell value.
-                    parameters.AddWithValue("@Fecha", ParseFechaExcel(dtExcel.Rows[i]["Fecha"], "Fecha"));
+                    parameters.AddWithValue("@Fecha", ParseFechaExcel(dtExcel.Rows[i]["Fecha"], "Fecha") ?? (object)DBNull.Value);
                     // Flag columns go through ConvertToBoolean, and amount and percentage columns
                     // go through ConvertToDecimal, before they reach SQL. Other columns are passed
                     // as the raw cell object.
