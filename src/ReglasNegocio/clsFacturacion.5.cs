@@ -152,7 +152,7 @@ namespace SELRAZO.ReglasNegocio
                     parms.AddWithValue("@idpais", row["idpais"]?.ToString() ?? (object)DBNull.Value);
                     parms.AddWithValue("@nombrecomercial", row["nombrecomercial"]?.ToString() ?? (object)DBNull.Value);
                     parms.AddWithValue("@tipopersona", ConvertToInt(row["tipopersona"]));
-                    parms.AddWithValue("@Obligaciones", row["Obligaciones"]?.ToString() ?? "R-99-PN");
+                    parms.AddWithValue("@Obligaciones", string.IsNullOrEmpty(row["Obligaciones"]?.ToString()) ? "R-99-PN" : row["Obligaciones"].ToString());
                     parms.AddWithValue("@transmitidos_siigo", row["transmitidos_siigo"] != null && row["transmitidos_siigo"].ToString() == "1");
 
                     sqlAdapt.SelectCommand.ExecuteNonQuery();
