@@ -53,7 +53,7 @@ namespace SELRAZO.ReglasNegocio
                 dt = accesoDatos.EjecutarQry(string.Format(@"select f.Numero from controlmesasusuarios cm  
                                                                 inner join Ticket1 f on f.placa=cm.idmesa 
                                                                 where f.anulado=0 and f.facturado=0 and cm.usuarioequipo=@idusuario 
-                                                                and date(f.fechacreacion) < date(@fecha) "),
+                                                                and CONVERT(date, f.fechacreacion) < CONVERT(date, @fecha) "),
                         new System.Data.SqlClient.SqlParameter("idusuario", user),
                         new System.Data.SqlClient.SqlParameter("fecha", DateTime.Now));
                 return dt;
@@ -650,7 +650,8 @@ namespace SELRAZO.ReglasNegocio
                 // before the SELECT reads Ticket4, so the returned rows show NULL in that column.
                 String query = $@"
             UPDATE Ticket4 
-            SET fechaenviocomanda = @fechaenvio;
+            SET fechaenviocomanda = @fechaenvio
+            WHERE numero = @numero;
 
             SELECT 
                 ID, 
