@@ -207,7 +207,7 @@ namespace SELRAZO.ReglasNegocio
                                                                 inner join Facturas2 f2 on f1.Numero=f2.Numero
                                                                 inner join Referencias r on f2.IdReferencia=r.IdReferencia
                                                                 where (f1.FechaCreacion BETWEEN @inicio AND @fin)
-                                                                group by f2.IdReferencia, f2.Descripcion, f2.Cantidad, f2.IVA,  r.IdReferencia
+                                                                group by f2.IdReferencia, f2.Descripcion, f2.IVA,  r.IdReferencia
                                                                 order by f2.Descripcion",
                                                                 new SqlParameter("inicio", paraFehcaInicio),
                                                                 new SqlParameter("fin", paraFechaFin),
