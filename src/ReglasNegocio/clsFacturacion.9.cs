@@ -142,9 +142,9 @@ namespace SELRAZO.ReglasNegocio
 
                     mydtDatos = SeleccionarDetalle(Numero);
 
-                    // Movements are reversed only when the stored invoice was not on hold
-                    // (espera). A null espera makes Boolean.Parse throw.
-                    if (!Boolean.Parse(mydtCierreInventario.Rows[0]["espera"].ToString()))
+                    // Movements are reversed only when the stored invoice was not voided
+                    // (Anulado). A null Anulado makes Boolean.Parse throw.
+                    if (!Boolean.Parse(mydtCierreInventario.Rows[0]["Anulado"].ToString()))
                     {
 
                     for (int i = 0; i < mydtDatos.Rows.Count; i++)
@@ -877,7 +877,7 @@ namespace SELRAZO.ReglasNegocio
                 for (int i = 0; i < dtFormaPago.Rows.Count; i++)
                 {
                     // Blank FechaCobro, Anulado and Devuelta are filled in the caller's table. The
-                    // insert below still stores Fecha as the collection date and false as Anulado.
+                    // insert below still stores false as Anulado.
                     if (dtFormaPago.Rows[i]["FechaCobro"].ToString() == "")
                         dtFormaPago.Rows[i]["FechaCobro"] = Fecha;
 
@@ -902,7 +902,7 @@ namespace SELRAZO.ReglasNegocio
                     myAdaptador.SelectCommand.Parameters.AddWithValue("mediopago", dtFormaPago.Rows[i]["Codigo"].ToString());
                     myAdaptador.SelectCommand.Parameters.AddWithValue("cheque", dtFormaPago.Rows[i]["Cheque"].ToString());
                     myAdaptador.SelectCommand.Parameters.AddWithValue("entidad", dtFormaPago.Rows[i]["Entidad"].ToString());
-                    myAdaptador.SelectCommand.Parameters.AddWithValue("fechacobro", Fecha);
+                    myAdaptador.SelectCommand.Parameters.AddWithValue("fechacobro", dtFormaPago.Rows[i]["FechaCobro"]);
                     myAdaptador.SelectCommand.Parameters.AddWithValue("anulado", false);
                     myAdaptador.SelectCommand.Parameters.AddWithValue("idbodega", IdBodega);
                     myAdaptador.SelectCommand.Parameters.AddWithValue("idcaja", IdCaja);
@@ -997,7 +997,8 @@ namespace SELRAZO.ReglasNegocio
             {
                 // Undoes every write made in this call, including the counter increase and the
                 // receivable reset.
-                myTrans.Rollback();
+                if (myTrans != null)
+                    myTrans.Rollback();
 
                 // The new exception keeps the message and the inner exception of the caught one,
                 // but not the caught exception itself or its stack trace.
@@ -1012,7 +1013,8 @@ namespace SELRAZO.ReglasNegocio
 
                 myConexion.Dispose();
                 myAdaptador.Dispose();
-                myTrans.Dispose();
+                if (myTrans != null)
+                    myTrans.Dispose();
                 mydtDatos.Dispose();
                 dtTipoRefer.Dispose();
 

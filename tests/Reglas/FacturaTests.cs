@@ -114,6 +114,45 @@ namespace SELRAZO.Tests.Reglas
             Assert.Equal(1m, clsSaldosBodega.ConsultarSaldosBodega("R43", "B43", ""));
         }
 
+        /// <summary>
+        /// An invoice saved on hold has rebated its stock, so saving it again takes its old lines
+        /// back first and the stock is rebated once.
+        /// </summary>
+        [Fact]
+        public void Una_factura_en_espera_guardada_de_nuevo_rebaja_el_inventario_una_sola_vez()
+        {
+            Datos.Sesion("1");
+            Datos.Consecutivo("9407", "F", "F47", 1, 999);
+            Datos.Bodega("B47");
+            Datos.Referencia("R47", 1000m, 0m);
+            Datos.SaldoInicial("B47", "R47", 10m);
+            Venta.Terceros("N47", "V47");
+            Venta venta = new Venta().Linea("R47", 2m, 1000m, 0m).Pago("10", 2000m);
+
+            string numero = venta.GuardarFactura("9407", "", "B47", "C47", "N47", "V47", 2000m, true);
+            venta.GuardarFactura("9407", numero, "B47", "C47", "N47", "V47", 2000m, true);
+
+            Assert.Equal(8m, clsSaldosBodega.ConsultarSaldosBodega("R47", "B47", ""));
+        }
+
+        /// <summary>A payment with its own collection date (a postdated cheque) keeps that date.</summary>
+        [Fact]
+        public void Un_pago_de_la_factura_guarda_su_fecha_de_cobro()
+        {
+            Datos.Sesion("1");
+            Datos.Consecutivo("9408", "F", "F48", 1, 999);
+            Datos.Bodega("B48");
+            Datos.Referencia("S48", 1000m, 0m, servicio: true);
+            Venta.Terceros("N48", "V48");
+            Venta venta = new Venta().Linea("S48", 1m, 1000m, 0m).Pago("10", 1000m);
+            DateTime cobro = DateTime.Today.AddDays(30);
+            venta.Pagos.Rows[0]["FechaCobro"] = cobro;
+
+            string numero = venta.GuardarFactura("9408", "", "B48", "C48", "N48", "V48", 1000m, false);
+
+            Assert.Equal(cobro, Convert.ToDateTime(Datos.Tabla("select FechaCobro from FormasPago where Numero=@p0", numero).Rows[0][0]));
+        }
+
         [Fact]
         public void El_tiquete_lleva_las_lineas_el_descuento_los_impuestos_por_tarifa_y_el_total()
         {

@@ -58,6 +58,23 @@ namespace SELRAZO.Tests.Reglas
                 items, subtotal, descuento, iva, 0, total, 0, "", 0, 0, 0, 0, "RC", "", false, false, 1, 0, "", "", 0, 0, 0, "");
         }
 
+        /// <summary>
+        /// The same sale saved as the invoicing screen saves it (clsFacturacion.Guardar): a new
+        /// invoice when numero is blank, else an edit of that invoice; espera saves it on hold.
+        /// </summary>
+        public string GuardarFactura(string consecutivo, string numero, string bodega, string caja, string nit, string vendedor, decimal total, bool espera)
+        {
+            foreach (string c in new[] { "ID", "remision", "pedido", "idfuente", "numordenservicio", "descripunidad", "faltaseriales" })
+                if (!Detalle.Columns.Contains(c))
+                {
+                    Detalle.Columns.Add(c, typeof(string));
+                    foreach (DataRow r in Detalle.Rows) r[c] = c == "faltaseriales" ? "False" : "";
+                }
+            return clsFacturacion.Guardar(consecutivo, numero, "", false, bodega, "", nit, "CLIENTE " + nit, "", vendedor, 0, 0, "", caja,
+                Detalle, DateTime.Today, DateTime.Now, DateTime.Now, Pagos, "", 0, espera, "", 0, null, "", "", total, "", 0, 0,
+                total, 0, 0, 0, null, 0, 0, 0, "RC", "", false, false, "", 0, 0, 0, 0, 0);
+        }
+
         /// <summary>The rows a sale needs around it: the buyer, the seller and the payment methods.</summary>
         public static void Terceros(string nit, string vendedor)
         {
