@@ -153,7 +153,8 @@ namespace SELRAZO.ReglasNegocio
                 resultado = objAcceso.EjecutarQry(
                                                          String.Format(@"SELECT TOP 1  * 
                                                              from Gastos1 
-                                                             where   IdConsecutivo=@idconsecutivo", bdAdmitivo),
+                                                             where   IdConsecutivo=@idconsecutivo
+                                                             order by numero", bdAdmitivo),
                                                           new SqlParameter("mes", drarolorLogin.Mes.Substring(0, 6)),
                                                           new SqlParameter("idconsecutivo", IdConsecutivo));
                 return resultado;
@@ -206,7 +207,8 @@ namespace SELRAZO.ReglasNegocio
                 resultado = objAcceso.EjecutarQry(
                                                          String.Format(@"SELECT TOP 1   * 
                                                              from Gastos1 
-                                                             where  numero > @numero and IdConsecutivo=@idconsecutivo",
+                                                             where  numero > @numero and IdConsecutivo=@idconsecutivo
+                                                             order by numero",
                                                              ""),
                                                           new SqlParameter("numero", Numero),
                                                           new SqlParameter("idconsecutivo", IdConsecutivo));
@@ -518,7 +520,7 @@ namespace SELRAZO.ReglasNegocio
                                                     valorindustriacomercio=@valorindustriacomercio,
                                                     subtotal=@subtotal
 
-	                                            where Mes=@mes AND Numero=@numero;
+	                                            where Numero=@numero;
                                              
 	                                            insert into Gastos1(Numero, Mes, Factura, Fecha, Anulado, Nit, FechaCreacion, Vencimiento, Observaciones, IdCaja, IdUsuario, IdConsecutivo, Cuenta, idimpuesto, reteiva, reteica, porcretefuente, retefuente, totaliva, total, tipoempresa, tipoproveedor, calculareteiva, otrasretenciones, idbodega, valorindustriacomercio, subtotal)
 	                                            select @numero, @mes,  @factura, @fecha,  @anulado, @nit, @fechacreacion, @vencimiento,  @observaciones, @idcaja, @idusuario, @idconsecutivo, @cuenta, @idimpuesto, @reteiva, @reteica, @porcretefuente, @retefuente, @totaliva, @total, @tipoempresa, @tipoproveedor, @calculareteiva, @otrasretenciones, @idbodega, @valorindustriacomercio, @subtotal

@@ -527,7 +527,8 @@ namespace SELRAZO.ReglasNegocio
             {
                 dt = bd.EjecutarQry(string.Format(@"SELECT TOP 1   * 
                                                              from Notas_CxC1 
-                                                             where  IdConsecutivo={0}",
+                                                             where  IdConsecutivo={0}
+                                                             order by numero",
                                                                IdConsecutivo));
 
                 return dt;
@@ -581,7 +582,8 @@ namespace SELRAZO.ReglasNegocio
             {
                 dt = bd.EjecutarQry(string.Format(@"SELECT TOP 1   * 
                                                              from Notas_CxC1 
-                                                             where  numero>@numero and IdConsecutivo={0}",
+                                                             where  numero>@numero and IdConsecutivo={0}
+                                                             order by numero",
                                                                IdConsecutivo), new SqlParameter("numero", Numero ?? ""));
 
                 return dt;

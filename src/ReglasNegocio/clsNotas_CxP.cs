@@ -253,6 +253,7 @@ namespace SELRAZO.ReglasNegocio
                 DT = DB.EjecutarQry(@"SELECT TOP 1 * 
                                                             from Notas_CxP1 
                                                             where  IdConsecutivo=" + IdConsecutivo + @"
+                                                            order by numero
                                 ");
                 return DT;
             }
@@ -311,6 +312,7 @@ namespace SELRAZO.ReglasNegocio
                 DT = DB.EjecutarQry(@"SELECT TOP 1  * 
                                                             from Notas_CxP1 
                                                             where numero>@numero and IdConsecutivo=" + IdConsecutivo + @"
+                                                            order by numero
                                 ",
                                                             new SqlParameter("numero", Numero));
                 return DT;
@@ -649,7 +651,7 @@ namespace SELRAZO.ReglasNegocio
                                                     aplicafactura=@aplicafactura,
                                                     valorfactura=0,
                                                     valornota=0
-	                                            where Mes=@mes AND Numero=@numero;
+	                                            where Numero=@numero;
                                             
 	                                            insert into Notas_CxP1(Numero, Mes, Factura, Fecha, Anulado, Nit, FechaCreacion, Vencimiento, Observaciones, IdCaja, IdUsuario, IdConsecutivo, Cuenta, idimpuesto, reteiva, reteica, porcretefuente, retefuente, totaliva, total, tipoempresa, tipoproveedor, calculareteiva, otrasretenciones, idbodega, valorindustriacomercio, subtotal, aplicafactura, valorfactura, valornota)
 	                                            select @numero, @mes,  @factura, @fecha,  @anulado, @nit, @fechacreacion, @vencimiento,  @observaciones, @idcaja, @idusuario, @idconsecutivo, @cuenta, @idimpuesto, @reteiva, @reteica, @porcretefuente, @retefuente, @totaliva, @total, @tipoempresa, @tipoproveedor, @calculareteiva, @otrasretenciones, @idbodega, @valorindustriacomercio, @subtotal, @aplicafactura, 0, 0

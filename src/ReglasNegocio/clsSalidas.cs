@@ -771,7 +771,7 @@ namespace SELRAZO.ReglasNegocio
                                                     IdProyecto=@idproyecto,
                                                     fechamodificacion=@fechamodificacion,
                                                     IdConsecutivo=@idconsecutivo
-	                                            where mes=@mes AND numero=@numero;
+	                                            where numero=@numero;
                                             
 	                                            insert into Salidas1(Numero, Mes, Anulado, IdBodega, CuentaDebito, CuentaCredito, Observaciones, FechaCreacion, IdUsuario, Recibe, IdProyecto, fechamodificacion, IdConsecutivo, fecha)
 	                                            select @numero, @mes, @anulado, @idbodega, @cuentadebito, @cuentacredito, @observaciones, @fechacreacion, @idusuario, @recibe, @idproyecto, @fechamodificacion, @idconsecutivo, @fecha
@@ -1019,7 +1019,7 @@ namespace SELRAZO.ReglasNegocio
                                                     IdProyecto=@idproyecto,
                                                     fechamodificacion=@fechamodificacion,
                                                     IdConsecutivo=@idconsecutivo
-	                                            where mes=@mes AND numero=@numero;
+	                                            where numero=@numero;
                                             
 	                                            insert into Salidas1(Numero, Mes, Anulado, IdBodega, CuentaDebito, CuentaCredito, Observaciones, FechaCreacion, IdUsuario, Recibe, IdProyecto, fechamodificacion, IdConsecutivo, fecha)
 	                                            select @numero, @mes, @anulado, @idbodega, @cuentadebito, @cuentacredito, @observaciones, @fechacreacion, @idusuario, @recibe, @idproyecto, @fechamodificacion, @idconsecutivo, @fecha

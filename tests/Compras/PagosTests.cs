@@ -22,6 +22,15 @@ namespace SELRAZO.Tests.Compras
         /// <summary>Causes an expense of one line on the expenses screen and saves it.</summary>
         private static string Causar(string serie, string nit, string factura, decimal valor, int diasAtras = 0, decimal iva = 0)
         {
+            var frm = Gasto(serie, nit, factura, valor, diasAtras, iva);
+            string numero = Pantalla.Control<DevExpress.XtraEditors.TextEdit>(frm, "txtNumero").Text;
+            Pantalla.Cerrar(frm);
+            return numero;
+        }
+
+        /// <summary>The expenses screen left open on the expense it has just caused and saved.</summary>
+        private static drarolorCausacionGastos Gasto(string serie, string nit, string factura, decimal valor, int diasAtras = 0, decimal iva = 0)
+        {
             var frm = new drarolorCausacionGastos();
             Pantalla.Abrir(frm);
             Pantalla.Serie(frm, serie);
@@ -42,9 +51,7 @@ namespace SELRAZO.Tests.Compras
                 v.UpdateCurrentRow();
             });
             Pantalla.Clic(frm, "bbGuardar");
-            string numero = Pantalla.Control<DevExpress.XtraEditors.TextEdit>(frm, "txtNumero").Text;
-            Pantalla.Cerrar(frm);
-            return numero;
+            return frm;
         }
 
         [Fact]
@@ -152,6 +159,31 @@ namespace SELRAZO.Tests.Compras
             Assert.NotEqual("", gasto);
             Assert.Equal(19000m, Datos.Numero("select totaliva from Gastos1 where Numero=@p0", gasto));
             Assert.Equal(119000m, Datos.Numero(SaldoCxP, "G-34", "P34"));
+        }
+
+        [Fact]
+        public void Guardar_de_nuevo_un_gasto_de_un_mes_anterior_guarda_su_nuevo_total()
+        {
+            Datos.Sesion("admin");
+            ComprasTests.Proveedor("P35");
+            Datos.Consecutivo("9336", "G", "QGE", 1, 9999);
+            Pantalla.Dialogos.Clear();
+            var frm = Gasto("9336", "P35", "G-35", 50000m);
+            string gasto = Pantalla.Control<DevExpress.XtraEditors.TextEdit>(frm, "txtNumero").Text;
+            // The expense belongs to the month before the one worked in now, and is saved again
+            // with a new value.
+            Datos.Ejecutar("update Gastos1 set Mes=@p0 where Numero=@p1", DateTime.Today.AddMonths(-1).ToString("yyyyMM"), gasto);
+            // The screen is put in edit mode as its Edit button does (this build wires no handler to it).
+            Pantalla.Hacer(frm, () => { Pantalla.Llamar(frm, "BloqueaMenu", true); Pantalla.Llamar(frm, "BloquearControles", false); });
+            var v = Pantalla.Control<GridView>(frm, "vwDetalle");
+            Pantalla.Hacer(frm, () => v.SetRowCellValue(0, "Valor", 70000m));
+            Pantalla.Clic(frm, "bbGuardar");
+            Pantalla.Cerrar(frm);
+
+            Pantalla.SinDialogos();
+            Assert.NotEqual("", gasto);
+            Assert.Equal(70000m, Datos.Numero(SaldoCxP, "G-35", "P35"));
+            Assert.Equal(70000m, Datos.Numero("select total from Gastos1 where Numero=@p0", gasto));
         }
     }
 }
