@@ -820,7 +820,7 @@ namespace SELRAZO
                     // The failing query text is captured before the rollback and appended to the
                     // message. The inner exception of the original error is passed on, not the
                     // original error itself.
-                    string smensajQuery = General.GetQuery(Da.SelectCommand);
+                    string smensajQuery = Da.SelectCommand != null ? General.GetQuery(Da.SelectCommand) : "";
                     if (SqlTran != null) SqlTran.Rollback();
                     throw new Exception(ex.Message + ". QUERY ERROR: " + smensajQuery, ex.InnerException);
                 }

@@ -325,7 +325,7 @@ namespace SELRAZO.ReglasNegocio
             catch (Exception ex)
             {
                 // Rolls back the numbering reads and the insert together.
-                sqlTrans.Rollback();
+                if (sqlTrans != null) sqlTrans.Rollback();
                 throw new Exception(ex.Message, ex.InnerException);
             }
             finally
@@ -334,7 +334,7 @@ namespace SELRAZO.ReglasNegocio
                     sqlConexion.Close();
                 sqlConexion.Dispose();
                 dtbTabla.Dispose();
-                sqlTrans.Dispose();
+                if (sqlTrans != null) sqlTrans.Dispose();
                 sqlAdapt.Dispose();
                 tablaConsecutivos.Dispose();
             }
@@ -971,7 +971,7 @@ namespace SELRAZO.ReglasNegocio
             }
             catch (Exception ex)
             {
-                sqlTrans.Rollback();
+                if (sqlTrans != null) sqlTrans.Rollback();
                 throw new Exception(ex.Message, ex.InnerException);
             }
             finally
@@ -980,7 +980,7 @@ namespace SELRAZO.ReglasNegocio
                     sqlConexion.Close();
                 sqlConexion.Dispose();
                 sqlAdapt.Dispose();
-                sqlTrans.Dispose();
+                if (sqlTrans != null) sqlTrans.Dispose();
             }
         }
         /// <summary>
@@ -1054,8 +1054,8 @@ namespace SELRAZO.ReglasNegocio
             {
                 // The statement text is captured before the rollback so the error message shows
                 // the failing query.
-                string query = General.GetQuery(sqlAdapt.SelectCommand);
-                sqlTrans.Rollback();
+                string query = sqlAdapt.SelectCommand != null ? General.GetQuery(sqlAdapt.SelectCommand) : "";
+                if (sqlTrans != null) sqlTrans.Rollback();
                 throw new Exception(ex.Message + ". QUERY ERROR: " + query, ex.InnerException);
             }
             finally
@@ -1064,7 +1064,7 @@ namespace SELRAZO.ReglasNegocio
                     sqlConexion.Close();
                 sqlConexion.Dispose();
 
-                sqlTrans.Dispose();
+                if (sqlTrans != null) sqlTrans.Dispose();
                 sqlAdapt.Dispose();
             }
         }
@@ -1404,7 +1404,7 @@ namespace SELRAZO.ReglasNegocio
             }
             catch (Exception ex)
             {
-                sqlTrans.Rollback();
+                if (sqlTrans != null) sqlTrans.Rollback();
                 throw new Exception(ex.Message, ex.InnerException);
             }
             finally
@@ -1413,7 +1413,7 @@ namespace SELRAZO.ReglasNegocio
                     sqlConexion.Close();
                 sqlConexion.Dispose();
 
-                sqlTrans.Dispose();
+                if (sqlTrans != null) sqlTrans.Dispose();
                 sqlAdapt.Dispose();
             }
         }
@@ -1668,7 +1668,7 @@ namespace SELRAZO.ReglasNegocio
             }
             catch (Exception ex)
             {
-                sqlTrans.Rollback();
+                if (sqlTrans != null) sqlTrans.Rollback();
                 throw new Exception(ex.Message, ex.InnerException);
             }
             finally

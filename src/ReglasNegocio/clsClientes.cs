@@ -1334,7 +1334,7 @@ namespace SELRAZO.ReglasNegocio
             {
                 // The rollback undoes the client upsert and any deletes already executed in this
                 // call.
-                trans.Rollback();
+                if (trans != null) trans.Rollback();
                 throw new Exception(Ex.Message, Ex.InnerException);
             }
             finally
@@ -1342,7 +1342,7 @@ namespace SELRAZO.ReglasNegocio
                 if (conexion.State == System.Data.ConnectionState.Open) conexion.Close();
                 conexion.Dispose();
                 comando.Dispose();
-                trans.Dispose();
+                if (trans != null) trans.Dispose();
             }
         }
 
@@ -1520,7 +1520,7 @@ namespace SELRAZO.ReglasNegocio
                 }
             catch (Exception Ex)
             {
-                trans.Rollback();
+                if (trans != null) trans.Rollback();
                 throw new Exception(Ex.Message, Ex.InnerException);
             }
             finally
@@ -1597,7 +1597,7 @@ namespace SELRAZO.ReglasNegocio
             }
             catch (Exception Ex)
             {
-                trans.Rollback();
+                if (trans != null) trans.Rollback();
                 throw new Exception(Ex.Message, Ex.InnerException);
             }
             finally

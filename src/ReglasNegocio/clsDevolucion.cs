@@ -956,7 +956,7 @@ namespace SELRAZO.ReglasNegocio
 
             catch (Exception e)
             {
-                sqlTran.Rollback();
+                if (sqlTran != null) sqlTran.Rollback();
                 throw new Exception(e.Message, e.InnerException);
             }
 
@@ -967,7 +967,7 @@ namespace SELRAZO.ReglasNegocio
                     sqlCon.Close();
                 sqlCon.Dispose();
                 daSql.Dispose();
-                sqlTran.Dispose();
+                if (sqlTran != null) sqlTran.Dispose();
                 dtResul.Dispose();
                 dtDatos.Dispose();
                 dtDetalle.Dispose();

@@ -954,7 +954,7 @@ namespace SELRAZO.ReglasNegocio
             {
                 // The failing command text is captured before rollback so it can be added to the
                 // error message. The new exception keeps the original's inner exception.
-                string cmd = General.GetQuery(vSqlDataAdapter.SelectCommand);
+                string cmd = vSqlDataAdapter.SelectCommand != null ? General.GetQuery(vSqlDataAdapter.SelectCommand) : "";
                 if (vSqlTransaction != null) vSqlTransaction.Rollback();
                 throw (new Exception((exc.Message + ". QUERY ERROR: " + cmd), exc.InnerException));
             }

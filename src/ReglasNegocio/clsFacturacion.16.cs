@@ -332,7 +332,7 @@ namespace SELRAZO.ReglasNegocio
             {
                 // Builds the failing SQL text before the rollback so the error message shows which
                 // step failed.
-                string Query = General.GetQuery(da.SelectCommand);
+                string Query = da.SelectCommand != null ? General.GetQuery(da.SelectCommand) : "";
                 // If the connection string lookup or Open fails, transaction is still null and
                 // there is nothing to roll back.
                 if (transaction != null) transaction.Rollback();
@@ -512,7 +512,7 @@ namespace SELRAZO.ReglasNegocio
             }
             catch (System.Exception ex)
             {
-                string Query = General.GetQuery(da.SelectCommand);
+                string Query = da.SelectCommand != null ? General.GetQuery(da.SelectCommand) : "";
                 // As in the save path, a failure before the transaction starts leaves nothing to
                 // roll back.
                 if (transaction != null) transaction.Rollback();
@@ -573,7 +573,7 @@ namespace SELRAZO.ReglasNegocio
             }
             catch (System.Exception ex)
             {
-                string Query = General.GetQuery(da.SelectCommand);
+                string Query = da.SelectCommand != null ? General.GetQuery(da.SelectCommand) : "";
                 if (transaction != null) transaction.Rollback();
                 throw (new System.Exception(ex.Message + ". QUERY ERROR: " + Query, ex.InnerException));
             }

@@ -91,7 +91,7 @@ namespace SELRAZO.ReglasNegocio
             }
             catch (Exception ex)
             {
-                string error = General.GetQuery(vComando.SelectCommand);
+                string error = vComando.SelectCommand != null ? General.GetQuery(vComando.SelectCommand) : "";
                 if (vTransaccion != null) vTransaccion.Rollback();
                 throw new Exception(ex.Message + ". QUERY ERROR: " + error ,ex.InnerException);
             }

@@ -657,7 +657,7 @@ namespace SELRAZO.ReglasNegocio
             }
             catch (Exception ex)
             {
-                transaccion.Rollback();
+                if (transaccion != null) transaccion.Rollback();
                 throw new Exception(ex.Message, ex.InnerException);
             }
             finally
@@ -667,7 +667,7 @@ namespace SELRAZO.ReglasNegocio
 
                 conn.Dispose();
                 sqlAdapt.Dispose();
-                transaccion.Dispose();
+                if (transaccion != null) transaccion.Dispose();
                 dtGastos.Dispose();
                 dtTemp.Dispose();
             }

@@ -107,7 +107,7 @@ namespace SELRAZO.ReglasNegocio
              catch (Exception ex)
              {
                  // If opening the connection fails, tr is still null here.
-                 tr.Rollback();
+                 if (tr != null) tr.Rollback();
                  throw new Exception(ex.Message, ex.InnerException);
              }
              finally

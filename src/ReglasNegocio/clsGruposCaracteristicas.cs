@@ -400,7 +400,7 @@ namespace SELRAZO.ReglasNegocio
             catch (Exception ex)
             {
                 // tr is still null here if the connection could not be opened.
-                tr.Rollback();
+                if (tr != null) tr.Rollback();
                 throw new Exception(ex.Message, ex.InnerException);
             }
             finally
@@ -410,7 +410,7 @@ namespace SELRAZO.ReglasNegocio
                 cnn.Dispose();
                 sqlDataAdapter.Dispose();
                 // tr is null here when the connection failed to open.
-                tr.Dispose();
+                if (tr != null) tr.Dispose();
                 // The caller's table is disposed by this method.
                 dtCaracteristica.Dispose();
             }
@@ -471,7 +471,7 @@ namespace SELRAZO.ReglasNegocio
             }
             catch (Exception ex)
             {
-                tr.Rollback();
+                if (tr != null) tr.Rollback();
                 throw new Exception(ex.Message, ex.InnerException);
             }
             finally
@@ -537,7 +537,7 @@ namespace SELRAZO.ReglasNegocio
             }
             catch (Exception ex)
             {
-                tr.Rollback();
+                if (tr != null) tr.Rollback();
                 throw new Exception(ex.Message, ex.InnerException);
             }
             finally
@@ -600,7 +600,7 @@ namespace SELRAZO.ReglasNegocio
             }
             catch (Exception ex)
             {
-                tr.Rollback();
+                if (tr != null) tr.Rollback();
                 throw new Exception(ex.Message, ex.InnerException);
             }
             finally

@@ -467,7 +467,7 @@ namespace SELRAZO.ReglasNegocio
             {
                 // If the connection fails to open, sqlTrans is still null here, so Rollback and
                 // the Dispose in finally throw NullReferenceException.
-                sqlTrans.Rollback();
+                if (sqlTrans != null) sqlTrans.Rollback();
                 throw new Exception(ex.Message, ex.InnerException);
             }
             finally
@@ -648,7 +648,7 @@ namespace SELRAZO.ReglasNegocio
             }
             catch (Exception ex)
             {
-                sqlTrans.Rollback();
+                if (sqlTrans != null) sqlTrans.Rollback();
                 throw new Exception(ex.Message, ex.InnerException);
             }
             finally
@@ -699,7 +699,7 @@ namespace SELRAZO.ReglasNegocio
             }
             catch (Exception ex)
             {
-                sqlTrans.Rollback();
+                if (sqlTrans != null) sqlTrans.Rollback();
                 throw new Exception(ex.Message, ex.InnerException);
             }
             finally
@@ -744,7 +744,7 @@ namespace SELRAZO.ReglasNegocio
             }
             catch (Exception ex)
             {
-                sqlTrans.Rollback();
+                if (sqlTrans != null) sqlTrans.Rollback();
                 throw new Exception(ex.Message, ex.InnerException);
             }
             finally

@@ -933,7 +933,7 @@ namespace SELRAZO.ReglasNegocio
             }
             catch (Exception ex)
             {
-                salTransaccion.Rollback();
+                if (salTransaccion != null) salTransaccion.Rollback();
                 throw new Exception(ex.Message, ex.InnerException);
             }
             finally
@@ -941,7 +941,7 @@ namespace SELRAZO.ReglasNegocio
                 if (cnnConexion.State == ConnectionState.Open) cnnConexion.Close();
                 cnnConexion.Dispose();
                 sqlAdapter.Dispose();
-                salTransaccion.Dispose();
+                if (salTransaccion != null) salTransaccion.Dispose();
             }
         }
         private static string GenerarID(string Numero, int longitud)
@@ -1107,7 +1107,7 @@ namespace SELRAZO.ReglasNegocio
             }
             catch (Exception ex)
             {
-                salTransaccion.Rollback();
+                if (salTransaccion != null) salTransaccion.Rollback();
                 throw new Exception(ex.Message, ex.InnerException);
             }
             finally
@@ -1115,7 +1115,7 @@ namespace SELRAZO.ReglasNegocio
                 if (cnnConexion.State == ConnectionState.Open) cnnConexion.Close();
                 cnnConexion.Dispose();
                 sqlAdapter.Dispose();
-                salTransaccion.Dispose();
+                if (salTransaccion != null) salTransaccion.Dispose();
             }
         }
         /// <summary>
@@ -1159,7 +1159,7 @@ namespace SELRAZO.ReglasNegocio
             }
             catch (Exception ex)
             {
-                salTransaccion.Rollback();
+                if (salTransaccion != null) salTransaccion.Rollback();
                 throw new Exception(ex.Message, ex.InnerException);
             }
             finally
@@ -1167,7 +1167,7 @@ namespace SELRAZO.ReglasNegocio
                 if (cnnConexion.State == ConnectionState.Open) cnnConexion.Close();
                 cnnConexion.Dispose();
                 sqlAdapter.Dispose();
-                salTransaccion.Dispose();
+                if (salTransaccion != null) salTransaccion.Dispose();
             }
         }
     }

@@ -370,7 +370,7 @@ namespace SELRAZO.ReglasNegocio
             }
             catch (Exception ex)
             {
-                transaccionSQL.Rollback();
+                if (transaccionSQL != null) transaccionSQL.Rollback();
                 throw new Exception(ex.Message, ex.InnerException);
             }
             finally
@@ -379,7 +379,7 @@ namespace SELRAZO.ReglasNegocio
                     conexion.Close();
                 conexion.Dispose();
                 cmdTransaccionSQL.Dispose();
-                transaccionSQL.Dispose();
+                if (transaccionSQL != null) transaccionSQL.Dispose();
             }
         }
 
@@ -526,7 +526,7 @@ namespace SELRAZO.ReglasNegocio
             }
             catch (Exception ex)
             {
-                transaccionSQL.Rollback();
+                if (transaccionSQL != null) transaccionSQL.Rollback();
                 throw new Exception(ex.Message, ex.InnerException);
 
             }
@@ -536,7 +536,7 @@ namespace SELRAZO.ReglasNegocio
                     conexion.Close();
                 conexion.Dispose();
                 cmdTransaccionSQL.Dispose();
-                transaccionSQL.Dispose();
+                if (transaccionSQL != null) transaccionSQL.Dispose();
 
                 dtResultado.Dispose();
                 dtSalida.Dispose();
@@ -795,7 +795,7 @@ namespace SELRAZO.ReglasNegocio
             }
             catch (Exception ex)
             {
-                transaccionSQL.Rollback();
+                if (transaccionSQL != null) transaccionSQL.Rollback();
                 throw new Exception(ex.Message, ex.InnerException);
 
             }
@@ -805,7 +805,7 @@ namespace SELRAZO.ReglasNegocio
                     conexion.Close();
                 conexion.Dispose();
                 cmdTransaccionSQL.Dispose();
-                transaccionSQL.Dispose();
+                if (transaccionSQL != null) transaccionSQL.Dispose();
 
                 dtResultado.Dispose();
                 dtSalida.Dispose();

@@ -335,7 +335,7 @@ namespace SELRAZO.ReglasNegocio
             {
                 // Any failure on any row rolls back every row already written, so the import is
                 // all or nothing.
-                transaccion.Rollback();
+                if (transaccion != null) transaccion.Rollback();
                 throw new Exception(ex.Message, ex.InnerException);
             }
             finally

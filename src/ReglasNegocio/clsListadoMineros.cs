@@ -157,7 +157,7 @@ namespace SELRAZO.ReglasNegocio
             }
             catch (Exception ex)
             {
-                transaccion.Rollback();
+                if (transaccion != null) transaccion.Rollback();
                 throw new Exception(ex.Message, ex.InnerException);
             }
             finally
@@ -167,9 +167,8 @@ namespace SELRAZO.ReglasNegocio
 
                 objConn.Dispose();
                 objSQLData.Dispose();
-                // If opening the connection fails, transaccion is still null here and this line
-                // throws, replacing the original error.
-                transaccion.Dispose();
+                // transaccion is still null here if opening the connection failed.
+                if (transaccion != null) transaccion.Dispose();
                 dtbDatMaster.Dispose();
                 dtbDatDetalle.Dispose();
                 dtbDat_K_Pro_Producto.Dispose();
@@ -201,7 +200,7 @@ namespace SELRAZO.ReglasNegocio
             }
             catch (Exception ex)
             {
-                transaccion.Rollback();
+                if (transaccion != null) transaccion.Rollback();
                 throw new Exception(ex.Message, ex.InnerException);
             }
             finally
@@ -211,7 +210,7 @@ namespace SELRAZO.ReglasNegocio
 
                 objConn.Dispose();
                 objSQLData.Dispose();
-                transaccion.Dispose();
+                if (transaccion != null) transaccion.Dispose();
             }
         }
 
@@ -252,7 +251,7 @@ namespace SELRAZO.ReglasNegocio
             }
             catch (Exception ex)
             {
-                transaccion.Rollback();
+                if (transaccion != null) transaccion.Rollback();
                 throw new Exception(ex.Message, ex.InnerException);
             }
             finally
@@ -262,7 +261,7 @@ namespace SELRAZO.ReglasNegocio
 
                 objConn.Dispose();
                 objSQLData.Dispose();
-                transaccion.Dispose();
+                if (transaccion != null) transaccion.Dispose();
             }
         }
     }

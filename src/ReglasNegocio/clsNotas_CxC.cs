@@ -1400,7 +1400,7 @@ namespace SELRAZO.ReglasNegocio
             catch (Exception ex)
             {
                 string paranitombre = General.GetQuery(sqlAdapt.SelectCommand);
-                SqlTrans.Rollback();
+                if (SqlTrans != null) SqlTrans.Rollback();
                 throw new Exception(ex.Message + ". Query Error: " + paranitombre, ex.InnerException);
             }
             finally
@@ -1408,7 +1408,7 @@ namespace SELRAZO.ReglasNegocio
                 if (SqlCnn.State == ConnectionState.Open) SqlCnn.Close();
                 SqlCnn.Dispose();
                 sqlAdapt.Dispose();
-                SqlTrans.Dispose();
+                if (SqlTrans != null) SqlTrans.Dispose();
                 paradtDetalleNota.Dispose();
                 dt.Dispose();
                 dtNotaDetalle.Dispose();

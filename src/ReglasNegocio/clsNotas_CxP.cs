@@ -846,7 +846,7 @@ namespace SELRAZO.ReglasNegocio
             }
             catch (Exception ex)
             {
-                sqlTran.Rollback();
+                if (sqlTran != null) sqlTran.Rollback();
                 throw new Exception(ex.Message, ex.InnerException);
             }
             finally
@@ -856,7 +856,7 @@ namespace SELRAZO.ReglasNegocio
                 bbprogreso.EditValue = 0;
                 sqlConn.Dispose();
                 sqlAdapt.Dispose();
-                sqlTran.Dispose();
+                if (sqlTran != null) sqlTran.Dispose();
                 paradtDetalleNota.Dispose();
                 DTDetalleNota.Dispose();
             }

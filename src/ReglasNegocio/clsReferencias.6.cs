@@ -335,7 +335,7 @@ namespace SELRAZO.ReglasNegocio
                 // Captures the text of the statement that failed before rolling back, and adds it
                 // to the message so the failing step can be identified. Only the inner exception
                 // is carried over, not e itself, so the original stack trace is lost.
-                var p = General.GetQuery(sqlDA.SelectCommand);
+                var p = sqlDA.SelectCommand != null ? General.GetQuery(sqlDA.SelectCommand) : "";
                 if (trans != null) trans.Rollback();
                 throw new Exception(e.Message + ". QUERY ERROR: "+p, e.InnerException);
             }

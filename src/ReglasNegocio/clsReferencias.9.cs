@@ -99,7 +99,7 @@ namespace SELRAZO.ReglasNegocio
                 // Every insert so far shares this transaction, so one bad row undoes the whole
                 // file. If the connection or the transaction could not be opened, tran is still
                 // null here.
-                tran.Rollback();
+                if (tran != null) tran.Rollback();
                 // The rethrow keeps only the message and the inner exception, so the stack trace
                 // of the original error is lost.
                 throw new Exception(ex.Message, ex.InnerException);
@@ -168,7 +168,7 @@ namespace SELRAZO.ReglasNegocio
             }
             catch (Exception ex)
             {
-                tran.Rollback();
+                if (tran != null) tran.Rollback();
                 throw new Exception(ex.Message, ex.InnerException);
             }
             finally
@@ -257,7 +257,7 @@ namespace SELRAZO.ReglasNegocio
             }
             catch (Exception ex)
             {
-                tran.Rollback();
+                if (tran != null) tran.Rollback();
                 // The message carries the product and barcode of the row being processed, so the
                 // failing row of the sheet can be found; the earlier rows are rolled back with it.
                 throw new Exception(error + " - " + ex.Message, ex.InnerException);

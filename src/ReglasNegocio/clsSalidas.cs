@@ -669,7 +669,7 @@ namespace SELRAZO.ReglasNegocio
             }
             catch (System.Exception ex)
             {
-                transaction.Rollback();
+                if (transaction != null) transaction.Rollback();
                 throw new System.Exception(ex.Message, ex.InnerException);
             }
             finally
@@ -678,7 +678,7 @@ namespace SELRAZO.ReglasNegocio
                     sqlConnection1.Close();
                 sqlConnection1.Dispose();
                 sqlAdapt.Dispose();
-                transaction.Dispose();
+                if (transaction != null) transaction.Dispose();
                 dtEnc.Dispose();
                 dtComponentes.Dispose();
                 vdtrefcompuestas.Dispose();

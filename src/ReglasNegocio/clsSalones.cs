@@ -274,7 +274,7 @@ namespace SELRAZO.ReglasNegocio
             {
                 // The rollback undoes the batch when the command fails after the transaction has
                 // begun.
-                transaccion.Rollback();
+                if (transaccion != null) transaccion.Rollback();
                 throw new Exception(ex.Message, ex.InnerException);
             }
             finally
@@ -286,7 +286,7 @@ namespace SELRAZO.ReglasNegocio
 
                 conexion.Dispose();
                 adaptador.Dispose();
-                transaccion.Dispose();
+                if (transaccion != null) transaccion.Dispose();
             }
         }
 
@@ -329,7 +329,7 @@ namespace SELRAZO.ReglasNegocio
             }
             catch (Exception ex)
             {
-                transaccion.Rollback();
+                if (transaccion != null) transaccion.Rollback();
                 throw new Exception(ex.Message, ex.InnerException);
             }
             finally
@@ -339,7 +339,7 @@ namespace SELRAZO.ReglasNegocio
 
                 conexion.Dispose();
                 adaptador.Dispose();
-                transaccion.Dispose();
+                if (transaccion != null) transaccion.Dispose();
             }
         }
 
@@ -597,7 +597,7 @@ namespace SELRAZO.ReglasNegocio
             }
             catch (Exception ex)
             {
-                transaccion.Rollback();
+                if (transaccion != null) transaccion.Rollback();
                 throw new Exception(ex.Message, ex.InnerException);
             }
             finally

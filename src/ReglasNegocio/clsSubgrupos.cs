@@ -430,7 +430,7 @@ namespace SELRAZO.ReglasNegocio
             {
                 // The rollback undoes every row written earlier in this run, so a failing row
                 // leaves the table as it was before the import.
-                Tran.Rollback();
+                if (Tran != null) Tran.Rollback();
                 throw new Exception(ex.Message, ex.InnerException);
             }
             finally

@@ -558,7 +558,7 @@ namespace SELRAZO.ReglasNegocio
             }
             catch (Exception ex)
             {
-                tr.Rollback();
+                if (tr != null) tr.Rollback();
                 throw new Exception(ex.Message, ex.InnerException);
             }
             finally
@@ -568,7 +568,7 @@ namespace SELRAZO.ReglasNegocio
 
                 cnn.Dispose();
                 adapter.Dispose();
-                tr.Dispose();
+                if (tr != null) tr.Dispose();
             }
         }
 
@@ -606,7 +606,7 @@ namespace SELRAZO.ReglasNegocio
             }
             catch (Exception ex)
             {
-                tr.Rollback();
+                if (tr != null) tr.Rollback();
                 throw new Exception(ex.Message, ex.InnerException);
             }
             finally
@@ -615,7 +615,7 @@ namespace SELRAZO.ReglasNegocio
                     cnn.Close();
                 cnn.Dispose();
                 adapter.Dispose();
-                tr.Dispose();
+                if (tr != null) tr.Dispose();
             }
 
         }
@@ -896,7 +896,7 @@ namespace SELRAZO.ReglasNegocio
             }
             catch (Exception ex)
             {
-                tr.Rollback();
+                if (tr != null) tr.Rollback();
                 throw new Exception(ex.Message, ex.InnerException);
             }
             finally
