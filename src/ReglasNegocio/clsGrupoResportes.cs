@@ -92,8 +92,7 @@ namespace SELRAZO.ReglasNegocio
         }
 
         /// <summary>
-        /// No ORDER BY, so the row returned is whatever the server yields first, not necessarily
-        /// the lowest IdGrupo.
+        /// Ordered by IdGrupo, so the row returned is the one with the lowest IdGrupo.
         /// </summary>
         public static DataTable SeleccionarPrimerRegistro()
         {
@@ -102,7 +101,7 @@ namespace SELRAZO.ReglasNegocio
 
             try
             {
-                dtConsulta = o_AccesoDatos.EjecutarQry(string.Format(@"SELECT TOP 1 * FROM GruposReportes"));
+                dtConsulta = o_AccesoDatos.EjecutarQry(string.Format(@"SELECT TOP 1 * FROM GruposReportes ORDER BY IdGrupo"));
 
                 return dtConsulta;
             }
@@ -140,8 +139,8 @@ namespace SELRAZO.ReglasNegocio
         }
 
         /// <summary>
-        /// Returns an empty table at the last group. With no ORDER BY, the row picked is not
-        /// guaranteed to be the next one in IdGrupo order.
+        /// Returns an empty table at the last group; ordering ascending picks the nearest higher
+        /// IdGrupo.
         /// </summary>
         public static DataTable SeleccionarSiguienteRegistro(string Codigo)
         {
@@ -152,7 +151,7 @@ namespace SELRAZO.ReglasNegocio
             {
                 // IdGrupo is compared as the parameter passes a string, so order follows the
                 // column type.
-                dtConsulta = o_AccesoDatos.EjecutarQry(string.Format(@"SELECT TOP 1 * FROM GruposReportes WHERE IdGrupo > @idgrupo"), new SqlParameter("idgrupo", Codigo));
+                dtConsulta = o_AccesoDatos.EjecutarQry(string.Format(@"SELECT TOP 1 * FROM GruposReportes WHERE IdGrupo > @idgrupo ORDER BY IdGrupo"), new SqlParameter("idgrupo", Codigo));
 
                 return dtConsulta;
             }
