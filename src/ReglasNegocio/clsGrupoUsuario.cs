@@ -106,7 +106,7 @@ namespace SELRAZO.ReglasNegocio
             try
             {
 
-                Tabla = AccesoDatos.EjecutarQry(string.Format(@"SELECT TOP 1 * FROM GrupoUsuarios"));
+                Tabla = AccesoDatos.EjecutarQry(string.Format(@"SELECT TOP 1 * FROM GrupoUsuarios ORDER BY IdGrupo ASC"));
                 return Tabla;
             }
             catch (Exception ex)
@@ -155,7 +155,7 @@ namespace SELRAZO.ReglasNegocio
             {
 
                 // Navigation compares IdGrupo as text, so order is by string, not by number.
-                Tabla = AccesoDatos.EjecutarQry(string.Format(@"SELECT TOP 1 * FROM GrupoUsuarios WHERE IdGrupo>'{0}'", TextoSql(Codigo)));
+                Tabla = AccesoDatos.EjecutarQry(string.Format(@"SELECT TOP 1 * FROM GrupoUsuarios WHERE IdGrupo>'{0}' ORDER BY IdGrupo ASC", TextoSql(Codigo)));
                 return Tabla;
             }
             catch (Exception ex)
