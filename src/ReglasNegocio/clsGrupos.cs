@@ -414,8 +414,7 @@ namespace SELRAZO.ReglasNegocio
             try
             {
 
-                // Without ORDER BY, which row comes first is up to the server.
-                Tabla = AccesoDatos.EjecutarQry(string.Format(@"select TOP 1 * from Grupos"));
+                Tabla = AccesoDatos.EjecutarQry(string.Format(@"select TOP 1 * from Grupos order by IdGrupo asc"));
                 return Tabla;
             }
 
@@ -468,7 +467,7 @@ namespace SELRAZO.ReglasNegocio
             try
             {
 
-                Tabla = AccesoDatos.EjecutarQry(string.Format(@"select TOP 1 * from Grupos where IdGrupo > '{0}'", TextoSql(IdGrupo)));
+                Tabla = AccesoDatos.EjecutarQry(string.Format(@"select TOP 1 * from Grupos where IdGrupo > '{0}' order by IdGrupo asc", TextoSql(IdGrupo)));
                 return Tabla;
             }
 
@@ -579,7 +578,7 @@ namespace SELRAZO.ReglasNegocio
                 if (myTrans != null)
                     myTrans.Rollback();
                 // The rendered query is added to the message to help diagnose the failed save.
-                throw new Exception(ex.Message + ". QUERY ERROR: " + General.GetQuery(da.SelectCommand), ex.InnerException);
+                throw new Exception(ex.Message + ". QUERY ERROR: " + (da.SelectCommand != null ? General.GetQuery(da.SelectCommand) : ""), ex.InnerException);
             }
             finally
             {

@@ -240,7 +240,6 @@ namespace SELRAZO.ReglasNegocio
 
             try
             {
-                // Ordered by IdGrupo, so the first row is the lowest id.
                 dtConsulta = o_AccesoDatos.EjecutarQry(string.Format(@"SELECT TOP 1  * from gruposcaracteristicas order by IdGrupo"));
 
                 return dtConsulta;
@@ -279,8 +278,8 @@ namespace SELRAZO.ReglasNegocio
         }
 
         /// <summary>
-        /// Returns an empty table at the last group; the ascending order makes the row chosen the
-        /// nearest higher id.
+        /// Returns an empty table at the last group; ordering ascending picks the nearest higher
+        /// IdGrupo.
         /// </summary>
         public static DataTable SeleccionarSiguienteRegistro(string IdGrupo)
         {
