@@ -257,7 +257,8 @@ namespace SELRAZO.ReglasNegocio
             try
             {
                 dtDatos = oAD.EjecutarQry(String.Format(@"SELECT TOP 1  * 
-                                                             from impresoras"));
+                                                             from impresoras 
+                                                             order by nombre"));
 
                 return dtDatos;
 
@@ -319,11 +320,12 @@ namespace SELRAZO.ReglasNegocio
 
             try
             {
-                // There is no ORDER BY, so the next record is whichever row the server returns
-                // first among the larger names, not necessarily the closest one.
+                // The next record is the closest larger nombre, because the rows are sorted
+                // ascending before TOP 1.
                 dtDatos = oAD.EjecutarQry(String.Format(@"SELECT TOP 1  * 
                                                              from impresoras 
-                                                             where nombre > @nombre"),
+                                                             where nombre > @nombre 
+                                                             order by nombre"),
                                                    new SqlParameter[] { new SqlParameter("nombre", Codigo ?? "") }
                                      );
 
@@ -465,15 +467,13 @@ namespace SELRAZO.ReglasNegocio
             }
             catch (Exception ex)
             {
-                // If the connection fails to open, sqlTrans is still null here, so Rollback and
-                // the Dispose in finally throw NullReferenceException.
                 if (sqlTrans != null) sqlTrans.Rollback();
                 throw new Exception(ex.Message, ex.InnerException);
             }
             finally
             {
                 if (sqlCon.State == ConnectionState.Open) sqlCon.Close();
-                sqlCon.Dispose(); sqlAdapt.Dispose(); sqlTrans.Dispose();
+                sqlCon.Dispose(); sqlAdapt.Dispose(); if (sqlTrans != null) sqlTrans.Dispose();
             }
         }
 
@@ -654,7 +654,7 @@ namespace SELRAZO.ReglasNegocio
             finally
             {
                 if (sqlCon.State == ConnectionState.Open) sqlCon.Close();
-                sqlCon.Dispose(); sqlAdapt.Dispose(); sqlTrans.Dispose();
+                sqlCon.Dispose(); sqlAdapt.Dispose(); if (sqlTrans != null) sqlTrans.Dispose();
             }
 
 
@@ -705,7 +705,7 @@ namespace SELRAZO.ReglasNegocio
             finally
             {
                 if (sqlCon.State == ConnectionState.Open) sqlCon.Close();
-                sqlCon.Dispose(); sqlAdapt.Dispose(); sqlTrans.Dispose();
+                sqlCon.Dispose(); sqlAdapt.Dispose(); if (sqlTrans != null) sqlTrans.Dispose();
             }
         }
 
@@ -750,7 +750,7 @@ namespace SELRAZO.ReglasNegocio
             finally
             {
                 if (sqlCon.State == ConnectionState.Open) sqlCon.Close();
-                sqlCon.Dispose(); sqlAdapt.Dispose(); sqlTrans.Dispose();
+                sqlCon.Dispose(); sqlAdapt.Dispose(); if (sqlTrans != null) sqlTrans.Dispose();
             }
         }
     }
