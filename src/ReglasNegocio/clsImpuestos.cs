@@ -132,8 +132,8 @@ namespace SELRAZO.ReglasNegocio
             {
                 dtImpuestos2 = objConexion.EjecutarQry(string.Format(@"select Tipo,
                                                                 case
-                                                                when Tipo='1' then 'IVA ' + cast(Porcentaje as float)
-                                                                when Tipo='2' then 'Retefuente ' + cast(Porcentaje as float)
+                                                                when Tipo='1' then 'IVA ' + cast(cast(Porcentaje as float) as varchar(30))
+                                                                when Tipo='2' then 'Retefuente ' + cast(cast(Porcentaje as float) as varchar(30))
                                                                 end as Descripcion, Porcentaje
                                                                   from  Impuestos2
                                                                    where Codigo=@codigo "), new SqlParameter("codigo", Numero));
