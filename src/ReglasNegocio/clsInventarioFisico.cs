@@ -70,7 +70,8 @@ namespace SELRAZO.ReglasNegocio
             try
             {
                 dt = accesoDatos.EjecutarQry(string.Format(@"SELECT TOP 1  * 
-                                                             from InventarioFisico1"));
+                                                             from InventarioFisico1
+                                                             order by fechacreacion"));
 
                 return dt;
 
@@ -121,7 +122,7 @@ namespace SELRAZO.ReglasNegocio
                 dt = accesoDatos.EjecutarQry(string.Format(@"SELECT TOP 1  * 
                                                              from InventarioFisico1 
                                                             where  fechacreacion > (select fechacreacion from InventarioFisico1 where numero=@numero)
-                                                             "),
+                                                             order by fechacreacion"),
                                              new SqlParameter("numero", Numero ?? ""));
 
                 return dt;
@@ -146,7 +147,7 @@ namespace SELRAZO.ReglasNegocio
             {
                 dt = accesoDatos.EjecutarQry(string.Format(@"SELECT TOP 1  * 
                                                              from InventarioFisico1 
-                                                             where fechacreacion < @numero 
+                                                             where fechacreacion < (select fechacreacion from InventarioFisico1 where numero=@numero) 
                                                              order by fechacreacion desc"),
                                              new SqlParameter("numero", Numero ?? ""));
 
