@@ -768,7 +768,7 @@ namespace SELRAZO.ReglasNegocio
             DataTable dtImpuestos1 = new DataTable();
             try
             {
-                dtImpuestos1 = objConexion.EjecutarQry(string.Format(@"SELECT TOP 1  * from Impuestos1"));
+                dtImpuestos1 = objConexion.EjecutarQry(string.Format(@"SELECT TOP 1  * from Impuestos1 order by Codigo"));
                 return dtImpuestos1;
             }
 
@@ -808,7 +808,7 @@ namespace SELRAZO.ReglasNegocio
             DataTable dtImpuestos1 = new DataTable();
             try
             {
-                dtImpuestos1 = objConexion.EjecutarQry(string.Format(@"SELECT TOP 1 * from Impuestos1 where Codigo >@codigo"), new SqlParameter("codigo", Codigo));
+                dtImpuestos1 = objConexion.EjecutarQry(string.Format(@"SELECT TOP 1 * from Impuestos1 where Codigo >@codigo order by Codigo"), new SqlParameter("codigo", Codigo));
                 return dtImpuestos1;
             }
 

@@ -166,8 +166,8 @@ namespace SELRAZO.ReglasNegocio
         }
 
         /// <summary>
-        /// Without an ORDER BY, SQL Server does not guarantee which row TOP 1 returns. Only
-        /// SeleccionarUltimoRegistro fixes the order, by Codigo descending.
+        /// The ascending order by Codigo makes TOP 1 the lowest Codigo by string comparison.
+        /// SeleccionarUltimoRegistro uses the same order, descending.
         /// </summary>
         public static DataTable SeleccionarPrimerRegistro()
         {
@@ -177,7 +177,7 @@ namespace SELRAZO.ReglasNegocio
 
             try
             {
-                DP = AD.EjecutarQry(String.Format(@"SELECT TOP 1  * from Ivas"));
+                DP = AD.EjecutarQry(String.Format(@"SELECT TOP 1  * from Ivas order by Codigo"));
 
                 return DP;
             }
@@ -217,8 +217,8 @@ namespace SELRAZO.ReglasNegocio
         }
 
         /// <summary>
-        /// Moves forward from Codigo by comparing strings. The query has no ORDER BY, so the row
-        /// returned is not guaranteed to be the nearest one. Returns an empty table when nothing
+        /// Moves forward from Codigo by comparing strings. The ascending order makes TOP 1 the
+        /// closest Codigo above the given one. Returns an empty table when nothing
         /// comes after Codigo.
         /// </summary>
         public static DataTable SeleccionarSiguienteRegistro(string Codigo)
@@ -229,7 +229,7 @@ namespace SELRAZO.ReglasNegocio
 
             try
             {
-                DP = AD.EjecutarQry(String.Format(@"SELECT TOP 1 * from Ivas where Codigo > @codigo"),
+                DP = AD.EjecutarQry(String.Format(@"SELECT TOP 1 * from Ivas where Codigo > @codigo order by Codigo"),
                                     new SqlParameter("codigo", Codigo ?? ""));
 
                 return DP;
