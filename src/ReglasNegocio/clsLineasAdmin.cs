@@ -159,7 +159,7 @@ namespace SELRAZO.ReglasNegocio
             DataTable dtbDatos = new DataTable();
             try
             {
-                dtbDatos = objDAtos.EjecutarQry(string.Format(@"SELECT TOP 1 * from lineas"));
+                dtbDatos = objDAtos.EjecutarQry(string.Format(@"SELECT TOP 1 * from lineas order by idlinea asc"));
                 return dtbDatos;
             }
             catch (Exception ex)
@@ -201,9 +201,9 @@ namespace SELRAZO.ReglasNegocio
             DataTable dtbDatos = new DataTable();
             try
             {
-                // With no ORDER BY, TOP 1 over "idlinea > code" is not guaranteed to be the
-                // nearest next id; the order depends on how the server reads the table.
-                dtbDatos = objDAtos.EjecutarQry(string.Format(@"SELECT TOP 1 * from lineas where idlinea > @idlinea"), new SqlParameter("idlinea", Codigo));
+                // Ordered by idlinea, TOP 1 over "idlinea > code" is the nearest next id, or no
+                // row at the last record.
+                dtbDatos = objDAtos.EjecutarQry(string.Format(@"SELECT TOP 1 * from lineas where idlinea > @idlinea order by idlinea asc"), new SqlParameter("idlinea", Codigo));
                 return dtbDatos;
             }
             catch (Exception ex)
