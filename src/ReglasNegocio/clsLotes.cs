@@ -312,9 +312,7 @@ namespace SELRAZO.ReglasNegocio
             DataTable dtDatos = new DataTable();
             try
             {
-                // There is no ORDER BY, so "first" is whichever row of the product the server
-                // returns first.
-                dtDatos = objReglas.EjecutarQry(String.Format(@"SELECT TOP 1   * from  Lotes  where idreferencia=@idreferencia"),
+                dtDatos = objReglas.EjecutarQry(String.Format(@"SELECT TOP 1   * from  Lotes  where idreferencia=@idreferencia  order by lote asc"),
                                                             new SqlParameter("idreferencia", idreferencia));
                 return dtDatos;
 
@@ -370,7 +368,7 @@ namespace SELRAZO.ReglasNegocio
             {
                 // Returns a row whose lote is strictly greater than the current one. A null code
                 // becomes "", so any non-empty lote of the product qualifies.
-                dtDatos = objReglas.EjecutarQry(String.Format(@"SELECT TOP 1  * from  Lotes where   idreferencia=@idreferencia  and  lote > @lote"),
+                dtDatos = objReglas.EjecutarQry(String.Format(@"SELECT TOP 1  * from  Lotes where   idreferencia=@idreferencia  and  lote > @lote  order by lote asc"),
                                                             new SqlParameter("idreferencia", idreferencia),
                                                             new SqlParameter("lote", Codigo ?? ""));
                 return dtDatos;
