@@ -63,7 +63,7 @@ namespace SELRAZO.ReglasNegocio
             }
         }
         /// <summary>
-        /// Without an order by, which row comes back as "first" is left to the database.
+        /// Ordering by IdManoObra makes the row that comes back the lowest code.
         /// </summary>
         public static DataTable SeleccionarPrimerRegistro()
         {
@@ -71,7 +71,7 @@ namespace SELRAZO.ReglasNegocio
             try
             {
                 DataTable dttSeleccionarPrimerRegistro = new DataTable();
-                dttSeleccionarPrimerRegistro = ObjetoAD.EjecutarQry(string.Format(@"select top 1 * from dbo.ManoObras"));
+                dttSeleccionarPrimerRegistro = ObjetoAD.EjecutarQry(string.Format(@"select top 1 * from dbo.ManoObras order by IdManoObra"));
                 ObjetoAD = null;
                 return dttSeleccionarPrimerRegistro;
             }
@@ -98,8 +98,8 @@ namespace SELRAZO.ReglasNegocio
             }
         }
         /// <summary>
-        /// Comparison is on IdManoObra as the database orders it; with no order by, the row
-        /// returned is any row above the given code, not necessarily the next one.
+        /// Comparison is on IdManoObra as the database orders it; the ascending order makes the
+        /// row returned the nearest higher code.
         /// </summary>
         public static DataTable SeleccionarSiguienteRegistro(string IdManoObra)
         {
@@ -108,7 +108,7 @@ namespace SELRAZO.ReglasNegocio
             {
                 DataTable dttSeleccionarSiguienteRegistro = new DataTable();
                 // A null code becomes "", so the search starts below every non-empty code.
-                dttSeleccionarSiguienteRegistro = ObjetoAD.EjecutarQry(string.Format(@"select top 1 * from dbo.ManoObras where IdManoObra>@idmanoobra "), new SqlParameter("idmanoobra", IdManoObra ?? ""));
+                dttSeleccionarSiguienteRegistro = ObjetoAD.EjecutarQry(string.Format(@"select top 1 * from dbo.ManoObras where IdManoObra>@idmanoobra order by IdManoObra asc"), new SqlParameter("idmanoobra", IdManoObra ?? ""));
                 ObjetoAD = null;
                 return dttSeleccionarSiguienteRegistro;
             }
