@@ -141,8 +141,7 @@ namespace SELRAZO.ReglasNegocio
         }
 
         /// <summary>
-        /// Without an order by, "first" is whichever row the server returns first and is not
-        /// guaranteed to match the lowest IdMarca.
+        /// The first record is the lowest IdMarca.
         /// </summary>
         public static DataTable SeleccionarPrimerRegistro()
         {
@@ -151,7 +150,7 @@ namespace SELRAZO.ReglasNegocio
             {
                 string strBD = ConfigurationManager.AppSettings["bdAdmitivo"];
                 DataTable dtConsulta = new DataTable();
-                dtConsulta = DLLAccesoDatos.EjecutarQry(@"select top 1 * from Marcas");
+                dtConsulta = DLLAccesoDatos.EjecutarQry(@"select top 1 * from Marcas order by IdMarca asc");
                 return dtConsulta;
             }
             catch (Exception ex)
@@ -193,8 +192,8 @@ namespace SELRAZO.ReglasNegocio
         }
 
         /// <summary>
-        /// Next means the first row with a greater IdMarca; with no order by, that row is not
-        /// guaranteed to be the immediate successor. An empty table means there is no next record.
+        /// Next means the lowest IdMarca above the given one. An empty table means there is no
+        /// next record.
         /// </summary>
         public static DataTable SeleccionarSiguienteRegistro(string Codigo)
         {
@@ -203,7 +202,7 @@ namespace SELRAZO.ReglasNegocio
             {
                 string strBD = ConfigurationManager.AppSettings["bdAdmitivo"];
                 DataTable dtConsulta = new DataTable();
-                dtConsulta = DLLAccesoDatos.EjecutarQry(@"select top 1 * from Marcas where IdMarca>@idmarca ",
+                dtConsulta = DLLAccesoDatos.EjecutarQry(@"select top 1 * from Marcas where IdMarca>@idmarca order by IdMarca asc",
                                                             new SqlParameter("idmarca", Codigo ?? ""));
                 return dtConsulta;
             }
