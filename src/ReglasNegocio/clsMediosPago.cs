@@ -171,7 +171,7 @@ namespace SELRAZO.ReglasNegocio
             DataTable dttSeleccionarPrimerRegistro = new DataTable();
             try
             {
-                dttSeleccionarPrimerRegistro = ObjetoAD.EjecutarQry(string.Format(@"select TOP 1 * from MediosPago"));
+                dttSeleccionarPrimerRegistro = ObjetoAD.EjecutarQry(string.Format(@"select TOP 1 * from MediosPago order by Codigo"));
                 return dttSeleccionarPrimerRegistro;
             }
             catch (Exception ex)
@@ -206,8 +206,8 @@ namespace SELRAZO.ReglasNegocio
         }
 
         /// <summary>
-        /// With no order by, any row whose Codigo is above the given one may come back, not only
-        /// the next one.
+        /// Ordering by Codigo makes this the nearest higher code; an empty table means there is
+        /// none.
         /// </summary>
         public static DataTable SeleccionarSiguienteRegistro(string paraCodigo)
         {
@@ -215,7 +215,7 @@ namespace SELRAZO.ReglasNegocio
             DataTable dttSeleccionarSiguienteRegistro = new DataTable();
             try
             {
-                dttSeleccionarSiguienteRegistro = ObjetoAD.EjecutarQry(string.Format(@"select TOP 1 * from MediosPago where Codigo >  @codigo"), new SqlParameter("codigo", paraCodigo));
+                dttSeleccionarSiguienteRegistro = ObjetoAD.EjecutarQry(string.Format(@"select TOP 1 * from MediosPago where Codigo >  @codigo order by Codigo"), new SqlParameter("codigo", paraCodigo));
                 return dttSeleccionarSiguienteRegistro;
             }
             catch (Exception ex)
