@@ -148,7 +148,7 @@ namespace SELRAZO.ReglasNegocio
         }
 
         /// <summary>
-        /// Without an order by, the row returned is not guaranteed to be the lowest IdModelo.
+        /// Lowest IdModelo by the column's own ordering.
         /// </summary>
         public static DataTable SeleccionarPrimerRegistro()
         {
@@ -157,7 +157,7 @@ namespace SELRAZO.ReglasNegocio
             try
             {
                 string strBD = ConfigurationManager.AppSettings["bdAdmitivo"];
-                dtConsulta = DLLAccesoDatos.EjecutarQry(@"select top 1 * from Modelos");
+                dtConsulta = DLLAccesoDatos.EjecutarQry(@"select top 1 * from Modelos order by IdModelo asc");
                 return dtConsulta;
             }
             catch (Exception ex)
@@ -202,7 +202,7 @@ namespace SELRAZO.ReglasNegocio
         }
 
         /// <summary>
-        /// First row with a greater IdModelo, without an order by; an empty table means no next
+        /// Lowest IdModelo above the given code; an empty table means no next
         /// record.
         /// </summary>
         public static DataTable SeleccionarSiguienteRegistro(string Codigo)
@@ -212,7 +212,7 @@ namespace SELRAZO.ReglasNegocio
             try
             {
                 string strBD = ConfigurationManager.AppSettings["bdAdmitivo"];
-                dtConsulta = DLLAccesoDatos.EjecutarQry(@"select top 1 * from Modelos where IdModelo >@idmodelo ",
+                dtConsulta = DLLAccesoDatos.EjecutarQry(@"select top 1 * from Modelos where IdModelo >@idmodelo order by IdModelo asc",
                                                              new SqlParameter("idmodelo", Codigo ?? ""));
                 return dtConsulta;
             }
