@@ -82,7 +82,7 @@ namespace SELRAZO.ReglasNegocio
         }
 
         /// <summary>
-        /// Without an order by, the database decides which currency is "first".
+        /// The currency with the lowest code is taken as the first.
         /// </summary>
         public static DataTable SeleccionarPrimerRegistro()
         {
@@ -91,7 +91,7 @@ namespace SELRAZO.ReglasNegocio
             {
                 string bdAdmitivo = ConfigurationManager.AppSettings["bdAdmitivo"];
                 DataTable dttSeleccionarPrimerRegistro = new DataTable();
-                dttSeleccionarPrimerRegistro = ObjetoAD.EjecutarQry(string.Format(@"select top 1 * from Monedas", bdAdmitivo));
+                dttSeleccionarPrimerRegistro = ObjetoAD.EjecutarQry(string.Format(@"select top 1 * from Monedas order by codigo", bdAdmitivo));
                 return dttSeleccionarPrimerRegistro;
             }
             catch (Exception ex)
@@ -125,8 +125,7 @@ namespace SELRAZO.ReglasNegocio
         }
 
         /// <summary>
-        /// With no order by, this returns any currency with a higher code, not necessarily the next
-        /// one.
+        /// The ascending order picks the nearest higher code, which is the next currency.
         /// </summary>
         public static DataTable SeleccionarSiguienteRegistro(string Codigo)
         {
@@ -135,7 +134,7 @@ namespace SELRAZO.ReglasNegocio
             {
                 string bdAdmitivo = ConfigurationManager.AppSettings["bdAdmitivo"];
                 DataTable dttSeleccionarSiguienteRegistro = new DataTable();
-                dttSeleccionarSiguienteRegistro = ObjetoAD.EjecutarQry(string.Format(@"select top 1 * from Monedas where codigo>@codigo ", bdAdmitivo), new SqlParameter("codigo", Codigo ?? ""));
+                dttSeleccionarSiguienteRegistro = ObjetoAD.EjecutarQry(string.Format(@"select top 1 * from Monedas where codigo>@codigo order by codigo", bdAdmitivo), new SqlParameter("codigo", Codigo ?? ""));
                 return dttSeleccionarSiguienteRegistro;
             }
             catch (Exception ex)
