@@ -138,7 +138,7 @@ namespace SELRAZO.ReglasNegocio
         }
 
         /// <summary>
-        /// The query has no ORDER BY, so the server decides which row comes back as the first one.
+        /// The first record is the one with the lowest Codigo, compared using the column's own ordering.
         /// </summary>
         public static DataTable SeleccionarPrimerRegistro()
         {
@@ -149,7 +149,7 @@ namespace SELRAZO.ReglasNegocio
             {
                 string Login = ConfigurationManager.AppSettings["bdAdmitivo"];
 
-                dtRetVal = miAccesoBD.EjecutarQry(string.Format("select top 1 * from NotasBar",Login));
+                dtRetVal = miAccesoBD.EjecutarQry(string.Format("select top 1 * from NotasBar order by Codigo",Login));
                 return dtRetVal;
             }
             catch (Exception ex)
@@ -187,8 +187,8 @@ namespace SELRAZO.ReglasNegocio
         }
 
         /// <summary>
-        /// Only rows with a Codigo greater than the given one qualify. With no ORDER BY, the server
-        /// decides which of those rows TOP 1 returns.
+        /// Only rows with a Codigo greater than the given one qualify. The ascending order makes
+        /// TOP 1 return the nearest of those rows.
         /// </summary>
         public static DataTable SeleccionarSiguienteRegistro(string Codigo)
         {
@@ -199,7 +199,7 @@ namespace SELRAZO.ReglasNegocio
                 string Login = ConfigurationManager.AppSettings["bdAdmitivo"];
 
                 dtRetVal = miAccesoBD.EjecutarQry(string.Format("select top 1 * from NotasBar " +
-                                                             "where Codigo > @codigo ", Login),
+                                                             "where Codigo > @codigo order by Codigo", Login),
                                                              new SqlParameter("codigo", Codigo ?? ""));
                 return dtRetVal;
             }
