@@ -110,6 +110,7 @@ namespace SELRAZO.ReglasNegocio
             finally
             {
                 dt.Dispose();
+                sqlAdapt.SelectCommand.Parameters.Clear();
             }
         }
 
@@ -259,7 +260,7 @@ namespace SELRAZO.ReglasNegocio
                                                         where  Numero=@factura "), new SqlParameter("factura", paraFactura));
 
                 //Preguntamos si esta facturada
-                if (dt.Rows.Count <= 0)
+                if (dt.Rows.Count <= 0 || decimal.Parse(dt.Rows[0]["propina"].ToString()) == 0)
                     dt = bd.EjecutarQry(string.Format(@"select ISNULL(sum(ISNULL(propina,0)),0) as propina
                                                         from  Facturas1_Aux                                                                 
                                                         where  Numero=@factura "), new SqlParameter("factura", paraFactura));
@@ -290,7 +291,7 @@ namespace SELRAZO.ReglasNegocio
                                                         where  Numero=@factura "), new SqlParameter("factura", paraFactura));
 
                 //Preguntamos si esta facturada
-                if (dt.Rows.Count <= 0)
+                if (dt.Rows.Count <= 0 || decimal.Parse(dt.Rows[0]["valorpropina"].ToString()) == 0)
                     dt = bd.EjecutarQry(string.Format(@"select ISNULL(sum(ISNULL(valorpropina,0)),0) as valorpropina
                                                         from  Facturas1_Aux                                                                
                                                         where  Numero=@factura "), new SqlParameter("factura", paraFactura));
@@ -758,7 +759,6 @@ namespace SELRAZO.ReglasNegocio
                                                                 inner join Notas_CxC2 de on en.Numero=de.Numero  
                                                                 where  en.Anulado='0' and de.numerofuente=@numero and de.IdReferencia=@idreferencia and de.idfuente=@id
                                                                 ) AS DEV  
-                                                                GROUP by DEV.Cantidad
                                                                 having SUM(DEV.Cantidad) > 0", ""),
                                                                 new SqlParameter("numero", Numero ?? ""), new SqlParameter("idreferencia", IdReferencia ?? ""), new SqlParameter("id", ID ?? ""));
 
@@ -1340,7 +1340,7 @@ namespace SELRAZO.ReglasNegocio
                             foreach (string columna in new[] { "ID", "Factura", "Descripcion", "Naturaleza", "porcentaje", "base", "Nit", "Documento", "IdConceptoContable" }) dtRecibo.Columns.Add(columna, typeof(string));
                             dtRecibo.Columns.Add("Anulado", typeof(bool));
                             dtRecibo.Columns.Add("Valor", typeof(decimal));
-                            decimal totalrecibo = 0;
+                            decimal totalrecibo = paratotal;
 
                             //Agregar la nota
                             DataRow dr = dtRecibo.NewRow();
@@ -1375,6 +1375,11 @@ namespace SELRAZO.ReglasNegocio
                             dtRecibo.AcceptChanges();
 
                             //Actualizar el recibo
+                            if (guardado == 2)
+                            {
+                                DataTable dtNotaRecibo = NotaEnRecibos(Numero);
+                                if (dtNotaRecibo.Rows.Count > 0) numerorecibo = dtNotaRecibo.Rows[0]["Numero"].ToString();
+                            }
                             numerorecibo = GuardarRecibos(paraidconsecutivorecibo, numerorecibo, false, Nit, "", "Cruce de cuenta", dtRecibo,
                                                             "", Fecha, drarolorLogin.IdUsuario, true, totalrecibo, sqlAdapt);
 
@@ -1399,7 +1404,7 @@ namespace SELRAZO.ReglasNegocio
             }
             catch (Exception ex)
             {
-                string paranitombre = General.GetQuery(sqlAdapt.SelectCommand);
+                string paranitombre = sqlAdapt.SelectCommand != null ? General.GetQuery(sqlAdapt.SelectCommand) : "";
                 if (SqlTrans != null) SqlTrans.Rollback();
                 throw new Exception(ex.Message + ". Query Error: " + paranitombre, ex.InnerException);
             }
@@ -1697,7 +1702,7 @@ namespace SELRAZO.ReglasNegocio
                                                                                             where mes=@mes and numero=@numero 
                                                                                         else
                                                                                             insert into CxC(Numero, Mes, Nit, Anulado, Fecha, Vencimiento, SaldoInicial, Debitos, Creditos)
-                                                                                            values(@numero, @mes, @nit, @anulado, @fecha, @vencimiento, @saldoinicial, @debitos, @creditos)",cnAdmitivo);
+                                                                                            values(@numero, @mes, @nit, @anulado, @fecha, @vencimiento, @saldoinicial, @creditos, @debitos)",cnAdmitivo);
                                     sqlAdapt.SelectCommand.Parameters.AddWithValue("Numero", dtDetalleRecibo.Rows[i]["Factura"].ToString());
                                     sqlAdapt.SelectCommand.Parameters.AddWithValue("Mes", drarolorLogin.Mes.Substring(0, 6));
                                     sqlAdapt.SelectCommand.Parameters.AddWithValue("Nit", dtDetalleRecibo.Rows[i]["Nit"].ToString());

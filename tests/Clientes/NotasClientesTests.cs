@@ -21,7 +21,7 @@ namespace SELRAZO.Tests.Clientes
         /// lines come from the balances dialog, and `devolver` units of the first one are credited.
         /// Returns what the dialog listed as pending.
         /// </summary>
-        static DataTable NotaCredito(string nit, string factura, decimal devolver, out string numero)
+        static DataTable NotaCredito(string nit, string factura, decimal devolver, out string numero, Action<drarolorNotasClientes> antesDeGuardar = null)
         {
             DataTable pendientes = null;
             using (drarolorNotasClientes frm = new drarolorNotasClientes())
@@ -43,6 +43,7 @@ namespace SELRAZO.Tests.Clientes
                     t.Rows[0]["Cantidad"] = devolver;
                     Pantalla.Evento(saldos, "btnAceptar_Click");
                 });
+                if (antesDeGuardar != null) Pantalla.SinErrores(() => antesDeGuardar(frm));
                 Pantalla.SinErrores(() => Pantalla.Clic(frm, "bbGuardar"));
                 numero = Pantalla.Texto(frm, "txtNumero");
             }
@@ -161,6 +162,24 @@ namespace SELRAZO.Tests.Clientes
             Assert.Equal(2m, Convert.ToDecimal(antes.Rows[0]["Cantidad"]));
             Assert.Equal(1m, Convert.ToDecimal(despues.Rows[0]["Cantidad"]));
             Assert.Equal(0m, DatosClientes.SaldoCliente("910002"));
+        }
+
+        [Fact]
+        public void UnaLineaNoDevuelveMasDeLoQueLeQuedaALaFactura()
+        {
+            DatosClientes.Cliente("910006");
+            DatosClientes.Articulo("NCA6");
+            string factura = DatosClientes.FacturaCredito("910006", "NCA6");
+            NotaCredito("910006", factura, 1, out _);
+
+            // Of the 2 units sold, 1 was returned: typing 2 in the line of a second note leaves 1.
+            NotaCredito("910006", factura, 1, out string nota, frm =>
+            {
+                var vista = Pantalla.Control<DevExpress.XtraGrid.Views.Grid.GridView>(frm, "vwDetalle");
+                vista.SetRowCellValue(0, "Cantidad", 2m);
+            });
+
+            Assert.Equal(1m, Datos.Numero("select sum(Cantidad) from Notas_CxC2 where Numero=@p0", nota));
         }
     }
 }
