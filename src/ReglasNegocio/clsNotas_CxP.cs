@@ -223,7 +223,7 @@ namespace SELRAZO.ReglasNegocio
             {
                 if (filtro.Trim() == "") filtro = "numero='*NINGUNO*'";
                 DT = DB.EjecutarQry(@"select Numero, Fecha, Factura, Nit, Anulado, Observaciones, Cuenta
-                                                            from Gastos1 
+                                                            from Notas_CxP1 
                                                             where " + filtro + ""
                                 );
                 return DT;
@@ -598,10 +598,10 @@ namespace SELRAZO.ReglasNegocio
                     if (DTDetalleNota.Rows.Count > 0)
                         ventatotal = decimal.Parse(DTDetalleNota.Rows[0]["total"].ToString());
 
-                    if (ventatotal > parasaldofactura)
+                    if (DTDetalleNota.Rows[0]["valornota"] != DBNull.Value && decimal.Parse(DTDetalleNota.Rows[0]["valornota"].ToString()) > 0)
                     {
-                        parasaldonota = parasaldofactura;
-                        DiferenciaNota = ventatotal - parasaldofactura;
+                        DiferenciaNota = decimal.Parse(DTDetalleNota.Rows[0]["valornota"].ToString());
+                        parasaldonota = ventatotal - DiferenciaNota;
                     }
 
                     Editar = NotaConMovimientos(Numero, DTDetalleNota.Rows[0]["Factura"].ToString(), DTDetalleNota.Rows[0]["Nit"].ToString(), sqlAdapt);
@@ -616,9 +616,24 @@ namespace SELRAZO.ReglasNegocio
                     sqlAdapt.SelectCommand.CommandText = qrygenerico;
                     sqlAdapt.SelectCommand.Parameters.AddWithValue("numero", DTDetalleNota.Rows[0]["Factura"].ToString());
                     sqlAdapt.SelectCommand.Parameters.AddWithValue("nit", DTDetalleNota.Rows[0]["Nit"].ToString());
-                    sqlAdapt.SelectCommand.Parameters.AddWithValue("valor", Math.Round(ventatotal, 0));
+                    sqlAdapt.SelectCommand.Parameters.AddWithValue("valor", Math.Round(ventatotal - DiferenciaNota, 0));
                     sqlAdapt.SelectCommand.ExecuteNonQuery();
                     sqlAdapt.SelectCommand.Parameters.Clear();
+
+                    if (DiferenciaNota > 0)
+                    {
+                        sqlAdapt.SelectCommand.CommandText = string.Format(@" update cxp
+                                                set debitos=debitos-@valor  
+                                                where  Numero=@numero  
+                                                        AND Documento=@documento  
+                                                        AND Nit=@nit  ");
+                        sqlAdapt.SelectCommand.Parameters.AddWithValue("numero", Numero);
+                        sqlAdapt.SelectCommand.Parameters.AddWithValue("documento", Numero);
+                        sqlAdapt.SelectCommand.Parameters.AddWithValue("nit", DTDetalleNota.Rows[0]["Nit"].ToString());
+                        sqlAdapt.SelectCommand.Parameters.AddWithValue("valor", Math.Round(DiferenciaNota, 0));
+                        sqlAdapt.SelectCommand.ExecuteNonQuery();
+                        sqlAdapt.SelectCommand.Parameters.Clear();
+                    }
                 }
                 bbprogreso.EditValue = 40;
                 Application.DoEvents();

@@ -17,10 +17,10 @@ namespace SELRAZO.Tests.Compras
     [Collection("Reglas")]
     public class PagosTests
     {
-        private const string SaldoCxP = "select SaldoInicial - Debitos + Creditos from CxP where Numero=@p0 and Nit=@p1";
+        internal const string SaldoCxP = "select SaldoInicial - Debitos + Creditos from CxP where Numero=@p0 and Nit=@p1";
 
         /// <summary>Causes an expense of one line on the expenses screen and saves it.</summary>
-        private static string Causar(string serie, string nit, string factura, decimal valor, int diasAtras = 0, decimal iva = 0)
+        internal static string Causar(string serie, string nit, string factura, decimal valor, int diasAtras = 0, decimal iva = 0)
         {
             var frm = Gasto(serie, nit, factura, valor, diasAtras, iva);
             string numero = Pantalla.Control<DevExpress.XtraEditors.TextEdit>(frm, "txtNumero").Text;
