@@ -145,7 +145,7 @@ namespace SELRAZO.ReglasNegocio
             {
                 DataTable DatosOperarios = new DataTable();
                 DatosOperarios = DatosConsulta.EjecutarQry(
-                                                @"select top 1 * from dbo.Operarios");
+                                                @"select top 1 * from dbo.Operarios order by IdOperario asc");
                 DatosConsulta = null;
 
                 return DatosOperarios;
@@ -185,7 +185,7 @@ namespace SELRAZO.ReglasNegocio
             {
                 DataTable DatosOperarios = new DataTable();
                 DatosOperarios = DatosConsulta.EjecutarQry(
-                                                @"select top 1 * from dbo.Operarios where IdOperario>@idoperario ",
+                                                @"select top 1 * from dbo.Operarios where IdOperario>@idoperario order by IdOperario asc",
                                                 new SqlParameter("idoperario", IdOperario));
                 DatosConsulta = null;
 
