@@ -74,7 +74,8 @@ namespace SELRAZO.ReglasNegocio
                 DatosOrden = DatosConsulta.EjecutarQry(
                                                 @"SELECT TOP 1  * 
                                                              from OrdenesCompra1 
-                                                             where idconsecutivo=@idconsecutivo",
+                                                             where idconsecutivo=@idconsecutivo
+                                                             order by numero asc",
                                                 new SqlParameter("idconsecutivo", idconsecutivo));
                 return DatosOrden;
             }
@@ -126,7 +127,8 @@ namespace SELRAZO.ReglasNegocio
                 DatosOrden = DatosConsulta.EjecutarQry(
                                                 @"SELECT TOP 1   * 
                                                              from OrdenesCompra1 
-                                                             where  numero>@numero AND idconsecutivo=@idconsecutivo",
+                                                             where  numero>@numero AND idconsecutivo=@idconsecutivo
+                                                             order by numero asc",
                                                 new SqlParameter("numero", Numero),
                                                 new SqlParameter("idconsecutivo", idconsecutivo));
                 return DatosOrden;
@@ -268,7 +270,7 @@ namespace SELRAZO.ReglasNegocio
                 DatosOrden = DatosConsulta.EjecutarQry(
                                                 @"Select oc1.Numero, oc1.Mes, oc1.Nit, P.RazonSocial as Proveedor, B.Descripcion AS Bodega, oc1.FechaCreacion, oc1.Observaciones, oc1.OrdenCompletada               
                                                     from OrdenesCompra1 oc1
-                                                        inner join OrdenesCompra2 oc2 ON oc1.Numero=oc2.Numero
+                                                        inner join (select distinct Numero from OrdenesCompra2) oc2 ON oc1.Numero=oc2.Numero
                                                         inner join Proveedores P on oc1.Nit=P.Nit 
                                                         left join  Bodegas B on  oc1.IdBodega=B.IdBodega
                                                     where oc1.Nit=@nit 
