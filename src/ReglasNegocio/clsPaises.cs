@@ -97,7 +97,7 @@ namespace SELRAZO.ReglasNegocio
             {
                 DatosPais = DatosConsulta.EjecutarQry(
                                                 string.Format(
-                                                @"SELECT TOP 1  * from Paises"));
+                                                @"SELECT TOP 1  * from Paises order by IdPais asc"));
                 return DatosPais;
             }
             catch (Exception ex)
@@ -142,7 +142,7 @@ namespace SELRAZO.ReglasNegocio
             try
             {
                 DatosPais = DatosConsulta.EjecutarQry(
-                                                @"SELECT TOP 1  * from Paises where IdPais > @idpais",
+                                                @"SELECT TOP 1  * from Paises where IdPais > @idpais order by IdPais asc",
                                                 new SqlParameter("idpais", Codigo));
                 return DatosPais;
             }
