@@ -147,7 +147,8 @@ namespace SELRAZO.ReglasNegocio
             {
                 dtTemporal = datos.EjecutarQry(string.Format(@"SELECT TOP 1 * 
                                                              from Pedidos1 
-                                                             where IdConsecutivo={0}", IdConsecutivo));
+                                                             where IdConsecutivo={0}
+                                                             order by numero", IdConsecutivo));
                 return dtTemporal;
             }
             catch (Exception ex)
@@ -194,7 +195,8 @@ namespace SELRAZO.ReglasNegocio
             {
                 dtTemporal = EjecutarConsulta(@"SELECT TOP 1 * 
                                                              from Pedidos1 
-                                                             where numero>@numero and IdConsecutivo=@idconsecutivo", new SqlParameter("@numero", Numero), new SqlParameter("@idconsecutivo", IdConsecutivo));
+                                                             where numero>@numero and IdConsecutivo=@idconsecutivo
+                                                             order by numero", new SqlParameter("@numero", Numero), new SqlParameter("@idconsecutivo", IdConsecutivo));
                 return dtTemporal;
             }
             catch (Exception ex)
@@ -428,7 +430,7 @@ namespace SELRAZO.ReglasNegocio
                         sqlAdapt.SelectCommand.Parameters.AddWithValue("numero", Numero);
                         sqlAdapt.SelectCommand.Parameters.AddWithValue("mes", drarolorLogin.Mes.Substring(0, 6));
                         sqlAdapt.SelectCommand.Parameters.AddWithValue("referencia", dtDetallePedido.Rows[ik]["IdReferencia"].ToString());
-                        sqlAdapt.SelectCommand.Parameters.AddWithValue("cantidad", dtDetallePedido.Rows[ik]["Cantidad"].ToString());
+                        sqlAdapt.SelectCommand.Parameters.AddWithValue("cantidad", decimal.Parse(dtDetallePedido.Rows[ik]["Cantidad"].ToString()));
                         sqlAdapt.SelectCommand.Parameters.AddWithValue("entradas", float.Parse("0"));
                         sqlAdapt.SelectCommand.Parameters.AddWithValue("salidas", float.Parse("0"));
                         sqlAdapt.SelectCommand.Parameters.AddWithValue("saldoinicial", float.Parse("0"));
@@ -443,7 +445,7 @@ namespace SELRAZO.ReglasNegocio
             }
             catch (Exception ex)
             {
-                transaccionSQL.Rollback();
+                if (transaccionSQL != null) transaccionSQL.Rollback();
                 throw new Exception(ex.Message, ex.InnerException);
             }
             finally
@@ -451,7 +453,7 @@ namespace SELRAZO.ReglasNegocio
                 if (conexion.State == ConnectionState.Open) conexion.Close();
                 conexion.Dispose();
                 sqlAdapt.Dispose();
-                transaccionSQL.Dispose();
+                if (transaccionSQL != null) transaccionSQL.Dispose();
                 dtRegistroDetalleExiste.Dispose();
                 dtRegistroExiste.Dispose();
                 dtDetallePedido.Dispose();

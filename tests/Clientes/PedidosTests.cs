@@ -1,6 +1,8 @@
 using System;
 using System.Data;
+using System.Globalization;
 using System.Linq;
+using System.Threading;
 using System.Windows.Forms;
 using DevExpress.XtraGrid;
 using DevExpress.XtraGrid.Views.Grid;
@@ -74,6 +76,28 @@ namespace SELRAZO.Tests.Clientes
                 Assert.Equal(pedido, pendientes.Rows[0]["numero"]);
                 Assert.Equal(5m, Convert.ToDecimal(pendientes.Rows[0]["Saldo"]));
             }
+        }
+
+        [Fact]
+        public void PedidoConCantidadDecimalEnComaQuedaPendienteConSuCantidad()
+        {
+            DatosClientes.Cliente("940004");
+            DatosClientes.Articulo("PEA4");
+            CultureInfo cultura = Thread.CurrentThread.CurrentCulture;
+            string pedido;
+            try
+            {
+                // A machine whose culture writes decimals with a comma (2,5).
+                Thread.CurrentThread.CurrentCulture = new CultureInfo("es-CO");
+                pedido = Pedido("940004", "PEA4", 2.5m);
+            }
+            finally
+            {
+                Thread.CurrentThread.CurrentCulture = cultura;
+            }
+
+            Assert.Equal(2.5m, Datos.Numero("select Cantidad from Pedidos2 where Numero=@p0", pedido));
+            Assert.Equal(2.5m, Datos.Numero("select cantidad from saldosPedidos where numero=@p0", pedido));
         }
 
         [Fact]
