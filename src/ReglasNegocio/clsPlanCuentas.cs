@@ -137,8 +137,8 @@ namespace SELRAZO.ReglasNegocio
 
                 string bdAdmitivo = ConfigurationManager.AppSettings["bdAdmitivo"];
 
-                // No ORDER BY, so which row counts as "first" is left to SQL Server.
-                DP = AD.EjecutarQry(String.Format(@"select top 1 * from PlanCuentas", bdAdmitivo));
+                // Ordered by Codigo, so "first" is the lowest code.
+                DP = AD.EjecutarQry(String.Format(@"select top 1 * from PlanCuentas order by Codigo", bdAdmitivo));
 
                 return DP;
             }
@@ -189,9 +189,9 @@ namespace SELRAZO.ReglasNegocio
 
                 string bdAdmitivo = ConfigurationManager.AppSettings["bdAdmitivo"];
 
-                // No ORDER BY here either. "Next" is any Codigo that sorts higher as a string, not
-                // necessarily the adjacent one.
-                DP = AD.EjecutarQry(String.Format(@"select top 1 * from PlanCuentas where Codigo > @codigo ", bdAdmitivo),
+                // Ordered by Codigo. "Next" is the adjacent Codigo that sorts higher as a
+                // string.
+                DP = AD.EjecutarQry(String.Format(@"select top 1 * from PlanCuentas where Codigo > @codigo order by Codigo", bdAdmitivo),
                                     new SqlParameter("codigo", Codigo ?? ""));
 
                 return DP;
