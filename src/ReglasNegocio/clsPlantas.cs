@@ -157,7 +157,7 @@ namespace SELRAZO.ReglasNegocio
             try
             {
                 DataTable dtTemporal = new DataTable();
-                dtTemporal = datos.EjecutarQry(@"select top 1 * from dbo.Plantas");
+                dtTemporal = datos.EjecutarQry(@"select top 1 * from dbo.Plantas order by IdPlanta");
                 datos = null;
                 return dtTemporal;
             }
@@ -196,7 +196,7 @@ namespace SELRAZO.ReglasNegocio
             try
             {
                 DataTable dtTemporal = new DataTable();
-                dtTemporal = EjecutarConsulta(@"select top 1 * from dbo.Plantas where IdPlanta>@idplanta ", new SqlParameter("@idplanta", IdPlanta));
+                dtTemporal = EjecutarConsulta(@"select top 1 * from dbo.Plantas where IdPlanta>@idplanta order by IdPlanta", new SqlParameter("@idplanta", IdPlanta));
                 datos = null;
                 return dtTemporal;
             }
