@@ -124,9 +124,7 @@ namespace SELRAZO.ReglasNegocio
 
             try
             {
-                // No ORDER BY, so the "first" template is not defined by Codigo. The same holds
-                // for the typed version and for next-record navigation.
-                DP = AD.EjecutarQry(String.Format(@"SELECT TOP 1  * from Plantillas"));
+                DP = AD.EjecutarQry(String.Format(@"SELECT TOP 1  * from Plantillas order by Codigo"));
 
                 return DP;
             }
@@ -153,7 +151,7 @@ namespace SELRAZO.ReglasNegocio
 
             try
             {
-                DP = AD.EjecutarQry(String.Format(@"SELECT TOP 1  * from Plantillas where Tipo=@tipo"),
+                DP = AD.EjecutarQry(String.Format(@"SELECT TOP 1  * from Plantillas where Tipo=@tipo order by Codigo"),
                                     new SqlParameter("tipo", Tipo ?? ""));
 
                 return DP;
@@ -224,7 +222,7 @@ namespace SELRAZO.ReglasNegocio
 
             try
             {
-                DP = AD.EjecutarQry(String.Format(@"SELECT TOP 1   * from Plantillas where Codigo > @codigo"),
+                DP = AD.EjecutarQry(String.Format(@"SELECT TOP 1   * from Plantillas where Codigo > @codigo order by Codigo"),
                                     new SqlParameter("codigo", Codigo ?? ""));
 
                 return DP;
@@ -248,8 +246,8 @@ namespace SELRAZO.ReglasNegocio
             try
             {
                 // Both filters apply: the next Codigo above the given one and of the same Tipo.
-                // Without an ORDER BY, the nearest row is not guaranteed.
-                DP = AD.EjecutarQry(String.Format(@"SELECT TOP 1  * from Plantillas where Codigo > @codigo and Tipo=@tipo"),
+                // The ascending order gives the nearest higher Codigo within the Tipo.
+                DP = AD.EjecutarQry(String.Format(@"SELECT TOP 1  * from Plantillas where Codigo > @codigo and Tipo=@tipo order by Codigo"),
                                     new SqlParameter("codigo", Codigo ?? ""),
                                     new SqlParameter("tipo", Tipo ?? ""));
 
