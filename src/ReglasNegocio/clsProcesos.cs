@@ -1,5 +1,6 @@
 using System;
 using System.Data;
+using System.Globalization;
 using System.Linq;
 
 namespace SELRAZO.ReglasNegocio
@@ -150,7 +151,7 @@ namespace SELRAZO.ReglasNegocio
             try
             {
                 DataTable Tabla = new DataTable();
-                Tabla = objDatos.EjecutarQry("select top 1 * from dbo.Procesos");
+                Tabla = objDatos.EjecutarQry("select top 1 * from dbo.Procesos order by IdProceso");
                 objDatos = null;
                 return Tabla;
             }
@@ -182,7 +183,7 @@ namespace SELRAZO.ReglasNegocio
             try
             {
                 DataTable Tabla = new DataTable();
-                Tabla = objDatos.EjecutarQry(String.Format("select top 1 * from dbo.Procesos where IdProceso>'{0}' ", Escapar(IdProceso)));
+                Tabla = objDatos.EjecutarQry(String.Format("select top 1 * from dbo.Procesos where IdProceso>'{0}' order by IdProceso", Escapar(IdProceso)));
                 objDatos = null;
                 return Tabla;
             }
@@ -238,12 +239,12 @@ namespace SELRAZO.ReglasNegocio
                                     update dbo.Procesos
 	                                    set Proceso='", Proceso, @"',
                                             TipoProceso='", Escapar(TipoProceso), @"',
-                                            CostoEstandar='", CostoEstandar, @"',
+                                            CostoEstandar='", CostoEstandar.ToString(CultureInfo.InvariantCulture), @"',
                                             Estado='", Estado, @"'
 	                                where IdProceso='", Escapar(IdProceso), @"'
                                     else
 	                                insert into dbo.Procesos(Proceso, TipoProceso, CostoEstandar, Estado)
-	                                values ('", Proceso, "', '", Escapar(TipoProceso), "', '", CostoEstandar, "', '", Estado, "')");
+	                                values ('", Proceso, "', '", Escapar(TipoProceso), "', '", CostoEstandar.ToString(CultureInfo.InvariantCulture), "', '", Estado, "')");
 
                 objDatos.EjecutarQry(SQLQuery);
                 objDatos = null;
