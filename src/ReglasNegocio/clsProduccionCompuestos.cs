@@ -149,7 +149,7 @@ namespace SELRAZO.ReglasNegocio
                                         0 as CantidadTotal
                                     from Referencias r
                                     inner join ReferenciasCompuestos as rc on rc.IdCompuesto = r.IdReferencia
-                                    left join SaldosBodega sb on sb.IdReferencia=rc.IdReferencia               
+                                    left join SaldosBodega sb on sb.IdReferencia=rc.IdReferencia and sb.IdBodega=@idbodega
                                     where rc.IdCompuesto = @idreferencia 
                                     and ISNULL(sb.IdBodega, @idbodega)= @idbodega
                                     and rc.IdReferencia is not null
@@ -258,7 +258,8 @@ namespace SELRAZO.ReglasNegocio
             try
             {
                 dt = acceso.EjecutarQry(string.Format(@"SELECT TOP 1 * 
-                                                             from ProduccionCompuestos1"));
+                                                             from ProduccionCompuestos1
+                                                             order by numero"));
                 return dt;
             }
             catch (Exception ex)
@@ -305,7 +306,8 @@ namespace SELRAZO.ReglasNegocio
             {
                 dt = acceso.EjecutarQry(string.Format(@"SELECT TOP 1  * 
                                                              from ProduccionCompuestos1 
-                                                             where   numero > @numero")
+                                                             where   numero > @numero
+                                                             order by numero")
                                                             , new SqlParameter("numero", Numero ?? ""));
                 return dt;
             }
@@ -370,7 +372,7 @@ namespace SELRAZO.ReglasNegocio
 
                 if (Numero.Trim() == "")
                 {
-                    sqlAdapt.SelectCommand = new SqlCommand(string.Format("select ISNULL(MAX(Numero),0)+1 AS Numero from ProduccionCompuestos1"), sqlconn, Transaccion);
+                    sqlAdapt.SelectCommand = new SqlCommand(string.Format("select ISNULL(MAX(Numero),0)+1 AS Numero from ProduccionCompuestos1 WITH (UPDLOCK, HOLDLOCK)"), sqlconn, Transaccion);
                     sqlAdapt.Fill(pdtCon);
 
                     if (pdtCon.Rows.Count > 0)
@@ -505,7 +507,7 @@ namespace SELRAZO.ReglasNegocio
                                                     IdCentroCosto=@idcentroCosto,
                                                     idbodegapt=@idbodegapt,
                                                     estado=@estado
-	                                        where mes=@mes AND numero=@numero;
+	                                        where numero=@numero;
                                             
 	                                        insert into ProduccionCompuestos1(Numero, Mes, NumeroEntrada, NumeroSalida, Fecha, Anulado, IdBodega,  Observaciones, IdCentroCosto, IdUsuario, idbodegapt, estado)
 	                                        select @numero, @mes, @numeroentrada, @numerosalida, @fecha, @anulado, @idbodega, @observaciones, @idcentrocosto, @idusuario, @idbodegapt, @estado
@@ -598,9 +600,9 @@ namespace SELRAZO.ReglasNegocio
             catch (Exception ex)
             {
                 //obtener el query ejecutado
-                string infoquery = General.GetQuery(sqlAdapt.SelectCommand);
+                string infoquery = sqlAdapt.SelectCommand != null ? General.GetQuery(sqlAdapt.SelectCommand) : "";
 
-                Transaccion.Rollback();
+                if (Transaccion != null) Transaccion.Rollback();
                 throw new Exception(ex.Message + ". QUERY ERROR: " + infoquery, ex.InnerException);
             }
             finally
@@ -608,7 +610,7 @@ namespace SELRAZO.ReglasNegocio
                 if (sqlconn.State == ConnectionState.Open) sqlconn.Close();
                 sqlconn.Dispose();
                 sqlAdapt.Dispose();
-                Transaccion.Dispose();
+                if (Transaccion != null) Transaccion.Dispose();
                 bbprogreso.Visibility = BarItemVisibility.Never;
                 bbprogreso.EditValue = 0;
 
@@ -758,9 +760,9 @@ namespace SELRAZO.ReglasNegocio
             catch (Exception ex)
             {
                 //obtener el query ejecutado
-                string infoquery = General.GetQuery(sqlAdapt.SelectCommand);
+                string infoquery = sqlAdapt.SelectCommand != null ? General.GetQuery(sqlAdapt.SelectCommand) : "";
 
-                Transaccion.Rollback();
+                if (Transaccion != null) Transaccion.Rollback();
                 throw new Exception(ex.Message + ". QUERY ERROR: " + infoquery, ex.InnerException);
             }
             finally
@@ -768,7 +770,7 @@ namespace SELRAZO.ReglasNegocio
                 if (sqlconn.State == ConnectionState.Open) sqlconn.Close();
                 sqlconn.Dispose();
                 sqlAdapt.Dispose();
-                Transaccion.Dispose();
+                if (Transaccion != null) Transaccion.Dispose();
                 bbprogreso.Visibility = BarItemVisibility.Never;
                 bbprogreso.EditValue = 0;
 
@@ -844,7 +846,7 @@ namespace SELRAZO.ReglasNegocio
             }
             catch (Exception ex)
             {
-                Transaccion.Rollback();
+                if (Transaccion != null) Transaccion.Rollback();
                 throw new Exception(ex.Message, ex.InnerException);
             }
             finally
@@ -852,7 +854,7 @@ namespace SELRAZO.ReglasNegocio
                 if (sqlconn.State == ConnectionState.Open) sqlconn.Close();
                 sqlconn.Dispose();
                 sqlAdapt.Dispose();
-                Transaccion.Dispose();
+                if (Transaccion != null) Transaccion.Dispose();
                 bbprogreso.Visibility = BarItemVisibility.Never;
                 bbprogreso.EditValue = 0;
             }

@@ -100,5 +100,27 @@ namespace SELRAZO.Tests.Reglas
             Assert.Equal(4m, clsSaldosBodega.ConsultarSaldosBodega("P24", "B24", ""));
             Assert.Equal(0, Datos.Tabla("select * from SaldosBodega where IdReferencia='K24'").Rows.Count);
         }
+
+        [Fact]
+        public void La_salida_de_un_compuesto_cuya_parte_solo_tiene_saldo_en_otra_bodega_no_se_hace()
+        {
+            Datos.Sesion("1");
+            Datos.Consecutivo("9205", "SAL", "SE", 1, 999);
+            Datos.Bodega("B25");
+            Datos.Bodega("B26");
+            Datos.Referencia("K25", 5000m, 0m, compuesto: true, manejaInventario: true);
+            Datos.Referencia("P25", 1000m, 0m);
+            Datos.Referencia("Q25", 1000m, 0m);
+            Datos.Componente("K25", "P25", 2m);
+            Datos.Componente("K25", "Q25", 1m);
+            Datos.SaldoInicial("B25", "P25", 10m);
+            Datos.SaldoInicial("B26", "Q25", 10m);
+
+            Exception error = Assert.Throws<Exception>(() => Salida("9205", "B25", "K25", 3m));
+
+            Assert.Contains("Q25 no tiene inventario disponible", error.Message);
+            Assert.Equal(10m, clsSaldosBodega.ConsultarSaldosBodega("P25", "B25", ""));
+            Assert.Equal(10m, clsSaldosBodega.ConsultarSaldosBodega("Q25", "B26", ""));
+        }
     }
 }
