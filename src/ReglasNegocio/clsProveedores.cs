@@ -496,8 +496,7 @@ namespace SELRAZO.ReglasNegocio
 
             try
             {
-                // Without ORDER BY, which row counts as first is not fixed by the query.
-                dt = acceso.EjecutarQry(string.Format(@"SELECT TOP 1  * from Proveedores"));
+                dt = acceso.EjecutarQry(string.Format(@"SELECT TOP 1  * from Proveedores order by Nit"));
                 return dt;
             }
             catch (Exception ex)
@@ -543,9 +542,9 @@ namespace SELRAZO.ReglasNegocio
 
             try
             {
-                // The next record is any row with a greater Nit. A null Nit becomes "", which
-                // matches every non-empty Nit.
-                dt = acceso.EjecutarQry(string.Format(@"SELECT TOP 1  * from Proveedores where Nit>@nit"),
+                // The next record is the smallest Nit above the given one. A null Nit becomes "",
+                // which matches every non-empty Nit.
+                dt = acceso.EjecutarQry(string.Format(@"SELECT TOP 1  * from Proveedores where Nit>@nit order by Nit"),
                                                         new SqlParameter("nit", Nit ?? ""));
                 return dt;
             }
@@ -805,13 +804,14 @@ namespace SELRAZO.ReglasNegocio
                 // SaldoFacturas. A positive value means days left before the due date. The
                 // CodigoRetencion, Porcentaje, Base, ValorRetencion and Valor columns are empty or
                 // zero placeholders for the caller to fill in.
-                dt = acceso.EjecutarQry(string.Format(@"select distinct Numero AS Factura, Fecha, ROUND(ISNULL((SaldoInicial - Debitos + Creditos),0),0) AS Saldo,   ROUND(Cast(( julianday(cxp.vencimiento) - JulianDay(@fechaactual))  As decimal),0) as Dias_Vencida, 0 as Abona, '' as CodigoRetencion, 0 as Porcentaje, 0 as Base, 0 as ValorRetencion, 0 as Valor
+                dt = acceso.EjecutarQry(string.Format(@"select distinct Numero AS Factura, Fecha, ROUND(ISNULL((SaldoInicial - Debitos + Creditos),0),0) AS Saldo,   ROUND(Cast(DATEDIFF(day, @fechaactual, cxp.vencimiento) As decimal),0) as Dias_Vencida, 0 as Abona, '' as CodigoRetencion, 0 as Porcentaje, 0 as Base, 0 as ValorRetencion, 0 as Valor
                                                              from cxp
                                                              where Nit=@nit
 	                                                        AND Anulado=0
 	                                                        AND ROUND(ISNULL((SaldoInicial - Debitos + Creditos),0),0) > 0 
                                                             order by Fecha")
-                                                             , new SqlParameter("nit", paraNit));
+                                                             , new SqlParameter("nit", paraNit)
+                                                             , new SqlParameter("fechaactual", DateTime.Now));
                 return dt;
             }
             catch (Exception ex)
@@ -968,7 +968,8 @@ namespace SELRAZO.ReglasNegocio
             catch (Exception ex)
             {
                 // Undoes the upsert and any classification rows written before the failure.
-                tran.Rollback();
+                if (tran != null)
+                    tran.Rollback();
                 throw new Exception(ex.Message, ex.InnerException);
             }
             finally
@@ -979,7 +980,8 @@ namespace SELRAZO.ReglasNegocio
                     conn.Close();
 
                 conn.Dispose();
-                tran.Dispose();
+                if (tran != null)
+                    tran.Dispose();
                 adaptador.Dispose();
 
             }
