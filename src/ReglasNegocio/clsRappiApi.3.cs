@@ -53,9 +53,9 @@ namespace SELRAZO.ReglasNegocio
                 string url = $"{UrlRappi}/api/v2/restaurants-integrations-public-api/webhook/{evento}/remove-stores";
 
                 // Create the request body with the specified format
-                var requestBody = new
+                var requestBody = new Dictionary<string, object>
                 {
-                    evento = storeIds.ToArray()
+                    [evento] = storeIds.ToArray()
                 };
 
                 // Indented formatting only adds whitespace. The logged body and the sent body are
@@ -221,9 +221,9 @@ namespace SELRAZO.ReglasNegocio
                 string url = $"{UrlRappi}/api/v2/restaurants-integrations-public-api/webhook/{evento}/change-status";
 
                 // Create the request body with the specified format
-                var requestBody = new
+                var requestBody = new Dictionary<string, object>
                 {
-                    evento = new
+                    [evento] = new
                     {
                         TIENDAS_HABILITAR = tiendasHabilitar?.ToArray() ?? new string[0],
                         TIENDAS_DESHABILITAR = tiendasDeshabilitar?.ToArray() ?? new string[0]
