@@ -58,14 +58,8 @@ namespace SELRAZO.ReglasNegocio
                 }
 
                 // 2. Preparar el cliente HTTP
-                _httpClient.DefaultRequestHeaders.Clear();
-                // Headers are cleared and reset on the shared client each call, so the previous
-                // token is replaced; concurrent calls share these defaults and may send each
-                // other's token.
-                _httpClient.DefaultRequestHeaders.Accept.Add(
-                    new System.Net.Http.Headers.MediaTypeWithQualityHeaderValue("application/json"));
-                _httpClient.DefaultRequestHeaders.Add("User-Agent", "Mozilla/5.0");
-                _httpClient.DefaultRequestHeaders.Add("x-authorization", $"Bearer {token}");
+                // Headers are set on each request message, so the shared client's defaults are
+                // left untouched and concurrent calls each send their own token.
 
                 // URL para consultar disponibilidad
                 string url = UrlRappi + "/api/v2/restaurants-integrations-public-api/availability/stores";
@@ -96,7 +90,12 @@ namespace SELRAZO.ReglasNegocio
                 Console.WriteLine($"Request Body: {jsonContent}");
 
                 // 3. Realizar la petición
-                var response = await _httpClient.PostAsync(url, content);
+                var request = new HttpRequestMessage(HttpMethod.Post, url) { Content = content };
+                request.Headers.Accept.Add(
+                    new System.Net.Http.Headers.MediaTypeWithQualityHeaderValue("application/json"));
+                request.Headers.Add("User-Agent", "Mozilla/5.0");
+                request.Headers.Add("x-authorization", $"Bearer {token}");
+                var response = await _httpClient.SendAsync(request);
                 string responseContent = await response.Content.ReadAsStringAsync();
 
                 Console.WriteLine($"Respuesta de consultar disponibilidad: Código {response.StatusCode}");
