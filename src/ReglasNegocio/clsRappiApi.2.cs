@@ -8,9 +8,9 @@ namespace SELRAZO.ReglasNegocio
     public partial class clsRappiApi
     {
         /// <summary>
-        /// Inserts one order line and returns its new row id, or 0 when anything fails; callers can
-        /// pass that id as itemPadreId so toppings point at their product, and null marks a
-        /// top-level item.
+        /// Inserts one order line and returns its new row id; a failure is logged and thrown on to
+        /// the caller. Callers can pass that id as itemPadreId so toppings point at their product,
+        /// and null marks a top-level item.
         /// </summary>
         private int ProcesarItemPedido(SqlConnection sqlCon, string orderId, dynamic item, int? itemPadreId)
         {
@@ -65,10 +65,9 @@ namespace SELRAZO.ReglasNegocio
             }
             catch (Exception ex)
             {
-                // Errors are swallowed here; 0 is the only failure signal, so callers must check
-                // for it before using the id as a parent.
+                // Thrown on so the caller removes the incomplete order and a later save retries it.
                 Console.WriteLine($"Error al procesar item: {ex.Message}");
-                return 0;
+                throw;
             }
         }
     }

@@ -439,6 +439,13 @@ namespace SELRAZO.ReglasNegocio
                         catch (Exception ex)
                         {
                             Console.WriteLine($"Error al insertar items del pedido: {ex.Message}");
+                            
+                            // Eliminar el pedido incompleto para permitir que se vuelva a guardar
+                            SqlCommand deleteCmd = new SqlCommand(
+                                @"DELETE FROM RappiPedidosItems WHERE OrderId = @orderId;
+            DELETE FROM RappiPedidos WHERE OrderId = @orderId", conn);
+                            deleteCmd.Parameters.AddWithValue("@orderId", orderId);
+                            deleteCmd.ExecuteNonQuery();
                         }
                     }
                 }
