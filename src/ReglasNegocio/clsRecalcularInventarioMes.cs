@@ -262,7 +262,7 @@ namespace SELRAZO.ReglasNegocio
                                             where en.anulado=0 and r.tipo=0 --and CAST(en.fecha as date) between @inicio and @fin
                                             group by en.IdBodegaOrigen, de.loteorigen, de.idreferencia, r.Referencia, FORMAT(en.fecha, 'yyyyMM')
                                             ) Inventario
-                                            group by idbodega, lote, idreferencia, mes");
+                                            group by idbodega, ISNULL(Inventario.lote,''), idreferencia, mes");
 
                     adapter.SelectCommand.CommandText = strSentencia;
                     // Runs the insert inside the open transaction.
@@ -337,7 +337,7 @@ namespace SELRAZO.ReglasNegocio
                                                         (select * from saldosbodegames where mes=@actual) SM
                                                         left join 
                                                         (select * from saldosbodegames where mes=@anterior) PM
-                                                        ON SM.idreferencia = PM.idreferencia
+                                                        ON SM.idreferencia = PM.idreferencia and SM.lote = PM.lote and SM.idbodega = PM.idbodega
                                                         UNION all
                                                         Select SM.*, ISNULL(PM.saldofinal,0) as SaldoAnterior from 
                                                         (select * from saldosbodegames where mes=@anterior) PM
@@ -347,6 +347,7 @@ namespace SELRAZO.ReglasNegocio
                                                         WHERE SM.idreferencia is null) Saldos
                                                         Where Saldos.idbodega=saldosbodegames.idbodega 
                                                         and Saldos.idreferencia=saldosbodegames.idreferencia 
+                                                        and Saldos.lote=saldosbodegames.lote
                                                         and Saldos.mes=saldosbodegames.mes
                                                         )
                                                 WHERE EXISTS (
@@ -490,74 +491,74 @@ namespace SELRAZO.ReglasNegocio
 	                                            (
 	                                            --Compras
 	                                            select en.idbodega, de.lote, de.idreferencia, r.Referencia, 0 as 'NotasCreditoClientes', sum(de.cantidad) as 'compras/entradas_mcia/devoluciones', 
-	                                            0 as 'facturas/remisiones/devoluciones', 0 as 'entradas/tralsadoEntra', 0 as 'salidas/trasladoSale', MONTH(en.fecha) as mes
+	                                            0 as 'facturas/remisiones/devoluciones', 0 as 'entradas/tralsadoEntra', 0 as 'salidas/trasladoSale', FORMAT(en.fecha, 'yyyyMM') as mes
 	                                            from Compras1 en 
 	                                            inner join compras2 de on en.numero=de.numero 
 	                                            inner join Referencias r on r.IdReferencia=de.IdReferencia
 	                                            where en.anulado=0 and r.tipo=0 --and date(en.fecha) between @inicio and @fin
-	                                            group by en.idbodega, de.lote, de.idreferencia, r.Referencia, MONTH(en.fecha)
+	                                            group by en.idbodega, de.lote, de.idreferencia, r.Referencia, FORMAT(en.fecha, 'yyyyMM')
 	                                            UNION ALL
 	                                            --Ventas
 	                                            select en.idbodega, de.lote, ISNULL(r2.idreferencia,de.idreferencia) idreferencia, ISNULL(r2.referencia,r.referencia) Referencia, 0 as 'NotasCreditoClientes', 0 as 'compras/entradas_mcia/devoluciones', 
-	                                            sum(ISNULL(de.cantidad*rc.cantidad,de.cantidad)) as 'facturas/remisiones/devoluciones', 0 as 'entradas/tralsadoEntra', 0 as 'salidas/trasladoSale', MONTH(en.fecha) as mes
+	                                            sum(ISNULL(de.cantidad*rc.cantidad,de.cantidad)) as 'facturas/remisiones/devoluciones', 0 as 'entradas/tralsadoEntra', 0 as 'salidas/trasladoSale', FORMAT(en.fecha, 'yyyyMM') as mes
 	                                            from Facturas1 en 
 	                                            inner join Facturas2 de on en.numero=de.numero 
 	                                            inner join Referencias r on r.IdReferencia=de.IdReferencia
 	                                            left join ReferenciasCompuestos rc on de.idreferencia=rc.idcompuesto
 	                                            left join Referencias r2 on rc.idreferencia=r2.idreferencia
 	                                            where en.anulado=0 and r.tipo=0 --and date(en.fecha) between @inicio and @fin
-	                                            group by en.idbodega, de.lote, ISNULL(r2.idreferencia,de.idreferencia), ISNULL(r2.referencia,r.referencia), MONTH(en.fecha)
+	                                            group by en.idbodega, de.lote, ISNULL(r2.idreferencia,de.idreferencia), ISNULL(r2.referencia,r.referencia), FORMAT(en.fecha, 'yyyyMM')
 	                                            UNION ALL
 	                                            --EntradasInventario
 	                                            select en.idbodega, de.lote, de.idreferencia, r.Referencia, 0 as 'NotasCreditoClientes', 0 as 'compras/entradas_mcia/devoluciones', 
-	                                            0 as 'facturas/remisiones/devoluciones', sum(de.cantidad) as 'entradas/tralsadoEntra', 0 as 'salidas/trasladoSale', MONTH(en.fecha) as mes
+	                                            0 as 'facturas/remisiones/devoluciones', sum(de.cantidad) as 'entradas/tralsadoEntra', 0 as 'salidas/trasladoSale', FORMAT(en.fecha, 'yyyyMM') as mes
 	                                            from Entradas1 en 
 	                                            inner join Entradas2 de on en.numero=de.numero 
 	                                            inner join Referencias r on r.IdReferencia=de.IdReferencia
 	                                            where en.anulado=0 and r.tipo=0 --and date(en.fecha) between @inicio and @fin
-	                                            group by en.idbodega, de.lote, de.idreferencia, r.Referencia, MONTH(en.fecha)
+	                                            group by en.idbodega, de.lote, de.idreferencia, r.Referencia, FORMAT(en.fecha, 'yyyyMM')
 	                                            UNION ALL
 	                                            --TrasladosIngresan
 	                                            select en.idbodegaDestino as idbodega, de.lotedestino as lote, de.idreferencia, r.Referencia, 0 as 'NotasCreditoClientes', 0 as 'compras/entradas_mcia/devoluciones', 
-	                                            0 as 'facturas/remisiones/devoluciones', sum(de.cantidad) as 'entradas/tralsadoEntra', 0 as 'salidas/trasladoSale', MONTH(en.fecha) as mes
+	                                            0 as 'facturas/remisiones/devoluciones', sum(de.cantidad) as 'entradas/tralsadoEntra', 0 as 'salidas/trasladoSale', FORMAT(en.fecha, 'yyyyMM') as mes
 	                                            from Traslados1 en 
 	                                            inner join Traslados2 de on en.numero=de.numero 
 	                                            inner join Referencias r on r.IdReferencia=de.IdReferencia
 	                                            where en.anulado=0 and r.tipo=0 --and date(en.fecha) between @inicio and @fin
-	                                            group by en.idbodegaDestino, de.lotedestino, de.idreferencia, r.Referencia, MONTH(en.fecha)
+	                                            group by en.idbodegaDestino, de.lotedestino, de.idreferencia, r.Referencia, FORMAT(en.fecha, 'yyyyMM')
 	                                            UNION ALL
 	                                            --Notas credito con productos
 	                                            select en.idbodega, de.lote, ISNULL(r2.idreferencia,de.idreferencia) idreferencia, ISNULL(r2.referencia,r.referencia) Referencia, sum(ISNULL(de.cantidad*rc.cantidad,de.cantidad)) as 'NotasCreditoClientes', 0 as 'compras/entradas_mcia/devoluciones', 
-	                                            0 as 'facturas/remisiones/devoluciones', 0 as 'entradas/tralsadoEntra', 0 as 'salidas/trasladoSale', MONTH(en.fecha) as mes
+	                                            0 as 'facturas/remisiones/devoluciones', 0 as 'entradas/tralsadoEntra', 0 as 'salidas/trasladoSale', FORMAT(en.fecha, 'yyyyMM') as mes
 	                                            from Notas_CxC1 en 
 	                                            inner join Notas_CxC2 de on en.numero=de.numero 
 	                                            inner join Referencias r on r.IdReferencia=de.IdReferencia
 	                                            left join ReferenciasCompuestos rc on de.idreferencia=rc.idcompuesto
 	                                            left join Referencias r2 on rc.idreferencia=r2.idreferencia
 	                                            where en.anulado=0 and r.tipo=0 --and date(en.fecha) between @inicio and @fin
-	                                            group by en.idbodega, de.lote, ISNULL(r2.idreferencia,de.idreferencia), ISNULL(r2.referencia,r.referencia), MONTH(en.fecha)
+	                                            group by en.idbodega, de.lote, ISNULL(r2.idreferencia,de.idreferencia), ISNULL(r2.referencia,r.referencia), FORMAT(en.fecha, 'yyyyMM')
 	                                            UNION ALL
 	                                            --SalidasInventario
 	                                            select en.idbodega, de.lote, ISNULL(r2.idreferencia,de.idreferencia) idreferencia, ISNULL(r2.referencia,r.referencia) Referencia, 0 as 'NotasCreditoClientes', 0 as 'compras/entradas_mcia/devoluciones', 
-	                                            0 as 'facturas/remisiones/devoluciones', 0 as 'entradas/tralsadoEntra', sum(ISNULL(de.cantidad*rc.cantidad,de.cantidad)) as 'salidas/trasladoSale', MONTH(en.fecha) as mes
+	                                            0 as 'facturas/remisiones/devoluciones', 0 as 'entradas/tralsadoEntra', sum(ISNULL(de.cantidad*rc.cantidad,de.cantidad)) as 'salidas/trasladoSale', FORMAT(en.fecha, 'yyyyMM') as mes
 	                                            from Salidas1 en 
 	                                            inner join Salidas2 de on en.numero=de.numero 
 	                                            inner join Referencias r on r.IdReferencia=de.IdReferencia
 	                                            left join ReferenciasCompuestos rc on de.idreferencia=rc.idcompuesto
 	                                            left join Referencias r2 on rc.idreferencia=r2.idreferencia
 	                                            where en.anulado=0 and r.tipo=0 --and date(en.fecha) between @inicio and @fin
-	                                            group by en.idbodega, de.lote, ISNULL(r2.idreferencia,de.idreferencia), ISNULL(r2.referencia,r.referencia), MONTH(en.fecha)
+	                                            group by en.idbodega, de.lote, ISNULL(r2.idreferencia,de.idreferencia), ISNULL(r2.referencia,r.referencia), FORMAT(en.fecha, 'yyyyMM')
 	                                            UNION ALL
 	                                            --TrasladosSalen
 	                                            select en.IdBodegaOrigen as idbodega, de.loteorigen as lote, de.idreferencia, r.Referencia, 0 as 'NotasCreditoClientes', 0 as 'compras/entradas_mcia/devoluciones', 
-	                                            0 as 'facturas/remisiones/devoluciones', 0 as 'entradas/tralsadoEntra', sum(de.cantidad) as 'salidas/trasladoSale', MONTH(en.fecha) as mes
+	                                            0 as 'facturas/remisiones/devoluciones', 0 as 'entradas/tralsadoEntra', sum(de.cantidad) as 'salidas/trasladoSale', FORMAT(en.fecha, 'yyyyMM') as mes
 	                                            from Traslados1 en 
 	                                            inner join Traslados2 de on en.numero=de.numero 
 	                                            inner join Referencias r on r.IdReferencia=de.IdReferencia
 	                                            where en.anulado=0 and r.tipo=0 --and date(en.fecha) between @inicio and @fin
-	                                            group by en.IdBodegaOrigen, de.loteorigen, de.idreferencia, r.Referencia, MONTH(en.fecha)
+	                                            group by en.IdBodegaOrigen, de.loteorigen, de.idreferencia, r.Referencia, FORMAT(en.fecha, 'yyyyMM')
 	                                            ) Inventario
-	                                            group by idbodega, lote, idreferencia, mes");
+	                                            group by idbodega, ISNULL(Inventario.lote,''), idreferencia, mes");
 
                     adapter.SelectCommand.CommandText = strSentencia;
                     adapter.SelectCommand.ExecuteNonQuery();
@@ -605,7 +606,7 @@ insert into  saldosbodegames(mes, idbodega, lote, idreferencia, saldoinicial, no
 													                                                                    (select * from saldosbodegames where mes=@actual) SM
 													                                                                    left join 
 													                                                                    (select * from saldosbodegames where mes=@anterior) PM
-													                                                                    using(idreferencia)
+													                                                                    on SM.idreferencia=PM.idreferencia and SM.lote=PM.lote and SM.idbodega=PM.idbodega
 													                                                                    UNION all
 													                                                                    Select SM.*, ISNULL(PM.saldofinal,0) as SaldoAnterior from 
 													                                                                    (select * from saldosbodegames where mes=@anterior) PM
@@ -614,7 +615,7 @@ insert into  saldosbodegames(mes, idbodega, lote, idreferencia, saldoinicial, no
 													                                                                    --using(idreferencia)
                                                                                          on PM.idreferencia=SM.idreferencia and PM.lote=SM.lote and PM.idbodega=SM.idbodega
 													                                                                    WHERE SM.idreferencia is null) Saldos
-													                                                                    Where Saldos.idbodega=saldosbodegames.idbodega and Saldos.idreferencia=saldosbodegames.idreferencia and Saldos.mes=saldosbodegames.mes
+													                                                                    Where Saldos.idbodega=saldosbodegames.idbodega and Saldos.idreferencia=saldosbodegames.idreferencia and Saldos.lote=saldosbodegames.lote and Saldos.mes=saldosbodegames.mes
 													                                                                      )
                                                                     WHERE EXISTS      (
 													                                                                    Select * from (
@@ -622,13 +623,13 @@ insert into  saldosbodegames(mes, idbodega, lote, idreferencia, saldoinicial, no
 													                                                                    (select * from saldosbodegames where mes=@actual) SM
 													                                                                    left join 
 													                                                                    (select * from saldosbodegames where mes=@anterior) PM
-													                                                                    using(idreferencia)
+													                                                                    on SM.idreferencia=PM.idreferencia and SM.lote=PM.lote and SM.idbodega=PM.idbodega
 													                                                                    UNION all
 													                                                                    Select SM.*, ISNULL(PM.saldofinal,0) as SaldoAnterior from 
 													                                                                    (select * from saldosbodegames where mes=@anterior) PM
 													                                                                    left join 
 													                                                                    (select * from saldosbodegames where mes=@actual) SM
-													                                                                    using(idreferencia)
+													                                                                    on PM.idreferencia=SM.idreferencia and PM.lote=SM.lote and PM.idbodega=SM.idbodega
 													                                                                    WHERE SM.idreferencia is null) Saldos
 													                                                                    Where Saldos.idbodega=saldosbodegames.idbodega and Saldos.idreferencia=saldosbodegames.idreferencia and Saldos.mes=saldosbodegames.mes
 													                                                                      );";
@@ -669,7 +670,7 @@ insert into  saldosbodegames(mes, idbodega, lote, idreferencia, saldoinicial, no
                     // added as open rows.
                     strSentencia = string.Format(@"insert into saldosbodegames(mes, idbodega, lote, idreferencia, saldoinicial,  compras, facturas, entradas, salidas, notasclientes, costoponderado, costoinicial, saldofinal, cerrado)
                                                     ----------------Aqui se monta el movimiento de inventario del rango de las fechas-------------------------
-                                                    select mes, rtrim(ltrim(Inventario.idbodega)) as idbodega, rtrim(ltrim(Inventario.lote)) as lote, 
+                                                    select mes, rtrim(ltrim(Inventario.idbodega)) as idbodega, rtrim(ltrim(ISNULL(Inventario.lote,''))) as lote, 
                                                     rtrim(ltrim(Inventario.idreferencia)) as idreferencia, 0 as SaldoInicial,
                                                     sum([compras/entradas_mcia/devoluciones]) as 'compras', 
                                                     sum([facturas/remisiones/devoluciones]) as 'facturas',
@@ -683,72 +684,74 @@ insert into  saldosbodegames(mes, idbodega, lote, idreferencia, saldoinicial, no
                                                     (
                                                     --Compras
                                                     select en.idbodega, de.lote, de.idreferencia, r.Referencia, 0 as 'NotasCreditoClientes', sum(de.cantidad) as 'compras/entradas_mcia/devoluciones', 
-                                                    0 as 'facturas/remisiones/devoluciones', 0 as 'entradas/tralsadoEntra', 0 as 'salidas/trasladoSale', MONTH(en.fecha) as mes
+                                                    0 as 'facturas/remisiones/devoluciones', 0 as 'entradas/tralsadoEntra', 0 as 'salidas/trasladoSale', FORMAT(en.fecha, 'yyyyMM') as mes
                                                     from Compras1 en 
                                                     inner join compras2 de on en.numero=de.numero 
                                                     inner join Referencias r on r.IdReferencia=de.IdReferencia
-                                                    where en.anulado=0 and r.tipo=0 and date(en.fecha) between @inicio and @fin
-                                                    group by en.idbodega, de.lote, de.idreferencia, r.Referencia, MONTH(en.fecha)
+                                                    where en.anulado=0 and r.tipo=0 and CAST(en.fecha as date) between @inicio and @fin
+                                                    group by en.idbodega, de.lote, de.idreferencia, r.Referencia, FORMAT(en.fecha, 'yyyyMM')
                                                     UNION ALL
                                                     --Ventas
-                                                    select en.idbodega, de.lote, de.idreferencia, r.Referencia, 0 as 'NotasCreditoClientes', 0 as 'compras/entradas_mcia/devoluciones', 
-                                                    sum(ISNULL(de.cantidad*rc.cantidad,de.cantidad)) as 'facturas/remisiones/devoluciones', 0 as 'entradas/tralsadoEntra', 0 as 'salidas/trasladoSale', MONTH(en.fecha) as mes
+                                                    select en.idbodega, de.lote, ISNULL(r2.idreferencia,de.idreferencia) idreferencia, ISNULL(r2.referencia,r.referencia) Referencia, 0 as 'NotasCreditoClientes', 0 as 'compras/entradas_mcia/devoluciones', 
+                                                    sum(ISNULL(de.cantidad*rc.cantidad,de.cantidad)) as 'facturas/remisiones/devoluciones', 0 as 'entradas/tralsadoEntra', 0 as 'salidas/trasladoSale', FORMAT(en.fecha, 'yyyyMM') as mes
                                                     from Facturas1 en 
                                                     inner join Facturas2 de on en.numero=de.numero 
                                                     inner join Referencias r on r.IdReferencia=de.IdReferencia
 													left join ReferenciasCompuestos rc on de.idreferencia=rc.idcompuesto
 													left join Referencias r2 on rc.idreferencia=r2.idreferencia
-                                                    where en.anulado=0 and r.tipo=0 and date(en.fecha) between @inicio and @fin
-                                                    group by en.idbodega, de.lote, ISNULL(r2.idreferencia,de.idreferencia), ISNULL(r2.referencia,r.referencia), MONTH(en.fecha)
+                                                    where en.anulado=0 and r.tipo=0 and CAST(en.fecha as date) between @inicio and @fin
+                                                    group by en.idbodega, de.lote, ISNULL(r2.idreferencia,de.idreferencia), ISNULL(r2.referencia,r.referencia), FORMAT(en.fecha, 'yyyyMM')
                                                     UNION ALL
                                                     --EntradasInventario
                                                     select en.idbodega, de.lote, de.idreferencia, r.Referencia, 0 as 'NotasCreditoClientes', 0 as 'compras/entradas_mcia/devoluciones', 
-                                                    0 as 'facturas/remisiones/devoluciones', sum(de.cantidad) as 'entradas/tralsadoEntra', 0 as 'salidas/trasladoSale', MONTH(en.fecha) as mes
+                                                    0 as 'facturas/remisiones/devoluciones', sum(de.cantidad) as 'entradas/tralsadoEntra', 0 as 'salidas/trasladoSale', FORMAT(en.fecha, 'yyyyMM') as mes
                                                     from Entradas1 en 
                                                     inner join Entradas2 de on en.numero=de.numero 
                                                     inner join Referencias r on r.IdReferencia=de.IdReferencia
-                                                    where en.anulado=0 and r.tipo=0 and date(en.fecha) between @inicio and @fin
-                                                    group by en.idbodega, de.lote, de.idreferencia, r.Referencia, MONTH(en.fecha)
+                                                    where en.anulado=0 and r.tipo=0 and CAST(en.fecha as date) between @inicio and @fin
+                                                    group by en.idbodega, de.lote, de.idreferencia, r.Referencia, FORMAT(en.fecha, 'yyyyMM')
                                                     UNION ALL
                                                     --TrasladosIngresan
                                                     select en.idbodegaDestino as idbodega, de.lotedestino as lote, de.idreferencia, r.Referencia, 0 as 'NotasCreditoClientes', 0 as 'compras/entradas_mcia/devoluciones', 
-                                                    0 as 'facturas/remisiones/devoluciones', sum(de.cantidad) as 'entradas/tralsadoEntra', 0 as 'salidas/trasladoSale', MONTH(en.fecha) as mes
+                                                    0 as 'facturas/remisiones/devoluciones', sum(de.cantidad) as 'entradas/tralsadoEntra', 0 as 'salidas/trasladoSale', FORMAT(en.fecha, 'yyyyMM') as mes
                                                     from Traslados1 en 
                                                     inner join Traslados2 de on en.numero=de.numero 
                                                     inner join Referencias r on r.IdReferencia=de.IdReferencia
-                                                    where en.anulado=0 and r.tipo=0 and date(en.fecha) between @inicio and @fin
-                                                    group by en.idbodegaDestino, de.lotedestino, de.idreferencia, r.Referencia, MONTH(en.fecha)
+                                                    where en.anulado=0 and r.tipo=0 and CAST(en.fecha as date) between @inicio and @fin
+                                                    group by en.idbodegaDestino, de.lotedestino, de.idreferencia, r.Referencia, FORMAT(en.fecha, 'yyyyMM')
                                                     UNION ALL
 													--Notas credito con productos
-													select en.idbodega, de.lote, de.idreferencia, r.Referencia, sum(ISNULL(de.cantidad*rc.cantidad,de.cantidad)) as 'NotasCreditoClientes', 0 as 'compras/entradas_mcia/devoluciones', 
-													0 as 'facturas/remisiones/devoluciones', 0 as 'entradas/tralsadoEntra', 0 as 'salidas/trasladoSale', MONTH(en.fecha) as mes
+													select en.idbodega, de.lote, ISNULL(r2.idreferencia,de.idreferencia) idreferencia, ISNULL(r2.referencia,r.referencia) Referencia, sum(ISNULL(de.cantidad*rc.cantidad,de.cantidad)) as 'NotasCreditoClientes', 0 as 'compras/entradas_mcia/devoluciones', 
+													0 as 'facturas/remisiones/devoluciones', 0 as 'entradas/tralsadoEntra', 0 as 'salidas/trasladoSale', FORMAT(en.fecha, 'yyyyMM') as mes
 													from Notas_CxC1 en 
 													inner join Notas_CxC2 de on en.numero=de.numero 
 													inner join Referencias r on r.IdReferencia=de.IdReferencia
 													left join ReferenciasCompuestos rc on de.idreferencia=rc.idcompuesto
 													left join Referencias r2 on rc.idreferencia=r2.idreferencia
-													where en.anulado=0 and r.tipo=0 and date(en.fecha) between @inicio and @fin
-													group by en.idbodega, de.lote, ISNULL(r2.idreferencia,de.idreferencia), ISNULL(r2.referencia,r.referencia), MONTH(en.fecha)
+													where en.anulado=0 and r.tipo=0 and CAST(en.fecha as date) between @inicio and @fin
+													group by en.idbodega, de.lote, ISNULL(r2.idreferencia,de.idreferencia), ISNULL(r2.referencia,r.referencia), FORMAT(en.fecha, 'yyyyMM')
 													UNION ALL
                                                     --SalidasInventario
-                                                    select en.idbodega, de.lote, de.idreferencia, r.Referencia, 0 as 'NotasCreditoClientes', 0 as 'compras/entradas_mcia/devoluciones', 
-                                                    0 as 'facturas/remisiones/devoluciones', 0 as 'entradas/tralsadoEntra', sum(de.cantidad) as 'salidas/trasladoSale', MONTH(en.fecha) as mes
+                                                    select en.idbodega, de.lote, ISNULL(r2.idreferencia,de.idreferencia) idreferencia, ISNULL(r2.referencia,r.referencia) Referencia, 0 as 'NotasCreditoClientes', 0 as 'compras/entradas_mcia/devoluciones', 
+                                                    0 as 'facturas/remisiones/devoluciones', 0 as 'entradas/tralsadoEntra', sum(ISNULL(de.cantidad*rc.cantidad,de.cantidad)) as 'salidas/trasladoSale', FORMAT(en.fecha, 'yyyyMM') as mes
                                                     from Salidas1 en 
                                                     inner join Salidas2 de on en.numero=de.numero 
                                                     inner join Referencias r on r.IdReferencia=de.IdReferencia
-                                                    where en.anulado=0 and r.tipo=0 and date(en.fecha) between @inicio and @fin
-                                                    group by en.idbodega, de.lote, de.idreferencia, r.Referencia, MONTH(en.fecha)
+                                                    left join ReferenciasCompuestos rc on de.idreferencia=rc.idcompuesto
+                                                    left join Referencias r2 on rc.idreferencia=r2.idreferencia
+                                                    where en.anulado=0 and r.tipo=0 and CAST(en.fecha as date) between @inicio and @fin
+                                                    group by en.idbodega, de.lote, ISNULL(r2.idreferencia,de.idreferencia), ISNULL(r2.referencia,r.referencia), FORMAT(en.fecha, 'yyyyMM')
                                                     UNION ALL
                                                     --TrasladosSalen
                                                     select en.IdBodegaOrigen as idbodega, de.loteorigen as lote, de.idreferencia, r.Referencia, 0 as 'NotasCreditoClientes', 0 as 'compras/entradas_mcia/devoluciones', 
-                                                    0 as 'facturas/remisiones/devoluciones', 0 as 'entradas/tralsadoEntra', sum(de.cantidad) as 'salidas/trasladoSale', MONTH(en.fecha) as mes
+                                                    0 as 'facturas/remisiones/devoluciones', 0 as 'entradas/tralsadoEntra', sum(de.cantidad) as 'salidas/trasladoSale', FORMAT(en.fecha, 'yyyyMM') as mes
                                                     from Traslados1 en 
                                                     inner join Traslados2 de on en.numero=de.numero 
                                                     inner join Referencias r on r.IdReferencia=de.IdReferencia
-                                                    where en.anulado=0 and r.tipo=0 and date(en.fecha) between @inicio and @fin
-                                                    group by en.IdBodegaOrigen, de.loteorigen, de.idreferencia, r.Referencia, MONTH(en.fecha)
+                                                    where en.anulado=0 and r.tipo=0 and CAST(en.fecha as date) between @inicio and @fin
+                                                    group by en.IdBodegaOrigen, de.loteorigen, de.idreferencia, r.Referencia, FORMAT(en.fecha, 'yyyyMM')
                                                     ) Inventario
-                                                    group by idbodega, lote, idreferencia, mes");
+                                                    group by idbodega, ISNULL(Inventario.lote,''), idreferencia, mes");
                     adapter.SelectCommand.CommandText = strSentencia;
                     // The start and end dates are passed as strings, so the database converts them
                     // for the date comparison in the query.
@@ -766,7 +769,8 @@ insert into  saldosbodegames(mes, idbodega, lote, idreferencia, saldoinicial, no
                     // ToString turns into "".
                     strSentencia = @"select max(mes) as mes from  saldosbodegames where cerrado=1 
                                     union all 
-                                    select mes from  saldosbodegames where cerrado=0 group by mes";
+                                    select mes from  saldosbodegames where cerrado=0 group by mes
+                                    order by mes asc";
                     adapter.SelectCommand.CommandText = strSentencia;
                     adapter.Fill(dt);
                     adapter.SelectCommand.Parameters.Clear();
@@ -805,15 +809,15 @@ insert into  saldosbodegames(mes, idbodega, lote, idreferencia, saldoinicial, no
 													                                                                    (select * from saldosbodegames where mes=@actual) SM
 													                                                                    left join 
 													                                                                    (select * from saldosbodegames where mes=@anterior) PM
-													                                                                    using(idreferencia)
+													                                                                    on SM.idreferencia=PM.idreferencia and SM.lote=PM.lote and SM.idbodega=PM.idbodega
 													                                                                    UNION all
 													                                                                    Select SM.*, ISNULL(PM.saldofinal,0) as SaldoAnterior from 
 													                                                                    (select * from saldosbodegames where mes=@anterior) PM
 													                                                                    left join 
 													                                                                    (select * from saldosbodegames where mes=@actual) SM
-													                                                                    using(idreferencia)
+													                                                                    on PM.idreferencia=SM.idreferencia and PM.lote=SM.lote and PM.idbodega=SM.idbodega
 													                                                                    WHERE SM.idreferencia is null) Saldos
-													                                                                    Where Saldos.idbodega=saldosbodegames.idbodega and Saldos.idreferencia=saldosbodegames.idreferencia and Saldos.mes=saldosbodegames.mes
+													                                                                    Where Saldos.idbodega=saldosbodegames.idbodega and Saldos.idreferencia=saldosbodegames.idreferencia and Saldos.lote=saldosbodegames.lote and Saldos.mes=saldosbodegames.mes
 													                                                                      )
                                                                     WHERE EXISTS      (
 													                                                                    Select * from (
@@ -821,13 +825,13 @@ insert into  saldosbodegames(mes, idbodega, lote, idreferencia, saldoinicial, no
 													                                                                    (select * from saldosbodegames where mes=@actual) SM
 													                                                                    left join 
 													                                                                    (select * from saldosbodegames where mes=@anterior) PM
-													                                                                    using(idreferencia)
+													                                                                    on SM.idreferencia=PM.idreferencia and SM.lote=PM.lote and SM.idbodega=PM.idbodega
 													                                                                    UNION all
 													                                                                    Select SM.*, ISNULL(PM.saldofinal,0) as SaldoAnterior from 
 													                                                                    (select * from saldosbodegames where mes=@anterior) PM
 													                                                                    left join 
 													                                                                    (select * from saldosbodegames where mes=@actual) SM
-													                                                                    using(idreferencia)
+													                                                                    on PM.idreferencia=SM.idreferencia and PM.lote=SM.lote and PM.idbodega=SM.idbodega
 													                                                                    WHERE SM.idreferencia is null) Saldos
 													                                                                    Where Saldos.idbodega=saldosbodegames.idbodega and Saldos.idreferencia=saldosbodegames.idreferencia and Saldos.mes=saldosbodegames.mes
 													                                                                      );";
@@ -916,7 +920,7 @@ from SaldosBodegaMes sbm
 left outer join
 (
     select mes, rtrim(ltrim(Inventario.idbodega)) as idbodega, 
-           rtrim(ltrim(Inventario.lote)) as lote, 
+           rtrim(ltrim(ISNULL(Inventario.lote,''))) as lote, 
            rtrim(ltrim(Inventario.idreferencia)) as idreferencia, 
            0 as SaldoInicial,
            ISNULL(sum([compras/entradas_mcia/devoluciones]),0) as 'compras', 
@@ -1054,7 +1058,7 @@ left outer join
         where en.anulado=0 and r.tipo=0 and CAST(en.fecha AS DATE) between @inicio and @fin
         group by en.IdBodegaOrigen, de.loteorigen, de.idreferencia, r.Referencia, FORMAT(en.fecha, 'yyyyMM')
     ) Inventario
-    group by idbodega, lote, idreferencia, mes
+    group by idbodega, ISNULL(Inventario.lote,''), idreferencia, mes
 ) Inv on Inv.idbodega=sbm.idbodega 
     and sbm.idreferencia=Inv.idreferencia 
     and sbm.lote=Inv.lote
