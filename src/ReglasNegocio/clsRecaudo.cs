@@ -182,10 +182,10 @@ namespace SELRAZO.ReglasNegocio
                 DataTable dtconsec = new DataTable();
 
                 // SET DATEFORMAT ymd makes SQL Server read the literal below as year-month-day
-                // whatever the session language is. The value is cut to tenths of a second by the
-                // "f" format.
+                // whatever the session language is. The value keeps its milliseconds through the
+                // "fff" format.
                 dtconsec = objConsultas.EjecutarQry(String.Format("set dateformat ymd " +
-                    " select top 1 * from Recaudo where fecha>'{1}' ", baseDeDatosAdmitivo, fecha.ToString("yyyy-MM-dd HH:mm:ss.f")));
+                    " select top 1 * from Recaudo where fecha>'{1}' order by fecha asc", baseDeDatosAdmitivo, fecha.ToString("yyyy-MM-dd HH:mm:ss.fff")));
                 return dtconsec;
             }
             catch (Exception ex)

@@ -111,7 +111,8 @@ namespace SELRAZO.ReglasNegocio
             {
                 dtRecibos = objDatos.EjecutarQry(string.Format(@"SELECT TOP 1  * 
                                                              from Recibos1 
-                                                             where  numero > '{0}' and IdConsecutivo={1}", EscaparTexto(Numero), IdConsecutivo));
+                                                             where  numero > '{0}' and IdConsecutivo={1}
+                                                             order by numero", EscaparTexto(Numero), IdConsecutivo));
 
                 return dtRecibos;
             }
