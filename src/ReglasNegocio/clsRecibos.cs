@@ -64,7 +64,8 @@ namespace SELRAZO.ReglasNegocio
             {
                 dtRecibos = objDatos.EjecutarQry(string.Format(@"SELECT TOP 1 * 
                                                              from Recibos1 
-                                                             where  IdConsecutivo={0}", IdConsecutivo));
+                                                             where  IdConsecutivo={0}
+                                                             order by numero", IdConsecutivo));
 
                 return dtRecibos;
             }
@@ -539,7 +540,7 @@ namespace SELRAZO.ReglasNegocio
                                                                                             where  numero=@numero ;
                                                                                         
                                                                                             insert into CxC(Numero, Mes, Nit, Anulado, Fecha, Vencimiento, SaldoInicial, Debitos, Creditos)
-                                                                                            select @numero, @mes, @nit, @anulado, @fecha, @vencimiento, @saldoinicial, @debitos, @creditos 
+                                                                                            select @numero, @mes, @nit, @anulado, @fecha, @vencimiento, @saldoinicial, @creditos, @debitos 
                                                                                             where NOT EXISTS(select Numero from CxC where numero=@numero);");
 
                                 sqlAdapt.SelectCommand.Parameters.AddWithValue("Numero", dtDetalleRecibo.Rows[i]["Factura"].ToString());
@@ -560,11 +561,14 @@ namespace SELRAZO.ReglasNegocio
 
 
                 //FORMAS PAGO ELIMINAR
-                EntencenciaSql = string.Format(@"delete from FormasPago where numero=@numero");
+                if (dtFormaPago != null || !Anulado)
+                {
+                EntencenciaSql = string.Format(@"delete from FormasPago where numero=@numero AND Tipo='R'");
                 sqlAdapt.SelectCommand.CommandText = EntencenciaSql;
                 sqlAdapt.SelectCommand.Parameters.AddWithValue("numero", Numero);
                 sqlAdapt.SelectCommand.ExecuteNonQuery();
                 sqlAdapt.SelectCommand.Parameters.Clear();
+                }
 
 
                 //FORMAS PAGO GUARDAR
@@ -638,7 +642,8 @@ namespace SELRAZO.ReglasNegocio
 
                             break;
                         default:
-                            EntencenciaSql = string.Format(@" set MedioPago=@mediopago, 
+                            EntencenciaSql = string.Format(@"update FormasPago
+                                                       set MedioPago=@mediopago, 
                                                            Cheque=@cheque, 
                                                            Entidad=@entidad, 
                                                            FechaCobro=@fechacobro, 
@@ -650,8 +655,15 @@ namespace SELRAZO.ReglasNegocio
                                                            IdUsuario=@idusuario
                                                        where Numero=@numero
                                                          AND Tipo='R' 
-                                                         AND ID=@ID");
+                                                         AND ID=@ID;
+
+                                                       insert into FormasPago(ID, Numero, Tipo, Mes, Fecha, MedioPago, Cheque, Entidad, FechaCobro, Valor, Devuelta, Anulado, IdBodega, IdCaja, IdUsuario, numerocajaapertura)
+                                                       select @ID, @numero, 'R', @mes, @fecha, @mediopago, @cheque, @entidad, @fechacobro, @valor, @devuelta, @anulado, @idbodega, @idcaja, @idusuario, @numerocajaapertura
+                                                       where NOT EXISTS(select ID from FormasPago where Numero=@numero AND Tipo='R' AND ID=@ID)");
                             sqlAdapt.SelectCommand.Parameters.AddWithValue("ID", dtFormaPago.Rows[i]["ID"].ToString());
+                            sqlAdapt.SelectCommand.Parameters.AddWithValue("mes", drarolorLogin.Mes.Substring(0, 6));
+                            sqlAdapt.SelectCommand.Parameters.AddWithValue("fecha", Fecha);
+                            sqlAdapt.SelectCommand.Parameters.AddWithValue("numerocajaapertura", numerocajaapertura);
                             sqlAdapt.SelectCommand.Parameters.AddWithValue("numero", Numero);
                             sqlAdapt.SelectCommand.Parameters.AddWithValue("mediopago", dtFormaPago.Rows[i]["Codigo"].ToString());
                             sqlAdapt.SelectCommand.Parameters.AddWithValue("cheque", dtFormaPago.Rows[i]["Cheque"].ToString());
@@ -713,7 +725,7 @@ namespace SELRAZO.ReglasNegocio
             catch (Exception ex)
             {
                 //ROLLBACK
-                miTransaction.Rollback();
+                if (miTransaction != null) miTransaction.Rollback();
 
                 throw new Exception(ex.Message, ex.InnerException);
             }
@@ -722,7 +734,7 @@ namespace SELRAZO.ReglasNegocio
                 if (objConexion.State == ConnectionState.Open) objConexion.Close();
                 objConexion.Dispose();
                 sqlAdapt.Dispose();
-                miTransaction.Dispose();
+                if (miTransaction != null) miTransaction.Dispose();
                 dtRecibos2Aux.Dispose();
                 dtRecibos1.Dispose();
                 dtDetalleRecibo.Dispose();

@@ -25,16 +25,22 @@ namespace SELRAZO.Tests.Clientes
             Pantalla.Abrir(frm);
             Pantalla.SinErrores(() => Pantalla.Clic(frm, "bbNuevo"));
             Pantalla.SinErrores(() => Pantalla.Enter(frm, "txtIdCliente", nit));
+            Linea(frm, factura, abono, "C");
+            return frm;
+        }
+
+        /// <summary>Adds a detail line of the given nature (C or D) to the receipt.</summary>
+        static void Linea(drarolorRecibos frm, string factura, decimal valor, string naturaleza)
+        {
             GridView vw = Pantalla.Control<GridView>(frm, "vwDetalle");
             Pantalla.SinErrores(() =>
             {
                 vw.AddNewRow();
                 vw.SetRowCellValue(vw.FocusedRowHandle, "Factura", factura);
-                vw.SetRowCellValue(vw.FocusedRowHandle, "Valor", abono);
-                vw.SetRowCellValue(vw.FocusedRowHandle, "Naturaleza", "C");
+                vw.SetRowCellValue(vw.FocusedRowHandle, "Valor", valor);
+                vw.SetRowCellValue(vw.FocusedRowHandle, "Naturaleza", naturaleza);
                 vw.UpdateCurrentRow();
             });
-            return frm;
         }
 
         /// <summary>Saves the receipt, paid in cash in the payment dialog; aPagar is what it asked for.</summary>
@@ -74,6 +80,49 @@ namespace SELRAZO.Tests.Clientes
             Assert.Equal(factura, lineas.Rows[0]["Factura"]);
             Assert.Equal(100m, Datos.Numero("select sum(Valor - Devuelta) from FormasPago where Numero=@p0 and Tipo='R'", recibo));
             Assert.Equal(138m, DatosClientes.SaldoCliente("920001"));
+        }
+
+        [Fact]
+        public void UnDebitoAUnDocumentoSinCarteraQuedaEnDebitos()
+        {
+            DatosClientes.Cliente("920004");
+            DatosClientes.Articulo("RCA4");
+            string factura = DatosClientes.FacturaCredito("920004", "RCA4");
+
+            decimal pagado;
+            using (drarolorRecibos frm = ReciboNuevo("920004", factura, 238))
+            {
+                Linea(frm, "CH920004", 50, "D");
+                Guardar(frm, out pagado);
+            }
+
+            Assert.Equal(188m, pagado);
+            Assert.Equal(50m, Datos.Numero("select Debitos - Creditos from CxC where Numero='CH920004'"));
+            Assert.Equal(50m, DatosClientes.SaldoCliente("920004"));
+        }
+
+        [Fact]
+        public void AnularUnReciboConservaSusPagosAnulados()
+        {
+            DatosClientes.Cliente("920005");
+            DatosClientes.Articulo("RCA5");
+            string factura = DatosClientes.FacturaCredito("920005", "RCA5");
+
+            string recibo;
+            using (drarolorRecibos frm = ReciboNuevo("920005", factura, 100))
+            {
+                recibo = Guardar(frm, out decimal pagado);
+                Pantalla.SinErrores(() => Pantalla.Clic(frm, "bbAnular"), motivo =>
+                {
+                    Pantalla.Control<Control>(motivo, "txtValor").Text = "PRUEBA";
+                    Pantalla.Evento(motivo, "btnAceptar_Click");
+                });
+            }
+
+            Assert.True(Convert.ToBoolean(Datos.Tabla("select Anulado from Recibos1 where Numero=@p0", recibo).Rows[0]["Anulado"]));
+            DataTable pagos = Datos.Tabla("select Valor, Anulado from FormasPago where Numero=@p0 and Tipo='R'", recibo);
+            Assert.Single(pagos.Rows);
+            Assert.True(Convert.ToBoolean(pagos.Rows[0]["Anulado"]));
         }
 
         [Fact]
