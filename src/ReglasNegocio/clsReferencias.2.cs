@@ -558,7 +558,7 @@ namespace SELRAZO.ReglasNegocio
             try
             {
 
-                string qry = string.Format(@"select  r.costo as costo
+                string qry = string.Format(@"select  ISNULL(r.costo,0) as costo
                                                     from Referencias r
                                                     where r.IdReferencia=@IdReferencia   ");
 
