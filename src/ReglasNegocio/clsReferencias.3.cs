@@ -147,7 +147,8 @@ namespace SELRAZO.ReglasNegocio
                 dt = oCnn.EjecutarQry(string.Format(@"SELECT TOP 1 r.*,
                                                                 (SELECT ISNULL(MAX(costo), 0) FROM Referencias_Proveedores rp WHERE rp.IdReferencia = r.IdReferencia) AS PrecioInicial  
                                                             FROM Referencias r
-                                                            WHERE ISNULL(r.atributada, 0) = 0 AND ISNULL(r.presentacion, 0) = 0", bdAntigua));
+                                                            WHERE ISNULL(r.atributada, 0) = 0 AND ISNULL(r.presentacion, 0) = 0
+                                                            ORDER BY r.IdReferencia ASC", bdAntigua));
 
                 return dt;
             }
