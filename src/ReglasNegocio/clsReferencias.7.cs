@@ -91,7 +91,7 @@ namespace SELRAZO.ReglasNegocio
             }
             catch (Exception ex)
             {
-                myTransaction.Rollback();
+                if (myTransaction != null) myTransaction.Rollback();
                 throw new Exception(ex.Message, ex.InnerException);
             }
             finally
@@ -99,7 +99,7 @@ namespace SELRAZO.ReglasNegocio
                 if (SqlCon.State == ConnectionState.Open) SqlCon.Close();
                 SqlCon.Dispose();
                 elAdaptador.Dispose();
-                myTransaction.Dispose();
+                if (myTransaction != null) myTransaction.Dispose();
 
             }
         }
@@ -266,7 +266,7 @@ namespace SELRAZO.ReglasNegocio
             }
             catch (Exception ex)
             {
-                myTransaction.Rollback();
+                if (myTransaction != null) myTransaction.Rollback();
                 throw new Exception(ex.Message, ex.InnerException);
             }
             finally
@@ -274,7 +274,7 @@ namespace SELRAZO.ReglasNegocio
                 if (SqlCon.State == ConnectionState.Open) SqlCon.Close();
                 SqlCon.Dispose();
                 elAdaptador.Dispose();
-                myTransaction.Dispose();
+                if (myTransaction != null) myTransaction.Dispose();
 
             }
         }
@@ -325,7 +325,7 @@ namespace SELRAZO.ReglasNegocio
             }
             catch (Exception ex)
             {
-                myTransaction.Rollback();
+                if (myTransaction != null) myTransaction.Rollback();
                 throw new Exception(ex.Message, ex.InnerException);
             }
             finally
@@ -333,7 +333,7 @@ namespace SELRAZO.ReglasNegocio
                 if (SqlCon.State == ConnectionState.Open) SqlCon.Close();
                 SqlCon.Dispose();
                 elAdaptador.Dispose();
-                myTransaction.Dispose();
+                if (myTransaction != null) myTransaction.Dispose();
 
             }
 
