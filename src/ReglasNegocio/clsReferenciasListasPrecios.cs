@@ -134,9 +134,14 @@ namespace SELRAZO.ReglasNegocio
             {
                 // If opening the connection or starting the transaction fails, transaction is
                 // still null here.
-                transaction.Rollback();
+                if (transaction != null)
+                    transaction.Rollback();
                 throw new Exception(ex.Message, ex.InnerException);
 
+            }
+            finally
+            {
+                conn.Dispose();
             }
 
         }
@@ -199,9 +204,14 @@ namespace SELRAZO.ReglasNegocio
             }
             catch (Exception ex)
             {
-                transaction.Rollback();
+                if (transaction != null)
+                    transaction.Rollback();
                 throw new Exception(ex.Message, ex.InnerException);
 
+            }
+            finally
+            {
+                conn.Dispose();
             }
 
         }
