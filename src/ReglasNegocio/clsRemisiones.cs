@@ -142,7 +142,8 @@ namespace SELRAZO.ReglasNegocio
             {
                 dtDatos = calldatos.EjecutarQry(string.Format(@"SELECT TOP 1 * 
                                                              from Remisiones1 
-                                                             where IdConsecutivo={0}", IdConsecutivo));
+                                                             where IdConsecutivo={0}
+                                                             order by numero", IdConsecutivo));
                 return dtDatos;
             }
             catch (Exception ex)
@@ -184,7 +185,8 @@ namespace SELRAZO.ReglasNegocio
                 dtDatos = calldatos.EjecutarQry(string.Format(@"SELECT TOP 1  * 
                                                              from Remisiones1 
                                                              where fechacreacion > (select fechacreacion from Remisiones1 where numero=@numero)
-                                                            and IdConsecutivo={0}", IdConsecutivo), new SqlParameter("numero", Numero));
+                                                            and IdConsecutivo={0}
+                                                            order by fechacreacion", IdConsecutivo), new SqlParameter("numero", Numero));
                 return dtDatos;
             }
             catch (Exception ex)
