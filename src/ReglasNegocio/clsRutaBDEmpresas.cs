@@ -107,7 +107,8 @@ namespace SELRAZO.ReglasNegocio
             }
             catch (Exception ex)
             {
-                transaction.Rollback();
+                if (transaction != null)
+                    transaction.Rollback();
                 throw new Exception(ex.Message, ex.InnerException);
 
             }
