@@ -224,11 +224,11 @@ namespace SELRAZO.ReglasNegocio
 
                 if (esCompuesto == false)
                 {
-                    // This UPDATE has no Mes filter, so it adds to the row for that warehouse,
-                    // item and lot in every month.
+                    // This UPDATE is filtered by Mes, so it adds only to the login month's row for
+                    // that warehouse, item and lot.
                     parasqladapt.SelectCommand.CommandText = string.Format(@"update SaldosBodega
 	                                                                            set {0}={0}+@cantidad
-	                                                                            where  IdBodega=@idbodega
+	                                                                            where  Mes=@mes AND IdBodega=@idbodega
 		                                                                            AND IdReferencia=@idreferencia 
                                                                                     AND ISNULL(lote,'')=@lote ;
 
@@ -239,18 +239,18 @@ namespace SELRAZO.ReglasNegocio
                     {
                         case enmtipoSaldo.Compras:
                             // NOT EXISTS inserts a row only when the UPDATE found none, so the
-                            // quantity is never counted twice. This check also ignores Mes, so a
-                            // row from any month blocks the insert.
+                            // quantity is never counted twice. This check is limited to the same
+                            // Mes as the UPDATE.
                             parasqladapt.SelectCommand.CommandText += @"select @idbodega, @mes, @idreferencia, 0, 0, @cantidad, 0, 0, 0, @lote
-                                                                             where NOT EXISTS(select IdBodega from SaldosBodega where IdBodega=@idbodega AND IdReferencia=@idreferencia  AND ISNULL(lote,'')=@lote );";
+                                                                             where NOT EXISTS(select IdBodega from SaldosBodega where Mes=@mes AND IdBodega=@idbodega AND IdReferencia=@idreferencia  AND ISNULL(lote,'')=@lote );";
                             break;
                         case enmtipoSaldo.Entradas:
                             parasqladapt.SelectCommand.CommandText += @"select @idbodega, @mes, @idreferencia, 0, 0, 0, @cantidad, 0, 0, @lote
-                                                                             where NOT EXISTS(select IdBodega from SaldosBodega where IdBodega=@idbodega AND IdReferencia=@idreferencia  AND ISNULL(lote,'')=@lote );";
+                                                                             where NOT EXISTS(select IdBodega from SaldosBodega where Mes=@mes AND IdBodega=@idbodega AND IdReferencia=@idreferencia  AND ISNULL(lote,'')=@lote );";
                             break;
                         case enmtipoSaldo.Salidas:
                             parasqladapt.SelectCommand.CommandText += @"select @idbodega, @mes, @idreferencia, 0, 0, 0, 0, @cantidad, 0, @lote
-                                                                             where NOT EXISTS(select IdBodega from SaldosBodega where IdBodega=@idbodega AND IdReferencia=@idreferencia  AND ISNULL(lote,'')=@lote );";
+                                                                             where NOT EXISTS(select IdBodega from SaldosBodega where Mes=@mes AND IdBodega=@idbodega AND IdReferencia=@idreferencia  AND ISNULL(lote,'')=@lote );";
                             break;
                     }
 
@@ -280,15 +280,15 @@ namespace SELRAZO.ReglasNegocio
                         {
                             case enmtipoSaldo.Compras:
                                 parasqladapt.SelectCommand.CommandText += @"select @idbodega, @mes, @idreferencia, 0, 0, @cantidad, 0, 0, 0, @lote
-                                                                             where NOT EXISTS(select IdBodega from SaldosBodega where IdBodega=@idbodega AND IdReferencia=@idreferencia  AND ISNULL(lote,'')=@lote );";
+                                                                             where NOT EXISTS(select IdBodega from SaldosBodega where Mes=@mes AND IdBodega=@idbodega AND IdReferencia=@idreferencia  AND ISNULL(lote,'')=@lote );";
                                 break;
                             case enmtipoSaldo.Entradas:
                                 parasqladapt.SelectCommand.CommandText += @"select @idbodega, @mes, @idreferencia, 0, 0, 0, @cantidad, 0, 0, @lote
-                                                                             where NOT EXISTS(select IdBodega from SaldosBodega where IdBodega=@idbodega AND IdReferencia=@idreferencia  AND ISNULL(lote,'')=@lote );";
+                                                                             where NOT EXISTS(select IdBodega from SaldosBodega where Mes=@mes AND IdBodega=@idbodega AND IdReferencia=@idreferencia  AND ISNULL(lote,'')=@lote );";
                                 break;
                             case enmtipoSaldo.Salidas:
                                 parasqladapt.SelectCommand.CommandText += @"select @idbodega, @mes, @idreferencia, 0, 0, 0, 0, @cantidad, 0, @lote
-                                                                             where NOT EXISTS(select IdBodega from SaldosBodega where IdBodega=@idbodega AND IdReferencia=@idreferencia  AND ISNULL(lote,'')=@lote );";
+                                                                             where NOT EXISTS(select IdBodega from SaldosBodega where Mes=@mes AND IdBodega=@idbodega AND IdReferencia=@idreferencia  AND ISNULL(lote,'')=@lote );";
                                 break;
                         }
 
@@ -320,15 +320,15 @@ namespace SELRAZO.ReglasNegocio
                             {
                                 case enmtipoSaldo.Compras:
                                     parasqladapt.SelectCommand.CommandText += @"select @idbodega, @mes, @idreferencia, 0, 0, @cantidad, 0, 0, 0, @lote
-                                                                             where NOT EXISTS(select IdBodega from SaldosBodega where IdBodega=@idbodega AND IdReferencia=@idreferencia  AND ISNULL(lote,'')=@lote );";
+                                                                             where NOT EXISTS(select IdBodega from SaldosBodega where Mes=@mes AND IdBodega=@idbodega AND IdReferencia=@idreferencia  AND ISNULL(lote,'')=@lote );";
                                     break;
                                 case enmtipoSaldo.Entradas:
                                     parasqladapt.SelectCommand.CommandText += @"select @idbodega, @mes, @idreferencia, 0, 0, 0, @cantidad, 0, 0, @lote
-                                                                             where NOT EXISTS(select IdBodega from SaldosBodega where IdBodega=@idbodega AND IdReferencia=@idreferencia  AND ISNULL(lote,'')=@lote );";
+                                                                             where NOT EXISTS(select IdBodega from SaldosBodega where Mes=@mes AND IdBodega=@idbodega AND IdReferencia=@idreferencia  AND ISNULL(lote,'')=@lote );";
                                     break;
                                 case enmtipoSaldo.Salidas:
                                     parasqladapt.SelectCommand.CommandText += @"select @idbodega, @mes, @idreferencia, 0, 0, 0, 0, @cantidad, 0, @lote
-                                                                                where NOT EXISTS(select IdBodega from SaldosBodega where IdBodega=@idbodega AND IdReferencia=@idreferencia  AND ISNULL(lote,'')=@lote );";
+                                                                                where NOT EXISTS(select IdBodega from SaldosBodega where Mes=@mes AND IdBodega=@idbodega AND IdReferencia=@idreferencia  AND ISNULL(lote,'')=@lote );";
                                     break;
                             }
 
@@ -379,10 +379,10 @@ namespace SELRAZO.ReglasNegocio
 
                 if (esCompuesto == false)
                 {
-                    // As in moversaldosinventario, this UPDATE is not filtered by Mes.
+                    // As in moversaldosinventario, this UPDATE is filtered by Mes.
                     parasqladapt.SelectCommand.CommandText = string.Format(@"update SaldosBodega
 	                                                                                set {0}={0}-@cantidad
-	                                                                                where  IdBodega=@idbodega
+	                                                                                where  Mes=@mes AND IdBodega=@idbodega
 		                                                                                AND IdReferencia=@idreferencia 
                                                                                         AND ISNULL(lote,'')=@lote ;
                                                                                  
@@ -391,23 +391,22 @@ namespace SELRAZO.ReglasNegocio
                     switch (paratiposaldo)
                     {
                         case enmtipoSaldo.Ventas:
-                            // When no row exists, the INSERT stores +@cantidad rather than a
-                            // negative value, so the new row adds to stock instead of taking it
-                            // away.
-                            parasqladapt.SelectCommand.CommandText += @"select @idbodega, @mes, @idreferencia, 0, @cantidad, 0, 0, 0, 0, @lote
-                                                                        where NOT EXISTS(select IdBodega from SaldosBodega where IdBodega=@idbodega AND IdReferencia=@idreferencia  AND ISNULL(lote,'')=@lote );";
+                            // When no row exists, the INSERT stores -@cantidad, so the new row
+                            // takes the movement back as the UPDATE would.
+                            parasqladapt.SelectCommand.CommandText += @"select @idbodega, @mes, @idreferencia, 0, -@cantidad, 0, 0, 0, 0, @lote
+                                                                        where NOT EXISTS(select IdBodega from SaldosBodega where Mes=@mes AND IdBodega=@idbodega AND IdReferencia=@idreferencia  AND ISNULL(lote,'')=@lote );";
                             break;
                         case enmtipoSaldo.Compras:
-                            parasqladapt.SelectCommand.CommandText += @"select @idbodega, @mes, @idreferencia, 0, 0, @cantidad, 0, 0, 0, @lote
-                                                                             where NOT EXISTS(select IdBodega from SaldosBodega where IdBodega=@idbodega AND IdReferencia=@idreferencia  AND ISNULL(lote,'')=@lote );";
+                            parasqladapt.SelectCommand.CommandText += @"select @idbodega, @mes, @idreferencia, 0, 0, -@cantidad, 0, 0, 0, @lote
+                                                                             where NOT EXISTS(select IdBodega from SaldosBodega where Mes=@mes AND IdBodega=@idbodega AND IdReferencia=@idreferencia  AND ISNULL(lote,'')=@lote );";
                             break;
                         case enmtipoSaldo.Entradas:
-                            parasqladapt.SelectCommand.CommandText += @"select @idbodega, @mes, @idreferencia, 0, 0, 0, @cantidad, 0, 0, @lote
-                                                                             where NOT EXISTS(select IdBodega from SaldosBodega where IdBodega=@idbodega AND IdReferencia=@idreferencia  AND ISNULL(lote,'')=@lote );";
+                            parasqladapt.SelectCommand.CommandText += @"select @idbodega, @mes, @idreferencia, 0, 0, 0, -@cantidad, 0, 0, @lote
+                                                                             where NOT EXISTS(select IdBodega from SaldosBodega where Mes=@mes AND IdBodega=@idbodega AND IdReferencia=@idreferencia  AND ISNULL(lote,'')=@lote );";
                             break;
                         case enmtipoSaldo.Salidas:
-                            parasqladapt.SelectCommand.CommandText += @"select @idbodega, @mes, @idreferencia, 0, 0, 0, 0, @cantidad, 0, @lote
-                                                                            where NOT EXISTS(select IdBodega from SaldosBodega where IdBodega=@idbodega AND IdReferencia=@idreferencia  AND ISNULL(lote,'')=@lote );";
+                            parasqladapt.SelectCommand.CommandText += @"select @idbodega, @mes, @idreferencia, 0, 0, 0, 0, -@cantidad, 0, @lote
+                                                                            where NOT EXISTS(select IdBodega from SaldosBodega where Mes=@mes AND IdBodega=@idbodega AND IdReferencia=@idreferencia  AND ISNULL(lote,'')=@lote );";
                             break;
                     }
 
@@ -425,7 +424,7 @@ namespace SELRAZO.ReglasNegocio
                     {
                         parasqladapt.SelectCommand.CommandText = string.Format(@"update SaldosBodega
 	                                                                                    set {0}={0}-@cantidad
-	                                                                                    where  IdBodega=@idbodega
+	                                                                                    where  Mes=@mes AND IdBodega=@idbodega
 		                                                                                    AND IdReferencia=@idreferencia 
                                                                                             AND ISNULL(lote,'')=@lote ;
                                                                                  
@@ -433,20 +432,20 @@ namespace SELRAZO.ReglasNegocio
                         switch (paratiposaldo)
                         {
                             case enmtipoSaldo.Ventas:
-                                parasqladapt.SelectCommand.CommandText += @"select @idbodega, @mes, @idreferencia, 0, @cantidad, 0, 0, 0, 0, @lote
-                                                                                where NOT EXISTS(select IdBodega from SaldosBodega where IdBodega=@idbodega AND IdReferencia=@idreferencia  AND ISNULL(lote,'')=@lote );";
+                                parasqladapt.SelectCommand.CommandText += @"select @idbodega, @mes, @idreferencia, 0, -@cantidad, 0, 0, 0, 0, @lote
+                                                                                where NOT EXISTS(select IdBodega from SaldosBodega where Mes=@mes AND IdBodega=@idbodega AND IdReferencia=@idreferencia  AND ISNULL(lote,'')=@lote );";
                                 break;
                             case enmtipoSaldo.Compras:
-                                parasqladapt.SelectCommand.CommandText += @"select @idbodega, @mes, @idreferencia, 0, 0, @cantidad, 0, 0, 0, @lote
-                                                                                where NOT EXISTS(select IdBodega from SaldosBodega where IdBodega=@idbodega AND IdReferencia=@idreferencia  AND ISNULL(lote,'')=@lote );";
+                                parasqladapt.SelectCommand.CommandText += @"select @idbodega, @mes, @idreferencia, 0, 0, -@cantidad, 0, 0, 0, @lote
+                                                                                where NOT EXISTS(select IdBodega from SaldosBodega where Mes=@mes AND IdBodega=@idbodega AND IdReferencia=@idreferencia  AND ISNULL(lote,'')=@lote );";
                                 break;
                             case enmtipoSaldo.Entradas:
-                                parasqladapt.SelectCommand.CommandText += @"select @idbodega, @mes, @idreferencia, 0, 0, 0, @cantidad, 0, 0, @lote
-                                                                                where NOT EXISTS(select IdBodega from SaldosBodega where IdBodega=@idbodega AND IdReferencia=@idreferencia  AND ISNULL(lote,'')=@lote );";
+                                parasqladapt.SelectCommand.CommandText += @"select @idbodega, @mes, @idreferencia, 0, 0, 0, -@cantidad, 0, 0, @lote
+                                                                                where NOT EXISTS(select IdBodega from SaldosBodega where Mes=@mes AND IdBodega=@idbodega AND IdReferencia=@idreferencia  AND ISNULL(lote,'')=@lote );";
                                 break;
                             case enmtipoSaldo.Salidas:
-                                parasqladapt.SelectCommand.CommandText += @"select @idbodega, @mes, @idreferencia, 0, 0, 0, 0, @cantidad, 0, @lote
-                                                                                where NOT EXISTS(select IdBodega from SaldosBodega where IdBodega=@idbodega AND IdReferencia=@idreferencia  AND ISNULL(lote,'')=@lote );";
+                                parasqladapt.SelectCommand.CommandText += @"select @idbodega, @mes, @idreferencia, 0, 0, 0, 0, -@cantidad, 0, @lote
+                                                                                where NOT EXISTS(select IdBodega from SaldosBodega where Mes=@mes AND IdBodega=@idbodega AND IdReferencia=@idreferencia  AND ISNULL(lote,'')=@lote );";
                                 break;
                         }
 
@@ -474,20 +473,20 @@ namespace SELRAZO.ReglasNegocio
                             switch (paratiposaldo)
                             {
                                 case enmtipoSaldo.Ventas:
-                                    parasqladapt.SelectCommand.CommandText += @"select @idbodega, @mes, @idreferencia, 0, @cantidad, 0, 0, 0, 0, @lote
-                                                                                    where NOT EXISTS(select IdBodega from SaldosBodega where IdBodega=@idbodega AND IdReferencia=@idreferencia  AND ISNULL(lote,'')=@lote );";
+                                    parasqladapt.SelectCommand.CommandText += @"select @idbodega, @mes, @idreferencia, 0, -@cantidad, 0, 0, 0, 0, @lote
+                                                                                    where NOT EXISTS(select IdBodega from SaldosBodega where Mes=@mes AND IdBodega=@idbodega AND IdReferencia=@idreferencia  AND ISNULL(lote,'')=@lote );";
                                     break;
                                 case enmtipoSaldo.Compras:
-                                    parasqladapt.SelectCommand.CommandText += @"select @idbodega, @mes, @idreferencia, 0, 0, @cantidad, 0, 0, 0, @lote
-                                                                                    where NOT EXISTS(select IdBodega from SaldosBodega where IdBodega=@idbodega AND IdReferencia=@idreferencia  AND ISNULL(lote,'')=@lote );";
+                                    parasqladapt.SelectCommand.CommandText += @"select @idbodega, @mes, @idreferencia, 0, 0, -@cantidad, 0, 0, 0, @lote
+                                                                                    where NOT EXISTS(select IdBodega from SaldosBodega where Mes=@mes AND IdBodega=@idbodega AND IdReferencia=@idreferencia  AND ISNULL(lote,'')=@lote );";
                                     break;
                                 case enmtipoSaldo.Entradas:
-                                    parasqladapt.SelectCommand.CommandText += @"select @idbodega, @mes, @idreferencia, 0, 0, 0, @cantidad, 0, 0, @lote
-                                                                                    where NOT EXISTS(select IdBodega from SaldosBodega where IdBodega=@idbodega AND IdReferencia=@idreferencia  AND ISNULL(lote,'')=@lote );";
+                                    parasqladapt.SelectCommand.CommandText += @"select @idbodega, @mes, @idreferencia, 0, 0, 0, -@cantidad, 0, 0, @lote
+                                                                                    where NOT EXISTS(select IdBodega from SaldosBodega where Mes=@mes AND IdBodega=@idbodega AND IdReferencia=@idreferencia  AND ISNULL(lote,'')=@lote );";
                                     break;
                                 case enmtipoSaldo.Salidas:
-                                    parasqladapt.SelectCommand.CommandText += @"select @idbodega, @mes, @idreferencia, 0, 0, 0, 0, @cantidad, 0, @lote
-                                                                                    where NOT EXISTS(select IdBodega from SaldosBodega where IdBodega=@idbodega AND IdReferencia=@idreferencia  AND ISNULL(lote,'')=@lote );";
+                                    parasqladapt.SelectCommand.CommandText += @"select @idbodega, @mes, @idreferencia, 0, 0, 0, 0, -@cantidad, 0, @lote
+                                                                                    where NOT EXISTS(select IdBodega from SaldosBodega where Mes=@mes AND IdBodega=@idbodega AND IdReferencia=@idreferencia  AND ISNULL(lote,'')=@lote );";
                                     break;
                             }
 

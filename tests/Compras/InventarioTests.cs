@@ -145,6 +145,30 @@ namespace SELRAZO.Tests.Compras
         }
 
         [Fact]
+        public void Una_salida_solo_mueve_el_saldo_del_mes_de_trabajo()
+        {
+            Datos.Sesion("admin");
+            Datos.Bodega("I31");
+            Datos.Referencia("RI31", 5000m, 0m);
+            string anterior = DateTime.Today.AddMonths(-1).ToString("yyyyMM");
+            // The item has last month's row and the working month's row.
+            Datos.Ejecutar(@"insert into SaldosBodega(IdBodega, Mes, IdReferencia, SaldoInicial, Ventas, Compras, Entradas, Salidas, costoponderado, lote)
+                             values('I31', @p0, 'RI31', 10, 0, 0, 0, 0, 0, '')", anterior);
+            Datos.SaldoInicial("I31", "RI31", 10m);
+            Datos.Consecutivo("9340", "SA", "QSD", 1, 9999);
+            Pantalla.Dialogos.Clear();
+
+            var salida = new drarolorSalidas();
+            Nuevo(salida, "9340", "I31", "RI31", 4m, 2000m);
+            Pantalla.Clic(salida, "bbGuardar");
+            Pantalla.Cerrar(salida);
+
+            Pantalla.SinDialogos();
+            Assert.Equal(4m, Datos.Numero("select Salidas from SaldosBodega where IdBodega='I31' and Mes=@p0", drarolorLogin.Mes));
+            Assert.Equal(0m, Datos.Numero("select Salidas from SaldosBodega where IdBodega='I31' and Mes=@p0", anterior));
+        }
+
+        [Fact]
         public void Un_traslado_saca_de_una_bodega_y_entra_en_la_otra()
         {
             Datos.Sesion("admin");
