@@ -323,7 +323,7 @@ namespace SELRAZO.ReglasNegocio
                                                         @retefuente, @numerocajaapertura, @totalitems, @subtotal, @valordescuento, 
                                                         @valoriva, @valorimpoconsumo, @total, @totalanticipo, @reteiva, @reteica, 
                                                         @tipoempresa, @tipocliente, @calculareteiva, @calculareteica, @vale, 
-                                                        @valorpropina, @propina, @totalipc, @total_icui, @total_ibua
+                                                        @valorpropina, @totalipc, @total_icui, @total_ibua
                                                     );
                                                 END");
 
@@ -428,7 +428,7 @@ namespace SELRAZO.ReglasNegocio
                     }
                 }
 
-                vselect = string.Format(@"select isnull((seleisnullor from Configuracion where definicion='FacturaNegativos'),'0') as valor");
+                vselect = string.Format(@"select isnull((select valor from Configuracion where definicion='FacturaNegativos'),'0') as valor");
                 vDataAdapter.SelectCommand.CommandText = vselect;
                 vDataAdapter.Fill(dtConfiguracion);
 
@@ -927,7 +927,7 @@ namespace SELRAZO.ReglasNegocio
             }
             catch (Exception ex)
             {
-                vTransaccion.Rollback();
+                vTransaccion?.Rollback();
                 // The rethrown exception carries the original message and inner exception, but not
                 // the original stack trace.
                 throw new Exception(ex.Message, ex.InnerException);
@@ -940,7 +940,7 @@ namespace SELRAZO.ReglasNegocio
                     vConexion.Close();
                 vConexion.Dispose();
                 vDataAdapter.Dispose();
-                vTransaccion.Dispose();
+                vTransaccion?.Dispose();
                 dtFacturasDetalle.Dispose();
                 dtFacturas1.Dispose();
                 dtReferencias.Dispose();

@@ -240,8 +240,7 @@ namespace SELRAZO.ReglasNegocio
 
             try
             {
-                // No ORDER BY, so the first row is whatever the server returns first.
-                dtConsulta = o_AccesoDatos.EjecutarQry(string.Format(@"SELECT TOP 1  * from gruposcaracteristicas"));
+                dtConsulta = o_AccesoDatos.EjecutarQry(string.Format(@"SELECT TOP 1  * from gruposcaracteristicas order by IdGrupo"));
 
                 return dtConsulta;
             }
@@ -279,8 +278,8 @@ namespace SELRAZO.ReglasNegocio
         }
 
         /// <summary>
-        /// Returns an empty table at the last group; without ORDER BY the row chosen is not
-        /// guaranteed to be the nearest higher id.
+        /// Returns an empty table at the last group; ordering ascending picks the nearest higher
+        /// IdGrupo.
         /// </summary>
         public static DataTable SeleccionarSiguienteRegistro(string IdGrupo)
         {
@@ -289,7 +288,7 @@ namespace SELRAZO.ReglasNegocio
 
             try
             {
-                dtConsulta = o_AccesoDatos.EjecutarQry(string.Format(@"SELECT TOP 1  * from gruposcaracteristicas where IdGrupo > @idgrupo"), new SqlParameter("idgrupo", IdGrupo));
+                dtConsulta = o_AccesoDatos.EjecutarQry(string.Format(@"SELECT TOP 1  * from gruposcaracteristicas where IdGrupo > @idgrupo order by IdGrupo"), new SqlParameter("idgrupo", IdGrupo));
 
                 return dtConsulta;
             }
@@ -400,7 +399,7 @@ namespace SELRAZO.ReglasNegocio
             catch (Exception ex)
             {
                 // tr is still null here if the connection could not be opened.
-                tr.Rollback();
+                if (tr != null) tr.Rollback();
                 throw new Exception(ex.Message, ex.InnerException);
             }
             finally
@@ -410,7 +409,7 @@ namespace SELRAZO.ReglasNegocio
                 cnn.Dispose();
                 sqlDataAdapter.Dispose();
                 // tr is null here when the connection failed to open.
-                tr.Dispose();
+                if (tr != null) tr.Dispose();
                 // The caller's table is disposed by this method.
                 dtCaracteristica.Dispose();
             }
@@ -471,7 +470,7 @@ namespace SELRAZO.ReglasNegocio
             }
             catch (Exception ex)
             {
-                tr.Rollback();
+                if (tr != null) tr.Rollback();
                 throw new Exception(ex.Message, ex.InnerException);
             }
             finally
@@ -537,7 +536,7 @@ namespace SELRAZO.ReglasNegocio
             }
             catch (Exception ex)
             {
-                tr.Rollback();
+                if (tr != null) tr.Rollback();
                 throw new Exception(ex.Message, ex.InnerException);
             }
             finally
@@ -600,7 +599,7 @@ namespace SELRAZO.ReglasNegocio
             }
             catch (Exception ex)
             {
-                tr.Rollback();
+                if (tr != null) tr.Rollback();
                 throw new Exception(ex.Message, ex.InnerException);
             }
             finally

@@ -132,8 +132,8 @@ namespace SELRAZO.ReglasNegocio
             {
                 dtImpuestos2 = objConexion.EjecutarQry(string.Format(@"select Tipo,
                                                                 case
-                                                                when Tipo='1' then 'IVA ' + cast(Porcentaje as float)
-                                                                when Tipo='2' then 'Retefuente ' + cast(Porcentaje as float)
+                                                                when Tipo='1' then 'IVA ' + cast(cast(Porcentaje as float) as varchar(30))
+                                                                when Tipo='2' then 'Retefuente ' + cast(cast(Porcentaje as float) as varchar(30))
                                                                 end as Descripcion, Porcentaje
                                                                   from  Impuestos2
                                                                    where Codigo=@codigo "), new SqlParameter("codigo", Numero));
@@ -768,7 +768,7 @@ namespace SELRAZO.ReglasNegocio
             DataTable dtImpuestos1 = new DataTable();
             try
             {
-                dtImpuestos1 = objConexion.EjecutarQry(string.Format(@"SELECT TOP 1  * from Impuestos1"));
+                dtImpuestos1 = objConexion.EjecutarQry(string.Format(@"SELECT TOP 1  * from Impuestos1 order by Codigo"));
                 return dtImpuestos1;
             }
 
@@ -808,7 +808,7 @@ namespace SELRAZO.ReglasNegocio
             DataTable dtImpuestos1 = new DataTable();
             try
             {
-                dtImpuestos1 = objConexion.EjecutarQry(string.Format(@"SELECT TOP 1 * from Impuestos1 where Codigo >@codigo"), new SqlParameter("codigo", Codigo));
+                dtImpuestos1 = objConexion.EjecutarQry(string.Format(@"SELECT TOP 1 * from Impuestos1 where Codigo >@codigo order by Codigo"), new SqlParameter("codigo", Codigo));
                 return dtImpuestos1;
             }
 
@@ -933,7 +933,7 @@ namespace SELRAZO.ReglasNegocio
             }
             catch (Exception ex)
             {
-                salTransaccion.Rollback();
+                if (salTransaccion != null) salTransaccion.Rollback();
                 throw new Exception(ex.Message, ex.InnerException);
             }
             finally
@@ -941,7 +941,7 @@ namespace SELRAZO.ReglasNegocio
                 if (cnnConexion.State == ConnectionState.Open) cnnConexion.Close();
                 cnnConexion.Dispose();
                 sqlAdapter.Dispose();
-                salTransaccion.Dispose();
+                if (salTransaccion != null) salTransaccion.Dispose();
             }
         }
         private static string GenerarID(string Numero, int longitud)
@@ -1107,7 +1107,7 @@ namespace SELRAZO.ReglasNegocio
             }
             catch (Exception ex)
             {
-                salTransaccion.Rollback();
+                if (salTransaccion != null) salTransaccion.Rollback();
                 throw new Exception(ex.Message, ex.InnerException);
             }
             finally
@@ -1115,7 +1115,7 @@ namespace SELRAZO.ReglasNegocio
                 if (cnnConexion.State == ConnectionState.Open) cnnConexion.Close();
                 cnnConexion.Dispose();
                 sqlAdapter.Dispose();
-                salTransaccion.Dispose();
+                if (salTransaccion != null) salTransaccion.Dispose();
             }
         }
         /// <summary>
@@ -1159,7 +1159,7 @@ namespace SELRAZO.ReglasNegocio
             }
             catch (Exception ex)
             {
-                salTransaccion.Rollback();
+                if (salTransaccion != null) salTransaccion.Rollback();
                 throw new Exception(ex.Message, ex.InnerException);
             }
             finally
@@ -1167,7 +1167,7 @@ namespace SELRAZO.ReglasNegocio
                 if (cnnConexion.State == ConnectionState.Open) cnnConexion.Close();
                 cnnConexion.Dispose();
                 sqlAdapter.Dispose();
-                salTransaccion.Dispose();
+                if (salTransaccion != null) salTransaccion.Dispose();
             }
         }
     }

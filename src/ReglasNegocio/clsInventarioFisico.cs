@@ -70,7 +70,8 @@ namespace SELRAZO.ReglasNegocio
             try
             {
                 dt = accesoDatos.EjecutarQry(string.Format(@"SELECT TOP 1  * 
-                                                             from InventarioFisico1"));
+                                                             from InventarioFisico1
+                                                             order by fechacreacion"));
 
                 return dt;
 
@@ -121,7 +122,7 @@ namespace SELRAZO.ReglasNegocio
                 dt = accesoDatos.EjecutarQry(string.Format(@"SELECT TOP 1  * 
                                                              from InventarioFisico1 
                                                             where  fechacreacion > (select fechacreacion from InventarioFisico1 where numero=@numero)
-                                                             "),
+                                                             order by fechacreacion"),
                                              new SqlParameter("numero", Numero ?? ""));
 
                 return dt;
@@ -146,7 +147,7 @@ namespace SELRAZO.ReglasNegocio
             {
                 dt = accesoDatos.EjecutarQry(string.Format(@"SELECT TOP 1  * 
                                                              from InventarioFisico1 
-                                                             where fechacreacion < @numero 
+                                                             where fechacreacion < (select fechacreacion from InventarioFisico1 where numero=@numero) 
                                                              order by fechacreacion desc"),
                                              new SqlParameter("numero", Numero ?? ""));
 
@@ -370,7 +371,7 @@ namespace SELRAZO.ReglasNegocio
             }
             catch (Exception ex)
             {
-                transaccionSQL.Rollback();
+                if (transaccionSQL != null) transaccionSQL.Rollback();
                 throw new Exception(ex.Message, ex.InnerException);
             }
             finally
@@ -379,7 +380,7 @@ namespace SELRAZO.ReglasNegocio
                     conexion.Close();
                 conexion.Dispose();
                 cmdTransaccionSQL.Dispose();
-                transaccionSQL.Dispose();
+                if (transaccionSQL != null) transaccionSQL.Dispose();
             }
         }
 
@@ -526,7 +527,7 @@ namespace SELRAZO.ReglasNegocio
             }
             catch (Exception ex)
             {
-                transaccionSQL.Rollback();
+                if (transaccionSQL != null) transaccionSQL.Rollback();
                 throw new Exception(ex.Message, ex.InnerException);
 
             }
@@ -536,7 +537,7 @@ namespace SELRAZO.ReglasNegocio
                     conexion.Close();
                 conexion.Dispose();
                 cmdTransaccionSQL.Dispose();
-                transaccionSQL.Dispose();
+                if (transaccionSQL != null) transaccionSQL.Dispose();
 
                 dtResultado.Dispose();
                 dtSalida.Dispose();
@@ -795,7 +796,7 @@ namespace SELRAZO.ReglasNegocio
             }
             catch (Exception ex)
             {
-                transaccionSQL.Rollback();
+                if (transaccionSQL != null) transaccionSQL.Rollback();
                 throw new Exception(ex.Message, ex.InnerException);
 
             }
@@ -805,7 +806,7 @@ namespace SELRAZO.ReglasNegocio
                     conexion.Close();
                 conexion.Dispose();
                 cmdTransaccionSQL.Dispose();
-                transaccionSQL.Dispose();
+                if (transaccionSQL != null) transaccionSQL.Dispose();
 
                 dtResultado.Dispose();
                 dtSalida.Dispose();

@@ -223,7 +223,7 @@ namespace SELRAZO.ReglasNegocio
             {
                 if (filtro.Trim() == "") filtro = "numero='*NINGUNO*'";
                 DT = DB.EjecutarQry(@"select Numero, Fecha, Factura, Nit, Anulado, Observaciones, Cuenta
-                                                            from Gastos1 
+                                                            from Notas_CxP1 
                                                             where " + filtro + ""
                                 );
                 return DT;
@@ -253,6 +253,7 @@ namespace SELRAZO.ReglasNegocio
                 DT = DB.EjecutarQry(@"SELECT TOP 1 * 
                                                             from Notas_CxP1 
                                                             where  IdConsecutivo=" + IdConsecutivo + @"
+                                                            order by numero
                                 ");
                 return DT;
             }
@@ -311,6 +312,7 @@ namespace SELRAZO.ReglasNegocio
                 DT = DB.EjecutarQry(@"SELECT TOP 1  * 
                                                             from Notas_CxP1 
                                                             where numero>@numero and IdConsecutivo=" + IdConsecutivo + @"
+                                                            order by numero
                                 ",
                                                             new SqlParameter("numero", Numero));
                 return DT;
@@ -596,10 +598,10 @@ namespace SELRAZO.ReglasNegocio
                     if (DTDetalleNota.Rows.Count > 0)
                         ventatotal = decimal.Parse(DTDetalleNota.Rows[0]["total"].ToString());
 
-                    if (ventatotal > parasaldofactura)
+                    if (DTDetalleNota.Rows[0]["valornota"] != DBNull.Value && decimal.Parse(DTDetalleNota.Rows[0]["valornota"].ToString()) > 0)
                     {
-                        parasaldonota = parasaldofactura;
-                        DiferenciaNota = ventatotal - parasaldofactura;
+                        DiferenciaNota = decimal.Parse(DTDetalleNota.Rows[0]["valornota"].ToString());
+                        parasaldonota = ventatotal - DiferenciaNota;
                     }
 
                     Editar = NotaConMovimientos(Numero, DTDetalleNota.Rows[0]["Factura"].ToString(), DTDetalleNota.Rows[0]["Nit"].ToString(), sqlAdapt);
@@ -614,9 +616,24 @@ namespace SELRAZO.ReglasNegocio
                     sqlAdapt.SelectCommand.CommandText = qrygenerico;
                     sqlAdapt.SelectCommand.Parameters.AddWithValue("numero", DTDetalleNota.Rows[0]["Factura"].ToString());
                     sqlAdapt.SelectCommand.Parameters.AddWithValue("nit", DTDetalleNota.Rows[0]["Nit"].ToString());
-                    sqlAdapt.SelectCommand.Parameters.AddWithValue("valor", Math.Round(ventatotal, 0));
+                    sqlAdapt.SelectCommand.Parameters.AddWithValue("valor", Math.Round(ventatotal - DiferenciaNota, 0));
                     sqlAdapt.SelectCommand.ExecuteNonQuery();
                     sqlAdapt.SelectCommand.Parameters.Clear();
+
+                    if (DiferenciaNota > 0)
+                    {
+                        sqlAdapt.SelectCommand.CommandText = string.Format(@" update cxp
+                                                set debitos=debitos-@valor  
+                                                where  Numero=@numero  
+                                                        AND Documento=@documento  
+                                                        AND Nit=@nit  ");
+                        sqlAdapt.SelectCommand.Parameters.AddWithValue("numero", Numero);
+                        sqlAdapt.SelectCommand.Parameters.AddWithValue("documento", Numero);
+                        sqlAdapt.SelectCommand.Parameters.AddWithValue("nit", DTDetalleNota.Rows[0]["Nit"].ToString());
+                        sqlAdapt.SelectCommand.Parameters.AddWithValue("valor", Math.Round(DiferenciaNota, 0));
+                        sqlAdapt.SelectCommand.ExecuteNonQuery();
+                        sqlAdapt.SelectCommand.Parameters.Clear();
+                    }
                 }
                 bbprogreso.EditValue = 40;
                 Application.DoEvents();
@@ -649,7 +666,7 @@ namespace SELRAZO.ReglasNegocio
                                                     aplicafactura=@aplicafactura,
                                                     valorfactura=0,
                                                     valornota=0
-	                                            where Mes=@mes AND Numero=@numero;
+	                                            where Numero=@numero;
                                             
 	                                            insert into Notas_CxP1(Numero, Mes, Factura, Fecha, Anulado, Nit, FechaCreacion, Vencimiento, Observaciones, IdCaja, IdUsuario, IdConsecutivo, Cuenta, idimpuesto, reteiva, reteica, porcretefuente, retefuente, totaliva, total, tipoempresa, tipoproveedor, calculareteiva, otrasretenciones, idbodega, valorindustriacomercio, subtotal, aplicafactura, valorfactura, valornota)
 	                                            select @numero, @mes,  @factura, @fecha,  @anulado, @nit, @fechacreacion, @vencimiento,  @observaciones, @idcaja, @idusuario, @idconsecutivo, @cuenta, @idimpuesto, @reteiva, @reteica, @porcretefuente, @retefuente, @totaliva, @total, @tipoempresa, @tipoproveedor, @calculareteiva, @otrasretenciones, @idbodega, @valorindustriacomercio, @subtotal, @aplicafactura, 0, 0
@@ -844,7 +861,7 @@ namespace SELRAZO.ReglasNegocio
             }
             catch (Exception ex)
             {
-                sqlTran.Rollback();
+                if (sqlTran != null) sqlTran.Rollback();
                 throw new Exception(ex.Message, ex.InnerException);
             }
             finally
@@ -854,7 +871,7 @@ namespace SELRAZO.ReglasNegocio
                 bbprogreso.EditValue = 0;
                 sqlConn.Dispose();
                 sqlAdapt.Dispose();
-                sqlTran.Dispose();
+                if (sqlTran != null) sqlTran.Dispose();
                 paradtDetalleNota.Dispose();
                 DTDetalleNota.Dispose();
             }

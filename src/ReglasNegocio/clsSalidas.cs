@@ -188,7 +188,8 @@ namespace SELRAZO.ReglasNegocio
                 dtResultado = ad.EjecutarQry
                    (string.Format(@"SELECT TOP 1   * 
                                                              from Salidas1 
-                                                             where  IdConsecutivo={0}", IdConsecutivo
+                                                             where  IdConsecutivo={0}
+                                                             order by fechacreacion asc", IdConsecutivo
                                                              ));
 
                 return dtResultado;
@@ -246,7 +247,8 @@ namespace SELRAZO.ReglasNegocio
                    (string.Format(@"SELECT TOP 1  * 
                                                              from Salidas1 
                                                              where  fechacreacion > (select fechacreacion from Salidas1 where numero='{0}')
-                                                                and IdConsecutivo={1}", TextoSql(Numero), IdConsecutivo
+                                                                and IdConsecutivo={1}
+                                                             order by fechacreacion asc", TextoSql(Numero), IdConsecutivo
                                                              ));
 
                 return dtResultado;
@@ -667,7 +669,7 @@ namespace SELRAZO.ReglasNegocio
             }
             catch (System.Exception ex)
             {
-                transaction.Rollback();
+                if (transaction != null) transaction.Rollback();
                 throw new System.Exception(ex.Message, ex.InnerException);
             }
             finally
@@ -676,7 +678,7 @@ namespace SELRAZO.ReglasNegocio
                     sqlConnection1.Close();
                 sqlConnection1.Dispose();
                 sqlAdapt.Dispose();
-                transaction.Dispose();
+                if (transaction != null) transaction.Dispose();
                 dtEnc.Dispose();
                 dtComponentes.Dispose();
                 vdtrefcompuestas.Dispose();
@@ -769,7 +771,7 @@ namespace SELRAZO.ReglasNegocio
                                                     IdProyecto=@idproyecto,
                                                     fechamodificacion=@fechamodificacion,
                                                     IdConsecutivo=@idconsecutivo
-	                                            where mes=@mes AND numero=@numero;
+	                                            where numero=@numero;
                                             
 	                                            insert into Salidas1(Numero, Mes, Anulado, IdBodega, CuentaDebito, CuentaCredito, Observaciones, FechaCreacion, IdUsuario, Recibe, IdProyecto, fechamodificacion, IdConsecutivo, fecha)
 	                                            select @numero, @mes, @anulado, @idbodega, @cuentadebito, @cuentacredito, @observaciones, @fechacreacion, @idusuario, @recibe, @idproyecto, @fechamodificacion, @idconsecutivo, @fecha
@@ -1017,7 +1019,7 @@ namespace SELRAZO.ReglasNegocio
                                                     IdProyecto=@idproyecto,
                                                     fechamodificacion=@fechamodificacion,
                                                     IdConsecutivo=@idconsecutivo
-	                                            where mes=@mes AND numero=@numero;
+	                                            where numero=@numero;
                                             
 	                                            insert into Salidas1(Numero, Mes, Anulado, IdBodega, CuentaDebito, CuentaCredito, Observaciones, FechaCreacion, IdUsuario, Recibe, IdProyecto, fechamodificacion, IdConsecutivo, fecha)
 	                                            select @numero, @mes, @anulado, @idbodega, @cuentadebito, @cuentacredito, @observaciones, @fechacreacion, @idusuario, @recibe, @idproyecto, @fechamodificacion, @idconsecutivo, @fecha
@@ -1203,16 +1205,18 @@ namespace SELRAZO.ReglasNegocio
                     quSql = string.Format(@" update SaldosBodega
 	                                                set Salidas=Salidas-@cantidad
 	                                                where  IdBodega=@idbodega
-		                                                AND IdReferencia=@idreferencia;                                                  
+		                                                AND IdReferencia=@idreferencia
+                                                        AND ISNULL(lote,'')=@lote ;                                                  
                                              
-	                                                insert into SaldosBodega (idbodega, mes, idreferencia, saldoinicial, ventas, compras, entradas, salidas, costoponderado)
-                                                      select @idbodega, @mes, @idreferencia, 0, 0, 0, 0, @cantidad, 0
-                                                    where NOT EXISTS(select IdBodega from SaldosBodega where IdBodega=@idbodega AND IdReferencia=@idreferencia);",  nombreBDAdmitivo);
+	                                                insert into SaldosBodega (idbodega, mes, idreferencia, saldoinicial, ventas, compras, entradas, salidas, costoponderado, lote)
+                                                      select @idbodega, @mes, @idreferencia, 0, 0, 0, 0, @cantidad, 0, @lote
+                                                    where NOT EXISTS(select IdBodega from SaldosBodega where IdBodega=@idbodega AND IdReferencia=@idreferencia  AND ISNULL(lote,'')=@lote );",  nombreBDAdmitivo);
                     sqlAdapt.SelectCommand.CommandText = quSql;
                     sqlAdapt.SelectCommand.Parameters.AddWithValue("mes", drarolorLogin.Mes.Substring(0, 6));
                     sqlAdapt.SelectCommand.Parameters.AddWithValue("idbodega", dtEncabezado.Rows[0]["IdBodega"].ToString());
                     sqlAdapt.SelectCommand.Parameters.AddWithValue("idreferencia", dtDetalle.Rows[i]["IdReferencia"].ToString());
                     sqlAdapt.SelectCommand.Parameters.AddWithValue("cantidad", decimal.Parse(dtDetalle.Rows[i]["Cantidad"].ToString()));
+                    sqlAdapt.SelectCommand.Parameters.AddWithValue("lote", dtDetalle.Rows[i]["lote"].ToString());
                     sqlAdapt.SelectCommand.ExecuteNonQuery();
                     sqlAdapt.SelectCommand.Parameters.Clear();
                 }

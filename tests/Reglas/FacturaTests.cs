@@ -57,6 +57,27 @@ namespace SELRAZO.Tests.Reglas
         }
 
         [Fact]
+        public void Reemplazar_el_numero_de_una_factura_la_deja_bajo_el_nuevo_numero()
+        {
+            Datos.Sesion("1");
+            Datos.Consecutivo("9409", "POS", "FR", 1, 999);
+            Datos.Bodega("B49");
+            Datos.Referencia("S49", 10000m, 0m, servicio: true);
+            Venta.Terceros("N49", "V49");
+            Venta venta = new Venta().Linea("S49", 1m, 10000m, 0m).Pago("10", 10000m);
+            string numero = venta.Guardar("9409", "B49", "C49", "N49", "V49", 10000m, 0, 0, 10000m);
+
+            string nuevo = clsFacturacion.ReemplazarNumero("9409", numero, "", false, "B49", "", "N49", "CLIENTE N49", "", "V49", 0, 0, "", "C49",
+                clsFacturacion.SeleccionarDetalle(numero), DateTime.Today, DateTime.Now, DateTime.Now, venta.Pagos, "", 0, false, "", 0, null, "", "",
+                10000m, "", 0, 0, 10000m, 0, 0, 0, null, 0, 0, 0, "RC", "", false, false, "FR900", "", 0, 0, 0, 0, 0);
+
+            Assert.Equal("FR900", nuevo);
+            Assert.Equal(10000m, Datos.Numero("select total from Facturas1 where Numero='FR900'"));
+            Assert.Equal(1, Datos.Tabla("select * from Facturas2 where Numero='FR900'").Rows.Count);
+            Assert.Equal(0, Datos.Tabla("select * from Facturas1 where Numero=@p0", numero).Rows.Count);
+        }
+
+        [Fact]
         public void Una_venta_a_credito_deja_su_saldo_por_cobrar()
         {
             Datos.Sesion("1");
@@ -91,6 +112,45 @@ namespace SELRAZO.Tests.Reglas
             Assert.Equal(3m, Datos.Numero("select Actual from Consecutivos where IdConsecutivo='9403'"));
             Assert.Equal(0, Datos.Tabla("select * from Facturas1 where Numero='FC3'").Rows.Count);
             Assert.Equal(1m, clsSaldosBodega.ConsultarSaldosBodega("R43", "B43", ""));
+        }
+
+        /// <summary>
+        /// An invoice saved on hold has rebated its stock, so saving it again takes its old lines
+        /// back first and the stock is rebated once.
+        /// </summary>
+        [Fact]
+        public void Una_factura_en_espera_guardada_de_nuevo_rebaja_el_inventario_una_sola_vez()
+        {
+            Datos.Sesion("1");
+            Datos.Consecutivo("9407", "F", "F47", 1, 999);
+            Datos.Bodega("B47");
+            Datos.Referencia("R47", 1000m, 0m);
+            Datos.SaldoInicial("B47", "R47", 10m);
+            Venta.Terceros("N47", "V47");
+            Venta venta = new Venta().Linea("R47", 2m, 1000m, 0m).Pago("10", 2000m);
+
+            string numero = venta.GuardarFactura("9407", "", "B47", "C47", "N47", "V47", 2000m, true);
+            venta.GuardarFactura("9407", numero, "B47", "C47", "N47", "V47", 2000m, true);
+
+            Assert.Equal(8m, clsSaldosBodega.ConsultarSaldosBodega("R47", "B47", ""));
+        }
+
+        /// <summary>A payment with its own collection date (a postdated cheque) keeps that date.</summary>
+        [Fact]
+        public void Un_pago_de_la_factura_guarda_su_fecha_de_cobro()
+        {
+            Datos.Sesion("1");
+            Datos.Consecutivo("9408", "F", "F48", 1, 999);
+            Datos.Bodega("B48");
+            Datos.Referencia("S48", 1000m, 0m, servicio: true);
+            Venta.Terceros("N48", "V48");
+            Venta venta = new Venta().Linea("S48", 1m, 1000m, 0m).Pago("10", 1000m);
+            DateTime cobro = DateTime.Today.AddDays(30);
+            venta.Pagos.Rows[0]["FechaCobro"] = cobro;
+
+            string numero = venta.GuardarFactura("9408", "", "B48", "C48", "N48", "V48", 1000m, false);
+
+            Assert.Equal(cobro, Convert.ToDateTime(Datos.Tabla("select FechaCobro from FormasPago where Numero=@p0", numero).Rows[0][0]));
         }
 
         [Fact]
