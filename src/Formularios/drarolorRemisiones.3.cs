@@ -329,6 +329,29 @@ namespace SELRAZO.Formularios
                 // table. Once accepted, they are not carried forward as pending deletes.
                 dtDetalle.AcceptChanges();
 
+                // Adds one detail row of the reference with this lot and quantity. Its ID is "_"
+                // followed by 10 lowercase hex digits, which is shorter than the keys made in
+                // CargarInfoReferencia.
+                void AgregarFila(string lote, decimal cantidad)
+                {
+                    DataRow drFilaCantidad = dtDetalle.NewRow();
+                    drFilaCantidad["Numero"] = pNumero;
+                    drFilaCantidad["IdReferencia"] = pIdReferencia;
+                    drFilaCantidad["Descripcion"] = pDescripcion;
+                    drFilaCantidad["lote"] = lote;
+                    drFilaCantidad["Cantidad"] = cantidad;
+                    drFilaCantidad["Valor"] = pValor;
+                    drFilaCantidad["ValorSinIVA"] = pValorSinIVA;
+                    drFilaCantidad["IVA"] = pIVA;
+                    drFilaCantidad["impoconsumo"] = pImpoconsumo;
+                    drFilaCantidad["Descuento"] = pDescuento;
+                    drFilaCantidad["pedido"] = pPedido;
+                    drFilaCantidad["idfuente"] = pIdfuente;
+                    drFilaCantidad["Anulado"] = 0;
+                    drFilaCantidad["ID"] = "_" + Guid.NewGuid().ToString("N").Substring(0, 10);
+                    dtDetalle.Rows.Add(drFilaCantidad);
+                }
+
                 //Insertar detalle del pedido
                 dtSaldoLote = SELRAZO.ReglasNegocio.clsSaldosBodega.SeleccionarInventarioBodegaLotes(pIdReferencia, drarolorLogin.Mes, cmbIdBodega.SelectedValue.ToString(), pMetodoLote);
                 // Splits pCantidad across lots in the order returned. Each lot gets at most its
@@ -364,24 +387,7 @@ namespace SELRAZO.Formularios
                     {
                         if (pCantidad > 0)
                         {
-                            DataRow drFilaCantidad = dtDetalle.NewRow();
-                            drFilaCantidad["Numero"] = pNumero;
-                            drFilaCantidad["IdReferencia"] = pIdReferencia;
-                            drFilaCantidad["Descripcion"] = pDescripcion;
-                            drFilaCantidad["lote"] = dtSaldoLote.Rows[fila]["Lote"].ToString();
-                            drFilaCantidad["Cantidad"] = decSaldo;
-                            drFilaCantidad["Valor"] = pValor;
-                            drFilaCantidad["ValorSinIVA"] = pValorSinIVA;
-                            drFilaCantidad["IVA"] = pIVA;
-                            drFilaCantidad["impoconsumo"] = pImpoconsumo;
-                            drFilaCantidad["Descuento"] = pDescuento;
-                            drFilaCantidad["pedido"] = pPedido;
-                            drFilaCantidad["idfuente"] = pIdfuente;
-                            drFilaCantidad["Anulado"] = 0;
-                            // These IDs are "_" followed by 10 lowercase hex digits, which is
-                            // shorter than the keys made in CargarInfoReferencia.
-                            drFilaCantidad["ID"] = "_" + Guid.NewGuid().ToString("N").Substring(0, 10);
-                            dtDetalle.Rows.Add(drFilaCantidad);
+                            AgregarFila(dtSaldoLote.Rows[fila]["Lote"].ToString(), decSaldo);
                             pCantidad -= decSaldo;
                         }
                     }
@@ -389,22 +395,7 @@ namespace SELRAZO.Formularios
                     {
                         if (pCantidad > 0)
                         {
-                            DataRow drFilaCantidad = dtDetalle.NewRow();
-                            drFilaCantidad["Numero"] = pNumero;
-                            drFilaCantidad["IdReferencia"] = pIdReferencia;
-                            drFilaCantidad["Descripcion"] = pDescripcion;
-                            drFilaCantidad["lote"] = dtSaldoLote.Rows[fila]["Lote"].ToString();
-                            drFilaCantidad["Cantidad"] = pCantidad;
-                            drFilaCantidad["Valor"] = pValor;
-                            drFilaCantidad["ValorSinIVA"] = pValorSinIVA;
-                            drFilaCantidad["IVA"] = pIVA;
-                            drFilaCantidad["impoconsumo"] = pImpoconsumo;
-                            drFilaCantidad["Descuento"] = pDescuento;
-                            drFilaCantidad["pedido"] = pPedido;
-                            drFilaCantidad["idfuente"] = pIdfuente;
-                            drFilaCantidad["Anulado"] = 0;
-                            drFilaCantidad["ID"] = "_" + Guid.NewGuid().ToString("N").Substring(0, 10);
-                            dtDetalle.Rows.Add(drFilaCantidad);
+                            AgregarFila(dtSaldoLote.Rows[fila]["Lote"].ToString(), pCantidad);
                             pCantidad -= pCantidad;
                         }
                     }
@@ -413,23 +404,7 @@ namespace SELRAZO.Formularios
                 // more row with an empty lote, so the reference keeps its row in the grid.
                 if (pCantidad > 0)
                 {
-                    DataRow drFilaCantidad = dtDetalle.NewRow();
-                    drFilaCantidad["Numero"] = pNumero;
-                    drFilaCantidad["IdReferencia"] = pIdReferencia;
-                    drFilaCantidad["Descripcion"] = pDescripcion;
-                    drFilaCantidad["lote"] = "";
-                    drFilaCantidad["Cantidad"] = pCantidad;
-                    drFilaCantidad["Valor"] = pValor;
-                    drFilaCantidad["ValorSinIVA"] = pValorSinIVA;
-                    drFilaCantidad["IVA"] = pIVA;
-                    drFilaCantidad["impoconsumo"] = pImpoconsumo;
-                    drFilaCantidad["Descuento"] = pDescuento;
-                    drFilaCantidad["pedido"] = pPedido;
-                    drFilaCantidad["idfuente"] = pIdfuente;
-                    drFilaCantidad["Anulado"] = 0;
-                    drFilaCantidad["ID"] = "_" + Guid.NewGuid().ToString("N").Substring(0, 10);
-                    dtDetalle.Rows.Add(drFilaCantidad);
-                    pCantidad -= pCantidad;
+                    AgregarFila("", pCantidad);
                 }
                 // The same table is assigned back to refresh the grid after rows were added.
                 grdDetalle.DataSource = dtDetalle;
