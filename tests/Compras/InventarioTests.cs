@@ -99,8 +99,7 @@ namespace SELRAZO.Tests.Compras
             Datos.Referencia("RI29", 5000m, 0m);
             Datos.Ejecutar("update Referencias set manejalotes=1, metodolote='F' where IdReferencia='RI29'");
             // The stock is in last month's balance only; the working month has no batch rows yet.
-            Datos.Ejecutar(@"insert into SaldosBodega(IdBodega, Mes, IdReferencia, SaldoInicial, Ventas, Compras, Entradas, Salidas, costoponderado, lote)
-                             values('I29', @p0, 'RI29', 10, 0, 0, 0, 0, 0, '')", DateTime.Today.AddMonths(-1).ToString("yyyyMM"));
+            Datos.SaldoInicial("I29", "RI29", 10m, DateTime.Today.AddMonths(-1).ToString("yyyyMM"));
             Datos.Consecutivo("9329", "SA", "QSC", 1, 9999);
             Pantalla.Dialogos.Clear();
             drarolorLogin.ManejaLotes = "SI";
@@ -130,8 +129,7 @@ namespace SELRAZO.Tests.Compras
             Datos.Bodega("I30");
             Datos.Referencia("RI30", 5000m, 0m);
             // The stock is in last month's balance only; the working month has no row yet.
-            Datos.Ejecutar(@"insert into SaldosBodega(IdBodega, Mes, IdReferencia, SaldoInicial, Ventas, Compras, Entradas, Salidas, costoponderado, lote)
-                             values('I30', @p0, 'RI30', 10, 0, 0, 0, 0, 0, '')", DateTime.Today.AddMonths(-1).ToString("yyyyMM"));
+            Datos.SaldoInicial("I30", "RI30", 10m, DateTime.Today.AddMonths(-1).ToString("yyyyMM"));
             Datos.Consecutivo("9330", "EN", "QEM", 1, 9999);
             Pantalla.Dialogos.Clear();
 
@@ -152,8 +150,7 @@ namespace SELRAZO.Tests.Compras
             Datos.Referencia("RI31", 5000m, 0m);
             string anterior = DateTime.Today.AddMonths(-1).ToString("yyyyMM");
             // The item has last month's row and the working month's row.
-            Datos.Ejecutar(@"insert into SaldosBodega(IdBodega, Mes, IdReferencia, SaldoInicial, Ventas, Compras, Entradas, Salidas, costoponderado, lote)
-                             values('I31', @p0, 'RI31', 10, 0, 0, 0, 0, 0, '')", anterior);
+            Datos.SaldoInicial("I31", "RI31", 10m, anterior);
             Datos.SaldoInicial("I31", "RI31", 10m);
             Datos.Consecutivo("9340", "SA", "QSD", 1, 9999);
             Pantalla.Dialogos.Clear();

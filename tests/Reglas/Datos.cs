@@ -90,11 +90,11 @@ namespace SELRAZO.Tests.Reglas
             Ejecutar("insert into ReferenciasCompuestos(IdCompuesto, IdReferencia, Cantidad) values(@p0, @p1, @p2)", kit, parte, cantidad);
         }
 
-        /// <summary>The opening stock of an item in a warehouse for the working month.</summary>
-        public static void SaldoInicial(string bodega, string referencia, decimal cantidad)
+        /// <summary>The opening stock of an item in a warehouse for the working month, or for the month given (yyyyMM).</summary>
+        public static void SaldoInicial(string bodega, string referencia, decimal cantidad, string mes = null)
         {
             Ejecutar(@"insert into SaldosBodega(IdBodega, Mes, IdReferencia, SaldoInicial, Ventas, Compras, Entradas, Salidas, costoponderado, lote)
-                       values(@p0, @p1, @p2, @p3, 0, 0, 0, 0, 0, '')", bodega, drarolorLogin.Mes.Substring(0, 6), referencia, cantidad);
+                       values(@p0, @p1, @p2, @p3, 0, 0, 0, 0, 0, '')", bodega, mes ?? drarolorLogin.Mes.Substring(0, 6), referencia, cantidad);
         }
     }
 }
