@@ -76,34 +76,42 @@ namespace SELRAZO.ReglasNegocio
                 vTemporizadorDeConexiones.Close();
                 vTemporizadorDeConexiones.Dispose();
 
-                CambiarModoNormal();
-                drarolorSincronizacion vSincronizadorVentana = new drarolorSincronizacion();
-                vSincronizadorVentana.Show();
-                vSincronizadorVentana.lblMensaje.Text = "Se ha establecido conexión nuevamente con el servidor principal, por favor espere un momento mientras se sincroniza la información";
-                Application.DoEvents();
-                vSincronizadorVentana.barraProgreso.Minimum = 0;
-                vSincronizadorVentana.barraProgreso.Maximum = 100;                
-                System.Threading.Thread.Sleep(2000);
+                Action vSincronizar = () =>
+                {
+                    CambiarModoNormal();
+                    drarolorSincronizacion vSincronizadorVentana = new drarolorSincronizacion();
+                    vSincronizadorVentana.Show();
+                    vSincronizadorVentana.lblMensaje.Text = "Se ha establecido conexión nuevamente con el servidor principal, por favor espere un momento mientras se sincroniza la información";
+                    Application.DoEvents();
+                    vSincronizadorVentana.barraProgreso.Minimum = 0;
+                    vSincronizadorVentana.barraProgreso.Maximum = 100;                
+                    System.Threading.Thread.Sleep(2000);
 
-                vSincronizadorVentana.lblMensaje.Text = "Sincronizando clientes.";
-                vSincronizadorVentana.BringToFront();
-                Application.DoEvents();
-                vSincronizadorVentana.BringToFront();
-                vSincronizadorVentana.barraProgreso.Value = 30;
+                    vSincronizadorVentana.lblMensaje.Text = "Sincronizando clientes.";
+                    vSincronizadorVentana.BringToFront();
+                    Application.DoEvents();
+                    vSincronizadorVentana.BringToFront();
+                    vSincronizadorVentana.barraProgreso.Value = 30;
 
-                Application.DoEvents();
-                vSincronizadorVentana.BringToFront();
-                vSincronizadorVentana.barraProgreso.Value = 50;
+                    Application.DoEvents();
+                    vSincronizadorVentana.BringToFront();
+                    vSincronizadorVentana.barraProgreso.Value = 50;
 
-                Application.DoEvents();
-                vSincronizadorVentana.lblMensaje.Text = "Sincronizando facturas.";
-                vSincronizadorVentana.BringToFront();
-                vSincronizadorVentana.barraProgreso.Value = 100;
+                    Application.DoEvents();
+                    vSincronizadorVentana.lblMensaje.Text = "Sincronizando facturas.";
+                    vSincronizadorVentana.BringToFront();
+                    vSincronizadorVentana.barraProgreso.Value = 100;
 
-                Application.DoEvents();
-                vSincronizadorVentana.Close();
+                    Application.DoEvents();
+                    vSincronizadorVentana.Close();
 
-                vSincronizadorVentana.Dispose();
+                    vSincronizadorVentana.Dispose();
+                };
+                Form vFormularioUI = Application.OpenForms.Count > 0 ? Application.OpenForms[0] : null;
+                if (vFormularioUI != null && vFormularioUI.InvokeRequired)
+                    vFormularioUI.BeginInvoke(vSincronizar);
+                else
+                    vSincronizar();
             }
         }
 
