@@ -354,6 +354,7 @@ namespace SELRAZO.ReglasNegocio
 
                 if (Anulado == true)
                 {
+                    clsAuditoria.GuardarAuditoria("TRASLADOS DE BODEGA", IdConsecutivo, Numero, DateTime.Now, rOpcion == 0 ? "NUEVO" : "ANULAR", drarolorLogin.IdUsuario, adpLocal);
                     tran.Commit();
                     return Numero;
                 }
