@@ -200,7 +200,7 @@ namespace SELRAZO.ReglasNegocio
                     throw new Exception("ControlFechaTrabajo no tiene registrado el mes de trabajo actual y es necesario para el funcionamiento de la aplicación!");
                 }
 
-                string mes = tabla.Rows[0]["mes"].ToString().PadLeft(2);
+                string mes = tabla.Rows[0]["mes"].ToString().PadLeft(2, '0');
                 string ano = tabla.Rows[0]["ano"].ToString();
 
                 return ano + mes;
