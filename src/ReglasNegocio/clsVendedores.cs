@@ -573,7 +573,7 @@ namespace SELRAZO.ReglasNegocio
                         MivarDad.SelectCommand.Parameters.AddWithValue("telefono", MivarData.Rows[i]["Telefono"].ToString());
                         MivarDad.SelectCommand.Parameters.AddWithValue("direccion", MivarData.Rows[i]["Direccion"].ToString());
                         MivarDad.SelectCommand.Parameters.AddWithValue("celular", MivarData.Rows[i]["Celular"].ToString());
-                        MivarDad.SelectCommand.Parameters.AddWithValue("email", MivarData.Rows[i]["Nombres"].ToString());
+                        MivarDad.SelectCommand.Parameters.AddWithValue("email", MivarData.Columns.Contains("Email") ? MivarData.Rows[i]["Email"].ToString() : "");
                         MivarDad.SelectCommand.Parameters.AddWithValue("seguridad", MivarData.Rows[i]["Seguridad"].ToString());
                         MivarDad.SelectCommand.Parameters.AddWithValue("estado", true);
                         MivarDad.SelectCommand.Parameters.AddWithValue("operario", false);
@@ -632,7 +632,7 @@ namespace SELRAZO.ReglasNegocio
                                                             CAST(DATEDIFF(MINUTE, fechaingreso, fechasalida) / 1440.0 AS decimal(18,2)) as Dias,
                                                             CAST(DATEDIFF(MINUTE, fechaingreso, fechasalida) / 60.0 AS decimal(18,2)) as Horas,
                                                             CAST(DATEDIFF(MINUTE, fechaingreso, fechasalida) AS decimal(18,2)) as Minutos,
-                                                            CAST(Horas2 AS varchar) + '.' + CAST(CAST(ROUND((horas-horas2) * 60, 2) AS int) AS varchar) as 'HHMM' 
+                                                            CAST(Horas2 AS varchar) + '.' + RIGHT('0' + CAST(CAST(Minutos AS int) % 60 AS varchar), 2) as 'HHMM' 
                                                         from (
                                                             select 
                                                                 codigo, 

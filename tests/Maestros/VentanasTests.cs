@@ -92,6 +92,19 @@ namespace SELRAZO.Tests.Maestros
             Assert.Equal(ingreso.AddHours(9), Convert.ToDateTime(Datos.Tabla("select fechasalida from controlempleados where codigo='E1'").Rows[0][0]));
         }
 
+        /// <summary>A shift of two hours and five minutes shows as 2.05 in the hours list.</summary>
+        [Fact]
+        public void Las_horas_trabajadas_muestran_los_minutos_exactos_con_dos_cifras()
+        {
+            DateTime ingreso = new DateTime(2025, 3, 11, 8, 0, 0);
+            Datos.Ejecutar("insert into controlempleados(codigo, nombres, fechaingreso, fechasalida) values('E2', 'LUIS', @p0, @p1)", ingreso, ingreso.AddMinutes(125));
+            using (Pantalla p = Base.Abrir(new drarolorControlEmpleados("", "", ingreso.Date, ingreso.Date.AddDays(1))))
+            {
+                GridView vista = (GridView)p.Campo<GridControl>("grdControlEmpleados").MainView;
+                Assert.Equal("2.05", vista.GetRowCellValue(vista.LocateByValue("codigo", "E2"), "HHMM").ToString());
+            }
+        }
+
         [Fact]
         public void El_detalle_de_una_referencia_se_consulta_por_su_codigo_de_barras()
         {
