@@ -236,15 +236,9 @@ namespace SELRAZO.ReglasNegocios
     // Modelo extendido para las órdenes con información adicional
     public class OrdenRappiExtendida : OrdenRappi
     {
-        /// <summary>
-        /// These four properties redeclare base members with the same names and hide them. A value
-        /// set through an OrdenRappiExtendida reference is not seen when the same object is read as
-        /// OrdenRappi, and the reverse also holds.
-        /// </summary>
-        public string PaymentMethodDisplay { get; set; }  // Para almacenar el método de pago formateado para mostrar
-        public decimal ShippingCost { get; set; }        // Costo de envío
-        public int ItemsCount { get; set; }             // Número de ítems en la orden
-        public string PriorityLevel { get; set; }       // Prioridad de la orden (Urgente, Normal, Programada)
+        // Payment method display, shipping cost, item count and priority are the base members, so
+        // a value set through an OrdenRappiExtendida reference is seen when the same object is
+        // read as OrdenRappi, and the reverse also holds.
     }
 
     // Franja horaria con hora de inicio y fin
