@@ -145,10 +145,10 @@ namespace SELRAZO.Reportes
                     
                     // Registrar el envío con el resultado de ambos métodos
                     string observaciones = CrearObservacionesEnvio(enviadoWeb, enviadoEmail);
-                    // The period is recorded with Enviado = 1 even when both email and web failed.
-                    // ReporteYaEnviado and the backfill query count it as sent from then on, and
-                    // only the Observaciones text tells a failure apart.
-                    RegistrarEnvioReporte(periodoReporte, observaciones);
+                    // The period is recorded only when email or web succeeded, so a period where
+                    // both failed stays pending for ReporteYaEnviado and the backfill query.
+                    if (enviadoWeb || enviadoEmail)
+                        RegistrarEnvioReporte(periodoReporte, observaciones);
                     
                     LogError($"Reporte {periodoReporte} procesado - Web: {(enviadoWeb ? "OK" : "ERROR")}, Email: {(enviadoEmail ? "OK" : "ERROR")}");
                 }
@@ -228,7 +228,8 @@ namespace SELRAZO.Reportes
                     
                     // Registrar el envío con el resultado de ambos métodos
                     string observaciones = CrearObservacionesEnvio(enviadoWeb, enviadoEmail);
-                    RegistrarEnvioReporte(periodoReporte, observaciones);
+                    if (enviadoWeb || enviadoEmail)
+                        RegistrarEnvioReporte(periodoReporte, observaciones);
                     
                     LogError($"Reporte {periodoReporte} procesado - Web: {(enviadoWeb ? "OK" : "ERROR")}, Email: {(enviadoEmail ? "OK" : "ERROR")}");
                 }
@@ -400,7 +401,8 @@ namespace SELRAZO.Reportes
                             // Registrar el envío
                             string observaciones = $"Envío automático de reporte faltante - Año {año} - " + 
                                                  CrearObservacionesEnvio(enviadoWeb, enviadoEmail);
-                            RegistrarEnvioReporte(periodo, observaciones);
+                            if (enviadoWeb || enviadoEmail)
+                                RegistrarEnvioReporte(periodo, observaciones);
                             
                             LogError($"Reporte faltante para el periodo {periodo} generado y procesado - Web: {(enviadoWeb ? "OK" : "ERROR")}, Email: {(enviadoEmail ? "OK" : "ERROR")}");
                         }
@@ -506,7 +508,8 @@ namespace SELRAZO.Reportes
                             // Registrar el envío
                             string observaciones = $"Envío automático de reporte faltante - Año {año} - " + 
                                                  CrearObservacionesEnvio(enviadoWeb, enviadoEmail);
-                            RegistrarEnvioReporte(periodo, observaciones);
+                            if (enviadoWeb || enviadoEmail)
+                                RegistrarEnvioReporte(periodo, observaciones);
                             
                             LogError($"Reporte faltante para el periodo {periodo} generado y procesado - Web: {(enviadoWeb ? "OK" : "ERROR")}, Email: {(enviadoEmail ? "OK" : "ERROR")}");
                         }
@@ -673,7 +676,8 @@ namespace SELRAZO.Reportes
                             // Registrar el envío
                             string observaciones = $"Envío manual de reporte faltante - Año {año} - " + 
                                                  CrearObservacionesEnvio(enviadoWeb, enviadoEmail);
-                            RegistrarEnvioReporte(periodo, observaciones);
+                            if (enviadoWeb || enviadoEmail)
+                                RegistrarEnvioReporte(periodo, observaciones);
                             
                             // This is counted even when both the email and the web send failed, as
                             // long as no exception escaped. The total shows periods processed, not
@@ -1835,7 +1839,8 @@ namespace SELRAZO.Reportes
                     
                     // Registrar el envío
                     string observaciones = $"Reenvío manual - {CrearObservacionesEnvio(enviadoWeb, enviadoEmail)}";
-                    RegistrarEnvioReporte(periodoReporte, observaciones);
+                    if (enviadoWeb || enviadoEmail)
+                        RegistrarEnvioReporte(periodoReporte, observaciones);
                     
                     return $"Reporte para {periodoReporte} procesado - Web: {(enviadoWeb ? "OK" : "ERROR")}, Email: {(enviadoEmail ? "OK" : "ERROR")}";
                 }
@@ -1909,7 +1914,8 @@ namespace SELRAZO.Reportes
                     
                     // Registrar el envío
                     string observaciones = $"Reenvío manual - {CrearObservacionesEnvio(enviadoWeb, enviadoEmail)}";
-                    RegistrarEnvioReporte(periodoReporte, observaciones);
+                    if (enviadoWeb || enviadoEmail)
+                        RegistrarEnvioReporte(periodoReporte, observaciones);
                     
                     return $"Reporte para {periodoReporte} procesado - Web: {(enviadoWeb ? "OK" : "ERROR")}, Email: {(enviadoEmail ? "OK" : "ERROR")}";
                 }
