@@ -196,7 +196,7 @@ namespace SELRAZO
 
                 adapter.SelectCommand.CommandText = query;
                 adapter.SelectCommand.Parameters.Add("@inicio", SqlDbType.DateTime).Value = dtmFechaInicio.DateTime;
-                adapter.SelectCommand.Parameters.Add("@fin", SqlDbType.DateTime).Value = dtmFechaFin.DateTime;
+                adapter.SelectCommand.Parameters.Add("@fin", SqlDbType.DateTime).Value = Utilidades.DateUtils.FinDeRango(dtmFechaFin.DateTime);
                 // @nit is added only when the clause that uses it was inserted, keeping the query
                 // text and parameters in step.
                 if (!string.IsNullOrEmpty(filtronit))

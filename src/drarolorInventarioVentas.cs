@@ -190,11 +190,11 @@ namespace SELRAZO
                                                                                 WHERE  f1.Anulado =0 and (f1.fecha between @inicio and @fin)
                                                                                 group by  f2.IdReferencia, f2.Descripcion 
                                                                                 order by  f2.Descripcion  asc");
-                        // The range is inclusive at both ends and compares date and time. The
-                        // editors default to the current time, so an untouched range covers only
-                        // the present instant.
+                        // The range is inclusive at both ends and compares date and time. An end at
+                        // midnight, as a date picked from the calendar gives, stands for the whole end
+                        // day; any other end time is kept as chosen.
                         miadaptador.SelectCommand.Parameters.Add("@inicio", System.Data.SqlDbType.DateTime).Value = this.dtmFechaInicio.DateTime;
-                        miadaptador.SelectCommand.Parameters.Add("@fin", System.Data.SqlDbType.DateTime).Value = this.dtmFechaFin.DateTime;
+                        miadaptador.SelectCommand.Parameters.Add("@fin", System.Data.SqlDbType.DateTime).Value = Utilidades.DateUtils.FinDeRango(this.dtmFechaFin.DateTime);
                         miadaptador.Fill(dts);
                         // The parameters are cleared so that the same command can be reused
                         // without duplicate @inicio and @fin errors.
@@ -207,7 +207,7 @@ namespace SELRAZO
                                                                                 group by  de.IdReferencia, de.Descripcion 
                                                                                 order by  de.Descripcion  asc");
                         miadaptador.SelectCommand.Parameters.Add("@inicio", System.Data.SqlDbType.DateTime).Value = this.dtmFechaInicio.DateTime;
-                        miadaptador.SelectCommand.Parameters.Add("@fin", System.Data.SqlDbType.DateTime).Value = this.dtmFechaFin.DateTime;
+                        miadaptador.SelectCommand.Parameters.Add("@fin", System.Data.SqlDbType.DateTime).Value = Utilidades.DateUtils.FinDeRango(this.dtmFechaFin.DateTime);
                         miadaptador.Fill(dts);
                         miadaptador.SelectCommand.Parameters.Clear();
                         break;
@@ -218,7 +218,7 @@ namespace SELRAZO
                                                                                group by  de.IdReferencia, de.Descripcion 
                                                                                 order by  de.Descripcion  asc");
                         miadaptador.SelectCommand.Parameters.Add("@inicio", System.Data.SqlDbType.DateTime).Value = this.dtmFechaInicio.DateTime;
-                        miadaptador.SelectCommand.Parameters.Add("@fin", System.Data.SqlDbType.DateTime).Value = this.dtmFechaFin.DateTime;
+                        miadaptador.SelectCommand.Parameters.Add("@fin", System.Data.SqlDbType.DateTime).Value = Utilidades.DateUtils.FinDeRango(this.dtmFechaFin.DateTime);
                         miadaptador.Fill(dts);
                         miadaptador.SelectCommand.Parameters.Clear();
                         break;
@@ -239,7 +239,7 @@ namespace SELRAZO
                                                                                     group by ISNULL(r2.idreferencia,de.idreferencia), ISNULL(r2.referencia,r.referencia)
                                                                                     order by  ISNULL(r2.referencia,r.referencia) asc");
                         miadaptador.SelectCommand.Parameters.Add("@inicio", System.Data.SqlDbType.DateTime).Value = this.dtmFechaInicio.DateTime;
-                        miadaptador.SelectCommand.Parameters.Add("@fin", System.Data.SqlDbType.DateTime).Value = this.dtmFechaFin.DateTime;
+                        miadaptador.SelectCommand.Parameters.Add("@fin", System.Data.SqlDbType.DateTime).Value = Utilidades.DateUtils.FinDeRango(this.dtmFechaFin.DateTime);
                         miadaptador.Fill(dts);
                         miadaptador.SelectCommand.Parameters.Clear();
                         break;

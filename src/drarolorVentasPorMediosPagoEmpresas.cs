@@ -223,7 +223,7 @@ namespace SELRAZO
                 // The dates are sent as typed parameters, so the editor values reach SQL Server as
                 // DateTime without any string formatting.
                 _adapter.SelectCommand.Parameters.Add("@inicio", SqlDbType.DateTime).Value = dtmFechaInicio.DateTime;
-                _adapter.SelectCommand.Parameters.Add("@fin", SqlDbType.DateTime).Value = dtmFechaFin.DateTime;
+                _adapter.SelectCommand.Parameters.Add("@fin", SqlDbType.DateTime).Value = Utilidades.DateUtils.FinDeRango(dtmFechaFin.DateTime);
 
                 _adapter.Fill(_dtbData);
                 // Parameters are cleared so this command can be reused without a

@@ -211,7 +211,7 @@ namespace SELRAZO
                                                                                 Vent.Mesero ASC");
                     // BETWEEN includes both ends of the range.
                     Adapter.SelectCommand.Parameters.Add("@inicio", SqlDbType.DateTime).Value = dtmFechaInicio.DateTime;
-                    Adapter.SelectCommand.Parameters.Add("@fin", SqlDbType.DateTime).Value = dtmFechaFin.DateTime;
+                    Adapter.SelectCommand.Parameters.Add("@fin", SqlDbType.DateTime).Value = Utilidades.DateUtils.FinDeRango(dtmFechaFin.DateTime);
                     // This runs only with non-empty text, so ISNULL in the query always takes this
                     // value. The editor upper-cases what is typed and limits it to 50 characters.
                     Adapter.SelectCommand.Parameters.AddWithValue("idvendedor", txtIdMesero.Text);
@@ -273,7 +273,7 @@ namespace SELRAZO
                                                                         ORDER BY  
                                                                             Vent.Mesero ASC");
                     Adapter.SelectCommand.Parameters.Add("@inicio", SqlDbType.DateTime).Value = dtmFechaInicio.DateTime;
-                    Adapter.SelectCommand.Parameters.Add("@fin", SqlDbType.DateTime).Value = dtmFechaFin.DateTime;
+                    Adapter.SelectCommand.Parameters.Add("@fin", SqlDbType.DateTime).Value = Utilidades.DateUtils.FinDeRango(dtmFechaFin.DateTime);
                     Adapter.Fill(dtsVentasDomicilio);
                     Adapter.SelectCommand.Parameters.Clear();
                 }
@@ -469,7 +469,7 @@ namespace SELRAZO
                                                                                 ORDER BY  
                                                                                     Vent.Mesero ASC");
                     Adapter.SelectCommand.Parameters.Add("@inicio", SqlDbType.DateTime).Value = dtmFechaInicio.DateTime;
-                    Adapter.SelectCommand.Parameters.Add("@fin", SqlDbType.DateTime).Value = dtmFechaFin.DateTime;
+                    Adapter.SelectCommand.Parameters.Add("@fin", SqlDbType.DateTime).Value = Utilidades.DateUtils.FinDeRango(dtmFechaFin.DateTime);
                     Adapter.SelectCommand.Parameters.AddWithValue("idvendedor", txtIdMesero.Text);
                     Adapter.Fill(dtsVentasDomicilio);
                     Adapter.SelectCommand.Parameters.Clear();
@@ -525,7 +525,7 @@ namespace SELRAZO
                                                                             ORDER BY  
                                                                                 Vent.Mesero ASC");
                     Adapter.SelectCommand.Parameters.Add("@inicio", SqlDbType.DateTime).Value = dtmFechaInicio.DateTime;
-                    Adapter.SelectCommand.Parameters.Add("@fin", SqlDbType.DateTime).Value = dtmFechaFin.DateTime;
+                    Adapter.SelectCommand.Parameters.Add("@fin", SqlDbType.DateTime).Value = Utilidades.DateUtils.FinDeRango(dtmFechaFin.DateTime);
                     Adapter.Fill(dtsVentasDomicilio);
                     Adapter.SelectCommand.Parameters.Clear();
                 }

@@ -221,9 +221,10 @@ namespace SELRAZO
 
 
                 // BETWEEN includes both ends. Both pickers carry hours and minutes, so rows
-                // stamped after the end minute on the last day are left out.
+                // stamped after the end minute on the last day are left out; an end at midnight
+                // covers its whole day.
                 sqldata.SelectCommand.Parameters.Add("@inicio", SqlDbType.DateTime).Value = dtmFechaInicio.DateTime;
-                sqldata.SelectCommand.Parameters.Add("@fin", SqlDbType.DateTime).Value = dtmFechaFin.DateTime;
+                sqldata.SelectCommand.Parameters.Add("@fin", SqlDbType.DateTime).Value = Utilidades.DateUtils.FinDeRango(dtmFechaFin.DateTime);
 
                 sqldata.Fill(vdatos);
                 // Clearing the parameters leaves the reused command without the date parameters
@@ -410,7 +411,7 @@ namespace SELRAZO
 
 
                 sqldata.SelectCommand.Parameters.Add("@inicio", SqlDbType.DateTime).Value = dtmFechaInicio.DateTime;
-                sqldata.SelectCommand.Parameters.Add("@fin", SqlDbType.DateTime).Value = dtmFechaFin.DateTime;
+                sqldata.SelectCommand.Parameters.Add("@fin", SqlDbType.DateTime).Value = Utilidades.DateUtils.FinDeRango(dtmFechaFin.DateTime);
 
                 sqldata.Fill(vdatos);
                 sqldata.SelectCommand.Parameters.Clear();
@@ -518,7 +519,7 @@ namespace SELRAZO
 
 
                 sqldata.SelectCommand.Parameters.Add("@inicio", SqlDbType.DateTime).Value = dtmFechaInicio.DateTime;
-                sqldata.SelectCommand.Parameters.Add("@fin", SqlDbType.DateTime).Value = dtmFechaFin.DateTime;
+                sqldata.SelectCommand.Parameters.Add("@fin", SqlDbType.DateTime).Value = Utilidades.DateUtils.FinDeRango(dtmFechaFin.DateTime);
 
                 sqldata.Fill(vdatos);
                 sqldata.SelectCommand.Parameters.Clear();

@@ -187,9 +187,9 @@ namespace SELRAZO.Informes
                 // imp_ibua×2, 0), which is 214 when both per-unit taxes are 0. ValorSinIVA removes
                 // only IVA and is rounded to 2 decimals. subtotal ignores the discount. BETWEEN
                 // includes both ends down to the minute, so the end time chosen in the editor
-                // matters.
+                // matters; an end at midnight covers its whole day.
                 sqldata.SelectCommand.Parameters.Add("@inicio", System.Data.SqlDbType.DateTime).Value = dtmFechaInicio.DateTime;
-                sqldata.SelectCommand.Parameters.Add("@fin", System.Data.SqlDbType.DateTime).Value = dtmFechaFin.DateTime;
+                sqldata.SelectCommand.Parameters.Add("@fin", System.Data.SqlDbType.DateTime).Value = Utilidades.DateUtils.FinDeRango(dtmFechaFin.DateTime);
 
                 // Radio values "1".."4" become "0".."3". tipoinforme is a field, so a value
                 // outside this list keeps the previous run's value, or null on the first run. The
@@ -250,7 +250,7 @@ namespace SELRAZO.Informes
                 // Same columns and formulas as the detailed query, except the unit price is
                 // exposed as Valor instead of ValorUND. Rows are ordered by supplier name.
                 sqldata.SelectCommand.Parameters.Add("@inicio", System.Data.SqlDbType.DateTime).Value = dtmFechaInicio.DateTime;
-                sqldata.SelectCommand.Parameters.Add("@fin", System.Data.SqlDbType.DateTime).Value = dtmFechaFin.DateTime;
+                sqldata.SelectCommand.Parameters.Add("@fin", System.Data.SqlDbType.DateTime).Value = Utilidades.DateUtils.FinDeRango(dtmFechaFin.DateTime);
 
                 switch (rgOpcionesInforme.EditValue.ToString())
                 {
@@ -289,7 +289,7 @@ namespace SELRAZO.Informes
                 // One row per product, with quantities summed and no values. The inner join on
                 // Referencias drops lines whose IdReferencia has no reference row.
                 sqldata.SelectCommand.Parameters.Add("@inicio", System.Data.SqlDbType.DateTime).Value = dtmFechaInicio.DateTime;
-                sqldata.SelectCommand.Parameters.Add("@fin", System.Data.SqlDbType.DateTime).Value = dtmFechaFin.DateTime;
+                sqldata.SelectCommand.Parameters.Add("@fin", System.Data.SqlDbType.DateTime).Value = Utilidades.DateUtils.FinDeRango(dtmFechaFin.DateTime);
 
                 switch (rgOpcionesInforme.EditValue.ToString())
                 {
@@ -326,7 +326,7 @@ namespace SELRAZO.Informes
                 // recomputing them from the lines. The query has no ORDER BY, so row order is not
                 // fixed.
                 sqldata.SelectCommand.Parameters.Add("@inicio", System.Data.SqlDbType.DateTime).Value = dtmFechaInicio.DateTime;
-                sqldata.SelectCommand.Parameters.Add("@fin", System.Data.SqlDbType.DateTime).Value = dtmFechaFin.DateTime;
+                sqldata.SelectCommand.Parameters.Add("@fin", System.Data.SqlDbType.DateTime).Value = Utilidades.DateUtils.FinDeRango(dtmFechaFin.DateTime);
 
                 switch (rgOpcionesInforme.EditValue.ToString())
                 {

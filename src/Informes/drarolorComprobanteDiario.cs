@@ -296,7 +296,7 @@ namespace SELRAZO.Informes
                 // with a null idgrupo and Grupo. The COLLATE forces the reference match to use
                 // that collation whatever the columns' own collations are.
                 da.SelectCommand.Parameters.Add("@inicio", SqlDbType.DateTime).Value = dtmFechaInicio.DateTime;
-                da.SelectCommand.Parameters.Add("@fin", SqlDbType.DateTime).Value = dtmFechaFin.DateTime;
+                da.SelectCommand.Parameters.Add("@fin", SqlDbType.DateTime).Value = Utilidades.DateUtils.FinDeRango(dtmFechaFin.DateTime);
                 // This repeats the checks that set filtroCajas, so @idcaja is added exactly when
                 // the clause is in the SQL. The same pairing is repeated before every Fill below.
                 if (!string.IsNullOrEmpty(filtroCajas) && cmbCajas.SelectedIndex > 0)
@@ -442,7 +442,7 @@ namespace SELRAZO.Informes
                 // it from the till opening (ca.caja), so it is null when no opening row matches.
                 // Credit-note amounts are negated.
                 da.SelectCommand.Parameters.Add("@inicio", SqlDbType.DateTime).Value = dtmFechaInicio.DateTime;
-                da.SelectCommand.Parameters.Add("@fin", SqlDbType.DateTime).Value = dtmFechaFin.DateTime;
+                da.SelectCommand.Parameters.Add("@fin", SqlDbType.DateTime).Value = Utilidades.DateUtils.FinDeRango(dtmFechaFin.DateTime);
                 if (!string.IsNullOrEmpty(filtroCajas) && cmbCajas.SelectedIndex > 0)
                 {
                     int idCajaSeleccionada;
@@ -508,7 +508,7 @@ namespace SELRAZO.Informes
                 // what was paid on that invoice, split by method. The outer GROUP BY then nets
                 // both sources into one row per method.
                 da.SelectCommand.Parameters.Add("@inicio", SqlDbType.DateTime).Value = dtmFechaInicio.DateTime;
-                da.SelectCommand.Parameters.Add("@fin", SqlDbType.DateTime).Value = dtmFechaFin.DateTime;
+                da.SelectCommand.Parameters.Add("@fin", SqlDbType.DateTime).Value = Utilidades.DateUtils.FinDeRango(dtmFechaFin.DateTime);
                 if (!string.IsNullOrEmpty(filtroCajas) && cmbCajas.SelectedIndex > 0)
                 {
                     int idCajaSeleccionada;
@@ -591,7 +591,7 @@ CASE
                 // in idreferencia still join. Credit notes are negated and merged into the same
                 // rate and class rows.
                 da.SelectCommand.Parameters.Add("@inicio", SqlDbType.DateTime).Value = dtmFechaInicio.DateTime;
-                da.SelectCommand.Parameters.Add("@fin", SqlDbType.DateTime).Value = dtmFechaFin.DateTime;
+                da.SelectCommand.Parameters.Add("@fin", SqlDbType.DateTime).Value = Utilidades.DateUtils.FinDeRango(dtmFechaFin.DateTime);
                 if (!string.IsNullOrEmpty(filtroCajas) && cmbCajas.SelectedIndex > 0)
                 {
                     int idCajaSeleccionada;
@@ -733,7 +733,7 @@ CASE
                 // under the fixed code 'Z10NC'. Rows with a zero tip are dropped in SQL and again
                 // below.
                 da.SelectCommand.Parameters.Add("@inicio", SqlDbType.DateTime).Value = dtmFechaInicio.DateTime;
-                da.SelectCommand.Parameters.Add("@fin", SqlDbType.DateTime).Value = dtmFechaFin.DateTime;
+                da.SelectCommand.Parameters.Add("@fin", SqlDbType.DateTime).Value = Utilidades.DateUtils.FinDeRango(dtmFechaFin.DateTime);
                 if (!string.IsNullOrEmpty(filtroCajas) && cmbCajas.SelectedIndex > 0)
                 {
                     int idCajaSeleccionada;
@@ -775,7 +775,7 @@ CASE
                 // Voided invoices (anulado = 1) in the range, leaving out held ones (espera = 1)
                 // and sequences marked excluyecomprobante.
                 da.SelectCommand.Parameters.Add("@inicio", SqlDbType.DateTime).Value = dtmFechaInicio.DateTime;
-                da.SelectCommand.Parameters.Add("@fin", SqlDbType.DateTime).Value = dtmFechaFin.DateTime;
+                da.SelectCommand.Parameters.Add("@fin", SqlDbType.DateTime).Value = Utilidades.DateUtils.FinDeRango(dtmFechaFin.DateTime);
                 if (!string.IsNullOrEmpty(filtroCajas) && cmbCajas.SelectedIndex > 0)
                 {
                     int idCajaSeleccionada;
@@ -882,7 +882,7 @@ CASE
                 if (!ValidarPermisos(dtmFechaInicio.DateTime)) return;
                 // Prints one text strip for the whole range on the printer currently set in the
                 // report viewer.
-                General.ImprimirComprobanteDiarioTexto(dtmFechaInicio.DateTime, dtmFechaFin.DateTime, reportViewer1.PrinterSettings.PrinterName);
+                General.ImprimirComprobanteDiarioTexto(dtmFechaInicio.DateTime, Utilidades.DateUtils.FinDeRango(dtmFechaFin.DateTime), reportViewer1.PrinterSettings.PrinterName);
             }
             catch (Exception ex)
             {
@@ -953,11 +953,12 @@ CASE
                 // whichever comes first. Example: start 06:30 on day one and end three days later
                 // gives four strips, each from 06:30 of its day to 06:29:59 of the next, capped at
                 // the range end.
+                DateTime fin = Utilidades.DateUtils.FinDeRango(dtmFechaFin.DateTime);
                 for (DateTime i = dtmFechaInicio.DateTime.Date; i <= dtmFechaFin.DateTime.Date; i = i.AddDays(1))
                 {
                     DateTime inicioDia = i.AddHours(dtmFechaInicio.DateTime.Hour).AddMinutes(dtmFechaInicio.DateTime.Minute);
                     DateTime finDia = inicioDia.AddDays(1).AddSeconds(-1);
-                    if (finDia > dtmFechaFin.DateTime) finDia = dtmFechaFin.DateTime;
+                    if (finDia > fin) finDia = fin;
                     General.ImprimirComprobanteDiarioTexto(inicioDia, finDia, reportViewer1.PrinterSettings.PrinterName);
                 }
             }

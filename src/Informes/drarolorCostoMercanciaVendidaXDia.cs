@@ -194,8 +194,8 @@ namespace SELRAZO.Informes
                 // 34, and a Total of 214.
                 adapter.SelectCommand.Parameters.Add("@inicio", SqlDbType.DateTime).Value = dtmFechaInicio.DateTime;
                 // BETWEEN includes both ends, and the time of day picked in each editor counts, so
-                // rows after the end minute are left out.
-                adapter.SelectCommand.Parameters.Add("@fin", SqlDbType.DateTime).Value = dtmFechaFin.DateTime;
+                // rows after the end minute are left out; an end at midnight covers its whole day.
+                adapter.SelectCommand.Parameters.Add("@fin", SqlDbType.DateTime).Value = Utilidades.DateUtils.FinDeRango(dtmFechaFin.DateTime);
                 adapter.Fill(lineas);
                 // Cleared so the same command can be reused for the next query without the old
                 // parameters.

@@ -191,7 +191,7 @@ namespace SELRAZO.Informes
                                                                         ) as Dev
                                                                         order by Nombre_Producto");
                 adaptador.SelectCommand.Parameters.Add("@inicio", System.Data.SqlDbType.DateTime).Value = dtmFechaInicio.DateTime;
-                adaptador.SelectCommand.Parameters.Add("@fin", System.Data.SqlDbType.DateTime).Value = dtmFechaFin.DateTime;
+                adaptador.SelectCommand.Parameters.Add("@fin", System.Data.SqlDbType.DateTime).Value = Utilidades.DateUtils.FinDeRango(dtmFechaFin.DateTime);
                 adaptador.Fill(datossql);
                 // Cleared so the same command can be reused for the company query, which takes no
                 // parameters.
@@ -306,7 +306,7 @@ namespace SELRAZO.Informes
                                                                         ) as Dev
                                                                         order by Nombre_Producto");
                 adaptador.SelectCommand.Parameters.Add("@inicio", System.Data.SqlDbType.DateTime).Value = dtmFechaInicio.DateTime;
-                adaptador.SelectCommand.Parameters.Add("@fin", System.Data.SqlDbType.DateTime).Value = dtmFechaFin.DateTime;
+                adaptador.SelectCommand.Parameters.Add("@fin", System.Data.SqlDbType.DateTime).Value = Utilidades.DateUtils.FinDeRango(dtmFechaFin.DateTime);
                 adaptador.Fill(datossql);
                 adaptador.SelectCommand.Parameters.Clear();
 

@@ -246,9 +246,9 @@ namespace SELRAZO.Informes
                                                                                 WHERE  f1.anulado=0 and f1.fechacreacion between @inicio and @fin
                                                                                 order by f1.fechacreacion desc");
                 // BETWEEN includes both ends, and the editors carry hours and minutes, so the time
-                // of day limits the range too.
+                // of day limits the range too; an end at midnight covers its whole day.
                 sqlDat.SelectCommand.Parameters.Add("@inicio", System.Data.SqlDbType.DateTime).Value = dtmFechaInicio.DateTime;
-                sqlDat.SelectCommand.Parameters.Add("@fin", System.Data.SqlDbType.DateTime).Value = dtmFechaFin.DateTime;
+                sqlDat.SelectCommand.Parameters.Add("@fin", System.Data.SqlDbType.DateTime).Value = Utilidades.DateUtils.FinDeRango(dtmFechaFin.DateTime);
                 sqlDat.Fill(dt);
                 sqlDat.SelectCommand.Parameters.Clear();
                 return dt;

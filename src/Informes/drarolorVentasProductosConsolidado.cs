@@ -204,7 +204,7 @@ namespace SELRAZO.Informes
                         // Typed DateTime parameters keep the comparison with EN.Fecha a date
                         // comparison rather than text.
                         dataadapter.SelectCommand.Parameters.Add("@inicio", SqlDbType.DateTime).Value = dtmFechaInicio.DateTime;
-                        dataadapter.SelectCommand.Parameters.Add("@fin", SqlDbType.DateTime).Value = dtmFechaFin.DateTime;
+                        dataadapter.SelectCommand.Parameters.Add("@fin", SqlDbType.DateTime).Value = Utilidades.DateUtils.FinDeRango(dtmFechaFin.DateTime);
                         dataadapter.SelectCommand.Parameters.AddWithValue("idgrupo", txtGrupo.Text);
                         dataadapter.Fill(dt);
                         // Clearing the parameters lets the same command be reused for the next
@@ -243,7 +243,7 @@ namespace SELRAZO.Informes
                                                                             having SUM(V.Cantidad) !=  0
                                                                             order by  V.Familia, V.cod_producto");
                         dataadapter.SelectCommand.Parameters.Add("@inicio", SqlDbType.DateTime).Value = dtmFechaInicio.DateTime;
-                        dataadapter.SelectCommand.Parameters.Add("@fin", SqlDbType.DateTime).Value = dtmFechaFin.DateTime;
+                        dataadapter.SelectCommand.Parameters.Add("@fin", SqlDbType.DateTime).Value = Utilidades.DateUtils.FinDeRango(dtmFechaFin.DateTime);
                         dataadapter.SelectCommand.Parameters.AddWithValue("idgrupo", txtGrupo.Text);
                         dataadapter.SelectCommand.Parameters.AddWithValue("idreferencia", txtProducto.Text);
                         dataadapter.Fill(dt);
@@ -284,7 +284,7 @@ namespace SELRAZO.Informes
                                                                             having SUM(V.Cantidad) !=  0
                                                                             order by  V.Familia, V.cod_producto");
                         dataadapter.SelectCommand.Parameters.Add("@inicio", SqlDbType.DateTime).Value = dtmFechaInicio.DateTime;
-                        dataadapter.SelectCommand.Parameters.Add("@fin", SqlDbType.DateTime).Value = dtmFechaFin.DateTime;
+                        dataadapter.SelectCommand.Parameters.Add("@fin", SqlDbType.DateTime).Value = Utilidades.DateUtils.FinDeRango(dtmFechaFin.DateTime);
                         dataadapter.Fill(dt);
                         dataadapter.SelectCommand.Parameters.Clear();
                     }
@@ -319,7 +319,7 @@ namespace SELRAZO.Informes
                                                                                 having SUM(V.Cantidad) !=  0
                                                                                 order by  V.Familia, V.cod_producto");
                         dataadapter.SelectCommand.Parameters.Add("@inicio", SqlDbType.DateTime).Value = dtmFechaInicio.DateTime;
-                        dataadapter.SelectCommand.Parameters.Add("@fin", SqlDbType.DateTime).Value = dtmFechaFin.DateTime;
+                        dataadapter.SelectCommand.Parameters.Add("@fin", SqlDbType.DateTime).Value = Utilidades.DateUtils.FinDeRango(dtmFechaFin.DateTime);
                         dataadapter.SelectCommand.Parameters.AddWithValue("idreferencia", txtProducto.Text);
                         dataadapter.Fill(dt);
                         dataadapter.SelectCommand.Parameters.Clear();
@@ -452,7 +452,7 @@ namespace SELRAZO.Informes
                                                                             having SUM(V.Cantidad) !=  0
                                                                             order by  V.Familia, V.cod_producto");
                         dataadapter.SelectCommand.Parameters.Add("@inicio", SqlDbType.DateTime).Value = dtmFechaInicio.DateTime;
-                        dataadapter.SelectCommand.Parameters.Add("@fin", SqlDbType.DateTime).Value = dtmFechaFin.DateTime;
+                        dataadapter.SelectCommand.Parameters.Add("@fin", SqlDbType.DateTime).Value = Utilidades.DateUtils.FinDeRango(dtmFechaFin.DateTime);
                         dataadapter.SelectCommand.Parameters.AddWithValue("idgrupo", txtGrupo.Text);
                         dataadapter.Fill(dt);
                         dataadapter.SelectCommand.Parameters.Clear();
@@ -488,7 +488,7 @@ namespace SELRAZO.Informes
                                                                             having SUM(V.Cantidad) !=  0
                                                                             order by  V.Familia, V.cod_producto");
                         dataadapter.SelectCommand.Parameters.Add("@inicio", SqlDbType.DateTime).Value = dtmFechaInicio.DateTime;
-                        dataadapter.SelectCommand.Parameters.Add("@fin", SqlDbType.DateTime).Value = dtmFechaFin.DateTime;
+                        dataadapter.SelectCommand.Parameters.Add("@fin", SqlDbType.DateTime).Value = Utilidades.DateUtils.FinDeRango(dtmFechaFin.DateTime);
                         dataadapter.SelectCommand.Parameters.AddWithValue("idgrupo", txtGrupo.Text);
                         dataadapter.SelectCommand.Parameters.AddWithValue("idreferencia", txtProducto.Text);
                         dataadapter.Fill(dt);
@@ -529,7 +529,7 @@ namespace SELRAZO.Informes
                                                                             having SUM(V.Cantidad) !=  0
                                                                             order by  V.Familia, V.cod_producto");
                         dataadapter.SelectCommand.Parameters.Add("@inicio", SqlDbType.DateTime).Value = dtmFechaInicio.DateTime;
-                        dataadapter.SelectCommand.Parameters.Add("@fin", SqlDbType.DateTime).Value = dtmFechaFin.DateTime;
+                        dataadapter.SelectCommand.Parameters.Add("@fin", SqlDbType.DateTime).Value = Utilidades.DateUtils.FinDeRango(dtmFechaFin.DateTime);
                         dataadapter.Fill(dt);
                         dataadapter.SelectCommand.Parameters.Clear();
                     }
@@ -564,7 +564,7 @@ namespace SELRAZO.Informes
                                                                                 having SUM(V.Cantidad) !=  0
                                                                                 order by  V.Familia, V.cod_producto");
                         dataadapter.SelectCommand.Parameters.Add("@inicio", SqlDbType.DateTime).Value = dtmFechaInicio.DateTime;
-                        dataadapter.SelectCommand.Parameters.Add("@fin", SqlDbType.DateTime).Value = dtmFechaFin.DateTime;
+                        dataadapter.SelectCommand.Parameters.Add("@fin", SqlDbType.DateTime).Value = Utilidades.DateUtils.FinDeRango(dtmFechaFin.DateTime);
                         dataadapter.SelectCommand.Parameters.AddWithValue("idreferencia", txtProducto.Text);
                         dataadapter.Fill(dt);
                         dataadapter.SelectCommand.Parameters.Clear();                        
@@ -945,7 +945,7 @@ namespace SELRAZO.Informes
                                                                             having SUM(V.Cantidad) !=  0
                                                                             order by  V.Familia, V.cod_producto");
                         dataadapter.SelectCommand.Parameters.Add("@inicio", SqlDbType.DateTime).Value = dtmFechaInicio.DateTime;
-                        dataadapter.SelectCommand.Parameters.Add("@fin", SqlDbType.DateTime).Value = dtmFechaFin.DateTime;
+                        dataadapter.SelectCommand.Parameters.Add("@fin", SqlDbType.DateTime).Value = Utilidades.DateUtils.FinDeRango(dtmFechaFin.DateTime);
                         dataadapter.SelectCommand.Parameters.AddWithValue("idgrupo", txtGrupo.Text);
                         dataadapter.Fill(dt);
                         dataadapter.SelectCommand.Parameters.Clear();
@@ -981,7 +981,7 @@ namespace SELRAZO.Informes
                                                                             having SUM(V.Cantidad) !=  0
                                                                             order by  V.Familia, V.cod_producto");
                         dataadapter.SelectCommand.Parameters.Add("@inicio", SqlDbType.DateTime).Value = dtmFechaInicio.DateTime;
-                        dataadapter.SelectCommand.Parameters.Add("@fin", SqlDbType.DateTime).Value = dtmFechaFin.DateTime;
+                        dataadapter.SelectCommand.Parameters.Add("@fin", SqlDbType.DateTime).Value = Utilidades.DateUtils.FinDeRango(dtmFechaFin.DateTime);
                         dataadapter.SelectCommand.Parameters.AddWithValue("idgrupo", txtGrupo.Text);
                         dataadapter.SelectCommand.Parameters.AddWithValue("idreferencia", txtProducto.Text);
                         dataadapter.Fill(dt);
@@ -1022,7 +1022,7 @@ namespace SELRAZO.Informes
                                                                             having SUM(V.Cantidad) !=  0
                                                                             order by  V.Familia, V.cod_producto");
                         dataadapter.SelectCommand.Parameters.Add("@inicio", SqlDbType.DateTime).Value = dtmFechaInicio.DateTime;
-                        dataadapter.SelectCommand.Parameters.Add("@fin", SqlDbType.DateTime).Value = dtmFechaFin.DateTime;
+                        dataadapter.SelectCommand.Parameters.Add("@fin", SqlDbType.DateTime).Value = Utilidades.DateUtils.FinDeRango(dtmFechaFin.DateTime);
                         dataadapter.Fill(dt);
                         dataadapter.SelectCommand.Parameters.Clear();
                     }
@@ -1057,7 +1057,7 @@ namespace SELRAZO.Informes
                                                                                 having SUM(V.Cantidad) !=  0
                                                                                 order by  V.Familia, V.cod_producto");
                         dataadapter.SelectCommand.Parameters.Add("@inicio", SqlDbType.DateTime).Value = dtmFechaInicio.DateTime;
-                        dataadapter.SelectCommand.Parameters.Add("@fin", SqlDbType.DateTime).Value = dtmFechaFin.DateTime;
+                        dataadapter.SelectCommand.Parameters.Add("@fin", SqlDbType.DateTime).Value = Utilidades.DateUtils.FinDeRango(dtmFechaFin.DateTime);
                         dataadapter.SelectCommand.Parameters.AddWithValue("idreferencia", txtProducto.Text);
                         dataadapter.Fill(dt);
                         dataadapter.SelectCommand.Parameters.Clear();

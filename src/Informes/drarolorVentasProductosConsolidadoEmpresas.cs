@@ -278,7 +278,7 @@ namespace SELRAZO.Informes
                                                                             order by  V.Familia, V.cod_producto");
 
                         dataAdapter.SelectCommand.Parameters.Add("@inicio", SqlDbType.DateTime).Value = dtmFechaInicio.DateTime;
-                        dataAdapter.SelectCommand.Parameters.Add("@fin", SqlDbType.DateTime).Value = dtmFechaFin.DateTime;
+                        dataAdapter.SelectCommand.Parameters.Add("@fin", SqlDbType.DateTime).Value = Utilidades.DateUtils.FinDeRango(dtmFechaFin.DateTime);
                         // The family filter is only reached with non-empty text, so the ISNULL
                         // fallback in the SQL is not used from this branch.
                         dataAdapter.SelectCommand.Parameters.AddWithValue("idgrupo", txtGrupo.Text);
@@ -319,7 +319,7 @@ namespace SELRAZO.Informes
                                                                             order by  V.Familia, V.cod_producto");
 
                         dataAdapter.SelectCommand.Parameters.Add("@inicio", SqlDbType.DateTime).Value = dtmFechaInicio.DateTime;
-                        dataAdapter.SelectCommand.Parameters.Add("@fin", SqlDbType.DateTime).Value = dtmFechaFin.DateTime;
+                        dataAdapter.SelectCommand.Parameters.Add("@fin", SqlDbType.DateTime).Value = Utilidades.DateUtils.FinDeRango(dtmFechaFin.DateTime);
                         dataAdapter.SelectCommand.Parameters.AddWithValue("idgrupo", txtGrupo.Text);
                         dataAdapter.SelectCommand.Parameters.AddWithValue("idreferencia", txtProducto.Text);
                         dataAdapter.Fill(dtbDatos);
@@ -362,7 +362,7 @@ namespace SELRAZO.Informes
                                                                             order by  V.Familia, V.cod_producto");
 
                         dataAdapter.SelectCommand.Parameters.Add("@inicio", SqlDbType.DateTime).Value = dtmFechaInicio.DateTime;
-                        dataAdapter.SelectCommand.Parameters.Add("@fin", SqlDbType.DateTime).Value = dtmFechaFin.DateTime;
+                        dataAdapter.SelectCommand.Parameters.Add("@fin", SqlDbType.DateTime).Value = Utilidades.DateUtils.FinDeRango(dtmFechaFin.DateTime);
                         dataAdapter.Fill(dtbDatos);
 
                         dataAdapter.SelectCommand.Parameters.Clear();
@@ -400,7 +400,7 @@ namespace SELRAZO.Informes
                                                                                 order by  V.Familia, V.cod_producto");
 
                         dataAdapter.SelectCommand.Parameters.Add("@inicio", SqlDbType.DateTime).Value = dtmFechaInicio.DateTime;
-                        dataAdapter.SelectCommand.Parameters.Add("@fin", SqlDbType.DateTime).Value = dtmFechaFin.DateTime;
+                        dataAdapter.SelectCommand.Parameters.Add("@fin", SqlDbType.DateTime).Value = Utilidades.DateUtils.FinDeRango(dtmFechaFin.DateTime);
                         dataAdapter.SelectCommand.Parameters.AddWithValue("idreferencia", txtProducto.Text);
                         dataAdapter.Fill(dtbDatos);
 

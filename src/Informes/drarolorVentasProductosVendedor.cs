@@ -203,7 +203,7 @@ namespace SELRAZO.Informes
                                                                                 ORDER BY 
                                                                                     Vendedor, Familia, cod_producto", "");
                 da.SelectCommand.Parameters.Add("@inicio", SqlDbType.DateTime).Value = dtmFechaInicio.DateTime;
-                da.SelectCommand.Parameters.Add("@fin", SqlDbType.DateTime).Value = dtmFechaFin.DateTime;
+                da.SelectCommand.Parameters.Add("@fin", SqlDbType.DateTime).Value = Utilidades.DateUtils.FinDeRango(dtmFechaFin.DateTime);
                 da.Fill(dt);
                 // The same adapter and command are reused for the company query below. Clearing
                 // stops @inicio and @fin from being sent with it.
@@ -370,7 +370,7 @@ namespace SELRAZO.Informes
                                                                             ORDER BY 
                                                                                 Vendedor, Familia, cod_producto", "");
                 da.SelectCommand.Parameters.Add("@inicio", SqlDbType.DateTime).Value = dtmFechaInicio.DateTime;
-                da.SelectCommand.Parameters.Add("@fin", SqlDbType.DateTime).Value = dtmFechaFin.DateTime;
+                da.SelectCommand.Parameters.Add("@fin", SqlDbType.DateTime).Value = Utilidades.DateUtils.FinDeRango(dtmFechaFin.DateTime);
                 da.Fill(dt);
                 da.SelectCommand.Parameters.Clear();
                 drarolorGraficar news = new drarolorGraficar("VENTAS PRODUCTOS VENDEDOR", dt);

@@ -190,10 +190,11 @@ namespace SELRAZO.Informes
                                                 ) A
                                                 where A.valorpropina!=0
                                                 group by codigo, DescVentas, DescPropinas";
-                // The dates are sent as text with minute precision, the same precision the pickers
-                // show. BETWEEN includes both ends.
+                // The dates are sent as text, the start with minute precision, the same precision the
+                // pickers show, the end to the second, so that an end at midnight goes as the last
+                // second of its day. BETWEEN includes both ends.
                 sqlcomando.SelectCommand.Parameters.AddWithValue("@inicio", dtmFechaInicio.DateTime.ToString("yyyy-MM-dd HH:mm"));
-                sqlcomando.SelectCommand.Parameters.AddWithValue("@fin", dtmFechaFin.DateTime.ToString("yyyy-MM-dd HH:mm"));
+                sqlcomando.SelectCommand.Parameters.AddWithValue("@fin", Utilidades.DateUtils.FinDeRango(dtmFechaFin.DateTime).ToString("yyyy-MM-dd HH:mm:ss"));
                 sqlcomando.Fill(dtArchivos);
                 sqlcomando.SelectCommand.Parameters.Clear();
                 #endregion
@@ -546,7 +547,7 @@ namespace SELRAZO.Informes
                                                                             GROUP BY codigo, DescVentas, DescPropinas");
                 // Typed DateTime parameters keep the full time of the pickers.
                 sqlcomando.SelectCommand.Parameters.Add("@inicio", SqlDbType.DateTime).Value = dtmFechaInicio.DateTime;
-                sqlcomando.SelectCommand.Parameters.Add("@fin", SqlDbType.DateTime).Value = dtmFechaFin.DateTime;
+                sqlcomando.SelectCommand.Parameters.Add("@fin", SqlDbType.DateTime).Value = Utilidades.DateUtils.FinDeRango(dtmFechaFin.DateTime);
                 sqlcomando.Fill(dtArchivos);
                 sqlcomando.SelectCommand.Parameters.Clear();
 
@@ -761,7 +762,7 @@ namespace SELRAZO.Informes
 		                                                                ");
 
                 sqlcomando.SelectCommand.Parameters.Add("@inicio", SqlDbType.DateTime).Value = dtmFechaInicio.DateTime;
-                sqlcomando.SelectCommand.Parameters.Add("@fin", SqlDbType.DateTime).Value = dtmFechaFin.DateTime;
+                sqlcomando.SelectCommand.Parameters.Add("@fin", SqlDbType.DateTime).Value = Utilidades.DateUtils.FinDeRango(dtmFechaFin.DateTime);
                 sqlcomando.Fill(dtArchivos);
                 sqlcomando.SelectCommand.Parameters.Clear();
                 #endregion

@@ -191,9 +191,10 @@ namespace SELRAZO.Informes
                                                                                 group by vendedor, codigo, DescVentas, DescPropinas
 		                                                                    ");
                 // Both parameters are typed DateTime and keep the time of day from the editors, so
-                // the range runs from one chosen minute to another.
+                // the range runs from one chosen minute to another. An end at midnight covers its
+                // whole day.
                 Adap.SelectCommand.Parameters.Add("@inicio", System.Data.SqlDbType.DateTime).Value = dtmFechaInicio.DateTime;
-                Adap.SelectCommand.Parameters.Add("@fin", System.Data.SqlDbType.DateTime).Value = dtmFechaFin.DateTime;
+                Adap.SelectCommand.Parameters.Add("@fin", System.Data.SqlDbType.DateTime).Value = Utilidades.DateUtils.FinDeRango(dtmFechaFin.DateTime);
                 Adap.Fill(dt);
 
                 Adap.SelectCommand.Parameters.Clear();
@@ -580,7 +581,7 @@ namespace SELRAZO.Informes
                                                                             GROUP BY vendedor, codigo, DescVentas, DescPropinas
                                                                             ORDER BY SUM(TotalVentas) DESC;");
                 Adap.SelectCommand.Parameters.Add("@inicio", System.Data.SqlDbType.DateTime).Value = dtmFechaInicio.DateTime;
-                Adap.SelectCommand.Parameters.Add("@fin", System.Data.SqlDbType.DateTime).Value = dtmFechaFin.DateTime;
+                Adap.SelectCommand.Parameters.Add("@fin", System.Data.SqlDbType.DateTime).Value = Utilidades.DateUtils.FinDeRango(dtmFechaFin.DateTime);
                 Adap.Fill(dt);
 
                 Adap.SelectCommand.Parameters.Clear();
@@ -788,7 +789,7 @@ namespace SELRAZO.Informes
                                                                         group by vendedor, codigo, DescVentas, DescPropinas
 		                                                                ");
                 Adap.SelectCommand.Parameters.Add("@inicio", System.Data.SqlDbType.DateTime).Value = dtmFechaInicio.DateTime;
-                Adap.SelectCommand.Parameters.Add("@fin", System.Data.SqlDbType.DateTime).Value = dtmFechaFin.DateTime;
+                Adap.SelectCommand.Parameters.Add("@fin", System.Data.SqlDbType.DateTime).Value = Utilidades.DateUtils.FinDeRango(dtmFechaFin.DateTime);
                 Adap.Fill(dt);
 
                 Adap.SelectCommand.Parameters.Clear();

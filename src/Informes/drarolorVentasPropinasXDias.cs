@@ -235,10 +235,10 @@ namespace SELRAZO.Informes
                                                                         WHERE ISNULL(C.ValorPropina,0) != 0
                                                                         GROUP BY Mes, Dia, Fecha, codigo, DescVentas, DescPropinas");
 
-                // SqlDbType.DateTime keeps the minutes chosen in the pickers. @inicio and @fin are
-                // used in both halves of the query.
+                // SqlDbType.DateTime keeps the minutes chosen in the pickers; an end at midnight
+                // covers its whole day. @inicio and @fin are used in both halves of the query.
                 da.SelectCommand.Parameters.Add("@inicio", SqlDbType.DateTime).Value = dtmFechaInicio.DateTime;
-                da.SelectCommand.Parameters.Add("@fin", SqlDbType.DateTime).Value = dtmFechaFin.DateTime;
+                da.SelectCommand.Parameters.Add("@fin", SqlDbType.DateTime).Value = Utilidades.DateUtils.FinDeRango(dtmFechaFin.DateTime);
                 da.Fill(dt_consulta);
                 // Cleared so the company query that follows runs on the same command without these
                 // parameters.
@@ -450,7 +450,7 @@ namespace SELRAZO.Informes
                                                                     WHERE ISNULL(Prop.ValorPropina, 0) > 0");
 
                 da.SelectCommand.Parameters.Add("@inicio", SqlDbType.DateTime).Value = dtmFechaInicio.DateTime;
-                da.SelectCommand.Parameters.Add("@fin", SqlDbType.DateTime).Value = dtmFechaFin.DateTime;
+                da.SelectCommand.Parameters.Add("@fin", SqlDbType.DateTime).Value = Utilidades.DateUtils.FinDeRango(dtmFechaFin.DateTime);
                 da.Fill(dt_consulta);
                 da.SelectCommand.Parameters.Clear();
 

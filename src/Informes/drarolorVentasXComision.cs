@@ -164,7 +164,7 @@ namespace SELRAZO.Informes
                                                                         G.Grupo, ISNULL(DE.idvendedor, EN.vendedor)");
 
                 sqldaAdapter.SelectCommand.Parameters.Add("@inicio", System.Data.SqlDbType.DateTime).Value = dtmFechaInicio.DateTime;
-                sqldaAdapter.SelectCommand.Parameters.Add("@fin", System.Data.SqlDbType.DateTime).Value = dtmFechaFin.DateTime;
+                sqldaAdapter.SelectCommand.Parameters.Add("@fin", System.Data.SqlDbType.DateTime).Value = Utilidades.DateUtils.FinDeRango(dtmFechaFin.DateTime);
 
                 sqldaAdapter.Fill(dtDatos);
                 // Parameters are cleared so the next command, which takes none, can reuse the same
@@ -321,7 +321,7 @@ namespace SELRAZO.Informes
                                                                             G.Grupo, ISNULL(DE.idvendedor, EN.vendedor)");
 
                 sqldaAdapter.SelectCommand.Parameters.Add("@inicio", System.Data.SqlDbType.DateTime).Value = dtmFechaInicio.DateTime;
-                sqldaAdapter.SelectCommand.Parameters.Add("@fin", System.Data.SqlDbType.DateTime).Value = dtmFechaFin.DateTime;
+                sqldaAdapter.SelectCommand.Parameters.Add("@fin", System.Data.SqlDbType.DateTime).Value = Utilidades.DateUtils.FinDeRango(dtmFechaFin.DateTime);
 
                 sqldaAdapter.Fill(dtDatos);
                 sqldaAdapter.SelectCommand.Parameters.Clear();

@@ -196,7 +196,7 @@ namespace SELRAZO.Informes
                                             ORDER BY 
                                                 DE.Numero, G.Grupo, ISNULL(DE.idvendedor, EN.vendedor)");
                 sqladapter.SelectCommand.Parameters.Add("@inicio", SqlDbType.DateTime).Value = dtmFechaInicio.DateTime;
-                sqladapter.SelectCommand.Parameters.Add("@fin", SqlDbType.DateTime).Value = dtmFechaFin.DateTime;
+                sqladapter.SelectCommand.Parameters.Add("@fin", SqlDbType.DateTime).Value = Utilidades.DateUtils.FinDeRango(dtmFechaFin.DateTime);
                 sqladapter.Fill(dtt_datos);
                 // Parameters are removed so the next query, which reuses this command, does not
                 // carry them.
@@ -374,7 +374,7 @@ namespace SELRAZO.Informes
                                                                         ORDER BY 
                                                                             DE.Numero, G.Grupo, ISNULL(DE.idvendedor, EN.vendedor)");
                 sqladapter.SelectCommand.Parameters.Add("@inicio", SqlDbType.DateTime).Value = dtmFechaInicio.DateTime;
-                sqladapter.SelectCommand.Parameters.Add("@fin", SqlDbType.DateTime).Value = dtmFechaFin.DateTime;
+                sqladapter.SelectCommand.Parameters.Add("@fin", SqlDbType.DateTime).Value = Utilidades.DateUtils.FinDeRango(dtmFechaFin.DateTime);
                 sqladapter.Fill(dtt_datos);
                 sqladapter.SelectCommand.Parameters.Clear();
 

@@ -134,8 +134,8 @@ ROUND((((DE.Valor/(1+((DE.IVA+DE.impoconsumo)/100)))-((DE.Valor/(1+((DE.IVA+DE.i
                 // rounded), DESCUENTO_subtotal 20 and DESCUENTO_total 24 (23.8 rounded).
                 AdapterConsulta.SelectCommand.Parameters.Add("@inicio", SqlDbType.DateTime).Value = dtmFechaInicio.DateTime;
                 // BETWEEN includes both ends, and the values keep whatever hour and minute the
-                // editors hold.
-                AdapterConsulta.SelectCommand.Parameters.Add("@fin", SqlDbType.DateTime).Value = dtmFechaFin.DateTime;
+                // editors hold; an end at midnight covers its whole day.
+                AdapterConsulta.SelectCommand.Parameters.Add("@fin", SqlDbType.DateTime).Value = Utilidades.DateUtils.FinDeRango(dtmFechaFin.DateTime);
                 AdapterConsulta.Fill(datatable);
                 // Cleared because the same command object is reused for the company query.
                 AdapterConsulta.SelectCommand.Parameters.Clear();
@@ -270,7 +270,7 @@ ROUND((((DE.Valor/(1+((DE.IVA+DE.impoconsumo)/100)))-((DE.Valor/(1+((DE.IVA+DE.i
                                                                         WHERE EN.Anulado='0' AND DE.Descuento!=0 AND EN.espera=0 and EN.Fecha between @inicio and @fin
                                                                     order by CONVERT(DATE, EN.Fecha) asc", "");
                 AdapterConsulta.SelectCommand.Parameters.Add("@inicio", SqlDbType.DateTime).Value = dtmFechaInicio.DateTime;
-                AdapterConsulta.SelectCommand.Parameters.Add("@fin", SqlDbType.DateTime).Value = dtmFechaFin.DateTime;                
+                AdapterConsulta.SelectCommand.Parameters.Add("@fin", SqlDbType.DateTime).Value = Utilidades.DateUtils.FinDeRango(dtmFechaFin.DateTime);                
                 AdapterConsulta.Fill(datatable);
                 AdapterConsulta.SelectCommand.Parameters.Clear();
 

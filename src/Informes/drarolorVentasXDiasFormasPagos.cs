@@ -246,9 +246,9 @@ namespace SELRAZO.Informes
 	                                                                ");
 
                 // Both bounds are sent as DateTime with the minutes the pickers hold, so they
-                // match the inclusive BETWEEN in the query.
+                // match the inclusive BETWEEN in the query; an end at midnight covers its whole day.
                 sqldt.SelectCommand.Parameters.Add("@inicio", SqlDbType.DateTime).Value = dtmFechaInicio.DateTime;
-                sqldt.SelectCommand.Parameters.Add("@fin", SqlDbType.DateTime).Value = dtmFechaFin.DateTime;
+                sqldt.SelectCommand.Parameters.Add("@fin", SqlDbType.DateTime).Value = Utilidades.DateUtils.FinDeRango(dtmFechaFin.DateTime);
 
                 sqldt.Fill(dt);
                 // Removes @inicio and @fin before the same adapter command is reused for the
@@ -506,7 +506,7 @@ namespace SELRAZO.Informes
 	                                                                        ) Prop on Prop.mediopago=Ing.codigo and Prop.Fecha=Ing.Fecha ");
 
                 sqldt.SelectCommand.Parameters.Add("@inicio", SqlDbType.DateTime).Value = dtmFechaInicio.DateTime;
-                sqldt.SelectCommand.Parameters.Add("@fin", SqlDbType.DateTime).Value = dtmFechaFin.DateTime;
+                sqldt.SelectCommand.Parameters.Add("@fin", SqlDbType.DateTime).Value = Utilidades.DateUtils.FinDeRango(dtmFechaFin.DateTime);
 
                 sqldt.Fill(dt);
                 sqldt.SelectCommand.Parameters.Clear();

@@ -203,7 +203,7 @@ namespace SELRAZO.Informes
                 
 
                 sqlsaldo.SelectCommand.Parameters.Add("@inicio", SqlDbType.DateTime).Value = dtmFechaInicio.DateTime;
-                sqlsaldo.SelectCommand.Parameters.Add("@fin", SqlDbType.DateTime).Value = dtmFechaFin.DateTime;
+                sqlsaldo.SelectCommand.Parameters.Add("@fin", SqlDbType.DateTime).Value = Utilidades.DateUtils.FinDeRango(dtmFechaFin.DateTime);
                 sqlsaldo.Fill(dtbdatos);
                 // Clearing leaves the command without the date parameters, so it can be reused for
                 // the company-information query.
@@ -390,7 +390,7 @@ namespace SELRAZO.Informes
                                                                         WHERE EN.Anulado='0' AND EN.espera=0 and EN.Fecha between @inicio and @fin");
 
                 daconsulta.SelectCommand.Parameters.Add("@inicio", SqlDbType.DateTime).Value = dtmFechaInicio.DateTime;
-                daconsulta.SelectCommand.Parameters.Add("@fin", SqlDbType.DateTime).Value = dtmFechaFin.DateTime;
+                daconsulta.SelectCommand.Parameters.Add("@fin", SqlDbType.DateTime).Value = Utilidades.DateUtils.FinDeRango(dtmFechaFin.DateTime);
                 daconsulta.Fill(dtb);
                 daconsulta.SelectCommand.Parameters.Clear();
 

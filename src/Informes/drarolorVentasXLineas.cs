@@ -218,7 +218,7 @@ namespace SELRAZO.Informes
                                                                                 Vent.Familia, Vent.cod_producto");
 
                 da.SelectCommand.Parameters.Add("@inicio", SqlDbType.DateTime).Value = dtmFechaInicio.DateTime;
-                da.SelectCommand.Parameters.Add("@fin", SqlDbType.DateTime).Value = dtmFechaFin.DateTime;
+                da.SelectCommand.Parameters.Add("@fin", SqlDbType.DateTime).Value = Utilidades.DateUtils.FinDeRango(dtmFechaFin.DateTime);
                 da.Fill(dt);
                 // The same SqlCommand is reused for the company-info query that follows, so the
                 // date parameters are removed first.
@@ -402,7 +402,7 @@ namespace SELRAZO.Informes
                                                                 ORDER BY 
                                                                     Vent.Familia, Vent.cod_producto");
                 da.SelectCommand.Parameters.Add("@inicio", SqlDbType.DateTime).Value = dtmFechaInicio.DateTime;
-                da.SelectCommand.Parameters.Add("@fin", SqlDbType.DateTime).Value = dtmFechaFin.DateTime;
+                da.SelectCommand.Parameters.Add("@fin", SqlDbType.DateTime).Value = Utilidades.DateUtils.FinDeRango(dtmFechaFin.DateTime);
                 da.Fill(dt);
                 da.SelectCommand.Parameters.Clear();
 

@@ -40,6 +40,14 @@ namespace SELRAZO.Tests.Informes
         }
 
         [Fact]
+        public void Movimiento_de_inventario_con_fin_a_medianoche_cubre_todo_el_dia()
+        {
+            // A day picked from the calendar for both ends: the sales of INF1 and INF4 fall later that day.
+            DataTable dt = Informe(() => new drarolorInventarioVentas(Reporte, ""), "grdDetalle", Inicio.Date, Inicio.Date, true);
+            Assert.Equal(3m, System.Convert.ToDecimal(Fila(dt, "Codigo", "INFP2")["Cantidad"]));
+        }
+
+        [Fact]
         public void Traslado_de_inventario_muestra_bodegas_y_lineas()
         {
             DataTable encabezado = null, lineas = null;
