@@ -169,7 +169,7 @@ namespace SELRAZO
                                          FROM Cotizaciones1 AS f1 
                                          INNER JOIN Cotizaciones2 AS f2 ON f1.Numero = f2.Numero 
                                          INNER JOIN referencias r ON r.IdReferencia = f2.IdReferencia           
-                                         WHERE f1.Numero = @numero and f1.Anulado = 0";
+                                         WHERE f1.Numero = @numero and f1.Anulado = 0 and f2.Anulado = 0";
 
                     da.SelectCommand.Parameters.AddWithValue("@numero", numero);
                     da.Fill(dt3);

@@ -344,7 +344,7 @@ namespace SELRAZO.Formularios
                 // by 1 + IVA/100. For example, Valor 119 with IVA 19 gives ValorSinIVA 100. With
                 // Cantidad 2 and Descuento 10, ValorBase is 200, ValorDescuento 20, valorbasedesc
                 // 180, ValorIva 34.2 and total 238 - 23.8 = 214.2. Voided quotations return no
-                // lines.
+                // lines, and voided lines are left out.
                 cmd.SelectCommand.CommandText = @"SELECT f2.IdReferencia, 
                                                     f2.Descripcion, 
                                                     f2.Cantidad, 
@@ -364,7 +364,7 @@ namespace SELRAZO.Formularios
                                              FROM Cotizaciones1 AS f1 
                                              INNER JOIN Cotizaciones2 AS f2 ON f1.Numero = f2.Numero 
                                              INNER JOIN referencias r ON r.IdReferencia = f2.IdReferencia           
-                                             WHERE f1.Numero = @numero and f1.Anulado = 0";
+                                             WHERE f1.Numero = @numero and f1.Anulado = 0 and f2.Anulado = 0";
                 cmd.SelectCommand.Parameters.AddWithValue("@numero", txtNumero.Text);
                 cmd.Fill(dtVenta);
                 cmd.SelectCommand.Parameters.Clear();
