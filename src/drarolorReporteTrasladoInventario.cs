@@ -116,7 +116,7 @@ namespace SELRAZO
                     //DETALLE
                     da.SelectCommand.CommandText =
                     String.Format(@"SELECT     DE.IdReferencia, DE.Descripcion,  (SELECT TOP 1 Unidad from Unidades u where u.idunidad=DE.idunidad)  as IdUnidad, 
-                                                                        DE.loteorigen as lote, DE.Cantidad , ROUND((DE.Valor+(DE.Valor*(ISNULL(de.iva,0)/100.00))+(DE.Valor*(ISNULL(de.imp_icui,0)/100.00))+(de.ipc)+(de.imp_ibua))*DE.cantidad,0)  AS Total, 
+                                                                        DE.loteorigen as lote, DE.Cantidad , ROUND((DE.Valor+(DE.Valor*(ISNULL(de.iva,0)/100.00))+(DE.Valor*(ISNULL(de.imp_icui,0)/100.00))+(ISNULL(de.ipc,0))+(ISNULL(de.imp_ibua,0)))*DE.cantidad,0)  AS Total, 
                                                                           EN.Observaciones, DE.Valor, EN.Numero 
                                                                           --Impuestos
                                                                         , ISNULL(de.iva,0) as iva, ISNULL(de.imp_icui,0) as icui, ISNULL(de.ipc,0) as ipc, ISNULL(de.imp_ibua,0) as ibua 
