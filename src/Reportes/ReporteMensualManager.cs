@@ -145,10 +145,7 @@ namespace SELRAZO.Reportes
                     
                     // Registrar el envío con el resultado de ambos métodos
                     string observaciones = CrearObservacionesEnvio(enviadoWeb, enviadoEmail);
-                    // The period is recorded only when email or web succeeded, so a period where
-                    // both failed stays pending for ReporteYaEnviado and the backfill query.
-                    if (enviadoWeb || enviadoEmail)
-                        RegistrarEnvioReporte(periodoReporte, observaciones);
+                    RegistrarEnvioReporte(periodoReporte, observaciones, enviadoWeb, enviadoEmail);
                     
                     LogError($"Reporte {periodoReporte} procesado - Web: {(enviadoWeb ? "OK" : "ERROR")}, Email: {(enviadoEmail ? "OK" : "ERROR")}");
                 }
@@ -228,8 +225,7 @@ namespace SELRAZO.Reportes
                     
                     // Registrar el envío con el resultado de ambos métodos
                     string observaciones = CrearObservacionesEnvio(enviadoWeb, enviadoEmail);
-                    if (enviadoWeb || enviadoEmail)
-                        RegistrarEnvioReporte(periodoReporte, observaciones);
+                    RegistrarEnvioReporte(periodoReporte, observaciones, enviadoWeb, enviadoEmail);
                     
                     LogError($"Reporte {periodoReporte} procesado - Web: {(enviadoWeb ? "OK" : "ERROR")}, Email: {(enviadoEmail ? "OK" : "ERROR")}");
                 }
@@ -401,8 +397,7 @@ namespace SELRAZO.Reportes
                             // Registrar el envío
                             string observaciones = $"Envío automático de reporte faltante - Año {año} - " + 
                                                  CrearObservacionesEnvio(enviadoWeb, enviadoEmail);
-                            if (enviadoWeb || enviadoEmail)
-                                RegistrarEnvioReporte(periodo, observaciones);
+                            RegistrarEnvioReporte(periodo, observaciones, enviadoWeb, enviadoEmail);
                             
                             LogError($"Reporte faltante para el periodo {periodo} generado y procesado - Web: {(enviadoWeb ? "OK" : "ERROR")}, Email: {(enviadoEmail ? "OK" : "ERROR")}");
                         }
@@ -508,8 +503,7 @@ namespace SELRAZO.Reportes
                             // Registrar el envío
                             string observaciones = $"Envío automático de reporte faltante - Año {año} - " + 
                                                  CrearObservacionesEnvio(enviadoWeb, enviadoEmail);
-                            if (enviadoWeb || enviadoEmail)
-                                RegistrarEnvioReporte(periodo, observaciones);
+                            RegistrarEnvioReporte(periodo, observaciones, enviadoWeb, enviadoEmail);
                             
                             LogError($"Reporte faltante para el periodo {periodo} generado y procesado - Web: {(enviadoWeb ? "OK" : "ERROR")}, Email: {(enviadoEmail ? "OK" : "ERROR")}");
                         }
@@ -676,8 +670,7 @@ namespace SELRAZO.Reportes
                             // Registrar el envío
                             string observaciones = $"Envío manual de reporte faltante - Año {año} - " + 
                                                  CrearObservacionesEnvio(enviadoWeb, enviadoEmail);
-                            if (enviadoWeb || enviadoEmail)
-                                RegistrarEnvioReporte(periodo, observaciones);
+                            RegistrarEnvioReporte(periodo, observaciones, enviadoWeb, enviadoEmail);
                             
                             // This is counted even when both the email and the web send failed, as
                             // long as no exception escaped. The total shows periods processed, not
@@ -1750,8 +1743,12 @@ namespace SELRAZO.Reportes
         /// <summary>
         /// Registra el envío del reporte en la tabla de control
         /// </summary>
-        private void RegistrarEnvioReporte(string periodo, string observaciones)
+        private void RegistrarEnvioReporte(string periodo, string observaciones, bool enviadoWeb, bool enviadoEmail)
         {
+            // The period is recorded only when email or web succeeded, so a period where both
+            // failed stays pending for ReporteYaEnviado and the backfill query.
+            if (!enviadoWeb && !enviadoEmail)
+                return;
             // Every call inserts a new row. Nothing checks for an existing period, so manual
             // resends add more rows for the same Periodo.
             try
@@ -1839,8 +1836,7 @@ namespace SELRAZO.Reportes
                     
                     // Registrar el envío
                     string observaciones = $"Reenvío manual - {CrearObservacionesEnvio(enviadoWeb, enviadoEmail)}";
-                    if (enviadoWeb || enviadoEmail)
-                        RegistrarEnvioReporte(periodoReporte, observaciones);
+                    RegistrarEnvioReporte(periodoReporte, observaciones, enviadoWeb, enviadoEmail);
                     
                     return $"Reporte para {periodoReporte} procesado - Web: {(enviadoWeb ? "OK" : "ERROR")}, Email: {(enviadoEmail ? "OK" : "ERROR")}";
                 }
@@ -1914,8 +1910,7 @@ namespace SELRAZO.Reportes
                     
                     // Registrar el envío
                     string observaciones = $"Reenvío manual - {CrearObservacionesEnvio(enviadoWeb, enviadoEmail)}";
-                    if (enviadoWeb || enviadoEmail)
-                        RegistrarEnvioReporte(periodoReporte, observaciones);
+                    RegistrarEnvioReporte(periodoReporte, observaciones, enviadoWeb, enviadoEmail);
                     
                     return $"Reporte para {periodoReporte} procesado - Web: {(enviadoWeb ? "OK" : "ERROR")}, Email: {(enviadoEmail ? "OK" : "ERROR")}";
                 }
