@@ -267,7 +267,7 @@ sealed class Session : IDisposable
         var vals = values.Where(v => v != null).ToList();
         if (t != null && t.IsString) return t;
         bool allLong = vals.All(v => v is long), allNum = vals.All(v => v is long or double);
-        int Scale() => vals.OfType<double>().Select(d => Math.Min(10, (int)(decimal.GetBits(Conv.Dec(d))[3] >> 16 & 0xFF))).DefaultIfEmpty(0).Max();
+        int Scale() => vals.OfType<double>().Select(d => Math.Min(10, decimal.GetBits(Conv.Dec(d))[3] >> 16 & 0xFF)).DefaultIfEmpty(0).Max();
         bool FitsInt(long lo, long hi) => vals.All(v => v is long l && l >= lo && l <= hi);
         if (t == null)
         {
@@ -616,7 +616,7 @@ sealed class Session : IDisposable
                 break;
             case ProcedureStatementBody pb when pb is CreateProcedureStatement or AlterProcedureStatement or CreateOrAlterProcedureStatement:
             {
-                var name = ((ProcedureStatementBody)pb) switch
+                var name = pb switch
                 {
                     CreateProcedureStatement c => c.ProcedureReference.Name, AlterProcedureStatement a => a.ProcedureReference.Name,
                     CreateOrAlterProcedureStatement c => c.ProcedureReference.Name, _ => null

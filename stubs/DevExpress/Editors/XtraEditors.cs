@@ -477,7 +477,7 @@ namespace DevExpress.XtraEditors
             get => base.EditValue;
             set
             {
-                if (value is string s) value = string.IsNullOrWhiteSpace(s) ? null : (object)ParseDate(s);
+                if (value is string s) value = string.IsNullOrWhiteSpace(s) ? null : ParseDate(s);
                 base.EditValue = value;
             }
         }
