@@ -357,8 +357,7 @@ namespace DevExpress.XtraEditors
                 if (!b.Visible) continue;
                 if (InnerShowsDropDown && (b.Kind == ButtonPredefines.Combo || b.Kind == ButtonPredefines.DropDown)) continue;
                 var btn = new EditorButtonView { Glyph = b.DisplayText, Image = b.Image, Enabled = b.Enabled, TabStop = false, Width = b.Width > 0 ? b.Width : 20, Dock = DockStyle.Left };
-                var eb = b;
-                btn.Click += (s, e) => OnEditorButtonClick(eb);
+                btn.Click += (s, e) => OnEditorButtonClick(b);
                 if (!string.IsNullOrEmpty(b.ToolTip)) EditorHelpers.SetToolTip(btn, b.ToolTip);
                 buttonPanel.Controls.Add(btn);
                 btn.BringToFront();
@@ -484,8 +483,7 @@ namespace DevExpress.XtraEditors
 
         object ParseDate(string s)
         {
-            string f = Properties.DateFormatString;
-            if (DateTime.TryParseExact(s, f, CultureInfo.CurrentCulture, DateTimeStyles.None, out var d)) return d;
+            if (DateTime.TryParseExact(s, Properties.DateFormatString, CultureInfo.CurrentCulture, DateTimeStyles.None, out var d)) return d;
             if (DateTime.TryParse(s, CultureInfo.CurrentCulture, DateTimeStyles.None, out d)) return d;
             return s;
         }
