@@ -1055,7 +1055,7 @@ sealed class Session : IDisposable
             // SqlBulkCopy asks for the collation of each column of its target table.
             string t = Convert.ToString(args[0].Value, CultureInfo.InvariantCulture).Split('.')[^1].Trim('[', ']');
             var cols = Columns(t) ?? throw new TsqlError(208, $"Invalid object name '{t}'.");
-            var rows = cols.Select((c, i) => new object[] { (long)(i + 1), c.Name, c.T?.IsString == true ? new byte[] { 0x09, 0x04, 0xD0, 0x00, 0x34 } : null,
+            var rows = cols.Select((c, i) => new object[] { (long)(i + 1), c.Name, c.T?.IsString == true ? TdsConnection.Collation : null,
                 c.T?.IsString == true ? "SQL_Latin1_General_CP1_CI_AS" : null }).ToList();
             Outputs.Add(new ResultSet(new List<Col> { new("colid", SqlT.Int), new("name", new SqlT("nvarchar", 128)),
                 new("tds_collation_100", new SqlT("varbinary", 5)), new("collation_name", new SqlT("nvarchar", 128)) }, rows));

@@ -10,7 +10,7 @@ namespace SqlServerStandIn;
 sealed class TdsConnection(TcpClient client, string dbFile)
 {
     const byte SqlBatch = 1, Rpc = 3, Reply = 4, Attention = 6, BulkLoad = 7, TransactionManager = 14, Login7 = 16, PreLogin = 18;
-    static readonly byte[] Collation = { 0x09, 0x04, 0xD0, 0x00, 0x34 }; // SQL_Latin1_General_CP1_CI_AS
+    public static readonly byte[] Collation = { 0x09, 0x04, 0xD0, 0x00, 0x34 }; // SQL_Latin1_General_CP1_CI_AS
     readonly NetworkStream stream = client.GetStream();
     int packetSize = 4096;
     Session session;
@@ -511,8 +511,8 @@ sealed class Tokens
             case Wire.DateTime: U8(0x6F); U8(8); break;
             case Wire.Time: U8(0x29); U8(7); break;
             case Wire.Guid: U8(0x24); U8(16); break;
-            case Wire.NVarChar: U8(0xE7); U16(8000); Bytes(new byte[] { 0x09, 0x04, 0xD0, 0x00, 0x34 }); break;
-            case Wire.NVarCharMax: U8(0xE7); U16(0xFFFF); Bytes(new byte[] { 0x09, 0x04, 0xD0, 0x00, 0x34 }); break;
+            case Wire.NVarChar: U8(0xE7); U16(8000); Bytes(TdsConnection.Collation); break;
+            case Wire.NVarCharMax: U8(0xE7); U16(0xFFFF); Bytes(TdsConnection.Collation); break;
             case Wire.VarBinary: U8(0xA5); U16(8000); break;
             case Wire.VarBinaryMax: U8(0xA5); U16(0xFFFF); break;
         }
