@@ -366,7 +366,7 @@ namespace SELRAZO.Formularios
         }
         private void Repbtnabrir_ButtonClick(object sender, DevExpress.XtraEditors.Controls.ButtonPressedEventArgs e)
         {
-            DataRow row = (DataRow)this.vwdocumentosadjuntos.GetFocusedDataRow();
+            DataRow row = this.vwdocumentosadjuntos.GetFocusedDataRow();
             if (row == null) return;
             // The attachment opens with the application Windows associates with it, and only if
             // the file still exists at the stored path.
@@ -379,7 +379,7 @@ namespace SELRAZO.Formularios
             // has a row to go into.
             if (vwdocumentosadjuntos.IsNewItemRow(vwdocumentosadjuntos.FocusedRowHandle))
                 vwdocumentosadjuntos.AddNewRow();
-            DataRow row = (DataRow)this.vwdocumentosadjuntos.GetFocusedDataRow();
+            DataRow row = this.vwdocumentosadjuntos.GetFocusedDataRow();
             if (row == null) return;
             OpenFileDialog openFileDialog1 = new OpenFileDialog();
             openFileDialog1.Filter = "Todos (*.*)|*.*";

@@ -606,7 +606,7 @@ namespace SELRAZO.Formularios
             try
             {
 
-                int KeyAscii = (int)e.KeyValue;
+                int KeyAscii = e.KeyValue;
                 if (KeyAscii == 13)
                 {
                     

@@ -33,7 +33,7 @@ namespace SELRAZO.Formularios
                 // the bound table.
                 drarolorDetalleFactura df = new drarolorDetalleFactura(dt.Copy(), Totales_PorcentajePropina, txtIdCliente.Text, txtNombreCliente.Text, dtmfecha.DateTime);
                 df.BringToFront();
-                df.StartPosition = (FormStartPosition)FormStartPosition.CenterScreen;
+                df.StartPosition = FormStartPosition.CenterScreen;
                 df.ShowDialog();
               
             }
@@ -68,7 +68,7 @@ namespace SELRAZO.Formularios
             {
                 drarolorUltimasFacturasClientes df = new drarolorUltimasFacturasClientes(txtIdCliente.Text, txtNombreCliente.Text);
                 df.BringToFront();
-                df.StartPosition = (FormStartPosition)FormStartPosition.CenterScreen;
+                df.StartPosition = FormStartPosition.CenterScreen;
                 df.ShowDialog();
                 df.Dispose();
             }
@@ -606,7 +606,7 @@ namespace SELRAZO.Formularios
 
                         drarolorDetalleReferencia dr = new drarolorDetalleReferencia();
                         dr.BringToFront();
-                        dr.StartPosition = (FormStartPosition)FormStartPosition.CenterScreen;
+                        dr.StartPosition = FormStartPosition.CenterScreen;
                         dr.Show();
 
                         break;
@@ -712,7 +712,7 @@ namespace SELRAZO.Formularios
             try
             {
                 drarolorCarteraClientes df = new drarolorCarteraClientes(txtIdCliente.Text, txtNombreCliente.Text, IdCaja,IdUsuario);
-                df.StartPosition = (FormStartPosition)FormStartPosition.CenterScreen;
+                df.StartPosition = FormStartPosition.CenterScreen;
                 df.ShowDialog();
                 df.Dispose();
 
@@ -743,7 +743,7 @@ namespace SELRAZO.Formularios
 
             if (!General.ValidaFormAbierto(df))
             {
-                df.StartPosition = (FormStartPosition)FormStartPosition.CenterScreen;
+                df.StartPosition = FormStartPosition.CenterScreen;
                 df.Show();
             }
 

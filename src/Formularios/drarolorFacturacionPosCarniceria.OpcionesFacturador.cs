@@ -460,24 +460,24 @@ namespace SELRAZO.Formularios {
                                 // If the table screen is already open, it is brought to the front
                                 // and no second copy is shown.
                                 if (General.ValidaFormAbierto(frmAbierto) == false) {
-                                    ((Form)frmAbierto).StartPosition = FormStartPosition.CenterScreen;
-                                    ((Form)frmAbierto).BringToFront();
-                                    ((Form)frmAbierto).Show();
+                                    frmAbierto.StartPosition = FormStartPosition.CenterScreen;
+                                    frmAbierto.BringToFront();
+                                    frmAbierto.Show();
                                 }
                                 else {
-                                    ((Form)frmAbierto).BringToFront();
+                                    frmAbierto.BringToFront();
                                 }
                             }
                             else {
                                 Form frmAbierto;
                                 frmAbierto = (Form)Activator.CreateInstance(null, "SELRAZO.Formularios.drarolorCargarMesas").Unwrap();
                                 if (General.ValidaFormAbierto(frmAbierto) == false) {
-                                    ((Form)frmAbierto).StartPosition = FormStartPosition.CenterScreen;
-                                    ((Form)frmAbierto).BringToFront();
-                                    ((Form)frmAbierto).Show();
+                                    frmAbierto.StartPosition = FormStartPosition.CenterScreen;
+                                    frmAbierto.BringToFront();
+                                    frmAbierto.Show();
                                 }
                                 else {
-                                    ((Form)frmAbierto).BringToFront();
+                                    frmAbierto.BringToFront();
                                 }
                             }
                         }
@@ -510,10 +510,10 @@ namespace SELRAZO.Formularios {
                 // Shows the kitchen order send times for the open invoice. Nothing is shown if no
                 // invoice is loaded.
                 drarolorTiempoEnvioComanda frmTiempos = new drarolorTiempoEnvioComanda(this.txtNumero.Text);
-                ((Form)frmTiempos).StartPosition = FormStartPosition.CenterScreen;
-                ((Form)frmTiempos).BringToFront();
-                ((Form)frmTiempos).ShowDialog();
-                ((Form)frmTiempos).Dispose();
+                frmTiempos.StartPosition = FormStartPosition.CenterScreen;
+                frmTiempos.BringToFront();
+                frmTiempos.ShowDialog();
+                frmTiempos.Dispose();
             }
             catch (Exception ex) {
                 frmErrores frmErrores = new frmErrores(ex);
@@ -781,10 +781,10 @@ namespace SELRAZO.Formularios {
                 if (dttDetalle.Rows.Count == 0) { return; }
 
                 drarolorReimprimirComanda frmComanda = new drarolorReimprimirComanda(txtNumero.Text, dttDetalle, IdUsuario);
-                ((Form)frmComanda).StartPosition = FormStartPosition.CenterScreen;
-                ((Form)frmComanda).BringToFront();
-                ((Form)frmComanda).ShowDialog();
-                ((Form)frmComanda).Dispose();
+                frmComanda.StartPosition = FormStartPosition.CenterScreen;
+                frmComanda.BringToFront();
+                frmComanda.ShowDialog();
+                frmComanda.Dispose();
 
                 //cargar nuevamente la factura por si hubo un producto agregado
                 this.grdDetalle.DataSource = clsFacturacion.SeleccionarDetallePOS(txtNumero.Text);

@@ -345,9 +345,9 @@ namespace SELRAZO.Formularios
             }
             catch (Exception Ex)
             {
-                frmErrores frm = new frmErrores((Exception)Ex);
+                frmErrores frm = new frmErrores(Ex);
                 frm.BringToFront();
-                frm.ShowDialog((Form)this);
+                frm.ShowDialog(this);
                 frm.Dispose();
             }
             finally
@@ -421,9 +421,9 @@ namespace SELRAZO.Formularios
             }
             catch (Exception Ex)
             {
-                frmErrores frm = new frmErrores((Exception)Ex);
+                frmErrores frm = new frmErrores(Ex);
                 frm.BringToFront();
-                frm.ShowDialog((Form)this);
+                frm.ShowDialog(this);
                 frm.Dispose();
             }
             finally
@@ -499,9 +499,9 @@ namespace SELRAZO.Formularios
             }
             catch (Exception Ex)
             {
-                frmErrores frm = new frmErrores((Exception)Ex);
+                frmErrores frm = new frmErrores(Ex);
                 frm.BringToFront();
-                frm.ShowDialog((Form)this);
+                frm.ShowDialog(this);
                 frm.Dispose();
             }
             finally
@@ -556,7 +556,7 @@ namespace SELRAZO.Formularios
                 drarolorTecladoTactilP frm = new drarolorTecladoTactilP(Cantidad.ToString());
                 frm.StartPosition = FormStartPosition.CenterScreen;
                 frm.BringToFront();
-                frm.ShowDialog((Form)this);
+                frm.ShowDialog(this);
                 // The keypad result is parsed as a decimal. Text that is not a number throws and
                 // is reported through the error form.
                 decimal _Cantidad = decimal.Parse(frm.DatoModificado);
@@ -584,9 +584,9 @@ namespace SELRAZO.Formularios
             }
             catch (Exception Ex)
             {
-                frmErrores frm = new frmErrores((Exception)Ex);
+                frmErrores frm = new frmErrores(Ex);
                 frm.BringToFront();
-                frm.ShowDialog((Form)this);
+                frm.ShowDialog(this);
                 frm.Dispose();
             }
             finally
@@ -632,9 +632,9 @@ namespace SELRAZO.Formularios
             }
             catch (Exception Ex)
             {
-                frmErrores frm = new frmErrores((Exception)Ex);
+                frmErrores frm = new frmErrores(Ex);
                 frm.BringToFront();
-                frm.ShowDialog((Form)this);
+                frm.ShowDialog(this);
                 frm.Dispose();
             }
         }
@@ -709,9 +709,9 @@ namespace SELRAZO.Formularios
             }
             catch (Exception Ex)
             {
-                frmErrores frm = new frmErrores((Exception)Ex);
+                frmErrores frm = new frmErrores(Ex);
                 frm.BringToFront();
-                frm.ShowDialog((Form)this);
+                frm.ShowDialog(this);
                 frm.Dispose();
             }
             finally
@@ -855,9 +855,9 @@ namespace SELRAZO.Formularios
             }
             catch (Exception Ex)
             {
-                frmErrores frm = new frmErrores((Exception)Ex);
+                frmErrores frm = new frmErrores(Ex);
                 frm.BringToFront();
-                frm.ShowDialog((Form)this);
+                frm.ShowDialog(this);
                 frm.Dispose();
             }
             finally
@@ -922,9 +922,9 @@ namespace SELRAZO.Formularios
             }
             catch (Exception Ex)
             {
-                frmErrores frm = new frmErrores((Exception)Ex);
+                frmErrores frm = new frmErrores(Ex);
                 frm.BringToFront();
-                frm.ShowDialog((Form)this);
+                frm.ShowDialog(this);
                 frm.Dispose();
             }
             finally

@@ -173,7 +173,7 @@ namespace SELRAZO.Formularios
                             this.Close();
 
                             if (drarolorLogin.MapaMesasActivo == "1") {
-                                Form frmMapaMesas = (Form)Activator.CreateInstance((string)null, "SELRAZO.Formularios.drarolorMapaMesas").Unwrap();
+                                Form frmMapaMesas = (Form)Activator.CreateInstance(null, "SELRAZO.Formularios.drarolorMapaMesas").Unwrap();
                                 if (General.ValidaFormAbierto(frmMapaMesas) == false) {
                                     frmMapaMesas.StartPosition = FormStartPosition.CenterScreen;
                                     frmMapaMesas.BringToFront();
@@ -183,7 +183,7 @@ namespace SELRAZO.Formularios
                                 }
 
                             } else {
-                                Form frmCargarMesas = (Form)Activator.CreateInstance((string)null, "SELRAZO.Formularios.drarolorCargarMesas").Unwrap();
+                                Form frmCargarMesas = (Form)Activator.CreateInstance(null, "SELRAZO.Formularios.drarolorCargarMesas").Unwrap();
                                 if (General.ValidaFormAbierto(frmCargarMesas) == false) {
                                     frmCargarMesas.StartPosition = FormStartPosition.CenterScreen;
                                     frmCargarMesas.BringToFront();

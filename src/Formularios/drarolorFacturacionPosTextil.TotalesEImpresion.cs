@@ -757,7 +757,7 @@ namespace SELRAZO.Formularios
             try
             {
                 Keys Tecla;
-                Tecla = (Keys)e.KeyData;
+                Tecla = e.KeyData;
 
                 switch (Tecla)
                 {
@@ -919,7 +919,7 @@ namespace SELRAZO.Formularios
             try
             {
                 Keys Tecla;
-                Tecla = (Keys)e.KeyData;
+                Tecla = e.KeyData;
                 switch (Tecla)
                 {
                     case Keys.Enter:

@@ -275,7 +275,7 @@ namespace SELRAZO.Formularios
                 cmbVendedor.SelectedIndex = -1; //Muestra el placeholder de texto
                 cmbVendedor.SelectedValue = gIdMesero;
                
-                if ((object)System.Configuration.ConfigurationManager.AppSettings["urlws"] != null) url_dian = System.Configuration.ConfigurationManager.AppSettings["urlws"];
+                if (System.Configuration.ConfigurationManager.AppSettings["urlws"] != null) url_dian = System.Configuration.ConfigurationManager.AppSettings["urlws"];
 
                 chkAnulado.Enabled = false;
 

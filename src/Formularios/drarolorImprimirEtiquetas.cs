@@ -76,8 +76,8 @@ namespace SELRAZO.Formularios
 
                 // Every numeric box is read with int.Parse on its EditValue. An empty box or a
                 // non-integer value throws, and nothing is printed.
-                if (chkTextoNegrita.Checked) newFont = new iTextSharp.text.Font(fuente, int.Parse(txtTamañoLetraDescripcion.EditValue.ToString()), (int)iTextSharp.text.Font.BOLD); 
-                else newFont = new iTextSharp.text.Font(fuente, int.Parse(txtTamañoLetraDescripcion.EditValue.ToString()), (int)iTextSharp.text.Font.NORMAL);
+                if (chkTextoNegrita.Checked) newFont = new iTextSharp.text.Font(fuente, int.Parse(txtTamañoLetraDescripcion.EditValue.ToString()), iTextSharp.text.Font.BOLD); 
+                else newFont = new iTextSharp.text.Font(fuente, int.Parse(txtTamañoLetraDescripcion.EditValue.ToString()), iTextSharp.text.Font.NORMAL);
                 PdfPTable I1table = new PdfPTable(int.Parse(txtCantidadColumnas.EditValue.ToString()));
                 // The widths below are all the same value, so iText treats them only as equal
                 // proportions, and "Ancho etiqueta" is the width of the whole table. For example,
@@ -463,16 +463,16 @@ namespace SELRAZO.Formularios
 
                 if (chkTextoNegrita.Checked)
                 {
-                    newFont = new iTextSharp.text.Font(fuente, int.Parse(txtTamañoLetraCodigo.EditValue.ToString()), (int)iTextSharp.text.Font.BOLD);
-                    newFontDescripcion = new iTextSharp.text.Font(fuente, int.Parse(txtTamañoLetraDescripcion.EditValue.ToString()), (int)iTextSharp.text.Font.BOLD);
-                    newFontPrecio = new iTextSharp.text.Font(fuente, int.Parse(txtTamañoLetraPrecio.EditValue.ToString()), (int)iTextSharp.text.Font.BOLD);
+                    newFont = new iTextSharp.text.Font(fuente, int.Parse(txtTamañoLetraCodigo.EditValue.ToString()), iTextSharp.text.Font.BOLD);
+                    newFontDescripcion = new iTextSharp.text.Font(fuente, int.Parse(txtTamañoLetraDescripcion.EditValue.ToString()), iTextSharp.text.Font.BOLD);
+                    newFontPrecio = new iTextSharp.text.Font(fuente, int.Parse(txtTamañoLetraPrecio.EditValue.ToString()), iTextSharp.text.Font.BOLD);
                 }
                 else
                 {
-                    newFont = new iTextSharp.text.Font(fuente, int.Parse(txtTamañoLetraCodigo.EditValue.ToString()), (int)iTextSharp.text.Font.NORMAL);
-                    newFontDescripcion = new iTextSharp.text.Font(fuente, int.Parse(txtTamañoLetraDescripcion.EditValue.ToString()), (int)iTextSharp.text.Font.NORMAL);
+                    newFont = new iTextSharp.text.Font(fuente, int.Parse(txtTamañoLetraCodigo.EditValue.ToString()), iTextSharp.text.Font.NORMAL);
+                    newFontDescripcion = new iTextSharp.text.Font(fuente, int.Parse(txtTamañoLetraDescripcion.EditValue.ToString()), iTextSharp.text.Font.NORMAL);
                     newFontPrecio = new iTextSharp.text.Font(fuente, int.Parse(txtTamañoLetraPrecio.EditValue.ToString()), 
-                        (int)iTextSharp.text.Font.NORMAL);
+                        iTextSharp.text.Font.NORMAL);
                 }                    
                 PdfPTable I1table = new PdfPTable(int.Parse(txtCantidadColumnas.EditValue.ToString()));
                 I1table.TotalWidth = int.Parse(txtAnchoEtiqueta.EditValue.ToString()); // ancho

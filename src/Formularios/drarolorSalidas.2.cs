@@ -421,10 +421,10 @@ namespace SELRAZO.Formularios
                     totalPrecios = totalPrecios + decimal.Parse(dr["Valor"].ToString());
 
                     total = decimal.Parse(dr["Valor"].ToString()) * decimal.Parse(dr["Cantidad"].ToString());
-                    PreUnitarioTotal = ((decimal.MinusOne * (decimal)total) * decimal.Parse(dr["Descuento"].ToString()) / (decimal)100) + (decimal)total;
+                    PreUnitarioTotal = ((decimal.MinusOne * total) * decimal.Parse(dr["Descuento"].ToString()) / (decimal)100) + total;
                     totalSubTotal = totalSubTotal + PreUnitarioTotal;
 
-                    totalDesctoProducto = totalDesctoProducto + ((decimal)total - PreUnitarioTotal);
+                    totalDesctoProducto = totalDesctoProducto + (total - PreUnitarioTotal);
                     totalIVAProducto = PreUnitarioTotal * (decimal.Parse(dr["IVA"].ToString()) / (decimal)100);
                     iva = iva + totalIVAProducto;
 

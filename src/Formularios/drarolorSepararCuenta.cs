@@ -367,7 +367,7 @@ namespace SELRAZO.Formularios
                 // The move is refused when the original side has a single visible row with at most
                 // one unit. This keeps at least one visible unit on the original order. With two
                 // or more visible rows, any unit may go.
-                mrAux = ((System.Data.DataTable)gdtAux).Select("oculto=0");
+                mrAux = gdtAux.Select("oculto=0");
                 if (mrAux.Length > 1)
                 {
                 }
@@ -396,7 +396,7 @@ namespace SELRAZO.Formularios
                     rwAux["Cantidad"] = Convert.ToDecimal(rwAux["Cantidad"].ToString()) - 1;
 
                     // The ID match found just above guarantees that [0] exists.
-                    mR = ((System.Data.DataTable)dtAux).Select(string.Format("ID='{0}'", id))[0];
+                    mR = dtAux.Select(string.Format("ID='{0}'", id))[0];
                     contad1 = Convert.ToDecimal(mR["Cantidad"].ToString());
                     mR["Cantidad"] = Convert.ToDecimal(mR["Cantidad"].ToString()) + 1;
 
@@ -404,26 +404,26 @@ namespace SELRAZO.Formularios
                     // its hidden rows are removed instead of being left at zero.
                     if (contad == 1)
                     {
-                        ((System.Data.DataTable)gdtAux).Rows.Remove(rwAux);
-                        ((System.Data.DataTable)gdtAux).AcceptChanges();
+                        gdtAux.Rows.Remove(rwAux);
+                        gdtAux.AcceptChanges();
                         grdFactura.DataSource = gdtAux;
 
                         if (idregistro != "")
                         {
-                            mrAux = ((System.Data.DataTable)gdtAux).Select(string.Format("idregistro='{0}' AND  oculto=1", idregistro));
+                            mrAux = gdtAux.Select(string.Format("idregistro='{0}' AND  oculto=1", idregistro));
                             foreach (System.Data.DataRow rwAux3 in mrAux)
                             {
                                 if (rwAux3 == null) continue;
                                 gdtAux = (System.Data.DataTable)grdFactura.DataSource;
-                                ((System.Data.DataTable)gdtAux).Rows.Remove(rwAux3);
-                                ((System.Data.DataTable)gdtAux).AcceptChanges();
+                                gdtAux.Rows.Remove(rwAux3);
+                                gdtAux.AcceptChanges();
                                 grdFactura.DataSource = gdtAux;
                             }
                         }
 
                         if (idregistro != "")
                         {
-                            mrAux = ((System.Data.DataTable)dtAux).Select(string.Format("idregistro='{0}' AND  oculto=1", idregistro));
+                            mrAux = dtAux.Select(string.Format("idregistro='{0}' AND  oculto=1", idregistro));
                             foreach (System.Data.DataRow rwAux3 in mrAux)
                             {
                                 if (rwAux3 == null) continue;
@@ -440,7 +440,7 @@ namespace SELRAZO.Formularios
 
                         if (idregistro != "")
                         {
-                            mrAux = ((System.Data.DataTable)gdtAux).Select(string.Format("idregistro='{0}' AND  oculto=1", idregistro));
+                            mrAux = gdtAux.Select(string.Format("idregistro='{0}' AND  oculto=1", idregistro));
                             foreach (System.Data.DataRow rwAux3 in mrAux)
                             {
                                 if (rwAux3 == null) continue;
@@ -457,7 +457,7 @@ namespace SELRAZO.Formularios
                         }
                         if (idregistro != "")
                         {
-                            mrAux = ((System.Data.DataTable)dtAux).Select(string.Format("idregistro='{0}' AND  oculto=1", idregistro));
+                            mrAux = dtAux.Select(string.Format("idregistro='{0}' AND  oculto=1", idregistro));
                             foreach (System.Data.DataRow rwAux3 in mrAux)
                             {
                                 if (rwAux3 == null) continue;
@@ -503,7 +503,7 @@ namespace SELRAZO.Formularios
 
                     if (idregistro != "")
                     {
-                        mrAux = ((System.Data.DataTable)gdtAux).Select(string.Format("idregistro='{0}' AND  oculto=1", idregistro));
+                        mrAux = gdtAux.Select(string.Format("idregistro='{0}' AND  oculto=1", idregistro));
                         foreach (System.Data.DataRow rwAux3 in mrAux)
                         {
                             if (rwAux3 == null) continue;
@@ -547,20 +547,20 @@ namespace SELRAZO.Formularios
                     rwAux["Cantidad"] = Convert.ToDecimal(rwAux["Cantidad"].ToString()) - 1;
                     if (contad == 1)
                     {
-                        ((System.Data.DataTable)gdtAux).Rows.Remove(rwAux);
-                        ((System.Data.DataTable)gdtAux).AcceptChanges();
+                        gdtAux.Rows.Remove(rwAux);
+                        gdtAux.AcceptChanges();
                         grdFactura.DataSource = gdtAux;
 
                         if (idregistro != "")
                         {
-                            mrAux = ((System.Data.DataTable)gdtAux).Select(string.Format("idregistro='{0}' AND  oculto=1", idregistro));
+                            mrAux = gdtAux.Select(string.Format("idregistro='{0}' AND  oculto=1", idregistro));
                             foreach (System.Data.DataRow rwAux3 in mrAux)
                             {
                                 if (rwAux3 == null) continue;
 
                                 gdtAux = (System.Data.DataTable)grdFactura.DataSource;
-                                ((System.Data.DataTable)gdtAux).Rows.Remove(rwAux3);
-                                ((System.Data.DataTable)gdtAux).AcceptChanges();
+                                gdtAux.Rows.Remove(rwAux3);
+                                gdtAux.AcceptChanges();
                                 grdFactura.DataSource = gdtAux;
                             }
                         }
@@ -633,7 +633,7 @@ namespace SELRAZO.Formularios
                 {
                     contad = Convert.ToDecimal(rwAux["Cantidad"].ToString());
                     rwAux["Cantidad"] = Convert.ToDecimal(rwAux["Cantidad"].ToString()) - 1;
-                    mR = ((System.Data.DataTable)gdtAux).Select(string.Format("ID='{0}'", id))[0];
+                    mR = gdtAux.Select(string.Format("ID='{0}'", id))[0];
                     contad1 = Convert.ToDecimal(mR["Cantidad"].ToString());
                     mR["Cantidad"] = Convert.ToDecimal(mR["Cantidad"].ToString()) + 1;
 
@@ -641,20 +641,20 @@ namespace SELRAZO.Formularios
                     // here from the new bill.
                     if (contad == 1)
                     {
-                        ((System.Data.DataTable)dtAux).Rows.Remove(rwAux);
-                        ((System.Data.DataTable)dtAux).AcceptChanges();
+                        dtAux.Rows.Remove(rwAux);
+                        dtAux.AcceptChanges();
                         grdDetalle.DataSource = dtAux;
 
                         if (idregistro != "")
                         {
-                            mrAux = ((System.Data.DataTable)dtAux).Select(string.Format("idregistro='{0}' AND  oculto=1", idregistro));
+                            mrAux = dtAux.Select(string.Format("idregistro='{0}' AND  oculto=1", idregistro));
                             foreach (System.Data.DataRow rwAux3 in mrAux)
                             {
                                 if (rwAux3 == null) continue;
 
                                 dtAux = (System.Data.DataTable)grdDetalle.DataSource;
-                                ((System.Data.DataTable)dtAux).Rows.Remove(rwAux3);
-                                ((System.Data.DataTable)dtAux).AcceptChanges();
+                                dtAux.Rows.Remove(rwAux3);
+                                dtAux.AcceptChanges();
                                 grdDetalle.DataSource = dtAux;
                             }
 
@@ -662,7 +662,7 @@ namespace SELRAZO.Formularios
 
                         if (idregistro != "")
                         {
-                            mrAux = ((System.Data.DataTable)gdtAux).Select(string.Format("idregistro='{0}' AND  oculto=1", idregistro));
+                            mrAux = gdtAux.Select(string.Format("idregistro='{0}' AND  oculto=1", idregistro));
                             foreach (System.Data.DataRow rwAux3 in mrAux)
                             {
                                 if (rwAux3 == null) continue;
@@ -678,7 +678,7 @@ namespace SELRAZO.Formularios
                         decimal eNuevaCantidad = 0;
                         if (idregistro != "")
                         {
-                            mrAux = ((System.Data.DataTable)dtAux).Select(string.Format("idregistro='{0}' AND  oculto=1", idregistro));
+                            mrAux = dtAux.Select(string.Format("idregistro='{0}' AND  oculto=1", idregistro));
                             foreach (System.Data.DataRow rwAux3 in mrAux)
                             {
                                 if (rwAux3 == null) continue;
@@ -692,7 +692,7 @@ namespace SELRAZO.Formularios
                         }
                         if (idregistro != "")
                         {
-                            mrAux = ((System.Data.DataTable)gdtAux).Select(string.Format("idregistro='{0}' AND  oculto=1", idregistro));
+                            mrAux = gdtAux.Select(string.Format("idregistro='{0}' AND  oculto=1", idregistro));
                             foreach (System.Data.DataRow rwAux3 in mrAux)
                             {
                                 if (rwAux3 == null) continue;
@@ -734,7 +734,7 @@ namespace SELRAZO.Formularios
 
                     if (idregistro != "")
                     {
-                        mrAux = ((System.Data.DataTable)dtAux).Select(string.Format("idregistro='{0}' AND  oculto=1", idregistro));
+                        mrAux = dtAux.Select(string.Format("idregistro='{0}' AND  oculto=1", idregistro));
                         foreach (System.Data.DataRow rwAux3 in mrAux)
                         {
                             if (rwAux3 == null) continue;
@@ -774,19 +774,19 @@ namespace SELRAZO.Formularios
                     rwAux["Cantidad"] = Convert.ToDecimal(rwAux["Cantidad"].ToString()) - 1;
                     if (contad == 1)
                     {
-                        ((System.Data.DataTable)dtAux).Rows.Remove(rwAux);
-                        ((System.Data.DataTable)dtAux).AcceptChanges();
+                        dtAux.Rows.Remove(rwAux);
+                        dtAux.AcceptChanges();
                         grdDetalle.DataSource = dtAux;
 
                         if (idregistro != "")
                         {
-                            mrAux = ((System.Data.DataTable)dtAux).Select(string.Format("idregistro='{0}' AND  oculto=1", idregistro));
+                            mrAux = dtAux.Select(string.Format("idregistro='{0}' AND  oculto=1", idregistro));
                             foreach (System.Data.DataRow rwAux3 in mrAux)
                             {
                                 if (rwAux3 == null) continue;
                                 dtAux = (System.Data.DataTable)grdDetalle.DataSource;
-                                ((System.Data.DataTable)dtAux).Rows.Remove(rwAux3);
-                                ((System.Data.DataTable)dtAux).AcceptChanges();
+                                dtAux.Rows.Remove(rwAux3);
+                                dtAux.AcceptChanges();
                                 grdDetalle.DataSource = dtAux;
                             }
                         }

@@ -230,7 +230,7 @@ namespace SELRAZO.Informes
                 // width 48 the 27-character title is right-aligned in 37, giving 10 spaces before
                 // it and 11 after. Text longer than the width is not cut, so that line comes out
                 // longer.
-                memo.Text = memo.Text + (string)string.Format("{0,-" + largotirilla + "}", string.Format("{0," + ((largotirilla + centradotexto.Length) / 2).ToString() + "}", centradotexto)) + Environment.NewLine;
+                memo.Text = memo.Text + string.Format("{0,-" + largotirilla + "}", string.Format("{0," + ((largotirilla + centradotexto.Length) / 2).ToString() + "}", centradotexto)) + Environment.NewLine;
                 memo.Text = memo.Text + "===".PadRight(largotirilla, '=') + Environment.NewLine;
                 memo.Text = memo.Text + Convert.ToChar(29) + Environment.NewLine;
 
@@ -240,22 +240,22 @@ namespace SELRAZO.Informes
                 if (dtInformacionempresa.Rows.Count > 0)
                 {
                     centradotexto = dtInformacionempresa.Rows[0]["NombreComercial"].ToString();
-                    memo.Text = memo.Text + (string)string.Format("{0,-" + largotirilla + "}", string.Format("{0," + ((largotirilla + centradotexto.Length) / 2).ToString() + "}", centradotexto)) + Environment.NewLine;
+                    memo.Text = memo.Text + string.Format("{0,-" + largotirilla + "}", string.Format("{0," + ((largotirilla + centradotexto.Length) / 2).ToString() + "}", centradotexto)) + Environment.NewLine;
                 }
                 if (dtInformacionempresa.Rows.Count > 0)
                 {
                     centradotexto = "NIT: " + dtInformacionempresa.Rows[0]["Nit"].ToString();
-                    memo.Text = memo.Text + (string)string.Format("{0,-" + largotirilla + "}", string.Format("{0," + ((largotirilla + centradotexto.Length) / 2).ToString() + "}", centradotexto)) + Environment.NewLine;
+                    memo.Text = memo.Text + string.Format("{0,-" + largotirilla + "}", string.Format("{0," + ((largotirilla + centradotexto.Length) / 2).ToString() + "}", centradotexto)) + Environment.NewLine;
                 }
                 if (dtInformacionempresa.Rows.Count > 0)
                 {
                     centradotexto = dtInformacionempresa.Rows[0]["RazonSocial"].ToString();
-                    memo.Text = memo.Text + (string)string.Format("{0,-" + largotirilla + "}", string.Format("{0," + ((largotirilla + centradotexto.Length) / 2).ToString() + "}", centradotexto)) + Environment.NewLine;
+                    memo.Text = memo.Text + string.Format("{0,-" + largotirilla + "}", string.Format("{0," + ((largotirilla + centradotexto.Length) / 2).ToString() + "}", centradotexto)) + Environment.NewLine;
                 }
                 if (dtInformacionempresa.Rows.Count > 0)
                 {
                     centradotexto = dtInformacionempresa.Rows[0]["Direccion"].ToString();
-                    memo.Text = memo.Text + (string)string.Format("{0,-" + largotirilla + "}", string.Format("{0," + ((largotirilla + centradotexto.Length) / 2).ToString() + "}", centradotexto)) + Environment.NewLine;
+                    memo.Text = memo.Text + string.Format("{0,-" + largotirilla + "}", string.Format("{0," + ((largotirilla + centradotexto.Length) / 2).ToString() + "}", centradotexto)) + Environment.NewLine;
                 }
                 if (dtInformacionempresa.Rows.Count > 0)
                 {
@@ -264,7 +264,7 @@ namespace SELRAZO.Informes
                     if (!string.IsNullOrEmpty(dtInformacionempresa.Rows[0]["Telefono"].ToString()))
                     {
                         centradotexto = "TELEFONO: " + dtInformacionempresa.Rows[0]["Telefono"].ToString();
-                        memo.Text = memo.Text + (string)string.Format("{0,-" + largotirilla + "}", string.Format("{0," + ((largotirilla + centradotexto.Length) / 2).ToString() + "}", centradotexto)) + Environment.NewLine;
+                        memo.Text = memo.Text + string.Format("{0,-" + largotirilla + "}", string.Format("{0," + ((largotirilla + centradotexto.Length) / 2).ToString() + "}", centradotexto)) + Environment.NewLine;
                     }
                 }
                 if (dtInformacionempresa.Rows.Count > 0)
@@ -272,7 +272,7 @@ namespace SELRAZO.Informes
                     if (!string.IsNullOrEmpty(dtInformacionempresa.Rows[0]["Celular"].ToString()))
                     {
                         centradotexto = "CELULAR: " + dtInformacionempresa.Rows[0]["Celular"].ToString();
-                        memo.Text = memo.Text + (string)string.Format("{0,-" + largotirilla + "}", string.Format("{0," + ((largotirilla + centradotexto.Length) / 2).ToString() + "}", centradotexto)) + Environment.NewLine;
+                        memo.Text = memo.Text + string.Format("{0,-" + largotirilla + "}", string.Format("{0," + ((largotirilla + centradotexto.Length) / 2).ToString() + "}", centradotexto)) + Environment.NewLine;
                     }
                 }
                 memo.Text = memo.Text + "===".PadRight(largotirilla, '=') + Environment.NewLine;
@@ -307,9 +307,9 @@ namespace SELRAZO.Informes
                 }
                 memo.Text = memo.Text + "===".PadRight(largotirilla, '=') + Environment.NewLine;
                 centradotexto = "SOFTWARE DISTRIBUIDO POR";
-                memo.Text = memo.Text + (string)string.Format("{0,-" + largotirilla + "}", string.Format("{0," + ((largotirilla + centradotexto.Length) / 2).ToString() + "}", centradotexto)) + Environment.NewLine;
+                memo.Text = memo.Text + string.Format("{0,-" + largotirilla + "}", string.Format("{0," + ((largotirilla + centradotexto.Length) / 2).ToString() + "}", centradotexto)) + Environment.NewLine;
                 centradotexto = "SISTEMAS SELRAZO SAS";
-                memo.Text = memo.Text + (string)string.Format("{0,-" + largotirilla + "}", string.Format("{0," + ((largotirilla + centradotexto.Length) / 2).ToString() + "}", centradotexto)) + Environment.NewLine;
+                memo.Text = memo.Text + string.Format("{0,-" + largotirilla + "}", string.Format("{0," + ((largotirilla + centradotexto.Length) / 2).ToString() + "}", centradotexto)) + Environment.NewLine;
 
                 // The partner phone comes from the Configuracion row 'telefonopartner'. A missing
                 // row and an empty value both fall back to the fixed number below.
@@ -321,18 +321,18 @@ namespace SELRAZO.Informes
                     if (!string.IsNullOrEmpty(dtTelefono.Rows[0]["Valor"].ToString()))
                     {
                         centradotexto = dtTelefono.Rows[0]["Valor"].ToString();
-                        memo.Text = memo.Text + (string)string.Format("{0,-" + largotirilla + "}", string.Format("{0," + ((largotirilla + centradotexto.Length) / 2).ToString() + "}", centradotexto)) + Environment.NewLine;
+                        memo.Text = memo.Text + string.Format("{0,-" + largotirilla + "}", string.Format("{0," + ((largotirilla + centradotexto.Length) / 2).ToString() + "}", centradotexto)) + Environment.NewLine;
                     }
                     else
                     {
                         centradotexto = "3000000000";
-                        memo.Text = memo.Text + (string)string.Format("{0,-" + largotirilla + "}", string.Format("{0," + ((largotirilla + centradotexto.Length) / 2).ToString() + "}", centradotexto)) + Environment.NewLine;
+                        memo.Text = memo.Text + string.Format("{0,-" + largotirilla + "}", string.Format("{0," + ((largotirilla + centradotexto.Length) / 2).ToString() + "}", centradotexto)) + Environment.NewLine;
                     }
                 }
                 else
                 {
                     centradotexto = "3000000000";
-                    memo.Text = memo.Text + (string)string.Format("{0,-" + largotirilla + "}", string.Format("{0," + ((largotirilla + centradotexto.Length) / 2).ToString() + "}", centradotexto)) + Environment.NewLine;
+                    memo.Text = memo.Text + string.Format("{0,-" + largotirilla + "}", string.Format("{0," + ((largotirilla + centradotexto.Length) / 2).ToString() + "}", centradotexto)) + Environment.NewLine;
                 }
                 memo.Text = memo.Text + "-----".PadRight(largotirilla, '-') + Environment.NewLine;
 

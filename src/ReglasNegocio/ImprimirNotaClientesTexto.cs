@@ -468,7 +468,7 @@ namespace SELRAZO.ReglasNegocio
                 #region "Empresa"
                 // Definimos el Comando Condición del Filtro
                 sqladapter.SelectCommand = new SqlCommand();
-                sqladapter.SelectCommand.Connection = (SqlConnection)sqlcon; // Asignamos la Conexion al comando
+                sqladapter.SelectCommand.Connection = sqlcon; // Asignamos la Conexion al comando
                 sqladapter.SelectCommand.CommandText = string.Format(@"SELECT te.Nit, te.RazonSocial, te.NombreComercial, te.Direccion, te.Telefono, te.Celular, te.Logo, te.email, te.TipoEmpresa, (SELECT TOP 1 descripcion from tipoempresa where codigo=te.TipoEmpresa) as descriptipoempresa
                                                                         FROM InformacionEmpresa te");
 

@@ -281,7 +281,7 @@ namespace SELRAZO.ReglasNegocio
                                                              where Numero=@numero  and ISNULL(facturado,0)=1  and anulado=0 ");
 
                 sqlAdapt.SelectCommand.CommandText = Qry;
-                sqlAdapt.SelectCommand.Parameters.AddWithValue("numero", (object)Numero);
+                sqlAdapt.SelectCommand.Parameters.AddWithValue("numero", Numero);
                 sqlAdapt.Fill(dt);
                 sqlAdapt.SelectCommand.Parameters.Clear();
 
@@ -477,7 +477,7 @@ namespace SELRAZO.ReglasNegocio
                 sqlAdapt.SelectCommand.CommandText = string.Format(@"select Anulado
                                                              from Facturas1
                                                              where Numero=@numero");
-                sqlAdapt.SelectCommand.Parameters.AddWithValue("numero", (object)IdFactura);
+                sqlAdapt.SelectCommand.Parameters.AddWithValue("numero", IdFactura);
 
                 sqlAdapt.Fill(dtResultado);
                 sqlAdapt.SelectCommand.Parameters.Clear();
