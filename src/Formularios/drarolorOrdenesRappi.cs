@@ -684,8 +684,7 @@ namespace SELRAZO.Formularios
 
         private OrdenRappi ObtenerOrdenPorHandle(int rowHandle)
         {
-            var row = vistaOrdenes.GetRow(rowHandle) as OrdenRappi;
-            return row;
+            return vistaOrdenes.GetRow(rowHandle) as OrdenRappi;
         }
 
         private void MostrarDetallesOrden(OrdenRappi orden)

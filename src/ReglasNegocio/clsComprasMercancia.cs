@@ -932,8 +932,7 @@ namespace SELRAZO.ReglasNegocio
 
         private static string GenerarID(string Numero, int fila)
         {
-            string ID = Numero + "_" + fila.ToString().PadLeft(5, '0') + "_" + Guid.NewGuid().ToString("N").Substring(0, 4);
-            return ID;
+            return Numero + "_" + fila.ToString().PadLeft(5, '0') + "_" + Guid.NewGuid().ToString("N").Substring(0, 4);
         }
 
         private static string GenerarIDCuota(string Numero, int fila)

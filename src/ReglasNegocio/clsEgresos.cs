@@ -883,8 +883,7 @@ namespace SELRAZO.ReglasNegocio
 
         public static string GenerarID(string Numero, int fila)
         {
-            string xID = General.GenerarID(Numero, 6, fila);
-            return xID;
+            return General.GenerarID(Numero, 6, fila);
         }
 
         public static string GenerarNumoroAnticipo(SqlDataAdapter sqlAdapt)

@@ -679,8 +679,7 @@ namespace SELRAZO.ReglasNegocio
 
         private static string GenerarID(string Numero, int Id)
         {
-            string resultado = General.GenerarID(Numero, 6, Id);
-            return resultado;
+            return General.GenerarID(Numero, 6, Id);
         }
         #endregion
     }

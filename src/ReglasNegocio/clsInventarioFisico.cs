@@ -386,8 +386,7 @@ namespace SELRAZO.ReglasNegocio
 
         private static string GenerarID(string Numero, int fila)
         {
-            string it = General.GenerarID(Numero, 7, fila);
-            return it;
+            return General.GenerarID(Numero, 7, fila);
         }
 
         public static void AprobarInventario(string paranumero, string paraIdBodega, string paraIdConsecutivoSalida, string paraIdConsecutivoEntrada)

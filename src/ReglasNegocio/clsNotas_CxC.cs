@@ -1783,8 +1783,7 @@ namespace SELRAZO.ReglasNegocio
         /// <param name="fila">Fila del detalle</param>
         private static string GenerarID(string Numero, int fila)
         {
-            string numero = General.GenerarID(Numero, 6, fila);
-            return numero;
+            return General.GenerarID(Numero, 6, fila);
         }
 
         #endregion

@@ -885,8 +885,7 @@ namespace SELRAZO.ReglasNegocio
         /// <returns>Id</returns>
         private static string GenerarID(string Numero, int fila)
         {
-            string id = General.GenerarID(Numero, 6, fila);
-            return id;
+            return General.GenerarID(Numero, 6, fila);
         }
     }
 }

@@ -529,8 +529,7 @@ namespace SELRAZO.ReglasNegocio
         /// </summary>
         static string GenerarID(int longitud, string Numero, int id)
         {
-            string IdGenerado = General.GenerarID(Numero, longitud,id);
-             return IdGenerado;
+            return General.GenerarID(Numero, longitud,id);
         }
     }
 }

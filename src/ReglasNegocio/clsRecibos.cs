@@ -768,14 +768,12 @@ namespace SELRAZO.ReglasNegocio
 
         private static string GenerarID(int fila, string Numero)
         {
-            string ID = General.GenerarID(Numero, 6, fila);
-            return ID;
+            return General.GenerarID(Numero, 6, fila);
         }
 
         private static string GenerarIDFormasPago(int fila, string Numero)
         {
-            string ID = General.GenerarID(Numero, 6, fila);
-            return ID;
+            return General.GenerarID(Numero, 6, fila);
         }
         #endregion GUARDAR
 

@@ -699,8 +699,7 @@ namespace SELRAZO.ReglasNegocio
         }
         private static string GenerarID(string Numero, int fila)
         {
-            string rtn = Numero + "_" + fila.ToString().PadLeft(5, '0') + "_" + Guid.NewGuid().ToString("N").Substring(0, 4);
-            return rtn;
+            return Numero + "_" + fila.ToString().PadLeft(5, '0') + "_" + Guid.NewGuid().ToString("N").Substring(0, 4);
         }
     }
 }

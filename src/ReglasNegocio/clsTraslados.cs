@@ -498,8 +498,7 @@ namespace SELRAZO.ReglasNegocio
 
         private static string GenerarID(int id, string Numero)
         {
-            string rIdTraslados2 = General.GenerarID(Numero, 5, id);
-            return rIdTraslados2;
+            return General.GenerarID(Numero, 5, id);
         }
 
     }
