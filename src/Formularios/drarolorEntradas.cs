@@ -191,9 +191,8 @@ namespace SELRAZO.Formularios
                     this.ConfiguraColumnasGrid();
                 }
             }
-            catch (Exception exception1)
+            catch (Exception exc)
             {
-                Exception exc = exception1;
                 frmErrores errores = new frmErrores(exc);
                 errores.BringToFront();
                 errores.ShowDialog(this);
@@ -247,9 +246,8 @@ namespace SELRAZO.Formularios
                     this.vwMateriales.OptionsBehavior.ReadOnly = false;
                 }
             }
-            catch (Exception exception1)
+            catch (Exception exc)
             {
-                Exception exc = exception1;
                 frmErrores errores = new frmErrores(exc);
                 errores.BringToFront();
                 errores.ShowDialog(this);
@@ -295,9 +293,8 @@ namespace SELRAZO.Formularios
                     this.bbRemision.Enabled = false;
                 }
             }
-            catch (Exception exception1)
+            catch (Exception exc)
             {
-                Exception exc = exception1;
                 frmErrores errores = new frmErrores(exc);
                 errores.BringToFront();
                 errores.ShowDialog(this);
@@ -387,9 +384,8 @@ namespace SELRAZO.Formularios
                     this.lblTotal.Visible = false;
                 }
             }
-            catch (Exception exception1)
+            catch (Exception exc)
             {
-                Exception exc = exception1;
                 frmErrores errores = new frmErrores(exc);
                 errores.BringToFront();
                 errores.ShowDialog(this);
@@ -528,9 +524,8 @@ namespace SELRAZO.Formularios
                     this.cmbConsecutivo.SelectedIndex = -1;
                 }
             }
-            catch (Exception exception1)
+            catch (Exception exc)
             {
-                Exception exc = exception1;
                 frmErrores errores = new frmErrores(exc);
                 errores.BringToFront();
                 errores.ShowDialog(this);
@@ -570,9 +565,8 @@ namespace SELRAZO.Formularios
                     }
                 }
             }
-            catch (Exception exception1)
+            catch (Exception exc)
             {
-                Exception exc = exception1;
                 frmErrores errores = new frmErrores(exc);
                 errores.BringToFront();
                 errores.ShowDialog(this);
