@@ -148,7 +148,7 @@ namespace SELRAZO.Formularios
                             case "False":
                             case "":
                             {
-                                string str2;
+                                string mensaje;
                                 MessageBox.Show("El administrador no le ha otorgado permisos para crear documentos!", "Permiso Inválido", MessageBoxButtons.OK, MessageBoxIcon.Exclamation);
                                 drarolorInputBox box = new drarolorInputBox("Validación Administrador", "Ingrese un usuario Administrador", false);
                                 box.ShowDialog();
@@ -166,14 +166,14 @@ namespace SELRAZO.Formularios
                                 table2 = clsSeguridad.ValidarUsuario(box.Valor.ToString(), box2.Valor.ToString());
                                 if (table2.Rows.Count == 0)
                                 {
-                                    str2 = "Usuario o contraseña incorrectas, por favor verifique!";
-                                    MessageBox.Show(str2, this.Text, MessageBoxButtons.OK, MessageBoxIcon.Exclamation);
+                                    mensaje = "Usuario o contraseña incorrectas, por favor verifique!";
+                                    MessageBox.Show(mensaje, this.Text, MessageBoxButtons.OK, MessageBoxIcon.Exclamation);
                                     return;
                                 }
                                 if (table2.Rows[0]["Grupo"].ToString() != "1")
                                 {
-                                    str2 = "El Usuario no tiene suficientes permisos para este proceso, debe ser un usuario administrador, por favor verifique!";
-                                    MessageBox.Show(str2, this.Text, MessageBoxButtons.OK, MessageBoxIcon.Exclamation);
+                                    mensaje = "El Usuario no tiene suficientes permisos para este proceso, debe ser un usuario administrador, por favor verifique!";
+                                    MessageBox.Show(mensaje, this.Text, MessageBoxButtons.OK, MessageBoxIcon.Exclamation);
                                     return;
                                 }
                                 // A successful override takes the same path as a permitted user
@@ -457,16 +457,16 @@ namespace SELRAZO.Formularios
                 // app setting instead of the user.
                 if (table.Rows.Count < 2)
                 {
-                    string text = ConfigurationManager.AppSettings["idbodega"];
-                    if (!clsBodegas.ExisteBodega(text))
+                    string idbodega = ConfigurationManager.AppSettings["idbodega"];
+                    if (!clsBodegas.ExisteBodega(idbodega))
                     {
-                        MessageBox.Show(string.Format("La bodega {0} registrada en el Config no se encuentra registrada!", text), this.Text, MessageBoxButtons.OK, MessageBoxIcon.Exclamation);
+                        MessageBox.Show(string.Format("La bodega {0} registrada en el Config no se encuentra registrada!", idbodega), this.Text, MessageBoxButtons.OK, MessageBoxIcon.Exclamation);
                         // Close is queued with BeginInvoke rather than called directly, so it runs
                         // after the Load handler has returned.
                         base.BeginInvoke(new MethodInvoker(this.Close));
                         return;
                     }
-                    this.cmbIdBodega.SelectedValue = text;
+                    this.cmbIdBodega.SelectedValue = idbodega;
                 }
                 this.ConfiguraColumnasGrid();
                 List<string> lst = new List<string>();

@@ -375,7 +375,7 @@ namespace SELRAZO.Formularios
         public bool GuardarFactura()
         {
             DataTable table = new DataTable();
-            DataTable table2 = new DataTable();
+            DataTable dtConsecutivos = new DataTable();
             try
             {
                 if (this.IdConsecutivo == "")
@@ -434,16 +434,16 @@ namespace SELRAZO.Formularios
                     return false;
                 }
                 string strResultado = "";
-                string str2 = "";
+                string idsede = "";
                 if (this.cmbSede.SelectedValue != null)
                 {
-                    str2 = this.cmbSede.SelectedValue.ToString();
+                    idsede = this.cmbSede.SelectedValue.ToString();
                 }
                 if (!this.chkAnulado.Checked)
                 {
                     if (this.chkespera.Checked)
                     {
-                        strResultado = clsFacturacion.GuardarTicket(this.txtNumero.Text, "", this.chkAnulado.Checked, this.IdBodega, "", this.txtIdCliente.Text, this.txtNombreCliente.Text, this.gIdMesero, this.Totales_PorcDescuento, 0M, this.txtObservaciones.Text, this.IdCaja, table, this.dtmFechaVencimiento, this.dtmFecha, this.dtmFechaCreacion, this.strCodigoMesa, decimal.Parse("0"), this.IdUsuario, str2, this.Totales_PorcentajePropina, this.chkTrasmitido.Checked, this.Totales_TotalUnidades, this.Totales_TotalAntesDescuento, this.Totales_TotalDescuento, this.Totales_ValorIVA, this.Totales_TotalImpoconsumo, this.Totales_TotalFactura, 0M, "", 0M, 0M, 0M, 0M, "", "", false, false, this.gCantidadClientes, this.Totales_TotalPropina, "", "", "", "", this.grescatada, this.Totales_IPC, this.Totales_ICUI, this.Totales_IBUA, this.gIdEstudiante);
+                        strResultado = clsFacturacion.GuardarTicket(this.txtNumero.Text, "", this.chkAnulado.Checked, this.IdBodega, "", this.txtIdCliente.Text, this.txtNombreCliente.Text, this.gIdMesero, this.Totales_PorcDescuento, 0M, this.txtObservaciones.Text, this.IdCaja, table, this.dtmFechaVencimiento, this.dtmFecha, this.dtmFechaCreacion, this.strCodigoMesa, decimal.Parse("0"), this.IdUsuario, idsede, this.Totales_PorcentajePropina, this.chkTrasmitido.Checked, this.Totales_TotalUnidades, this.Totales_TotalAntesDescuento, this.Totales_TotalDescuento, this.Totales_ValorIVA, this.Totales_TotalImpoconsumo, this.Totales_TotalFactura, 0M, "", 0M, 0M, 0M, 0M, "", "", false, false, this.gCantidadClientes, this.Totales_TotalPropina, "", "", "", "", this.grescatada, this.Totales_IPC, this.Totales_ICUI, this.Totales_IBUA, this.gIdEstudiante);
                         this.txtNumero.Text = strResultado;
                         // Reloading right after saving the ticket shows the lines and totals as
                         // stored under the returned number.
@@ -487,19 +487,19 @@ namespace SELRAZO.Formularios
                                 {
                                     if (this.txtIdCliente.Text == "222222222222")
                                     {
-                                        string str4 = clsConfiguracion.SeleccionarValor("idconsecutivo").Trim();
-                                        if (!string.IsNullOrEmpty(str4))
+                                        string consecutivopredeterminado = clsConfiguracion.SeleccionarValor("idconsecutivo").Trim();
+                                        if (!string.IsNullOrEmpty(consecutivopredeterminado))
                                         {
-                                            iDConsecutivo = str4;
+                                            iDConsecutivo = consecutivopredeterminado;
                                         }
                                     }
                                 }
                             }
                         }
-                        table2 = clsConsecutivos.Seleccionar(iDConsecutivo);
+                        dtConsecutivos = clsConsecutivos.Seleccionar(iDConsecutivo);
                         // Rows[0] is read without a count check, so the sequence must exist.
                         // Otherwise this throws into the error dialog.
-                        bool contingencia = Convert.ToBoolean(table2.Rows[0]["Contingencia"]);
+                        bool contingencia = Convert.ToBoolean(dtConsecutivos.Rows[0]["Contingencia"]);
                         // This check and the expiry check below stop the save; the range check
                         // only warns the user.
                         if (!clsConsecutivos.ConsecutivoFacDisponible(iDConsecutivo))
@@ -507,20 +507,20 @@ namespace SELRAZO.Formularios
                             MessageBox.Show("Señor usuario se ha superado el consecutivo de la resolución de facturación, por favor comuníquese con el administrador del sistema!", this.Text, MessageBoxButtons.OK, MessageBoxIcon.Exclamation);
                             return false;
                         }
-                        string str5 = table2.Rows[0]["Hasta"].ToString().Trim();
-                        string str6 = table2.Rows[0]["Actual"].ToString().Trim();
-                        bool transmitefe = bool.Parse((table2.Rows[0]["transmitefe"].ToString() == "") ? "False" : table2.Rows[0]["transmitefe"].ToString());
-                        bool fepos = bool.Parse((table2.Rows[0]["fepos"].ToString() == "") ? "False" : table2.Rows[0]["fepos"].ToString());
+                        string hasta = dtConsecutivos.Rows[0]["Hasta"].ToString().Trim();
+                        string actual = dtConsecutivos.Rows[0]["Actual"].ToString().Trim();
+                        bool transmitefe = bool.Parse((dtConsecutivos.Rows[0]["transmitefe"].ToString() == "") ? "False" : dtConsecutivos.Rows[0]["transmitefe"].ToString());
+                        bool fepos = bool.Parse((dtConsecutivos.Rows[0]["fepos"].ToString() == "") ? "False" : dtConsecutivos.Rows[0]["fepos"].ToString());
                         // Actual and Hasta must be integer text, or int.Parse throws and the save
                         // fails in the catch.
-                        if (int.Parse(str6) > int.Parse(str5))
+                        if (int.Parse(actual) > int.Parse(hasta))
                         {
                             MessageBox.Show(string.Format("Señor usuario se ha superado el rango de facturación, por favor comuníquese con el administrador del sistema!", new object[0]), this.Text, MessageBoxButtons.OK, MessageBoxIcon.Exclamation);
                         }
                         // Dates are compared as yyyyMMdd integers, so the time of day is ignored.
                         // An end date of yesterday gives a smaller number than today and triggers
                         // the warning. An end date of today does not.
-                        if (!string.IsNullOrWhiteSpace(table2.Rows[0]["fechafinresolucion"].ToString()) && (int.Parse(DateTime.Parse(table2.Rows[0]["fechafinresolucion"].ToString()).ToString("yyyyMMdd")) < int.Parse(DateTime.Now.ToString("yyyyMMdd"))))
+                        if (!string.IsNullOrWhiteSpace(dtConsecutivos.Rows[0]["fechafinresolucion"].ToString()) && (int.Parse(DateTime.Parse(dtConsecutivos.Rows[0]["fechafinresolucion"].ToString()).ToString("yyyyMMdd")) < int.Parse(DateTime.Now.ToString("yyyyMMdd"))))
                         {
                             MessageBox.Show(string.Format("Señor usuario, la fecha de la resolución de facturación se encuentra vencida, por favor contacte a su contador para que genere una nueva resolución en la DIAN y posteriormente realice la configuración de la misma en el sistema.", new object[0]), this.Text, MessageBoxButtons.OK, MessageBoxIcon.Exclamation);
                             return false;
@@ -534,20 +534,20 @@ namespace SELRAZO.Formularios
                         // is printed with this earlier value.
                         string idnumerofactura = this.txtNumero.Text;
                         string texto = "";
-                        bool flag3 = false;
-                        bool flag4 = false;
+                        bool tieneDescuento = false;
+                        bool mostrarPopUp = false;
                         string valor = clsConfiguracion.SeleccionarValor("observaciondescuento").Trim();
                         // A justification is required only when the "observaciondescuento" setting
                         // is exactly "1".
                         if (!(string.IsNullOrEmpty(valor) || (valor != "1")))
                         {
-                            flag4 = true;
+                            mostrarPopUp = true;
                         }
                         // A sale counts as discounted when there is a header percentage or any
                         // line discount above zero. The loop stops at the first discounted line.
                         if (this.Totales_PorcDescuento > 0M)
                         {
-                            flag3 = true;
+                            tieneDescuento = true;
                         }
                         else
                         {
@@ -555,12 +555,12 @@ namespace SELRAZO.Formularios
                             {
                                 if (Convert.ToDecimal(row["Descuento"]) > 0M)
                                 {
-                                    flag3 = true;
+                                    tieneDescuento = true;
                                     break;
                                 }
                             }
                         }
-                        if (flag3 && flag4)
+                        if (tieneDescuento && mostrarPopUp)
                         {
                             drarolorInputBox box = new drarolorInputBox(this.Text, "Ingrese la justificación del descuento aplicado");
                             box.ShowDialog();
@@ -575,10 +575,10 @@ namespace SELRAZO.Formularios
                             texto = box.Valor;
                             box.Dispose();
                         }
-                        strResultado = clsFacturacion.GuardarPOS(iDConsecutivo, "", this.txtNumero.Text, "", this.chkAnulado.Checked, this.IdBodega, "", this.txtIdCliente.Text, this.txtNombreCliente.Text, this.gIdMesero, this.Totales_PorcDescuento, 0M, this.txtObservaciones.Text, this.IdCaja, table, this.dtmFechaVencimiento, this.dtmFecha, this.dtmFechaCreacion, ip.FormasPago, this.strCodigoMesa, decimal.Parse("0"), "", 0M, null, this.IdUsuario, str2, this.Totales_PorcentajePropina, this.chkTrasmitido.Checked, this.Totales_TotalUnidades, this.Totales_TotalAntesDescuento, this.Totales_TotalDescuento, this.Totales_ValorIVA, this.Totales_TotalImpoconsumo, this.Totales_TotalFactura, 0M, "", 0M, 0M, 0M, 0M, "", "", false, false, this.gCantidadClientes, this.Totales_TotalPropina, "", "", this.Totales_IPC, this.Totales_ICUI, this.Totales_IBUA, this.gIdEstudiante);
+                        strResultado = clsFacturacion.GuardarPOS(iDConsecutivo, "", this.txtNumero.Text, "", this.chkAnulado.Checked, this.IdBodega, "", this.txtIdCliente.Text, this.txtNombreCliente.Text, this.gIdMesero, this.Totales_PorcDescuento, 0M, this.txtObservaciones.Text, this.IdCaja, table, this.dtmFechaVencimiento, this.dtmFecha, this.dtmFechaCreacion, ip.FormasPago, this.strCodigoMesa, decimal.Parse("0"), "", 0M, null, this.IdUsuario, idsede, this.Totales_PorcentajePropina, this.chkTrasmitido.Checked, this.Totales_TotalUnidades, this.Totales_TotalAntesDescuento, this.Totales_TotalDescuento, this.Totales_ValorIVA, this.Totales_TotalImpoconsumo, this.Totales_TotalFactura, 0M, "", 0M, 0M, 0M, 0M, "", "", false, false, this.gCantidadClientes, this.Totales_TotalPropina, "", "", this.Totales_IPC, this.Totales_ICUI, this.Totales_IBUA, this.gIdEstudiante);
                         // The justification is written after the invoice exists, because the
                         // update needs the number that GuardarPOS returns.
-                        if ((flag3 && flag4) && (!string.IsNullOrEmpty(strResultado) && !string.IsNullOrEmpty(texto)))
+                        if ((tieneDescuento && mostrarPopUp) && (!string.IsNullOrEmpty(strResultado) && !string.IsNullOrEmpty(texto)))
                         {
                             using (clsAccesoDatos datos = new clsAccesoDatos())
                             {
@@ -715,7 +715,7 @@ namespace SELRAZO.Formularios
                 // Both tables are disposed on every path, and the first one is the grid's data
                 // source.
                 table.Dispose();
-                table2.Dispose();
+                dtConsecutivos.Dispose();
             }
         }
 
@@ -777,14 +777,14 @@ namespace SELRAZO.Formularios
                     return false;
                 }
                 string strResultado = "";
-                string str2 = "";
+                string idsede = "";
                 if (this.cmbSede.SelectedValue != null)
                 {
-                    str2 = this.cmbSede.SelectedValue.ToString();
+                    idsede = this.cmbSede.SelectedValue.ToString();
                 }
                 if (this.chkespera.Checked)
                 {
-                    strResultado = clsFacturacion.GuardarTicket(this.txtNumero.Text, "", this.chkAnulado.Checked, this.IdBodega, "", this.txtIdCliente.Text, this.txtNombreCliente.Text, this.gIdMesero, this.Totales_PorcDescuento, 0M, this.txtObservaciones.Text, this.IdCaja, table, this.dtmFechaVencimiento, this.dtmFecha, this.dtmFechaCreacion, this.strCodigoMesa, decimal.Parse("0"), this.IdUsuario, str2, this.Totales_PorcentajePropina, this.chkTrasmitido.Checked, this.Totales_TotalUnidades, this.Totales_TotalAntesDescuento, this.Totales_TotalDescuento, this.Totales_ValorIVA, this.Totales_TotalImpoconsumo, this.Totales_TotalFactura, 0M, "", 0M, 0M, 0M, 0M, "", "", false, false, this.gCantidadClientes, this.Totales_TotalPropina, "", "", "", "", this.grescatada, this.Totales_IPC, this.Totales_ICUI, this.Totales_IBUA, this.gIdEstudiante);
+                    strResultado = clsFacturacion.GuardarTicket(this.txtNumero.Text, "", this.chkAnulado.Checked, this.IdBodega, "", this.txtIdCliente.Text, this.txtNombreCliente.Text, this.gIdMesero, this.Totales_PorcDescuento, 0M, this.txtObservaciones.Text, this.IdCaja, table, this.dtmFechaVencimiento, this.dtmFecha, this.dtmFechaCreacion, this.strCodigoMesa, decimal.Parse("0"), this.IdUsuario, idsede, this.Totales_PorcentajePropina, this.chkTrasmitido.Checked, this.Totales_TotalUnidades, this.Totales_TotalAntesDescuento, this.Totales_TotalDescuento, this.Totales_ValorIVA, this.Totales_TotalImpoconsumo, this.Totales_TotalFactura, 0M, "", 0M, 0M, 0M, 0M, "", "", false, false, this.gCantidadClientes, this.Totales_TotalPropina, "", "", "", "", this.grescatada, this.Totales_IPC, this.Totales_ICUI, this.Totales_IBUA, this.gIdEstudiante);
                     // The returned number is kept so the next save updates this ticket instead of
                     // creating another.
                     this.txtNumero.Text = strResultado;
