@@ -438,14 +438,14 @@ namespace SELRAZO
                 RawPrinterHelper.SendStringToPrinter(objPrintPDV.PrinterSettings.PrinterName, ObjMemoControl.Text);
 
                 //Corta la hoja
-                string charx = Convert.ToString((char)29);
-                string charmx = Convert.ToString((char)27);
-                string strnum3 = "";
-                strnum3 = charmx + "@";
+                string GS = Convert.ToString((char)29);
+                string ESC = Convert.ToString((char)27);
+                string comandoCortar = "";
+                comandoCortar = ESC + "@";
                 // Sends ESC @ to reset the printer, then GS V 1 to cut the paper. This goes as a
                 // separate job after the report text, so the cut follows the printed lines.
-                strnum3 = strnum3 + charx + "V" + (char)1;
-                RawPrinterHelper.SendStringToPrinter(objPrintPDV.PrinterSettings.PrinterName, strnum3);
+                comandoCortar = comandoCortar + GS + "V" + (char)1;
+                RawPrinterHelper.SendStringToPrinter(objPrintPDV.PrinterSettings.PrinterName, comandoCortar);
                 ObjMemoControl.Dispose();
             }
             catch (Exception ex)

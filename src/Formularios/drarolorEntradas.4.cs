@@ -221,20 +221,20 @@ namespace SELRAZO.Formularios
                 mmo.Text += Convert.ToChar(29) + System.Environment.NewLine;
                 mmo.Text += Convert.ToChar(29) + System.Environment.NewLine;
                 mmo.Text += Convert.ToChar(29) + System.Environment.NewLine;
-                string mas = Convert.ToString((char)29);
-                string esc = Convert.ToString((char)27);
-                string cosascafeteras = "";
+                string GS = Convert.ToString((char)29);
+                string ESC = Convert.ToString((char)27);
+                string comandoCortar = "";
                 // ESC @ resets the printer; GS 'V' 1 then asks for a paper cut. The cut is sent as
                 // a separate raw job after the ticket text.
-                cosascafeteras = esc + @"@";
-                cosascafeteras = cosascafeteras + mas + (char)86 + (char)1;
+                comandoCortar = ESC + @"@";
+                comandoCortar = comandoCortar + GS + (char)86 + (char)1;
                 #endregion
 
                 #region rawnet
                 // The text goes to the printer as raw bytes, not through a print document, so the
                 // column widths below rely on a fixed-width printer font.
                 RawPrinterHelper.SendStringToPrinter(prt.PrinterSettings.PrinterName, mmo.Text);
-                RawPrinterHelper.SendStringToPrinter(prt.PrinterSettings.PrinterName, cosascafeteras);
+                RawPrinterHelper.SendStringToPrinter(prt.PrinterSettings.PrinterName, comandoCortar);
 
                 mmo.Dispose();
                 #endregion

@@ -305,12 +305,12 @@ namespace SELRAZO.Formularios
                 txtImpresionDatafono.Text += Convert.ToString((char)29) + Environment.NewLine;
                 txtImpresionDatafono.Text += Convert.ToString((char)29) + Environment.NewLine;
 
-                Char EscapeChar = (Char)29;
-                Char EscapeChar2 = (Char)27;
+                Char GS = (Char)29;
+                Char ESC = (Char)27;
                 string CharCut = "";
 
-                CharCut += EscapeChar2 + "@";
-                CharCut += EscapeChar + "V\u0001";
+                CharCut += ESC + "@";
+                CharCut += GS + "V\u0001";
 
                 // The receipt text and the ESC "@" / GS "V" sequence go out as two separate raw
                 // jobs, in this order, so the control codes always reach the printer after the

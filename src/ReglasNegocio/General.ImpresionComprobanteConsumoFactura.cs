@@ -711,13 +711,13 @@ namespace SELRAZO.ReglasNegocio
                     mmTicket.Text = mmTicket.Text + "  " + Convert.ToString((char)29) + " " + Environment.NewLine;
                 }
 
-                string vCorretePapel = Convert.ToString((char)29);
-                string vEscape = Convert.ToString((char)27);
-                string vPartePoco = "";
+                string GS = Convert.ToString((char)29);
+                string ESC = Convert.ToString((char)27);
+                string comandoCortar = "";
 
                 //Reset de la impresora y corte de papel
-                vPartePoco = vPartePoco + vEscape + "@";
-                vPartePoco = vPartePoco + vCorretePapel + "V" + Convert.ToString((char)1);
+                comandoCortar = comandoCortar + ESC + "@";
+                comandoCortar = comandoCortar + GS + "V" + Convert.ToString((char)1);
 
                 // The copy count comes from the numerocopiasfacturas setting when it is a positive
                 // number. If it is empty, zero or negative, the user's NumeroCopiasFactura is
@@ -773,7 +773,7 @@ namespace SELRAZO.ReglasNegocio
                                 // Each raw copy is sent as the ticket text followed by the reset
                                 // and cut sequence, so every copy is cut on its own.
                                 RawPrinterHelper.SendStringToPrinter(pcp.PrinterSettings.PrinterName, mmTicket.Text.ToString());
-                                RawPrinterHelper.SendStringToPrinter(pcp.PrinterSettings.PrinterName, vPartePoco);
+                                RawPrinterHelper.SendStringToPrinter(pcp.PrinterSettings.PrinterName, comandoCortar);
                             }
                         }
                         else
@@ -781,7 +781,7 @@ namespace SELRAZO.ReglasNegocio
                             for (int i = 1; i <= drarolorLogin.NumeroCopiasFactura; i++)
                             {
                                 RawPrinterHelper.SendStringToPrinter(pcp.PrinterSettings.PrinterName, mmTicket.Text.ToString());
-                                RawPrinterHelper.SendStringToPrinter(pcp.PrinterSettings.PrinterName, vPartePoco);
+                                RawPrinterHelper.SendStringToPrinter(pcp.PrinterSettings.PrinterName, comandoCortar);
                             }
                         }
                     }
@@ -790,7 +790,7 @@ namespace SELRAZO.ReglasNegocio
                         for (int i = 1; i <= drarolorLogin.NumeroCopiasFactura; i++)
                         {
                             RawPrinterHelper.SendStringToPrinter(pcp.PrinterSettings.PrinterName, mmTicket.Text.ToString());
-                            RawPrinterHelper.SendStringToPrinter(pcp.PrinterSettings.PrinterName, vPartePoco);
+                            RawPrinterHelper.SendStringToPrinter(pcp.PrinterSettings.PrinterName, comandoCortar);
                         }
                     }
                 }

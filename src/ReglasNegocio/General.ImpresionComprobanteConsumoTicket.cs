@@ -494,13 +494,13 @@ namespace SELRAZO.ReglasNegocio
                 {
                     txt.Text = txt.Text + "  " + Convert.ToString((char)29) + " " + Environment.NewLine;
                 }
-                string g = Convert.ToString(((char)29));
-                string esc = Convert.ToString((char)27);
-                string cb = "";
+                string GS = Convert.ToString(((char)29));
+                string ESC = Convert.ToString((char)27);
+                string comandoCortar = "";
                 // ESC (27) followed by "@", then GS "V" with byte 1. This sequence is sent as a
                 // separate raw job after the text and is not used in dialog mode.
-                cb = esc + "@";
-                cb = cb + g + "V" + (char)1;
+                comandoCortar = ESC + "@";
+                comandoCortar = comandoCortar + GS + "V" + (char)1;
 
 
                 // TipoImpresion "2" prints through the print dialog in a monospaced Consolas 9
@@ -523,7 +523,7 @@ namespace SELRAZO.ReglasNegocio
                     // The text goes first and the control sequence second, so the cut comes after
                     // the receipt content.
                     RawPrinterHelper.SendStringToPrinter(print.PrinterSettings.PrinterName, txt.Text);
-                    RawPrinterHelper.SendStringToPrinter(print.PrinterSettings.PrinterName, cb);
+                    RawPrinterHelper.SendStringToPrinter(print.PrinterSettings.PrinterName, comandoCortar);
                 }
                 txt.Dispose();
                 return "OK";

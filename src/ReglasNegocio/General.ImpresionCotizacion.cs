@@ -563,13 +563,13 @@ namespace SELRAZO.ReglasNegocio
                     mmFactura.Text += "  " + Convert.ToString((char)29) + " " + Environment.NewLine;
                 }
 
-                String stx = Convert.ToString((char)29);
-                String esc = Convert.ToString((char)27);
-                String strspaceline = "";
+                String GS = Convert.ToString((char)29);
+                String ESC = Convert.ToString((char)27);
+                String comandoCortar = "";
                 // ESC @ resets the printer before the cut command. It is sent as a separate job
                 // after the receipt, so the reset cannot clear text that is still queued.
-                strspaceline = esc + "@";
-                strspaceline = strspaceline + stx + "V" + Convert.ToString((char)1);// corta el papel en la ultima linea (imprimarlo una sola vez X IMPRESORA EPSON)
+                comandoCortar = ESC + "@";
+                comandoCortar = comandoCortar + GS + "V" + Convert.ToString((char)1);// corta el papel en la ultima linea (imprimarlo una sola vez X IMPRESORA EPSON)
                 // TipoImpresion "2" prints through normal page printing with a fixed-width font,
                 // so the padded columns stay aligned. The control characters in the text are then
                 // printed as glyphs rather than executed.
@@ -592,7 +592,7 @@ namespace SELRAZO.ReglasNegocio
                     // Any other TipoImpresion sends raw bytes to the printer, so the ESC/POS feed
                     // and cut codes are executed there.
                     RawPrinterHelper.SendStringToPrinter(pd.PrinterSettings.PrinterName, mmFactura.Text);
-                    RawPrinterHelper.SendStringToPrinter(pd.PrinterSettings.PrinterName, strspaceline);
+                    RawPrinterHelper.SendStringToPrinter(pd.PrinterSettings.PrinterName, comandoCortar);
                 }
 
                 mmFactura.Dispose();

@@ -771,13 +771,13 @@ namespace SELRAZO.ReglasNegocio
                     memo.Text = memo.Text + "  " + Convert.ToString((char)29) + " " + Environment.NewLine;
                 }
 
-                string str = Convert.ToString((char)29);
-                string strEsc = Convert.ToString((char)27);
-                string parm1 = "";
+                string GS = Convert.ToString((char)29);
+                string ESC = Convert.ToString((char)27);
+                string comandoCortar = "";
                 // Printer command string: ESC "@" followed by GS "V" 1. In raw mode it is sent
                 // after every copy, so each copy ends with this sequence.
-                parm1 = strEsc + "@";
-                parm1 = parm1 + str + "V" + Convert.ToString((char)1);
+                comandoCortar = ESC + "@";
+                comandoCortar = comandoCortar + GS + "V" + Convert.ToString((char)1);
 
                 // Copies: a positive "numerocopiasfacturas" app setting wins. When the setting is
                 // empty, zero or negative, the user's copy count is used. A non-numeric setting
@@ -837,7 +837,7 @@ namespace SELRAZO.ReglasNegocio
                             for (int i = 1; i <= int.Parse(numerocopiasfacturas.Trim()); i++)
                             {
                                 RawPrinterHelper.SendStringToPrinter(printdoc2.PrinterSettings.PrinterName, memo.Text);
-                                RawPrinterHelper.SendStringToPrinter(printdoc2.PrinterSettings.PrinterName, parm1);
+                                RawPrinterHelper.SendStringToPrinter(printdoc2.PrinterSettings.PrinterName, comandoCortar);
                             }
                         }
                         else
@@ -845,7 +845,7 @@ namespace SELRAZO.ReglasNegocio
                             for (int i = 1; i <= drarolorLogin.NumeroCopiasFactura; i++)
                             {
                                 RawPrinterHelper.SendStringToPrinter(printdoc2.PrinterSettings.PrinterName, memo.Text);
-                                RawPrinterHelper.SendStringToPrinter(printdoc2.PrinterSettings.PrinterName, parm1);
+                                RawPrinterHelper.SendStringToPrinter(printdoc2.PrinterSettings.PrinterName, comandoCortar);
                             }
                         }
                     }
@@ -854,7 +854,7 @@ namespace SELRAZO.ReglasNegocio
                         for (int i = 1; i <= drarolorLogin.NumeroCopiasFactura; i++)
                         {
                             RawPrinterHelper.SendStringToPrinter(printdoc2.PrinterSettings.PrinterName, memo.Text);
-                            RawPrinterHelper.SendStringToPrinter(printdoc2.PrinterSettings.PrinterName, parm1);
+                            RawPrinterHelper.SendStringToPrinter(printdoc2.PrinterSettings.PrinterName, comandoCortar);
                         }
                     }
                 }

@@ -276,13 +276,13 @@ namespace SELRAZO.ReglasNegocio
                  reporteimp.Text = reporteimp.Text + Convert.ToString('\x001D') + Environment.NewLine;
                 
 
-                string Corte = Convert.ToString((char)29);
+                string GS = Convert.ToString((char)29);
 
-                string contcaja = Convert.ToString((char)27);
-                string caja = "";
+                string ESC = Convert.ToString((char)27);
+                string comandoCortar = "";
                  // In ESC/POS, ESC @ resets the printer and GS V with argument 1 cuts the paper.
                  // This is sent as a separate raw job after the receipt text.
-                 caja = contcaja + "@" + Corte + "V"+ Convert.ToChar(1);
+                 comandoCortar = ESC + "@" + GS + "V"+ Convert.ToChar(1);
                  
                  // The printer is chosen again here. An app setting named
                  // "nombreimpresorafacturas" overrides the user's printer, so the output can go to
@@ -340,7 +340,7 @@ namespace SELRAZO.ReglasNegocio
                         RawPrinterHelper.SendStringToPrinter(pd.PrinterSettings.PrinterName,
                                         reporteimp.Text);
                  RawPrinterHelper.SendStringToPrinter(pd.PrinterSettings.PrinterName,
-                            caja);
+                            comandoCortar);
                  }
 
 

@@ -586,8 +586,8 @@ namespace SELRAZO.ReglasNegocio
                     Texto.Text = Texto.Text + "  " + System.Convert.ToString((char)29) + " " + Environment.NewLine;
                 }
 
-            string Caracter41 = System.Convert.ToString((char)29);
-            string casch = System.Convert.ToString((char)27);
+            string GS = System.Convert.ToString((char)29);
+            string ESC = System.Convert.ToString((char)27);
 
 
 
@@ -595,8 +595,8 @@ namespace SELRAZO.ReglasNegocio
 
                 // ESC @ resets the printer, then GS V 1 performs the paper cut. They are sent
                 // apart from the text, after it.
-                Comando = casch + "@";//ESC+@
-                Comando += Caracter41 + "V" + System.Convert.ToChar(1);
+                Comando = ESC + "@";//ESC+@
+                Comando += GS + "V" + System.Convert.ToChar(1);
 
                 string copiasimpresion = System.Configuration.ConfigurationManager.AppSettings["numerocopiasfacturas"];
                 // Print type "2" sends the text through the Windows driver in a monospaced font,

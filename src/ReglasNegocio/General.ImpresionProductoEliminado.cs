@@ -421,15 +421,15 @@ namespace SELRAZO.ReglasNegocio
                             // cut happens after the text has come out.
                             RawPrinterHelper.SendStringToPrinter(strNombreImpresora, strTextoEncabezado);
 
-                            string St = Convert.ToString((char)29);
+                            string GS = Convert.ToString((char)29);
                             string ESC = Convert.ToString((char)27);
-                            string strQuery = "";
+                            string comandoCortar = "";
                             // ESC @ resets the printer, then GS V 1 asks for a paper cut. The
                             // bytes go through as characters, so their values must stay below 256.
-                            strQuery = ESC + @"@";
-                            strQuery = strQuery + St + "V" + (char)(1);
+                            comandoCortar = ESC + @"@";
+                            comandoCortar = comandoCortar + GS + "V" + (char)(1);
 
-                            RawPrinterHelper.SendStringToPrinter(strNombreImpresora, strQuery);
+                            RawPrinterHelper.SendStringToPrinter(strNombreImpresora, comandoCortar);
                         }
                         break;
                 }

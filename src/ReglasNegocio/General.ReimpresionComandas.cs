@@ -540,12 +540,12 @@ namespace SELRAZO.ReglasNegocio
                                 RawPrinterHelper.SendStringToPrinter(strNombreImpresora, mmo.Text);
 
                                 //este processo sirve para cortar la comanda, sin lo puesto arriba
-                                String esc = Convert.ToString((char)29);
-                                String preturu = Convert.ToString((char)27);
-                                String mascando = "";
-                                mascando = preturu + "@";
-                                mascando = mascando + esc + "V" + Convert.ToChar(1);
-                                RawPrinterHelper.SendStringToPrinter(strNombreImpresora, mascando);
+                                String GS = Convert.ToString((char)29);
+                                String ESC = Convert.ToString((char)27);
+                                String comandoCortar = "";
+                                comandoCortar = ESC + "@";
+                                comandoCortar = comandoCortar + GS + "V" + Convert.ToChar(1);
+                                RawPrinterHelper.SendStringToPrinter(strNombreImpresora, comandoCortar);
                             }
                             break;
                     }
