@@ -509,21 +509,21 @@ namespace SELRAZO.Formularios
                         }
                         break;
                     case "colvalor":
-                        DataRow drNailo = vwDetalle.GetDataRow(vwDetalle.FocusedRowHandle);
-                        if (drNailo == null) return;
-                        if (drNailo["Valor"].ToString() == "")drNailo["Valor"] = 0;
+                        DataRow drFilaValor = vwDetalle.GetDataRow(vwDetalle.FocusedRowHandle);
+                        if (drFilaValor == null) return;
+                        if (drFilaValor["Valor"].ToString() == "")drFilaValor["Valor"] = 0;
                         // Keeps the pre-VAT price in step when the VAT-inclusive price is edited.
                         // Example: 119 at IVA 19 gives 100.
-                        drNailo["ValorSinIVA"] = (float.Parse(drNailo["Valor"].ToString())) / (1 + float.Parse(drNailo["IVA"].ToString()) / 100);
+                        drFilaValor["ValorSinIVA"] = (float.Parse(drFilaValor["Valor"].ToString())) / (1 + float.Parse(drFilaValor["IVA"].ToString()) / 100);
                         break;
                     case "colvalorsiniva":
-                        DataRow drNailo2 = vwDetalle.GetDataRow(vwDetalle.FocusedRowHandle);
-                        if (drNailo2 == null) return;
-                        if (drNailo2["ValorSinIVA"].ToString() == "") drNailo2["ValorSinIVA"] = 0;
+                        DataRow drFilaValorSinIva = vwDetalle.GetDataRow(vwDetalle.FocusedRowHandle);
+                        if (drFilaValorSinIva == null) return;
+                        if (drFilaValorSinIva["ValorSinIVA"].ToString() == "") drFilaValorSinIva["ValorSinIVA"] = 0;
                         // The reverse of the Valor case: 100 at IVA 19 gives 119. The result is
                         // written through drDetalle, the row of the event, while the other values
                         // are read from the focused row.
-                        drDetalle["Valor"] = float.Parse(drNailo2["ValorSinIVA"].ToString()) * (float.Parse(drNailo2["IVA"].ToString()) / 100) + float.Parse(drNailo2["ValorSinIVA"].ToString());
+                        drDetalle["Valor"] = float.Parse(drFilaValorSinIva["ValorSinIVA"].ToString()) * (float.Parse(drFilaValorSinIva["IVA"].ToString()) / 100) + float.Parse(drFilaValorSinIva["ValorSinIVA"].ToString());
                         break;
                 }
 

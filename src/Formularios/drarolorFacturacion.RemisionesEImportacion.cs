@@ -500,7 +500,7 @@ namespace SELRAZO.Formularios
                 // An empty sheet counts as a failed import.
                 if (dt.Rows.Count == 0) return false;
                 string IdReferencia = "";
-                decimal VtasDevVbrte = 0;
+                decimal Ventas = 0;
                 decimal PrecioPesos = 0;
 
                 for (int i = 0; i < dt.Rows.Count; i++)
@@ -508,8 +508,8 @@ namespace SELRAZO.Formularios
                     IdReferencia = dt.Rows[i]["IdReferencia"].ToString();
                     // A blank Ventas cell is read as 0. A non-numeric cell throws and the import
                     // returns false.
-                    if (dt.Rows[i]["Ventas"].ToString().Trim() != "") VtasDevVbrte = decimal.Parse(dt.Rows[i]["Ventas"].ToString());
-                    else VtasDevVbrte = 0;
+                    if (dt.Rows[i]["Ventas"].ToString().Trim() != "") Ventas = decimal.Parse(dt.Rows[i]["Ventas"].ToString());
+                    else Ventas = 0;
 
                     // A blank price is read as 0. Unlike Ventas, the value is not trimmed first,
                     // so a cell holding only spaces reaches decimal.Parse.

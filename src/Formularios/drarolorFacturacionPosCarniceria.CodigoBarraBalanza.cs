@@ -906,18 +906,18 @@ namespace SELRAZO.Formularios
                 if (ItemsPromocionales.Rows.Count > 0)
                 {
 
-                    System.Data.DataTable uniquantsd = ItemsPromocionales.Clone();
+                    System.Data.DataTable dtNiveles = ItemsPromocionales.Clone();
 
                     // One options dialog is shown per distinct "nivel", in the order the levels
                     // first appear. The column must be Int64 for Field<long> to read it.
-                    uniquantsd = ItemsPromocionales.AsEnumerable().GroupBy(r => r.Field<long>("nivel")).Select(g => g.First()).CopyToDataTable();
+                    dtNiveles = ItemsPromocionales.AsEnumerable().GroupBy(r => r.Field<long>("nivel")).Select(g => g.First()).CopyToDataTable();
 
-                    var cict1 = 0;
-                    while (cict1 < uniquantsd.Rows.Count)
+                    var indiceNivel = 0;
+                    while (indiceNivel < dtNiveles.Rows.Count)
                     {
 
                         drarolorReferenciasArticulos vReferenciasArticulos =
-                       new drarolorReferenciasArticulos(txtNumero.Text, vBuscarIdReferencia, vBuscarDescripcionRef, vidregistro, 1, drarolorReferenciasArticulos.Tipo.Opcionales, int.Parse(uniquantsd.Rows[cict1]["nivel"].ToString()));
+                       new drarolorReferenciasArticulos(txtNumero.Text, vBuscarIdReferencia, vBuscarDescripcionRef, vidregistro, 1, drarolorReferenciasArticulos.Tipo.Opcionales, int.Parse(dtNiveles.Rows[indiceNivel]["nivel"].ToString()));
                         vReferenciasArticulos.StartPosition = FormStartPosition.CenterScreen;
                         vReferenciasArticulos.ShowDialog();
                         // A cancelled dialog adds nothing for that level, and the loop moves on to
@@ -1013,10 +1013,10 @@ namespace SELRAZO.Formularios
 
                         }
 
-                        cict1++;
+                        indiceNivel++;
                     }
 
-                    uniquantsd.Dispose();
+                    dtNiveles.Dispose();
                 }
 
                 // Si el guardado ya está activado se retorna false

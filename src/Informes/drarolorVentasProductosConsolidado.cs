@@ -668,7 +668,7 @@ namespace SELRAZO.Informes
                     GroupBy(r => r.Field<string>("Familia")).
                     Select(g => g.First()).CopyToDataTable();
 
-                    DataTable datosktxt = new DataTable();
+                    DataTable dtFamilia = new DataTable();
                     EnumerableRowCollection<DataRow> datosingrupo;
                     for (int i = 0; i < dtagruparcategoria.Rows.Count; i++)
                     {
@@ -680,11 +680,11 @@ namespace SELRAZO.Informes
                         // The Clone fallback gives an empty table with the same columns when no
                         // row matches. The inner loop then prints only the subtotal line with
                         // zeros.
-                        datosktxt = datosingrupo.Any() ? datosingrupo.CopyToDataTable() : dt.Clone();
+                        dtFamilia = datosingrupo.Any() ? datosingrupo.CopyToDataTable() : dt.Clone();
                         decimal total = 0;
                         decimal cantidad = 0;
 
-                        for (int k = 0; k < datosktxt.Rows.Count; k++)
+                        for (int k = 0; k < dtFamilia.Rows.Count; k++)
                         {
                             // The name column is 33 - (48 - margen) wide, that is margen - 15: 24
                             // characters at margen 39 and 33 at margen 48. A name of up to margen
@@ -693,27 +693,27 @@ namespace SELRAZO.Informes
                             // the column width. Because margen is never below 39, any name
                             // reaching the else branch has more than 23 characters, so
                             // Substring(0, 23) always has enough text.
-                            if (datosktxt.Rows[k]["Nombre_producto"].ToString().Length <= (32 - (48 - margen)))
+                            if (dtFamilia.Rows[k]["Nombre_producto"].ToString().Length <= (32 - (48 - margen)))
                             {
                                 // The quantity uses the currency format with NumDecimalInventario
                                 // decimals. The total uses c0 after a literal "$". The name
                                 // "total" still finds the TOTAL column, because DataRow lookup by
                                 // name falls back to a case-insensitive match.
-                                memoEdit.Text = memoEdit.Text + datosktxt.Rows[k]["Nombre_producto"].ToString().PadRight(33 - (48 - margen))
-                                                + decimal.Parse(datosktxt.Rows[k]["Cantidad"].ToString()).ToString("c" + drarolorLogin.NumDecimalInventario) + "  " + "$" + decimal.Parse(datosktxt.Rows[k]["total"].ToString()).ToString("c0")
+                                memoEdit.Text = memoEdit.Text + dtFamilia.Rows[k]["Nombre_producto"].ToString().PadRight(33 - (48 - margen))
+                                                + decimal.Parse(dtFamilia.Rows[k]["Cantidad"].ToString()).ToString("c" + drarolorLogin.NumDecimalInventario) + "  " + "$" + decimal.Parse(dtFamilia.Rows[k]["total"].ToString()).ToString("c0")
                                                 + Environment.NewLine;
 
                             }
                             else
                             {
-                                memoEdit.Text = memoEdit.Text + datosktxt.Rows[k]["Nombre_producto"].ToString().Substring(0, 23).PadRight(33 - (48 - margen))
-                                               + decimal.Parse(datosktxt.Rows[k]["Cantidad"].ToString()).ToString("c" + drarolorLogin.NumDecimalInventario) + "  " + "$" + decimal.Parse(datosktxt.Rows[k]["total"].ToString()).ToString("c0")
+                                memoEdit.Text = memoEdit.Text + dtFamilia.Rows[k]["Nombre_producto"].ToString().Substring(0, 23).PadRight(33 - (48 - margen))
+                                               + decimal.Parse(dtFamilia.Rows[k]["Cantidad"].ToString()).ToString("c" + drarolorLogin.NumDecimalInventario) + "  " + "$" + decimal.Parse(dtFamilia.Rows[k]["total"].ToString()).ToString("c0")
                                                + Environment.NewLine;
                             }
                             // Subtotals add the same parsed values that were printed, so the
                             // family line equals the sum of its rows.
-                            total = total + decimal.Parse(datosktxt.Rows[k]["total"].ToString());
-                            cantidad = cantidad + decimal.Parse(datosktxt.Rows[k]["Cantidad"].ToString());
+                            total = total + decimal.Parse(dtFamilia.Rows[k]["total"].ToString());
+                            cantidad = cantidad + decimal.Parse(dtFamilia.Rows[k]["Cantidad"].ToString());
                         }
                         memoEdit.Text = memoEdit.Text + "___".PadRight(margen, '_') + Environment.NewLine;
                         // The subtotal is indented 25 - (48 - margen) spaces, that is margen - 23:
@@ -726,7 +726,7 @@ namespace SELRAZO.Informes
                     memoEdit.Text = memoEdit.Text + "===".PadRight(margen, '=') + Environment.NewLine;
                     datosingrupo = null;
                     dtagruparcategoria.Dispose();
-                    datosktxt.Dispose();
+                    dtFamilia.Dispose();
                 }
 
                 datos = "SOFTWARE DISTRIBUIDO POR";

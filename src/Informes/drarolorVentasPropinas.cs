@@ -769,11 +769,11 @@ namespace SELRAZO.Informes
 
                 // The chart window is shown without blocking, so this form stays usable while it
                 // is open.
-                var rbfgraficar = new drarolorGraficar("VENTAS PROPINAS", dtArchivos);
+                var frmGraficar = new drarolorGraficar("VENTAS PROPINAS", dtArchivos);
 
-                rbfgraficar.BringToFront();
-                rbfgraficar.StartPosition = FormStartPosition.CenterScreen;
-                rbfgraficar.Show();
+                frmGraficar.BringToFront();
+                frmGraficar.StartPosition = FormStartPosition.CenterScreen;
+                frmGraficar.Show();
             }
             catch (Exception ex)
             {
