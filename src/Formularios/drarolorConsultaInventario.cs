@@ -590,13 +590,13 @@ namespace SELRAZO.Formularios
                 RawPrinterHelper.SendStringToPrinter(printDocument1.PrinterSettings.PrinterName, txt.Text);
 
                 //CORTE PARCIAL
-                String esc = Convert.ToChar(29).ToString();
+                String GS = Convert.ToChar(29).ToString();
                 // The cut sequence goes out as a second, separate send after the receipt text.
-                String esc2 = Convert.ToChar(27).ToString();
-                string setLineSpacing = "";
-                setLineSpacing = esc2 + "@";
-                setLineSpacing = setLineSpacing + esc + "V" + Convert.ToChar(1);
-                RawPrinterHelper.SendStringToPrinter(printDocument1.PrinterSettings.PrinterName, setLineSpacing);
+                String ESC = Convert.ToChar(27).ToString();
+                string comandoCortar = "";
+                comandoCortar = ESC + "@";
+                comandoCortar = comandoCortar + GS + "V" + Convert.ToChar(1);
+                RawPrinterHelper.SendStringToPrinter(printDocument1.PrinterSettings.PrinterName, comandoCortar);
 
                 txt.Dispose();
 

@@ -316,14 +316,14 @@ namespace SELRAZO.ReglasNegocio
 
                                 RawPrint.RawPrinterHelper.SendStringToPrinter(strNombreImpresora, t.Text);
 
-                                String corte = Convert.ToChar(29).ToString();
-                                String initial = Convert.ToChar(27).ToString();
-                                String commandstring = "";
+                                String GS = Convert.ToChar(29).ToString();
+                                String ESC = Convert.ToChar(27).ToString();
+                                String comandoCortar = "";
                                 // ESC @ resets the printer, then GS V 1 cuts. This is sent as a
                                 // separate job after the text.
-                                commandstring = initial + '@';
-                                commandstring = commandstring + corte + 'V' + '\x1';
-                                RawPrint.RawPrinterHelper.SendStringToPrinter(strNombreImpresora, commandstring);
+                                comandoCortar = ESC + '@';
+                                comandoCortar = comandoCortar + GS + 'V' + '\x1';
+                                RawPrint.RawPrinterHelper.SendStringToPrinter(strNombreImpresora, comandoCortar);
 
                             }
                             break;

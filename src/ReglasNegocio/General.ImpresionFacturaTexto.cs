@@ -937,15 +937,15 @@ namespace SELRAZO.ReglasNegocio
                 }
 
 
-                String x = Convert.ToChar(29).ToString();
-                String y = Convert.ToChar(27).ToString();
+                String GS = Convert.ToChar(29).ToString();
+                String ESC = Convert.ToChar(27).ToString();
 
                 String s1, s2;
                 // ESC @ (char 27 then '@') is the ESC/POS printer initialise command. GS V 1 (char
                 // 29, 'V', 1) is the ESC/POS paper cut. The raw path sends both after each copy so
                 // every copy is cut separately.
-                s1 = y + "@";
-                s2 = x + "V" + (char)1;
+                s1 = ESC + "@";
+                s2 = GS + "V" + (char)1;
 
 
                 ///cantidad de impresion
