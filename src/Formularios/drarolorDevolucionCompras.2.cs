@@ -607,7 +607,7 @@ namespace SELRAZO.Formularios
             {
 
                 int KeyAscii = e.KeyValue;
-                if (KeyAscii == 13)
+                if (KeyAscii == (int)Keys.Enter)
                 {
                     
                     //Si es de solo consulta no hacer nada
