@@ -131,52 +131,52 @@ namespace SELRAZO.ReglasNegocio
                 System.Drawing.Font fuente = new Font("Arial", 9, FontStyle.Regular);
                 System.Drawing.Font bigfuente = new Font("Arial", 11, FontStyle.Bold);
                 System.Drawing.Color mycol = Color.FromArgb(255, Color.Black);
-                System.Drawing.SolidBrush mypen = new SolidBrush(mycol);
+                System.Drawing.SolidBrush fontBrush = new SolidBrush(mycol);
 
                 // Horizontal centre of the custom 260-unit paper, used for centred lines.
                 int center = pd.DefaultPageSettings.PaperSize.Width / 2;
                 StringFormat drawFormatCenter = new StringFormat();
                 drawFormatCenter.Alignment = StringAlignment.Center;
                 int cantidadguiones = 70;
-                // y is the running vertical position; y2 is the fixed left margin for left-aligned
+                // y is the running vertical position; leftmargin is the fixed left margin for left-aligned
                 // lines.
-                float y = 0F, y2 = 5F;
+                float y = 0F, leftmargin = 5F;
 
-                g.DrawString("==============COMANDA================", fuente, mypen, center, y, drawFormatCenter);
+                g.DrawString("==============COMANDA================", fuente, fontBrush, center, y, drawFormatCenter);
 
                 if (dtRestaurante.Rows.Count > 0)
                 {
                     y += 30F;
-                    g.DrawString(dtRestaurante.Rows[0]["NombreComercial"].ToString().Trim(), fuente, mypen, center, y, drawFormatCenter);
+                    g.DrawString(dtRestaurante.Rows[0]["NombreComercial"].ToString().Trim(), fuente, fontBrush, center, y, drawFormatCenter);
                     y += 20F;
-                    g.DrawString("CONTROL: " + gnumero, bigfuente, mypen, center, y, drawFormatCenter);
+                    g.DrawString("CONTROL: " + gnumero, bigfuente, fontBrush, center, y, drawFormatCenter);
                 }
 
                 if (dtCabecera.Rows.Count > 0)
                 {
                     y += 20F;
-                    g.DrawString("FECHA: " + DateTime.Now.ToString(), fuente, mypen, y2, y);
+                    g.DrawString("FECHA: " + DateTime.Now.ToString(), fuente, fontBrush, leftmargin, y);
                     y += 20F;
                     // The table name comes from the vehicle model linked to the order plate.
-                    g.DrawString("MESA: " + dtCabecera.Rows[0]["modelo"].ToString().Trim(), bigfuente, mypen, y2, y);
+                    g.DrawString("MESA: " + dtCabecera.Rows[0]["modelo"].ToString().Trim(), bigfuente, fontBrush, leftmargin, y);
                     y += 20F;
-                    g.DrawString("COMENSALES: " + dtCabecera.Rows[0]["cantidadclientes"].ToString(), fuente, mypen, y2, y);
+                    g.DrawString("COMENSALES: " + dtCabecera.Rows[0]["cantidadclientes"].ToString(), fuente, fontBrush, leftmargin, y);
                     y += 20F;
-                    g.DrawString("VENDEDOR: " + dtCabecera.Rows[0]["Nombres"].ToString().Trim(), fuente, mypen, y2, y);
+                    g.DrawString("VENDEDOR: " + dtCabecera.Rows[0]["Nombres"].ToString().Trim(), fuente, fontBrush, leftmargin, y);
                     y += 20F;
-                    g.DrawString("IMPRESORA: " + gimpresora, fuente, mypen, y2, y);
+                    g.DrawString("IMPRESORA: " + gimpresora, fuente, fontBrush, leftmargin, y);
 
                     // Delivery terminals print the full customer contact block and the order type.
                     if (drarolorLogin.Tipo_TPV=="DOMI")
                     {
                         y += 15F;
-                        g.DrawString("--".PadRight(cantidadguiones, '-'), fuente, mypen, y2, y);
+                        g.DrawString("--".PadRight(cantidadguiones, '-'), fuente, fontBrush, leftmargin, y);
                         y += 15F;
-                        g.DrawString("CLIENTE: " + dtCabecera.Rows[0]["Cliente"].ToString().Trim(), prefuente, mypen, y2, y);
+                        g.DrawString("CLIENTE: " + dtCabecera.Rows[0]["Cliente"].ToString().Trim(), prefuente, fontBrush, leftmargin, y);
                         y += 15F;
-                        g.DrawString("TELEFONO: " + dtCabecera.Rows[0]["Telefono"].ToString().Trim(), fuente, mypen, y2, y);
+                        g.DrawString("TELEFONO: " + dtCabecera.Rows[0]["Telefono"].ToString().Trim(), fuente, fontBrush, leftmargin, y);
                         y += 15F;
-                        g.DrawString("CELULAR: " + dtCabecera.Rows[0]["Celular"].ToString().Trim(), fuente, mypen, y2, y);
+                        g.DrawString("CELULAR: " + dtCabecera.Rows[0]["Celular"].ToString().Trim(), fuente, fontBrush, leftmargin, y);
 
                         // The address is split on CRLF only; each extra line is indented under the
                         // first.
@@ -187,13 +187,13 @@ namespace SELRAZO.ReglasNegocio
                             if (a == 0)
                             {
                                 y += 15F;
-                                g.DrawString("DR: " + lineas[a].ToString(), fuente, mypen, y2, y);
+                                g.DrawString("DR: " + lineas[a].ToString(), fuente, fontBrush, leftmargin, y);
                             }
 
                             else
                             {
                                 y += 15F;
-                                g.DrawString("       " + lineas[a].ToString(), fuente, mypen, y2, y);
+                                g.DrawString("       " + lineas[a].ToString(), fuente, fontBrush, leftmargin, y);
                             }
                         }                       
                     }
@@ -204,30 +204,30 @@ namespace SELRAZO.ReglasNegocio
                         if(drarolorLogin.DatosClienteEnComanda=="1")
                         {
                             y += 15F;
-                            g.DrawString("--".PadRight(cantidadguiones, '-'), fuente, mypen, y2, y);
+                            g.DrawString("--".PadRight(cantidadguiones, '-'), fuente, fontBrush, leftmargin, y);
                             y += 15F;
-                            g.DrawString("CLIENTE: " + dtCabecera.Rows[0]["Cliente"].ToString().Trim(), prefuente, mypen, y2, y);
+                            g.DrawString("CLIENTE: " + dtCabecera.Rows[0]["Cliente"].ToString().Trim(), prefuente, fontBrush, leftmargin, y);
                         }
                     }
 
                     if (drarolorLogin.Tipo_TPV == "DOMI")
                     {
                         y += 15F;
-                        g.DrawString("-----".PadRight(cantidadguiones, '-'), fuente, mypen, y2, y);
+                        g.DrawString("-----".PadRight(cantidadguiones, '-'), fuente, fontBrush, leftmargin, y);
                         y += 20F;
-                        g.DrawString("************* " + dtCabecera.Rows[0]["tipopedido"].ToString() + " *************", bigfuente, mypen, y2, y);
+                        g.DrawString("************* " + dtCabecera.Rows[0]["tipopedido"].ToString() + " *************", bigfuente, fontBrush, leftmargin, y);
                     }                               
                 }
 
                 y += 20F;
-                g.DrawString("====".PadRight(39, '='), fuente, mypen, y2, y);
+                g.DrawString("====".PadRight(39, '='), fuente, fontBrush, leftmargin, y);
 
                 if (drarolorLogin.ComandaConValor == "1")
                 {
                     y += 15F;
-                    g.DrawString("CANT. ".PadRight(8) + "DESCRIPCION".PadRight(26) + "VALOR", fuente, mypen, y2, y);
+                    g.DrawString("CANT. ".PadRight(8) + "DESCRIPCION".PadRight(26) + "VALOR", fuente, fontBrush, leftmargin, y);
                     y += 15F;
-                    g.DrawString("-----".PadRight(cantidadguiones, '-'), fuente, mypen, y2, y);
+                    g.DrawString("-----".PadRight(cantidadguiones, '-'), fuente, fontBrush, leftmargin, y);
                     for (int a = 0; a < dtDetalle.Rows.Count; a++)
                     {
                         // Descriptions are cut to 25 characters so the price column stays aligned.
@@ -237,13 +237,13 @@ namespace SELRAZO.ReglasNegocio
                             // Quantity is parsed as decimal and truncated to an integer, e.g. 2.5
                             // prints as 2.
                             string cantidad = ((int)decimal.Parse(dtDetalle.Rows[a]["Cantidad"].ToString())).ToString();
-                            g.DrawString(cantidad.PadRight(8) + dtDetalle.Rows[a]["Descripcion"].ToString().PadRight(26) + "$ " + decimal.Parse(dtDetalle.Rows[a]["Valor"].ToString()).ToString("N0"), fuente, mypen, y2, y);
+                            g.DrawString(cantidad.PadRight(8) + dtDetalle.Rows[a]["Descripcion"].ToString().PadRight(26) + "$ " + decimal.Parse(dtDetalle.Rows[a]["Valor"].ToString()).ToString("N0"), fuente, fontBrush, leftmargin, y);
                         }
                         else
                         {
                             y += 15F;
                             string cantidad = ((int)decimal.Parse(dtDetalle.Rows[a]["Cantidad"].ToString())).ToString();
-                            g.DrawString(cantidad.PadRight(8) + dtDetalle.Rows[a]["Descripcion"].ToString().Substring(0, 25).PadRight(26) + "$ " + decimal.Parse(dtDetalle.Rows[a]["Valor"].ToString()).ToString("N0"), fuente, mypen, y2, y);
+                            g.DrawString(cantidad.PadRight(8) + dtDetalle.Rows[a]["Descripcion"].ToString().Substring(0, 25).PadRight(26) + "$ " + decimal.Parse(dtDetalle.Rows[a]["Valor"].ToString()).ToString("N0"), fuente, fontBrush, leftmargin, y);
                         }
                         //-----------------------------------------------------------
                         //Obtenemos las caracteristicas de los insumos
@@ -266,7 +266,7 @@ namespace SELRAZO.ReglasNegocio
                             if (!String.IsNullOrEmpty(dtCaracteristicas.Rows[b]["caracteristica"].ToString().Trim()))
                             {
                                 y += 15F;
-                                g.DrawString(String.Format("{0:c}", " ").PadRight(8) + ("*** " + dtCaracteristicas.Rows[b]["caracteristica"].ToString()).PadRight(26), prefuente, mypen, y2, y);
+                                g.DrawString(String.Format("{0:c}", " ").PadRight(8) + ("*** " + dtCaracteristicas.Rows[b]["caracteristica"].ToString()).PadRight(26), prefuente, fontBrush, leftmargin, y);
                             }
                         }
                     }
@@ -274,14 +274,14 @@ namespace SELRAZO.ReglasNegocio
                 else
                 {
                     y += 15F;
-                    g.DrawString("CANT. ".PadRight(8) + "DESCRIPCION".PadRight(28), fuente, mypen, y2, y);
+                    g.DrawString("CANT. ".PadRight(8) + "DESCRIPCION".PadRight(28), fuente, fontBrush, leftmargin, y);
                     y += 15F;
-                    g.DrawString("-----".PadRight(cantidadguiones, '-'), fuente, mypen, y2, y);
+                    g.DrawString("-----".PadRight(cantidadguiones, '-'), fuente, fontBrush, leftmargin, y);
                     for (int a = 0; a < dtDetalle.Rows.Count; a++)
                     {
                         y += 15F;
                         string cantidad = ((int)decimal.Parse(dtDetalle.Rows[a]["Cantidad"].ToString())).ToString();
-                        g.DrawString(cantidad.PadRight(8) + dtDetalle.Rows[a]["Descripcion"].ToString().PadRight(26), fuente, mypen, y2, y);
+                        g.DrawString(cantidad.PadRight(8) + dtDetalle.Rows[a]["Descripcion"].ToString().PadRight(26), fuente, fontBrush, leftmargin, y);
                         //-----------------------------------------------------------
                         //Obtenemos las caracteristicas de los insumos
                         //-----------------------------------------------------------
@@ -300,20 +300,20 @@ namespace SELRAZO.ReglasNegocio
                             if (!String.IsNullOrEmpty(dtCaracteristicas.Rows[b]["caracteristica"].ToString().Trim()))
                             {
                                 y += 15F;
-                                g.DrawString(String.Format("{0:c}", " ").PadRight(8) + ("*** " + dtCaracteristicas.Rows[b]["caracteristica"].ToString()).PadRight(26), prefuente, mypen, y2, y);
+                                g.DrawString(String.Format("{0:c}", " ").PadRight(8) + ("*** " + dtCaracteristicas.Rows[b]["caracteristica"].ToString()).PadRight(26), prefuente, fontBrush, leftmargin, y);
                             }
                         }
                     }
                 }
 
                 y += 40F;
-                g.DrawString("====".PadRight(39, '='), fuente, mypen, y2, y);
+                g.DrawString("====".PadRight(39, '='), fuente, fontBrush, leftmargin, y);
 
                 y += 20F;
                 // Control character 29 is drawn as text after the closing rule.
-                g.DrawString(Convert.ToString((char)29), fuente, mypen, y2, y);
+                g.DrawString(Convert.ToString((char)29), fuente, fontBrush, leftmargin, y);
                 y += 20F;
-                g.DrawString(Convert.ToString((char)29), fuente, mypen, y2, y);
+                g.DrawString(Convert.ToString((char)29), fuente, fontBrush, leftmargin, y);
 
                 // Delivery tickets end with a Code 128 barcode of the order number, 200 by 60
                 // pixels.
