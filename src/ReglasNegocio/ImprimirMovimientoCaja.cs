@@ -98,7 +98,7 @@ namespace SELRAZO.ReglasNegocio
                 da.SelectCommand.Parameters.Clear();
 
                 g = e.Graphics;
-                Font fount = new Font("Arial", 8, FontStyle.Bold);
+                Font fontsBold = new Font("Arial", 8, FontStyle.Bold);
                 Font fontsRegular = new Font("Arial", 8, FontStyle.Regular);
 
                 Color mycolor = Color.FromArgb(255, Color.Black);
@@ -116,11 +116,11 @@ namespace SELRAZO.ReglasNegocio
                 if (dtEmpresa.Rows.Count > 0)
                 {
                     posy = posy + 30;
-                    g.DrawString(dtEmpresa.Rows[0]["NombreComercial"].ToString().Trim(), fount, brush, cen_x, posy, strformat);
+                    g.DrawString(dtEmpresa.Rows[0]["NombreComercial"].ToString().Trim(), fontsBold, brush, cen_x, posy, strformat);
                     posy = posy + 20;
-                    g.DrawString(dtEmpresa.Rows[0]["Nit"].ToString().Trim(), fount, brush, cen_x, posy, strformat);
+                    g.DrawString(dtEmpresa.Rows[0]["Nit"].ToString().Trim(), fontsBold, brush, cen_x, posy, strformat);
                     posy = posy + 20;
-                    g.DrawString(dtEmpresa.Rows[0]["RazonSocial"].ToString().Trim(), fount, brush, cen_x, posy, strformat);
+                    g.DrawString(dtEmpresa.Rows[0]["RazonSocial"].ToString().Trim(), fontsBold, brush, cen_x, posy, strformat);
 
                     if (!string.IsNullOrEmpty(dtEmpresa.Rows[0]["Direccion"].ToString().Trim()))
                     {
