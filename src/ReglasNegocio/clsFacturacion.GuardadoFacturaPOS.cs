@@ -24,10 +24,10 @@ namespace SELRAZO.ReglasNegocio
             string IdConsecutivoConfig = clsConfiguracion.SeleccionarValor("idconsecutivo").Trim();
             DataTable dtconsecutivo = new DataTable();
             DataTable dt = new DataTable();
-            DataTable dt1 = new DataTable();
-            DataTable dt2 = new DataTable();
-            DataTable dt3 = new DataTable();
-            DataTable dt4 = new DataTable();
+            DataTable dtExistente = new DataTable();
+            DataTable dtValidarReferencia = new DataTable();
+            DataTable dtdetalle = new DataTable();
+            DataTable dtMedios = new DataTable();
 
             try
             {
@@ -51,16 +51,16 @@ namespace SELRAZO.ReglasNegocio
                 bool facturaelectronica = false;               
 
                 // The numbering range must return at least one row, or indexing row 0 throws.
-                DataTable dt5 = clsConsecutivos.SeleccionarDatosResolucion(IdConsecutivo, vSqlDataAdapter);
-                desde = dt5.Rows[0]["Desde"].ToString();
-                hasta = dt5.Rows[0]["Hasta"].ToString();
-                resolucion = dt5.Rows[0]["Resolucion"].ToString();
-                fecharesolucion = dt5.Rows[0]["FechaResolucion"].ToString();
-                fechafinresoluicon = dt5.Rows[0]["FechaFinResolucion"].ToString();
+                DataTable dtResoluciones = clsConsecutivos.SeleccionarDatosResolucion(IdConsecutivo, vSqlDataAdapter);
+                desde = dtResoluciones.Rows[0]["Desde"].ToString();
+                hasta = dtResoluciones.Rows[0]["Hasta"].ToString();
+                resolucion = dtResoluciones.Rows[0]["Resolucion"].ToString();
+                fecharesolucion = dtResoluciones.Rows[0]["FechaResolucion"].ToString();
+                fechafinresoluicon = dtResoluciones.Rows[0]["FechaFinResolucion"].ToString();
                 // An empty value means false. Any other value must parse as a boolean, or the save
                 // aborts.
-                transmitefactura = dt5.Rows[0]["transmitefe"].ToString()== "" ? false : bool.Parse(dt5.Rows[0]["transmitefe"].ToString());
-               facturaelectronica = dt5.Rows[0]["fepos"].ToString() == "" ? false : bool.Parse(dt5.Rows[0]["fepos"].ToString());
+                transmitefactura = dtResoluciones.Rows[0]["transmitefe"].ToString()== "" ? false : bool.Parse(dtResoluciones.Rows[0]["transmitefe"].ToString());
+               facturaelectronica = dtResoluciones.Rows[0]["fepos"].ToString() == "" ? false : bool.Parse(dtResoluciones.Rows[0]["fepos"].ToString());
                
                 if (Numero.Trim() == "")
                 {
@@ -80,21 +80,21 @@ namespace SELRAZO.ReglasNegocio
                     if (!string.IsNullOrEmpty(ConfigurationManager.AppSettings["contingenciaactiva"]))
                     {
                         if (ConfigurationManager.AppSettings["contingenciaactiva"].ToString() == "1")
-                            contingencia = bool.Parse(dt5.Rows[0]["contingencia"].ToString() == "" ? "False" : dt5.Rows[0]["contingencia"].ToString());
+                            contingencia = bool.Parse(dtResoluciones.Rows[0]["contingencia"].ToString() == "" ? "False" : dtResoluciones.Rows[0]["contingencia"].ToString());
                     }
                 }
                 else
                     vStr_TipoMod = 2; // modificar
 
-                dt5.Dispose();
+                dtResoluciones.Dispose();
 
                 if (vStr_TipoMod != 2)
                 {
                     // If the newly generated number already exists as an invoice, the save stops
                     // before anything is overwritten.
-                    dt1 = Seleccionar(Numero, vSqlDataAdapter);
+                    dtExistente = Seleccionar(Numero, vSqlDataAdapter);
 
-                    if (dt1.Rows.Count > 0)
+                    if (dtExistente.Rows.Count > 0)
                     {
                         throw (new Exception(string.Format("Ya existe un registro con el nuevo consecutivo generado por el sistema. Numero: {0}, por favor comuníquese con el administrador del sistema!", Numero)));
                     }
@@ -116,20 +116,20 @@ namespace SELRAZO.ReglasNegocio
                     // is given back first. The lines are deleted and reinserted further down, and
                     // their quantities are added to stock again, so skipping this step would count
                     // the same sale twice in SaldosBodega.
-                    dt3 = SeleccionarDetalle(Numero, vSqlDataAdapter);
+                    dtdetalle = SeleccionarDetalle(Numero, vSqlDataAdapter);
 
-                    for (int i = 0; i < dt3.Rows.Count; i++)
+                    for (int i = 0; i < dtdetalle.Rows.Count; i++)
                     {
-                        dt2 = clsReferencias.SeleccionarTipoRefer(dt3.Rows[i]["IdReferencia"].ToString(), vSqlDataAdapter);
+                        dtValidarReferencia = clsReferencias.SeleccionarTipoRefer(dtdetalle.Rows[i]["IdReferencia"].ToString(), vSqlDataAdapter);
 
                         // Only references whose Tipo is false move stock, and the sale loop below
                         // uses the same rule, so the give-back here matches what was added when
                         // the invoice was saved.
-                        if (bool.Parse(dt2.Rows[0]["Tipo"].ToString()) == false)
+                        if (bool.Parse(dtValidarReferencia.Rows[0]["Tipo"].ToString()) == false)
                         {
                             // An empty Compuesto is treated as false, so the reference counts as a
                             // plain item and its own SaldosBodega row is decreased.
-                            if (bool.Parse(dt2.Rows[0]["Compuesto"].ToString() == "" ? "False" : dt2.Rows[0]["Compuesto"].ToString()) == false)
+                            if (bool.Parse(dtValidarReferencia.Rows[0]["Compuesto"].ToString() == "" ? "False" : dtValidarReferencia.Rows[0]["Compuesto"].ToString()) == false)
                             {
                                 str = string.Format("UPDATE SaldosBodega " +
                                               "SET ventas = ventas - @cantidad " +
@@ -138,17 +138,17 @@ namespace SELRAZO.ReglasNegocio
                                               "AND ISNULL(UPPER(lote),'') = UPPER(@lote)");
                                 vSqlDataAdapter.SelectCommand.CommandText = str;
 
-                                vSqlDataAdapter.SelectCommand.Parameters.AddWithValue("idreferencia", dt3.Rows[i]["IdReferencia"].ToString());
+                                vSqlDataAdapter.SelectCommand.Parameters.AddWithValue("idreferencia", dtdetalle.Rows[i]["IdReferencia"].ToString());
                                 // The stored quantity is rounded to 2 decimals before it is
                                 // subtracted, and matching is on warehouse, reference and lot.
                                 // References are compared in upper case, and a null lot in the
                                 // table matches an empty lot.
-                                vSqlDataAdapter.SelectCommand.Parameters.AddWithValue("cantidad", Math.Round(decimal.Parse(dt3.Rows[i]["Cantidad"].ToString()), 2));  // con esto descargo lo que existia, para despues sumar lo nuevo
+                                vSqlDataAdapter.SelectCommand.Parameters.AddWithValue("cantidad", Math.Round(decimal.Parse(dtdetalle.Rows[i]["Cantidad"].ToString()), 2));  // con esto descargo lo que existia, para despues sumar lo nuevo
                                 // When a line has no warehouse of its own, the invoice's IdBodega
                                 // is used. Every stock statement in this method uses this same
                                 // fallback.
-                                vSqlDataAdapter.SelectCommand.Parameters.AddWithValue("idbodega", dt3.Rows[i]["idbodega"].ToString() == "" ? IdBodega : dt3.Rows[i]["idbodega"].ToString());
-                                vSqlDataAdapter.SelectCommand.Parameters.AddWithValue("lote", dt3.Rows[i]["lote"].ToString());
+                                vSqlDataAdapter.SelectCommand.Parameters.AddWithValue("idbodega", dtdetalle.Rows[i]["idbodega"].ToString() == "" ? IdBodega : dtdetalle.Rows[i]["idbodega"].ToString());
+                                vSqlDataAdapter.SelectCommand.Parameters.AddWithValue("lote", dtdetalle.Rows[i]["lote"].ToString());
                                 vSqlDataAdapter.SelectCommand.ExecuteNonQuery();
                                 vSqlDataAdapter.SelectCommand.Parameters.Clear();
                             }
@@ -156,7 +156,7 @@ namespace SELRAZO.ReglasNegocio
                             {
                                 // A composite with ManejaInventario false is handled like a plain
                                 // item and moves its own balance.
-                                if (bool.Parse(dt2.Rows[0]["ManejaInventario"].ToString()) == false)
+                                if (bool.Parse(dtValidarReferencia.Rows[0]["ManejaInventario"].ToString()) == false)
                                 {
                                     str = string.Format("UPDATE SaldosBodega " +
                                               "SET ventas = ventas - @cantidad " +
@@ -165,10 +165,10 @@ namespace SELRAZO.ReglasNegocio
                                               "AND ISNULL(UPPER(lote),'') = UPPER(@lote)");
                                     vSqlDataAdapter.SelectCommand.CommandText = str;
 
-                                    vSqlDataAdapter.SelectCommand.Parameters.AddWithValue("idreferencia", dt3.Rows[i]["IdReferencia"].ToString());
-                                    vSqlDataAdapter.SelectCommand.Parameters.AddWithValue("lote", dt3.Rows[i]["lote"].ToString());
-                                    vSqlDataAdapter.SelectCommand.Parameters.AddWithValue("cantidad", Math.Round(decimal.Parse(dt3.Rows[i]["Cantidad"].ToString()), 2));
-                                    vSqlDataAdapter.SelectCommand.Parameters.AddWithValue("idbodega", dt3.Rows[i]["idbodega"].ToString() == "" ? IdBodega : dt3.Rows[i]["idbodega"].ToString());
+                                    vSqlDataAdapter.SelectCommand.Parameters.AddWithValue("idreferencia", dtdetalle.Rows[i]["IdReferencia"].ToString());
+                                    vSqlDataAdapter.SelectCommand.Parameters.AddWithValue("lote", dtdetalle.Rows[i]["lote"].ToString());
+                                    vSqlDataAdapter.SelectCommand.Parameters.AddWithValue("cantidad", Math.Round(decimal.Parse(dtdetalle.Rows[i]["Cantidad"].ToString()), 2));
+                                    vSqlDataAdapter.SelectCommand.Parameters.AddWithValue("idbodega", dtdetalle.Rows[i]["idbodega"].ToString() == "" ? IdBodega : dtdetalle.Rows[i]["idbodega"].ToString());
                                     vSqlDataAdapter.SelectCommand.ExecuteNonQuery();
                                     vSqlDataAdapter.SelectCommand.Parameters.Clear();
                                 }
@@ -178,7 +178,7 @@ namespace SELRAZO.ReglasNegocio
                                     // Each component that is a product is given back by line
                                     // quantity times component quantity. For example, 2 units of a
                                     // composite that uses 0.5 of a component give back 1.
-                                    dt = clsProduccionCompuestos.SeleccionarReferenciaCompuesto(dt3.Rows[i]["IdReferencia"].ToString(), dt3.Rows[i]["idbodega"].ToString() == "" ? IdBodega : dt3.Rows[i]["idbodega"].ToString(), vSqlDataAdapter);
+                                    dt = clsProduccionCompuestos.SeleccionarReferenciaCompuesto(dtdetalle.Rows[i]["IdReferencia"].ToString(), dtdetalle.Rows[i]["idbodega"].ToString() == "" ? IdBodega : dtdetalle.Rows[i]["idbodega"].ToString(), vSqlDataAdapter);
 
 
 
@@ -197,8 +197,8 @@ namespace SELRAZO.ReglasNegocio
                                             vSqlDataAdapter.SelectCommand.Parameters.AddWithValue("lote", dt.Rows[j]["lote"].ToString());
                                             // The component amount is rounded to 2 decimals here.
                                             // The sale side further down rounds to 3.
-                                            vSqlDataAdapter.SelectCommand.Parameters.AddWithValue("cantidad", Math.Round(decimal.Parse(dt3.Rows[i]["Cantidad"].ToString()) * decimal.Parse(dt.Rows[j]["Cantidad"].ToString()), 2));
-                                            vSqlDataAdapter.SelectCommand.Parameters.AddWithValue("idbodega", dt3.Rows[i]["idbodega"].ToString() == "" ? IdBodega : dt3.Rows[i]["idbodega"].ToString());
+                                            vSqlDataAdapter.SelectCommand.Parameters.AddWithValue("cantidad", Math.Round(decimal.Parse(dtdetalle.Rows[i]["Cantidad"].ToString()) * decimal.Parse(dt.Rows[j]["Cantidad"].ToString()), 2));
+                                            vSqlDataAdapter.SelectCommand.Parameters.AddWithValue("idbodega", dtdetalle.Rows[i]["idbodega"].ToString() == "" ? IdBodega : dtdetalle.Rows[i]["idbodega"].ToString());
                                             vSqlDataAdapter.SelectCommand.ExecuteNonQuery();
                                             vSqlDataAdapter.SelectCommand.Parameters.Clear();
                                         }
@@ -500,10 +500,10 @@ namespace SELRAZO.ReglasNegocio
                         if (decimal.Parse(dtDetalleFactura.Rows[h]["Cantidad"].ToString()) <= 0)
                             throw (new Exception(string.Format(("No se puede guardar el documento porque tiene registros con valor en cero, por favor verifique!"))));
 
-                        dt2 = clsReferencias.SeleccionarTipoRefer(dtDetalleFactura.Rows[h]["IdReferencia"].ToString(), vSqlDataAdapter);
+                        dtValidarReferencia = clsReferencias.SeleccionarTipoRefer(dtDetalleFactura.Rows[h]["IdReferencia"].ToString(), vSqlDataAdapter);
                         // A reference unknown to SeleccionarTipoRefer is skipped silently. It gets
                         // no line row and no stock movement, and does not stop the save.
-                        if (dt2.Rows.Count == 0)
+                        if (dtValidarReferencia.Rows.Count == 0)
                         {
                             continue;
                         }
@@ -564,7 +564,7 @@ namespace SELRAZO.ReglasNegocio
 
 
                             // verifica saldo disponible.
-                            if (bool.Parse(dt2.Rows[0]["Tipo"].ToString()) == false)
+                            if (bool.Parse(dtValidarReferencia.Rows[0]["Tipo"].ToString()) == false)
                             {
                                 // The balance is read after the line is inserted but before this
                                 // line's sale is added to stock. The check therefore compares
@@ -573,7 +573,7 @@ namespace SELRAZO.ReglasNegocio
                                 saldo = clsSaldosBodega.ConsultarSaldosBodega(dtDetalleFactura.Rows[h]["IdReferencia"].ToString(), dtDetalleFactura.Rows[h]["idbodega"].ToString() == "" ? IdBodega : dtDetalleFactura.Rows[h]["idbodega"].ToString(), lote, vSqlDataAdapter);
 
 
-                                if (bool.Parse(dt2.Rows[0]["Compuesto"].ToString() == "" ? "False" : dt2.Rows[0]["Compuesto"].ToString()) == false)
+                                if (bool.Parse(dtValidarReferencia.Rows[0]["Compuesto"].ToString() == "" ? "False" : dtValidarReferencia.Rows[0]["Compuesto"].ToString()) == false)
                                 {
                                     // A quantity equal to the balance is allowed. Only a quantity
                                     // strictly greater than the balance is rejected.
@@ -584,7 +584,7 @@ namespace SELRAZO.ReglasNegocio
                                 }
                                 else
                                 {
-                                    if (bool.Parse(dt2.Rows[0]["ManejaInventario"].ToString()) == false)
+                                    if (bool.Parse(dtValidarReferencia.Rows[0]["ManejaInventario"].ToString()) == false)
                                     {
                                         if (decimal.Parse(dtDetalleFactura.Rows[h]["Cantidad"].ToString()) > saldo)
                                         {
@@ -617,9 +617,9 @@ namespace SELRAZO.ReglasNegocio
 
 
                         // actualiza inventario.
-                        if (bool.Parse(dt2.Rows[0]["Tipo"].ToString()) == false)
+                        if (bool.Parse(dtValidarReferencia.Rows[0]["Tipo"].ToString()) == false)
                         {
-                            if (bool.Parse(dt2.Rows[0]["Compuesto"].ToString() == "" ? "False" : dt2.Rows[0]["Compuesto"].ToString()) == false)
+                            if (bool.Parse(dtValidarReferencia.Rows[0]["Compuesto"].ToString() == "" ? "False" : dtValidarReferencia.Rows[0]["Compuesto"].ToString()) == false)
                             {
                                 // This upsert adds the sold quantity to the matching balance row.
                                 // If no row exists for warehouse, reference and lot, it creates
@@ -667,7 +667,7 @@ namespace SELRAZO.ReglasNegocio
                             }
                             else
                             {
-                                if (bool.Parse(dt2.Rows[0]["ManejaInventario"].ToString()) == false)
+                                if (bool.Parse(dtValidarReferencia.Rows[0]["ManejaInventario"].ToString()) == false)
                                 {
                                     // This INSERT has no column list, so it relies on saldosbodega
                                     // having exactly these ten columns in this order.
@@ -877,7 +877,7 @@ namespace SELRAZO.ReglasNegocio
                 //Guardo saldo a favor del cliente
 
                 vSqlDataAdapter.SelectCommand.CommandText = string.Format("select * from MediosPago where estado=1");
-                vSqlDataAdapter.Fill(dt4);
+                vSqlDataAdapter.Fill(dtMedios);
 
 
                 Double VarSaldoInicial = 0;
@@ -888,7 +888,7 @@ namespace SELRAZO.ReglasNegocio
                     // Each payment code must exist among the active payment methods. If it does
                     // not, foundRows is empty, indexing it throws, and the whole save is rolled
                     // back.
-                    foundRows = dt4.Select(String.Format("codigo='{0}'", dtFormaPago.Rows[j]["Codigo"].ToString()));
+                    foundRows = dtMedios.Select(String.Format("codigo='{0}'", dtFormaPago.Rows[j]["Codigo"].ToString()));
 
                     if (Convert.ToBoolean(foundRows[0]["GeneraCxC"].ToString()))
                     {
@@ -968,11 +968,11 @@ namespace SELRAZO.ReglasNegocio
                 if (vSqlTransaction != null) vSqlTransaction.Dispose();
                 vSqlDataAdapter.Dispose();
                 dtconsecutivo.Dispose();
-                dt2.Dispose();
-                dt1.Dispose();
-                dt3.Dispose();
+                dtValidarReferencia.Dispose();
+                dtExistente.Dispose();
+                dtdetalle.Dispose();
                 dt.Dispose();
-                dt4.Dispose();
+                dtMedios.Dispose();
                 if (dtSeriales != null)
                     dtSeriales.Dispose();
                 if (dtFormaPago != null)
