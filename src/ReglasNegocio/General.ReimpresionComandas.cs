@@ -36,9 +36,9 @@ namespace SELRAZO.ReglasNegocio
             DataTable dt = new DataTable();
             DataTable dtImpresion = new DataTable();
             DataTable dtCaracteristica = new DataTable();
-            DataTable dt1 = new DataTable();
+            DataTable dtEncabezado = new DataTable();
             DataTable dtEmpresa = new DataTable();
-            DataTable dt2 = new DataTable();
+            DataTable dtDetalle2 = new DataTable();
             PC.PCPrint pa = new PC.PCPrint();
             try
             {
@@ -58,7 +58,7 @@ namespace SELRAZO.ReglasNegocio
 
                 // The plate, seller and customer joins compare with UPPER on both sides, so they
                 // match regardless of letter case. If the order has no matching seller or
-                // customer, dt1 comes back empty.
+                // customer, dtEncabezado comes back empty.
                 da.SelectCommand.CommandText = string.Format(@"select v.Nombres, f.IdCaja, f.placa,
                                                             (select TOP 1 vh.modelo 
                                                              from Vehiculos vh 
@@ -70,7 +70,7 @@ namespace SELRAZO.ReglasNegocio
                                                         INNER JOIN Clientes c on UPPER(f.nit)=UPPER(c.idcliente)
                                                         where f.Numero=@numero");
                 da.SelectCommand.Parameters.AddWithValue("numero", strNumero);
-                da.Fill(dt1);
+                da.Fill(dtEncabezado);
                 da.SelectCommand.Parameters.Clear();
 
                 // ISNULL turns a null idregistro into an empty string. The grouping and the filter
@@ -120,10 +120,10 @@ namespace SELRAZO.ReglasNegocio
                         if (dr == null || dr.Length == 0) continue;
 
                         //Filtrado de productos
-                        dt2 = dr.CopyToDataTable();
+                        dtDetalle2 = dr.CopyToDataTable();
 
                         // Logica de generación y respectiva impresion
-                        String strContenidoTirilla = GenerarContenidoTirilla(dtEmpresa, dt1, dt2, dtImpresion, dtCaracteristica.Rows[i], strNumero, da);
+                        String strContenidoTirilla = GenerarContenidoTirilla(dtEmpresa, dtEncabezado, dtDetalle2, dtImpresion, dtCaracteristica.Rows[i], strNumero, da);
                         // The brand is lower-cased before matching, so only "bixolon" in any
                         // letter case takes the device API path. Every other brand goes to
                         // default.
@@ -249,11 +249,11 @@ namespace SELRAZO.ReglasNegocio
                 cn.Dispose();
                 dt.Dispose();
                 dtImpresion.Dispose();
-                dt1.Dispose();
+                dtEncabezado.Dispose();
                 dtEmpresa.Dispose();
                 dtCaracteristica.Dispose();
                 pa.Dispose();
-                dt2.Dispose();
+                dtDetalle2.Dispose();
             }
         }
 
@@ -268,8 +268,8 @@ namespace SELRAZO.ReglasNegocio
             DataTable dt = new DataTable();
             DataTable dtCaracteristica = new DataTable();
             PC.PCPrint pa = new PC.PCPrint();
-            DataTable dt1 = new DataTable();
-            DataTable dt2 = new DataTable();
+            DataTable dtEncabezado = new DataTable();
+            DataTable dtDetalle2 = new DataTable();
             DataTable dtEmpresa = new DataTable();
             DataTable dtUltimaImpresion = new DataTable();
             try
@@ -285,14 +285,14 @@ namespace SELRAZO.ReglasNegocio
                 da.SelectCommand.Parameters.Clear();
 
                 // Unlike the label query, these joins compare values exactly, without UPPER, so a
-                // difference in letter case leaves dt1 empty.
+                // difference in letter case leaves dtEncabezado empty.
                 da.SelectCommand.CommandText = String.Format(@"select  v.Nombres,  f.IdCaja, f.placa,(SELECT TOP 1 vh.modelo from Vehiculos vh where f.placa=vh.placa) as  modelo, f.FechaCreacion,  f.IdUsuario, f.tipopedido, c.direccion, c.nombres as Cliente, c.telefono, c.celular
                                                                             from Ticket1 f
                                                                                 INNER JOIN Vendedores v ON f.Vendedor=v.IdVendedor  
                                                                                 INNER JOIN Clientes c on f.nit=c.idcliente 
                                                                             where f.Numero=@numero");
                 da.SelectCommand.Parameters.AddWithValue("numero", strNumero);
-                da.Fill(dt1);
+                da.Fill(dtEncabezado);
                 da.SelectCommand.Parameters.Clear();
                 // Only the PELQ terminal type fills the vendedor column from the item's own
                 // seller. Every other type leaves it empty, which results in a single group.
@@ -356,52 +356,52 @@ namespace SELRAZO.ReglasNegocio
                         str = "CONTROL: " + strNumero;
                         mmo.Text += String.Format("{0,-35}", String.Format("{0," + ((35 + str.Length) / 2).ToString() + "}", str)) + Environment.NewLine;
                     }
-                    if (dt1.Rows.Count > 0)
+                    if (dtEncabezado.Rows.Count > 0)
                     {
                         // The printed date is the moment of reprinting, not the date the order was
                         // created.
                         str = "FECHA: " + DateTime.Now.ToString();
                         mmo.Text += str + Environment.NewLine;
 
-                        str = "MESA: " + dt1.Rows[0]["modelo"].ToString().Trim();
+                        str = "MESA: " + dtEncabezado.Rows[0]["modelo"].ToString().Trim();
                         mmo.Text += str + Environment.NewLine;
 
-                        // An empty item seller falls back to the order's seller from dt1.
-                        str = "VENDEDOR: " + (dtUltimaImpresion.Rows[j]["vendedor"].ToString() == "" ? dt1.Rows[0]["Nombres"].ToString().Trim() : dtUltimaImpresion.Rows[j]["vendedor"].ToString());
+                        // An empty item seller falls back to the order's seller from dtEncabezado.
+                        str = "VENDEDOR: " + (dtUltimaImpresion.Rows[j]["vendedor"].ToString() == "" ? dtEncabezado.Rows[0]["Nombres"].ToString().Trim() : dtUltimaImpresion.Rows[j]["vendedor"].ToString());
                         mmo.Text += str + Environment.NewLine;
 
                     }
-                    // Delivery terminals print the customer contact block for every row of dt1.
+                    // Delivery terminals print the customer contact block for every row of dtEncabezado.
                     if (drarolorLogin.Tipo_TPV == "DOMI")
                     {
                         mmo.Text += "----".PadRight(35, '-') + Environment.NewLine;
-                        for (int i = 0; i < dt1.Rows.Count; i++)
+                        for (int i = 0; i < dtEncabezado.Rows.Count; i++)
                         {
-                            str = "CLIENTE: " + dt1.Rows[i]["Cliente"].ToString().Trim();
+                            str = "CLIENTE: " + dtEncabezado.Rows[i]["Cliente"].ToString().Trim();
                             mmo.Text += str + Environment.NewLine;
-                            str = "TELEFONO: " + dt1.Rows[i]["Telefono"].ToString().Trim();
+                            str = "TELEFONO: " + dtEncabezado.Rows[i]["Telefono"].ToString().Trim();
                             mmo.Text += str + Environment.NewLine;
-                            str = "CELULAR: " + dt1.Rows[i]["Celular"].ToString().Trim();
+                            str = "CELULAR: " + dtEncabezado.Rows[i]["Celular"].ToString().Trim();
                             mmo.Text += str + Environment.NewLine;
-                            str = "DR: " + dt1.Rows[i]["Direccion"].ToString().Trim();
+                            str = "DR: " + dtEncabezado.Rows[i]["Direccion"].ToString().Trim();
                             mmo.Text += str + Environment.NewLine;
                         }
                     }
                     if (drarolorLogin.DatosClienteEnComanda == "1")
                     {
                         mmo.Text += "----".PadRight(35, '-') + Environment.NewLine;
-                        if (dt1.Rows.Count > 0)
+                        if (dtEncabezado.Rows.Count > 0)
                         {
-                            str = "CLIENTE: " + dt1.Rows[0]["Cliente"].ToString().Trim();
+                            str = "CLIENTE: " + dtEncabezado.Rows[0]["Cliente"].ToString().Trim();
                             mmo.Text += str + Environment.NewLine;
                         }
                     }
-                    if (dt1.Rows.Count > 0)
+                    if (dtEncabezado.Rows.Count > 0)
                     {
                         if (drarolorLogin.Tipo_TPV == "DOMI")
                         {
                             mmo.Text += "----".PadRight(35, '-') + Environment.NewLine;
-                            str = "********** " + dt1.Rows[0]["tipopedido"].ToString() + " **********";
+                            str = "********** " + dtEncabezado.Rows[0]["tipopedido"].ToString() + " **********";
                             mmo.Text += String.Format("{0,-35}", String.Format("{0," + ((35 + str.Length) / 2).ToString() + "}", str)) + Environment.NewLine;
                         }
                     }
@@ -411,24 +411,24 @@ namespace SELRAZO.ReglasNegocio
                     #region datos productos
                     // The filter picks this seller's items. Null sellers count as empty, matching
                     // the grouping done above.
-                    dt2 = dt.Select(string.Format("isnull(vendedor,'')='{0}'", dtUltimaImpresion.Rows[j]["vendedor"].ToString().Replace("'", "''"))).CopyToDataTable();
+                    dtDetalle2 = dt.Select(string.Format("isnull(vendedor,'')='{0}'", dtUltimaImpresion.Rows[j]["vendedor"].ToString().Replace("'", "''"))).CopyToDataTable();
                     if (drarolorLogin.ComandaConValor == "1")
                     {
                         mmo.Text += "CANT. ".PadRight(6) + "DESCRIPCION".PadRight(26) + "VALOR" + Environment.NewLine;
                         mmo.Text += "-----".PadRight(39, '-') + Environment.NewLine;
-                        for (int i = 0; i < dt2.Rows.Count; i++)
+                        for (int i = 0; i < dtDetalle2.Rows.Count; i++)
                         {
                             // Descriptions longer than 25 characters are cut to 25. Padding the
                             // text to 26 keeps at least one space before the price column.
-                            if (dt2.Rows[i]["Descripcion"].ToString().Length <= 25)
+                            if (dtDetalle2.Rows[i]["Descripcion"].ToString().Length <= 25)
                             {
                                 // The quantity and value are formatted as numbers with no
                                 // decimals. Only the value carries the "$ " prefix.
-                                mmo.Text += decimal.Parse(dt2.Rows[i]["Cantidad"].ToString()).ToString("n0").PadRight(6) + dt2.Rows[i]["Descripcion"].ToString().PadRight(26) + "$ " + decimal.Parse(dt2.Rows[i]["Valor"].ToString()).ToString("n0") + Environment.NewLine;
+                                mmo.Text += decimal.Parse(dtDetalle2.Rows[i]["Cantidad"].ToString()).ToString("n0").PadRight(6) + dtDetalle2.Rows[i]["Descripcion"].ToString().PadRight(26) + "$ " + decimal.Parse(dtDetalle2.Rows[i]["Valor"].ToString()).ToString("n0") + Environment.NewLine;
                             }
                             else
                             {
-                                mmo.Text += decimal.Parse(dt2.Rows[i]["Cantidad"].ToString()).ToString("n0").PadRight(6) + dt2.Rows[i]["Descripcion"].ToString().Substring(0, 25).PadRight(26) + "$ " + decimal.Parse(dt2.Rows[i]["Valor"].ToString()).ToString("n0") + Environment.NewLine;
+                                mmo.Text += decimal.Parse(dtDetalle2.Rows[i]["Cantidad"].ToString()).ToString("n0").PadRight(6) + dtDetalle2.Rows[i]["Descripcion"].ToString().Substring(0, 25).PadRight(26) + "$ " + decimal.Parse(dtDetalle2.Rows[i]["Valor"].ToString()).ToString("n0") + Environment.NewLine;
                             }
                             // Reset clears both the rows and the schema, so the previous item's
                             // extras never carry over.
@@ -437,8 +437,8 @@ namespace SELRAZO.ReglasNegocio
                             // item with a "***" prefix.
                             da.SelectCommand.CommandText = String.Format(@" select caracteristica from facturascaracteristicas where numero=@numero and idreferencia=@idreferencia and idregistro=@idregistro");
                             da.SelectCommand.Parameters.AddWithValue("numero", strNumero);
-                            da.SelectCommand.Parameters.AddWithValue("idreferencia", dt2.Rows[i]["IdReferencia"].ToString());
-                            da.SelectCommand.Parameters.AddWithValue("idregistro", dt2.Rows[i]["idregistro"].ToString());
+                            da.SelectCommand.Parameters.AddWithValue("idreferencia", dtDetalle2.Rows[i]["IdReferencia"].ToString());
+                            da.SelectCommand.Parameters.AddWithValue("idregistro", dtDetalle2.Rows[i]["idregistro"].ToString());
                             da.Fill(dtCaracteristica);
                             da.SelectCommand.Parameters.Clear();
                             for (int k = 0; k < dtCaracteristica.Rows.Count; k++)
@@ -453,14 +453,14 @@ namespace SELRAZO.ReglasNegocio
                         // 39 to make room for the value column.
                         mmo.Text += "CANT. ".PadRight(6) + "DESCRIPCION".PadRight(28) + Environment.NewLine;
                         mmo.Text += "-----".PadRight(35, '-') + Environment.NewLine;
-                        for (int i = 0; i < dt2.Rows.Count; i++)
+                        for (int i = 0; i < dtDetalle2.Rows.Count; i++)
                         {
-                            mmo.Text += string.Format("{0:c}", dt2.Rows[i]["Cantidad"].ToString()).PadRight(6) + dt2.Rows[i]["Descripcion"].ToString().PadRight(26) + Environment.NewLine;
+                            mmo.Text += string.Format("{0:c}", dtDetalle2.Rows[i]["Cantidad"].ToString()).PadRight(6) + dtDetalle2.Rows[i]["Descripcion"].ToString().PadRight(26) + Environment.NewLine;
                             dtCaracteristica.Reset();
                             da.SelectCommand.CommandText = String.Format(@" select caracteristica from facturascaracteristicas where numero=@numero and idreferencia=@idreferencia and idregistro=@idregistro");
                             da.SelectCommand.Parameters.AddWithValue("numero", strNumero);
-                            da.SelectCommand.Parameters.AddWithValue("idreferencia", dt2.Rows[i]["IdReferencia"].ToString());
-                            da.SelectCommand.Parameters.AddWithValue("idregistro", dt2.Rows[i]["idregistro"].ToString());
+                            da.SelectCommand.Parameters.AddWithValue("idreferencia", dtDetalle2.Rows[i]["IdReferencia"].ToString());
+                            da.SelectCommand.Parameters.AddWithValue("idregistro", dtDetalle2.Rows[i]["idregistro"].ToString());
                             da.Fill(dtCaracteristica);
                             da.SelectCommand.Parameters.Clear();
                             for (int k = 0; k < dtCaracteristica.Rows.Count; k++)
@@ -569,8 +569,8 @@ namespace SELRAZO.ReglasNegocio
                 cn.Dispose();
                 dt.Dispose();
                 dtCaracteristica.Dispose();
-                dt1.Dispose();
-                dt2.Dispose();
+                dtEncabezado.Dispose();
+                dtDetalle2.Dispose();
                 dtEmpresa.Dispose();
                 dtUltimaImpresion.Dispose();
             }
