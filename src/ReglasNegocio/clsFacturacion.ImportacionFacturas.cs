@@ -58,7 +58,7 @@ namespace SELRAZO.ReglasNegocio
                     // it is already in the table and inserted if it is new. If the file repeats a
                     // Numero, the later row overwrites the earlier one inside the same
                     // transaction.
-                    string sql2 = @"
+                    string sqlUpsert = @"
                                         UPDATE Facturas1 SET
                                             Mes = @Mes, Anulado = @Anulado, IdBodega = @IdBodega, Nit = @Nit, 
                                             Vendedor = @Vendedor, Descuento = @Descuento, FechaCreacion = @FechaCreacion,
@@ -112,89 +112,89 @@ namespace SELRAZO.ReglasNegocio
                                             @fechadespacho, @recogerdinero, @totalipc, @total_ibua, @total_icui,
                                             @idestudiante, @transmitidocontabilidad
                                         WHERE NOT EXISTS(SELECT Numero FROM Facturas1 WHERE Numero = @Numero)";
-                    dataAdapter.SelectCommand.CommandText = sql2;
-                    SqlParameterCollection parms2 = dataAdapter.SelectCommand.Parameters;
+                    dataAdapter.SelectCommand.CommandText = sqlUpsert;
+                    SqlParameterCollection parms = dataAdapter.SelectCommand.Parameters;
                     
                     // Agregar parámetros
-                    parms2.AddWithValue("@Numero", numero);
-                    parms2.AddWithValue("@Mes", dtFacturas1.Rows[i]["Mes"]);
+                    parms.AddWithValue("@Numero", numero);
+                    parms.AddWithValue("@Mes", dtFacturas1.Rows[i]["Mes"]);
                     // bool.Parse accepts only "True" or "False", ignoring case and surrounding
                     // spaces. Values such as "1", "SI" or an empty cell throw, and the whole file
                     // is rolled back. The other yes/no columns go through ConvertToBoolean
                     // instead.
-                    parms2.AddWithValue("@Anulado", bool.Parse(dtFacturas1.Rows[i]["Anulado"].ToString()));
-                    parms2.AddWithValue("@IdBodega", dtFacturas1.Rows[i]["IdBodega"]);
-                    parms2.AddWithValue("@Nit", dtFacturas1.Rows[i]["Nit"]);
-                    parms2.AddWithValue("@Vendedor", dtFacturas1.Rows[i]["Vendedor"]);
+                    parms.AddWithValue("@Anulado", bool.Parse(dtFacturas1.Rows[i]["Anulado"].ToString()));
+                    parms.AddWithValue("@IdBodega", dtFacturas1.Rows[i]["IdBodega"]);
+                    parms.AddWithValue("@Nit", dtFacturas1.Rows[i]["Nit"]);
+                    parms.AddWithValue("@Vendedor", dtFacturas1.Rows[i]["Vendedor"]);
                     // decimal.Parse throws on an empty cell and uses the current culture's decimal
                     // separator. An error here aborts the whole import, unlike the columns read
                     // through ConvertToDecimal, which turn blanks into 0.
-                    parms2.AddWithValue("@Descuento", decimal.Parse(dtFacturas1.Rows[i]["Descuento"].ToString()));
-                    parms2.AddWithValue("@FechaCreacion", ParseFechaExcel(dtFacturas1.Rows[i]["FechaCreacion"], "FechaCreacion") ?? (object)DBNull.Value);
-                    parms2.AddWithValue("@Observaciones", dtFacturas1.Rows[i]["Observaciones"]);
-                    parms2.AddWithValue("@IdUsuario", dtFacturas1.Rows[i]["IdUsuario"]);
-                    parms2.AddWithValue("@FechaVencimiento", ParseFechaExcel(dtFacturas1.Rows[i]["FechaVencimiento"], "FechaVencimiento") ?? (object)DBNull.Value);
-                    parms2.AddWithValue("@Fecha", ParseFechaExcel(dtFacturas1.Rows[i]["Fecha"], "Fecha") ?? (object)DBNull.Value);
-                    parms2.AddWithValue("@IdCaja", dtFacturas1.Rows[i]["IdCaja"]);
-                    parms2.AddWithValue("@Transmitido", ConvertToBoolean(dtFacturas1.Rows[i]["Transmitido"]));
-                    parms2.AddWithValue("@placa", dtFacturas1.Rows[i]["placa"]);
-                    parms2.AddWithValue("@kilometraje", ConvertToDecimal(dtFacturas1.Rows[i]["kilometraje"]));
-                    parms2.AddWithValue("@espera", ConvertToBoolean(dtFacturas1.Rows[i]["espera"]));
-                    parms2.AddWithValue("@ordenservicio", dtFacturas1.Rows[i]["ordenservicio"]);
-                    parms2.AddWithValue("@IdCentroCosto", dtFacturas1.Rows[i]["IdCentroCosto"]);
-                    parms2.AddWithValue("@Cortesia", ConvertToBoolean(dtFacturas1.Rows[i]["Cortesia"]));
-                    parms2.AddWithValue("@Cotizacion", ConvertToBoolean(dtFacturas1.Rows[i]["Cotizacion"]));
-                    parms2.AddWithValue("@IdConsecutivo", dtFacturas1.Rows[i]["IdConsecutivo"]);
-                    parms2.AddWithValue("@Flete", ConvertToDecimal(dtFacturas1.Rows[i]["Flete"]));
-                    parms2.AddWithValue("@IdLinea", dtFacturas1.Rows[i]["IdLinea"]);
-                    parms2.AddWithValue("@idsede", dtFacturas1.Rows[i]["idsede"]);
-                    parms2.AddWithValue("@IdContrato", dtFacturas1.Rows[i]["IdContrato"]);
-                    parms2.AddWithValue("@propina", ConvertToDecimal(dtFacturas1.Rows[i]["propina"]));
-                    parms2.AddWithValue("@idimpuesto", dtFacturas1.Rows[i]["idimpuesto"]);
-                    parms2.AddWithValue("@porcretefuente", ConvertToDecimal(dtFacturas1.Rows[i]["porcretefuente"]));
-                    parms2.AddWithValue("@retefuente", ConvertToDecimal(dtFacturas1.Rows[i]["retefuente"]));
-                    parms2.AddWithValue("@numerocajaapertura", dtFacturas1.Rows[i]["numerocajaapertura"]);
-                    parms2.AddWithValue("@totalItems", ConvertToDecimal(dtFacturas1.Rows[i]["totalItems"]));
-                    parms2.AddWithValue("@subtotal", ConvertToDecimal(dtFacturas1.Rows[i]["subtotal"]));
-                    parms2.AddWithValue("@valordescuento", ConvertToDecimal(dtFacturas1.Rows[i]["valordescuento"]));
-                    parms2.AddWithValue("@valoriva", ConvertToDecimal(dtFacturas1.Rows[i]["valoriva"]));
-                    parms2.AddWithValue("@valorimpoconsumo", ConvertToDecimal(dtFacturas1.Rows[i]["valorimpoconsumo"]));
-                    parms2.AddWithValue("@total", ConvertToDecimal(dtFacturas1.Rows[i]["total"]));
-                    parms2.AddWithValue("@totalanticipo", ConvertToDecimal(dtFacturas1.Rows[i]["totalanticipo"]));
-                    parms2.AddWithValue("@tipoempresa", dtFacturas1.Rows[i]["tipoempresa"]);
-                    parms2.AddWithValue("@tipocliente", dtFacturas1.Rows[i]["tipocliente"]);
-                    parms2.AddWithValue("@calculareteiva", ConvertToBoolean(dtFacturas1.Rows[i]["calculareteiva"]));
-                    parms2.AddWithValue("@reteiva", ConvertToDecimal(dtFacturas1.Rows[i]["reteiva"]));
-                    parms2.AddWithValue("@reteica", ConvertToDecimal(dtFacturas1.Rows[i]["reteica"]));
-                    parms2.AddWithValue("@calculareteica", ConvertToBoolean(dtFacturas1.Rows[i]["calculareteica"]));
-                    parms2.AddWithValue("@numerofe", dtFacturas1.Rows[i]["numerofe"]);
-                    parms2.AddWithValue("@xmloriginal", dtFacturas1.Rows[i]["xmloriginal"]);
-                    parms2.AddWithValue("@xmlfirmado", dtFacturas1.Rows[i]["xmlfirmado"]);
-                    parms2.AddWithValue("@cufe", dtFacturas1.Rows[i]["cufe"]);
-                    parms2.AddWithValue("@transmitidodian", ConvertToBoolean(dtFacturas1.Rows[i]["transmitidodian"]));
-                    parms2.AddWithValue("@numeroticket", dtFacturas1.Rows[i]["numeroticket"]);
-                    parms2.AddWithValue("@cantidadclientes", ConvertToDecimal(dtFacturas1.Rows[i]["cantidadclientes"]));
-                    parms2.AddWithValue("@valorpropina", ConvertToDecimal(dtFacturas1.Rows[i]["valorpropina"]));
-                    parms2.AddWithValue("@prefijo", dtFacturas1.Rows[i]["prefijo"]);
-                    parms2.AddWithValue("@desde", dtFacturas1.Rows[i]["desde"]);
-                    parms2.AddWithValue("@hasta", dtFacturas1.Rows[i]["hasta"]);
-                    parms2.AddWithValue("@resolucion", dtFacturas1.Rows[i]["resolucion"]);
+                    parms.AddWithValue("@Descuento", decimal.Parse(dtFacturas1.Rows[i]["Descuento"].ToString()));
+                    parms.AddWithValue("@FechaCreacion", ParseFechaExcel(dtFacturas1.Rows[i]["FechaCreacion"], "FechaCreacion") ?? (object)DBNull.Value);
+                    parms.AddWithValue("@Observaciones", dtFacturas1.Rows[i]["Observaciones"]);
+                    parms.AddWithValue("@IdUsuario", dtFacturas1.Rows[i]["IdUsuario"]);
+                    parms.AddWithValue("@FechaVencimiento", ParseFechaExcel(dtFacturas1.Rows[i]["FechaVencimiento"], "FechaVencimiento") ?? (object)DBNull.Value);
+                    parms.AddWithValue("@Fecha", ParseFechaExcel(dtFacturas1.Rows[i]["Fecha"], "Fecha") ?? (object)DBNull.Value);
+                    parms.AddWithValue("@IdCaja", dtFacturas1.Rows[i]["IdCaja"]);
+                    parms.AddWithValue("@Transmitido", ConvertToBoolean(dtFacturas1.Rows[i]["Transmitido"]));
+                    parms.AddWithValue("@placa", dtFacturas1.Rows[i]["placa"]);
+                    parms.AddWithValue("@kilometraje", ConvertToDecimal(dtFacturas1.Rows[i]["kilometraje"]));
+                    parms.AddWithValue("@espera", ConvertToBoolean(dtFacturas1.Rows[i]["espera"]));
+                    parms.AddWithValue("@ordenservicio", dtFacturas1.Rows[i]["ordenservicio"]);
+                    parms.AddWithValue("@IdCentroCosto", dtFacturas1.Rows[i]["IdCentroCosto"]);
+                    parms.AddWithValue("@Cortesia", ConvertToBoolean(dtFacturas1.Rows[i]["Cortesia"]));
+                    parms.AddWithValue("@Cotizacion", ConvertToBoolean(dtFacturas1.Rows[i]["Cotizacion"]));
+                    parms.AddWithValue("@IdConsecutivo", dtFacturas1.Rows[i]["IdConsecutivo"]);
+                    parms.AddWithValue("@Flete", ConvertToDecimal(dtFacturas1.Rows[i]["Flete"]));
+                    parms.AddWithValue("@IdLinea", dtFacturas1.Rows[i]["IdLinea"]);
+                    parms.AddWithValue("@idsede", dtFacturas1.Rows[i]["idsede"]);
+                    parms.AddWithValue("@IdContrato", dtFacturas1.Rows[i]["IdContrato"]);
+                    parms.AddWithValue("@propina", ConvertToDecimal(dtFacturas1.Rows[i]["propina"]));
+                    parms.AddWithValue("@idimpuesto", dtFacturas1.Rows[i]["idimpuesto"]);
+                    parms.AddWithValue("@porcretefuente", ConvertToDecimal(dtFacturas1.Rows[i]["porcretefuente"]));
+                    parms.AddWithValue("@retefuente", ConvertToDecimal(dtFacturas1.Rows[i]["retefuente"]));
+                    parms.AddWithValue("@numerocajaapertura", dtFacturas1.Rows[i]["numerocajaapertura"]);
+                    parms.AddWithValue("@totalItems", ConvertToDecimal(dtFacturas1.Rows[i]["totalItems"]));
+                    parms.AddWithValue("@subtotal", ConvertToDecimal(dtFacturas1.Rows[i]["subtotal"]));
+                    parms.AddWithValue("@valordescuento", ConvertToDecimal(dtFacturas1.Rows[i]["valordescuento"]));
+                    parms.AddWithValue("@valoriva", ConvertToDecimal(dtFacturas1.Rows[i]["valoriva"]));
+                    parms.AddWithValue("@valorimpoconsumo", ConvertToDecimal(dtFacturas1.Rows[i]["valorimpoconsumo"]));
+                    parms.AddWithValue("@total", ConvertToDecimal(dtFacturas1.Rows[i]["total"]));
+                    parms.AddWithValue("@totalanticipo", ConvertToDecimal(dtFacturas1.Rows[i]["totalanticipo"]));
+                    parms.AddWithValue("@tipoempresa", dtFacturas1.Rows[i]["tipoempresa"]);
+                    parms.AddWithValue("@tipocliente", dtFacturas1.Rows[i]["tipocliente"]);
+                    parms.AddWithValue("@calculareteiva", ConvertToBoolean(dtFacturas1.Rows[i]["calculareteiva"]));
+                    parms.AddWithValue("@reteiva", ConvertToDecimal(dtFacturas1.Rows[i]["reteiva"]));
+                    parms.AddWithValue("@reteica", ConvertToDecimal(dtFacturas1.Rows[i]["reteica"]));
+                    parms.AddWithValue("@calculareteica", ConvertToBoolean(dtFacturas1.Rows[i]["calculareteica"]));
+                    parms.AddWithValue("@numerofe", dtFacturas1.Rows[i]["numerofe"]);
+                    parms.AddWithValue("@xmloriginal", dtFacturas1.Rows[i]["xmloriginal"]);
+                    parms.AddWithValue("@xmlfirmado", dtFacturas1.Rows[i]["xmlfirmado"]);
+                    parms.AddWithValue("@cufe", dtFacturas1.Rows[i]["cufe"]);
+                    parms.AddWithValue("@transmitidodian", ConvertToBoolean(dtFacturas1.Rows[i]["transmitidodian"]));
+                    parms.AddWithValue("@numeroticket", dtFacturas1.Rows[i]["numeroticket"]);
+                    parms.AddWithValue("@cantidadclientes", ConvertToDecimal(dtFacturas1.Rows[i]["cantidadclientes"]));
+                    parms.AddWithValue("@valorpropina", ConvertToDecimal(dtFacturas1.Rows[i]["valorpropina"]));
+                    parms.AddWithValue("@prefijo", dtFacturas1.Rows[i]["prefijo"]);
+                    parms.AddWithValue("@desde", dtFacturas1.Rows[i]["desde"]);
+                    parms.AddWithValue("@hasta", dtFacturas1.Rows[i]["hasta"]);
+                    parms.AddWithValue("@resolucion", dtFacturas1.Rows[i]["resolucion"]);
                     // fecharesolucion and fechafinresolucion are passed as the cell's text, not
                     // parsed as dates. Their conversion is left to the database column type.
-                    parms2.AddWithValue("@fecharesolucion", dtFacturas1.Rows[i]["fecharesolucion"].ToString());
-                    parms2.AddWithValue("@fechafinresolucion", dtFacturas1.Rows[i]["fechafinresolucion"].ToString());
-                    parms2.AddWithValue("@contingencia", ConvertToBoolean(dtFacturas1.Rows[i]["contingencia"]));
-                    parms2.AddWithValue("@tipopedido", dtFacturas1.Rows[i]["tipopedido"]);
-                    parms2.AddWithValue("@vale", ConvertToBoolean(dtFacturas1.Rows[i]["vale"]));
+                    parms.AddWithValue("@fecharesolucion", dtFacturas1.Rows[i]["fecharesolucion"].ToString());
+                    parms.AddWithValue("@fechafinresolucion", dtFacturas1.Rows[i]["fechafinresolucion"].ToString());
+                    parms.AddWithValue("@contingencia", ConvertToBoolean(dtFacturas1.Rows[i]["contingencia"]));
+                    parms.AddWithValue("@tipopedido", dtFacturas1.Rows[i]["tipopedido"]);
+                    parms.AddWithValue("@vale", ConvertToBoolean(dtFacturas1.Rows[i]["vale"]));
                     // A date that is empty or cannot be read becomes DBNull, so the column is
                     // stored as NULL.
-                    parms2.AddWithValue("@fechadespacho", ParseFechaExcel(dtFacturas1.Rows[i]["fechadespacho"], "fechadespacho") ?? (object)DBNull.Value);
-                    parms2.AddWithValue("@recogerdinero", ConvertToBoolean(dtFacturas1.Rows[i]["recogerdinero"]));
-                    parms2.AddWithValue("@totalipc", ConvertToDecimal(dtFacturas1.Rows[i]["totalipc"]));
-                    parms2.AddWithValue("@total_ibua", ConvertToDecimal(dtFacturas1.Rows[i]["total_ibua"]));
-                    parms2.AddWithValue("@total_icui", ConvertToDecimal(dtFacturas1.Rows[i]["total_icui"]));
-                    parms2.AddWithValue("@idestudiante", dtFacturas1.Rows[i]["idestudiante"]);
-                    parms2.AddWithValue("@transmitidocontabilidad", ConvertToBoolean(dtFacturas1.Rows[i]["transmitidocontabilidad"]));
+                    parms.AddWithValue("@fechadespacho", ParseFechaExcel(dtFacturas1.Rows[i]["fechadespacho"], "fechadespacho") ?? (object)DBNull.Value);
+                    parms.AddWithValue("@recogerdinero", ConvertToBoolean(dtFacturas1.Rows[i]["recogerdinero"]));
+                    parms.AddWithValue("@totalipc", ConvertToDecimal(dtFacturas1.Rows[i]["totalipc"]));
+                    parms.AddWithValue("@total_ibua", ConvertToDecimal(dtFacturas1.Rows[i]["total_ibua"]));
+                    parms.AddWithValue("@total_icui", ConvertToDecimal(dtFacturas1.Rows[i]["total_icui"]));
+                    parms.AddWithValue("@idestudiante", dtFacturas1.Rows[i]["idestudiante"]);
+                    parms.AddWithValue("@transmitidocontabilidad", ConvertToBoolean(dtFacturas1.Rows[i]["transmitidocontabilidad"]));
                     
                     dataAdapter.SelectCommand.ExecuteNonQuery();
                     // The same command object is reused for every row. Clearing the parameters
@@ -444,7 +444,7 @@ namespace SELRAZO.ReglasNegocio
                     // This is the same update-then-insert pattern as for Facturas1, keyed on ID.
                     // An existing line is overwritten and a new one is inserted. Repeated IDs in
                     // the file leave the last row's values.
-                    string sql2 = @"
+                    string sqlUpsert = @"
            UPDATE Facturas2 SET
                Numero = @Numero, IdReferencia = @IdReferencia, Descripcion = @Descripcion,
                Cantidad = @Cantidad, Valor = @Valor, Descuento = @Descuento, IVA = @IVA,
@@ -470,44 +470,44 @@ namespace SELRAZO.ReglasNegocio
                @descripunidad, @idvendedor, @costo, @idbodega, @lote, @ipc,
                @imp_ibua, @imp_icui
            WHERE NOT EXISTS(SELECT ID FROM Facturas2 WHERE ID = @ID)";
-                    dataAdapter.SelectCommand.CommandText = sql2;
-                    SqlParameterCollection parms2 = dataAdapter.SelectCommand.Parameters;
+                    dataAdapter.SelectCommand.CommandText = sqlUpsert;
+                    SqlParameterCollection parms = dataAdapter.SelectCommand.Parameters;
                     
                     // Agregar parámetros
-                    parms2.AddWithValue("@ID", id);
-                    parms2.AddWithValue("@Numero", dtFacturas2.Rows[i]["Numero"]);
-                    parms2.AddWithValue("@IdReferencia", dtFacturas2.Rows[i]["IdReferencia"]);
-                    parms2.AddWithValue("@Descripcion", dtFacturas2.Rows[i]["Descripcion"]);
+                    parms.AddWithValue("@ID", id);
+                    parms.AddWithValue("@Numero", dtFacturas2.Rows[i]["Numero"]);
+                    parms.AddWithValue("@IdReferencia", dtFacturas2.Rows[i]["IdReferencia"]);
+                    parms.AddWithValue("@Descripcion", dtFacturas2.Rows[i]["Descripcion"]);
                     // Cantidad, Valor, Descuento and IVA must all be present and parse in the
                     // current culture. A blank cell throws and rolls back every line in the file.
-                    parms2.AddWithValue("@Cantidad", decimal.Parse(dtFacturas2.Rows[i]["Cantidad"].ToString()));
-                    parms2.AddWithValue("@Valor", decimal.Parse(dtFacturas2.Rows[i]["Valor"].ToString()));
-                    parms2.AddWithValue("@Descuento", decimal.Parse(dtFacturas2.Rows[i]["Descuento"].ToString()));
-                    parms2.AddWithValue("@IVA", decimal.Parse(dtFacturas2.Rows[i]["IVA"].ToString()));
+                    parms.AddWithValue("@Cantidad", decimal.Parse(dtFacturas2.Rows[i]["Cantidad"].ToString()));
+                    parms.AddWithValue("@Valor", decimal.Parse(dtFacturas2.Rows[i]["Valor"].ToString()));
+                    parms.AddWithValue("@Descuento", decimal.Parse(dtFacturas2.Rows[i]["Descuento"].ToString()));
+                    parms.AddWithValue("@IVA", decimal.Parse(dtFacturas2.Rows[i]["IVA"].ToString()));
                     // Only "True" or "False" is accepted here. Any other value aborts the import.
-                    parms2.AddWithValue("@Anulado", bool.Parse(dtFacturas2.Rows[i]["Anulado"].ToString()));
-                    parms2.AddWithValue("@remision", dtFacturas2.Rows[i]["remision"]);
-                    parms2.AddWithValue("@pedido", dtFacturas2.Rows[i]["pedido"]);
-                    parms2.AddWithValue("@idfuente", dtFacturas2.Rows[i]["idfuente"]);
-                    parms2.AddWithValue("@numordenservicio", dtFacturas2.Rows[i]["numordenservicio"]);
-                    parms2.AddWithValue("@oculto", ConvertToBoolean(dtFacturas2.Rows[i]["oculto"]));
-                    parms2.AddWithValue("@impoconsumo", ConvertToDecimal(dtFacturas2.Rows[i]["impoconsumo"]));
-                    parms2.AddWithValue("@imprimir", ConvertToBoolean(dtFacturas2.Rows[i]["imprimir"]));
-                    parms2.AddWithValue("@estado", dtFacturas2.Rows[i]["estado"]);
-                    parms2.AddWithValue("@faltaseriales", ConvertToBoolean(dtFacturas2.Rows[i]["faltaseriales"]));
-                    parms2.AddWithValue("@tipo", dtFacturas2.Rows[i]["tipo"]);
-                    parms2.AddWithValue("@idregistro", dtFacturas2.Rows[i]["idregistro"]);
+                    parms.AddWithValue("@Anulado", bool.Parse(dtFacturas2.Rows[i]["Anulado"].ToString()));
+                    parms.AddWithValue("@remision", dtFacturas2.Rows[i]["remision"]);
+                    parms.AddWithValue("@pedido", dtFacturas2.Rows[i]["pedido"]);
+                    parms.AddWithValue("@idfuente", dtFacturas2.Rows[i]["idfuente"]);
+                    parms.AddWithValue("@numordenservicio", dtFacturas2.Rows[i]["numordenservicio"]);
+                    parms.AddWithValue("@oculto", ConvertToBoolean(dtFacturas2.Rows[i]["oculto"]));
+                    parms.AddWithValue("@impoconsumo", ConvertToDecimal(dtFacturas2.Rows[i]["impoconsumo"]));
+                    parms.AddWithValue("@imprimir", ConvertToBoolean(dtFacturas2.Rows[i]["imprimir"]));
+                    parms.AddWithValue("@estado", dtFacturas2.Rows[i]["estado"]);
+                    parms.AddWithValue("@faltaseriales", ConvertToBoolean(dtFacturas2.Rows[i]["faltaseriales"]));
+                    parms.AddWithValue("@tipo", dtFacturas2.Rows[i]["tipo"]);
+                    parms.AddWithValue("@idregistro", dtFacturas2.Rows[i]["idregistro"]);
                     // A fechaenviocomanda that is blank or cannot be read is stored as NULL.
-                    parms2.AddWithValue("@fechaenviocomanda", ParseFechaExcel(dtFacturas2.Rows[i]["fechaenviocomanda"], "fechaenviocomanda") ?? (object)DBNull.Value);
-                    parms2.AddWithValue("@comandaenviada", ConvertToBoolean(dtFacturas2.Rows[i]["comandaenviada"]));
-                    parms2.AddWithValue("@descripunidad", dtFacturas2.Rows[i]["descripunidad"]);
-                    parms2.AddWithValue("@idvendedor", dtFacturas2.Rows[i]["idvendedor"]);
-                    parms2.AddWithValue("@costo", ConvertToDecimal(dtFacturas2.Rows[i]["costo"]));
-                    parms2.AddWithValue("@idbodega", dtFacturas2.Rows[i]["idbodega"]);
-                    parms2.AddWithValue("@lote", dtFacturas2.Rows[i]["lote"]);
-                    parms2.AddWithValue("@ipc", ConvertToDecimal(dtFacturas2.Rows[i]["ipc"]));
-                    parms2.AddWithValue("@imp_ibua", ConvertToDecimal(dtFacturas2.Rows[i]["imp_ibua"]));
-                    parms2.AddWithValue("@imp_icui", ConvertToDecimal(dtFacturas2.Rows[i]["imp_icui"]));
+                    parms.AddWithValue("@fechaenviocomanda", ParseFechaExcel(dtFacturas2.Rows[i]["fechaenviocomanda"], "fechaenviocomanda") ?? (object)DBNull.Value);
+                    parms.AddWithValue("@comandaenviada", ConvertToBoolean(dtFacturas2.Rows[i]["comandaenviada"]));
+                    parms.AddWithValue("@descripunidad", dtFacturas2.Rows[i]["descripunidad"]);
+                    parms.AddWithValue("@idvendedor", dtFacturas2.Rows[i]["idvendedor"]);
+                    parms.AddWithValue("@costo", ConvertToDecimal(dtFacturas2.Rows[i]["costo"]));
+                    parms.AddWithValue("@idbodega", dtFacturas2.Rows[i]["idbodega"]);
+                    parms.AddWithValue("@lote", dtFacturas2.Rows[i]["lote"]);
+                    parms.AddWithValue("@ipc", ConvertToDecimal(dtFacturas2.Rows[i]["ipc"]));
+                    parms.AddWithValue("@imp_ibua", ConvertToDecimal(dtFacturas2.Rows[i]["imp_ibua"]));
+                    parms.AddWithValue("@imp_icui", ConvertToDecimal(dtFacturas2.Rows[i]["imp_icui"]));
                     
                     dataAdapter.SelectCommand.ExecuteNonQuery();
                     // Clearing the parameters allows the same command to be refilled with the same
