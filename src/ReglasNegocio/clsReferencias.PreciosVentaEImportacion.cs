@@ -45,19 +45,19 @@ namespace SELRAZO.ReglasNegocio
 
                 string bdAdmitivo = ConfigurationManager.AppSettings["bdAdmitivo"];
                 string textoSql = "";
-                string sql2="";
+                string camposActualizar="";
 
                 // Only percentages above zero add a SET clause. A zero or negative value leaves
                 // that price and its stored percentage unchanged. Every fragment ends with a
                 // comma, so the SQL stays valid only because a final assignment always follows.
-                if (paraPorcPrecioV1 > 0) sql2+=" PrecioVenta1=@costo / (1- (@porcv1 /100)),  porcpreciov1=@porcv1, ";
-                if (paraPorcPrecioV2 > 0) sql2+=" PrecioVenta2=@costo / (1- (@porcv2 /100)), porcpreciov2=@porcv2, ";
-                if (paraPorcPrecioV3 > 0) sql2+=" PrecioVenta3=@costo / (1- (@porcv3 /100)), porcpreciov3=@porcv3, ";
-                if (paraPorcPrecioV4 > 0) sql2+=" PrecioVenta4=@costo / (1- (@porcv4 /100)), porcpreciov4=@porcv4, ";
+                if (paraPorcPrecioV1 > 0) camposActualizar+=" PrecioVenta1=@costo / (1- (@porcv1 /100)),  porcpreciov1=@porcv1, ";
+                if (paraPorcPrecioV2 > 0) camposActualizar+=" PrecioVenta2=@costo / (1- (@porcv2 /100)), porcpreciov2=@porcv2, ";
+                if (paraPorcPrecioV3 > 0) camposActualizar+=" PrecioVenta3=@costo / (1- (@porcv3 /100)), porcpreciov3=@porcv3, ";
+                if (paraPorcPrecioV4 > 0) camposActualizar+=" PrecioVenta4=@costo / (1- (@porcv4 /100)), porcpreciov4=@porcv4, ";
 
                 // The cost type is always written, even when no percentage is positive and no
                 // price changes.
-                sql2 += " tipocosto=@tipocosto, ";
+                camposActualizar += " tipocosto=@tipocosto, ";
 
                 // Assigning IdReferencia to itself is a no-op that takes the trailing comma left
                 // by the fragments above. Keep it last in the SET list.
@@ -65,7 +65,7 @@ namespace SELRAZO.ReglasNegocio
                                             set {1}
                                                 IdReferencia=@IdReferencia
                                                
-	                                        where IdReferencia=@IdReferencia", bdAdmitivo, sql2);
+	                                        where IdReferencia=@IdReferencia", bdAdmitivo, camposActualizar);
 
                 elAdaptador.SelectCommand.CommandText = textoSql;
 
@@ -136,7 +136,7 @@ namespace SELRAZO.ReglasNegocio
 
                 
                 string textoSql = "";
-                string sql2="";
+                string camposActualizar="";
 
                 // The weighted cost includes the item's IVA: a stored 1000 with IVA 19 yields
                 // 1190. The last cost is the newest non-voided goods entry or purchase line for
@@ -181,7 +181,7 @@ namespace SELRAZO.ReglasNegocio
                 // item never carry over.
                 for (int i=0;i<laTabla.Rows.Count;i++)
                 {
-                    sql2="";
+                    camposActualizar="";
 
                     // A cost type other than "0", "1" or "2" matches no case. The item is then
                     // still updated, but only its tipocosto changes.
@@ -196,10 +196,10 @@ namespace SELRAZO.ReglasNegocio
                                 // the SQL text. The literal therefore never has a decimal
                                 // separator that depends on the current culture. A cost of 1234.6
                                 // is written as 1235.
-                                if (paraPorcPrecioV1 > 0) sql2+=string.Format(" r.PrecioVenta1= {0} / (1- (@porcv1 /100)),  porcpreciov1=@porcv1, ",Math.Round(double.Parse(laTabla.Rows[i]["costoestandar"].ToString()),0));
-                                if (paraPorcPrecioV2 > 0) sql2+=string.Format(" r.PrecioVenta2= {0} / (1- (@porcv2 /100)), porcpreciov2=@porcv2, ",Math.Round(double.Parse(laTabla.Rows[i]["costoestandar"].ToString()),0));
-                                if (paraPorcPrecioV3 > 0) sql2+=string.Format(" r.PrecioVenta3= {0} / (1- (@porcv3 /100)), porcpreciov3=@porcv3, ",Math.Round(double.Parse(laTabla.Rows[i]["costoestandar"].ToString()),0));
-                                if (paraPorcPrecioV4 > 0) sql2+=string.Format(" r.PrecioVenta4= {0} / (1- (@porcv4 /100)), porcpreciov4=@porcv4, ",Math.Round(double.Parse(laTabla.Rows[i]["costoestandar"].ToString()),0));
+                                if (paraPorcPrecioV1 > 0) camposActualizar+=string.Format(" r.PrecioVenta1= {0} / (1- (@porcv1 /100)),  porcpreciov1=@porcv1, ",Math.Round(double.Parse(laTabla.Rows[i]["costoestandar"].ToString()),0));
+                                if (paraPorcPrecioV2 > 0) camposActualizar+=string.Format(" r.PrecioVenta2= {0} / (1- (@porcv2 /100)), porcpreciov2=@porcv2, ",Math.Round(double.Parse(laTabla.Rows[i]["costoestandar"].ToString()),0));
+                                if (paraPorcPrecioV3 > 0) camposActualizar+=string.Format(" r.PrecioVenta3= {0} / (1- (@porcv3 /100)), porcpreciov3=@porcv3, ",Math.Round(double.Parse(laTabla.Rows[i]["costoestandar"].ToString()),0));
+                                if (paraPorcPrecioV4 > 0) camposActualizar+=string.Format(" r.PrecioVenta4= {0} / (1- (@porcv4 /100)), porcpreciov4=@porcv4, ",Math.Round(double.Parse(laTabla.Rows[i]["costoestandar"].ToString()),0));
                             }
                             else continue;
                             break;
@@ -207,10 +207,10 @@ namespace SELRAZO.ReglasNegocio
                         case "1":
                            if(double.Parse(laTabla.Rows[i]["costoponderado"].ToString())>0)
                            {
-                                if (paraPorcPrecioV1 > 0) sql2+=string.Format(" r.PrecioVenta1= {0}  / (1- (@porcv1 /100)),  porcpreciov1=@porcv1,",Math.Round(double.Parse(laTabla.Rows[i]["costoponderado"].ToString()),0));
-                                if (paraPorcPrecioV2 > 0) sql2+=string.Format(" r.PrecioVenta2= {0} / (1- (@porcv2 /100)), porcpreciov2=@porcv2, ",Math.Round(double.Parse(laTabla.Rows[i]["costoponderado"].ToString()),0));
-                                if (paraPorcPrecioV3 > 0) sql2+=string.Format(" r.PrecioVenta3= {0} / (1- (@porcv3 /100)), porcpreciov3=@porcv3, ",Math.Round(double.Parse(laTabla.Rows[i]["costoponderado"].ToString()),0));
-                                if (paraPorcPrecioV4 > 0) sql2+=string.Format(" r.PrecioVenta4= {0} / (1- (@porcv4 /100)), porcpreciov4=@porcv4, ",Math.Round(double.Parse(laTabla.Rows[i]["costoponderado"].ToString()),0));
+                                if (paraPorcPrecioV1 > 0) camposActualizar+=string.Format(" r.PrecioVenta1= {0}  / (1- (@porcv1 /100)),  porcpreciov1=@porcv1,",Math.Round(double.Parse(laTabla.Rows[i]["costoponderado"].ToString()),0));
+                                if (paraPorcPrecioV2 > 0) camposActualizar+=string.Format(" r.PrecioVenta2= {0} / (1- (@porcv2 /100)), porcpreciov2=@porcv2, ",Math.Round(double.Parse(laTabla.Rows[i]["costoponderado"].ToString()),0));
+                                if (paraPorcPrecioV3 > 0) camposActualizar+=string.Format(" r.PrecioVenta3= {0} / (1- (@porcv3 /100)), porcpreciov3=@porcv3, ",Math.Round(double.Parse(laTabla.Rows[i]["costoponderado"].ToString()),0));
+                                if (paraPorcPrecioV4 > 0) camposActualizar+=string.Format(" r.PrecioVenta4= {0} / (1- (@porcv4 /100)), porcpreciov4=@porcv4, ",Math.Round(double.Parse(laTabla.Rows[i]["costoponderado"].ToString()),0));
                             }
                            else continue;
                             break;
@@ -218,10 +218,10 @@ namespace SELRAZO.ReglasNegocio
                         case "2":
                             if(double.Parse(laTabla.Rows[i]["ultimocosto"].ToString())>0)
                             {
-                                if (paraPorcPrecioV1 > 0) sql2+=string.Format(" r.PrecioVenta1= {0} / (1- (@porcv1 /100)),  porcpreciov1=@porcv1, ",Math.Round(double.Parse(laTabla.Rows[i]["ultimocosto"].ToString()),0));
-                                if (paraPorcPrecioV2 > 0) sql2+=string.Format(" r.PrecioVenta2= {0} / (1- (@porcv2 /100)), porcpreciov2=@porcv2, ",Math.Round(double.Parse(laTabla.Rows[i]["ultimocosto"].ToString()),0));
-                                if (paraPorcPrecioV3 > 0) sql2+=string.Format(" r.PrecioVenta3= {0} / (1- (@porcv3 /100)), porcpreciov3=@porcv3, ",Math.Round(double.Parse(laTabla.Rows[i]["ultimocosto"].ToString()),0));
-                                if (paraPorcPrecioV4 > 0) sql2+=string.Format(" r.PrecioVenta4= {0} / (1- (@porcv4 /100)), porcpreciov4=@porcv4, ",Math.Round(double.Parse(laTabla.Rows[i]["ultimocosto"].ToString()),0));
+                                if (paraPorcPrecioV1 > 0) camposActualizar+=string.Format(" r.PrecioVenta1= {0} / (1- (@porcv1 /100)),  porcpreciov1=@porcv1, ",Math.Round(double.Parse(laTabla.Rows[i]["ultimocosto"].ToString()),0));
+                                if (paraPorcPrecioV2 > 0) camposActualizar+=string.Format(" r.PrecioVenta2= {0} / (1- (@porcv2 /100)), porcpreciov2=@porcv2, ",Math.Round(double.Parse(laTabla.Rows[i]["ultimocosto"].ToString()),0));
+                                if (paraPorcPrecioV3 > 0) camposActualizar+=string.Format(" r.PrecioVenta3= {0} / (1- (@porcv3 /100)), porcpreciov3=@porcv3, ",Math.Round(double.Parse(laTabla.Rows[i]["ultimocosto"].ToString()),0));
+                                if (paraPorcPrecioV4 > 0) camposActualizar+=string.Format(" r.PrecioVenta4= {0} / (1- (@porcv4 /100)), porcpreciov4=@porcv4, ",Math.Round(double.Parse(laTabla.Rows[i]["ultimocosto"].ToString()),0));
                             }
                             else continue;
                             break;
@@ -230,7 +230,7 @@ namespace SELRAZO.ReglasNegocio
 
                     // As in the single-item update, every fragment ends with a comma, and the
                     // self-assignment of Ubicacion below absorbs the last one.
-                    sql2 += " tipocosto=@tipocosto, ";
+                    camposActualizar += " tipocosto=@tipocosto, ";
 
                     // The calcularprecioventa = 1 filter is repeated here on the UPDATE itself, so
                     // an item is changed only if the flag is still set.
@@ -238,7 +238,7 @@ namespace SELRAZO.ReglasNegocio
                                             set {0}
                                                 r.Ubicacion=Ubicacion
                                               from Referencias r 
-	                                        where r.IdReferencia=@IdReferencia and r.calcularprecioventa=1", sql2);
+	                                        where r.IdReferencia=@IdReferencia and r.calcularprecioventa=1", camposActualizar);
 
                      elAdaptador.SelectCommand.CommandText = textoSql;
 
