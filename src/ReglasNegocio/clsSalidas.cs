@@ -523,29 +523,29 @@ namespace SELRAZO.ReglasNegocio
 
 
                 //guardar el detalle 
-                decimal vdec1;
-                string vstr1 = "";
+                decimal saldo;
+                string ID = "";
                 string serie = "";
                 for (int i = 0; i < dtDetalleSalida.Rows.Count; ++i)
                 {
                     //obtengo el idunico
                     if (dtDetalleSalida.Rows[i]["ID"].ToString() == "")
                     {//guardado nuevo
-                        vstr1 = GenerarID(Numero, i, sqlAdapt);
-                        dtDetalleSalida.Rows[i]["ID"] = vstr1;
+                        ID = GenerarID(Numero, i, sqlAdapt);
+                        dtDetalleSalida.Rows[i]["ID"] = ID;
                     }
                     else
 
                     {//guardado viejo
-                        vstr1 = dtDetalleSalida.Rows[i]["ID"].ToString();
+                        ID = dtDetalleSalida.Rows[i]["ID"].ToString();
                         serie = dtDetalleSalida.Rows[i]["ID"].ToString();
                     }
 
                     if (dtDetalleSalida.Rows[i]["ID"].ToString().Substring(0, 1) == "_")
                     {// no tiene save id valido, el id viene con caracter "_"
                         serie = dtDetalleSalida.Rows[i]["ID"].ToString();
-                        vstr1 = GenerarID(Numero, i, sqlAdapt);
-                        dtDetalleSalida.Rows[i]["ID"] = vstr1;
+                        ID = GenerarID(Numero, i, sqlAdapt);
+                        dtDetalleSalida.Rows[i]["ID"] = ID;
                     }
 
                     //inserto todas las filas del detalle
@@ -554,7 +554,7 @@ namespace SELRAZO.ReglasNegocio
 
                     //realizo el insert 
                     sqlAdapt.SelectCommand.CommandText = quSql;
-                    sqlAdapt.SelectCommand.Parameters.AddWithValue("ID", vstr1);
+                    sqlAdapt.SelectCommand.Parameters.AddWithValue("ID", ID);
                     sqlAdapt.SelectCommand.Parameters.AddWithValue("numero", Numero);
                     sqlAdapt.SelectCommand.Parameters.AddWithValue("idreferencia", dtDetalleSalida.Rows[i]["IdReferencia"]);
                     sqlAdapt.SelectCommand.Parameters.AddWithValue("descripcion", dtDetalleSalida.Rows[i]["Descripcion"]);
@@ -582,16 +582,16 @@ namespace SELRAZO.ReglasNegocio
                         //REBAJA INVENTARIO
                         if (!(Convert.ToBoolean(dtComponentes.Rows[0]["Tipo"].ToString())))
                         {
-                            vdec1 = clsSaldosBodega.ConsultarSaldosBodega(dtDetalleSalida.Rows[i]["IdReferencia"].ToString(), IdBodega, dtDetalleSalida.Rows[i]["lote"].ToString(), sqlAdapt);
+                            saldo = clsSaldosBodega.ConsultarSaldosBodega(dtDetalleSalida.Rows[i]["IdReferencia"].ToString(), IdBodega, dtDetalleSalida.Rows[i]["lote"].ToString(), sqlAdapt);
 
                             if (!(Convert.ToBoolean(dtComponentes.Rows[0]["Compuesto"].ToString() == "" ? "False" : dtComponentes.Rows[0]["Compuesto"].ToString())))
                             {
 
                                 //valido si el articulo tiene saldo para hacer la salida
-                                if (decimal.Parse(dtDetalleSalida.Rows[i]["Cantidad"].ToString()) > vdec1)
+                                if (decimal.Parse(dtDetalleSalida.Rows[i]["Cantidad"].ToString()) > saldo)
                                 {
                                     throw new Exception("La referencia " + dtDetalleSalida.Rows[i]["IdReferencia"].ToString() +
-                                    " no tiene inventario disponible. lote: " + dtDetalleSalida.Rows[i]["lote"].ToString() + ",  Saldo disponible: " + vdec1.ToString() + ", Cantidad ingresada: " + decimal.Parse(dtDetalleSalida.Rows[i]["Cantidad"].ToString()) + " , por favor verifique!");
+                                    " no tiene inventario disponible. lote: " + dtDetalleSalida.Rows[i]["lote"].ToString() + ",  Saldo disponible: " + saldo.ToString() + ", Cantidad ingresada: " + decimal.Parse(dtDetalleSalida.Rows[i]["Cantidad"].ToString()) + " , por favor verifique!");
                                 }
 
 
@@ -605,10 +605,10 @@ namespace SELRAZO.ReglasNegocio
                                 if (!(Convert.ToBoolean(dtComponentes.Rows[0]["ManejaInventario"].ToString())))
                                 {
                                     //valido si el articulo tiene saldo para hacer la salida
-                                    if (decimal.Parse(dtDetalleSalida.Rows[i]["Cantidad"].ToString()) > vdec1)
+                                    if (decimal.Parse(dtDetalleSalida.Rows[i]["Cantidad"].ToString()) > saldo)
                                     {
                                         throw new Exception("La referencia " + dtDetalleSalida.Rows[i]["IdReferencia"].ToString() +
-                                        " no tiene inventario disponible. Saldo disponible: " + vdec1.ToString() + ", Cantidad ingresada: " + decimal.Parse(dtDetalleSalida.Rows[i]["Cantidad"].ToString()) + " , por favor verifique!");
+                                        " no tiene inventario disponible. Saldo disponible: " + saldo.ToString() + ", Cantidad ingresada: " + decimal.Parse(dtDetalleSalida.Rows[i]["Cantidad"].ToString()) + " , por favor verifique!");
                                     }
 
                                 }
@@ -812,11 +812,11 @@ namespace SELRAZO.ReglasNegocio
 
 
                 //guardar el detalle 
-                string vstr1 = "";
+                string ID = "";
                 for (int i = 0; i < paradtDetalleSalida.Rows.Count; ++i)
                 {
                     //obtengo el idunico
-                    vstr1 = GenerarID(Numero, i, sqlAdapt);
+                    ID = GenerarID(Numero, i, sqlAdapt);
 
                     string aux = paradtDetalleSalida.Rows[i]["IdReferencia"].ToString();
 
@@ -827,7 +827,7 @@ namespace SELRAZO.ReglasNegocio
                                                 values(@ID, @numero, @idreferencia, @descripcion, @cantidad, @valor, @iva, @descuento, @lote, @idunidad)");
 
                     sqlAdapt.SelectCommand.CommandText = quSql;
-                    sqlAdapt.SelectCommand.Parameters.AddWithValue("ID", vstr1);
+                    sqlAdapt.SelectCommand.Parameters.AddWithValue("ID", ID);
                     sqlAdapt.SelectCommand.Parameters.AddWithValue("numero", Numero);
                     sqlAdapt.SelectCommand.Parameters.AddWithValue("idreferencia", paradtDetalleSalida.Rows[i]["IdReferencia"]);
                     sqlAdapt.SelectCommand.Parameters.AddWithValue("descripcion", paradtDetalleSalida.Rows[i]["Descripcion"]);
@@ -847,11 +847,11 @@ namespace SELRAZO.ReglasNegocio
                     //actualizar saldos de bodega
                     if (!(Anulado))
                     {
-                        decimal vdec1;
+                        decimal saldo;
 
                         //Valido saldo de materias primas
-                        vdec1 = clsSaldosBodega.ConsultarSaldosBodega(paradtDetalleSalida.Rows[i]["IdReferencia"].ToString(), IdBodega, paradtDetalleSalida.Rows[i]["lote"].ToString(), sqlAdapt);
-                        if (vdec1 < Math.Round(decimal.Parse(paradtDetalleSalida.Rows[i]["CantidadTotal"].ToString()), int.Parse(drarolorLogin.NumDecimalInventario)))
+                        saldo = clsSaldosBodega.ConsultarSaldosBodega(paradtDetalleSalida.Rows[i]["IdReferencia"].ToString(), IdBodega, paradtDetalleSalida.Rows[i]["lote"].ToString(), sqlAdapt);
+                        if (saldo < Math.Round(decimal.Parse(paradtDetalleSalida.Rows[i]["CantidadTotal"].ToString()), int.Parse(drarolorLogin.NumDecimalInventario)))
                         {
                             sqlAdapt.SelectCommand.Parameters.Clear();
                             sqlAdapt.SelectCommand.CommandText = "";
@@ -1060,7 +1060,7 @@ namespace SELRAZO.ReglasNegocio
 
 
                 //guardar el detalle 
-                string vstr1 = "";
+                string ID = "";
                 for (int i = 0; i < paradtDetalleSalida.Rows.Count; ++i)
                 {
                     dtDetalleTipo = clsReferencias.SeleccionarTipoRefer(paradtDetalleSalida.Rows[i]["IdReferencia"].ToString(), sqlAdapt);
@@ -1068,14 +1068,14 @@ namespace SELRAZO.ReglasNegocio
                        continue;
 
                     //obtengo el idunico
-                    vstr1 = GenerarID(Numero, i, sqlAdapt);
+                    ID = GenerarID(Numero, i, sqlAdapt);
 
                     //realizo el insert
                     quSql = string.Format(@"insert into Salidas2(ID, Numero, IdReferencia, Descripcion, Cantidad, Valor, IVA, Descuento, lote)
                                                 values(@ID, @numero, @idreferencia, @descripcion, @cantidad, @valor, @iva, @descuento, @lote)");
 
                     sqlAdapt.SelectCommand.CommandText = quSql;
-                    sqlAdapt.SelectCommand.Parameters.AddWithValue("ID", vstr1);
+                    sqlAdapt.SelectCommand.Parameters.AddWithValue("ID", ID);
                     sqlAdapt.SelectCommand.Parameters.AddWithValue("numero", Numero);
                     sqlAdapt.SelectCommand.Parameters.AddWithValue("idreferencia", paradtDetalleSalida.Rows[i]["IdReferencia"]);
                     sqlAdapt.SelectCommand.Parameters.AddWithValue("descripcion", paradtDetalleSalida.Rows[i]["Descripcion"]);
