@@ -940,12 +940,12 @@ namespace SELRAZO.ReglasNegocio
                 String GS = Convert.ToChar(29).ToString();
                 String ESC = Convert.ToChar(27).ToString();
 
-                String s1, s2;
+                String comandoInicializar, comandoCortar;
                 // ESC @ (char 27 then '@') is the ESC/POS printer initialise command. GS V 1 (char
                 // 29, 'V', 1) is the ESC/POS paper cut. The raw path sends both after each copy so
                 // every copy is cut separately.
-                s1 = ESC + "@";
-                s2 = GS + "V" + (char)1;
+                comandoInicializar = ESC + "@";
+                comandoCortar = GS + "V" + (char)1;
 
 
                 ///cantidad de impresion
@@ -1006,7 +1006,7 @@ namespace SELRAZO.ReglasNegocio
                             for (int i = 1; i <= Int32.Parse(impresiones.Trim()); i++)
                             {
                                 RawPrinterHelper.SendStringToPrinter(str.PrinterSettings.PrinterName, memoEdit1.Text);
-                                RawPrinterHelper.SendStringToPrinter(str.PrinterSettings.PrinterName, s1 + s2);
+                                RawPrinterHelper.SendStringToPrinter(str.PrinterSettings.PrinterName, comandoInicializar + comandoCortar);
                             }
                         }
                         else
@@ -1014,7 +1014,7 @@ namespace SELRAZO.ReglasNegocio
                             for (int i = 1; i <= drarolorLogin.NumeroCopiasFactura; i++)
                             {
                                 RawPrinterHelper.SendStringToPrinter(str.PrinterSettings.PrinterName, memoEdit1.Text);
-                                RawPrinterHelper.SendStringToPrinter(str.PrinterSettings.PrinterName, s1 + s2);
+                                RawPrinterHelper.SendStringToPrinter(str.PrinterSettings.PrinterName, comandoInicializar + comandoCortar);
                             }
                         }
                     }
@@ -1023,7 +1023,7 @@ namespace SELRAZO.ReglasNegocio
                         for (int i = 1; i <= drarolorLogin.NumeroCopiasFactura; i++)
                         {
                             RawPrinterHelper.SendStringToPrinter(str.PrinterSettings.PrinterName, memoEdit1.Text);
-                            RawPrinterHelper.SendStringToPrinter(str.PrinterSettings.PrinterName, s1 + s2);
+                            RawPrinterHelper.SendStringToPrinter(str.PrinterSettings.PrinterName, comandoInicializar + comandoCortar);
                         }
                     }
                 }
