@@ -23,7 +23,7 @@ namespace SELRAZO.ReglasNegocio
         private bool Compuesto;
         private DataTable paradtComponentes;
 
-        private System.Threading.Tasks.Task brs()
+        private System.Threading.Tasks.Task SincronizarConRappi()
         {
             return clsRappiIntegration.SincronizarProductoConRappi(IdReferencia, Referencia, (decimal)PrecioVentaRappi, (decimal)Costo,
                 IVA, paraImpoconsumo, Rappi, Compuesto, paradtComponentes);
@@ -317,10 +317,10 @@ namespace SELRAZO.ReglasNegocio
                 {
                     try
                     {
-                        // Fire-and-forget: the task is not awaited, so errors from brs never reach
+                        // Fire-and-forget: the task is not awaited, so errors from SincronizarConRappi never reach
                         // this catch or the caller. The catch only covers a failure to start the
                         // task. The save is already committed whatever the sync does.
-                        System.Threading.Tasks.Task.Factory.StartNew(async () => await bdSelrazoSistem.brs());
+                        System.Threading.Tasks.Task.Factory.StartNew(async () => await bdSelrazoSistem.SincronizarConRappi());
                     }
                     catch (Exception err)
                     {
