@@ -454,16 +454,16 @@ namespace SELRAZO.ReglasNegocio
                 txtImprimir.Text = txtImprimir.Text + "".PadRight(6) + "INICIAL".PadRight(9) + "FINAL".PadRight(9) + "".PadRight(10) + Environment.NewLine;
                 txtImprimir.Text = txtImprimir.Text + "-----".PadRight(39, '-') + Environment.NewLine;
 
-                decimal ntrx = 0;
-                decimal nveta = 0;
+                decimal sumTrans = 0;
+                decimal sumMovs = 0;
                 for (int i = 0; i < dtaCierreCaja.Rows.Count; i++)
                 {
                     // A SUM over no rows gives NULL, which ToString() turns into "", so an empty
                     // TotalCaja counts as 0. Amounts use the "c0" format, the current culture's
                     // currency with no decimals.
                     txtImprimir.Text = txtImprimir.Text + dtaCierreCaja.Rows[i]["caja"].ToString().PadRight(6) + dtaCierreCaja.Rows[i]["primerafactura"].ToString().PadRight(10) + dtaCierreCaja.Rows[i]["ultimafactura"].ToString().PadRight(10) + dtaCierreCaja.Rows[i]["Transacciones"].ToString().PadRight(4) + decimal.Parse(dtaCierreCaja.Rows[i]["TotalCaja"].ToString() == "" ? "0" : dtaCierreCaja.Rows[i]["TotalCaja"].ToString()).ToString("c0") + Environment.NewLine;
-                    ntrx = ntrx + decimal.Parse(dtaCierreCaja.Rows[i]["Transacciones"].ToString());
-                    nveta = nveta + decimal.Parse(dtaCierreCaja.Rows[i]["TotalCaja"].ToString()==""?"0":dtaCierreCaja.Rows[i]["TotalCaja"].ToString());
+                    sumTrans = sumTrans + decimal.Parse(dtaCierreCaja.Rows[i]["Transacciones"].ToString());
+                    sumMovs = sumMovs + decimal.Parse(dtaCierreCaja.Rows[i]["TotalCaja"].ToString()==""?"0":dtaCierreCaja.Rows[i]["TotalCaja"].ToString());
                 }
                 txtImprimir.Text = txtImprimir.Text + "-----".PadRight(39, '-') + Environment.NewLine;
                 txtImprimir.Text = txtImprimir.Text + "CAJA".PadRight(12) + "SERIAL".PadRight(18) + "CIERRE" + Environment.NewLine;
@@ -486,7 +486,7 @@ namespace SELRAZO.ReglasNegocio
                 }
 
                 txtImprimir.Text = txtImprimir.Text + "-----".PadRight(39, '-') + Environment.NewLine;
-                txtImprimir.Text = txtImprimir.Text + "       TOTAL".PadRight(22) + ntrx.ToString("c0").PadRight(6) + nveta.ToString("c0")  + Environment.NewLine;
+                txtImprimir.Text = txtImprimir.Text + "       TOTAL".PadRight(22) + sumTrans.ToString("c0").PadRight(6) + sumMovs.ToString("c0")  + Environment.NewLine;
                 txtImprimir.Text = txtImprimir.Text + "======".PadRight(39, '=') + Environment.NewLine;
 
                 txt = "MOVIMIENTOS POR CATEGORIA" ;
