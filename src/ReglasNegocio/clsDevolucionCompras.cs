@@ -523,9 +523,9 @@ namespace SELRAZO.ReglasNegocio
                 if (Numero.Trim() == "")
                 {
                     Numero = clsConsecutivos.SeleccionarConsecutivo(IdConsecutivo, sqlDataAdapter);
-                    string tvpreNumd = clsConsecutivos.SeleccionarPrefijo(IdConsecutivo, sqlDataAdapter);
-                    clsConsecutivos.AumentarConsecutivo(IdConsecutivo, Numero, tvpreNumd, sqlDataAdapter);
-                    Numero = tvpreNumd + Numero;
+                    string prefijo = clsConsecutivos.SeleccionarPrefijo(IdConsecutivo, sqlDataAdapter);
+                    clsConsecutivos.AumentarConsecutivo(IdConsecutivo, Numero, prefijo, sqlDataAdapter);
+                    Numero = prefijo + Numero;
                 }
                 else
                 {
