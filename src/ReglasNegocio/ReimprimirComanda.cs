@@ -90,7 +90,7 @@ namespace SELRAZO.ReglasNegocio
             SqlDataAdapter da = new SqlDataAdapter();
             DataTable dtencabezado = new DataTable();
             DataTable dtencabezado1 = new DataTable();
-            DataTable dtdrsel = new DataTable();
+            DataTable dtCaracteristicas = new DataTable();
             DataTable dt = new DataTable();
 
 
@@ -277,25 +277,25 @@ namespace SELRAZO.ReglasNegocio
 
                         // Reset clears both rows and schema so each item's notes start from an
                         // empty table.
-                        dtdrsel.Reset();
+                        dtCaracteristicas.Reset();
                         // Preparation notes are fetched per item by order, reference and record
                         // id, one query per detail row.
                         da.SelectCommand.CommandText = string.Format(" select caracteristica from facturascaracteristicas where numero=@numero and idreferencia=@idreferencia and idregistro=@idregistro");
                         da.SelectCommand.Parameters.AddWithValue("numero", gnumero);
                         da.SelectCommand.Parameters.AddWithValue("idreferencia", dtDetalle.Rows[i]["IdReferencia"].ToString());
                         da.SelectCommand.Parameters.AddWithValue("idregistro", dtDetalle.Rows[i]["idregistro"].ToString());
-                        da.Fill(dtdrsel);
+                        da.Fill(dtCaracteristicas);
                         da.SelectCommand.Parameters.Clear();
 
-                        for (int j = 0; j < dtdrsel.Rows.Count; j++)
+                        for (int j = 0; j < dtCaracteristicas.Rows.Count; j++)
                         {
                             // Blank notes are skipped so they take no vertical space.
-                            if (!string.IsNullOrEmpty(dtdrsel.Rows[j]["caracteristica"].ToString().Trim()))
+                            if (!string.IsNullOrEmpty(dtCaracteristicas.Rows[j]["caracteristica"].ToString().Trim()))
                             {
                                 topMargin = topMargin + 15;
                                 // Formatting a string with "{0:c}" leaves it unchanged, so this
                                 // prefix is just a single space padded to 8.
-                                g.DrawString(String.Format("{0:c}", " ").PadRight(8) + ("*** " + dtdrsel.Rows[j]["caracteristica"].ToString()).PadRight(26), printFontBold, fontBrush, (float)leftmargin, topMargin);
+                                g.DrawString(String.Format("{0:c}", " ").PadRight(8) + ("*** " + dtCaracteristicas.Rows[j]["caracteristica"].ToString()).PadRight(26), printFontBold, fontBrush, (float)leftmargin, topMargin);
                             }
                         }
 
@@ -318,20 +318,20 @@ namespace SELRAZO.ReglasNegocio
                         string cant = ((int)decimal.Parse(dtDetalle.Rows[i]["Cantidad"].ToString())).ToString();
                         g.DrawString((cant.ToString()).PadRight(8) + dtDetalle.Rows[i]["Descripcion"].ToString().PadRight(26), printFont, fontBrush, (float)leftmargin, topMargin);
 
-                        dtdrsel.Reset();
+                        dtCaracteristicas.Reset();
                         da.SelectCommand.CommandText = string.Format(" select caracteristica from facturascaracteristicas where numero=@numero and idreferencia=@idreferencia and idregistro=@idregistro");
                         da.SelectCommand.Parameters.AddWithValue("numero", gnumero);
                         da.SelectCommand.Parameters.AddWithValue("idreferencia", dtDetalle.Rows[i]["IdReferencia"].ToString());
                         da.SelectCommand.Parameters.AddWithValue("idregistro", dtDetalle.Rows[i]["idregistro"].ToString());
-                        da.Fill(dtdrsel);
+                        da.Fill(dtCaracteristicas);
                         da.SelectCommand.Parameters.Clear();
 
-                        for (int j = 0; j < dtdrsel.Rows.Count; j++)
+                        for (int j = 0; j < dtCaracteristicas.Rows.Count; j++)
                         {
-                            if (!string.IsNullOrEmpty(dtdrsel.Rows[j]["caracteristica"].ToString().Trim()))
+                            if (!string.IsNullOrEmpty(dtCaracteristicas.Rows[j]["caracteristica"].ToString().Trim()))
                             {
                                 topMargin = topMargin + 15;
-                                g.DrawString(String.Format("{0:c}", " ").PadRight(8) + ("*** " + dtdrsel.Rows[j]["caracteristica"].ToString()).PadRight(26), printFontBold, fontBrush, (float)leftmargin, topMargin);
+                                g.DrawString(String.Format("{0:c}", " ").PadRight(8) + ("*** " + dtCaracteristicas.Rows[j]["caracteristica"].ToString()).PadRight(26), printFontBold, fontBrush, (float)leftmargin, topMargin);
                             }
                         }
 
@@ -380,7 +380,7 @@ namespace SELRAZO.ReglasNegocio
                 dt.Dispose();
                 dtencabezado.Dispose();
                 dtencabezado1.Dispose();
-                dtdrsel.Dispose();
+                dtCaracteristicas.Dispose();
             }
         }
 
