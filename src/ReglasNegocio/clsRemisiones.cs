@@ -253,7 +253,7 @@ namespace SELRAZO.ReglasNegocio
             DataTable dtpedido = new DataTable();
             DataTable dtsaldos = new DataTable();
             DataTable dtNoresidible = new DataTable();
-            DataTable dtrevenci = new DataTable();
+            DataTable dtFacturaAsociada = new DataTable();
 
 
             try
@@ -297,11 +297,11 @@ namespace SELRAZO.ReglasNegocio
 	                                                    AND f1.Anulado=0";
                         dtactualizar.SelectCommand.CommandText = qry;
                         dtactualizar.SelectCommand.Parameters.AddWithValue("numero", Numero);
-                        dtactualizar.Fill(dtrevenci);
+                        dtactualizar.Fill(dtFacturaAsociada);
                         dtactualizar.SelectCommand.Parameters.Clear();
-                        if (dtrevenci.Rows.Count > 0)
+                        if (dtFacturaAsociada.Rows.Count > 0)
                         {
-                            throw new Exception(string.Format("No se puede anular la remisión porque ya tiene la factura {0} asociada!", dtrevenci.Rows[0]["numero"].ToString()));
+                            throw new Exception(string.Format("No se puede anular la remisión porque ya tiene la factura {0} asociada!", dtFacturaAsociada.Rows[0]["numero"].ToString()));
                         }
                     }
                     dtrevisar = Seleccionar(Numero);
@@ -691,7 +691,7 @@ namespace SELRAZO.ReglasNegocio
                 dtactualizar.Dispose();
                 if (transaccionregistrar != null) transaccionregistrar.Dispose();
                 dtrevisar.Dispose();
-                dtrevenci.Dispose();
+                dtFacturaAsociada.Dispose();
                 dtNoresidible.Dispose();
                 dtconf.Dispose();
                 dtsaldos.Dispose();
