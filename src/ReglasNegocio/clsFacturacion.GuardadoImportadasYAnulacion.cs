@@ -370,7 +370,7 @@ namespace SELRAZO.ReglasNegocio
             DataTable dtFac = new DataTable();
             DataTable dt = new DataTable();
             DataTable dtBodega = new DataTable();
-            DataTable tempo = new DataTable();
+            DataTable dtValidarReferencia = new DataTable();
 
             try
             {
@@ -401,13 +401,13 @@ namespace SELRAZO.ReglasNegocio
                 {
                     // The referenced product must exist; an empty result throws on Rows[0] and
                     // rolls back the void.
-                    tempo = clsReferencias.SeleccionarTipoRefer(dt.Rows[i]["IdReferencia"].ToString(), da);//Tipo de referencia
+                    dtValidarReferencia = clsReferencias.SeleccionarTipoRefer(dt.Rows[i]["IdReferencia"].ToString(), da);//Tipo de referencia
                     // A true Tipo skips the line, so no stock movement is undone for it.
-                    if (!(bool.Parse(tempo.Rows[0]["Tipo"].ToString())))//Si es una referencia físico
+                    if (!(bool.Parse(dtValidarReferencia.Rows[0]["Tipo"].ToString())))//Si es una referencia físico
                     {
                         // An empty Compuesto counts as false, so a blank value is treated as a
                         // simple product.
-                        if (!(bool.Parse(tempo.Rows[0]["Compuesto"].ToString() == "" ? "False" : tempo.Rows[0]["Compuesto"].ToString())))//Si es no es un compuesto
+                        if (!(bool.Parse(dtValidarReferencia.Rows[0]["Compuesto"].ToString() == "" ? "False" : dtValidarReferencia.Rows[0]["Compuesto"].ToString())))//Si es no es un compuesto
                         {
                             // Undoes the sale by reducing Ventas in the invoice's warehouse. Lots
                             // are matched with ISNULL on both sides so a null lot and an empty lot
@@ -430,7 +430,7 @@ namespace SELRAZO.ReglasNegocio
                         {
                             // A bundle that does not track its own stock is given back as a single
                             // item, like a simple product.
-                            if (!(bool.Parse(tempo.Rows[0]["ManejaInventario"].ToString())))//Si el compuesto no maneja inventario
+                            if (!(bool.Parse(dtValidarReferencia.Rows[0]["ManejaInventario"].ToString())))//Si el compuesto no maneja inventario
                             {
                                 strQuery = string.Format("update SaldosBodega" + Environment.NewLine
                                                                 + "	                                                            set Ventas=Ventas-@cantidad" + Environment.NewLine
@@ -524,7 +524,7 @@ namespace SELRAZO.ReglasNegocio
                 conn.Dispose();
                 if (transaction != null) transaction.Dispose();
                 da.Dispose();
-                tempo.Dispose();
+                dtValidarReferencia.Dispose();
 
                 dt.Dispose();
                 dtFac.Dispose();
