@@ -197,15 +197,15 @@ namespace SELRAZO.ReglasNegocio
 
                 // The user's printer is applied first, and the "nombreimpresorafacturas" app
                 // setting overrides it when present.
-                string nompresora = clsUsuario.nombreimpresora(drarolorLogin.IdUsuario);
-                if (nompresora != "")
+                string nombreimpresora = clsUsuario.nombreimpresora(drarolorLogin.IdUsuario);
+                if (nombreimpresora != "")
                 {
-                    print.PrinterSettings.PrinterName = nompresora;
+                    print.PrinterSettings.PrinterName = nombreimpresora;
                 }
-                string nom2 = System.Configuration.ConfigurationManager.AppSettings["nombreimpresorafacturas"];
-                if (!string.IsNullOrEmpty(nom2))
+                string nombreimpresorafacturas = System.Configuration.ConfigurationManager.AppSettings["nombreimpresorafacturas"];
+                if (!string.IsNullOrEmpty(nombreimpresorafacturas))
                 {
-                    print.PrinterSettings.PrinterName = nom2;
+                    print.PrinterSettings.PrinterName = nombreimpresorafacturas;
                 }
 
                 DevExpress.XtraEditors.MemoEdit txt = new DevExpress.XtraEditors.MemoEdit();
