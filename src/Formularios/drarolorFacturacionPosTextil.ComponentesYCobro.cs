@@ -78,14 +78,14 @@ namespace SELRAZO.Formularios
 
 					for (int idxNivel = 0; idxNivel < dtNivelOpcional.Rows.Count; idxNivel++)
 					{
-						drarolorReferenciasArticulos cmd = new drarolorReferenciasArticulos(txtNumero.Text, drCaptura["IdReferencia"].ToString(), drCaptura["Descripcion"].ToString(), idregistro, decimal.Parse(drCaptura["Cantidad"].ToString()), drarolorReferenciasArticulos.Tipo.Opcionales, int.Parse(dtNivelOpcional.Rows[idxNivel]["nivel"].ToString()));
+						drarolorReferenciasArticulos refArticulo = new drarolorReferenciasArticulos(txtNumero.Text, drCaptura["IdReferencia"].ToString(), drCaptura["Descripcion"].ToString(), idregistro, decimal.Parse(drCaptura["Cantidad"].ToString()), drarolorReferenciasArticulos.Tipo.Opcionales, int.Parse(dtNivelOpcional.Rows[idxNivel]["nivel"].ToString()));
 
-						cmd.StartPosition = FormStartPosition.CenterScreen;
-						cmd.ShowDialog();
+						refArticulo.StartPosition = FormStartPosition.CenterScreen;
+						refArticulo.ShowDialog();
 
 						// Cancelling at any level stops the loop and keeps the rows already added
 						// for earlier levels. It also skips the pre-invoice refresh further down.
-						if (cmd.gcancelar)
+						if (refArticulo.gcancelar)
 						{
 							grdDetalle.ClearSelection();
 							grdDetalle.FirstDisplayedScrollingRowIndex = rowIndex;
@@ -102,7 +102,7 @@ namespace SELRAZO.Formularios
 							dt.Rows.Clear();
 							dt.Columns.Clear();
 						}
-						dt = cmd.dtResultado;
+						dt = refArticulo.dtResultado;
 						if (dt != null)
 						{
 							// The base item is rebuilt only once, on the first level. Later levels
@@ -236,7 +236,7 @@ namespace SELRAZO.Formularios
 							}
 							grdDetalle.DataSource = dtLlegada;
 						}
-						cmd.Dispose();
+						refArticulo.Dispose();
 					}
 					dtNivelOpcional.Dispose();
 					_dtr = null;
@@ -252,10 +252,10 @@ namespace SELRAZO.Formularios
 			}
 			catch (Exception ex)
 			{
-				frmErrores cmd = new frmErrores(ex);
-				cmd.BringToFront();
-				cmd.ShowDialog(this);
-				cmd.Dispose();
+				frmErrores frmerror = new frmErrores(ex);
+				frmerror.BringToFront();
+				frmerror.ShowDialog(this);
+				frmerror.Dispose();
 			}
 			finally
 			{
@@ -632,10 +632,10 @@ namespace SELRAZO.Formularios
 			}
 			catch (Exception ex)
 			{
-				frmErrores cmd = new frmErrores(ex);
-				cmd.BringToFront();
-				cmd.ShowDialog(this);
-				cmd.Dispose();
+				frmErrores frmerror = new frmErrores(ex);
+				frmerror.BringToFront();
+				frmerror.ShowDialog(this);
+				frmerror.Dispose();
 			}
 			finally
 			{
@@ -657,13 +657,13 @@ namespace SELRAZO.Formularios
 
 		private void btnMasOpciones_Click(object sender, EventArgs e)
 		{
-			drarolorOpcionesFacturador cmd = new drarolorOpcionesFacturador(IdCaja, IdUsuario, IdBodega);
+			drarolorOpcionesFacturador frmopciones = new drarolorOpcionesFacturador(IdCaja, IdUsuario, IdBodega);
 			try
 			{
-				cmd.BringToFront();
-				cmd.StartPosition = FormStartPosition.CenterScreen;
-				cmd.ShowDialog();
-				string opcion = cmd.TipoBoton;
+				frmopciones.BringToFront();
+				frmopciones.StartPosition = FormStartPosition.CenterScreen;
+				frmopciones.ShowDialog();
+				string opcion = frmopciones.TipoBoton;
 				// TipoBoton is compared in lowercase. An unknown option does nothing.
 				switch (opcion.ToLower())
 				{
@@ -747,25 +747,25 @@ namespace SELRAZO.Formularios
 						}
 						break;
 					case "notas":
-						drarolorNotas cmd2 = new drarolorNotas(this.txtObservaciones.Text);
-						cmd2.BringToFront();
-						cmd2.StartPosition = FormStartPosition.CenterScreen;
-						cmd2.ShowDialog();
-						this.txtObservaciones.Text = cmd2.gnota;
-						cmd2.Dispose();
+						drarolorNotas frmNota = new drarolorNotas(this.txtObservaciones.Text);
+						frmNota.BringToFront();
+						frmNota.StartPosition = FormStartPosition.CenterScreen;
+						frmNota.ShowDialog();
+						this.txtObservaciones.Text = frmNota.gnota;
+						frmNota.Dispose();
 						break;
 				}
 			}
 			catch (Exception ex)
 			{
-				frmErrores cmd3 = new frmErrores(ex);
-				cmd3.BringToFront();
-				cmd3.ShowDialog(this);
-				cmd3.Dispose();
+				frmErrores frmerror = new frmErrores(ex);
+				frmerror.BringToFront();
+				frmerror.ShowDialog(this);
+				frmerror.Dispose();
 			}
 			finally
 			{
-				cmd.Dispose();
+				frmopciones.Dispose();
 			}
 		}
 
@@ -773,34 +773,34 @@ namespace SELRAZO.Formularios
 		{
 			try
 			{
-				drarolorSeleccionarConsecutivoFE cmd = new drarolorSeleccionarConsecutivoFE(this.IdCaja);
-				cmd.StartPosition = FormStartPosition.CenterScreen;
-				cmd.BringToFront();
-				cmd.ShowDialog();
+				drarolorSeleccionarConsecutivoFE frmConsecutivo = new drarolorSeleccionarConsecutivoFE(this.IdCaja);
+				frmConsecutivo.StartPosition = FormStartPosition.CenterScreen;
+				frmConsecutivo.BringToFront();
+				frmConsecutivo.ShowDialog();
 				// An empty IdConsecutivo means nothing was chosen or nothing is set up, so the
 				// current consecutive stays as it is.
-				if (string.IsNullOrEmpty(cmd.IdConsecutivo))
+				if (string.IsNullOrEmpty(frmConsecutivo.IdConsecutivo))
 				{
-					cmd.Dispose();
+					frmConsecutivo.Dispose();
 					MessageBox.Show("Facturación electrónica no configurada, por favor comuníquese con el administrador del sistema!", this.Text, MessageBoxButtons.OK, MessageBoxIcon.Asterisk);
 					return;
 				}
 
 				// From here on, every sale on this screen uses the chosen electronic consecutive.
 				// The red label shows that mode.
-				IdConsecutivo = cmd.IdConsecutivo;
+				IdConsecutivo = frmConsecutivo.IdConsecutivo;
 				this.labelFamilia.Appearance.BackColor2 = Color.Red;
 				this.labelFamilia.Appearance.BackColor = Color.Red;
 				this.labelFamilia.Text = "FACTURA ELECTRÓNICA";
 
-				cmd.Dispose();
+				frmConsecutivo.Dispose();
 			}
 			catch (Exception ex)
 			{
-				frmErrores cmd2 = new frmErrores(ex);
-				cmd2.BringToFront();
-				cmd2.ShowDialog(this);
-				cmd2.Dispose();
+				frmErrores frmerror = new frmErrores(ex);
+				frmerror.BringToFront();
+				frmerror.ShowDialog(this);
+				frmerror.Dispose();
 			}
 		}
 
@@ -808,26 +808,26 @@ namespace SELRAZO.Formularios
 		{
 			try
 			{
-				drarolorSeleccionarMesero cmd = new drarolorSeleccionarMesero();
-				cmd.StartPosition = FormStartPosition.CenterScreen;
-				cmd.ShowDialog();
+				drarolorSeleccionarMesero frmMesero = new drarolorSeleccionarMesero();
+				frmMesero.StartPosition = FormStartPosition.CenterScreen;
+				frmMesero.ShowDialog();
 				// The seller chosen in the dialog is assigned. Closing it without a choice keeps the
 				// current seller.
-				if (string.IsNullOrEmpty(cmd.Documento))
+				if (string.IsNullOrEmpty(frmMesero.Documento))
 				{
-					cmd.Dispose();
+					frmMesero.Dispose();
 					return;
 				}
-				this.gIdMesero = cmd.Documento;
+				this.gIdMesero = frmMesero.Documento;
 				cmbVendedor.SelectedValue = this.gIdMesero;
-				cmd.Dispose();
+				frmMesero.Dispose();
 			}
 			catch (Exception ex)
 			{
-				frmErrores cmd2 = new frmErrores(ex);
-				cmd2.BringToFront();
-				cmd2.ShowDialog(this);
-				cmd2.Dispose();
+				frmErrores frmerror = new frmErrores(ex);
+				frmerror.BringToFront();
+				frmerror.ShowDialog(this);
+				frmerror.Dispose();
 			}
 		}
 
@@ -860,10 +860,10 @@ namespace SELRAZO.Formularios
 			}
 			catch (Exception ex)
 			{
-				frmErrores cmd2 = new frmErrores(ex);
-				cmd2.BringToFront();
-				cmd2.ShowDialog(this);
-				cmd2.Dispose();
+				frmErrores frmerror = new frmErrores(ex);
+				frmerror.BringToFront();
+				frmerror.ShowDialog(this);
+				frmerror.Dispose();
 			}
 		}
 
@@ -894,20 +894,20 @@ namespace SELRAZO.Formularios
 						this.ImprimirComanda(txtNumero.Text);
 					}
 				}
-				drarolorFacturasEnEsperas cmd = new drarolorFacturasEnEsperas(IdCaja);
-				cmd.BringToFront();
-				cmd.StartPosition = FormStartPosition.CenterScreen;
-				cmd.Show();
+				drarolorFacturasEnEsperas frmEsperas = new drarolorFacturasEnEsperas(IdCaja);
+				frmEsperas.BringToFront();
+				frmEsperas.StartPosition = FormStartPosition.CenterScreen;
+				frmEsperas.Show();
 				// The on-hold list is opened as a separate window before this form closes. Closing
 				// this form triggers FormClosed, which frees the table.
 				this.Close();
 			}
 			catch (Exception ex)
 			{
-				frmErrores cmd2 = new frmErrores(ex);
-				cmd2.BringToFront();
-				cmd2.ShowDialog(this);
-				cmd2.Dispose();
+				frmErrores frmerror = new frmErrores(ex);
+				frmerror.BringToFront();
+				frmerror.ShowDialog(this);
+				frmerror.Dispose();
 			}
 		}
 	}
