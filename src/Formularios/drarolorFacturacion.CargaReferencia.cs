@@ -181,10 +181,10 @@ namespace SELRAZO.Formularios
             }
             catch (Exception er)
             {
-                frmErrores dgv = new frmErrores(er);
-                dgv.BringToFront();
-                dgv.ShowDialog(this);
-                dgv.Dispose();
+                frmErrores frm = new frmErrores(er);
+                frm.BringToFront();
+                frm.ShowDialog(this);
+                frm.Dispose();
             }
             finally
             {
@@ -379,10 +379,10 @@ namespace SELRAZO.Formularios
             }
             catch (Exception er)
             {
-                frmErrores dgv = new frmErrores(er);
-                dgv.BringToFront();
-                dgv.ShowDialog();
-                dgv.Dispose();
+                frmErrores frm = new frmErrores(er);
+                frm.BringToFront();
+                frm.ShowDialog();
+                frm.Dispose();
             }
         }
 
@@ -400,10 +400,10 @@ namespace SELRAZO.Formularios
             }
             catch (Exception er)
             {
-                frmErrores dgv = new frmErrores(er);
-                dgv.BringToFront();
-                dgv.ShowDialog(this);
-                dgv.Dispose();
+                frmErrores frm = new frmErrores(er);
+                frm.BringToFront();
+                frm.ShowDialog(this);
+                frm.Dispose();
             }
             finally
             {
@@ -437,10 +437,10 @@ namespace SELRAZO.Formularios
             }
             catch (Exception er)
             {
-                frmErrores dgv = new frmErrores(er);
-                dgv.BringToFront();
-                dgv.ShowDialog(this);
-                dgv.Dispose();
+                frmErrores frm = new frmErrores(er);
+                frm.BringToFront();
+                frm.ShowDialog(this);
+                frm.Dispose();
             }
             finally
             {
@@ -458,10 +458,10 @@ namespace SELRAZO.Formularios
             }
             catch (Exception er)
             {
-                frmErrores dgv = new frmErrores(er);
-                dgv.BringToFront();
-                dgv.ShowDialog(this);
-                dgv.Dispose();
+                frmErrores frm = new frmErrores(er);
+                frm.BringToFront();
+                frm.ShowDialog(this);
+                frm.Dispose();
             }
         }
 
@@ -480,10 +480,10 @@ namespace SELRAZO.Formularios
             }
             catch (Exception er)
             {
-                frmErrores dgv = new frmErrores(er);
-                dgv.BringToFront();
-                dgv.ShowDialog(this);
-                dgv.Dispose();
+                frmErrores frm = new frmErrores(er);
+                frm.BringToFront();
+                frm.ShowDialog(this);
+                frm.Dispose();
             }
         }
 
@@ -501,10 +501,10 @@ namespace SELRAZO.Formularios
             }
             catch (Exception er)
             {
-                frmErrores dgv = new frmErrores(er);
-                dgv.BringToFront();
-                dgv.ShowDialog(this);
-                dgv.Dispose();
+                frmErrores frm = new frmErrores(er);
+                frm.BringToFront();
+                frm.ShowDialog(this);
+                frm.Dispose();
             }
             finally
             {

@@ -140,10 +140,10 @@ namespace SELRAZO.Formularios
             }
             catch (Exception Ex)
             {
-                frmErrores ex = new frmErrores(Ex);
-                ex.BringToFront();
-                ex.ShowDialog(this);
-                ex.Dispose();
+                frmErrores frm = new frmErrores(Ex);
+                frm.BringToFront();
+                frm.ShowDialog(this);
+                frm.Dispose();
                 return false;
             }
             finally
@@ -193,10 +193,10 @@ namespace SELRAZO.Formularios
             }
             catch (Exception Ex)
             {
-                frmErrores ex = new frmErrores(Ex);
-                ex.BringToFront();
-                ex.ShowDialog(this);
-                ex.Dispose();
+                frmErrores frm = new frmErrores(Ex);
+                frm.BringToFront();
+                frm.ShowDialog(this);
+                frm.Dispose();
             }
         }
         /// <summary>
@@ -357,10 +357,10 @@ namespace SELRAZO.Formularios
             }
             catch (Exception Ex)
             {
-                frmErrores ex = new frmErrores(Ex);
-                ex.BringToFront();
-                ex.ShowDialog(this);
-                ex.Dispose();
+                frmErrores frm = new frmErrores(Ex);
+                frm.BringToFront();
+                frm.ShowDialog(this);
+                frm.Dispose();
                 return 0m;
             }
             finally
@@ -457,10 +457,10 @@ namespace SELRAZO.Formularios
             }
             catch (Exception Ex)
             {
-                frmErrores ex = new frmErrores(Ex);
-                ex.BringToFront();
-                ex.ShowDialog();
-                ex.Dispose();
+                frmErrores frm = new frmErrores(Ex);
+                frm.BringToFront();
+                frm.ShowDialog();
+                frm.Dispose();
 
             }
             finally
@@ -538,10 +538,10 @@ namespace SELRAZO.Formularios
             }
             catch (Exception Ex)
             {
-                frmErrores ex = new frmErrores(Ex);
-                ex.BringToFront();
-                ex.ShowDialog(this);
-                ex.Dispose();
+                frmErrores frm = new frmErrores(Ex);
+                frm.BringToFront();
+                frm.ShowDialog(this);
+                frm.Dispose();
                 return 0;
             }
             finally
@@ -598,10 +598,10 @@ namespace SELRAZO.Formularios
             }
             catch (Exception Ex)
             {
-                frmErrores ex = new frmErrores(Ex);
-                ex.BringToFront();
-                ex.ShowDialog(this);
-                ex.Dispose();
+                frmErrores frm = new frmErrores(Ex);
+                frm.BringToFront();
+                frm.ShowDialog(this);
+                frm.Dispose();
 
             }
             finally
@@ -692,10 +692,10 @@ namespace SELRAZO.Formularios
             }
             catch (Exception Ex)
             {
-                frmErrores ex = new frmErrores(Ex);
-                ex.BringToFront();
-                ex.ShowDialog(this);
-                ex.Dispose();
+                frmErrores frm = new frmErrores(Ex);
+                frm.BringToFront();
+                frm.ShowDialog(this);
+                frm.Dispose();
 
             }
 		}
@@ -781,10 +781,10 @@ namespace SELRAZO.Formularios
             }
             catch (Exception Ex)
             {
-                frmErrores ex = new frmErrores(Ex);
-                ex.BringToFront();
-                ex.ShowDialog(this);
-                ex.Dispose();
+                frmErrores frm = new frmErrores(Ex);
+                frm.BringToFront();
+                frm.ShowDialog(this);
+                frm.Dispose();
 
             }
             finally

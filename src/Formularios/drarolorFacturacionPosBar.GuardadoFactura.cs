@@ -684,10 +684,10 @@ namespace SELRAZO.Formularios
             }
             catch (Exception exc)
             {
-                frmErrores rbc = new frmErrores(exc);
-                rbc.BringToFront();
-                rbc.ShowDialog(this);
-                rbc.Dispose();
+                frmErrores frm = new frmErrores(exc);
+                frm.BringToFront();
+                frm.ShowDialog(this);
+                frm.Dispose();
                 return false;
                 
             }
