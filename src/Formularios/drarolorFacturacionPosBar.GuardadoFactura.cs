@@ -653,15 +653,15 @@ namespace SELRAZO.Formularios
                                 else
                                 {
 
-                                    Form frmMapaMesas = (Form)Activator.CreateInstance(null, "SELRAZO.Formularios.drarolorCargarMesas").Unwrap();
-                                    if (!SELRAZO.ReglasNegocio.General.ValidaFormAbierto(frmMapaMesas))
+                                    Form frmCargarMesas = (Form)Activator.CreateInstance(null, "SELRAZO.Formularios.drarolorCargarMesas").Unwrap();
+                                    if (!SELRAZO.ReglasNegocio.General.ValidaFormAbierto(frmCargarMesas))
                                     {
-                                        frmMapaMesas.StartPosition = FormStartPosition.CenterScreen;
-                                        frmMapaMesas.BringToFront();
-                                        frmMapaMesas.Show();
+                                        frmCargarMesas.StartPosition = FormStartPosition.CenterScreen;
+                                        frmCargarMesas.BringToFront();
+                                        frmCargarMesas.Show();
                                     }
                                     else
-                                        frmMapaMesas.BringToFront();
+                                        frmCargarMesas.BringToFront();
 
                                 }
                             }

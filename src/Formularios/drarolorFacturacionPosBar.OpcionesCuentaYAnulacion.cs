@@ -844,30 +844,30 @@ namespace SELRAZO.Formularios
                             {
                                 // The table screen is created by type name. It is shown only when
                                 // ValidaFormAbierto reports it is not already open.
-                                Form frm4 = (Form)Activator.CreateInstance(null, "SELRAZO.Formularios.drarolorMapaMesas").Unwrap();
-                                if (!General.ValidaFormAbierto(frm4))
+                                Form frmMapaMesas = (Form)Activator.CreateInstance(null, "SELRAZO.Formularios.drarolorMapaMesas").Unwrap();
+                                if (!General.ValidaFormAbierto(frmMapaMesas))
                                 {
-                                    frm4.StartPosition = FormStartPosition.CenterScreen;
-                                    frm4.BringToFront();
-                                    frm4.Show();
+                                    frmMapaMesas.StartPosition = FormStartPosition.CenterScreen;
+                                    frmMapaMesas.BringToFront();
+                                    frmMapaMesas.Show();
                                 }
                                 else
                                 {
-                                    frm4.BringToFront();
+                                    frmMapaMesas.BringToFront();
                                 }
                             }
                             else
                             {
-                                Form frm4 = (Form)Activator.CreateInstance(null, "SELRAZO.Formularios.drarolorCargarMesas").Unwrap();
-                                if (!General.ValidaFormAbierto(frm4))
+                                Form frmCargarMesas = (Form)Activator.CreateInstance(null, "SELRAZO.Formularios.drarolorCargarMesas").Unwrap();
+                                if (!General.ValidaFormAbierto(frmCargarMesas))
                                 {
-                                    frm4.StartPosition = FormStartPosition.CenterScreen;
-                                    frm4.BringToFront();
-                                    frm4.Show();
+                                    frmCargarMesas.StartPosition = FormStartPosition.CenterScreen;
+                                    frmCargarMesas.BringToFront();
+                                    frmCargarMesas.Show();
                                 }
                                 else
                                 {
-                                    frm4.BringToFront();
+                                    frmCargarMesas.BringToFront();
                                 }
                             }
                         }

@@ -666,13 +666,13 @@ namespace SELRAZO.Formularios
                         {
                             // The forms are created by type name, so renaming those classes fails
                             // only at runtime.
-                            Form fMaped = (Form)Activator.CreateInstance(null, "SELRAZO.Formularios.drarolorMapaMesas").Unwrap();
-                            if (!General.ValidaFormAbierto(fMaped))
+                            Form frmMapaMesas = (Form)Activator.CreateInstance(null, "SELRAZO.Formularios.drarolorMapaMesas").Unwrap();
+                            if (!General.ValidaFormAbierto(frmMapaMesas))
                             {
-                                fMaped.StartPosition = FormStartPosition.CenterScreen;
-                                fMaped.BringToFront(); fMaped.Show();
+                                frmMapaMesas.StartPosition = FormStartPosition.CenterScreen;
+                                frmMapaMesas.BringToFront(); frmMapaMesas.Show();
                             }
-                            else fMaped.BringToFront();
+                            else frmMapaMesas.BringToFront();
                         }
                         else
                         {

@@ -663,33 +663,33 @@ namespace SELRAZO.Formularios
                             this.Close();
                             if (!this.gsepararcuenta)
                             {
-                                Form form2;
+                                Form form;
                                 if (drarolorLogin.MapaMesasActivo == "1")
                                 {
-                                    form2 = (Form) Activator.CreateInstance(null, "SELRAZO.Formularios.drarolorMapaMesas").Unwrap();
-                                    if (General.ValidaFormAbierto(form2))
+                                    form = (Form) Activator.CreateInstance(null, "SELRAZO.Formularios.drarolorMapaMesas").Unwrap();
+                                    if (General.ValidaFormAbierto(form))
                                     {
-                                        form2.BringToFront();
+                                        form.BringToFront();
                                     }
                                     else
                                     {
-                                        form2.StartPosition = FormStartPosition.CenterScreen;
-                                        form2.BringToFront();
-                                        form2.Show();
+                                        form.StartPosition = FormStartPosition.CenterScreen;
+                                        form.BringToFront();
+                                        form.Show();
                                     }
                                 }
                                 else
                                 {
-                                    form2 = (Form) Activator.CreateInstance(null, "SELRAZO.Formularios.drarolorCargarMesas").Unwrap();
-                                    if (General.ValidaFormAbierto(form2))
+                                    form = (Form) Activator.CreateInstance(null, "SELRAZO.Formularios.drarolorCargarMesas").Unwrap();
+                                    if (General.ValidaFormAbierto(form))
                                     {
-                                        form2.BringToFront();
+                                        form.BringToFront();
                                     }
                                     else
                                     {
-                                        form2.StartPosition = FormStartPosition.CenterScreen;
-                                        form2.BringToFront();
-                                        form2.Show();
+                                        form.StartPosition = FormStartPosition.CenterScreen;
+                                        form.BringToFront();
+                                        form.Show();
                                     }
                                 }
                             }

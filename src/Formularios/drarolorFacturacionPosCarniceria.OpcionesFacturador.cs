@@ -171,22 +171,22 @@ namespace SELRAZO.Formularios {
 
                 //Consulto la mesa a usar
                 if (drarolorLogin.MapaMesasActivo == "1") {
-                    drarolorMapaMesas pobjLogin = new drarolorMapaMesas("cambiomesa");
-                    pobjLogin.StartPosition = FormStartPosition.CenterScreen;
-                    pobjLogin.BringToFront();
-                    pobjLogin.ShowDialog();
-                    strIdCaja = pobjLogin.IdCaja;
-                    strCodigoMesa = pobjLogin.CodigoMesa.ToUpper();
-                    pobjLogin.Dispose();
+                    drarolorMapaMesas frmMapaMesas = new drarolorMapaMesas("cambiomesa");
+                    frmMapaMesas.StartPosition = FormStartPosition.CenterScreen;
+                    frmMapaMesas.BringToFront();
+                    frmMapaMesas.ShowDialog();
+                    strIdCaja = frmMapaMesas.IdCaja;
+                    strCodigoMesa = frmMapaMesas.CodigoMesa.ToUpper();
+                    frmMapaMesas.Dispose();
                 }
                 else {
-                    drarolorCargarMesas pobjLogin = new drarolorCargarMesas("cambiomesa");
-                    pobjLogin.StartPosition = FormStartPosition.CenterScreen;
-                    pobjLogin.BringToFront();
-                    pobjLogin.ShowDialog();
-                    strIdCaja = pobjLogin.IdCaja;
-                    strCodigoMesa = pobjLogin.CodigoMesa.ToUpper();
-                    pobjLogin.Dispose();
+                    drarolorCargarMesas frmCargarMesas = new drarolorCargarMesas("cambiomesa");
+                    frmCargarMesas.StartPosition = FormStartPosition.CenterScreen;
+                    frmCargarMesas.BringToFront();
+                    frmCargarMesas.ShowDialog();
+                    strIdCaja = frmCargarMesas.IdCaja;
+                    strCodigoMesa = frmCargarMesas.CodigoMesa.ToUpper();
+                    frmCargarMesas.Dispose();
                 }
 
                 // An empty cash register ID means no destination table was chosen.

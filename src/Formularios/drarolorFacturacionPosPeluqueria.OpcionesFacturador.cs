@@ -226,25 +226,25 @@ namespace SELRAZO.Formularios
                         {
                             if (drarolorLogin.MapaMesasActivo == "1")
                             {
-                                Form tr;
-                                if (!General.ValidaFormAbierto(tr = new drarolorMapaMesas()))
+                                Form frmMapaMesas;
+                                if (!General.ValidaFormAbierto(frmMapaMesas = new drarolorMapaMesas()))
                                 {
-                                    tr.StartPosition = FormStartPosition.CenterScreen;
-                                    tr.BringToFront();
-                                    tr.Show();
+                                    frmMapaMesas.StartPosition = FormStartPosition.CenterScreen;
+                                    frmMapaMesas.BringToFront();
+                                    frmMapaMesas.Show();
                                 }
-                                else tr.BringToFront();
+                                else frmMapaMesas.BringToFront();
                             }
                             else
                             {
-                                Form tr;
-                                if (!General.ValidaFormAbierto(tr = new drarolorCargarMesas()))
+                                Form frmCargarMesas;
+                                if (!General.ValidaFormAbierto(frmCargarMesas = new drarolorCargarMesas()))
                                 {
-                                    tr.StartPosition = FormStartPosition.CenterScreen;
-                                    tr.BringToFront();
-                                    tr.Show();
+                                    frmCargarMesas.StartPosition = FormStartPosition.CenterScreen;
+                                    frmCargarMesas.BringToFront();
+                                    frmCargarMesas.Show();
                                 }
-                                else tr.BringToFront();
+                                else frmCargarMesas.BringToFront();
                             }
                         }
                     }
