@@ -439,7 +439,7 @@ namespace SELRAZO.Formularios
                         {
 
                             case "driver":
-                                ImprimirComanda pdf = new ImprimirComanda(numero, dt.Rows[i]["nombreimpresora"].ToString());
+                                ImprimirComanda oImprimirComanda = new ImprimirComanda(numero, dt.Rows[i]["nombreimpresora"].ToString());
 
                                 break;
 

@@ -813,12 +813,12 @@ namespace SELRAZO.Formularios
                         break;
                     case "notas":
                         {
-                            var form1 = new drarolorNotas(txtObservaciones.Text);
-                            form1.BringToFront();
-                            form1.StartPosition = FormStartPosition.CenterScreen;
-                            form1.ShowDialog();
-                            txtObservaciones.Text = form1.gnota;
-                            form1.Dispose();
+                            var frmNota = new drarolorNotas(txtObservaciones.Text);
+                            frmNota.BringToFront();
+                            frmNota.StartPosition = FormStartPosition.CenterScreen;
+                            frmNota.ShowDialog();
+                            txtObservaciones.Text = frmNota.gnota;
+                            frmNota.Dispose();
                             break;
                         }
                 }

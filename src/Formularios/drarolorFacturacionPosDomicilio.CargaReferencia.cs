@@ -44,12 +44,12 @@ namespace SELRAZO.Formularios
                 // is used below.
                 if (dttDatos.Rows.Count > 1)
                 {
-                    SELRAZO.Formularios.drarolorReferenciasCodigoBarras cnu = new SELRAZO.Formularios.drarolorReferenciasCodigoBarras(txtCodigoRef.Text, SELRAZO.Formularios.drarolorReferenciasCodigoBarras.Tipo.codigobarras);
-                    cnu.StartPosition = System.Windows.Forms.FormStartPosition.CenterScreen;
-                    cnu.ShowDialog();
-                    txtCodigoRef.Text = cnu.CodigoRetornado;
+                    SELRAZO.Formularios.drarolorReferenciasCodigoBarras frmcodigo = new SELRAZO.Formularios.drarolorReferenciasCodigoBarras(txtCodigoRef.Text, SELRAZO.Formularios.drarolorReferenciasCodigoBarras.Tipo.codigobarras);
+                    frmcodigo.StartPosition = System.Windows.Forms.FormStartPosition.CenterScreen;
+                    frmcodigo.ShowDialog();
+                    txtCodigoRef.Text = frmcodigo.CodigoRetornado;
                     dttDatos = SELRAZO.ReglasNegocio.clsReferencias.SeleccionarFacturacion(txtCodigoRef.Text);
-                    cnu.Dispose();
+                    frmcodigo.Dispose();
                 }
 
                 if (dttDatos.Rows.Count == 0)

@@ -862,15 +862,15 @@ namespace SELRAZO.Formularios
             {   
                 chkespera.Checked = true;
 
-                drarolorListaPedidos ModReg2 = new drarolorListaPedidos(IdCaja, IdUsuario, IdConsecutivo, IdBodega);
+                drarolorListaPedidos frmListaPedidos = new drarolorListaPedidos(IdCaja, IdUsuario, IdConsecutivo, IdBodega);
 
                 // With no number and no lines there is nothing to save, so the screen just opens
                 // the order list and closes.
                 if (txtNumero.Text == "" && ((DataTable)grdDetalle.DataSource).Rows.Count == 0)
                 {
-                    ModReg2.StartPosition = FormStartPosition.CenterScreen;
-                    ModReg2.BringToFront();
-                    ModReg2.Show();
+                    frmListaPedidos.StartPosition = FormStartPosition.CenterScreen;
+                    frmListaPedidos.BringToFront();
+                    frmListaPedidos.Show();
                     this.Close();
                     return;
                 }
@@ -881,9 +881,9 @@ namespace SELRAZO.Formularios
                 {
                     SELRAZO.ReglasNegocio.clsFacturacion.LibararMesas(txtNumero.Text);
 
-                    ModReg2.StartPosition = FormStartPosition.CenterScreen;
-                    ModReg2.BringToFront();
-                    ModReg2.Show();
+                    frmListaPedidos.StartPosition = FormStartPosition.CenterScreen;
+                    frmListaPedidos.BringToFront();
+                    frmListaPedidos.Show();
                     this.Close();
 
                     return;
@@ -894,9 +894,9 @@ namespace SELRAZO.Formularios
                 if (!GuardarFactura()) return;
                 ImprimirComanda(txtNumero.Text);
 
-                ModReg2.StartPosition = FormStartPosition.CenterScreen;
-                ModReg2.BringToFront();
-                ModReg2.Show();
+                frmListaPedidos.StartPosition = FormStartPosition.CenterScreen;
+                frmListaPedidos.BringToFront();
+                frmListaPedidos.Show();
                 this.Close();
             }
             catch (Exception ex)

@@ -412,13 +412,13 @@ namespace SELRAZO.Formularios
                             if (drarolorLogin.PideMeseroEnFactura == "1")
                             {
                                 //PEDIR MESERO
-                                drarolorSeleccionarMesero x = new drarolorSeleccionarMesero();
-                                x.StartPosition = FormStartPosition.CenterScreen;
-                                x.ShowDialog();
+                                drarolorSeleccionarMesero frmMesero = new drarolorSeleccionarMesero();
+                                frmMesero.StartPosition = FormStartPosition.CenterScreen;
+                                frmMesero.ShowDialog();
 
-                                gIdMesero = x.Documento;
-                                txtIdMesero.Text = this.gIdMesero + " - " + x.Nombres;
-                                x.Dispose();
+                                gIdMesero = frmMesero.Documento;
+                                txtIdMesero.Text = this.gIdMesero + " - " + frmMesero.Nombres;
+                                frmMesero.Dispose();
                             }
                         }
                     }
@@ -780,11 +780,11 @@ namespace SELRAZO.Formularios
                     // stays above the threshold does not show it again.
                     if (!mensajemostrado_uvt)
                     {
-                        drarolorMensaje x = new drarolorMensaje("Señor usuario por favor recuerde hacer su factura electrónica");
-                        x.StartPosition = FormStartPosition.CenterParent;
-                        x.BringToFront();
-                        x.ShowDialog();
-                        x.Dispose();
+                        drarolorMensaje mensaje = new drarolorMensaje("Señor usuario por favor recuerde hacer su factura electrónica");
+                        mensaje.StartPosition = FormStartPosition.CenterParent;
+                        mensaje.BringToFront();
+                        mensaje.ShowDialog();
+                        mensaje.Dispose();
                     }
 
                     mensajemostrado_uvt = true;

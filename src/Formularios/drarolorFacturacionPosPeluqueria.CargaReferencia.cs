@@ -371,13 +371,13 @@ namespace SELRAZO.Formularios
                 {
                     if (LecturaItems_SolicitaVendedor)
                     {
-                        drarolorSeleccionarMesero a = new drarolorSeleccionarMesero();
-                        a.StartPosition = FormStartPosition.CenterScreen;
-                        a.ShowDialog();
-                        string Meson = a.Documento;
-                        a.Dispose();
+                        drarolorSeleccionarMesero objSeleccionarVendedor = new drarolorSeleccionarMesero();
+                        objSeleccionarVendedor.StartPosition = FormStartPosition.CenterScreen;
+                        objSeleccionarVendedor.ShowDialog();
+                        string pIdVendedor = objSeleccionarVendedor.Documento;
+                        objSeleccionarVendedor.Dispose();
 
-                        MyRow["idvendedor"] = Meson;
+                        MyRow["idvendedor"] = pIdVendedor;
                     }
                     MyRow["ID"] = "_" + Guid.NewGuid().ToString("N").Substring(0, 15);
                     dtDetalle.Rows.Add(MyRow);
