@@ -132,7 +132,7 @@ namespace SELRAZO.Formularios
                             }
                             else
                             {
-                                string lobanejado = clsReferencias.MetodoLote(frmSaldosremision.dtResultado.Rows[fila]["IdReferencia"].ToString());
+                                string metodoLote = clsReferencias.MetodoLote(frmSaldosremision.dtResultado.Rows[fila]["IdReferencia"].ToString());
                                 cmbIdVendedor.SelectedValue = frmSaldosremision.dtResultado.Rows[fila]["vendedor"].ToString();
                                 // Even with lots enabled globally, a reference without lot
                                 // handling gets one plain line with an empty lot.
@@ -181,7 +181,7 @@ namespace SELRAZO.Formularios
                                     // The warehouse must be selected first, or
                                     // SelectedValue.ToString() throws and the error form is shown.
                                     dtSaldoLote = clsSaldosBodega.SeleccionarInventarioBodegaLotes(frmSaldosremision.dtResultado.Rows[fila]["IdReferencia"].ToString(),
-                                        drarolorLogin.Mes, cmbIdBodega.SelectedValue.ToString(), lobanejado);
+                                        drarolorLogin.Mes, cmbIdBodega.SelectedValue.ToString(), metodoLote);
 
                                     if (dtSaldoLote.Rows.Count > 0)
                                     {

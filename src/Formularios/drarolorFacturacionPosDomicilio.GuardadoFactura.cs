@@ -206,9 +206,9 @@ namespace SELRAZO.Formularios
                                 {
                                     if (txtIdCliente.Text == "222222222222")
                                     {
-                                        string idconsecutivomasmacharguet = clsConfiguracion.SeleccionarValor("idconsecutivo").Trim();
-                                        if (!string.IsNullOrEmpty(idconsecutivomasmacharguet))
-                                            IdConsecutivo2 = idconsecutivomasmacharguet;
+                                        string idConsecutivoDefaul = clsConfiguracion.SeleccionarValor("idconsecutivo").Trim();
+                                        if (!string.IsNullOrEmpty(idConsecutivoDefaul))
+                                            IdConsecutivo2 = idConsecutivoDefaul;
                                     }
                                 }
                             }                            

@@ -451,7 +451,7 @@ namespace SELRAZO.Formularios
                 if (columnasrefpos <= 0) return;
 
                 bool quebrarlinea = false;
-                string maldita_cadena = "";
+                string nombreref = "";
                 string rowRefDescripcion = "";
 
                 for (int x = 0; x < dttreferencias.Rows.Count; x++)
@@ -567,10 +567,10 @@ namespace SELRAZO.Formularios
                                     }
                                     else
                                     {
-                                        maldita_cadena = rowRefDescripcion + Environment.NewLine;
-                                        maldita_cadena = maldita_cadena + "$" + Decimal.Parse(dttreferencias.Rows[x]["PrecioVenta" + IdListaPrecios].ToString()).ToString("c0");
+                                        nombreref = rowRefDescripcion + Environment.NewLine;
+                                        nombreref = nombreref + "$" + Decimal.Parse(dttreferencias.Rows[x]["PrecioVenta" + IdListaPrecios].ToString()).ToString("c0");
 
-                                        btngrafico.Text = maldita_cadena;
+                                        btngrafico.Text = nombreref;
 
                                         lblprecio.Visible = false;
                                         lbl2.Visible = false;
@@ -603,9 +603,9 @@ namespace SELRAZO.Formularios
                                 }
                                 else
                                 {
-                                    maldita_cadena = rowRefDescripcion;
+                                    nombreref = rowRefDescripcion;
 
-                                    btngrafico.Text = maldita_cadena;
+                                    btngrafico.Text = nombreref;
                                 }
                             }
 
@@ -673,7 +673,7 @@ namespace SELRAZO.Formularios
                 if (columnasrefpos <= 0) return;
 
                 bool quebrarlinea = false;
-                string maldita_cadena = "";
+                string nombreref = "";
                 string rowRefDescripcion = "";
 
                 for (int x = 0; x < dttreferencias.Rows.Count; x++)
@@ -778,10 +778,10 @@ namespace SELRAZO.Formularios
                                     }
                                     else
                                     {
-                                        maldita_cadena = rowRefDescripcion + Environment.NewLine;
-                                        maldita_cadena = maldita_cadena + "$" + Decimal.Parse(dttreferencias.Rows[x]["PrecioVenta" + IdListaPrecios].ToString()).ToString("c0");
+                                        nombreref = rowRefDescripcion + Environment.NewLine;
+                                        nombreref = nombreref + "$" + Decimal.Parse(dttreferencias.Rows[x]["PrecioVenta" + IdListaPrecios].ToString()).ToString("c0");
 
-                                        btngrafico.Text = maldita_cadena;
+                                        btngrafico.Text = nombreref;
 
                                         lblprecio.Visible = false;
                                         lbl2.Visible = false;
@@ -814,9 +814,9 @@ namespace SELRAZO.Formularios
                                 }
                                 else
                                 {
-                                    maldita_cadena = rowRefDescripcion;
+                                    nombreref = rowRefDescripcion;
 
-                                    btngrafico.Text = maldita_cadena;
+                                    btngrafico.Text = nombreref;
                                 }
                             }
 
