@@ -448,14 +448,14 @@ namespace SELRAZO.Formularios
                     // optional-component dialogs open by default.
                     if (parametroconfiguracion == "1" || string.IsNullOrEmpty(parametroconfiguracion))
                     {
-                        DataTable octemporal = dtTemporal2.Clone();
+                        DataTable niveldt = dtTemporal2.Clone();
                         // One dialog is shown per distinct nivel, using the first row of each
                         // group; every nivel value must convert to an integer.
-                        octemporal = dtTemporal2.AsEnumerable().GroupBy(r => Convert.ToInt32(r["nivel"])).Select(g => g.First()).CopyToDataTable();
+                        niveldt = dtTemporal2.AsEnumerable().GroupBy(r => Convert.ToInt32(r["nivel"])).Select(g => g.First()).CopyToDataTable();
 
-                        for (int i = 0; i < octemporal.Rows.Count; i++)
+                        for (int i = 0; i < niveldt.Rows.Count; i++)
                         {
-                            drarolorReferenciasArticulos frm = new drarolorReferenciasArticulos(txtNumero.Text, id, descripcion, idregistro, decimal.One, drarolorReferenciasArticulos.Tipo.Opcionales, int.Parse(octemporal.Rows[i]["nivel"].ToString()));
+                            drarolorReferenciasArticulos frm = new drarolorReferenciasArticulos(txtNumero.Text, id, descripcion, idregistro, decimal.One, drarolorReferenciasArticulos.Tipo.Opcionales, int.Parse(niveldt.Rows[i]["nivel"].ToString()));
                             frm.StartPosition = FormStartPosition.CenterScreen;
                             frm.ShowDialog();
 
@@ -505,7 +505,7 @@ namespace SELRAZO.Formularios
                                 frm.Dispose();
                             }
                         }
-                        octemporal.Dispose();
+                        niveldt.Dispose();
                     }
                 }
 

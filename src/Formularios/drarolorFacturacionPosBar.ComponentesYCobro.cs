@@ -68,9 +68,9 @@ namespace SELRAZO.Formularios
                         .Select(g => g.First())  // Toma solo la primera fila de cada grupo
                         .CopyToDataTable();
 
-                    for (int iii = 0; iii < niveldt.Rows.Count; iii++) {
+                    for (int idxNivel = 0; idxNivel < niveldt.Rows.Count; idxNivel++) {
                         //*** Mostrar formulario con opciones ***//
-                        drarolorReferenciasArticulos frm = new drarolorReferenciasArticulos(txtNumero.Text, fila["IdReferencia"].ToString(), fila["Descripcion"].ToString(), IdRegistroComanda, decimal.Parse(fila["Cantidad"].ToString()), drarolorReferenciasArticulos.Tipo.Opcionales, int.Parse(niveldt.Rows[iii]["nivel"].ToString()));
+                        drarolorReferenciasArticulos frm = new drarolorReferenciasArticulos(txtNumero.Text, fila["IdReferencia"].ToString(), fila["Descripcion"].ToString(), IdRegistroComanda, decimal.Parse(fila["Cantidad"].ToString()), drarolorReferenciasArticulos.Tipo.Opcionales, int.Parse(niveldt.Rows[idxNivel]["nivel"].ToString()));
                         frm.StartPosition = FormStartPosition.CenterScreen;
                         frm.ShowDialog();
                         // Cancelling at any level leaves the method at once, and the levels after
@@ -95,7 +95,7 @@ namespace SELRAZO.Formularios
                             // The dish is rebuilt, and its required components added, only on the
                             // first level. Later levels only append the options chosen for that
                             // level, so the required components are not added more than once.
-                            if (iii == 0) {
+                            if (idxNivel == 0) {
 
                                 LecturaItems_DescripcionRef = fila["Descripcion"].ToString();
                                 LecturaItems_CodigoRef = fila["IdReferencia"].ToString();

@@ -115,7 +115,7 @@ namespace SELRAZO.Formularios
                 //PASO 2. ENVIO PRODUCTOS 
                 string contenido = "";
 
-                for (int rrrr = 0; rrrr < dtdetalle.Rows.Count; rrrr++)
+                for (int i = 0; i < dtdetalle.Rows.Count; i++)
                 {
                     // Each detail line is sent as its own request. Text fields go through
                     // TextoJson, while the other values are inserted unescaped. dato08 is Valor
@@ -125,18 +125,18 @@ namespace SELRAZO.Formularios
                                              "\"dato01\":\"D\", " +
                                              "\"dato02\":\"" + IdBodega + "\", " +
                                              "\"dato03\":\"\", " +
-                                             "\"dato04\":\"" + dtdetalle.Rows[rrrr]["IdReferencia"].ToString() + "\", " +
-                                             "\"dato05\":\"" + TextoJson(dtdetalle.Rows[rrrr]["Descripcion"].ToString()) + "\", " +
-                                             "\"dato06\":\"" + dtdetalle.Rows[rrrr]["Cantidad"].ToString() + "\", " +
-                                             "\"dato07\":\"" + dtdetalle.Rows[rrrr]["Valor"].ToString() + "\"," +
-                                             "\"dato08\":\"" + (decimal.Parse(dtdetalle.Rows[rrrr]["Valor"].ToString()) * decimal.Parse(dtdetalle.Rows[rrrr]["Cantidad"].ToString())).ToString() + "\"," +
-                                             "\"dato09\":\"" + dtdetalle.Rows[rrrr]["Descuento"].ToString() + "\"," +
+                                             "\"dato04\":\"" + dtdetalle.Rows[i]["IdReferencia"].ToString() + "\", " +
+                                             "\"dato05\":\"" + TextoJson(dtdetalle.Rows[i]["Descripcion"].ToString()) + "\", " +
+                                             "\"dato06\":\"" + dtdetalle.Rows[i]["Cantidad"].ToString() + "\", " +
+                                             "\"dato07\":\"" + dtdetalle.Rows[i]["Valor"].ToString() + "\"," +
+                                             "\"dato08\":\"" + (decimal.Parse(dtdetalle.Rows[i]["Valor"].ToString()) * decimal.Parse(dtdetalle.Rows[i]["Cantidad"].ToString())).ToString() + "\"," +
+                                             "\"dato09\":\"" + dtdetalle.Rows[i]["Descuento"].ToString() + "\"," +
                                              "\"dato10\":\"0\"," +
-                                             "\"dato11\":\"" + dtdetalle.Rows[rrrr]["IVA"].ToString() + "\"," +
+                                             "\"dato11\":\"" + dtdetalle.Rows[i]["IVA"].ToString() + "\"," +
                                              "\"dato12\":\"\"," +
                                              "\"dato13\":\"" + pedido + "\"," +
                                              "\"dato14\":\"\"," +
-                                             "\"dato15\":\"" + dtdetalle.Rows[rrrr]["impoconsumo"].ToString() + "\"," +
+                                             "\"dato15\":\"" + dtdetalle.Rows[i]["impoconsumo"].ToString() + "\"," +
                                              "\"dato16\":\"0\"," +
                                              "\"dato17\":\"\"," +
                                              "\"dato18\":\"\"," +
@@ -281,18 +281,18 @@ namespace SELRAZO.Formularios
                 
 
                 //FORMAS DE PAGO
-                for (int rrrr = 0; rrrr < dtformaspago.Rows.Count; rrrr++)
+                for (int i = 0; i < dtformaspago.Rows.Count; i++)
                 {
                     //VERIFICAR SI ES SALDO CONSUMO
-                    if (clsMediosPago.validasaldoconsumo(dtformaspago.Rows[rrrr]["Codigo"].ToString()))
+                    if (clsMediosPago.validasaldoconsumo(dtformaspago.Rows[i]["Codigo"].ToString()))
                     {
                         contenido = "{ \"cualsp\":\"8\"," +
                                     "\"dato00\":\"1\", " +
                                     "\"dato01\":\"P\", " +
                                     "\"dato02\":\"" + pedido + "\", " +
-                                    "\"dato03\":\"" + dtformaspago.Rows[rrrr]["Codigo"].ToString() + "\", " +
-                                    "\"dato04\":\"" + dtformaspago.Rows[rrrr]["Valor"].ToString() + "\", " +
-                                    "\"dato05\":\"" + TextoJson(dtformaspago.Rows[rrrr]["Descripcion"].ToString()) + "\"" +
+                                    "\"dato03\":\"" + dtformaspago.Rows[i]["Codigo"].ToString() + "\", " +
+                                    "\"dato04\":\"" + dtformaspago.Rows[i]["Valor"].ToString() + "\", " +
+                                    "\"dato05\":\"" + TextoJson(dtformaspago.Rows[i]["Descripcion"].ToString()) + "\"" +
                                 "}";
 
                         
