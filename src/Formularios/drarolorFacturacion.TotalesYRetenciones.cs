@@ -377,12 +377,12 @@ namespace SELRAZO.Formularios
         /// </summary>
         private void filtralistadoretenciones(decimal parasubTotal, decimal paravalorDescuento)
         {
-            DataTable dttt = new DataTable();
+            DataTable dtr = new DataTable();
             DataTable dt = new DataTable();
             try
             {
-                dttt = clsImpuestos.SeleccionarImpuestosRetencion(gtieneproductos, gtieneservicios, gtipoEmpresaCliente);
-                grdRetencion.DataSource = dttt;
+                dtr = clsImpuestos.SeleccionarImpuestosRetencion(gtieneproductos, gtieneservicios, gtipoEmpresaCliente);
+                grdRetencion.DataSource = dtr;
                 if (!bbGuardar.Enabled)
                 {
 
@@ -413,13 +413,13 @@ namespace SELRAZO.Formularios
                         // the fields keep the user's choice.
                         if (gcalcularetencionautomaticamente == "1" && !gcambiaretencionmanual)
                         {
-                            if (dttt != null)
+                            if (dtr != null)
                             {
-                                if (dttt.Rows.Count > 0)
+                                if (dtr.Rows.Count > 0)
                                 {
-                                    txtDescripcionRetencion.Text = dttt.Rows[0]["Descripcion"].ToString();
-                                    txtPorcentajeRetencion.EditValue = dttt.Rows[0]["Porcentaje"].ToString();
-                                    txtCodigoRetencion.Text = dttt.Rows[0]["Codigo"].ToString();
+                                    txtDescripcionRetencion.Text = dtr.Rows[0]["Descripcion"].ToString();
+                                    txtPorcentajeRetencion.EditValue = dtr.Rows[0]["Porcentaje"].ToString();
+                                    txtCodigoRetencion.Text = dtr.Rows[0]["Codigo"].ToString();
                                 }
                                 else
                                 {
@@ -465,7 +465,7 @@ namespace SELRAZO.Formularios
             }
             finally
             {
-                if (dttt != null) dttt.Dispose();
+                if (dtr != null) dtr.Dispose();
                 if (dt != null) dt.Dispose();
             }
 

@@ -51,7 +51,7 @@ namespace SELRAZO.Formularios
 
                         string strIdRegistro = drDetalle["idregistro"].ToString();
                         string strIdReferencia = drDetalle["IdReferencia"].ToString();
-                        int Repr = 0;
+                        int rowafterdelete = 0;
                         string Numero = drDetalle["Numero"].ToString();
 
                         // A product whose kitchen slip has already been sent needs an authorised
@@ -278,7 +278,7 @@ namespace SELRAZO.Formularios
                             // Totals are recalculated locally, and the method ends here.
                             if (Numero == "")
                             {
-                                Repr = grdDetalle.RowCount;
+                                rowafterdelete = grdDetalle.RowCount;
                                 grdDetalle.ClearSelection();
 
                                 if (grdDetalle.RowCount > 0)
@@ -287,7 +287,7 @@ namespace SELRAZO.Formularios
                                     // was the last one, so the row above is selected. For example,
                                     // with 5 rows and index 4 deleted, 4 rows remain and index 3
                                     // is selected.
-                                    if (Repr == intRegistro)
+                                    if (rowafterdelete == intRegistro)
                                     {
                                         grdDetalle.FirstDisplayedScrollingRowIndex = intRegistro - 1;
                                         grdDetalle.Refresh();
@@ -317,12 +317,12 @@ namespace SELRAZO.Formularios
 
                         // Both branches that reach this point place the selection the same way as
                         // the unsaved case above.
-                        Repr = grdDetalle.RowCount;
+                        rowafterdelete = grdDetalle.RowCount;
                         grdDetalle.ClearSelection();
 
                         if (grdDetalle.RowCount > 0)
                         {
-                            if (Repr == intRegistro)
+                            if (rowafterdelete == intRegistro)
                             {
                                 grdDetalle.FirstDisplayedScrollingRowIndex = intRegistro - 1;
                                 grdDetalle.Refresh();

@@ -37,7 +37,7 @@ namespace SELRAZO.Formularios
                         string strMotivoeliminacion = "";
                         string idRegistro = fila["idregistro"].ToString();
                         string strIdReferencia = fila["IdReferencia"].ToString();
-                        int linconsumo = 0;
+                        int rowafterdelete = 0;
                         string strNumero = fila["Numero"].ToString();
 
                         // Lines whose order slip was already sent need an authorised user, a void
@@ -280,7 +280,7 @@ namespace SELRAZO.Formularios
                             {
                                 // The old row index is compared with the new row count to tell
                                 // whether the removed line was at the bottom of the grid.
-                                linconsumo = grdDetalle.RowCount;
+                                rowafterdelete = grdDetalle.RowCount;
                                 grdDetalle.ClearSelection();
                                 if (grdDetalle.RowCount > 0)
                                 {
@@ -288,7 +288,7 @@ namespace SELRAZO.Formularios
                                     // RowCount, so the selection moves up one. Example: with 5
                                     // rows and row 4 removed, RowCount becomes 4 and row 3 is
                                     // selected.
-                                    if (linconsumo == NumeroRow)
+                                    if (rowafterdelete == NumeroRow)
                                     {
                                         grdDetalle.FirstDisplayedScrollingRowIndex = NumeroRow - 1;
                                         grdDetalle.Refresh();
@@ -321,11 +321,11 @@ namespace SELRAZO.Formularios
 
                         // Moves the selection to the row that took the removed row's place, or to
                         // the new last row, so the cashier keeps their position.
-                        linconsumo = grdDetalle.RowCount;
+                        rowafterdelete = grdDetalle.RowCount;
                         grdDetalle.ClearSelection();
                         if (grdDetalle.RowCount > 0)
                         {
-                            if (linconsumo == NumeroRow)
+                            if (rowafterdelete == NumeroRow)
                             {
                                 grdDetalle.FirstDisplayedScrollingRowIndex = NumeroRow - 1;
                                 grdDetalle.Refresh();
