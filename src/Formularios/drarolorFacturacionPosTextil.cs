@@ -336,10 +336,10 @@ namespace SELRAZO.Formularios
 
         private void CargarFamilias()
         {
-            DataTable dtbltr = new DataTable();
+            DataTable dtbgrupos = new DataTable();
             try
             {
-                dtbltr = SELRAZO.ReglasNegocio.clsGrupos.SeleccionarActivosPOS();
+                dtbgrupos = SELRAZO.ReglasNegocio.clsGrupos.SeleccionarActivosPOS();
                 // The grid is filled row by row: the inner loop advances x once per button placed,
                 // and the "x = x - 1" at the end of each row undoes one step so the outer loop's
                 // own x++ lands on the next unplaced group. Any change to one of these three
@@ -352,7 +352,7 @@ namespace SELRAZO.Formularios
                 // This advances by one full page (columns × rows) on every call, so each call to
                 // CargarFamilias moves the stored family position forward by a page.
                 gposicion_familia = gposicion_familia + (j * k);
-                for (int x = 0; x < dtbltr.Rows.Count; x++)
+                for (int x = 0; x < dtbgrupos.Rows.Count; x++)
                 {
                     // i counts the buttons placed, so this caps the panel at columns × rows
                     // buttons. For example, 4 columns and 2 rows gives at most 8 families, and
@@ -367,14 +367,14 @@ namespace SELRAZO.Formularios
                     {
                         // Passing an empty char array to TrimStart and TrimEnd trims white space,
                         // so the group name is stripped of spaces on both ends.
-                        CargarProductos(dtbltr.Rows[x]["IdGrupo"].ToString(), dtbltr.Rows[x]["Grupo"].ToString().TrimEnd(new char[0]).TrimStart(new char[0]));
+                        CargarProductos(dtbgrupos.Rows[x]["IdGrupo"].ToString(), dtbgrupos.Rows[x]["Grupo"].ToString().TrimEnd(new char[0]).TrimStart(new char[0]));
                     }
 
                     for (int y = 0; y < j; y++)
                     {
                         // When the groups run out in the middle of a row, this leaves the whole
                         // method, not just the row. The finally block still disposes the table.
-                        if (!(x < dtbltr.Rows.Count)) return;
+                        if (!(x < dtbgrupos.Rows.Count)) return;
                         i++;
 
 
@@ -384,23 +384,23 @@ namespace SELRAZO.Formularios
                         btngrup.Font = new Font("Microsoft Sans Serif", 7F, FontStyle.Regular);
                         btngrup.FlatStyle = FlatStyle.Flat;
 
-                        if (dtbltr.Rows[x]["colorboton"].ToString() != "")
+                        if (dtbgrupos.Rows[x]["colorboton"].ToString() != "")
                         {
-                            btngrup.BackColor = drarolorMaestroSubgrupos.ColorDesdeNombre(dtbltr.Rows[x]["colorboton"].ToString());
+                            btngrup.BackColor = drarolorMaestroSubgrupos.ColorDesdeNombre(dtbgrupos.Rows[x]["colorboton"].ToString());
                             // A transparent back colour would also make the flat border invisible,
                             // so a WhiteSmoke border is used to keep the button's edge showing.
-                            if (dtbltr.Rows[x]["colorboton"].ToString() == "Transparent")
+                            if (dtbgrupos.Rows[x]["colorboton"].ToString() == "Transparent")
                                 btngrup.FlatAppearance.BorderColor = System.Drawing.Color.FromName("WhiteSmoke");
                             else
-                                btngrup.FlatAppearance.BorderColor = drarolorMaestroSubgrupos.ColorDesdeNombre(dtbltr.Rows[x]["colorboton"].ToString());
+                                btngrup.FlatAppearance.BorderColor = drarolorMaestroSubgrupos.ColorDesdeNombre(dtbgrupos.Rows[x]["colorboton"].ToString());
                         }
                         else
                         {
                             btngrup.BackColor = System.Drawing.Color.WhiteSmoke;
                             btngrup.FlatAppearance.BorderColor = System.Drawing.Color.WhiteSmoke;
                         }
-                        if (dtbltr.Rows[x]["colorletra"].ToString() != "")
-                            btngrup.ForeColor = drarolorMaestroSubgrupos.ColorDesdeNombre(dtbltr.Rows[x]["colorletra"].ToString());
+                        if (dtbgrupos.Rows[x]["colorletra"].ToString() != "")
+                            btngrup.ForeColor = drarolorMaestroSubgrupos.ColorDesdeNombre(dtbgrupos.Rows[x]["colorletra"].ToString());
 
                         // Family buttons are 90×48 and are placed 93 px apart across and 49 px
                         // down, which leaves a 3 px gap between columns and a 1 px gap between
@@ -409,18 +409,18 @@ namespace SELRAZO.Formularios
                         btngrup.Left = posX;
                         // The button's Name holds the group id. btngrupo_Click reads it back from
                         // here to query that group's references.
-                        btngrup.Name = dtbltr.Rows[x]["IdGrupo"].ToString();
-                        btngrup.Text = dtbltr.Rows[x]["Grupo"].ToString().TrimEnd(new char[0]).TrimStart(new char[0]);
+                        btngrup.Name = dtbgrupos.Rows[x]["IdGrupo"].ToString();
+                        btngrup.Text = dtbgrupos.Rows[x]["Grupo"].ToString().TrimEnd(new char[0]).TrimStart(new char[0]);
 
                         // A missing or empty image path falls back to text. When an image is
                         // found, the caption is cleared, so the button's Text is empty.
                         // btngrupo_Click later copies that Text into lblFamilia, so the label
                         // stays blank for families that have an image.
-                        if (System.IO.File.Exists(dtbltr.Rows[x]["RutaImagen"].ToString()))
+                        if (System.IO.File.Exists(dtbgrupos.Rows[x]["RutaImagen"].ToString()))
                         {
                             // Image.FromFile keeps the file open for as long as the image exists,
                             // so the file stays locked while this button shows it.
-                            btngrup.Image = Image.FromFile(dtbltr.Rows[x]["RutaImagen"].ToString());
+                            btngrup.Image = Image.FromFile(dtbgrupos.Rows[x]["RutaImagen"].ToString());
                             btngrup.BackgroundImageLayout = ImageLayout.Stretch;
                             btngrup.ImageAlign = ContentAlignment.TopCenter;
                             btngrup.Text = "";
@@ -446,19 +446,19 @@ namespace SELRAZO.Formularios
             }
             finally
             {
-                dtbltr.Dispose();
+                dtbgrupos.Dispose();
             }
         }
         private void CargarProductos(string pidgrupo, string pnombregrupo)
         {
-            DataTable dtbleferencia = new DataTable();
+            DataTable dtbarticulos = new DataTable();
             try
             {
                 drarolorFacturacionPosBar.LiberarControles(pnlreferencias, null);
-                dtbleferencia = SELRAZO.ReglasNegocio.clsReferencias.SeleccionarGruposSubgruposReferencias(pidgrupo);
+                dtbarticulos = SELRAZO.ReglasNegocio.clsReferencias.SeleccionarGruposSubgruposReferencias(pidgrupo);
                 // If the group has no references, the panel has already been cleared but the
                 // family label and IdGrupo keep their previous values.
-                if (dtbleferencia.Rows.Count == 0) return;
+                if (dtbarticulos.Rows.Count == 0) return;
                 lblFamilia.Text = pnombregrupo;
 
                 // IdGrupo is only updated after the query returns at least one row.
@@ -477,7 +477,7 @@ namespace SELRAZO.Formularios
 
                 string labelmostrar = "";
                 string lblreferencia = "";
-                for (int x = 0; x < dtbleferencia.Rows.Count; x++)
+                for (int x = 0; x < dtbarticulos.Rows.Count; x++)
                 {
                     esllave = false;
 
@@ -485,7 +485,7 @@ namespace SELRAZO.Formularios
                     {
                         // As in CargarFamilias, running out of rows partway through a row returns
                         // from the whole method.
-                        if (!(x < dtbleferencia.Rows.Count)) return;
+                        if (!(x < dtbarticulos.Rows.Count)) return;
 
                         Button btnprodu = new Button();
                         Label lblreferencia1 = new Label();
@@ -499,27 +499,27 @@ namespace SELRAZO.Formularios
                         lblreferencia2.Font = new Font("Microsoft Sans Serif", 7F);
                         lblprecio.Font = new Font("Microsoft Sans Serif", 7F);
 
-                        if (dtbleferencia.Rows[x]["colorboton"].ToString() != "")
+                        if (dtbarticulos.Rows[x]["colorboton"].ToString() != "")
                         {
-                            btnprodu.BackColor = drarolorMaestroSubgrupos.ColorDesdeNombre(dtbleferencia.Rows[x]["colorboton"].ToString());
-                            if (dtbleferencia.Rows[x]["colorboton"].ToString() == "Transparent")
+                            btnprodu.BackColor = drarolorMaestroSubgrupos.ColorDesdeNombre(dtbarticulos.Rows[x]["colorboton"].ToString());
+                            if (dtbarticulos.Rows[x]["colorboton"].ToString() == "Transparent")
                                 btnprodu.FlatAppearance.BorderColor = System.Drawing.Color.FromName("WhiteSmoke");
                             else
-                                btnprodu.FlatAppearance.BorderColor = drarolorMaestroSubgrupos.ColorDesdeNombre(dtbleferencia.Rows[x]["colorboton"].ToString());
+                                btnprodu.FlatAppearance.BorderColor = drarolorMaestroSubgrupos.ColorDesdeNombre(dtbarticulos.Rows[x]["colorboton"].ToString());
                         }
                         else
                         {
                             btnprodu.BackColor = System.Drawing.Color.WhiteSmoke;
                             btnprodu.FlatAppearance.BorderColor = System.Drawing.Color.WhiteSmoke;
                         }
-                        if (dtbleferencia.Rows[x]["colorletra"].ToString() != "")
-                            btnprodu.ForeColor = drarolorMaestroSubgrupos.ColorDesdeNombre(dtbleferencia.Rows[x]["colorletra"].ToString());
+                        if (dtbarticulos.Rows[x]["colorletra"].ToString() != "")
+                            btnprodu.ForeColor = drarolorMaestroSubgrupos.ColorDesdeNombre(dtbarticulos.Rows[x]["colorletra"].ToString());
 
                         btnprodu.Top = posy;
                         btnprodu.Left = posx;
-                        btnprodu.Name = dtbleferencia.Rows[x]["Codigo"].ToString();
+                        btnprodu.Name = dtbarticulos.Rows[x]["Codigo"].ToString();
 
-                        labelmostrar = dtbleferencia.Rows[x]["Descripcion"].ToString().TrimStart(new char[0]).TrimEnd(new char[0]);
+                        labelmostrar = dtbarticulos.Rows[x]["Descripcion"].ToString().TrimStart(new char[0]).TrimEnd(new char[0]);
                         lblreferencia1.Height = 13;
                         lblreferencia1.Width = 108;
                         lblreferencia2.Height = 13;
@@ -542,9 +542,9 @@ namespace SELRAZO.Formularios
 
                             // Both description labels get the same Name, so a lookup by name finds
                             // only the first one.
-                            lblreferencia1.Name = "lblreferencia" + dtbleferencia.Rows[x]["Codigo"].ToString();
+                            lblreferencia1.Name = "lblreferencia" + dtbarticulos.Rows[x]["Codigo"].ToString();
                             lblreferencia1.Text = labelmostrar;
-                            lblreferencia2.Name = "lblreferencia" + dtbleferencia.Rows[x]["Codigo"].ToString();
+                            lblreferencia2.Name = "lblreferencia" + dtbarticulos.Rows[x]["Codigo"].ToString();
                             lblreferencia2.Text = labelmostrar;
                         }
                         else
@@ -558,13 +558,13 @@ namespace SELRAZO.Formularios
                             lblprecio.Top = btnprodu.Top + 111;
                             lblprecio.Left = posx;
 
-                            lblreferencia1.Name = "lblreferencia" + dtbleferencia.Rows[x]["Codigo"].ToString();
+                            lblreferencia1.Name = "lblreferencia" + dtbarticulos.Rows[x]["Codigo"].ToString();
                             // Longer descriptions are split at character 15. For example,
                             // "CAMISETA MANGA LARGA" (20 characters) becomes "CAMISETA MANGA " and
                             // "LARGA". The second Substring length, Length − 15, always reaches
                             // the end of the string, and the price moves down to 111 px.
                             lblreferencia1.Text = labelmostrar.Substring(0, 15);
-                            lblreferencia2.Name = "lblreferencia" + dtbleferencia.Rows[x]["Codigo"].ToString();
+                            lblreferencia2.Name = "lblreferencia" + dtbarticulos.Rows[x]["Codigo"].ToString();
                             lblreferencia2.Text = labelmostrar.Substring(15, labelmostrar.Length - lblreferencia1.Text.Length);
 
                             // If any button in the row needed two lines, esllave makes the whole
@@ -575,27 +575,27 @@ namespace SELRAZO.Formularios
 
             // Tag "" marks a sellable reference and Tag "1" marks a subgroup, which has no price
             // or sold-out mark. btnreferencia_Click receives both kinds through the same handler.
-            if (dtbleferencia.Rows[x]["EsSubgrupo"].ToString() != "1")
+            if (dtbarticulos.Rows[x]["EsSubgrupo"].ToString() != "1")
                         {
                             btnprodu.Tag = "";
 
-                            lblprecio.Name = "lblprecioventa" + dtbleferencia.Rows[x]["Codigo"].ToString();
+                            lblprecio.Name = "lblprecioventa" + dtbarticulos.Rows[x]["Codigo"].ToString();
                             // The price column is chosen by the register's price list,
                             // "PrecioVenta" + IdListaPrecios. That is why Load refuses to continue
                             // when the list id is blank. decimal.Parse uses the current culture
                             // and throws on an empty or null value, which sends the whole panel
                             // build to the error dialog.
-                            lblprecio.Text = "$" + decimal.Parse(dtbleferencia.Rows[x]["PrecioVenta" + IdListaPrecios].ToString()).ToString("c0");
+                            lblprecio.Text = "$" + decimal.Parse(dtbarticulos.Rows[x]["PrecioVenta" + IdListaPrecios].ToString()).ToString("c0");
                             lblprecio.Height = 13;
                             lblprecio.Width = 100;
 
                             // A sold-out product always shows the sold-out picture, even when it
                             // has an image of its own. Its price labels remain visible.
-                            if (dtbleferencia.Rows[x]["productoagotado"].ToString() != "1")
+                            if (dtbarticulos.Rows[x]["productoagotado"].ToString() != "1")
                             {
-                                if (System.IO.File.Exists(dtbleferencia.Rows[x]["RutaImagen"].ToString()))
+                                if (System.IO.File.Exists(dtbarticulos.Rows[x]["RutaImagen"].ToString()))
                                 {
-                                    btnprodu.Image = Image.FromFile(dtbleferencia.Rows[x]["RutaImagen"].ToString());
+                                    btnprodu.Image = Image.FromFile(dtbarticulos.Rows[x]["RutaImagen"].ToString());
                                     btnprodu.ImageAlign = ContentAlignment.TopCenter;
                                     btnprodu.BackgroundImageLayout = ImageLayout.Stretch;
                                 }
@@ -605,7 +605,7 @@ namespace SELRAZO.Formularios
                                     // the button itself, so all three labels underneath are hidden
                                     // to avoid showing them twice.
                                     lblreferencia = labelmostrar + System.Environment.NewLine;
-                                    lblreferencia = lblreferencia + "$" + decimal.Parse(dtbleferencia.Rows[x]["PrecioVenta" + IdListaPrecios].ToString()).ToString("c0");
+                                    lblreferencia = lblreferencia + "$" + decimal.Parse(dtbarticulos.Rows[x]["PrecioVenta" + IdListaPrecios].ToString()).ToString("c0");
                                     btnprodu.Text = lblreferencia;
                                     lblprecio.Visible = false;
                                     lblreferencia2.Visible = false;
@@ -628,9 +628,9 @@ namespace SELRAZO.Formularios
 
                             btnprodu.Tag = "1";
 
-                            if (System.IO.File.Exists(dtbleferencia.Rows[x]["RutaImagen"].ToString()))
+                            if (System.IO.File.Exists(dtbarticulos.Rows[x]["RutaImagen"].ToString()))
                             {
-                                btnprodu.Image = Image.FromFile(dtbleferencia.Rows[x]["RutaImagen"].ToString());
+                                btnprodu.Image = Image.FromFile(dtbarticulos.Rows[x]["RutaImagen"].ToString());
                                 btnprodu.ImageAlign = ContentAlignment.TopCenter;
                                 btnprodu.BackgroundImageLayout = ImageLayout.Stretch;
                             }
@@ -668,7 +668,7 @@ namespace SELRAZO.Formularios
             }
             finally
             {
-                dtbleferencia.Dispose();
+                dtbarticulos.Dispose();
             }
         }
 
@@ -678,17 +678,17 @@ namespace SELRAZO.Formularios
         /// </summary>
         private void btngrupo_Click(object sender, System.EventArgs e)
         {
-            DataTable dtbleferencia = new DataTable();
+            DataTable dtbarticulos = new DataTable();
             Button tipogrupo = (Button)sender;
             try
             {
                 // The old buttons are cleared here before the query runs, so an empty group leaves
                 // the panel blank.
                 drarolorFacturacionPosBar.LiberarControles(pnlreferencias, null);
-                dtbleferencia = SELRAZO.ReglasNegocio.clsReferencias.SeleccionarGruposSubgruposReferencias(tipogrupo.Name);
+                dtbarticulos = SELRAZO.ReglasNegocio.clsReferencias.SeleccionarGruposSubgruposReferencias(tipogrupo.Name);
                 // As in CargarProductos, returning here leaves the family label and IdGrupo
                 // unchanged.
-                if (dtbleferencia.Rows.Count == 0) return;
+                if (dtbarticulos.Rows.Count == 0) return;
                 lblFamilia.Text = tipogrupo.Text;
 
                 IdGrupo = "";
@@ -704,13 +704,13 @@ namespace SELRAZO.Formularios
 
                 string labelmostrar = "";
                 string lblreferencia = "";
-                for (int x = 0; x < dtbleferencia.Rows.Count; x++)
+                for (int x = 0; x < dtbarticulos.Rows.Count; x++)
                 {
                     esllave = false;
 
                     for (int y = 0; y < col; y++)
                     {
-                        if (!(x < dtbleferencia.Rows.Count)) return;
+                        if (!(x < dtbarticulos.Rows.Count)) return;
 
                         Button btnprodu = new Button();
                         Label lblreferencia1 = new Label();
@@ -724,27 +724,27 @@ namespace SELRAZO.Formularios
                         lblreferencia2.Font = new Font("Microsoft Sans Serif", 7F);
                         lblprecio.Font = new Font("Microsoft Sans Serif", 7F);
 
-                        if (dtbleferencia.Rows[x]["colorboton"].ToString() != "")
+                        if (dtbarticulos.Rows[x]["colorboton"].ToString() != "")
                         {
-                            btnprodu.BackColor = drarolorMaestroSubgrupos.ColorDesdeNombre(dtbleferencia.Rows[x]["colorboton"].ToString());
-                            if (dtbleferencia.Rows[x]["colorboton"].ToString() == "Transparent")
+                            btnprodu.BackColor = drarolorMaestroSubgrupos.ColorDesdeNombre(dtbarticulos.Rows[x]["colorboton"].ToString());
+                            if (dtbarticulos.Rows[x]["colorboton"].ToString() == "Transparent")
                                 btnprodu.FlatAppearance.BorderColor = System.Drawing.Color.FromName("WhiteSmoke");
                             else
-                                btnprodu.FlatAppearance.BorderColor = drarolorMaestroSubgrupos.ColorDesdeNombre(dtbleferencia.Rows[x]["colorboton"].ToString());
+                                btnprodu.FlatAppearance.BorderColor = drarolorMaestroSubgrupos.ColorDesdeNombre(dtbarticulos.Rows[x]["colorboton"].ToString());
                         }
                         else
                         {
                             btnprodu.BackColor = System.Drawing.Color.WhiteSmoke;
                             btnprodu.FlatAppearance.BorderColor = System.Drawing.Color.WhiteSmoke;
                         }
-                        if (dtbleferencia.Rows[x]["colorletra"].ToString() != "")
-                            btnprodu.ForeColor = drarolorMaestroSubgrupos.ColorDesdeNombre(dtbleferencia.Rows[x]["colorletra"].ToString());
+                        if (dtbarticulos.Rows[x]["colorletra"].ToString() != "")
+                            btnprodu.ForeColor = drarolorMaestroSubgrupos.ColorDesdeNombre(dtbarticulos.Rows[x]["colorletra"].ToString());
 
                         btnprodu.Top = posy;
                         btnprodu.Left = posx;
-                        btnprodu.Name = dtbleferencia.Rows[x]["Codigo"].ToString();
+                        btnprodu.Name = dtbarticulos.Rows[x]["Codigo"].ToString();
 
-                        labelmostrar = dtbleferencia.Rows[x]["Descripcion"].ToString().TrimStart(new char[0]).TrimEnd(new char[0]);
+                        labelmostrar = dtbarticulos.Rows[x]["Descripcion"].ToString().TrimStart(new char[0]).TrimEnd(new char[0]);
                         lblreferencia1.Height = 13;
                         lblreferencia1.Width = 108;
                         lblreferencia2.Height = 13;
@@ -762,9 +762,9 @@ namespace SELRAZO.Formularios
                             lblprecio.Top = btnprodu.Top + 100;
                             lblprecio.Left = posx;
 
-                            lblreferencia1.Name = "lblreferencia" + dtbleferencia.Rows[x]["Codigo"].ToString();
+                            lblreferencia1.Name = "lblreferencia" + dtbarticulos.Rows[x]["Codigo"].ToString();
                             lblreferencia1.Text = labelmostrar;
-                            lblreferencia2.Name = "lblreferencia" + dtbleferencia.Rows[x]["Codigo"].ToString();
+                            lblreferencia2.Name = "lblreferencia" + dtbarticulos.Rows[x]["Codigo"].ToString();
                             lblreferencia2.Text = labelmostrar;
                         }
                         else
@@ -778,35 +778,35 @@ namespace SELRAZO.Formularios
                             lblprecio.Top = btnprodu.Top + 111;
                             lblprecio.Left = posx;
 
-                            lblreferencia1.Name = "lblreferencia" + dtbleferencia.Rows[x]["Codigo"].ToString();
+                            lblreferencia1.Name = "lblreferencia" + dtbarticulos.Rows[x]["Codigo"].ToString();
                             lblreferencia1.Text = labelmostrar.Substring(0, 15);
-                            lblreferencia2.Name = "lblreferencia" + dtbleferencia.Rows[x]["Codigo"].ToString();
+                            lblreferencia2.Name = "lblreferencia" + dtbarticulos.Rows[x]["Codigo"].ToString();
                             lblreferencia2.Text = labelmostrar.Substring(15, labelmostrar.Length - lblreferencia1.Text.Length);
 
                             esllave = true;
                         }
 
-             if (dtbleferencia.Rows[x]["EsSubgrupo"].ToString() != "1")
+             if (dtbarticulos.Rows[x]["EsSubgrupo"].ToString() != "1")
                         {
                             btnprodu.Tag = "";
 
-                            lblprecio.Name = "lblprecioventa" + dtbleferencia.Rows[x]["Codigo"].ToString();
-                            lblprecio.Text = "$" + decimal.Parse(dtbleferencia.Rows[x]["PrecioVenta" + IdListaPrecios].ToString()).ToString("c0");
+                            lblprecio.Name = "lblprecioventa" + dtbarticulos.Rows[x]["Codigo"].ToString();
+                            lblprecio.Text = "$" + decimal.Parse(dtbarticulos.Rows[x]["PrecioVenta" + IdListaPrecios].ToString()).ToString("c0");
                             lblprecio.Height = 13;
                             lblprecio.Width = 100;
 
-                            if (dtbleferencia.Rows[x]["productoagotado"].ToString() != "1")
+                            if (dtbarticulos.Rows[x]["productoagotado"].ToString() != "1")
                             {
-                                if (System.IO.File.Exists(dtbleferencia.Rows[x]["RutaImagen"].ToString()))
+                                if (System.IO.File.Exists(dtbarticulos.Rows[x]["RutaImagen"].ToString()))
                                 {
-                                    btnprodu.Image = Image.FromFile(dtbleferencia.Rows[x]["RutaImagen"].ToString());
+                                    btnprodu.Image = Image.FromFile(dtbarticulos.Rows[x]["RutaImagen"].ToString());
                                     btnprodu.ImageAlign = ContentAlignment.TopCenter;
                                     btnprodu.BackgroundImageLayout = ImageLayout.Stretch;
                                 }
                                 else
                                 {
                                     lblreferencia = labelmostrar + System.Environment.NewLine;
-                                    lblreferencia = lblreferencia + "$" + decimal.Parse(dtbleferencia.Rows[x]["PrecioVenta" + IdListaPrecios].ToString()).ToString("c0");
+                                    lblreferencia = lblreferencia + "$" + decimal.Parse(dtbarticulos.Rows[x]["PrecioVenta" + IdListaPrecios].ToString()).ToString("c0");
                                     btnprodu.Text = lblreferencia;
                                     lblprecio.Visible = false;
                                     lblreferencia2.Visible = false;
@@ -829,9 +829,9 @@ namespace SELRAZO.Formularios
 
                             btnprodu.Tag = "1";
 
-                            if (System.IO.File.Exists(dtbleferencia.Rows[x]["RutaImagen"].ToString()))
+                            if (System.IO.File.Exists(dtbarticulos.Rows[x]["RutaImagen"].ToString()))
                             {
-                                btnprodu.Image = Image.FromFile(dtbleferencia.Rows[x]["RutaImagen"].ToString());
+                                btnprodu.Image = Image.FromFile(dtbarticulos.Rows[x]["RutaImagen"].ToString());
                                 btnprodu.ImageAlign = ContentAlignment.TopCenter;
                                 btnprodu.BackgroundImageLayout = ImageLayout.Stretch;
                             }
@@ -865,7 +865,7 @@ namespace SELRAZO.Formularios
             }
             finally
             {
-                dtbleferencia.Dispose();
+                dtbarticulos.Dispose();
             }
         }
         #endregion
