@@ -535,7 +535,7 @@ namespace SELRAZO.Formularios
     {
         public bool GuardarTicket(string numrappi)
         {
-            DataTable dtypedidodetalle = new DataTable();
+            DataTable dtDetalle = new DataTable();
 
             try
             {
@@ -553,9 +553,9 @@ namespace SELRAZO.Formularios
                 }
 
 
-                dtypedidodetalle = (DataTable)this.grdDetalle.DataSource;
+                dtDetalle = (DataTable)this.grdDetalle.DataSource;
 
-                if (dtypedidodetalle.Rows.Count == 0)
+                if (dtDetalle.Rows.Count == 0)
                 {
                     if (chkespera.Checked == false)
                     {
@@ -623,7 +623,7 @@ namespace SELRAZO.Formularios
                     decimal.Zero,
                     this.txtObservaciones.Text,
                     this.IdCaja,
-                    dtypedidodetalle,
+                    dtDetalle,
                     dtmFechaVencimiento,
                     dtmFecha,
                     dtmFechaCreacion,
@@ -667,13 +667,13 @@ namespace SELRAZO.Formularios
             }
             finally
             {
-                dtypedidodetalle.Dispose();
+                dtDetalle.Dispose();
             }
         }
 
         public bool GuardarTicketRappi(string numrappi)
         {
-            DataTable dtypedidodetalle = new DataTable();
+            DataTable dtDetalle = new DataTable();
 
             try
             {
@@ -690,9 +690,9 @@ namespace SELRAZO.Formularios
                     return false;
                 }
 
-                dtypedidodetalle = (DataTable)this.grdDetalle.DataSource;
+                dtDetalle = (DataTable)this.grdDetalle.DataSource;
 
-                if (dtypedidodetalle.Rows.Count == 0 && chkespera.Checked == false)
+                if (dtDetalle.Rows.Count == 0 && chkespera.Checked == false)
                 {
                     MessageBox.Show("Debe ingresar almenos un artículo para facturar.", this.Text, MessageBoxButtons.OK, MessageBoxIcon.Warning);
                     return false;
@@ -741,7 +741,7 @@ namespace SELRAZO.Formularios
                         this.txtNumero.Text, "", chkAnulado.Checked, this.IdBodega, "",
                         this.txtIdCliente.Text, this.txtNombreCliente.Text, this.gIdMesero,
                         this.Totales_PorcDescuento, decimal.Zero, this.txtObservaciones.Text, this.IdCaja,
-                        dtypedidodetalle, dtmFechaVencimiento, dtmFecha, dtmFechaCreacion, strCodigoMesa,
+                        dtDetalle, dtmFechaVencimiento, dtmFecha, dtmFechaCreacion, strCodigoMesa,
                         decimal.Parse("0"), IdUsuario, sedeTicket, this.Totales_PorcentajePropina,
                         chkTrasmitido.Checked, Totales_TotalUnidades, Totales_TotalAntesDescuento,
                         Totales_TotalDescuento, Totales_ValorIVA, Totales_TotalImpoconsumo, Totales_TotalFactura,
@@ -781,7 +781,7 @@ namespace SELRAZO.Formularios
             }
             finally
             {
-                dtypedidodetalle.Dispose();
+                dtDetalle.Dispose();
             }
         }
 
