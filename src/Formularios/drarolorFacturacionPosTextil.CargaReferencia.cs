@@ -590,12 +590,12 @@ namespace SELRAZO.Formularios
 
                 // The on-hold state and both dates are kept here so they can be restored if the
                 // final save fails.
-                bool v_Item1 = chkespera.Checked;
+                bool espera = chkespera.Checked;
                 // If the ticket cannot be saved, nothing has been changed yet, so the method just
                 // returns.
                 if (!GuardarTicket()) return;
-                DateTime v_Item2 = dtmFecha;
-                DateTime v_Item3 = dtmFechaCreacion;
+                DateTime fecha = dtmFecha;
+                DateTime creacion = dtmFechaCreacion;
 
                 // An invoice that was on hold gets its dates reset to the moment it is finalized,
                 // not the moment it was first saved.
@@ -612,9 +612,9 @@ namespace SELRAZO.Formularios
                 Totalizar();
                 if (!GuardarFactura())
                 {
-                    chkespera.Checked = v_Item1;
-                    dtmFecha = v_Item2;
-                    dtmFechaCreacion = v_Item3;                  
+                    chkespera.Checked = espera;
+                    dtmFecha = fecha;
+                    dtmFechaCreacion = creacion;                  
                     return;
                 }
 

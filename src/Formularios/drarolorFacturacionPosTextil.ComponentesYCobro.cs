@@ -366,8 +366,8 @@ namespace SELRAZO.Formularios
 				}
 
 				string strResultado = "";
-				decimal Xsaldo = Totalizar();
-				Xsaldo = Math.Round(Xsaldo, MidpointRounding.AwayFromZero);
+				decimal total = Totalizar();
+				total = Math.Round(total, MidpointRounding.AwayFromZero);
 				
 				
 				dtFormasFacturaOrigen = clsFormasPago.SeleccionarFormasPagoFactura("", "F");
@@ -380,7 +380,7 @@ namespace SELRAZO.Formularios
 				{
 					if (drFormasPago.Length > 0)
 					{
-						drFormasPago[0]["Valor"] = Xsaldo;
+						drFormasPago[0]["Valor"] = total;
 					}
 				}
 				dtFormasFactura = dtFormasFacturaOrigen.Clone();
