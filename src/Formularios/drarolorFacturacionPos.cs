@@ -249,11 +249,11 @@ namespace SELRAZO.Formularios
         // lookup editor below is attached to it.
         this.ConfiguraGrid();
 
-        List<string> valoresnulx = new List<string>();
+        List<string> ListaCampos = new List<string>();
         // The same "**NINGUNO**" argument is passed when the grid's table is loaded in
         // ConfiguraGrid.
         SELRAZO.ReglasNegocio.AccRepositoryItemLookUpEdit LookUpEdit = new SELRAZO.ReglasNegocio.AccRepositoryItemLookUpEdit(clsLotes.SeleccionarCombobox("**NINGUNO**"),
-            "lote", valoresnulx);
+            "lote", ListaCampos);
         LookUpEdit.ValueMember = "lote";
         LookUpEdit.DisplayMember = "lote";
         this.vwDetalle.Columns["lote"].ColumnEdit = LookUpEdit;

@@ -280,9 +280,9 @@ namespace SELRAZO.Formularios
                     // The note records the reason, the signed-in user from drarolorLogin and the local
                     // date and time. Example: "  Motivo de la Anulacion: error; Responsable: ana;
                     // Fecha: ..." with the time in the current culture format.
-                    string gcomanota = "  Motivo de la Anulacion: " + Formulariobox.Valor.ToString() + "; Responsable: " + SELRAZO.Formularios.drarolorLogin.IdUsuario + "; Fecha: " + DateTime.Now;
+                    string strMotivo = "  Motivo de la Anulacion: " + Formulariobox.Valor.ToString() + "; Responsable: " + SELRAZO.Formularios.drarolorLogin.IdUsuario + "; Fecha: " + DateTime.Now;
                     string mresultado = "";
-                    mresultado = clsFacturacion.GuardarAnularFactura(CodigoRetornado, true, gcomanota,"");
+                    mresultado = clsFacturacion.GuardarAnularFactura(CodigoRetornado, true, strMotivo,"");
                     // Only the result "OK" shows a success message. Any other value is not
                     // reported, yet the steps below still run.
                     if (mresultado == "OK") MessageBox.Show("Factura anulada exitosamente.", this.Text, MessageBoxButtons.OK, MessageBoxIcon.Information);
