@@ -224,26 +224,26 @@ namespace SELRAZO.Formularios
                                             // the else branch and adds a line for 6.
                                             if (SaldoBodega < PendienteporFac)
                                             {
-                                                DataRow dr1 = dtRemsiones.NewRow();
-                                                dr1["Numero"] = txtNumero.Text;
-                                                dr1["IdReferencia"] = frmSaldosremision.dtResultado.Rows[fila]["IdReferencia"];
-                                                dr1["Descripcion"] = frmSaldosremision.dtResultado.Rows[fila]["Referencia"];
-                                                dr1["lote"] = dtSaldoLote.Rows[reg]["Lote"].ToString();
-                                                dr1["Cantidad"] = SaldoBodega;
-                                                dr1["Valor"] = frmSaldosremision.dtResultado.Rows[fila]["Valor"];
-                                                dr1["IVA"] = frmSaldosremision.dtResultado.Rows[fila]["IVA"];
-                                                dr1["impoconsumo"] = 0;
-                                                dr1["Descuento"] = frmSaldosremision.dtResultado.Rows[fila]["Descuento"];
-                                                dr1["idfuente"] = frmSaldosremision.dtResultado.Rows[fila]["ID"];
-                                                dr1["Anulado"] = 0;
-                                                dr1["Remision"] = "";
-                                                dr1["Pedido"] = frmSaldosremision.dtResultado.Rows[fila]["numero"].ToString();
-                                                dr1["descripunidad"] = "";
-                                                dr1["costo"] = clsReferencias.SeleccionarCostoReal(frmSaldosremision.dtResultado.Rows[fila]["IdReferencia"].ToString());
-                                                dr1["idbodega"] = clsReferencias.SeleccionarBodega(frmSaldosremision.dtResultado.Rows[fila]["IdReferencia"].ToString());
-                                                dr1["ipc"] = clsReferencias.SeleccionarIPC(frmSaldosremision.dtResultado.Rows[fila]["IdReferencia"].ToString());
-                                                dr1["ID"] = "_" + System.Guid.NewGuid().ToString("N").Substring(0, 24);
-                                                dtRemsiones.Rows.Add(dr1);
+                                                DataRow drLote = dtRemsiones.NewRow();
+                                                drLote["Numero"] = txtNumero.Text;
+                                                drLote["IdReferencia"] = frmSaldosremision.dtResultado.Rows[fila]["IdReferencia"];
+                                                drLote["Descripcion"] = frmSaldosremision.dtResultado.Rows[fila]["Referencia"];
+                                                drLote["lote"] = dtSaldoLote.Rows[reg]["Lote"].ToString();
+                                                drLote["Cantidad"] = SaldoBodega;
+                                                drLote["Valor"] = frmSaldosremision.dtResultado.Rows[fila]["Valor"];
+                                                drLote["IVA"] = frmSaldosremision.dtResultado.Rows[fila]["IVA"];
+                                                drLote["impoconsumo"] = 0;
+                                                drLote["Descuento"] = frmSaldosremision.dtResultado.Rows[fila]["Descuento"];
+                                                drLote["idfuente"] = frmSaldosremision.dtResultado.Rows[fila]["ID"];
+                                                drLote["Anulado"] = 0;
+                                                drLote["Remision"] = "";
+                                                drLote["Pedido"] = frmSaldosremision.dtResultado.Rows[fila]["numero"].ToString();
+                                                drLote["descripunidad"] = "";
+                                                drLote["costo"] = clsReferencias.SeleccionarCostoReal(frmSaldosremision.dtResultado.Rows[fila]["IdReferencia"].ToString());
+                                                drLote["idbodega"] = clsReferencias.SeleccionarBodega(frmSaldosremision.dtResultado.Rows[fila]["IdReferencia"].ToString());
+                                                drLote["ipc"] = clsReferencias.SeleccionarIPC(frmSaldosremision.dtResultado.Rows[fila]["IdReferencia"].ToString());
+                                                drLote["ID"] = "_" + System.Guid.NewGuid().ToString("N").Substring(0, 24);
+                                                dtRemsiones.Rows.Add(drLote);
                                                 PendienteporFac -= SaldoBodega;
                                             }
                                             else
@@ -253,26 +253,26 @@ namespace SELRAZO.Formularios
                                                 if (PendienteporFac > 0)
                                                 {
 
-                                                    DataRow dr2 = dtRemsiones.NewRow();
-                                                    dr2["Numero"] = txtNumero.Text;
-                                                    dr2["IdReferencia"] = frmSaldosremision.dtResultado.Rows[fila]["IdReferencia"];
-                                                    dr2["Descripcion"] = frmSaldosremision.dtResultado.Rows[fila]["Referencia"];
-                                                    dr2["lote"] = dtSaldoLote.Rows[reg]["Lote"].ToString();
-                                                    dr2["Cantidad"] = PendienteporFac;
-                                                    dr2["Valor"] = frmSaldosremision.dtResultado.Rows[fila]["Valor"];
-                                                    dr2["IVA"] = frmSaldosremision.dtResultado.Rows[fila]["IVA"];
-                                                    dr2["impoconsumo"] = 0;
-                                                    dr2["Descuento"] = frmSaldosremision.dtResultado.Rows[fila]["Descuento"];
-                                                    dr2["remision"] = "";
-                                                    dr2["pedido"] = frmSaldosremision.dtResultado.Rows[fila]["numero"];
-                                                    dr2["idfuente"] = frmSaldosremision.dtResultado.Rows[fila]["ID"];
-                                                    dr2["Anulado"] = 0;
-                                                    dr2["descripunidad"] = "";
-                                                    dr2["costo"] = clsReferencias.SeleccionarCostoReal(frmSaldosremision.dtResultado.Rows[fila]["IdReferencia"].ToString());
-                                                    dr2["idbodega"] = clsReferencias.SeleccionarBodega(frmSaldosremision.dtResultado.Rows[fila]["IdReferencia"].ToString());
-                                                    dr2["ipc"] = clsReferencias.SeleccionarIPC(frmSaldosremision.dtResultado.Rows[fila]["IdReferencia"].ToString());
-                                                    dr2["ID"] = "_" + System.Guid.NewGuid().ToString("N").Substring(0, 24);
-                                                    dtRemsiones.Rows.Add(dr2);
+                                                    DataRow drLote = dtRemsiones.NewRow();
+                                                    drLote["Numero"] = txtNumero.Text;
+                                                    drLote["IdReferencia"] = frmSaldosremision.dtResultado.Rows[fila]["IdReferencia"];
+                                                    drLote["Descripcion"] = frmSaldosremision.dtResultado.Rows[fila]["Referencia"];
+                                                    drLote["lote"] = dtSaldoLote.Rows[reg]["Lote"].ToString();
+                                                    drLote["Cantidad"] = PendienteporFac;
+                                                    drLote["Valor"] = frmSaldosremision.dtResultado.Rows[fila]["Valor"];
+                                                    drLote["IVA"] = frmSaldosremision.dtResultado.Rows[fila]["IVA"];
+                                                    drLote["impoconsumo"] = 0;
+                                                    drLote["Descuento"] = frmSaldosremision.dtResultado.Rows[fila]["Descuento"];
+                                                    drLote["remision"] = "";
+                                                    drLote["pedido"] = frmSaldosremision.dtResultado.Rows[fila]["numero"];
+                                                    drLote["idfuente"] = frmSaldosremision.dtResultado.Rows[fila]["ID"];
+                                                    drLote["Anulado"] = 0;
+                                                    drLote["descripunidad"] = "";
+                                                    drLote["costo"] = clsReferencias.SeleccionarCostoReal(frmSaldosremision.dtResultado.Rows[fila]["IdReferencia"].ToString());
+                                                    drLote["idbodega"] = clsReferencias.SeleccionarBodega(frmSaldosremision.dtResultado.Rows[fila]["IdReferencia"].ToString());
+                                                    drLote["ipc"] = clsReferencias.SeleccionarIPC(frmSaldosremision.dtResultado.Rows[fila]["IdReferencia"].ToString());
+                                                    drLote["ID"] = "_" + System.Guid.NewGuid().ToString("N").Substring(0, 24);
+                                                    dtRemsiones.Rows.Add(drLote);
                                                     PendienteporFac -= PendienteporFac;
                                                 }
                                             }
@@ -282,26 +282,26 @@ namespace SELRAZO.Formularios
                                         // and 3 are added and this adds 3 with an empty lot.
                                         if (PendienteporFac > 0)
                                         {
-                                            DataRow dr3 = dtRemsiones.NewRow();
-                                            dr3["Numero"] = txtNumero.Text;
-                                            dr3["IdReferencia"] = frmSaldosremision.dtResultado.Rows[fila]["IdReferencia"];
-                                            dr3["Descripcion"] = frmSaldosremision.dtResultado.Rows[fila]["Referencia"];
-                                            dr3["lote"] = "";
-                                            dr3["Cantidad"] = PendienteporFac;
-                                            dr3["Valor"] = frmSaldosremision.dtResultado.Rows[fila]["Valor"];
-                                            dr3["IVA"] = frmSaldosremision.dtResultado.Rows[fila]["IVA"];
-                                            dr3["impoconsumo"] = 0;
-                                            dr3["Descuento"] = frmSaldosremision.dtResultado.Rows[fila]["Descuento"];
-                                            dr3["remision"] = "";
-                                            dr3["pedido"] = frmSaldosremision.dtResultado.Rows[fila]["numero"];
-                                            dr3["idfuente"] = frmSaldosremision.dtResultado.Rows[fila]["ID"];
-                                            dr3["Anulado"] = 0;
-                                            dr3["descripunidad"] = "";
-                                            dr3["costo"] = clsReferencias.SeleccionarCostoReal(frmSaldosremision.dtResultado.Rows[fila]["IdReferencia"].ToString());
-                                            dr3["idbodega"] = clsReferencias.SeleccionarBodega(frmSaldosremision.dtResultado.Rows[fila]["IdReferencia"].ToString());
-                                            dr3["ipc"] = clsReferencias.SeleccionarIPC(frmSaldosremision.dtResultado.Rows[fila]["IdReferencia"].ToString());
-                                            dr3["ID"] = "_" + System.Guid.NewGuid().ToString("N").Substring(0, 24);
-                                            dtRemsiones.Rows.Add(dr3);
+                                            DataRow drSinLote = dtRemsiones.NewRow();
+                                            drSinLote["Numero"] = txtNumero.Text;
+                                            drSinLote["IdReferencia"] = frmSaldosremision.dtResultado.Rows[fila]["IdReferencia"];
+                                            drSinLote["Descripcion"] = frmSaldosremision.dtResultado.Rows[fila]["Referencia"];
+                                            drSinLote["lote"] = "";
+                                            drSinLote["Cantidad"] = PendienteporFac;
+                                            drSinLote["Valor"] = frmSaldosremision.dtResultado.Rows[fila]["Valor"];
+                                            drSinLote["IVA"] = frmSaldosremision.dtResultado.Rows[fila]["IVA"];
+                                            drSinLote["impoconsumo"] = 0;
+                                            drSinLote["Descuento"] = frmSaldosremision.dtResultado.Rows[fila]["Descuento"];
+                                            drSinLote["remision"] = "";
+                                            drSinLote["pedido"] = frmSaldosremision.dtResultado.Rows[fila]["numero"];
+                                            drSinLote["idfuente"] = frmSaldosremision.dtResultado.Rows[fila]["ID"];
+                                            drSinLote["Anulado"] = 0;
+                                            drSinLote["descripunidad"] = "";
+                                            drSinLote["costo"] = clsReferencias.SeleccionarCostoReal(frmSaldosremision.dtResultado.Rows[fila]["IdReferencia"].ToString());
+                                            drSinLote["idbodega"] = clsReferencias.SeleccionarBodega(frmSaldosremision.dtResultado.Rows[fila]["IdReferencia"].ToString());
+                                            drSinLote["ipc"] = clsReferencias.SeleccionarIPC(frmSaldosremision.dtResultado.Rows[fila]["IdReferencia"].ToString());
+                                            drSinLote["ID"] = "_" + System.Guid.NewGuid().ToString("N").Substring(0, 24);
+                                            dtRemsiones.Rows.Add(drSinLote);
                                             PendienteporFac -= PendienteporFac;
                                         }
                                     }

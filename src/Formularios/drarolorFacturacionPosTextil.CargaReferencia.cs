@@ -31,7 +31,7 @@ namespace SELRAZO.Formularios
             string _RefAnterior;
             int gPosition;
             string IdRef, DescRef, gIndice;
-            DataRow row2;
+            DataRow rowComponente;
             drarolorReferenciasCodigoBarras f;
             string Reftemp;
 
@@ -395,32 +395,32 @@ namespace SELRAZO.Formularios
                 // carry zero discount and share the group id of the main line.
                 for (int i = 0; i < dtDetallesA.Rows.Count; i++)
                 {
-                    row2 = dtDetalles.NewRow();
-                    row2["ID"] = "_" + Guid.NewGuid().ToString("N").Substring(0, 15);
-                    row2["IdReferencia"] = dtDetallesA.Rows[i]["idcomponente"].ToString();
-                    row2["Descripcion"] = dtDetallesA.Rows[i]["componente"].ToString();
-                    row2["Cantidad"] = decimal.Parse(dtDetallesA.Rows[i]["cantidad"].ToString());
-                    row2["Valor"] = decimal.Parse(dtDetallesA.Rows[i]["valor"].ToString());
-                    row2["ipc"] = clsReferencias.SeleccionarIPC(dtDetallesA.Rows[i]["idcomponente"].ToString());
-                    row2["impoconsumo"] = decimal.Parse(dtDetallesA.Rows[i]["impoconsumo"].ToString());
-                    row2["IVA"] = decimal.Parse(dtDetallesA.Rows[i]["iva"].ToString());
-                    if (decimal.Parse(dtDetallesA.Rows[i]["impoconsumo"].ToString()) > 0) row2["IVA"] = decimal.Parse("0");
-                    row2["Descuento"] = decimal.Parse("0");
-                    row2["estado"] = "0";
-                    row2["imprimir"] = false;
-                    row2["oculto"] = true;
-                    row2["idregistro"] = gIndice;
-                    row2["icui"] = clsReferencias.SeleccionarICUI(dtDetallesA.Rows[i]["idcomponente"].ToString());
-                    row2["ibua"] = clsReferencias.SeleccionarIBUA(dtDetallesA.Rows[i]["idcomponente"].ToString());
-                    row2["costo"] = decimal.Parse(dtDetallesA.Rows[i]["costoreal"].ToString());
-                    row2["idbodega"] = dtDetallesA.Rows[i]["idbodega"].ToString();
-                    dtDetalles.Rows.Add(row2);
+                    rowComponente = dtDetalles.NewRow();
+                    rowComponente["ID"] = "_" + Guid.NewGuid().ToString("N").Substring(0, 15);
+                    rowComponente["IdReferencia"] = dtDetallesA.Rows[i]["idcomponente"].ToString();
+                    rowComponente["Descripcion"] = dtDetallesA.Rows[i]["componente"].ToString();
+                    rowComponente["Cantidad"] = decimal.Parse(dtDetallesA.Rows[i]["cantidad"].ToString());
+                    rowComponente["Valor"] = decimal.Parse(dtDetallesA.Rows[i]["valor"].ToString());
+                    rowComponente["ipc"] = clsReferencias.SeleccionarIPC(dtDetallesA.Rows[i]["idcomponente"].ToString());
+                    rowComponente["impoconsumo"] = decimal.Parse(dtDetallesA.Rows[i]["impoconsumo"].ToString());
+                    rowComponente["IVA"] = decimal.Parse(dtDetallesA.Rows[i]["iva"].ToString());
+                    if (decimal.Parse(dtDetallesA.Rows[i]["impoconsumo"].ToString()) > 0) rowComponente["IVA"] = decimal.Parse("0");
+                    rowComponente["Descuento"] = decimal.Parse("0");
+                    rowComponente["estado"] = "0";
+                    rowComponente["imprimir"] = false;
+                    rowComponente["oculto"] = true;
+                    rowComponente["idregistro"] = gIndice;
+                    rowComponente["icui"] = clsReferencias.SeleccionarICUI(dtDetallesA.Rows[i]["idcomponente"].ToString());
+                    rowComponente["ibua"] = clsReferencias.SeleccionarIBUA(dtDetallesA.Rows[i]["idcomponente"].ToString());
+                    rowComponente["costo"] = decimal.Parse(dtDetallesA.Rows[i]["costoreal"].ToString());
+                    rowComponente["idbodega"] = dtDetallesA.Rows[i]["idbodega"].ToString();
+                    dtDetalles.Rows.Add(rowComponente);
                 }
 
                 grdDetalle.DataSource = dtDetalles;
 
                 // Liberación de recursos
-                row2 = null;
+                rowComponente = null;
                 dtDetallesA.Rows.Clear();
                 dtDetallesA.Columns.Clear();
                 dtDetallesA.Reset();
@@ -460,26 +460,26 @@ namespace SELRAZO.Formularios
                                 // Actualizando el grid de detalle de facturación de acuerdo a los nuevos componentes seleccionados.
                                 for (int j = 0; j < dtDetallesA.Rows.Count; j++)
                                 {
-                                    row2 = dtDetalles.NewRow();
-                                    row2["ID"] = "_" + Guid.NewGuid().ToString("N").Substring(0, 15);
-                                    row2["IdReferencia"] = dtDetallesA.Rows[j]["idcomponente"].ToString();
-                                    row2["Descripcion"] = dtDetallesA.Rows[j]["componente"].ToString();
-                                    row2["Cantidad"] = decimal.Parse(dtDetallesA.Rows[j]["cantidad"].ToString());
-                                    row2["Valor"] = decimal.Parse(dtDetallesA.Rows[j]["valor"].ToString());
-                                    row2["ipc"] = clsReferencias.SeleccionarIPC(dtDetallesA.Rows[j]["idcomponente"].ToString());
-                                    row2["impoconsumo"] = decimal.Parse(dtDetallesA.Rows[j]["impoconsumo"].ToString());
-                                    row2["IVA"] = decimal.Parse(dtDetallesA.Rows[j]["iva"].ToString());
-                                    if (decimal.Parse(dtDetallesA.Rows[j]["impoconsumo"].ToString()) > 0) row2["IVA"] = decimal.Parse("0");
-                                    row2["Descuento"] = decimal.Parse("0");
-                                    row2["estado"] = "0";
-                                    row2["imprimir"] = false;
-                                    row2["oculto"] = true;
-                                    row2["idregistro"] = gIndice;
-                                    row2["icui"] = clsReferencias.SeleccionarICUI(dtDetallesA.Rows[j]["idcomponente"].ToString());
-                                    row2["ibua"] = clsReferencias.SeleccionarIBUA(dtDetallesA.Rows[j]["idcomponente"].ToString());
-                                    row2["costo"] = decimal.Parse(dtDetallesA.Rows[j]["costoreal"].ToString());
-                                    row2["idbodega"] = dtDetallesA.Rows[j]["idbodega"].ToString();
-                                    dtDetalles.Rows.Add(row2);
+                                    rowComponente = dtDetalles.NewRow();
+                                    rowComponente["ID"] = "_" + Guid.NewGuid().ToString("N").Substring(0, 15);
+                                    rowComponente["IdReferencia"] = dtDetallesA.Rows[j]["idcomponente"].ToString();
+                                    rowComponente["Descripcion"] = dtDetallesA.Rows[j]["componente"].ToString();
+                                    rowComponente["Cantidad"] = decimal.Parse(dtDetallesA.Rows[j]["cantidad"].ToString());
+                                    rowComponente["Valor"] = decimal.Parse(dtDetallesA.Rows[j]["valor"].ToString());
+                                    rowComponente["ipc"] = clsReferencias.SeleccionarIPC(dtDetallesA.Rows[j]["idcomponente"].ToString());
+                                    rowComponente["impoconsumo"] = decimal.Parse(dtDetallesA.Rows[j]["impoconsumo"].ToString());
+                                    rowComponente["IVA"] = decimal.Parse(dtDetallesA.Rows[j]["iva"].ToString());
+                                    if (decimal.Parse(dtDetallesA.Rows[j]["impoconsumo"].ToString()) > 0) rowComponente["IVA"] = decimal.Parse("0");
+                                    rowComponente["Descuento"] = decimal.Parse("0");
+                                    rowComponente["estado"] = "0";
+                                    rowComponente["imprimir"] = false;
+                                    rowComponente["oculto"] = true;
+                                    rowComponente["idregistro"] = gIndice;
+                                    rowComponente["icui"] = clsReferencias.SeleccionarICUI(dtDetallesA.Rows[j]["idcomponente"].ToString());
+                                    rowComponente["ibua"] = clsReferencias.SeleccionarIBUA(dtDetallesA.Rows[j]["idcomponente"].ToString());
+                                    rowComponente["costo"] = decimal.Parse(dtDetallesA.Rows[j]["costoreal"].ToString());
+                                    rowComponente["idbodega"] = dtDetallesA.Rows[j]["idbodega"].ToString();
+                                    dtDetalles.Rows.Add(rowComponente);
                                 }
 
                                 grdDetalle.DataSource = dtDetalles;
