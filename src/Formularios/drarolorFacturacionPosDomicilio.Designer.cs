@@ -1146,13 +1146,13 @@ namespace SELRAZO.Formularios
             try
             {
                 if (gsepararcuenta == true) return;
-                SELRAZO.Formularios.drarolorFacturasRappi rbffacturasrappi = new SELRAZO.Formularios.drarolorFacturasRappi();
-                rbffacturasrappi.BringToFront();
-                rbffacturasrappi.StartPosition = FormStartPosition.CenterScreen;
-                rbffacturasrappi.ShowDialog();
-                if (rbffacturasrappi.CodigoRetornado == "") return;
-                string _orderid = rbffacturasrappi.CodigoRetornado;
-                rbffacturasrappi.Dispose();
+                SELRAZO.Formularios.drarolorFacturasRappi frmFacturasRappi = new SELRAZO.Formularios.drarolorFacturasRappi();
+                frmFacturasRappi.BringToFront();
+                frmFacturasRappi.StartPosition = FormStartPosition.CenterScreen;
+                frmFacturasRappi.ShowDialog();
+                if (frmFacturasRappi.CodigoRetornado == "") return;
+                string _orderid = frmFacturasRappi.CodigoRetornado;
+                frmFacturasRappi.Dispose();
                 if (_orderid == "") return;
                 //Inicia el proceso de descargar el pedido
                 if ((grdDetalle.DataSource as System.Data.DataTable).Rows.Count > 0)
