@@ -494,12 +494,12 @@ namespace SELRAZO.Formularios
                             EjecutarQuery();
                             break;
                         case "clientes":
-                            DataRow drRegistroModificar1 = vwResultado.GetDataRow(vwResultado.FocusedRowHandle);
-                            if (drRegistroModificar1 == null) break;
+                            DataRow drClienteModificar = vwResultado.GetDataRow(vwResultado.FocusedRowHandle);
+                            if (drClienteModificar == null) break;
                             // DataRow lookups by column name ignore case unless two columns differ
                             // only by case. So "idCliente" here and "nit" below find IdCliente and
                             // Nit columns.
-                            drarolorMaestroClientes frmClientes = new drarolorMaestroClientes(drRegistroModificar1["idCliente"].ToString());
+                            drarolorMaestroClientes frmClientes = new drarolorMaestroClientes(drClienteModificar["idCliente"].ToString());
                             if (!General.ValidarPermisosFormulario(frmClientes)) { frmClientes.Dispose(); break; } // Valida si el usuario tiene permiso para ver el formulario
                             if (!General.ValidaFormAbierto(frmClientes))
                             {
@@ -510,9 +510,9 @@ namespace SELRAZO.Formularios
                             EjecutarQuery();
                             break;
                         case "proveedores":
-                            DataRow drRegistroModificar2 = vwResultado.GetDataRow(vwResultado.FocusedRowHandle);
-                            if (drRegistroModificar2 == null) break;
-                            drarolorMaestroProveedores frmProveedores = new drarolorMaestroProveedores(drRegistroModificar2["nit"].ToString());
+                            DataRow drProveedorModificar = vwResultado.GetDataRow(vwResultado.FocusedRowHandle);
+                            if (drProveedorModificar == null) break;
+                            drarolorMaestroProveedores frmProveedores = new drarolorMaestroProveedores(drProveedorModificar["nit"].ToString());
                             if (!General.ValidarPermisosFormulario(frmProveedores)) { frmProveedores.Dispose(); break; } // Valida si el usuario tiene permiso para ver el formulario
                             if (!General.ValidaFormAbierto(frmProveedores))
                             {
@@ -608,9 +608,9 @@ namespace SELRAZO.Formularios
                                 EjecutarQuery();
                                 break;
                             case "clientes":
-                                DataRow drRegistroModificar1 = vwResultado.GetDataRow(vwResultado.FocusedRowHandle);
-                                if (drRegistroModificar1 == null) break;
-                                drarolorMaestroClientes frmClientes = new drarolorMaestroClientes(drRegistroModificar1["idCliente"].ToString());
+                                DataRow drClienteModificar = vwResultado.GetDataRow(vwResultado.FocusedRowHandle);
+                                if (drClienteModificar == null) break;
+                                drarolorMaestroClientes frmClientes = new drarolorMaestroClientes(drClienteModificar["idCliente"].ToString());
                                 if (!General.ValidarPermisosFormulario(frmClientes)) { frmClientes.Dispose(); break; } // Valida si el usuario tiene permiso para ver el formulario
                                 if (!General.ValidaFormAbierto(frmClientes))
                                 {
@@ -621,9 +621,9 @@ namespace SELRAZO.Formularios
                                 EjecutarQuery();
                                 break;
                             case "proveedores":
-                                DataRow drRegistroModificar2 = vwResultado.GetDataRow(vwResultado.FocusedRowHandle);
-                                if (drRegistroModificar2 == null) break;
-                                drarolorMaestroProveedores frmProveedores = new drarolorMaestroProveedores(drRegistroModificar2["nit"].ToString());
+                                DataRow drProveedorModificar = vwResultado.GetDataRow(vwResultado.FocusedRowHandle);
+                                if (drProveedorModificar == null) break;
+                                drarolorMaestroProveedores frmProveedores = new drarolorMaestroProveedores(drProveedorModificar["nit"].ToString());
                                 if (!General.ValidarPermisosFormulario(frmProveedores)) { frmProveedores.Dispose(); break; } // Valida si el usuario tiene permiso para ver el formulario
                                 if (!General.ValidaFormAbierto(frmProveedores))
                                 {
@@ -700,9 +700,9 @@ namespace SELRAZO.Formularios
                                 EjecutarQuery();
                                 break;
                             case "clientes":
-                                DataRow drRegistroModificar1 = vwResultado.GetDataRow(vwResultado.FocusedRowHandle);
-                                if (drRegistroModificar1 == null) break;
-                                drarolorMaestroClientes frmClientes = new drarolorMaestroClientes(drRegistroModificar1["idCliente"].ToString());
+                                DataRow drClienteModificar = vwResultado.GetDataRow(vwResultado.FocusedRowHandle);
+                                if (drClienteModificar == null) break;
+                                drarolorMaestroClientes frmClientes = new drarolorMaestroClientes(drClienteModificar["idCliente"].ToString());
                                 if (!General.ValidarPermisosFormulario(frmClientes)) { frmClientes.Dispose(); break; } // Valida si el usuario tiene permiso para ver el formulario
                                 if (!General.ValidaFormAbierto(frmClientes))
                                 {
@@ -713,9 +713,9 @@ namespace SELRAZO.Formularios
                                 EjecutarQuery();
                                 break;
                             case "proveedores":
-                                DataRow drRegistroModificar2 = vwResultado.GetDataRow(vwResultado.FocusedRowHandle);
-                                if (drRegistroModificar2 == null) break;
-                                drarolorMaestroProveedores frmProveedores = new drarolorMaestroProveedores(drRegistroModificar2["nit"].ToString());
+                                DataRow drProveedorModificar = vwResultado.GetDataRow(vwResultado.FocusedRowHandle);
+                                if (drProveedorModificar == null) break;
+                                drarolorMaestroProveedores frmProveedores = new drarolorMaestroProveedores(drProveedorModificar["nit"].ToString());
                                 if (!General.ValidarPermisosFormulario(frmProveedores)) { frmProveedores.Dispose(); break; } // Valida si el usuario tiene permiso para ver el formulario
                                 if (!General.ValidaFormAbierto(frmProveedores))
                                 {
