@@ -235,10 +235,10 @@ namespace SELRAZO.Formularios
 
                                         if (!string.IsNullOrEmpty(System.Configuration.ConfigurationManager.AppSettings["urlwsexportar"]))
                                         {
-                                            drarolorEnviarDocumentos frm1 = new drarolorEnviarDocumentos();
-                                            frm1.StartPosition = FormStartPosition.CenterScreen;
-                                            frm1.BringToFront();
-                                            frm1.ShowDialog();
+                                            drarolorEnviarDocumentos frmEnviarDocumentos = new drarolorEnviarDocumentos();
+                                            frmEnviarDocumentos.StartPosition = FormStartPosition.CenterScreen;
+                                            frmEnviarDocumentos.BringToFront();
+                                            frmEnviarDocumentos.ShowDialog();
                                         }
                                     }
                                     else
@@ -442,12 +442,12 @@ namespace SELRAZO.Formularios
                 DataTable dt = clsSaldosBodega.Saldosbodega();
                 if (dt.Rows.Count == 0) return;
 
-                GridView target5 = new DevExpress.XtraGrid.Views.Grid.GridView();
-                grdprod.MainView = target5;
+                GridView grdView = new DevExpress.XtraGrid.Views.Grid.GridView();
+                grdprod.MainView = grdView;
                 grdprod.Name = "grdExportarInventario";
-                target5.Name = "vwFibuExportView";
-                target5.GridControl = this.grdprod;
-                this.grdprod.ViewCollection.AddRange(new BaseView[] { target5 });
+                grdView.Name = "vwFibuExportView";
+                grdView.GridControl = this.grdprod;
+                this.grdprod.ViewCollection.AddRange(new BaseView[] { grdView });
                 grdprod.ForceInitialize();
                 grdprod.BindingContext = new BindingContext();
                 grdprod.DataSource = dt;
