@@ -224,18 +224,18 @@ namespace SELRAZO.Formularios
                     case "ajuntarmesas":
                         // Any control row whose process_id differs from this process means the
                         // table is open elsewhere. An empty result passes.
-                        DataTable dtcm1 = clsVehiculos.ControlMesa(CodigoMesa);
-                        for (int i = 0; i < dtcm1.Rows.Count; i++)
+                        DataTable dtcm = clsVehiculos.ControlMesa(CodigoMesa);
+                        for (int i = 0; i < dtcm.Rows.Count; i++)
                         {
-                            if (dtcm1.Rows[i]["process_id"].ToString() != drarolorLogin.ProcessID)
+                            if (dtcm.Rows[i]["process_id"].ToString() != drarolorLogin.ProcessID)
                             {
-                                MessageBox.Show(string.Format("La mesa se encuentra en uso por el usuario {0}, por favor verifique!", dtcm1.Rows[0]["usuario"].ToString()), Text, MessageBoxButtons.OK, MessageBoxIcon.Asterisk);
-                                dtcm1.Dispose();
+                                MessageBox.Show(string.Format("La mesa se encuentra en uso por el usuario {0}, por favor verifique!", dtcm.Rows[0]["usuario"].ToString()), Text, MessageBoxButtons.OK, MessageBoxIcon.Asterisk);
+                                dtcm.Dispose();
                                 clsVehiculos.LiberarMesa(CodigoMesa);
                                 return;
                             }
                         }
-                        dtcm1.Dispose();
+                        dtcm.Dispose();
 
                         if (boton.Tag.ToString() != "")//si ya tiene un numero entonces es reimpresion
                         {
