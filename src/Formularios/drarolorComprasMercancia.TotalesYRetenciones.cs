@@ -180,7 +180,7 @@ namespace SELRAZO.Formularios {
         /// </summary>
         private decimal Totalizar() {
             DataRow fila;
-            DataTable infoinstalacion = new DataTable();
+            DataTable dt = new DataTable();
 
             try {
                 vwDetalle.PostEditor();
@@ -202,10 +202,10 @@ namespace SELRAZO.Formularios {
 
                 vwDetalle.Columns["Valor"].Caption = "Valor Con IVA";
 
-                infoinstalacion = ((DataTable)grdDetalle.DataSource);
+                dt = ((DataTable)grdDetalle.DataSource);
 
-                for (int i = 0; i < infoinstalacion.Rows.Count; i++) {
-                    fila = infoinstalacion.Rows[i];
+                for (int i = 0; i < dt.Rows.Count; i++) {
+                    fila = dt.Rows[i];
                     // Stops at the first null row; later rows are not totaled.
                     if (fila == null) { break; }
 
@@ -302,8 +302,8 @@ namespace SELRAZO.Formularios {
 
                 // A purchase being edited keeps its stored ICA amount instead of recalculating it.
                 if (bbEditar.Enabled) {
-                    infoinstalacion = clsComprasMercancia.Seleccionar(txtNumero.Text);
-                    if (infoinstalacion.Rows.Count > 0) txtTotalReteICA.EditValue = infoinstalacion.Rows[0]["valorindustriacomercio"].ToString() != "" ? double.Parse(infoinstalacion.Rows[0]["valorindustriacomercio"].ToString()) : 0;
+                    dt = clsComprasMercancia.Seleccionar(txtNumero.Text);
+                    if (dt.Rows.Count > 0) txtTotalReteICA.EditValue = dt.Rows[0]["valorindustriacomercio"].ToString() != "" ? double.Parse(dt.Rows[0]["valorindustriacomercio"].ToString()) : 0;
                     else txtTotalReteICA.EditValue = 0;
                 } else {
                     if (chkcalculareteica.Checked) {
@@ -325,7 +325,7 @@ namespace SELRAZO.Formularios {
                 return 0m;
             } finally {
                 fila = null;
-                infoinstalacion.Dispose();
+                dt.Dispose();
             }
         }
 
@@ -334,7 +334,7 @@ namespace SELRAZO.Formularios {
         /// options, and deducts the amount from txtTotalFactura in place.
         /// </summary>
         private void filtralistadoretenciones(decimal parasubTotal, decimal paravalorDescuento) {
-            DataTable infoinstalacion1 = new DataTable();
+            DataTable dtRetencion = new DataTable();
             DataTable infocompra = new DataTable();
 
             try {
@@ -354,17 +354,17 @@ namespace SELRAZO.Formularios {
                     txtTotalRetencion.EditValue = 0;
                     return;
                 }
-                infoinstalacion1 = clsImpuestos.SeleccionarImpuestosRetencion(gtieneproductos, gtieneservicios, gtipoEmpresaProveedor);
+                dtRetencion = clsImpuestos.SeleccionarImpuestosRetencion(gtieneproductos, gtieneservicios, gtipoEmpresaProveedor);
 
                 vwRetencion.Columns["Codigo"].Visible = false;
                 // The first matching withholding is filled in only when automatic calculation is
                 // configured as "1" and the user has not chosen one by hand.
                 if ((gcalcularetencionautomaticamente == "1") && (!gcambiaretencionmanual)) {
-                    if (infoinstalacion1 != null) {
-                        if (infoinstalacion1.Rows.Count > 0) {
-                            txtDescripcionRetencion.Text = infoinstalacion1.Rows[0]["Descripcion"].ToString();
-                            txtPorcentajeRetencion.EditValue = infoinstalacion1.Rows[0]["Porcentaje"].ToString();
-                            txtCodigoRetencion.Text = infoinstalacion1.Rows[0]["Codigo"].ToString();
+                    if (dtRetencion != null) {
+                        if (dtRetencion.Rows.Count > 0) {
+                            txtDescripcionRetencion.Text = dtRetencion.Rows[0]["Descripcion"].ToString();
+                            txtPorcentajeRetencion.EditValue = dtRetencion.Rows[0]["Porcentaje"].ToString();
+                            txtCodigoRetencion.Text = dtRetencion.Rows[0]["Codigo"].ToString();
                         } else {
                             txtDescripcionRetencion.Text = "";
                             txtPorcentajeRetencion.EditValue = 0;
@@ -377,7 +377,7 @@ namespace SELRAZO.Formularios {
                         txtCodigoRetencion.Text = "";
                     }
                 }
-                grdRetencion.DataSource = infoinstalacion1;
+                grdRetencion.DataSource = dtRetencion;
 
                 if (gaplica_impuesto_retefuente_Proveedor) {
                     decimal valorBase = clsImpuestos.SeleccionarBase(txtCodigoRetencion.Text);
@@ -394,7 +394,7 @@ namespace SELRAZO.Formularios {
             } catch (Exception ex) {
                 frmErrores frm = new frmErrores(ex); frm.BringToFront(); frm.ShowDialog(this); frm.Dispose();
             } finally {
-                if (infoinstalacion1 != null) infoinstalacion1.Dispose();
+                if (dtRetencion != null) dtRetencion.Dispose();
                 if (infocompra != null) infocompra.Dispose();
             }
         }
