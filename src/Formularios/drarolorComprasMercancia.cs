@@ -486,12 +486,12 @@ namespace SELRAZO.Formularios
                 // SetOrdinal shifts the columns after it. Reversing these two steps would put
                 // desperdicio and CantidadTotal one slot off whenever the move crosses Cantidad.
                 dt.Columns["ValorSinIVA"].SetOrdinal(10);
-                int ptglocacion = dt.Columns["Cantidad"].Ordinal;
+                int posicionCantidad = dt.Columns["Cantidad"].Ordinal;
 
                 // desperdicio and CantidadTotal are placed right after Cantidad, in that order. If
                 // Cantidad sits at ordinal 4, desperdicio goes to 5 and CantidadTotal to 6.
-                dt.Columns["desperdicio"].SetOrdinal(ptglocacion + 1);
-                dt.Columns["CantidadTotal"].SetOrdinal(ptglocacion + 2);
+                dt.Columns["desperdicio"].SetOrdinal(posicionCantidad + 1);
+                dt.Columns["CantidadTotal"].SetOrdinal(posicionCantidad + 2);
 
 
                 // Binding here creates the view's columns from the table. Every
