@@ -123,10 +123,10 @@ namespace SELRAZO.Formularios
             }
             catch (Exception ex)
             {
-                frmErrores e2 = new frmErrores(ex);
-                e2.BringToFront();
-                e2.ShowDialog(this);
-                e2.Dispose();
+                frmErrores errores = new frmErrores(ex);
+                errores.BringToFront();
+                errores.ShowDialog(this);
+                errores.Dispose();
             }
         }
 
@@ -226,12 +226,12 @@ namespace SELRAZO.Formularios
                             // The balance uses a mask instead of DisplayFormat so its decimals
                             // follow the inventory setting. For example, NumDecimalInventario 3
                             // gives mask "c3".
-                            DevExpress.XtraEditors.Repository.RepositoryItemTextEdit e2 = new DevExpress.XtraEditors.Repository.RepositoryItemTextEdit();
-                            e2.Mask.MaskType = DevExpress.XtraEditors.Mask.MaskType.Numeric;
-                            e2.Mask.EditMask = "c"+ drarolorLogin.NumDecimalInventario;
-                            e2.Mask.UseMaskAsDisplayFormat = true;
+                            DevExpress.XtraEditors.Repository.RepositoryItemTextEdit txtedit = new DevExpress.XtraEditors.Repository.RepositoryItemTextEdit();
+                            txtedit.Mask.MaskType = DevExpress.XtraEditors.Mask.MaskType.Numeric;
+                            txtedit.Mask.EditMask = "c"+ drarolorLogin.NumDecimalInventario;
+                            txtedit.Mask.UseMaskAsDisplayFormat = true;
 
-                            vwMateriales.Columns["Saldo"].ColumnEdit = e2;
+                            vwMateriales.Columns["Saldo"].ColumnEdit = txtedit;
                            
                            
 
@@ -356,10 +356,10 @@ namespace SELRAZO.Formularios
             }
             catch (Exception ex)
             {
-                frmErrores e2 = new frmErrores(ex);
-                e2.BringToFront();
-                e2.ShowDialog(this);
-                e2.Dispose();
+                frmErrores errores = new frmErrores(ex);
+                errores.BringToFront();
+                errores.ShowDialog(this);
+                errores.Dispose();
             }
             finally
             {
@@ -396,10 +396,10 @@ namespace SELRAZO.Formularios
             }
             catch (Exception ex)
             {
-                frmErrores e2 = new frmErrores(ex);
-                e2.BringToFront();
-                e2.ShowDialog(this);
-                e2.Dispose();
+                frmErrores errores = new frmErrores(ex);
+                errores.BringToFront();
+                errores.ShowDialog(this);
+                errores.Dispose();
             }
 
         }
@@ -435,10 +435,10 @@ namespace SELRAZO.Formularios
             }
             catch (Exception ex)
             {
-                frmErrores e2 = new frmErrores(ex);
-                e2.BringToFront();
-                e2.ShowDialog(this);
-                e2.Dispose();
+                frmErrores errores = new frmErrores(ex);
+                errores.BringToFront();
+                errores.ShowDialog(this);
+                errores.Dispose();
             }
 
         }
@@ -479,10 +479,10 @@ namespace SELRAZO.Formularios
             }
             catch (Exception ex)
             {
-                frmErrores e2 = new frmErrores(ex);
-                e2.BringToFront();
-                e2.ShowDialog(this);
-                e2.Dispose();
+                frmErrores errores = new frmErrores(ex);
+                errores.BringToFront();
+                errores.ShowDialog(this);
+                errores.Dispose();
             }
           
         }
@@ -605,10 +605,10 @@ namespace SELRAZO.Formularios
             }
             catch (Exception ex)
             {
-                frmErrores e2 = new frmErrores(ex);
-                e2.BringToFront();
-                e2.ShowDialog(this);
-                e2.Dispose();
+                frmErrores errores = new frmErrores(ex);
+                errores.BringToFront();
+                errores.ShowDialog(this);
+                errores.Dispose();
             }
             finally
             {
