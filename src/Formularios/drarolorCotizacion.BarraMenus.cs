@@ -294,7 +294,7 @@ namespace SELRAZO.Formularios
             SqlDataAdapter cmd = new SqlDataAdapter();
             DataTable dtInfoEmpresa = new DataTable();
             DataTable dtVenta = new DataTable();
-            DataTable dtVenta2 = new DataTable();
+            DataTable dtEncabezado = new DataTable();
             string pRutaExe = "";
             string RutaBase = "";
 
@@ -333,11 +333,11 @@ namespace SELRAZO.Formularios
                                              INNER JOIN Clientes ON Cotizaciones1.Nit = Clientes.IdCliente  
                                              WHERE (Cotizaciones1.Numero = @numero)";
                 cmd.SelectCommand.Parameters.AddWithValue("@numero", txtNumero.Text);
-                cmd.Fill(dtVenta2);
+                cmd.Fill(dtEncabezado);
                 cmd.SelectCommand.Parameters.Clear();
                 // The data source names "InformacionEmpresa", "DataSet2" and "DataSet1" must match
                 // the dataset names inside Cotizacion.rdlc, or rendering fails.
-                ReportDataSource reportDataSource3 = new ReportDataSource("DataSet2", dtVenta2);
+                ReportDataSource reportDataSource3 = new ReportDataSource("DataSet2", dtEncabezado);
                 reportViewer1.LocalReport.DataSources.Add(reportDataSource3);
 
                 // Line prices are stored with IVA included, and the base is recovered by dividing
@@ -419,7 +419,7 @@ namespace SELRAZO.Formularios
                 con.Dispose();
                 dtInfoEmpresa.Dispose();
                 dtVenta.Dispose();
-                dtVenta2.Dispose();
+                dtEncabezado.Dispose();
             }
         }
 
@@ -493,24 +493,24 @@ namespace SELRAZO.Formularios
                 if (txtTRMCotizado.Text.ToString() == "")
                     txtTRMCotizado.Text = "0";
 
-                string cm = "";
-                string cu = "";
-                string cf = "1";
+                string cNumero = "";
+                string cCentroCosto = "";
+                string cMoneda = "1";
 
                 // The cost centre is sent as empty text when nothing is selected, and the currency
                 // falls back to "1", the same default used when a quotation is loaded.
                 if (cmbCentroCosto.SelectedValue != null)
-                    cu = cmbCentroCosto.SelectedValue.ToString();
+                    cCentroCosto = cmbCentroCosto.SelectedValue.ToString();
 
 
                 if (cmbmoneda.SelectedValue != null)
-                    cf = cmbmoneda.SelectedValue.ToString();
+                    cMoneda = cmbmoneda.SelectedValue.ToString();
 
-                cm = clsCotizaciones.Guardar(IdConsecutivo,
+                cNumero = clsCotizaciones.Guardar(IdConsecutivo,
                     txtNumero.Text,
                     this.chkAnulado.Checked,
                     this.cmbIdBodega.SelectedValue.ToString(),
-                    cu,
+                    cCentroCosto,
                     txtIdCliente.Text,
                     this.cmbIdVendedor.SelectedValue.ToString(),
                     0,
@@ -522,16 +522,16 @@ namespace SELRAZO.Formularios
                     "",
                     chkAprobada.Checked,
                     double.Parse(txtTRMCotizado.EditValue.ToString()),
-                    int.Parse(cf),
+                    int.Parse(cMoneda),
                     float.Parse(txtFlete.EditValue.ToString())
                     );
 
                 // An empty return means nothing was saved. The form stays unlocked so the user can
                 // correct the data and try again.
-                if (cm == "") return;
+                if (cNumero == "") return;
                 // The number returned by the save is shown, which gives a new quotation its
                 // number.
-                txtNumero.Text = cm;
+                txtNumero.Text = cNumero;
                 // DoEvents lets the new number paint before the controls are locked again.
                 System.Windows.Forms.Application.DoEvents();
 
