@@ -536,15 +536,15 @@ namespace SELRAZO.Formularios
                             if (frmLogin.IdUsuario == "") return;
                             if (frmLogin.ClaveUsuario == "") return;
 
-                            System.Data.DataTable dt1 = clsSeguridad.ValidarUsuario(frmLogin.IdUsuario, frmLogin.ClaveUsuario);
+                            System.Data.DataTable dtu = clsSeguridad.ValidarUsuario(frmLogin.IdUsuario, frmLogin.ClaveUsuario);
 
-                            if (dt1.Rows.Count == 0)
+                            if (dtu.Rows.Count == 0)
                             {
                                 MessageBox.Show("Usuario o contraseña incorrectas, por favor verifique!", this.Text, MessageBoxButtons.OK, MessageBoxIcon.Warning);
                                 return;
                             }
 
-                            if (dt1.Rows[0]["Grupo"].ToString() != "1")
+                            if (dtu.Rows[0]["Grupo"].ToString() != "1")
                             {
                                 MessageBox.Show("El Usuario no tiene suficientes permisos para este proceso, debe ser un usuario administrador, por favor verifique!", this.Text, MessageBoxButtons.OK, MessageBoxIcon.Warning);
                                 return;
