@@ -120,19 +120,19 @@ namespace SELRAZO.Formularios
         private void CargarDevolucion(string Numero)
         {
             DataTable dt = new DataTable();
-            DataTable dt2 = new DataTable();
+            DataTable dtDetalle = new DataTable();
             try
             {
                 dt = clsDevolucionCompras.Seleccionar(Numero);
                 if (dt.Rows.Count > 0)
                 {
-                    dt2 = clsDevolucionCompras.SeleccionarDetalleDevolucion(Numero);
+                    dtDetalle = clsDevolucionCompras.SeleccionarDetalleDevolucion(Numero);
 
-                    dt2.Columns.Add("SubTotal", Type.GetType("System.Single"));
-                    dt2.Columns.Add("ValorSinIVA", Type.GetType("System.Single"));
-                    dt2.Columns["ValorSinIVA"].SetOrdinal(6);
+                    dtDetalle.Columns.Add("SubTotal", Type.GetType("System.Single"));
+                    dtDetalle.Columns.Add("ValorSinIVA", Type.GetType("System.Single"));
+                    dtDetalle.Columns["ValorSinIVA"].SetOrdinal(6);
 
-                    grdDevoluciones.DataSource = dt2;
+                    grdDevoluciones.DataSource = dtDetalle;
 
                     txtNumero.Text = dt.Rows[0]["Numero"].ToString();
                     txtIdProveedor.Text = dt.Rows[0]["Nit"].ToString();
@@ -172,7 +172,7 @@ namespace SELRAZO.Formularios
             finally
             {
                 dt.Dispose();
-                dt2.Dispose();
+                dtDetalle.Dispose();
             }
         }
         private void btnConfirmar_Click(object sender, EventArgs e)
