@@ -423,11 +423,11 @@ namespace SELRAZO.Formularios
                     case Keys.Oemplus: // Ejecutar presionando la tecla +
                         if (this.txtIdProveedor.Text.Trim() == "")
                         {
-                            drarolorBusquedaClientes efrmBuscarPaciente = new drarolorBusquedaClientes("PROVEEDORES", "Egresos: Búsqueda de proveedores");
-                            efrmBuscarPaciente.BringToFront();
-                            efrmBuscarPaciente.StartPosition = FormStartPosition.CenterScreen;
-                            efrmBuscarPaciente.ShowDialog();
-                            DataRow drRegistroSeleccionado = efrmBuscarPaciente.drRegistroSeleccionado;
+                            drarolorBusquedaClientes frmBuscarProveedor = new drarolorBusquedaClientes("PROVEEDORES", "Egresos: Búsqueda de proveedores");
+                            frmBuscarProveedor.BringToFront();
+                            frmBuscarProveedor.StartPosition = FormStartPosition.CenterScreen;
+                            frmBuscarProveedor.ShowDialog();
+                            DataRow drRegistroSeleccionado = frmBuscarProveedor.drRegistroSeleccionado;
                             if (drRegistroSeleccionado == null)
                             {
                                 this.txtIdProveedor.Text = "";
@@ -482,11 +482,11 @@ namespace SELRAZO.Formularios
                     DataRow drItem = vwDetalle.GetDataRow(e.RowHandle);
                     if (e.Value.ToString() == "+")
                     {
-                        drarolorBusquedaClientes efrmBuscarPaciente = new drarolorBusquedaClientes("PROVEEDORES", "Egresos: Búsqueda de proveedores");
-                        efrmBuscarPaciente.BringToFront();
-                        efrmBuscarPaciente.StartPosition = FormStartPosition.CenterScreen;
-                        efrmBuscarPaciente.ShowDialog();
-                        DataRow drRegistroSeleccionado = efrmBuscarPaciente.drRegistroSeleccionado;
+                        drarolorBusquedaClientes frmBuscarProveedor = new drarolorBusquedaClientes("PROVEEDORES", "Egresos: Búsqueda de proveedores");
+                        frmBuscarProveedor.BringToFront();
+                        frmBuscarProveedor.StartPosition = FormStartPosition.CenterScreen;
+                        frmBuscarProveedor.ShowDialog();
+                        DataRow drRegistroSeleccionado = frmBuscarProveedor.drRegistroSeleccionado;
                         if (drRegistroSeleccionado == null)
                         {
                             drItem["Nit"] = "";
@@ -505,8 +505,8 @@ namespace SELRAZO.Formularios
                             }
                             else
                             {
-                                drarolorMaestroProveedores efrmRegistrotAÑADIDO = new drarolorMaestroProveedores(drRegistroSeleccionado["Nit"].ToString());
-                                efrmRegistrotAÑADIDO.ShowDialog();
+                                drarolorMaestroProveedores frmProveedores = new drarolorMaestroProveedores(drRegistroSeleccionado["Nit"].ToString());
+                                frmProveedores.ShowDialog();
                                 CargarInfoProveedor(drRegistroSeleccionado["Nit"].ToString());
                                 return;
                             }
@@ -538,8 +538,8 @@ namespace SELRAZO.Formularios
                         }
                         else
                         {
-                            drarolorMaestroProveedores efrmRegistrotAÑADIDO = new drarolorMaestroProveedores(e.Value.ToString());
-                            efrmRegistrotAÑADIDO.ShowDialog();
+                            drarolorMaestroProveedores frmProveedores = new drarolorMaestroProveedores(e.Value.ToString());
+                            frmProveedores.ShowDialog();
                             CargarInfoProveedor(e.Value.ToString());
                             CargarComboboxFacturaGrid(e.Value.ToString());
                             break;
