@@ -125,12 +125,12 @@ namespace SELRAZO.Formularios
 
         private void bbNuevo_ItemClick(object sender, ItemClickEventArgs e)
         {
-            DataTable table = new DataTable();
-            DataTable table2 = new DataTable();
+            DataTable dtPermisos = new DataTable();
+            DataTable dtUsuario = new DataTable();
             try
             {
-                table = clsSeguridad.ValidarPermisos(base.Tag.ToString(), drarolorLogin.IdUsuario);
-                if (table.Rows.Count == 0)
+                dtPermisos = clsSeguridad.ValidarPermisos(base.Tag.ToString(), drarolorLogin.IdUsuario);
+                if (dtPermisos.Rows.Count == 0)
                 {
                     MessageBox.Show("El administrador no le ha otorgado permisos para crear documentos!", "Permiso Inválido", MessageBoxButtons.OK, MessageBoxIcon.Exclamation);
                 }
@@ -139,9 +139,9 @@ namespace SELRAZO.Formularios
                     // Users whose group is "1" skip the per-form "Nuevo" check completely. Every
                     // other user needs the flag set, or must pass the administrator override
                     // below.
-                    if (table.Rows[0]["IdGrupo"].ToString() != "1")
+                    if (dtPermisos.Rows[0]["IdGrupo"].ToString() != "1")
                     {
-                        switch (table.Rows[0]["Nuevo"].ToString())
+                        switch (dtPermisos.Rows[0]["Nuevo"].ToString())
                         {
                             // Only "False" or an empty value blocks creation. Any other text in
                             // "Nuevo" falls out of the switch and lets the new document start.
@@ -158,19 +158,19 @@ namespace SELRAZO.Formularios
                                 {
                                     return;
                                 }
-                                drarolorInputBox box2 = new drarolorInputBox("Validación Administrador", "Ingrese la clave del usuario Administrador " + box.Valor.ToString(), true);
-                                box2.ShowDialog();
+                                drarolorInputBox boxClave = new drarolorInputBox("Validación Administrador", "Ingrese la clave del usuario Administrador " + box.Valor.ToString(), true);
+                                boxClave.ShowDialog();
                                 // The override only counts when the typed user and password match
                                 // a user row whose "Grupo" is "1". Either failure returns before
                                 // any control is unlocked.
-                                table2 = clsSeguridad.ValidarUsuario(box.Valor.ToString(), box2.Valor.ToString());
-                                if (table2.Rows.Count == 0)
+                                dtUsuario = clsSeguridad.ValidarUsuario(box.Valor.ToString(), boxClave.Valor.ToString());
+                                if (dtUsuario.Rows.Count == 0)
                                 {
                                     mensaje = "Usuario o contraseña incorrectas, por favor verifique!";
                                     MessageBox.Show(mensaje, this.Text, MessageBoxButtons.OK, MessageBoxIcon.Exclamation);
                                     return;
                                 }
-                                if (table2.Rows[0]["Grupo"].ToString() != "1")
+                                if (dtUsuario.Rows[0]["Grupo"].ToString() != "1")
                                 {
                                     mensaje = "El Usuario no tiene suficientes permisos para este proceso, debe ser un usuario administrador, por favor verifique!";
                                     MessageBox.Show(mensaje, this.Text, MessageBoxButtons.OK, MessageBoxIcon.Exclamation);
@@ -202,8 +202,8 @@ namespace SELRAZO.Formularios
             {
                 // Both tables are disposed even when the override path returns early or an
                 // exception is shown.
-                table2.Dispose();
-                table.Dispose();
+                dtUsuario.Dispose();
+                dtPermisos.Dispose();
             }
         }
 
@@ -359,14 +359,14 @@ namespace SELRAZO.Formularios
                 this.vwMateriales.Columns["ipc"].ColumnEdit = edit;
                 this.vwMateriales.Columns["imp_icui"].ColumnEdit = edit;
                 this.vwMateriales.Columns["IVA"].ColumnEdit = edit;
-                RepositoryItemTextEdit edit2 = new RepositoryItemTextEdit();
-                edit2.Mask.MaskType = MaskType.Numeric;
+                RepositoryItemTextEdit editorCantidad = new RepositoryItemTextEdit();
+                editorCantidad.Mask.MaskType = MaskType.Numeric;
                 // Quantities use the configured inventory decimals. For example,
                 // NumDecimalInventario "3" gives the mask "c3", so 12.5 is edited and shown with
                 // three decimals. The total-units box uses the same mask so it matches the column.
-                edit2.Mask.EditMask = "c" + drarolorLogin.NumDecimalInventario;
-                edit2.Mask.UseMaskAsDisplayFormat = true;
-                this.vwMateriales.Columns["Cantidad"].ColumnEdit = edit2;
+                editorCantidad.Mask.EditMask = "c" + drarolorLogin.NumDecimalInventario;
+                editorCantidad.Mask.UseMaskAsDisplayFormat = true;
+                this.vwMateriales.Columns["Cantidad"].ColumnEdit = editorCantidad;
                 this.txtTotalUnidades.Properties.Mask.EditMask = "c" + drarolorLogin.NumDecimalInventario;
                 // For users flagged to hide inventory cost, the value, subtotal and the
                 // consumption, IPC, IBUA and ICUI columns are hidden, along with the document
@@ -478,7 +478,7 @@ namespace SELRAZO.Formularios
                 this.vwMateriales.Columns["lote"].ColumnEdit = edit;
                 // Units are searched by any part of the text as the user types. The cell stores
                 // "Código" and shows "Descripción".
-                RepositoryItemGridLookUpEdit edit2 = new RepositoryItemGridLookUpEdit
+                RepositoryItemGridLookUpEdit editorUnidad = new RepositoryItemGridLookUpEdit
                 {
                     DataSource = clsUnidades.SeleccionarCombobox(),
                     ValueMember = "Código",
@@ -487,7 +487,7 @@ namespace SELRAZO.Formularios
                     TextEditStyle = TextEditStyles.Standard,
                     ImmediatePopup = true
                 };
-                this.vwMateriales.Columns["idunidad"].ColumnEdit = edit2;
+                this.vwMateriales.Columns["idunidad"].ColumnEdit = editorUnidad;
                 // The delete-button column is added only when the blank-named column is absent.
                 // Its Click handler is wired at the same point, so it is attached only once.
                 if (!this.vwMateriales.Columns.Contains(this.vwMateriales.Columns[" "]))
@@ -540,7 +540,7 @@ namespace SELRAZO.Formularios
 
         private void ValidarPermisos(DateTime fechadocumento)
         {
-            DataTable table = new DataTable();
+            DataTable dtPermisos = new DataTable();
             try
             {
                 // Documents dated in the current month and year can always be edited and annulled.
@@ -555,8 +555,8 @@ namespace SELRAZO.Formularios
                     // For older documents the per-form "modificadocmesanteriores" permission
                     // decides. Only "False" (or no permission row) disables Editar and Anular. Any
                     // other value leaves the buttons as they were.
-                    table = clsSeguridad.ValidarPermisos(base.Tag.ToString(), drarolorLogin.IdUsuario);
-                    switch (table.Rows.Count > 0 ? table.Rows[0]["modificadocmesanteriores"].ToString() : "False")
+                    dtPermisos = clsSeguridad.ValidarPermisos(base.Tag.ToString(), drarolorLogin.IdUsuario);
+                    switch (dtPermisos.Rows.Count > 0 ? dtPermisos.Rows[0]["modificadocmesanteriores"].ToString() : "False")
                     {
                         case "False":
                             this.bbEditar.Enabled = false;
@@ -574,7 +574,7 @@ namespace SELRAZO.Formularios
             }
             finally
             {
-                table.Dispose();
+                dtPermisos.Dispose();
             }
         }
     }
