@@ -351,16 +351,16 @@ namespace SELRAZO.Formularios
                         {
                             drarolorBusqueda busqueda = new drarolorBusqueda("inventarioinsumos", "Entradas de Inventario: Búsqueda de referencias");
                             busqueda.ShowDialog();
-                            DataRow dr1 = busqueda.drRegistroSeleccionado;
+                            DataRow drRegistroSeleccionado = busqueda.drRegistroSeleccionado;
                             busqueda.Dispose();
 
-                            if (dr1 == null)
+                            if (drRegistroSeleccionado == null)
                             {
                                 dr["IdReferencia"] = "";
                                 return;
                             }
 
-                            dr["IdReferencia"] = dr1["IdReferencia"];
+                            dr["IdReferencia"] = drRegistroSeleccionado["IdReferencia"];
                         }
 
                         if (!CargarInfoReferencia()) return;
