@@ -140,7 +140,7 @@ namespace SELRAZO.Formularios
                 #endregion
 
                 #region detalle
-                int d1 = 0;
+                int NumDecimales = 0;
                 // Only the minimum width of 32 uses the two-line layout: quantity and description
                 // on one line, amount on the next, indented 20 spaces. Any wider value keeps one
                 // line per item.
@@ -149,7 +149,7 @@ namespace SELRAZO.Formularios
                     // The quantity's decimal places come from the login setting here; the narrow
                     // layout always shows quantities with no decimals. The setting must parse as
                     // an integer or the whole print fails into the error dialog.
-                    d1 = int.Parse(drarolorLogin.NumDecimalInventario);
+                    NumDecimales = int.Parse(drarolorLogin.NumDecimalInventario);
 
                     for (int i = 0; i < dtdetalle.Rows.Count; i++)
                     {
@@ -158,13 +158,13 @@ namespace SELRAZO.Formularios
                         // width 40 the cut is at 21 characters, padded to 22.
                         if (dtdetalle.Rows[i]["Descripcion"].ToString().Length > (29 - (48 - MARGEIMPRESORA)))
                         {
-                            mmo.Text += decimal.Parse(dtdetalle.Rows[i]["Cantidad"].ToString()).ToString("c" + d1.ToString()).PadRight(8) +
+                            mmo.Text += decimal.Parse(dtdetalle.Rows[i]["Cantidad"].ToString()).ToString("c" + NumDecimales.ToString()).PadRight(8) +
                                     dtdetalle.Rows[i]["Descripcion"].ToString().Substring(0, 29 - (48 - MARGEIMPRESORA)).PadRight(30 - (48 - MARGEIMPRESORA)) +
                                     "$ " + decimal.Parse(dtdetalle.Rows[i]["SubTotal"].ToString()).ToString("c0").PadRight(09) + System.Environment.NewLine;
                         }
                         else
                         {
-                            mmo.Text += decimal.Parse(dtdetalle.Rows[i]["Cantidad"].ToString()).ToString("c" + d1.ToString()).PadRight(8) +
+                            mmo.Text += decimal.Parse(dtdetalle.Rows[i]["Cantidad"].ToString()).ToString("c" + NumDecimales.ToString()).PadRight(8) +
                                        dtdetalle.Rows[i]["Descripcion"].ToString().PadRight(30 - (48 - MARGEIMPRESORA)) +
                                        "$ " + decimal.Parse(dtdetalle.Rows[i]["SubTotal"].ToString()).ToString("c0").PadRight(09) + System.Environment.NewLine;
                         }
