@@ -14,23 +14,23 @@ namespace SELRAZO.Formularios
         {
             try
             {
-                drarolorEnviarEntradas f1 = new drarolorEnviarEntradas();
-                f1.BringToFront();
+                drarolorEnviarEntradas frmEnviar = new drarolorEnviarEntradas();
+                frmEnviar.BringToFront();
                 // StartPosition is read only when the form is first shown, so it must be set
                 // before Show, or the centring is ignored.
-                f1.StartPosition = FormStartPosition.CenterScreen;
+                frmEnviar.StartPosition = FormStartPosition.CenterScreen;
                 // Show is modeless: the handler returns at once, and every click opens another
                 // independent instance.
-                f1.Show();
+                frmEnviar.Show();
             }
-            catch (Exception f3)
+            catch (Exception ex)
             {
-                frmErrores e1 = new frmErrores(f3);
-                e1.BringToFront();
+                frmErrores frm = new frmErrores(ex);
+                frm.BringToFront();
                 // Passing this as owner keeps the error dialog above this menu until it is closed.
-                e1.ShowDialog(this);
+                frm.ShowDialog(this);
                 // A form shown with ShowDialog is not disposed on close, so it is released here.
-                e1.Dispose();
+                frm.Dispose();
             }
         }
 
@@ -38,17 +38,17 @@ namespace SELRAZO.Formularios
         {
             try
             {
-                drarolorEnviarSalidas f1 = new drarolorEnviarSalidas();
-                f1.BringToFront();
-                f1.StartPosition = FormStartPosition.CenterScreen;
-                f1.Show();
+                drarolorEnviarSalidas frmEnviar = new drarolorEnviarSalidas();
+                frmEnviar.BringToFront();
+                frmEnviar.StartPosition = FormStartPosition.CenterScreen;
+                frmEnviar.Show();
             }
-            catch (Exception f3)
+            catch (Exception ex)
             {
-                frmErrores e1 = new frmErrores(f3);
-                e1.BringToFront();
-                e1.ShowDialog(this);
-                e1.Dispose();
+                frmErrores frm = new frmErrores(ex);
+                frm.BringToFront();
+                frm.ShowDialog(this);
+                frm.Dispose();
             }
         }
 
@@ -56,17 +56,17 @@ namespace SELRAZO.Formularios
         {
             try
             {
-                drarolorEnviarCompras f1 = new drarolorEnviarCompras();
-                f1.BringToFront();
-                f1.StartPosition = FormStartPosition.CenterScreen;
-                f1.Show();
+                drarolorEnviarCompras frmEnviar = new drarolorEnviarCompras();
+                frmEnviar.BringToFront();
+                frmEnviar.StartPosition = FormStartPosition.CenterScreen;
+                frmEnviar.Show();
             }
-            catch (Exception f3)
+            catch (Exception ex)
             {
-                frmErrores e1 = new frmErrores(f3);
-                e1.BringToFront();
-                e1.ShowDialog(this);
-                e1.Dispose();
+                frmErrores frm = new frmErrores(ex);
+                frm.BringToFront();
+                frm.ShowDialog(this);
+                frm.Dispose();
             }
         }
 
@@ -74,17 +74,17 @@ namespace SELRAZO.Formularios
         {
             try
             {
-                drarolorEnviarFacturas f1 = new drarolorEnviarFacturas();
-                f1.BringToFront();
-                f1.StartPosition = FormStartPosition.CenterScreen;
-                f1.Show();
+                drarolorEnviarFacturas frmEnviar = new drarolorEnviarFacturas();
+                frmEnviar.BringToFront();
+                frmEnviar.StartPosition = FormStartPosition.CenterScreen;
+                frmEnviar.Show();
             }
-            catch (Exception f3)
+            catch (Exception ex)
             {
-                frmErrores e1 = new frmErrores(f3);
-                e1.BringToFront();
-                e1.ShowDialog(this);
-                e1.Dispose();
+                frmErrores frm = new frmErrores(ex);
+                frm.BringToFront();
+                frm.ShowDialog(this);
+                frm.Dispose();
             }
         }
     }
