@@ -406,13 +406,13 @@ namespace SELRAZO.Formularios
                 if (FP.Rows.Count > 1)
                 {
                     //Verificamos si se ha ingresado efectivo
-                    bool validar10 = false;
+                    bool incluyeefectivo = false;
                     for(int i = 0; i < FP.Rows.Count; i++)
                     {
-                        if (FP.Rows[i]["Codigo"].ToString() == "10") validar10 = true;
+                        if (FP.Rows[i]["Codigo"].ToString() == "10") incluyeefectivo = true;
                     }
 
-                    if(!validar10)
+                    if(!incluyeefectivo)
                     {
                         DataRow nueva = FP.NewRow();
                         nueva["Codigo"] = "10";

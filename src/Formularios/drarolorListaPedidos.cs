@@ -1031,12 +1031,12 @@ namespace SELRAZO.Formularios
                     // is added if none is present.
                     if (dtFP.Rows.Count > 1)
                     {
-                        bool sw = false;
+                        bool incluyeefectivo = false;
                         for (int j = 0; j < dtFP.Rows.Count; j++)
                         {
-                            if (dtFP.Rows[j]["Codigo"].ToString() == "10") sw = true;
+                            if (dtFP.Rows[j]["Codigo"].ToString() == "10") incluyeefectivo = true;
                         }
-                        if (!sw)
+                        if (!incluyeefectivo)
                         {
 
                             DataRow dtd = dtFP.NewRow();
