@@ -126,9 +126,9 @@ namespace SELRAZO.Formularios
             SqlDataAdapter selectda = new SqlDataAdapter();
             DataTable dtEmpresa = new DataTable();
             DataTable dtFactura = new DataTable();
-            DataTable dtDatosFactura1 = new DataTable();
-            DataTable dtDatosFormaPago = new DataTable();
-            DataTable dtDatosFormaPago2 = new DataTable();
+            DataTable dtReimpresiones = new DataTable();
+            DataTable dtDetalle = new DataTable();
+            DataTable dtTotales = new DataTable();
             DataTable dtFormasPago = new DataTable();
             DataTable dtCambio = new DataTable();
             DataTable dtcantidaditems = new DataTable();
@@ -164,7 +164,7 @@ namespace SELRAZO.Formularios
                 // is the number of reprint records, shown later as IMPRESION.
                 selectda.SelectCommand.CommandText = string.Format("select ISNULL(count(numero),0) as cantidadimpresion from facturasreimpresion where numero=@numero");
                 selectda.SelectCommand.Parameters.AddWithValue("numero", strNumero);
-                selectda.Fill(dtDatosFactura1);
+                selectda.Fill(dtReimpresiones);
                 selectda.SelectCommand.Parameters.Clear();
 
                 // Items whose oculto column reads 'true' in any letter case are left out. The item
@@ -172,12 +172,12 @@ namespace SELRAZO.Formularios
                 // sums stay consistent.
                 selectda.SelectCommand.CommandText = string.Format("select IdReferencia, Descripcion, Cantidad, Valor\t,  (Cantidad * Valor) as SubTotal\t\r\n\t\t                                                                from Facturas2\r\n\t\t                                                                where Numero=@numero AND ( CASE WHEN LOWER(oculto) = 'true' THEN 1 ELSE 0 END )=0\r\n\t\t                                                                order by ID");
                 selectda.SelectCommand.Parameters.AddWithValue("numero", strNumero);
-                selectda.Fill(dtDatosFormaPago);
+                selectda.Fill(dtDetalle);
                 selectda.SelectCommand.Parameters.Clear();
 
                 selectda.SelectCommand.CommandText = string.Format("select  ISNULL(f.valorpropina,0) as valorpropina, f.subtotal, f.valordescuento, f.total, f.valoriva, f.valorimpoconsumo, ISNULL(f.valoriva,0)+  ISNULL(f.valorimpoconsumo,0)  as impuesto\r\n                                                                            from Facturas1 f\t\r\n                                                                            where f.Numero=@numero");
                 selectda.SelectCommand.Parameters.AddWithValue("numero", strNumero);
-                selectda.Fill(dtDatosFormaPago2);
+                selectda.Fill(dtTotales);
                 selectda.SelectCommand.Parameters.Clear();
 
                 // Zero and negative payment amounts are skipped.
@@ -358,25 +358,25 @@ namespace SELRAZO.Formularios
                         memoedit.Text = memoedit.Text + "CANT".PadRight(4) + "|DESCRIPCION".PadRight(30) + "|VALOR".PadRight(10) + Environment.NewLine;
                         memoedit.Text = memoedit.Text + "-----".PadRight(45, '-') + Environment.NewLine;
 
-                        for (int i = 0; i < dtDatosFormaPago.Rows.Count; i++)
+                        for (int i = 0; i < dtDetalle.Rows.Count; i++)
                         {
                             // Descriptions are truncated to 28 characters so quantity, name and
                             // amount stay within one row. The quantity takes 5 columns and the
                             // amount 9 after "$ ". The "c" format uses the current culture's
                             // currency, so the symbol can appear next to the literal "$ ".
-                            if (!(dtDatosFormaPago.Rows[i]["Descripcion"].ToString().Length > 28))
+                            if (!(dtDetalle.Rows[i]["Descripcion"].ToString().Length > 28))
                             {
-                                memoedit.Text = memoedit.Text + Math.Round(decimal.Parse(dtDatosFormaPago.Rows[i]["Cantidad"].ToString()), 0).ToString().PadRight(5) + dtDatosFormaPago.Rows[i]["Descripcion"].ToString().PadRight(28) + "$ " + string.Format("{0:c}", Math.Round(decimal.Parse(dtDatosFormaPago.Rows[i]["SubTotal"].ToString()), 0)).PadRight(9) + Environment.NewLine;
+                                memoedit.Text = memoedit.Text + Math.Round(decimal.Parse(dtDetalle.Rows[i]["Cantidad"].ToString()), 0).ToString().PadRight(5) + dtDetalle.Rows[i]["Descripcion"].ToString().PadRight(28) + "$ " + string.Format("{0:c}", Math.Round(decimal.Parse(dtDetalle.Rows[i]["SubTotal"].ToString()), 0)).PadRight(9) + Environment.NewLine;
                             }
                             else
                             {
-                                memoedit.Text = memoedit.Text + Math.Round(decimal.Parse(dtDatosFormaPago.Rows[i]["Cantidad"].ToString()), 0).ToString().PadRight(5) + dtDatosFormaPago.Rows[i]["Descripcion"].ToString().Substring(0, 28).PadRight(28) + "$ " + string.Format("{0:c}", Math.Round(decimal.Parse(dtDatosFormaPago.Rows[i]["SubTotal"].ToString()), 0)).PadRight(9) + Environment.NewLine;
+                                memoedit.Text = memoedit.Text + Math.Round(decimal.Parse(dtDetalle.Rows[i]["Cantidad"].ToString()), 0).ToString().PadRight(5) + dtDetalle.Rows[i]["Descripcion"].ToString().Substring(0, 28).PadRight(28) + "$ " + string.Format("{0:c}", Math.Round(decimal.Parse(dtDetalle.Rows[i]["SubTotal"].ToString()), 0)).PadRight(9) + Environment.NewLine;
                             }
                             // The subtotal is built only here, while the "detalle" template row
                             // prints. Any "totales" row processed before it, or a template with no
                             // "detalle" row, prints @subtotal as zero. Each line is rounded before
                             // it is added, so the sum can differ from rounding the raw total.
-                            sumasubtotal = sumasubtotal + Math.Round(decimal.Parse(dtDatosFormaPago.Rows[i]["SubTotal"].ToString()), 0);
+                            sumasubtotal = sumasubtotal + Math.Round(decimal.Parse(dtDetalle.Rows[i]["SubTotal"].ToString()), 0);
                         }
                     }
 
@@ -398,7 +398,7 @@ namespace SELRAZO.Formularios
                             // With no invoice row, tip and total print as zero instead of failing.
                             // Subtotal and discount come from other sources and are printed
                             // whatever this row count is.
-                            if (dtDatosFormaPago2.Rows.Count > 0) strlinea = strlinea.Replace("@propina", "".PadRight(20) + "$ " + string.Format("{0:c}", Math.Round(decimal.Parse(dtDatosFormaPago2.Rows[0]["valorpropina"].ToString()), 0)));
+                            if (dtTotales.Rows.Count > 0) strlinea = strlinea.Replace("@propina", "".PadRight(20) + "$ " + string.Format("{0:c}", Math.Round(decimal.Parse(dtTotales.Rows[0]["valorpropina"].ToString()), 0)));
                             else strlinea = strlinea.Replace("@propina", "".PadRight(20) + "$ " + string.Format("{0:c}", 0));
                         }
 
@@ -407,7 +407,7 @@ namespace SELRAZO.Formularios
                         // and corrupt it.
                         if (strlinea.Contains("@total"))
                         {
-                            if (dtDatosFormaPago2.Rows.Count > 0) strlinea = strlinea.Replace("@total", "".PadRight(20) + "$ " + string.Format("{0:c}", Math.Round(decimal.Parse(dtDatosFormaPago2.Rows[0]["total"].ToString()), 0)));
+                            if (dtTotales.Rows.Count > 0) strlinea = strlinea.Replace("@total", "".PadRight(20) + "$ " + string.Format("{0:c}", Math.Round(decimal.Parse(dtTotales.Rows[0]["total"].ToString()), 0)));
                             else strlinea = strlinea.Replace("@total", "".PadRight(20) + "$ " + string.Format("{0:c}", 0));
                         }
 
@@ -478,7 +478,7 @@ namespace SELRAZO.Formularios
                             // The reprint count is read only while this section prints. When the
                             // item count is null because there are no visible items, the items
                             // field prints empty.
-                            if (dtDatosFactura1.Rows.Count > 0) cantidadimpresion = decimal.Parse(dtDatosFactura1.Rows[0]["cantidadimpresion"].ToString());
+                            if (dtReimpresiones.Rows.Count > 0) cantidadimpresion = decimal.Parse(dtReimpresiones.Rows[0]["cantidadimpresion"].ToString());
                             memoedit.Text = memoedit.Text + "CANT. ART: " + dtcantidaditems.Rows[0]["items"].ToString().PadRight(10) + " IMPRESION: " + cantidadimpresion.ToString().PadRight(10) + Environment.NewLine;
                         }
                     }
@@ -592,11 +592,11 @@ namespace SELRAZO.Formularios
                 // are disposed here in every case.
                 sqlCon.Close();
                 sqlCon.Dispose();
-                dtDatosFactura1.Dispose();
-                dtDatosFormaPago.Dispose();
+                dtReimpresiones.Dispose();
+                dtDetalle.Dispose();
                 dtEmpresa.Dispose();
                 dtFactura.Dispose();
-                dtDatosFormaPago2.Dispose();
+                dtTotales.Dispose();
                 dtFormasPago.Dispose();
                 dtCambio.Dispose();
                 dtcantidaditems.Dispose();
