@@ -78,13 +78,13 @@ namespace SELRAZO.Formularios
                 // non-integer value throws, and nothing is printed.
                 if (chkTextoNegrita.Checked) newFont = new iTextSharp.text.Font(fuente, int.Parse(txtTamañoLetraDescripcion.EditValue.ToString()), iTextSharp.text.Font.BOLD); 
                 else newFont = new iTextSharp.text.Font(fuente, int.Parse(txtTamañoLetraDescripcion.EditValue.ToString()), iTextSharp.text.Font.NORMAL);
-                PdfPTable I1table = new PdfPTable(int.Parse(txtCantidadColumnas.EditValue.ToString()));
+                PdfPTable tablaEtiquetas = new PdfPTable(int.Parse(txtCantidadColumnas.EditValue.ToString()));
                 // The widths below are all the same value, so iText treats them only as equal
                 // proportions, and "Ancho etiqueta" is the width of the whole table. For example,
                 // 605 points over 3 columns gives about 201.7 points per label. A Letter page with
                 // 1-point side margins leaves 610 points.
-                I1table.TotalWidth = int.Parse(txtAnchoEtiqueta.EditValue.ToString()); // ancho
-                I1table.LockedWidth = true;
+                tablaEtiquetas.TotalWidth = int.Parse(txtAnchoEtiqueta.EditValue.ToString()); // ancho
+                tablaEtiquetas.LockedWidth = true;
 
                 float[] widths = new float[int.Parse(txtCantidadColumnas.EditValue.ToString())];
                 for (int i = 0; i < int.Parse(txtCantidadColumnas.EditValue.ToString()); i++)
@@ -92,8 +92,8 @@ namespace SELRAZO.Formularios
                     widths[i] = int.Parse(txtAnchoEtiqueta.EditValue.ToString());
                 }
 
-                I1table.SetWidths(widths);
-                I1table.HorizontalAlignment = 0;
+                tablaEtiquetas.SetWidths(widths);
+                tablaEtiquetas.HorizontalAlignment = 0;
 
 
                 Phrase pF = new Phrase();
@@ -195,7 +195,7 @@ namespace SELRAZO.Formularios
                     }
                     cell.PaddingBottom = int.Parse(txtEspacioAbajo.EditValue.ToString());
                     cell.HorizontalAlignment = Element.ALIGN_CENTER;
-                    I1table.AddCell(cell);
+                    tablaEtiquetas.AddCell(cell);
 
                     // The GIF is named after the barcode value, so repeated labels of the same
                     // product rewrite and then remove the same file on each pass. The doubled
@@ -206,7 +206,7 @@ namespace SELRAZO.Formularios
 
                 // The table goes in as one element, then the document is closed, which finishes
                 // the file before the viewer opens it.
-                doc.Add(I1table);
+                doc.Add(tablaEtiquetas);
                 doc.Close();
                 writer.Close();
 
@@ -474,9 +474,9 @@ namespace SELRAZO.Formularios
                     newFontPrecio = new iTextSharp.text.Font(fuente, int.Parse(txtTamañoLetraPrecio.EditValue.ToString()), 
                         iTextSharp.text.Font.NORMAL);
                 }                    
-                PdfPTable I1table = new PdfPTable(int.Parse(txtCantidadColumnas.EditValue.ToString()));
-                I1table.TotalWidth = int.Parse(txtAnchoEtiqueta.EditValue.ToString()); // ancho
-                I1table.LockedWidth = true;
+                PdfPTable tablaEtiquetas = new PdfPTable(int.Parse(txtCantidadColumnas.EditValue.ToString()));
+                tablaEtiquetas.TotalWidth = int.Parse(txtAnchoEtiqueta.EditValue.ToString()); // ancho
+                tablaEtiquetas.LockedWidth = true;
 
                 float[] widths = new float[int.Parse(txtCantidadColumnas.EditValue.ToString())];
                 for (int i = 0; i < int.Parse(txtCantidadColumnas.EditValue.ToString()); i++)
@@ -484,8 +484,8 @@ namespace SELRAZO.Formularios
                     widths[i] = int.Parse(txtAnchoEtiqueta.EditValue.ToString());
                 }
 
-                I1table.SetWidths(widths);
-                I1table.HorizontalAlignment = 0;
+                tablaEtiquetas.SetWidths(widths);
+                tablaEtiquetas.HorizontalAlignment = 0;
                 Phrase pF = new Phrase();
                 Paragraph pPar = new Paragraph(pF);
                 pPar.Alignment = Element.ALIGN_CENTER;
@@ -521,7 +521,7 @@ namespace SELRAZO.Formularios
                                 cell.FixedHeight = int.Parse(txtEspacioEntreEtiqueta.EditValue.ToString());
                                 cell.Border = Rectangle.NO_BORDER;
                                 cell.HorizontalAlignment = Element.ALIGN_CENTER;
-                                I1table.AddCell(cell);
+                                tablaEtiquetas.AddCell(cell);
                             }
                         }
                     }
@@ -620,14 +620,14 @@ namespace SELRAZO.Formularios
                     }
                     cell.PaddingBottom = int.Parse(txtEspacioAbajo.EditValue.ToString());
                     cell.HorizontalAlignment = Element.ALIGN_CENTER;
-                    I1table.AddCell(cell);
+                    tablaEtiquetas.AddCell(cell);
 
                     if (System.IO.File.Exists(lRutaTemporal + "temp\\\\" + pId + ".gif")) System.IO.File.Delete(lRutaTemporal + "temp\\\\" + pId + ".gif");
                 }
 
-                I1table.DefaultCell.Border = Rectangle.NO_BORDER;
-                I1table.CompleteRow();
-                doc.Add(I1table);
+                tablaEtiquetas.DefaultCell.Border = Rectangle.NO_BORDER;
+                tablaEtiquetas.CompleteRow();
+                doc.Add(tablaEtiquetas);
                 doc.Close();
                 writer.Close();
 
