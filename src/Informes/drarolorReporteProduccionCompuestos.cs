@@ -46,9 +46,9 @@ namespace SELRAZO.Informes
             SqlDataAdapter da = new SqlDataAdapter();
 
             DataTable dt = new DataTable();
-            DataTable dt2 = new DataTable();
-            DataTable dt3 = new DataTable();
-            DataTable dt4 = new DataTable();
+            DataTable dtOrdenProduccion = new DataTable();
+            DataTable dtProductos = new DataTable();
+            DataTable dtMateriaPrima = new DataTable();
 
             try
             {
@@ -85,13 +85,13 @@ namespace SELRAZO.Informes
                 // In the estado column, a null status is read as 'C', and any value other than 'P'
                 // shows as CERRADA.
                 da.SelectCommand.Parameters.AddWithValue("numero", numero);
-                da.Fill(dt2);
+                da.Fill(dtOrdenProduccion);
 
                 // The same command is reused for the next query, so this order's parameter must be
                 // cleared or the next AddWithValue would declare @numero twice.
                 da.SelectCommand.Parameters.Clear();
 
-                Microsoft.Reporting.WinForms.ReportDataSource rds2 = new Microsoft.Reporting.WinForms.ReportDataSource("OrdenProduccion", dt2);
+                Microsoft.Reporting.WinForms.ReportDataSource rds2 = new Microsoft.Reporting.WinForms.ReportDataSource("OrdenProduccion", dtOrdenProduccion);
                 reportViewer1.LocalReport.DataSources.Add(rds2);
 
                 // datos productos
@@ -109,11 +109,11 @@ namespace SELRAZO.Informes
                 // counts as zero. For example, Cantidad 10, cantidadproducida null and costo 2.5
                 // give totalcosto 25.0000.
                 da.SelectCommand.Parameters.AddWithValue("numero", numero);
-                da.Fill(dt3);
+                da.Fill(dtProductos);
 
                 da.SelectCommand.Parameters.Clear();
 
-                Microsoft.Reporting.WinForms.ReportDataSource rds3 = new Microsoft.Reporting.WinForms.ReportDataSource("Productos", dt3);
+                Microsoft.Reporting.WinForms.ReportDataSource rds3 = new Microsoft.Reporting.WinForms.ReportDataSource("Productos", dtProductos);
                 reportViewer1.LocalReport.DataSources.Add(rds3);
 
 
@@ -131,12 +131,12 @@ namespace SELRAZO.Informes
                 // Here cantidadtotal has no fallback, so a null cantidadtotal leaves totalcosto
                 // null for that row.
                 da.SelectCommand.Parameters.AddWithValue("numero", numero);
-                da.Fill(dt4);
+                da.Fill(dtMateriaPrima);
 
                 // limpiar la consulta
                 da.SelectCommand.Parameters.Clear();
 
-                Microsoft.Reporting.WinForms.ReportDataSource rds4 = new Microsoft.Reporting.WinForms.ReportDataSource("MateriaPrima", dt4);
+                Microsoft.Reporting.WinForms.ReportDataSource rds4 = new Microsoft.Reporting.WinForms.ReportDataSource("MateriaPrima", dtMateriaPrima);
                 reportViewer1.LocalReport.DataSources.Add(rds4);
 
                 //inicializar parametros para el reporte
@@ -171,9 +171,9 @@ namespace SELRAZO.Informes
 
 
                 dt.Dispose();
-                dt4.Dispose();
-                dt2.Dispose();
-                dt3.Dispose();
+                dtMateriaPrima.Dispose();
+                dtOrdenProduccion.Dispose();
+                dtProductos.Dispose();
             }
         }
     }
