@@ -95,7 +95,7 @@ namespace SELRAZO.Informes
             System.Data.SqlClient.SqlConnection conexion = new System.Data.SqlClient.SqlConnection();
             System.Data.SqlClient.SqlDataAdapter Adap = new System.Data.SqlClient.SqlDataAdapter();
             System.Data.DataTable dt = new System.Data.DataTable();
-            System.Data.DataTable dt1 = new System.Data.DataTable();
+            System.Data.DataTable dtInformacionEmpresa = new System.Data.DataTable();
             System.Data.DataTable dtTelefono = new System.Data.DataTable();
             PC.PCPrint docToPrint = new PC.PCPrint();
 
@@ -109,7 +109,7 @@ namespace SELRAZO.Informes
 
                 Adap.SelectCommand.CommandText = string.Format(@"SELECT Nit, RazonSocial, NombreComercial, Direccion, Telefono, Celular, Logo, email, TipoEmpresa
                                                                         FROM InformacionEmpresa");
-                Adap.Fill(dt1);
+                Adap.Fill(dtInformacionEmpresa);
                 Adap.SelectCommand.Parameters.Clear();
 
                 // This is the same tip split as in CargarReporte, except that payment rows are
@@ -239,42 +239,42 @@ namespace SELRAZO.Informes
 
                 // Only the first InformacionEmpresa row is used. With no row, the whole company
                 // block is left off the slip.
-                if (dt1.Rows.Count > 0)
+                if (dtInformacionEmpresa.Rows.Count > 0)
                 {
-                    txt = dt1.Rows[0]["NombreComercial"].ToString();
+                    txt = dtInformacionEmpresa.Rows[0]["NombreComercial"].ToString();
                     memo.Text += string.Format("{0,-" + MargenM + "}", string.Format("{0," + (((MargenM + txt.Length) / 2).ToString()) + "}", txt)) + System.Environment.NewLine;
                 }
-                if (dt1.Rows.Count > 0)
+                if (dtInformacionEmpresa.Rows.Count > 0)
                 {
-                    txt = "NIT: " +  dt1.Rows[0]["Nit"].ToString();
+                    txt = "NIT: " +  dtInformacionEmpresa.Rows[0]["Nit"].ToString();
                     memo.Text += string.Format("{0,-" + MargenM + "}", string.Format("{0," + (((MargenM + txt.Length) / 2).ToString()) + "}", txt)) + System.Environment.NewLine;
                 }
-                if (dt1.Rows.Count > 0)
+                if (dtInformacionEmpresa.Rows.Count > 0)
                 {
-                    txt = dt1.Rows[0]["RazonSocial"].ToString();
+                    txt = dtInformacionEmpresa.Rows[0]["RazonSocial"].ToString();
                     memo.Text += string.Format("{0,-" + MargenM + "}", string.Format("{0," + (((MargenM + txt.Length) / 2).ToString()) + "}", txt)) + System.Environment.NewLine;
                 }
 
-                if (dt1.Rows.Count > 0)
+                if (dtInformacionEmpresa.Rows.Count > 0)
                 {
-                    txt = dt1.Rows[0]["Direccion"].ToString();
+                    txt = dtInformacionEmpresa.Rows[0]["Direccion"].ToString();
                     memo.Text += string.Format("{0,-" + MargenM + "}", string.Format("{0," + (((MargenM + txt.Length) / 2).ToString()) + "}", txt)) + System.Environment.NewLine;
                 }
-                if (dt1.Rows.Count > 0)
+                if (dtInformacionEmpresa.Rows.Count > 0)
                 {
                     // Empty phone and mobile values produce no line at all, rather than a bare
                     // label.
-                    if (dt1.Rows[0]["Telefono"].ToString() != "")
+                    if (dtInformacionEmpresa.Rows[0]["Telefono"].ToString() != "")
                     {
-                        txt = "TELEFONO: " + dt1.Rows[0]["Telefono"].ToString();
+                        txt = "TELEFONO: " + dtInformacionEmpresa.Rows[0]["Telefono"].ToString();
                         memo.Text += string.Format("{0,-" + MargenM + "}", string.Format("{0," + (((MargenM + txt.Length) / 2).ToString()) + "}", txt)) + System.Environment.NewLine;
                     }
                 }
-                if (dt1.Rows.Count > 0)
+                if (dtInformacionEmpresa.Rows.Count > 0)
                 {
-                    if (dt1.Rows[0]["Celular"].ToString() != "")
+                    if (dtInformacionEmpresa.Rows[0]["Celular"].ToString() != "")
                     {
-                        txt = "CELULAR: " + dt1.Rows[0]["Celular"].ToString();
+                        txt = "CELULAR: " + dtInformacionEmpresa.Rows[0]["Celular"].ToString();
                         memo.Text += string.Format("{0,-" + MargenM + "}", string.Format("{0," + (((MargenM + txt.Length) / 2).ToString()) + "}", txt)) + System.Environment.NewLine;
                     }
                 }
@@ -374,7 +374,7 @@ namespace SELRAZO.Informes
                 conexion.Close();
                 conexion.Dispose();
                 dt.Dispose();
-                dt1.Dispose();
+                dtInformacionEmpresa.Dispose();
                 dtTelefono.Dispose();
             }
         }
@@ -441,7 +441,7 @@ namespace SELRAZO.Informes
             System.Data.SqlClient.SqlConnection conexion = new System.Data.SqlClient.SqlConnection();
             System.Data.SqlClient.SqlDataAdapter Adap = new System.Data.SqlClient.SqlDataAdapter();
             System.Data.DataTable dt = new System.Data.DataTable();
-            System.Data.DataTable dt1 = new System.Data.DataTable();
+            System.Data.DataTable dtInformacionEmpresa = new System.Data.DataTable();
             string RutaReporte = "";
             string CarpetaActual = "";
             try
@@ -592,11 +592,11 @@ namespace SELRAZO.Informes
                 reportViewer1.LocalReport.DataSources.Add(rds);
 
                 Adap.SelectCommand.CommandText = string.Format(@"select Nit, RazonSocial, NombreComercial, Direccion, Telefono, Celular, Logo, email, TipoEmpresa from InformacionEmpresa");
-                Adap.Fill(dt1);
+                Adap.Fill(dtInformacionEmpresa);
 
                 Adap.SelectCommand.Parameters.Clear();
 
-                ReportDataSource rds1 = new ReportDataSource("InformacionEmpresa", dt1);
+                ReportDataSource rds1 = new ReportDataSource("InformacionEmpresa", dtInformacionEmpresa);
                 reportViewer1.LocalReport.DataSources.Add(rds1);
 
                 CarpetaActual = AppDomain.CurrentDomain.BaseDirectory;
@@ -636,7 +636,7 @@ namespace SELRAZO.Informes
                 Adap.Dispose();
                 conexion.Close();
                 conexion.Dispose();
-                dt1.Dispose();
+                dtInformacionEmpresa.Dispose();
                 dt.Dispose();
             }
         }
