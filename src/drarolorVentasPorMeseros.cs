@@ -530,12 +530,12 @@ namespace SELRAZO
                     Adapter.SelectCommand.Parameters.Clear();
                 }
 
-                drarolorGraficar frmGraficarf = new drarolorGraficar("VENTAS X VENDEDOR", dtsVentasDomicilio);
-                frmGraficarf.BringToFront();
-                frmGraficarf.StartPosition = FormStartPosition.CenterScreen;
+                drarolorGraficar frmGraficar = new drarolorGraficar("VENTAS X VENDEDOR", dtsVentasDomicilio);
+                frmGraficar.BringToFront();
+                frmGraficar.StartPosition = FormStartPosition.CenterScreen;
                 // Show is modeless, so this handler continues into finally while the chart form is
                 // still open.
-                frmGraficarf.Show();
+                frmGraficar.Show();
 
             }
             catch (Exception x)

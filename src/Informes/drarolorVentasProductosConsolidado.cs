@@ -1064,10 +1064,10 @@ namespace SELRAZO.Informes
                     }
                 }
                 // Show rather than ShowDialog keeps this form usable while the chart is open.
-                drarolorGraficar obj = new drarolorGraficar("VENTAS PRODUCTOS CONSOLIDADOS", dt);
-                obj.BringToFront();
-                obj.StartPosition = FormStartPosition.CenterScreen;
-                obj.Show();
+                drarolorGraficar frmGraficar = new drarolorGraficar("VENTAS PRODUCTOS CONSOLIDADOS", dt);
+                frmGraficar.BringToFront();
+                frmGraficar.StartPosition = FormStartPosition.CenterScreen;
+                frmGraficar.Show();
 
             }
             catch (Exception x)

@@ -373,10 +373,10 @@ namespace SELRAZO.Informes
                 da.SelectCommand.Parameters.Add("@fin", SqlDbType.DateTime).Value = Utilidades.DateUtils.FinDeRango(dtmFechaFin.DateTime);
                 da.Fill(dt);
                 da.SelectCommand.Parameters.Clear();
-                drarolorGraficar news = new drarolorGraficar("VENTAS PRODUCTOS VENDEDOR", dt);
-                news.BringToFront();
-                news.StartPosition = FormStartPosition.CenterScreen;
-                news.Show();
+                drarolorGraficar frmGraficar = new drarolorGraficar("VENTAS PRODUCTOS VENDEDOR", dt);
+                frmGraficar.BringToFront();
+                frmGraficar.StartPosition = FormStartPosition.CenterScreen;
+                frmGraficar.Show();
             }
             catch (Exception ex)
             {

@@ -796,11 +796,11 @@ namespace SELRAZO.Informes
 
                 // The chart form receives the title and the table; it is shown without blocking
                 // this form.
-                drarolorGraficar drarolor = new drarolorGraficar("VENTAS PROPINAS VENDEDORES", dt);
+                drarolorGraficar frmGraficar = new drarolorGraficar("VENTAS PROPINAS VENDEDORES", dt);
 
-                drarolor.BringToFront();
-                drarolor.StartPosition = FormStartPosition.CenterScreen;
-                drarolor.Show();
+                frmGraficar.BringToFront();
+                frmGraficar.StartPosition = FormStartPosition.CenterScreen;
+                frmGraficar.Show();
             }
             catch (System.Exception ex)
             {

@@ -380,10 +380,10 @@ namespace SELRAZO.Informes
 
                 // The window is shown without blocking, so the report form stays usable while the
                 // cube is open.
-                drarolorGraficar sWin = new drarolorGraficar("VENTAS POR COMISION DETALLADO", dtt_datos);
-                sWin.BringToFront();
-                sWin.StartPosition = FormStartPosition.CenterScreen;
-                sWin.Show();
+                drarolorGraficar frmGraficar = new drarolorGraficar("VENTAS POR COMISION DETALLADO", dtt_datos);
+                frmGraficar.BringToFront();
+                frmGraficar.StartPosition = FormStartPosition.CenterScreen;
+                frmGraficar.Show();
             }
             catch (Exception ex)
             {

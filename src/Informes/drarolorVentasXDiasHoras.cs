@@ -394,10 +394,10 @@ namespace SELRAZO.Informes
                 daconsulta.Fill(dtb);
                 daconsulta.SelectCommand.Parameters.Clear();
 
-                drarolorGraficar frmhtml = new drarolorGraficar("VENTAS POR DIAS Y HORAS", dtb);
-                frmhtml.BringToFront();
-                frmhtml.StartPosition = FormStartPosition.CenterScreen;
-                frmhtml.Show();
+                drarolorGraficar frmGraficar = new drarolorGraficar("VENTAS POR DIAS Y HORAS", dtb);
+                frmGraficar.BringToFront();
+                frmGraficar.StartPosition = FormStartPosition.CenterScreen;
+                frmGraficar.Show();
             }
             catch (Exception ex)
             {

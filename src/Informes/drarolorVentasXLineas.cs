@@ -406,11 +406,11 @@ namespace SELRAZO.Informes
                 da.Fill(dt);
                 da.SelectCommand.Parameters.Clear();
 
-                drarolorGraficar _drarolor = new drarolorGraficar("VENTAS POR LINEAS", dt);
-                _drarolor.BringToFront();
-                _drarolor.StartPosition = FormStartPosition.CenterScreen;
+                drarolorGraficar frmGraficar = new drarolorGraficar("VENTAS POR LINEAS", dt);
+                frmGraficar.BringToFront();
+                frmGraficar.StartPosition = FormStartPosition.CenterScreen;
                 // The chart opens non-modally, so this form stays usable while it is open.
-                _drarolor.Show();
+                frmGraficar.Show();
             }
             catch (Exception ex)
             {
