@@ -125,7 +125,7 @@ namespace SELRAZO.Informes
             SqlConnection sqlconexion = new SqlConnection();
             SqlDataAdapter sqladapter = new SqlDataAdapter();
             DataTable dtt_datos = new DataTable();
-            DataTable dtt_datos2 = new DataTable();
+            DataTable dtt_informacionEmpresa = new DataTable();
             string archivo = "";
             string url = "";
             try
@@ -217,10 +217,10 @@ namespace SELRAZO.Informes
                                                                             email,
                                                                             TipoEmpresa
                                                                         from InformacionEmpresa");
-                sqladapter.Fill(dtt_datos2);
+                sqladapter.Fill(dtt_informacionEmpresa);
                 sqladapter.SelectCommand.Parameters.Clear();
-                ReportDataSource dts_datos2 = new ReportDataSource("InformacionEmpresa", dtt_datos2);
-                reportViewer1.LocalReport.DataSources.Add(dts_datos2);
+                ReportDataSource dts_informacionEmpresa = new ReportDataSource("InformacionEmpresa", dtt_informacionEmpresa);
+                reportViewer1.LocalReport.DataSources.Add(dts_informacionEmpresa);
                 //--------------------------------------------------------------------------------------
                 url = AppDomain.CurrentDomain.BaseDirectory;
                 // The report definition is read from the application folder at run time, so it
@@ -254,7 +254,7 @@ namespace SELRAZO.Informes
                 sqladapter.Dispose();
                 sqlconexion.Close();
                 sqlconexion.Dispose();
-                dtt_datos2.Dispose();
+                dtt_informacionEmpresa.Dispose();
                 dtt_datos.Dispose();
             }
         }
@@ -286,9 +286,9 @@ namespace SELRAZO.Informes
                 byte[] bytes = this.reportViewer1.LocalReport.Render("Excel", null, out mimeType, out encoding, out filenameExtension, out streamids, out warnings);
                 // The temp folder under the application folder must already exist. FileStream does
                 // not create it, and the resulting error goes to the error form.
-                string nombreCompletoArchivo2 = Path.Combine(localDir + "temp\\", nombreArchivoExcel + ".xls");
+                string nombreCompletoArchivo = Path.Combine(localDir + "temp\\", nombreArchivoExcel + ".xls");
 
-                using (FileStream fs = new FileStream(nombreCompletoArchivo2, FileMode.Create))
+                using (FileStream fs = new FileStream(nombreCompletoArchivo, FileMode.Create))
                 {
                     fs.Write(bytes, 0, bytes.Length);
                     fs.Close();
