@@ -284,10 +284,10 @@ namespace SELRAZO.Informes
                 if (MessageBox.Show(string.Format("¿Está seguro de enviar el correo"), this.Text, MessageBoxButtons.YesNo, MessageBoxIcon.Question) == DialogResult.No)
                     return;
 
-                string mwhere = AppDomain.CurrentDomain.BaseDirectory;
+                string directorioBase = AppDomain.CurrentDomain.BaseDirectory;
                 // Substring(1, 6) takes six hex digits from the Guid's first group. This keeps two
                 // sends on the same day from overwriting each other's file.
-                string lblname = "VENTAS POR DIAS Y HORAS_" + DateTime.Now.ToString("yyyy-MM-dd") + "_" + Guid.NewGuid().ToString().Substring(1, 6);
+                string nombreArchivo = "VENTAS POR DIAS Y HORAS_" + DateTime.Now.ToString("yyyy-MM-dd") + "_" + Guid.NewGuid().ToString().Substring(1, 6);
                 Warning[] warnings;
                 string[] streamids;
                 string mimeType, encoding, filenameExtension;
@@ -297,21 +297,21 @@ namespace SELRAZO.Informes
                 // This renders whatever the viewer last loaded and does not rerun the query. Dates
                 // changed without pressing "Ver reporte" are not reflected in the file, and if no
                 // report was ever loaded, Render throws into the catch.
-                byte[] bytes0 = reportViewer1.LocalReport.Render("Excel", null, out mimeType, out encoding, out filenameExtension, out streamids, out warnings);
+                byte[] bytes = reportViewer1.LocalReport.Render("Excel", null, out mimeType, out encoding, out filenameExtension, out streamids, out warnings);
                 // The temp folder must already exist under the executable's directory, or
                 // FileStream throws. FileMode.Create overwrites a file with the same name.
-                string file0 = System.IO.Path.Combine(mwhere + "temp\\", lblname + ".xls");
-                using (var fs = new FileStream(file0, FileMode.Create))
+                string fileName = System.IO.Path.Combine(directorioBase + "temp\\", nombreArchivo + ".xls");
+                using (var fs = new FileStream(fileName, FileMode.Create))
                 {
 
-                    fs.Write(bytes0, 0, bytes0.Length);
+                    fs.Write(bytes, 0, bytes.Length);
 
                     fs.Close();
                 }
 
 
                 // The attachment path must name the same file written above.
-                if (General.EnviarCorreoInformes("VENTAS POR DIAS Y HORAS " + DateTime.Now.ToString("yyyy-MM-dd hh:mm"), "VENTAS POR DIAS Y HORAS", mwhere + @"temp\\" + lblname + ".xls"))
+                if (General.EnviarCorreoInformes("VENTAS POR DIAS Y HORAS " + DateTime.Now.ToString("yyyy-MM-dd hh:mm"), "VENTAS POR DIAS Y HORAS", directorioBase + @"temp\\" + nombreArchivo + ".xls"))
                     MessageBox.Show("El correo se ha enviado correctamente!", this.Text, MessageBoxButtons.OK, MessageBoxIcon.Information);
                 else
                     MessageBox.Show("El correo no se envió correctamente, por favor verifique!", this.Text, MessageBoxButtons.OK, MessageBoxIcon.Warning);
