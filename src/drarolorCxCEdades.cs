@@ -311,7 +311,7 @@ namespace SELRAZO
                 String rutaexe = AppDomain.CurrentDomain.BaseDirectory;
                 // Six characters taken from the second character of a new GUID make the file name
                 // unique within a day.
-                String nombrepdf = "CUENTAS POR COBRAR_" + System.DateTime.Now.ToString("yyyy-MM-dd") + "_" + System.Guid.NewGuid().ToString().Substring(1, 6);
+                String nombreArchivo = "CUENTAS POR COBRAR_" + System.DateTime.Now.ToString("yyyy-MM-dd") + "_" + System.Guid.NewGuid().ToString().Substring(1, 6);
 
                 Warning[] warnings;
                 string[] streamids;
@@ -321,15 +321,15 @@ namespace SELRAZO
                 // Exports whatever the viewer currently holds, so it reflects the last loaded
                 // filters, not the editor values at click time.
                 byte[] bytes = reportViewer1.LocalReport.Render("Excel", null, out mimeType, out encoding, out extension, out streamids, out warnings);
-                string pathcontituacion = System.IO.Path.Combine(rutaexe + "temp\\", nombrepdf + ".xls");
+                string rutaArchivo = System.IO.Path.Combine(rutaexe + "temp\\", nombreArchivo + ".xls");
                 // FileMode.Create overwrites an existing file with the same name. The temp folder
                 // under the executable's directory must already exist.
-                using (System.IO.FileStream fs = new System.IO.FileStream(pathcontituacion, System.IO.FileMode.Create))
+                using (System.IO.FileStream fs = new System.IO.FileStream(rutaArchivo, System.IO.FileMode.Create))
                 {
                     fs.Write(bytes, 0, bytes.Length);
                     fs.Close();
                 }
-                if (ReglasNegocio.General.EnviarCorreoInformes("CUENTAS POR COBRAR " + System.DateTime.Now.ToString("yyyy-MM-dd hh:mm"), "CARTERA CLIENTES", rutaexe + "temp\\\\" + nombrepdf + ".xls"))
+                if (ReglasNegocio.General.EnviarCorreoInformes("CUENTAS POR COBRAR " + System.DateTime.Now.ToString("yyyy-MM-dd hh:mm"), "CARTERA CLIENTES", rutaexe + "temp\\\\" + nombreArchivo + ".xls"))
                     MessageBox.Show("El correo se ha enviado correctamente!", Text, MessageBoxButtons.OK, MessageBoxIcon.Information);
                 else
                     MessageBox.Show("El correo no se envió correctamente, por favor verifique!", Text, MessageBoxButtons.OK, MessageBoxIcon.Warning);
