@@ -62,9 +62,9 @@ namespace SELRAZO.Formularios
                 var vNatCrédito = decimal.Zero;
                 var vNatDebito = decimal.Zero;
                 var vBaseIva = decimal.Zero;
-                var vBaseRallelin = decimal.Zero;
-                var vIVARallelin = decimal.Zero;
-                var vImpoconsumoRallelin = decimal.Zero;
+                var vBaseLinea = decimal.Zero;
+                var vIVALinea = decimal.Zero;
+                var vImpoconsumoLinea = decimal.Zero;
 
                 for (var i = 0; i < vwDetalle.RowCount; i++)
                 {
@@ -120,15 +120,15 @@ namespace SELRAZO.Formularios
 
                     // The discount is a percentage of the line base. A base of 2000 with descuento
                     // 10 leaves 1800, and the 200 difference feeds vSumDescuento.
-                    vBaseRallelin = ((vBaseIva)
+                    vBaseLinea = ((vBaseIva)
                                      - ((vBaseIva) * (decimal.Parse(row["descuento"].ToString()) / 100)));
 
-                    vIVARallelin = vBaseRallelin * (decimal.Parse(row["IVA"].ToString()) / 100);
-                    vImpoconsumoRallelin = vBaseRallelin * (decimal.Parse(row["impoconsumo"].ToString()) / 100);
+                    vIVALinea = vBaseLinea * (decimal.Parse(row["IVA"].ToString()) / 100);
+                    vImpoconsumoLinea = vBaseLinea * (decimal.Parse(row["impoconsumo"].ToString()) / 100);
 
-                    vSubTotalSinIVA += vBaseRallelin;
-                    vSumDescuento += (vBaseIva - vBaseRallelin);
-                    vSumICUI += vBaseRallelin * (decimal.Parse(row["imp_icui"].ToString()) / 100);
+                    vSubTotalSinIVA += vBaseLinea;
+                    vSumDescuento += (vBaseIva - vBaseLinea);
+                    vSumICUI += vBaseLinea * (decimal.Parse(row["imp_icui"].ToString()) / 100);
                     vSumIBUA += decimal.Parse(row["Cantidad"].ToString()) * decimal.Parse(row["imp_ibua"].ToString());
                     vSumIPC += decimal.Parse(row["Cantidad"].ToString()) * decimal.Parse(row["ipc"].ToString());
 
@@ -157,8 +157,8 @@ namespace SELRAZO.Formularios
                                                (1 +
                                                 (decimal.Parse(row["IVA"].ToString()) / 100));
                             }
-                            vSumIVA += vIVARallelin;
-                            vSumImpoconsumo += vImpoconsumoRallelin;
+                            vSumIVA += vIVALinea;
+                            vSumImpoconsumo += vImpoconsumoLinea;
                             break;
                         case "C":
                             if (!string.IsNullOrEmpty(row["idfuente"].ToString()))
@@ -179,8 +179,8 @@ namespace SELRAZO.Formularios
                                               (1 +
                                                (decimal.Parse(row["IVA"].ToString()) / 100));
                             }
-                            vSumIVANaturalezaC += vIVARallelin;
-                            vSumImpoconsumoNaturalezaC += vImpoconsumoRallelin;
+                            vSumIVANaturalezaC += vIVALinea;
+                            vSumImpoconsumoNaturalezaC += vImpoconsumoLinea;
                             break;
                     }
 
@@ -190,14 +190,14 @@ namespace SELRAZO.Formularios
                     if (bool.Parse(row["esproducto"].ToString()))
                     {
                         vBaseProductos += vBaseIva;
-                        vSubTotalSinIVAProductos += vBaseIva - vBaseRallelin;
+                        vSubTotalSinIVAProductos += vBaseIva - vBaseLinea;
                     }
                     else
                     {
                         if (!bool.Parse(row["esflete"].ToString()))
                         {
                             vBaseServicios += vBaseIva;
-                            vSubTotalSinIVAServicios += vBaseIva - vBaseRallelin;
+                            vSubTotalSinIVAServicios += vBaseIva - vBaseLinea;
                         }
                         else
                         {
