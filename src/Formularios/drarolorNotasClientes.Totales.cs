@@ -260,8 +260,8 @@ namespace SELRAZO.Formularios
                 }
                 else
                 {
-                    var vruicapor = default(decimal);
-                    txtTotalReteICA.EditValue = vSumTotalAntesDescuento * (vruicapor / 100);
+                    var porcentajeReteICA = default(decimal);
+                    txtTotalReteICA.EditValue = vSumTotalAntesDescuento * (porcentajeReteICA / 100);
                 }
 
                 // Guards against a null or blank ReteIVA, because the total below parses it.
