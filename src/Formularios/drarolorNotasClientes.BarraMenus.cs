@@ -333,7 +333,7 @@ namespace SELRAZO.Formularios
         #region Eventos de Controles
         private void txtIdCliente_KeyDown(object sender, KeyEventArgs e)
         {
-            DataRow row1;
+            DataRow busqueda;
             try
             {
                 switch (e.KeyCode)
@@ -344,21 +344,21 @@ namespace SELRAZO.Formularios
                     case Keys.Oemplus:
                         if (this.txtIdCliente.Text.Trim() == "")
                         {
-                            drarolorBusqueda frm1 = new drarolorBusqueda("clientes", "Notas Clientes: Búsqueda de clientes");
-                            frm1.MinimizeBox = false;
-                            frm1.ShowDialog(this);
-                            row1 = frm1.drRegistroSeleccionado;
+                            drarolorBusqueda fBusqueda = new drarolorBusqueda("clientes", "Notas Clientes: Búsqueda de clientes");
+                            fBusqueda.MinimizeBox = false;
+                            fBusqueda.ShowDialog(this);
+                            busqueda = fBusqueda.drRegistroSeleccionado;
                             // Closing the search without a choice clears the code and returns
                             // focus for another try.
-                            if (row1 == null)
+                            if (busqueda == null)
                             {
                                 this.txtIdCliente.Text = "";
                                 this.txtIdCliente.Focus();
                             }
                             else
                             {
-                                this.txtIdCliente.Text = row1["IdCliente"].ToString();
-                                this.txtNombreCliente.Text = row1["Nombres"].ToString();
+                                this.txtIdCliente.Text = busqueda["IdCliente"].ToString();
+                                this.txtNombreCliente.Text = busqueda["Nombres"].ToString();
                                 // Credit days are refreshed whenever a customer is set, from
                                 // either the search or the typed code.
                                 DiasCreditos();
@@ -376,9 +376,9 @@ namespace SELRAZO.Formularios
                         {
                             // On an unknown code, only the name is cleared. The typed code is kept
                             // so the user can correct it.
-                            string s1 = this.txtIdCliente.Text;
+                            string v_idcliente = this.txtIdCliente.Text;
                             this.txtNombreCliente.Text = "";
-                            this.txtIdCliente.Text = s1;
+                            this.txtIdCliente.Text = v_idcliente;
                         }
                         break;
                 }
@@ -392,7 +392,7 @@ namespace SELRAZO.Formularios
             }
             finally
             {
-                row1 = null;
+                busqueda = null;
             }
         }
 
