@@ -403,21 +403,21 @@ namespace SELRAZO.Formularios
                     vwDetalle.Focus();
                     return;
                 }
-                string x = "";
+                string Bodega = "";
                 if (cmbIdBodega.EditValue != null)
-                    x = cmbIdBodega.EditValue.ToString();
-                string y = "";
+                    Bodega = cmbIdBodega.EditValue.ToString();
+                string NumeroFactura = "";
                 if (cmbfactura.EditValue != null)
-                    y = cmbfactura.EditValue.ToString();
+                    NumeroFactura = cmbfactura.EditValue.ToString();
 
-                string xx = "";
+                string Resultado_Numero = "";
                 // Every total box must hold text that decimal.Parse accepts under the current
                 // culture, or the save fails into the error dialog. The invoice total is sent
                 // twice, once as double and once as decimal.
-                xx = ns.clsNotas_CxP.Guardar(IdConsecutivo, txtNumero.Text, chkAnulado.Checked, y, txtIdProveedor.Text, dtmfecha.DateTime, dtmFechaVencimiento.DateTime, IdCaja, txtObservaciones.Text, dt, txtCuenta.Text, double.Parse(txtTotalFactura.EditValue.ToString()), txtCodigoRetencion.Text, decimal.Parse(txtTotalReteIVA.EditValue.ToString()), decimal.Parse(txtTotalReteICA.EditValue.ToString()), decimal.Parse(txtPorcentajeRetencion.EditValue.ToString()), decimal.Parse(txtTotalRetencion.EditValue.ToString()), decimal.Parse(txtValorIVA.EditValue.ToString()), decimal.Parse(txtTotalFactura.EditValue.ToString()), gtipoEmpresa, gtipoEmpresaProveedor, chkcalculareteiva.Checked, decimal.Parse(txtTotalOtrasRetenciones.EditValue.ToString()), x, decimal.Parse(txtTotalAntesDescuento.EditValue.ToString()), bool.Parse(tgaplicafactura.EditValue.ToString()), bbprogreso);
+                Resultado_Numero = ns.clsNotas_CxP.Guardar(IdConsecutivo, txtNumero.Text, chkAnulado.Checked, NumeroFactura, txtIdProveedor.Text, dtmfecha.DateTime, dtmFechaVencimiento.DateTime, IdCaja, txtObservaciones.Text, dt, txtCuenta.Text, double.Parse(txtTotalFactura.EditValue.ToString()), txtCodigoRetencion.Text, decimal.Parse(txtTotalReteIVA.EditValue.ToString()), decimal.Parse(txtTotalReteICA.EditValue.ToString()), decimal.Parse(txtPorcentajeRetencion.EditValue.ToString()), decimal.Parse(txtTotalRetencion.EditValue.ToString()), decimal.Parse(txtValorIVA.EditValue.ToString()), decimal.Parse(txtTotalFactura.EditValue.ToString()), gtipoEmpresa, gtipoEmpresaProveedor, chkcalculareteiva.Checked, decimal.Parse(txtTotalOtrasRetenciones.EditValue.ToString()), Bodega, decimal.Parse(txtTotalAntesDescuento.EditValue.ToString()), bool.Parse(tgaplicafactura.EditValue.ToString()), bbprogreso);
                 // An empty result means the note was not saved, and the form stays editable.
-                if (xx == "") return;
-                txtNumero.Text = xx;
+                if (Resultado_Numero == "") return;
+                txtNumero.Text = Resultado_Numero;
                 // The saved note is reloaded so the screen shows the number and values as stored.
                 CargarNota(txtNumero.Text.Trim());
                 vwDetalle.HideEditor();
