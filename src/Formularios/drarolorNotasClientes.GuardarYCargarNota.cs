@@ -216,7 +216,7 @@ namespace SELRAZO.Formularios
         private void CargarNota(string Numero)
         {
             DataTable dt = new DataTable();
-            DataTable dt2 = new DataTable();
+            DataTable dtdetalle = new DataTable();
             DataTable dtr = new DataTable();
             try
             {
@@ -226,12 +226,12 @@ namespace SELRAZO.Formularios
                 if (dt.Rows.Count == 0)
                     return;
 
-                dt2 = clsNotas_CxC.SeleccionarDetalle(Numero);
+                dtdetalle = clsNotas_CxC.SeleccionarDetalle(Numero);
                 // The data source is cleared and the grid is reinitialised before the new detail
                 // is bound, so the view rebuilds for the new table.
                 grdDetalle.DataSource = null;
                 grdDetalle.ForceInitialize();
-                grdDetalle.DataSource = dt2;
+                grdDetalle.DataSource = dtdetalle;
 
                 txtNumero.Text = dt.Rows[0]["Numero"].ToString();
 
@@ -404,7 +404,7 @@ namespace SELRAZO.Formularios
             finally
             {
                 dtr.Dispose();
-                dt2.Dispose();
+                dtdetalle.Dispose();
                 dt.Dispose();
             }
         }

@@ -244,7 +244,7 @@ namespace SELRAZO.Formularios
         {
 
             DataTable dt = new DataTable();
-             DataTable dt2 = new DataTable();
+             DataTable dtUsuario = new DataTable();
             try
             {
                 // Permissions are looked up by the form's Tag, so Tag must be set before this
@@ -273,15 +273,15 @@ namespace SELRAZO.Formularios
                             if (frm.Valor.ToString() == "") return;
                             drarolorInputBox frmpwd = new drarolorInputBox("Validación Administrador", string.Format("Ingrese la clave del usuario Administrador {0}", frm.Valor.ToString()), true);
                             frmpwd.ShowDialog();
-                            dt2 = ns.clsSeguridad.ValidarUsuario(frm.Valor.ToString(), frmpwd.Valor.ToString());
-                            if (dt2.Rows.Count == 0)
+                            dtUsuario = ns.clsSeguridad.ValidarUsuario(frm.Valor.ToString(), frmpwd.Valor.ToString());
+                            if (dtUsuario.Rows.Count == 0)
                             {
                                 DevExpress.XtraBars.FlyoutMessageBox.Show("Usuario o contraseña incorrectas, por favor verifique!", this.Text, MessageBoxButtons.OK, MessageBoxIcon.Exclamation, MessageBoxDefaultButton.Button1);
                                 return;
                             }
                             // The approving user must also be in group "1"; correct credentials
                             // alone are not enough.
-                            if (dt2.Rows[0]["Grupo"].ToString() != "1")
+                            if (dtUsuario.Rows[0]["Grupo"].ToString() != "1")
                             {
                                 DevExpress.XtraBars.FlyoutMessageBox.Show("El Usuario no tiene suficientes permisos para este proceso, debe ser un usuario administrador, por favor verifique!", this.Text, MessageBoxButtons.OK, MessageBoxIcon.Exclamation, MessageBoxDefaultButton.Button1);
                                 return;
@@ -327,7 +327,7 @@ namespace SELRAZO.Formularios
             finally
             {
                 dt.Dispose();
-                dt2.Dispose();
+                dtUsuario.Dispose();
             }
         }
 
@@ -502,19 +502,19 @@ namespace SELRAZO.Formularios
         void CargarNota(string Numero)
         {
             DataTable dt = new DataTable();
-            DataTable dt2 = new DataTable();
+            DataTable dtdetalle = new DataTable();
             DataTable dtimp = new DataTable();
             try 
 	        {	        
 		        dt = ns.clsNotas_CxP.Seleccionar(Numero);
                 if (dt.Rows.Count == 0) return;
-                dt2 = ns.clsNotas_CxP.SeleccionarDetalle(Numero);
+                dtdetalle = ns.clsNotas_CxP.SeleccionarDetalle(Numero);
                 
                 // The grid is unbound and initialised before the new table is bound, so its
                 // columns are rebuilt for the loaded detail.
                 grdDetalle.DataSource = null;
                 grdDetalle.ForceInitialize();
-                grdDetalle.DataSource = dt2;
+                grdDetalle.DataSource = dtdetalle;
 
                 txtNumero.Text = dt.Rows[0]["Numero"].ToString();
                 txtIdProveedor.Text = dt.Rows[0]["Nit"].ToString();
@@ -585,7 +585,7 @@ namespace SELRAZO.Formularios
 	        }
             finally 
             {
-                dt2.Dispose();
+                dtdetalle.Dispose();
                 dt.Dispose();
                 dtimp.Dispose();
             }
