@@ -845,16 +845,16 @@ namespace SELRAZO.Formularios
                         {
                             drarolorBusqueda frm = new drarolorBusqueda("referenciafacturacionbodega", "Componentes de Inventario: Búsqueda de referencias", "", "");
                             frm.ShowDialog();
-                            DataRow dr1 = frm.drRegistroSeleccionado;
+                            DataRow drSelecReferencia = frm.drRegistroSeleccionado;
                             frm.Dispose();
 
-                            if (dr1 == null)
+                            if (drSelecReferencia == null)
                             {
                                 dr["idcomponente"] = "";
                                 return;
                             }
 
-                            dr["idcomponente"] = dr1["IdReferencia"];
+                            dr["idcomponente"] = drSelecReferencia["IdReferencia"];
                         }
                         // CargarInfoReferencia reads the focused row, not e.RowHandle. Both are
                         // expected to be the row being edited.

@@ -947,7 +947,7 @@ namespace SELRAZO.Formularios
             {
                 DataRow fila;
                 drarolorBusqueda frm;
-                DataRow fila2;
+                DataRow drSelecReferencia;
 
                 switch (e.Column.Name.ToLower())
                 {
@@ -960,18 +960,18 @@ namespace SELRAZO.Formularios
                         {
                             frm = new drarolorBusqueda("referenciafacturacionbodega", "Componentes de Inventario: Búsqueda de referencias", "", "");
                             frm.ShowDialog();
-                            fila2 = frm.drRegistroSeleccionado;
+                            drSelecReferencia = frm.drRegistroSeleccionado;
                             frm.Dispose();
 
 
                             // Closing the search without a choice blanks the cell and skips the
                             // lookup.
-                            if (fila2 == null)
+                            if (drSelecReferencia == null)
                             {
                                 fila["idcomponente"]="";
                                 return;
                             }
-                            fila["idcomponente"] = fila2["IdReferencia"];
+                            fila["idcomponente"] = drSelecReferencia["IdReferencia"];
                         }
                         
 
