@@ -864,11 +864,11 @@ namespace SELRAZO.Formularios
                 }
 
                 //* Guarda el código de barras del producto.
-                string cprueba;
+                string resMensajeGuardar;
                 // The barcode is saved as soon as the row validates, not when the product is
                 // saved; an empty return is taken as a failed save.
-                cprueba = clsReferencias.GuardarCodigoBarra(txtIdReferencia.Text, OrdenSeleccionada["Barcode"].ToString().Trim());
-                if (cprueba == "")
+                resMensajeGuardar = clsReferencias.GuardarCodigoBarra(txtIdReferencia.Text, OrdenSeleccionada["Barcode"].ToString().Trim());
+                if (resMensajeGuardar == "")
                 {
                     e.Valid = false;
                     return;
@@ -915,10 +915,10 @@ namespace SELRAZO.Formularios
                 if (MessageBox.Show(string.Format("¿Esta seguro de eliminar el registro {0} ?", OrdenSeleccionada["BarCode"].ToString()), this.Text, MessageBoxButtons.YesNo, MessageBoxIcon.Question) == DialogResult.No)
                     return;
 
-                string cprueba;
+                string resMensaje;
                 // The barcode is removed from storage first, then from the grid; the result string
                 // is not checked.
-                cprueba = clsReferencias.EliminarBarcodePresentacion(txtIdReferencia.Text, OrdenSeleccionada["Barcode"].ToString());
+                resMensaje = clsReferencias.EliminarBarcodePresentacion(txtIdReferencia.Text, OrdenSeleccionada["Barcode"].ToString());
 
                 dtbarcode = grdBarCode.DataSource as DataTable;
                 // Remove followed by AcceptChanges drops the row without leaving a Deleted-state
