@@ -410,17 +410,17 @@ namespace SELRAZO.Formularios
                 drarolorImagenes drarolorImagenes = new drarolorImagenes();
                 drarolorImagenes.StartPosition = FormStartPosition.CenterScreen;
                 drarolorImagenes.ShowDialog();
-                string cRutaImagenMemorial = drarolorImagenes.gRutaImagen;
+                string rutaImagen = drarolorImagenes.gRutaImagen;
                 drarolorImagenes.Dispose();
 
-                if (string.IsNullOrEmpty(cRutaImagenMemorial)) return;
+                if (string.IsNullOrEmpty(rutaImagen)) return;
                 #endregion
 
-                OpenFileDialog1.FileName = cRutaImagenMemorial;
-                txtRutaImagen.Text = cRutaImagenMemorial;
+                OpenFileDialog1.FileName = rutaImagen;
+                txtRutaImagen.Text = rutaImagen;
 
                 string cRutaDestino = ConfigurationManager.AppSettings["RutaImagenes"].ToString();
-                picReferencia.Load(cRutaImagenMemorial);
+                picReferencia.Load(rutaImagen);
 
                 string cExtensionOr = Path.GetExtension(OpenFileDialog1.FileName);
             }
