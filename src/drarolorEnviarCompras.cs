@@ -285,7 +285,7 @@ namespace SELRAZO
         private void btnImportar_Click(object sender, EventArgs e)
         {           
             DataTable dt = new DataTable();
-            DataTable dtdedalle = new DataTable();
+            DataTable dtdetalle = new DataTable();
             DataTable dtreferencias = new DataTable();
             DataTable dtproveedor = new DataTable();
             string mensaje = "";
@@ -318,8 +318,8 @@ namespace SELRAZO
                     mmMnesaje.Text = "Importando documento: " + dt.Rows[i]["Numero"].ToString() + Environment.NewLine;
                     mmMnesaje.Text = mmMnesaje.Text + (i + 1) + " de  " + dt.Rows.Count.ToString() + Environment.NewLine;
                     mmMnesaje.Refresh();
-                    dtdedalle = SeleccionarDetalle(dt.Rows[i]["Numero"].ToString());
-                    dtdedalle.TableName = "Detalle";
+                    dtdetalle = SeleccionarDetalle(dt.Rows[i]["Numero"].ToString());
+                    dtdetalle.TableName = "Detalle";
 
                     dtreferencias = SeleccionarReferencias(dt.Rows[i]["Numero"].ToString());
                     dtreferencias.TableName = "Referencias";
@@ -336,7 +336,7 @@ namespace SELRAZO
                     mensaje = ws.GuardarCompras("", DateTime.Parse(dt.Rows[i]["Fecha"].ToString()), dt.Rows[i]["Observaciones"].ToString(),
                                 dt.Rows[i]["IdBodega"].ToString(), dt.Rows[i]["numfactura"].ToString(),
                                 dt.Rows[i]["nit"].ToString(),
-                                DateTime.Parse(dt.Rows[i]["vencimiento"].ToString()), dtdedalle, "",
+                                DateTime.Parse(dt.Rows[i]["vencimiento"].ToString()), dtdetalle, "",
                                 dt.Rows[i]["idimpuesto"].ToString(),
                                 decimal.Parse(dt.Rows[i]["descuento"].ToString()), decimal.Parse(dt.Rows[i]["reteiva"].ToString()),
                                 decimal.Parse(dt.Rows[i]["reteica"].ToString()), decimal.Parse(dt.Rows[i]["porcretefuente"].ToString()),
