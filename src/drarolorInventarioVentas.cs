@@ -72,8 +72,8 @@ namespace SELRAZO
                     dts = clsSeguridad.ValidarPermisosReportes(nombre_reporte, drarolorLogin.IdUsuario);
                     // This assumes the permission query returns at least one row. With no row, the
                     // exception goes to the catch block and the report is denied.
-                    string permilsomesesanteriores = dts.Rows[0]["vermesesanteriores"].ToString();
-                    switch (permilsomesesanteriores)
+                    string permisomesesanteriores = dts.Rows[0]["vermesesanteriores"].ToString();
+                    switch (permisomesesanteriores)
                     {
                         case "False":
                             MessageBox.Show("El usuario logueado no tiene permiso para ver informes de meses anteriores!", "Permiso Inválido", MessageBoxButtons.OK, MessageBoxIcon.Warning);
