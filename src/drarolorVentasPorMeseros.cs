@@ -87,9 +87,9 @@ namespace SELRAZO
                         return true;
                 }
             }
-            catch (Exception x)
+            catch (Exception ex)
             {
-                SELRAZO.Formularios.frmErrores frmErrores = new SELRAZO.Formularios.frmErrores(x);
+                SELRAZO.Formularios.frmErrores frmErrores = new SELRAZO.Formularios.frmErrores(ex);
                 frmErrores.BringToFront(); frmErrores.ShowDialog(this); frmErrores.Dispose();
                 return false;
             }
@@ -122,11 +122,11 @@ namespace SELRAZO
                     sqlconexion.ConnectionString = ConfigurationManager.ConnectionStrings["globalConexion"].ConnectionString;
                 }
             }
-            catch (Exception x)
+            catch (Exception ex)
             {
                 // Any failure, including a missing globalConexion entry, is rethrown with the path
                 // in the message and the cause as inner exception.
-                throw new Exception($"Error al configurar la conexión desde {bd_Admin}: {x.Message}", x);
+                throw new Exception($"Error al configurar la conexión desde {bd_Admin}: {ex.Message}", ex);
             }
         }
         private void CargarReporte()
@@ -313,9 +313,9 @@ namespace SELRAZO
                 reportViewer1.RefreshReport();
 
             }
-            catch (Exception x)
+            catch (Exception ex)
             {
-                SELRAZO.Formularios.frmErrores frmErrores = new SELRAZO.Formularios.frmErrores(x);
+                SELRAZO.Formularios.frmErrores frmErrores = new SELRAZO.Formularios.frmErrores(ex);
                 frmErrores.BringToFront(); frmErrores.ShowDialog(this); frmErrores.Dispose();
             }
             finally
@@ -386,9 +386,9 @@ namespace SELRAZO
                 else
                     MessageBox.Show("El correo no se envió correctamente, por favor verifique!", this.Text, MessageBoxButtons.OK, MessageBoxIcon.Warning);
             }
-            catch (Exception x)
+            catch (Exception ex)
             {
-                SELRAZO.Formularios.frmErrores frmErrores = new SELRAZO.Formularios.frmErrores(x);
+                SELRAZO.Formularios.frmErrores frmErrores = new SELRAZO.Formularios.frmErrores(ex);
                 frmErrores.BringToFront(); frmErrores.ShowDialog(this); frmErrores.Dispose();
             }
         }
@@ -538,9 +538,9 @@ namespace SELRAZO
                 frmGraficar.Show();
 
             }
-            catch (Exception x)
+            catch (Exception ex)
             {
-                SELRAZO.Formularios.frmErrores frmErrores = new SELRAZO.Formularios.frmErrores(x);
+                SELRAZO.Formularios.frmErrores frmErrores = new SELRAZO.Formularios.frmErrores(ex);
                 frmErrores.BringToFront(); frmErrores.ShowDialog(this); frmErrores.Dispose();
             }
             finally

@@ -108,9 +108,9 @@ namespace SELRAZO.Formularios
                     CargarConsecutivo();
 
             }
-            catch (Exception a)
+            catch (Exception ex)
             {
-                frmErrores p = new frmErrores(a);
+                frmErrores p = new frmErrores(ex);
                 p.BringToFront();
                 p.ShowDialog(this);
                 p.Dispose();
@@ -130,9 +130,9 @@ namespace SELRAZO.Formularios
                 else
                     groupControl1.Enabled = true;
             }
-            catch (Exception a)
+            catch (Exception ex)
             {
-                frmErrores p = new frmErrores(a);
+                frmErrores p = new frmErrores(ex);
                 p.BringToFront();
                 p.ShowDialog(this);
                 p.Dispose();
@@ -169,9 +169,9 @@ namespace SELRAZO.Formularios
                     bbUltimo.Enabled = true;
                 }
             }
-            catch (Exception a)
+            catch (Exception ex)
             {
-                frmErrores p = new frmErrores(a);
+                frmErrores p = new frmErrores(ex);
                 p.BringToFront();
                 p.ShowDialog(this);
                 p.Dispose();
@@ -217,9 +217,9 @@ namespace SELRAZO.Formularios
                 chkexcluyecomprobante.Checked = false;
 
             }
-            catch (Exception a)
+            catch (Exception ex)
             {
-                frmErrores p = new frmErrores(a);
+                frmErrores p = new frmErrores(ex);
                 p.BringToFront();
                 p.ShowDialog(this);
                 p.Dispose();
@@ -242,9 +242,9 @@ namespace SELRAZO.Formularios
                 dtmFechaInicioResolucion.Enabled = true;
                 txtIdConsecutivo.Focus();
             }
-            catch (Exception a)
+            catch (Exception ex)
             {
-                frmErrores p = new frmErrores(a);
+                frmErrores p = new frmErrores(ex);
                 p.BringToFront();
                 p.ShowDialog(this);
                 p.Dispose();
@@ -257,9 +257,9 @@ namespace SELRAZO.Formularios
             {
                 Guardar();
             }
-            catch (Exception a)
+            catch (Exception ex)
             {
-                frmErrores p = new frmErrores(a);
+                frmErrores p = new frmErrores(ex);
                 p.BringToFront();
                 p.ShowDialog(this);
                 p.Dispose();
@@ -285,9 +285,9 @@ namespace SELRAZO.Formularios
                 txtIdConsecutivo.Enabled = false;
                 txtDescripcion.Focus();
             }
-            catch (Exception a)
+            catch (Exception ex)
             {
-                frmErrores p = new frmErrores(a);
+                frmErrores p = new frmErrores(ex);
                 p.BringToFront();
                 p.ShowDialog(this);
                 p.Dispose();
@@ -321,9 +321,9 @@ namespace SELRAZO.Formularios
                 txtIdConsecutivo.Text = d.Rows[0]["IdConsecutivo"].ToString();
                 CargarConsecutivo();
             }
-            catch (Exception a)
+            catch (Exception ex)
             {
-                frmErrores p = new frmErrores(a);
+                frmErrores p = new frmErrores(ex);
                 p.BringToFront();
                 p.ShowDialog(this);
                 p.Dispose();
@@ -418,9 +418,9 @@ namespace SELRAZO.Formularios
                 BloquearControles(true);
                 BloqueaMenu(false);
             }
-            catch (Exception a)
+            catch (Exception ex)
             {
-                frmErrores p = new frmErrores(a);
+                frmErrores p = new frmErrores(ex);
                 p.BringToFront();
                 p.ShowDialog(this);
                 p.Dispose();
@@ -477,9 +477,9 @@ namespace SELRAZO.Formularios
                 // compare equal to that string.
                 cmbTipoComprobanteSIIGO.EditValue = d.Rows[0]["comprobantesiigo"].ToString();
             }
-            catch (Exception a)
+            catch (Exception ex)
             {
-                frmErrores p = new frmErrores(a);
+                frmErrores p = new frmErrores(ex);
                 p.BringToFront();
                 p.ShowDialog(this);
                 p.Dispose();
@@ -507,9 +507,9 @@ namespace SELRAZO.Formularios
                 txtIdConsecutivo.Text = d.Rows[0]["IdConsecutivo"].ToString();
                 CargarConsecutivo();
             }
-            catch (Exception a)
+            catch (Exception ex)
             {
-                frmErrores p = new frmErrores(a);
+                frmErrores p = new frmErrores(ex);
                 p.BringToFront();
                 p.ShowDialog(this);
                 p.Dispose();
@@ -534,9 +534,9 @@ namespace SELRAZO.Formularios
                 txtIdConsecutivo.Text = d.Rows[0]["IdConsecutivo"].ToString();
                 CargarConsecutivo();
             }
-            catch (Exception a)
+            catch (Exception ex)
             {
-                frmErrores p = new frmErrores(a);
+                frmErrores p = new frmErrores(ex);
                 p.BringToFront();
                 p.ShowDialog(this);
                 p.Dispose();
@@ -558,9 +558,9 @@ namespace SELRAZO.Formularios
                 txtIdConsecutivo.Text = d.Rows[0]["IdConsecutivo"].ToString();
                 CargarConsecutivo();
             }
-            catch (Exception a)
+            catch (Exception ex)
             {
-                frmErrores p = new frmErrores(a);
+                frmErrores p = new frmErrores(ex);
                 p.BringToFront();
                 p.ShowDialog(this);
                 p.Dispose();
@@ -583,9 +583,9 @@ namespace SELRAZO.Formularios
                 txtIdConsecutivo.Text = d.Rows[0]["IdConsecutivo"].ToString();
                 CargarConsecutivo();
             }
-            catch (Exception a)
+            catch (Exception ex)
             {
-                frmErrores p = new frmErrores(a);
+                frmErrores p = new frmErrores(ex);
                 p.BringToFront();
                 p.ShowDialog(this);
                 p.Dispose();
@@ -618,9 +618,9 @@ namespace SELRAZO.Formularios
                 CargarConsecutivo();
 
             }
-            catch (Exception a)
+            catch (Exception ex)
             {
-                frmErrores p = new frmErrores(a);
+                frmErrores p = new frmErrores(ex);
                 p.BringToFront();
                 p.ShowDialog(this);
                 p.Dispose();
@@ -640,9 +640,9 @@ namespace SELRAZO.Formularios
                 this.BloqueaMenu(false);
                 CargarControles();
             }
-            catch (Exception a)
+            catch (Exception ex)
             {
-                frmErrores p = new frmErrores(a);
+                frmErrores p = new frmErrores(ex);
                 p.BringToFront();
                 p.ShowDialog(this);
                 p.Dispose();

@@ -209,9 +209,9 @@ namespace SELRAZO.Formularios
                             }
                         }
                     }
-                    catch (Exception w)
+                    catch (Exception ex)
                     {
-                        using (var f = new Formularios.frmErrores(w))
+                        using (var f = new Formularios.frmErrores(ex))
                         {
                             f.BringToFront();
                             f.ShowDialog();

@@ -69,9 +69,9 @@ namespace SELRAZO.Informes
                     }
                 }
             }
-            catch (Exception x)
+            catch (Exception ex)
             {
-                frmErrores obj = new frmErrores(x);
+                frmErrores obj = new frmErrores(ex);
                 obj.BringToFront();
                 obj.ShowDialog(this);
                 obj.Dispose();
@@ -95,9 +95,9 @@ namespace SELRAZO.Informes
                 // The report is built once as soon as the form loads.
                 CargarReporte();
             }
-            catch (Exception x)
+            catch (Exception ex)
             {
-                frmErrores obj = new frmErrores(x);
+                frmErrores obj = new frmErrores(ex);
                 obj.BringToFront();
                 obj.ShowDialog(this);
                 obj.Dispose();
@@ -359,9 +359,9 @@ namespace SELRAZO.Informes
                 // this rendered state.
                 this.reportViewer1.RefreshReport();
             }
-            catch (Exception x)
+            catch (Exception ex)
             {
-                frmErrores obj = new frmErrores(x);
+                frmErrores obj = new frmErrores(ex);
                 obj.BringToFront();
                 obj.ShowDialog(this);
                 obj.Dispose();
@@ -777,9 +777,9 @@ namespace SELRAZO.Informes
                 Comprobante.Dispose();
                 memoEdit.Dispose();
             }
-            catch (Exception x)
+            catch (Exception ex)
             {
-                frmErrores obj = new frmErrores(x);
+                frmErrores obj = new frmErrores(ex);
                 obj.BringToFront();
                 obj.ShowDialog(this);
                 obj.Dispose();
@@ -840,9 +840,9 @@ namespace SELRAZO.Informes
                 else
                     MessageBox.Show("El correo no se envió correctamente, por favor verifique!", this.Text, System.Windows.Forms.MessageBoxButtons.OK, MessageBoxIcon.Warning);
             }
-            catch (Exception x)
+            catch (Exception ex)
             {
-                frmErrores obj = new frmErrores(x);
+                frmErrores obj = new frmErrores(ex);
                 obj.BringToFront();
                 obj.ShowDialog(this);
                 obj.Dispose();
@@ -1070,9 +1070,9 @@ namespace SELRAZO.Informes
                 frmGraficar.Show();
 
             }
-            catch (Exception x)
+            catch (Exception ex)
             {
-                frmErrores obj = new frmErrores(x);
+                frmErrores obj = new frmErrores(ex);
                 obj.BringToFront();
                 obj.ShowDialog(this);
                 obj.Dispose();
