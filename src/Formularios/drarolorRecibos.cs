@@ -222,16 +222,16 @@ namespace SELRAZO.Formularios
             private void ConfiguraAnchoColumnasGrid()
             {
                 this.vwDetalle.HideEditor();
-                DataTable dtbb = new DataTable();
-                dtbb.Columns.Add("IdNaturaleza", typeof(string));
-                dtbb.Columns.Add("Naturaleza", typeof(string));
-                dtbb.Rows.Add("D", "Debito");
-                dtbb.Rows.Add("C", "Credito");
+                DataTable dtNaturaleza = new DataTable();
+                dtNaturaleza.Columns.Add("IdNaturaleza", typeof(string));
+                dtNaturaleza.Columns.Add("Naturaleza", typeof(string));
+                dtNaturaleza.Rows.Add("D", "Debito");
+                dtNaturaleza.Rows.Add("C", "Credito");
                 List<string> columnasocultar = new List<string>();
-                AccRepositoryItemLookUpEdit btnbb = new AccRepositoryItemLookUpEdit(dtbb, "IdNaturaleza", columnasocultar);
-                btnbb.ValueMember = "IdNaturaleza";
-                btnbb.DisplayMember = "Naturaleza";
-                vwDetalle.Columns["Naturaleza"].ColumnEdit = btnbb;
+                AccRepositoryItemLookUpEdit editorNaturaleza = new AccRepositoryItemLookUpEdit(dtNaturaleza, "IdNaturaleza", columnasocultar);
+                editorNaturaleza.ValueMember = "IdNaturaleza";
+                editorNaturaleza.DisplayMember = "Naturaleza";
+                vwDetalle.Columns["Naturaleza"].ColumnEdit = editorNaturaleza;
 
                 vwDetalle.Columns["Factura"].Width = 120;
                 vwDetalle.Columns["Descripcion"].Width = 320;
