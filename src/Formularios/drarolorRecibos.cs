@@ -1308,7 +1308,7 @@ namespace SELRAZO.Formularios
         {
             clsAccesoDatos accesodatos = new clsAccesoDatos();
             DataTable dt = new DataTable();
-            SaveFileDialog s1 = new SaveFileDialog();
+            SaveFileDialog guardar = new SaveFileDialog();
             try
             {
                 string bdadmitivo = ConfigurationManager.AppSettings["bdAdmitivo"];
@@ -1351,11 +1351,11 @@ namespace SELRAZO.Formularios
                     build.AppendLine(guion.Replace(",", ""));
                     guion = "";
                 }
-                s1.Filter = "txt files|*.txt";
-                s1.ShowDialog();
-                if (s1.FileName != "")
+                guardar.Filter = "txt files|*.txt";
+                guardar.ShowDialog();
+                if (guardar.FileName != "")
                 {
-                    File.WriteAllText(s1.FileName, build.ToString());
+                    File.WriteAllText(guardar.FileName, build.ToString());
                     MessageBox.Show("Proceso completo!",
                 this.Text, MessageBoxButtons.OK, MessageBoxIcon.Asterisk);
                 }
@@ -1373,7 +1373,7 @@ namespace SELRAZO.Formularios
             {
                 accesodatos = null;
                 dt.Dispose();
-                s1.Dispose();
+                guardar.Dispose();
             }
         }
         #endregion
