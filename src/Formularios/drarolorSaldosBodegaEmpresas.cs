@@ -177,8 +177,8 @@ namespace SELRAZO.Formularios
                     {
                         var fileMap = new ExeConfigurationFileMap { ExeConfigFilename = bd_Admin };
                         var config = ConfigurationManager.OpenMappedExeConfiguration(fileMap, ConfigurationUserLevel.None);
-                        string conexion1 = config.ConnectionStrings.ConnectionStrings["globalConexion"].ConnectionString;
-                        cnx.ConnectionString = conexion1;
+                        string cadenaConexion = config.ConnectionStrings.ConnectionStrings["globalConexion"].ConnectionString;
+                        cnx.ConnectionString = cadenaConexion;
                     }
                     else
                     {

@@ -113,8 +113,8 @@ namespace SELRAZO.Informes
                     ExeConfigurationFileMap fileMap = new ExeConfigurationFileMap();
                     fileMap.ExeConfigFilename = bd_Admin;
                     Configuration config = ConfigurationManager.OpenMappedExeConfiguration(fileMap, ConfigurationUserLevel.None);
-                    string psUsuario = config.ConnectionStrings.ConnectionStrings["globalConexion"].ConnectionString;
-                    sqlconexion.ConnectionString = psUsuario;
+                    string cadenaConexion = config.ConnectionStrings.ConnectionStrings["globalConexion"].ConnectionString;
+                    sqlconexion.ConnectionString = cadenaConexion;
                 }
                 else
                 {
