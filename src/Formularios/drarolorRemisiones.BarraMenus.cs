@@ -758,11 +758,11 @@ namespace SELRAZO.Formularios
             {
                 // Without a loaded number, printing does nothing.
                 if (txtNumero.Text.Trim().Length == 0) return;
-                var xlr = new SELRAZO.Informes.drarolorReporteRemisiones(txtNumero.Text, false);
-                xlr.StartPosition = FormStartPosition.CenterScreen;
-                xlr.BringToFront();
-                xlr.ShowDialog();
-                xlr.Dispose();
+                var fReporte = new SELRAZO.Informes.drarolorReporteRemisiones(txtNumero.Text, false);
+                fReporte.StartPosition = FormStartPosition.CenterScreen;
+                fReporte.BringToFront();
+                fReporte.ShowDialog();
+                fReporte.Dispose();
             }
             catch (Exception ex)
             {
