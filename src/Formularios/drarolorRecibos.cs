@@ -222,16 +222,16 @@ namespace SELRAZO.Formularios
             private void ConfiguraAnchoColumnasGrid()
             {
                 this.vwDetalle.HideEditor();
-                DataTable dtbb = new DataTable();
-                dtbb.Columns.Add("IdNaturaleza", typeof(string));
-                dtbb.Columns.Add("Naturaleza", typeof(string));
-                dtbb.Rows.Add("D", "Debito");
-                dtbb.Rows.Add("C", "Credito");
+                DataTable dtNaturaleza = new DataTable();
+                dtNaturaleza.Columns.Add("IdNaturaleza", typeof(string));
+                dtNaturaleza.Columns.Add("Naturaleza", typeof(string));
+                dtNaturaleza.Rows.Add("D", "Debito");
+                dtNaturaleza.Rows.Add("C", "Credito");
                 List<string> columnasocultar = new List<string>();
-                AccRepositoryItemLookUpEdit btnbb = new AccRepositoryItemLookUpEdit(dtbb, "IdNaturaleza", columnasocultar);
-                btnbb.ValueMember = "IdNaturaleza";
-                btnbb.DisplayMember = "Naturaleza";
-                vwDetalle.Columns["Naturaleza"].ColumnEdit = btnbb;
+                AccRepositoryItemLookUpEdit editorNaturaleza = new AccRepositoryItemLookUpEdit(dtNaturaleza, "IdNaturaleza", columnasocultar);
+                editorNaturaleza.ValueMember = "IdNaturaleza";
+                editorNaturaleza.DisplayMember = "Naturaleza";
+                vwDetalle.Columns["Naturaleza"].ColumnEdit = editorNaturaleza;
 
                 vwDetalle.Columns["Factura"].Width = 120;
                 vwDetalle.Columns["Descripcion"].Width = 320;
@@ -1308,7 +1308,7 @@ namespace SELRAZO.Formularios
         {
             clsAccesoDatos accesodatos = new clsAccesoDatos();
             DataTable dt = new DataTable();
-            SaveFileDialog s1 = new SaveFileDialog();
+            SaveFileDialog guardar = new SaveFileDialog();
             try
             {
                 string bdadmitivo = ConfigurationManager.AppSettings["bdAdmitivo"];
@@ -1351,11 +1351,11 @@ namespace SELRAZO.Formularios
                     build.AppendLine(guion.Replace(",", ""));
                     guion = "";
                 }
-                s1.Filter = "txt files|*.txt";
-                s1.ShowDialog();
-                if (s1.FileName != "")
+                guardar.Filter = "txt files|*.txt";
+                guardar.ShowDialog();
+                if (guardar.FileName != "")
                 {
-                    File.WriteAllText(s1.FileName, build.ToString());
+                    File.WriteAllText(guardar.FileName, build.ToString());
                     MessageBox.Show("Proceso completo!",
                 this.Text, MessageBoxButtons.OK, MessageBoxIcon.Asterisk);
                 }
@@ -1373,7 +1373,7 @@ namespace SELRAZO.Formularios
             {
                 accesodatos = null;
                 dt.Dispose();
-                s1.Dispose();
+                guardar.Dispose();
             }
         }
         #endregion
