@@ -8,6 +8,9 @@ dotnet build tests/SELRAZO.Tests.csproj -c Release -nologo -v q || exit 1
 build_standins || exit 1
 rm -rf run/tests
 start_standins "run/tests" || { stop_standins; exit 1; }
+# Mono's file windows open first on the desktop folder and, where it is missing, say so in a message
+# (a Windows user always has one).
+mkdir -p "$HOME/Desktop"
 # The runner runs the tests in its own AppDomain (-noappdomain): under Mono, the SOAP proxies empty
 # the settings of a second AppDomain. So it runs from the tests' folder with the tests' settings.
 salida=tests/bin/Release/net48
