@@ -412,7 +412,7 @@ namespace SELRAZO.ReglasNegocio
                 if (Filtro.Trim() == "") return null;
                 if (Filtro.IndexOf("Proyecto") > 0)
                     Filtro = Filtro.Replace("Proyecto", "c1.IdProyecto").Replace("[", "").Replace("]", "");
-                Filtro = Filtro.Replace("#", "'").Replace("[", "").Replace("]", "");
+                Filtro = System.Text.RegularExpressions.Regex.Replace(Filtro, @"#(\d{1,4}[-/]\d{1,2}[-/]\d{1,4}( \d{1,2}:\d{2}(:\d{2})?)?)#", "'$1'").Replace("[", "").Replace("]", "");
                 Filtro = Filtro.Replace("Num Factura", "c1.NumFactura").Replace("Id Bodega", "c1.IdBodega");
                 Filtro = Filtro.Replace("Numero", "c1.Numero");
                 dt = acceso.EjecutarQry(string.Format(@"select  c1.Numero, c1.Nit, p.razonsocial as razonsocial, c1.Fecha,  c1.NumFactura, c1.IdBodega

@@ -343,5 +343,32 @@ namespace SELRAZO.Tests.Compras
             Assert.Equal(4m, Datos.Numero(compras, drarolorLogin.Mes));
             Assert.Equal(7m, Datos.Numero(compras, anterior));
         }
+
+        /// <summary>The purchases search finds a purchase by a supplier's invoice number with a '#' in it, typed in its filter row.</summary>
+        [Fact]
+        public void La_busqueda_de_compras_encuentra_una_factura_con_numeral()
+        {
+            Datos.Sesion("admin");
+            Datos.Bodega("C61");
+            Datos.Referencia("RC61", 5000m, 19m);
+            Proveedor("P61");
+            Datos.Consecutivo("9361", "CM", "QCN", 1, 9999);
+            string numero = Comprar("9361", "C61", "RC61", "P61", "FV#61", 1m, 1190m);
+
+            var frm = new drarolorComprasMercancia();
+            Pantalla.Abrir(frm);
+            Pantalla.Serie(frm, "9361");
+            var vista = Pantalla.Control<GridView>(frm, "vwbusqueda");
+            Pantalla.Hacer(frm, () =>
+            {
+                vista.FocusedRowHandle = DevExpress.XtraGrid.GridControl.AutoFilterRowHandle;
+                vista.FocusedColumn = vista.Columns["NumFactura"];
+                vista.FocusedValue = "FV#61";
+            });
+
+            Assert.Equal(1, vista.RowCount);
+            Assert.Equal(numero, vista.GetRowCellValue(0, "Numero").ToString());
+            Pantalla.Cerrar(frm);
+        }
     }
 }
