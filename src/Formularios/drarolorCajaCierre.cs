@@ -343,10 +343,10 @@ namespace SELRAZO.Formularios
                 cuerpo = General.GenerarTextoCierreCaja(strNumero, true, pieMail);
 
                 // *** Enviar por correo 
-                // correo quemado ////////////
-                String de = "notificaciones@correo.example";
-                String contrasena = "<SMTP_PASSWORD>";
-                String remitente = "notificaciones@correo.example";
+                // cuenta de correo de appSettings ////////////
+                String de = ConfigurationManager.AppSettings["correocierrecaja"];
+                String contrasena = ConfigurationManager.AppSettings["clavecorreocierrecaja"];
+                String remitente = ConfigurationManager.AppSettings["correocierrecaja"];
                 String asunto = "";
                 String _smtp = ConfigurationManager.AppSettings["servidorsmtp"];
                 int _puerto = int.Parse(ConfigurationManager.AppSettings["puertosmtp"]);
@@ -383,7 +383,7 @@ namespace SELRAZO.Formularios
 
                 asunto = clsEmpresas.nombrecomercial() + " - CIERRE DE CAJA " + DateTime.Now.ToString("yyyy/MM/dd") + " - SELRAZO";
 
-                ///////quemado correo/////
+                ///////cuenta de appSettings/////
                 SmtpClient SmtpServer = new SmtpClient();
                 SmtpServer.Port = _puerto;
                 SmtpServer.DeliveryMethod = SmtpDeliveryMethod.Network;

@@ -1590,10 +1590,10 @@ namespace SELRAZO.Reportes
             int intentos = 0;
             Exception ultimoError = null;
 
-            // Cuenta hardcodeada; el servidor, el puerto y el SSL vienen de appSettings
-            string correoRemitente = "envios@remitente.example";
-            string usuarioSmtp = "envios@remitente.example";
-            string claveSmtp = "SMTP_PASSWORD";
+            // La cuenta, el servidor, el puerto y el SSL vienen de appSettings
+            string correoRemitente = ConfigurationManager.AppSettings["correoreportemensual"];
+            string usuarioSmtp = ConfigurationManager.AppSettings["correoreportemensual"];
+            string claveSmtp = ConfigurationManager.AppSettings["clavecorreoreportemensual"];
             string host = ConfigurationManager.AppSettings["servidorsmtp"];
             int puerto = int.Parse(ConfigurationManager.AppSettings["puertosmtp"]);
             bool useSsl = ConfigurationManager.AppSettings["sslsmtp"] == "1";
