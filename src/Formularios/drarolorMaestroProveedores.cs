@@ -625,9 +625,8 @@ namespace SELRAZO.Formularios
                     idciudad = cmbIdCiudad.EditValue.ToString();
 
                 var idbanco = "";
-                // The check is "> 0", so the bank in the first list position is saved as an empty
-                // id, the same as no bank.
-                if (cmbIdBanco.SelectedIndex > 0)
+                // A bank at any list position is saved; with none picked (index -1) the id stays empty.
+                if (cmbIdBanco.SelectedIndex >= 0)
                     idbanco = cmbIdBanco.SelectedValue.ToString();
 
                 var iddepartamento = "";

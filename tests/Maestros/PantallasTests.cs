@@ -231,6 +231,25 @@ namespace SELRAZO.Tests.Maestros
             }
         }
 
+        /// <summary>A supplier saved with the bank in the first position of the bank list keeps that bank.</summary>
+        [Fact]
+        public void Proveedor_con_el_primer_banco_de_la_lista()
+        {
+            Datos.Ejecutar("insert into Bancos(IdBanco, Banco, Estado) values('B1', 'BANCO B1', 1)");
+            using (Pantalla p = Base.Abrir(new drarolorMaestroProveedores()))
+            {
+                string primero = Base.Valor("select IdBanco from Bancos");
+                p.Clic("bbNuevo");
+                p.Escribir("txtNit", "900112");
+                p.Escribir("txtRazonSocial", "DISTRIBUIDORA 900112");
+                p.Escribir("cmbIdTipoDocumento", "31");
+                p.Escribir("cmbIdBanco", primero);
+                p.Clic("bbGuardar");
+                Assert.Empty(p.Errores);
+                Assert.Equal(primero, Base.Valor("select IdBanco from Proveedores where Nit='900112'"));
+            }
+        }
+
         [Fact]
         public void Correos()
         {
