@@ -508,19 +508,16 @@ namespace SELRAZO.Formularios
             { }
         }        
 
+        /// <summary>
+        /// Credit days are recalculated on EditValueChanged, once the new date is in the editor.
+        /// </summary>
         private void dtmfecha_EditValueChanged(object sender, EventArgs e)
         {
-          
-           
+            DiasCreditos();
         }
 
-        /// <summary>
-        /// Credit days are recalculated on EditValueChanging, before the new date is committed to
-        /// the editor.
-        /// </summary>
         private void dtmfecha_EditValueChanging(object sender, ChangingEventArgs e)
         {
-            DiasCreditos();
         }
 
         private void tgaplicafactura_Toggled(object sender, EventArgs e)

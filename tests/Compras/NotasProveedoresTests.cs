@@ -41,6 +41,28 @@ namespace SELRAZO.Tests.Compras
         }
 
         [Fact]
+        public void Cambiar_la_fecha_de_la_nota_vence_los_dias_de_credito_despues_de_la_nueva_fecha()
+        {
+            Datos.Sesion("admin");
+            ComprasTests.Proveedor("P28");
+            Datos.Consecutivo("9328", "NP", "QNR", 1, 9999);
+            Pantalla.Dialogos.Clear();
+
+            var frm = new drarolorNotasProveedores();
+            Pantalla.Abrir(frm);
+            Pantalla.Serie(frm, "9328");
+            Pantalla.Clic(frm, "bbNuevo");
+            var txtNit = Pantalla.Control<DevExpress.XtraEditors.TextEdit>(frm, "txtIdProveedor");
+            txtNit.Text = "P28";
+            Pantalla.Hacer(frm, () => Pantalla.Llamar(frm, "txtIdProveedor_KeyDown", txtNit, new KeyEventArgs(Keys.Return)));
+            // P28 gives 30 days of credit.
+            Pantalla.Hacer(frm, () => Pantalla.Control<DevExpress.XtraEditors.DateEdit>(frm, "dtmfecha").DateTime = new System.DateTime(2024, 3, 1));
+            Pantalla.SinDialogos();
+            Assert.Equal(new System.DateTime(2024, 3, 31), Pantalla.Control<DevExpress.XtraEditors.DateEdit>(frm, "dtmFechaVencimiento").DateTime);
+            Pantalla.Cerrar(frm);
+        }
+
+        [Fact]
         public void Editar_una_nota_mayor_que_el_saldo_de_la_factura_deja_bien_los_dos_saldos()
         {
             Datos.Sesion("admin");
