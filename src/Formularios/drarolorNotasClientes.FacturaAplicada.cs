@@ -213,15 +213,13 @@ namespace SELRAZO.Formularios
 
         private void dtmfecha_EditValueChanged(object sender, EventArgs e)
         {
-            
+            // This runs on EditValueChanged, once the new date is stored, so DiasCreditos reads it.
+            DiasCreditos();
         }
 
 
         private void dtmfecha_EditValueChanging(object sender, DevExpress.XtraEditors.Controls.ChangingEventArgs e)
         {
-            // This runs on EditValueChanging, before the new date is stored, so DiasCreditos may
-            // read the old date.
-            DiasCreditos();
         }
 
         private void tgaplicafactura_Toggled(object sender, EventArgs e)

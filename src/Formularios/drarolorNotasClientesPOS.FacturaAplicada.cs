@@ -161,16 +161,16 @@ namespace SELRAZO.Formularios
         {
         }
 
-        private void dtmfecha_EditValueChanged(object sender, EventArgs e)
-        {
-        }
-
         /// <summary>
         /// The credit days are recalculated on each date change.
         /// </summary>
-        private void dtmfecha_EditValueChanging(object sender, ChangingEventArgs e)
+        private void dtmfecha_EditValueChanged(object sender, EventArgs e)
         {
             DiasCreditos();
+        }
+
+        private void dtmfecha_EditValueChanging(object sender, ChangingEventArgs e)
+        {
         }
 
         /// <summary>

@@ -121,6 +121,22 @@ namespace SELRAZO.Tests.Clientes
             }
         }
 
+        /// <summary>Changing a note's date, on both notes screens, makes it fall due the customer's credit days after the new date.</summary>
+        [Fact]
+        public void CambiarLaFechaDeLaNotaLaVenceLosDiasDeCreditoDespuesDeLaNuevaFecha()
+        {
+            DatosClientes.Cliente("910009");
+            foreach (Form frm in new Form[] { new drarolorNotasClientes(), new drarolorNotasClientesPOS("01", drarolorLogin.IdUsuario) })
+                using (frm)
+                {
+                    Pantalla.Abrir(frm);
+                    Pantalla.SinErrores(() => Pantalla.Clic(frm, "bbNuevo"));
+                    Pantalla.SinErrores(() => Pantalla.Enter(frm, "txtIdCliente", "910009"));
+                    Pantalla.SinErrores(() => Pantalla.Control<DateEdit>(frm, "dtmfecha").DateTime = new DateTime(2024, 3, 1));
+                    Assert.Equal(new DateTime(2024, 3, 31), Pantalla.Control<DateEdit>(frm, "dtmFechaVencimiento").DateTime);
+                }
+        }
+
         [Fact]
         public void NotaPosSinFacturaSeGuarda()
         {
