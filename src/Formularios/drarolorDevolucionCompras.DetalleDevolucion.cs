@@ -274,11 +274,13 @@ namespace SELRAZO.Formularios
                 {
                     case "colcantidad":
 
-                        // Zero or negative amounts are rejected before the invoice lookup, and the
-                        // totals are not recalculated.
+                        // Zero or negative amounts are rejected before the invoice lookup: the line
+                        // goes back to the quantity it was loaded with, and the totals follow it.
                         if (float.Parse(e.Value.ToString()) <= 0)
                         {
                             MessageBox.Show("La cantidad a devolver debe ser mayor a cero!", this.Text, MessageBoxButtons.OK, MessageBoxIcon.Warning);
+                            vwDetalleDevoluciones.GetDataRow(e.RowHandle)["Cantidad"] = vwDetalleDevoluciones.GetDataRow(e.RowHandle)["Cantidad", DataRowVersion.Original];
+                            this.TotalizarDevolucion();
                             return;
                         }
 

@@ -163,6 +163,24 @@ namespace SELRAZO.Tests.Compras
             Assert.Equal(0m, Datos.Numero(string.Format(mes, "Entradas"), drarolorLogin.Mes));
         }
 
+        /// <summary>A negative quantity typed on a return line is refused: the line keeps the quantity it had.</summary>
+        [Fact]
+        public void Una_cantidad_negativa_en_la_devolucion_de_compra_no_queda_en_la_linea()
+        {
+            Datos.Sesion("admin");
+            Datos.Bodega("C61");
+            Datos.Referencia("RC61", 5000m, 19m);
+            Proveedor("P61");
+            Datos.Consecutivo("9361", "CM", "QCR", 1, 9999);
+            Datos.Consecutivo("9362", "DC", "QDR", 1, 9999);
+            Pantalla.Dialogos.Clear();
+            string compra = Comprar("9361", "C61", "RC61", "P61", "FV-61", 5m, 1190m);
+
+            string numero = Devolver("9362", compra, -2m);
+
+            Assert.Equal(5m, Datos.Numero("select Cantidad from DevolucionCompras2 where numero=@p0", numero));
+        }
+
         [Fact]
         public void Una_orden_de_compra_queda_por_recibir_hasta_que_una_compra_la_recibe()
         {
