@@ -3,6 +3,7 @@ using System.Data;
 using System.Windows.Forms;
 using SELRAZO.ReglasNegocio;
 using System.IO;
+using System.Net.Mail;
 using DevExpress.XtraPrinting;
 using Microsoft.Reporting.WinForms;
 using DevExpress.XtraEditors.Controls;
@@ -286,6 +287,20 @@ namespace SELRAZO.Formularios
                     // screen.
                     frm.Show();
                     frm.Close();
+
+                    // The PDF the report form wrote goes to the address confirmed above, with the
+                    // subject and body built here, through the mail server of the settings.
+                    SmtpClient smtp = new SmtpClient(System.Configuration.ConfigurationManager.AppSettings["servidorsmtp"], int.Parse(System.Configuration.ConfigurationManager.AppSettings["puertosmtp"]));
+                    smtp.EnableSsl = System.Configuration.ConfigurationManager.AppSettings["sslsmtp"] == "1";
+                    smtp.Credentials = new System.Net.NetworkCredential("info@empresa.example", "<smtp-app-password>");
+                    MailMessage mail = new MailMessage(new MailAddress("info@empresa.example", razon_social), new MailAddress(correo.Trim()));
+                    mail.Subject = strsubject;
+                    mail.Body = html;
+                    mail.IsBodyHtml = true;
+                    mail.Attachments.Add(new Attachment(ruta + "\\Egresos" + txtNumero.Text + ".pdf"));
+                    smtp.Send(mail);
+                    mail.Dispose();
+                    smtp.Dispose();
                 }
                 else
                     MessageBox.Show("No ingresó un correo válido, deberá hacer el envío del correo manualmente!", this.Text, MessageBoxButtons.OK, MessageBoxIcon.Warning);

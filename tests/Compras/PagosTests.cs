@@ -1,5 +1,7 @@
 using System;
+using System.Configuration;
 using System.Data;
+using System.IO;
 using System.Linq;
 using System.Windows.Forms;
 using DevExpress.XtraGrid.Views.Grid;
@@ -69,25 +71,7 @@ namespace SELRAZO.Tests.Compras
             Assert.NotEqual("", gasto);
             Assert.Equal(80000m, Datos.Numero(SaldoCxP, "G-31", "P31"));
 
-            var frm = new drarolorEgresos();
-            Pantalla.Abrir(frm);
-            Pantalla.Serie(frm, "9332");
-            Pantalla.Clic(frm, "bbNuevo");
-            var txtNit = Pantalla.Control<DevExpress.XtraEditors.TextEdit>(frm, "txtIdProveedor");
-            txtNit.Text = "P31";
-            Pantalla.Hacer(frm, () => Pantalla.Llamar(frm, "txtIdProveedor_KeyDown", txtNit, new KeyEventArgs(Keys.Return)));
-            Pantalla.Control<DevExpress.XtraEditors.LookUpEdit>(frm, "cmbIdBanco").EditValue = "B31";
-            var v = Pantalla.Control<GridView>(frm, "vwDetalle");
-            Pantalla.Hacer(frm, () =>
-            {
-                v.AddNewRow();
-                v.SetRowCellValue(v.FocusedRowHandle, "Nit", "P31");
-                v.SetRowCellValue(v.FocusedRowHandle, "Descripcion", "PAGO ARRIENDO");
-                // Choosing the invoice brings its balance as the line's value.
-                v.SetRowCellValue(v.FocusedRowHandle, "Factura", "G-31");
-                v.UpdateCurrentRow();
-            });
-            Pantalla.Clic(frm, "bbGuardar");
+            var frm = Egreso("9332", "P31", "B31", "G-31");
             string egreso = Pantalla.Control<DevExpress.XtraEditors.TextEdit>(frm, "txtNumero").Text;
             Pantalla.Cerrar(frm);
 
@@ -96,6 +80,63 @@ namespace SELRAZO.Tests.Compras
             Assert.Equal(80000m, Datos.Numero("select Valor from Egresos1 where Numero=@p0", egreso));
             Assert.Equal(0m, Datos.Numero(SaldoCxP, "G-31", "P31"));
             Assert.Equal(80000m, Datos.Numero("select egresos from saldosbancos where idbanco='B31'"));
+        }
+
+        /// <summary>The payments screen left open on the payment it has just saved, of one line paying the supplier's invoice from the bank.</summary>
+        private static drarolorEgresos Egreso(string serie, string nit, string banco, string factura)
+        {
+            var frm = new drarolorEgresos();
+            Pantalla.Abrir(frm);
+            Pantalla.Serie(frm, serie);
+            Pantalla.Clic(frm, "bbNuevo");
+            var txtNit = Pantalla.Control<DevExpress.XtraEditors.TextEdit>(frm, "txtIdProveedor");
+            txtNit.Text = nit;
+            Pantalla.Hacer(frm, () => Pantalla.Llamar(frm, "txtIdProveedor_KeyDown", txtNit, new KeyEventArgs(Keys.Return)));
+            Pantalla.Control<DevExpress.XtraEditors.LookUpEdit>(frm, "cmbIdBanco").EditValue = banco;
+            var v = Pantalla.Control<GridView>(frm, "vwDetalle");
+            Pantalla.Hacer(frm, () =>
+            {
+                v.AddNewRow();
+                v.SetRowCellValue(v.FocusedRowHandle, "Nit", nit);
+                v.SetRowCellValue(v.FocusedRowHandle, "Descripcion", "PAGO ARRIENDO");
+                // Choosing the invoice brings its balance as the line's value.
+                v.SetRowCellValue(v.FocusedRowHandle, "Factura", factura);
+                v.UpdateCurrentRow();
+            });
+            Pantalla.Clic(frm, "bbGuardar");
+            return frm;
+        }
+
+        /// <summary>A payment sent by mail ("Enviar Correo") reaches the address confirmed in the prompt, its PDF attached.</summary>
+        [Fact]
+        public void Un_egreso_enviado_por_correo_llega_a_la_direccion_confirmada_con_su_pdf()
+        {
+            Datos.Sesion("admin");
+            ComprasTests.Proveedor("P63");
+            Datos.Ejecutar("update Proveedores set Email='p63@correo.example' where Nit='P63'");
+            clsBancos.Guardar("B63", "BANCO B63", true, "6363", 0);
+            Datos.Consecutivo("9363", "G", "QGR", 1, 9999);
+            Datos.Consecutivo("9364", "E", "QER", 1, 9999);
+            Causar("9363", "P63", "G-63", 10000m);
+            var frm = Egreso("9364", "P63", "B63", "G-63");
+            // The voucher's PDF is written to the images folder of the settings first.
+            string carpeta = ConfigurationManager.AppSettings["RutaImagenes"];
+            bool nueva = !Directory.Exists(carpeta);
+            Directory.CreateDirectory(carpeta);
+            try
+            {
+                Pantalla.RespuestaVentana = DialogResult.OK;
+                Pantalla.Clic(frm, "bbEnviarCorreo");
+            }
+            finally
+            {
+                Pantalla.RespuestaVentana = DialogResult.Cancel;
+                Pantalla.Cerrar(frm);
+                if (nueva) Directory.Delete(carpeta, true);
+            }
+
+            string eml = Directory.GetFiles(Path.Combine(SELRAZO.Tests.Exportes.Pantalla.Servicios, "correo"), "*.eml").Single(c => File.ReadAllText(c).Contains("X-Receiver: p63@correo.example"));
+            Assert.StartsWith("%PDF", File.ReadAllText(Assert.Single(Directory.GetFiles(Path.ChangeExtension(eml, null)))));
         }
 
         [Fact]

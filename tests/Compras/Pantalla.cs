@@ -22,6 +22,9 @@ namespace SELRAZO.Tests.Compras
         /// <summary>How a question (Yes/No) is answered.</summary>
         public static DialogResult Respuesta = DialogResult.Yes;
 
+        /// <summary>How any other window (a prompt, a dialog) is answered.</summary>
+        public static DialogResult RespuestaVentana = DialogResult.Cancel;
+
         /// <summary>Fails with the texts of the dialogs that opened, if any did.</summary>
         public static void SinDialogos()
         {
@@ -69,7 +72,7 @@ namespace SELRAZO.Tests.Compras
             {
                 Dialogos.Add(ventana.GetType().Name + ": " + Textos(ventana));
                 AlAbrir?.Invoke(ventana);
-                return ventana.GetType().Name.Contains("MessageBox") ? Respuesta : DialogResult.Cancel;
+                return ventana.GetType().Name.Contains("MessageBox") ? Respuesta : RespuestaVentana;
             }))
             {
                 accion();
