@@ -289,11 +289,11 @@ namespace SELRAZO.Formularios
                     frm.Close();
 
                     // The PDF the report form wrote goes to the address confirmed above, with the
-                    // subject and body built here, through the mail server of the settings.
+                    // subject and body built here, through the mail server and account of the settings.
                     SmtpClient smtp = new SmtpClient(System.Configuration.ConfigurationManager.AppSettings["servidorsmtp"], int.Parse(System.Configuration.ConfigurationManager.AppSettings["puertosmtp"]));
                     smtp.EnableSsl = System.Configuration.ConfigurationManager.AppSettings["sslsmtp"] == "1";
-                    smtp.Credentials = new System.Net.NetworkCredential("info@empresa.example", "<smtp-app-password>");
-                    MailMessage mail = new MailMessage(new MailAddress("info@empresa.example", razon_social), new MailAddress(correo.Trim()));
+                    smtp.Credentials = new System.Net.NetworkCredential(System.Configuration.ConfigurationManager.AppSettings["correoegresos"], System.Configuration.ConfigurationManager.AppSettings["clavecorreoegresos"]);
+                    MailMessage mail = new MailMessage(new MailAddress(System.Configuration.ConfigurationManager.AppSettings["correoegresos"], razon_social), new MailAddress(correo.Trim()));
                     mail.Subject = strsubject;
                     mail.Body = html;
                     mail.IsBodyHtml = true;

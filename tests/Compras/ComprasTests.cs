@@ -367,21 +367,21 @@ namespace SELRAZO.Tests.Compras
         public void La_busqueda_de_compras_encuentra_una_factura_con_numeral()
         {
             Datos.Sesion("admin");
-            Datos.Bodega("C61");
-            Datos.Referencia("RC61", 5000m, 19m);
-            Proveedor("P61");
-            Datos.Consecutivo("9361", "CM", "QCN", 1, 9999);
-            string numero = Comprar("9361", "C61", "RC61", "P61", "FV#61", 1m, 1190m);
+            Datos.Bodega("C71");
+            Datos.Referencia("RC71", 5000m, 19m);
+            Proveedor("P71");
+            Datos.Consecutivo("9371", "CM", "QCX", 1, 9999);
+            string numero = Comprar("9371", "C71", "RC71", "P71", "FV#71", 1m, 1190m);
 
             var frm = new drarolorComprasMercancia();
             Pantalla.Abrir(frm);
-            Pantalla.Serie(frm, "9361");
+            Pantalla.Serie(frm, "9371");
             var vista = Pantalla.Control<GridView>(frm, "vwbusqueda");
             Pantalla.Hacer(frm, () =>
             {
                 vista.FocusedRowHandle = DevExpress.XtraGrid.GridControl.AutoFilterRowHandle;
                 vista.FocusedColumn = vista.Columns["NumFactura"];
-                vista.FocusedValue = "FV#61";
+                vista.FocusedValue = "FV#71";
             });
 
             Assert.Equal(1, vista.RowCount);
