@@ -667,12 +667,11 @@ namespace SELRAZO.Formularios
                 if (dtDatosCaja.Rows.Count == 0)
                     return;
 
+                // The old table is freed before strCodigoMesa takes the new table code. The new
+                // table is registered again after saving, so it carries the saved order number.
+                clsVehiculos.LiberarMesa(this.strCodigoMesa);
                 this.strCodigoMesa = strCodigoMesaTemp;
                 lblMesa.Text = "Mesa: " + this.strCodigoMesa;
-                // LiberarMesa and the first RegistrarMesaEnUso are given the new table code, since
-                // strCodigoMesa was just replaced. The registration is done again after saving, so
-                // it carries the saved order number.
-                clsVehiculos.LiberarMesa(this.strCodigoMesa);
                 clsVehiculos.RegistrarMesaEnUso(this.strCodigoMesa, lblMesa.Text + " " + txtNumero.Text + " " + txtIdMesero.Text, this.IdUsuario, clsUsuario.descripcionusuario(drarolorLogin.IdUsuario));
                 if (txtNumero.Text != "")
                 {

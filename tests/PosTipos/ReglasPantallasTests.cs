@@ -66,6 +66,34 @@ namespace SELRAZO.Tests.PosTipos
             Assert.Equal(1, avisos);
         }
 
+        /// <summary>Touches a table of the tables screen on top, as the waiter does.</summary>
+        private static void Mesa(string codigo)
+        {
+            ((Button)Guion.Arriba().Controls.Find(codigo, true).Single()).PerformClick();
+        }
+
+        [Fact]
+        public void La_carniceria_libera_la_mesa_anterior_al_cambiar_de_mesa()
+        {
+            Tienda.Abrir("CARN");
+            Tienda.Producto("CMB1", "SOBREBARRIGA", 16000m, 0m, 20m);
+            Datos.Ejecutar("insert into Vehiculos(placa, modelo, estado, idcliente, fechacreacion) values('MC1', 'MESA C1', 1, '', getdate()), ('MC2', 'MESA C2', 1, '', getdate())");
+
+            Guion guion = new Guion();
+            guion.Esperar(() => Guion.Arriba() is drarolorCargarMesas)
+                 .Hacer(() => Mesa("MC1"))
+                 .En<drarolorFacturacionPosCarniceria>(pantalla => Guion.Escribir(pantalla, "txtCodigoRef", "CMB1"))
+                 .Hacer(() => Guion.Pulsar(Guion.Arriba(), "btnMasOpciones"))
+                 .En<drarolorOpcionesFacturador>(opciones => Miembros.Todos(opciones).OfType<Button>().Single(b => b.Name == "btncambiarmesa").PerformClick())
+                 .En<drarolorCargarMesas>(mesas => Mesa("MC2"))
+                 .Esperar(() => Guion.Arriba() is drarolorFacturacionPosCarniceria);
+            guion.Correr(() => new drarolorCargarMesas());
+
+            Assert.True(guion.Errores.Count == 0, string.Join(Environment.NewLine, guion.Errores));
+            Assert.Equal("MC2", Datos.Tabla("select placa from Ticket1 where Numero in (select Numero from Ticket2 where IdReferencia='CMB1')").Rows[0][0].ToString());
+            Assert.Equal(0m, Datos.Numero("select count(*) from controlmesasusuarios where idmesa='MC1'"));
+        }
+
         [Fact]
         public void El_pedido_para_llevar_queda_con_su_tipo_en_la_factura()
         {
