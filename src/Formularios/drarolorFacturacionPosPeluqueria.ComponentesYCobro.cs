@@ -791,6 +791,33 @@ namespace SELRAZO.Formularios
                         dtSeparar.Rows[i]["ID"] = "";
                         dtSeparar.Rows[i]["Numero"] = "";
                     }
+                    eFacPosBarNueva.CargarDetalle(dtSeparar);
+
+                    // If the new invoice cannot be saved, its window is closed and the full bill
+                    // is shown again. Otherwise each moved item that does not stay on this
+                    // invoice (matched by its original ID in dtSeparar2) is deleted from it.
+                    if (!eFacPosBarNueva.GuardarFactura())
+                    {
+                        eFacPosBarNueva.Close();
+                        grdDetalle.DataSource = dtFacturar;
+                        btnPreFactura.PerformClick();
+                    }
+                    else
+                    {
+                        bool existeproducto = false;
+                        for (int i = 0; i < dtSeparar2.Rows.Count; i++)
+                        {
+                            existeproducto = false;
+                            for (int j = 0; j < dtResumen.Rows.Count; j++)
+                            {
+                                if (dtSeparar2.Rows[i]["ID"].ToString() == dtResumen.Rows[j]["ID"].ToString()) existeproducto = true;
+                            }
+                            if (!existeproducto)
+                                ReglasNegocio.clsFacturacion.EliminarProducto(dtSeparar2.Rows[i]["ID"].ToString(), strNumeroOriginal, dtSeparar2.Rows[i]["IdReferencia"].ToString());
+                        }
+                        grdDetalle.DataSource = ReglasNegocio.clsFacturacion.SeleccionarDetallePOS(txtNumero.Text);
+                        Totalizar();
+                    }
                 }
                 else
                 {

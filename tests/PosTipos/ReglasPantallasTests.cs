@@ -95,6 +95,38 @@ namespace SELRAZO.Tests.PosTipos
         }
 
         [Fact]
+        public void La_cuenta_dividida_de_la_peluqueria_pasa_lo_separado_al_otro_puesto()
+        {
+            Tienda.Abrir("PELQ");
+            Tienda.Producto("PSC1", "CORTE DAMA", 30000m, 0m, 20m);
+            Tienda.Producto("PSC2", "TINTURA", 45000m, 0m, 20m);
+            Datos.Ejecutar("insert into Vehiculos(placa, modelo, estado, idcliente, fechacreacion) values('MP1', 'PUESTO P1', 1, '', getdate()), ('MP2', 'PUESTO P2', 1, '', getdate())");
+
+            Guion guion = new Guion();
+            guion.Esperar(() => Guion.Arriba() is drarolorCargarMesas)
+                 .Hacer(() => Mesa("MP1"))
+                 .En<drarolorFacturacionPosPeluqueria>(pantalla => Guion.Escribir(pantalla, "txtCodigoRef", "PSC1"))
+                 .Hacer(() => Guion.Escribir(Guion.Arriba(), "txtCodigoRef", "PSC2"))
+                 .Hacer(() => Guion.Pulsar(Guion.Arriba(), "btnMasOpciones"))
+                 .En<drarolorOpcionesFacturador>(opciones => Miembros.Todos(opciones).OfType<Button>().Single(b => b.Name == "btndividircuenta").PerformClick())
+                 .En<drarolorSepararCuenta>(separar =>
+                 {
+                     DataGridView cuenta = Guion.Campo<DataGridView>(separar, "grdFactura");
+                     cuenta.CurrentCell = cuenta.Rows.Cast<DataGridViewRow>().Single(r => r.Cells["IdReferencia"].Value.ToString() == "PSC2").Cells["Descripcion"];
+                     Guion.Pulsar(separar, "btnAñadir");
+                     Guion.Pulsar(separar, "btnAceptar");
+                 })
+                 .En<drarolorCargarMesas>(mesas => Mesa("MP2"))
+                 .Esperar(() => Guion.Arriba() is drarolorFacturacionPosBar);
+            guion.Correr(() => new drarolorCargarMesas());
+
+            Assert.True(guion.Errores.Count == 0, string.Join(Environment.NewLine, guion.Errores));
+            DataTable lineas = Datos.Tabla(@"select t1.placa, t2.IdReferencia from Ticket1 t1 inner join Ticket2 t2 on t1.Numero=t2.Numero
+                                             where t2.IdReferencia in ('PSC1','PSC2') order by t2.IdReferencia");
+            Assert.Equal(new[] { "MP1 PSC1", "MP2 PSC2" }, lineas.Rows.Cast<DataRow>().Select(r => r["placa"] + " " + r["IdReferencia"]));
+        }
+
+        [Fact]
         public void El_pedido_para_llevar_queda_con_su_tipo_en_la_factura()
         {
             Tienda.Abrir("DOMI");
