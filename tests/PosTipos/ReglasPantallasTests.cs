@@ -66,6 +66,66 @@ namespace SELRAZO.Tests.PosTipos
             Assert.Equal(1, avisos);
         }
 
+        /// <summary>Touches a table of the tables screen on top, as the waiter does.</summary>
+        private static void Mesa(string codigo)
+        {
+            ((Button)Guion.Arriba().Controls.Find(codigo, true).Single()).PerformClick();
+        }
+
+        [Fact]
+        public void La_carniceria_libera_la_mesa_anterior_al_cambiar_de_mesa()
+        {
+            Tienda.Abrir("CARN");
+            Tienda.Producto("CMB1", "SOBREBARRIGA", 16000m, 0m, 20m);
+            Datos.Ejecutar("insert into Vehiculos(placa, modelo, estado, idcliente, fechacreacion) values('MC1', 'MESA C1', 1, '', getdate()), ('MC2', 'MESA C2', 1, '', getdate())");
+
+            Guion guion = new Guion();
+            guion.Esperar(() => Guion.Arriba() is drarolorCargarMesas)
+                 .Hacer(() => Mesa("MC1"))
+                 .En<drarolorFacturacionPosCarniceria>(pantalla => Guion.Escribir(pantalla, "txtCodigoRef", "CMB1"))
+                 .Hacer(() => Guion.Pulsar(Guion.Arriba(), "btnMasOpciones"))
+                 .En<drarolorOpcionesFacturador>(opciones => Miembros.Todos(opciones).OfType<Button>().Single(b => b.Name == "btncambiarmesa").PerformClick())
+                 .En<drarolorCargarMesas>(mesas => Mesa("MC2"))
+                 .Esperar(() => Guion.Arriba() is drarolorFacturacionPosCarniceria);
+            guion.Correr(() => new drarolorCargarMesas());
+
+            Assert.True(guion.Errores.Count == 0, string.Join(Environment.NewLine, guion.Errores));
+            Assert.Equal("MC2", Datos.Tabla("select placa from Ticket1 where Numero in (select Numero from Ticket2 where IdReferencia='CMB1')").Rows[0][0].ToString());
+            Assert.Equal(0m, Datos.Numero("select count(*) from controlmesasusuarios where idmesa='MC1'"));
+        }
+
+        [Fact]
+        public void La_cuenta_dividida_de_la_peluqueria_pasa_lo_separado_al_otro_puesto()
+        {
+            Tienda.Abrir("PELQ");
+            Tienda.Producto("PSC1", "CORTE DAMA", 30000m, 0m, 20m);
+            Tienda.Producto("PSC2", "TINTURA", 45000m, 0m, 20m);
+            Datos.Ejecutar("insert into Vehiculos(placa, modelo, estado, idcliente, fechacreacion) values('MP1', 'PUESTO P1', 1, '', getdate()), ('MP2', 'PUESTO P2', 1, '', getdate())");
+
+            Guion guion = new Guion();
+            guion.Esperar(() => Guion.Arriba() is drarolorCargarMesas)
+                 .Hacer(() => Mesa("MP1"))
+                 .En<drarolorFacturacionPosPeluqueria>(pantalla => Guion.Escribir(pantalla, "txtCodigoRef", "PSC1"))
+                 .Hacer(() => Guion.Escribir(Guion.Arriba(), "txtCodigoRef", "PSC2"))
+                 .Hacer(() => Guion.Pulsar(Guion.Arriba(), "btnMasOpciones"))
+                 .En<drarolorOpcionesFacturador>(opciones => Miembros.Todos(opciones).OfType<Button>().Single(b => b.Name == "btndividircuenta").PerformClick())
+                 .En<drarolorSepararCuenta>(separar =>
+                 {
+                     DataGridView cuenta = Guion.Campo<DataGridView>(separar, "grdFactura");
+                     cuenta.CurrentCell = cuenta.Rows.Cast<DataGridViewRow>().Single(r => r.Cells["IdReferencia"].Value.ToString() == "PSC2").Cells["Descripcion"];
+                     Guion.Pulsar(separar, "btnAñadir");
+                     Guion.Pulsar(separar, "btnAceptar");
+                 })
+                 .En<drarolorCargarMesas>(mesas => Mesa("MP2"))
+                 .Esperar(() => Guion.Arriba() is drarolorFacturacionPosBar);
+            guion.Correr(() => new drarolorCargarMesas());
+
+            Assert.True(guion.Errores.Count == 0, string.Join(Environment.NewLine, guion.Errores));
+            DataTable lineas = Datos.Tabla(@"select t1.placa, t2.IdReferencia from Ticket1 t1 inner join Ticket2 t2 on t1.Numero=t2.Numero
+                                             where t2.IdReferencia in ('PSC1','PSC2') order by t2.IdReferencia");
+            Assert.Equal(new[] { "MP1 PSC1", "MP2 PSC2" }, lineas.Rows.Cast<DataRow>().Select(r => r["placa"] + " " + r["IdReferencia"]));
+        }
+
         [Fact]
         public void El_pedido_para_llevar_queda_con_su_tipo_en_la_factura()
         {
