@@ -658,8 +658,8 @@ namespace SELRAZO.Formularios
 
             foreach (var orden in _ordenesActuales)
             {
-                // Aceptar si NO está cancelada ni rechazada
-                if (orden.Status != "cancelada" && orden.Status != "rechazado")
+                // Aceptar solo las pendientes (las aceptadas ya están tomadas en Rappi)
+                if (orden.Status == "Pendiente")
                 {
                     try
                     {

@@ -142,6 +142,37 @@ namespace SELRAZO.Tests.Rappi
             Assert.Equal(1, Datos.Tabla("select Numero from Ticket3 where vale=@p0", orderId).Rows.Count);
         }
 
+        /// <summary>With auto-acceptance on, a refresh takes the new orders and leaves alone those already taken.</summary>
+        [Fact]
+        public void La_aceptacion_automatica_no_vuelve_a_tomar_un_pedido_ya_tomado()
+        {
+            Sesion();
+            Plataforma.Producto("RAP8", 8000m);
+            string tomado = Plataforma.NuevoPedido("RAP8", 8000m, 1, "Olga");
+            Assert.True(System.Threading.Tasks.Task.Run(() => new clsRappiApi().AceptarOrdenAsync(tomado, 10)).Result);
+            string nuevo = Plataforma.NuevoPedido("RAP8", 8000m, 1, "Pia");
+            var consola = new System.IO.StringWriter();
+            System.IO.TextWriter anterior = Console.Out;
+            Console.SetOut(consola);
+            try
+            {
+                Pantalla.Ejecutar(pantalla =>
+                {
+                    drarolorOrdenesRappi ordenes = Abrir(pantalla, nuevo);
+                    Pantalla.Campo<DevExpress.XtraEditors.CheckEdit>(ordenes, "chkAutoAceptacion").Checked = true;
+                    Pantalla.Campo<DevExpress.XtraEditors.SimpleButton>(ordenes, "btnRefrescar").PerformClick();
+                    pantalla.Esperar(() => Plataforma.Pedido(nuevo)["state"].ToString() == "TAKEN", "la toma automática del pedido nuevo");
+                    pantalla.Asentar(2000);
+                }, Pantalla.Afirmativo);
+            }
+            finally
+            {
+                Console.SetOut(anterior);
+            }
+
+            Assert.DoesNotContain("/orders/" + tomado + "/take/", consola.ToString());
+        }
+
         [Fact]
         public void Un_pedido_nuevo_se_guarda_y_se_avisa_y_el_aviso_abre_su_detalle()
         {
