@@ -491,8 +491,8 @@ namespace SELRAZO.Formularios
             private void ActualizarEstadisticas()
         {
             var total = _ordenesActuales.Count;
-            var pendientes = _ordenesActuales.Count(o => o.Status == "created");
-            var aceptadas = _ordenesActuales.Count(o => o.Status == "confirmed");
+            var pendientes = _ordenesActuales.Count(o => o.Status == "Pendiente");
+            var aceptadas = _ordenesActuales.Count(o => o.Status == "Aceptada");
 
             lblTotalOrdenes.Text = $"Total: {total}";
             lblTotalPendientes.Text = $"Pendientes: {pendientes}";

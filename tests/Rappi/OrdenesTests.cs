@@ -174,6 +174,20 @@ namespace SELRAZO.Tests.Rappi
         }
 
         [Fact]
+        public void La_pantalla_cuenta_los_pedidos_pendientes()
+        {
+            Sesion();
+            Plataforma.Producto("RAP9", 5000m);
+            string orderId = Plataforma.NuevoPedido("RAP9", 5000m, 1, "Nora");
+            string texto = null;
+
+            Pantalla.Ejecutar(pantalla =>
+                texto = Pantalla.Campo<DevExpress.XtraEditors.LabelControl>(Abrir(pantalla, orderId), "lblTotalPendientes").Text, Pantalla.Afirmativo);
+
+            Assert.NotEqual("Pendientes: 0", texto);
+        }
+
+        [Fact]
         public void Un_pedido_nuevo_se_guarda_y_se_avisa_y_el_aviso_abre_su_detalle()
         {
             Sesion();
