@@ -491,8 +491,8 @@ namespace SELRAZO.Formularios
             private void ActualizarEstadisticas()
         {
             var total = _ordenesActuales.Count;
-            var pendientes = _ordenesActuales.Count(o => o.Status == "created");
-            var aceptadas = _ordenesActuales.Count(o => o.Status == "confirmed");
+            var pendientes = _ordenesActuales.Count(o => o.Status == "Pendiente");
+            var aceptadas = _ordenesActuales.Count(o => o.Status == "Aceptada");
 
             lblTotalOrdenes.Text = $"Total: {total}";
             lblTotalPendientes.Text = $"Pendientes: {pendientes}";
@@ -658,8 +658,8 @@ namespace SELRAZO.Formularios
 
             foreach (var orden in _ordenesActuales)
             {
-                // Aceptar si NO está cancelada ni rechazada
-                if (orden.Status != "cancelada" && orden.Status != "rechazado")
+                // Aceptar solo las pendientes (las aceptadas ya están tomadas en Rappi)
+                if (orden.Status == "Pendiente")
                 {
                     try
                     {
