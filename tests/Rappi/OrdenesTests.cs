@@ -211,6 +211,10 @@ namespace SELRAZO.Tests.Rappi
                 Pantalla.Campo<DevExpress.XtraEditors.SimpleButton>(alerta, "btnVerDetalle").PerformClick();
                 pantalla.Esperar(() => pantalla.Mostro("Detalles de la Orden Rappi"), "el detalle de la orden");
             }, Pantalla.Afirmativo);
+            // Once started, the service polls for the rest of the run: stopped here, so that no alert of
+            // a later test's order opens over another test's screens.
+            Miembros.Campo<Timer>(RappiNotificationManager.Instance, "tmrConsultaOrdenes").Stop();
+            Datos.Ejecutar("delete from Configuracion where Definicion='rappihabilitado'");
 
             Assert.Contains("Marta", p.Dialogos.Single(d => d.StartsWith("Detalles de la Orden Rappi")));
             DataTable items = Datos.Tabla("select Sku, Cantidad, PrecioUnitario from RappiPedidosItems where OrderId=@p0", nuevo);
