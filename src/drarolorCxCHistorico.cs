@@ -20,8 +20,8 @@ namespace SELRAZO
         string bd_Admin = "";
         string nombre_reporte = "";
         /// <summary>
-        /// pnombre_reporte is the name used for the permission lookup, and bd selects the data
-        /// folder.
+        /// pnombre_reporte is the name used for the permission lookup, and bd is the path of the
+        /// configuration file whose database is shown (empty for the application's own).
         /// </summary>
         public drarolorCxCHistorico(string pnombre_reporte, string pNit, string bd)
         {
@@ -151,12 +151,12 @@ namespace SELRAZO
             DataTable ds = new DataTable();
             try
             {
-                // A non-empty bd_Admin builds the connection from that folder. Otherwise the
-                // "globalConexion" entry in the application config is used, and it must exist
-                // there.
+                // A non-empty bd_Admin takes the "globalConexion" entry of that configuration
+                // file. Otherwise the "globalConexion" entry in the application config is used, and
+                // it must exist there.
                 if (!String.IsNullOrEmpty(bd_Admin))
                 {
-                    conexion.ConnectionString = "Data Source=" + bd_Admin + @"\Restaurante.db;Version=3;PRAGMA journal_mode=WAL;";
+                    conexion.ConnectionString = ConfigurationManager.OpenMappedExeConfiguration(new ExeConfigurationFileMap { ExeConfigFilename = bd_Admin }, ConfigurationUserLevel.None).ConnectionStrings.ConnectionStrings["globalConexion"].ConnectionString;
                 }
                 else
                 {
@@ -240,7 +240,7 @@ namespace SELRAZO
             {
                 if (!String.IsNullOrEmpty(bd_Admin))
                 {
-                    conexion.ConnectionString = "Data Source=" + bd_Admin + @"\Restaurante.db;Version=3;PRAGMA journal_mode=WAL;";
+                    conexion.ConnectionString = ConfigurationManager.OpenMappedExeConfiguration(new ExeConfigurationFileMap { ExeConfigFilename = bd_Admin }, ConfigurationUserLevel.None).ConnectionStrings.ConnectionStrings["globalConexion"].ConnectionString;
                 }
                 else
                 {
@@ -282,7 +282,7 @@ namespace SELRAZO
             {
                 if (!String.IsNullOrEmpty(bd_Admin))
                 {
-                    conexion.ConnectionString = "Data Source=" + bd_Admin + @"\Restaurante.db;Version=3;PRAGMA journal_mode=WAL;";
+                    conexion.ConnectionString = ConfigurationManager.OpenMappedExeConfiguration(new ExeConfigurationFileMap { ExeConfigFilename = bd_Admin }, ConfigurationUserLevel.None).ConnectionStrings.ConnectionStrings["globalConexion"].ConnectionString;
                 }
                 else
                 {
@@ -385,7 +385,7 @@ namespace SELRAZO
             {
                 if (!String.IsNullOrEmpty(bd_Admin))
                 {
-                    conexion.ConnectionString = "Data Source=" + bd_Admin + @"\Restaurante.db;Version=3;PRAGMA journal_mode=WAL;";
+                    conexion.ConnectionString = ConfigurationManager.OpenMappedExeConfiguration(new ExeConfigurationFileMap { ExeConfigFilename = bd_Admin }, ConfigurationUserLevel.None).ConnectionStrings.ConnectionStrings["globalConexion"].ConnectionString;
                 }
                 else
                 {

@@ -677,7 +677,7 @@ namespace SELRAZO.Informes
                 // Configurar conexión usando bd_Admin si está disponible
                 if (!string.IsNullOrEmpty(bd_Admin))
                 {
-                    sqlconexion.ConnectionString = @"Data Source=" + bd_Admin + @"\Restaurante.db;Version=3;PRAGMA journal_mode=WAL;";
+                    ConfigurarConexion(sqlconexion);
                 }
                 else
                 {

@@ -374,11 +374,11 @@ namespace SELRAZO.ReglasNegocio
 
             try
             {
-                // When bd_Admin is given, the connection string points to a local database file;
-                // otherwise the configured connection is used.
+                // When bd_Admin is given, the connection string is the globalConexion entry of
+                // that configuration file; otherwise the configured connection is used.
                 if (!string.IsNullOrEmpty(bd_Admin))
                 {
-                    conn.ConnectionString = "Data Source=" + bd_Admin + "\\Restaurante.db;Version=3;PRAGMA journal_mode=WAL;";
+                    conn.ConnectionString = ConfigurationManager.OpenMappedExeConfiguration(new ExeConfigurationFileMap { ExeConfigFilename = bd_Admin }, ConfigurationUserLevel.None).ConnectionStrings.ConnectionStrings["globalConexion"].ConnectionString;
                 }
                 else
                 {

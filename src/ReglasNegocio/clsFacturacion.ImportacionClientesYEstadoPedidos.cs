@@ -462,7 +462,7 @@ namespace SELRAZO.ReglasNegocio
             {
                 if (!string.IsNullOrEmpty(bd_Admin))
                 {
-                    Conexion.ConnectionString = "Data Source=" + bd_Admin + "\\Restaurante.db;Version=3;PRAGMA journal_mode=WAL;";
+                    Conexion.ConnectionString = ConfigurationManager.OpenMappedExeConfiguration(new ExeConfigurationFileMap { ExeConfigFilename = bd_Admin }, ConfigurationUserLevel.None).ConnectionStrings.ConnectionStrings["globalConexion"].ConnectionString;
                 }
                 else
                 {

@@ -198,8 +198,8 @@ namespace SELRAZO.ReglasNegocio
 
         /// <summary>
         /// Same check as the one-argument overload, but it opens its own connection. A non-empty
-        /// bd_Admin builds the connection string from that path; otherwise the globalConexion entry
-        /// from the configuration file is used.
+        /// bd_Admin takes the globalConexion entry of the configuration file at that path; otherwise
+        /// the globalConexion entry from the application's configuration file is used.
         /// </summary>
         public static bool FacturaElectronica(string IdFactura,string bd_Admin)
         {
@@ -214,7 +214,7 @@ namespace SELRAZO.ReglasNegocio
                 if (!string.IsNullOrEmpty(bd_Admin))
                 {
                     
-                    conn.ConnectionString = @"Data Source="+bd_Admin + @"\Restaurante.db;Version=3;PRAGMA journal_mode=WAL;";
+                    conn.ConnectionString = System.Configuration.ConfigurationManager.OpenMappedExeConfiguration(new System.Configuration.ExeConfigurationFileMap { ExeConfigFilename = bd_Admin }, System.Configuration.ConfigurationUserLevel.None).ConnectionStrings.ConnectionStrings["globalConexion"].ConnectionString;
                 }
                 else
                 {

@@ -60,7 +60,7 @@ namespace SELRAZO.ReglasNegocio
             {
                 if (!string.IsNullOrEmpty(bd_Admin))
                 {
-                    vConexion.ConnectionString = @"Data Source=" + bd_Admin + "\\Restaurante.db;Version=3;PRAGMA journal_mode=WAL;";
+                    vConexion.ConnectionString = ConfigurationManager.OpenMappedExeConfiguration(new ExeConfigurationFileMap { ExeConfigFilename = bd_Admin }, ConfigurationUserLevel.None).ConnectionStrings.ConnectionStrings["globalConexion"].ConnectionString;
 
                 }
                 else
@@ -181,7 +181,7 @@ namespace SELRAZO.ReglasNegocio
             {
                 if (!string.IsNullOrEmpty(bd_Admin))
                 {
-                    vConexion.ConnectionString = @"Data Source=" + bd_Admin + "\\Restaurante.db;Version=3;PRAGMA journal_mode=WAL;";
+                    vConexion.ConnectionString = ConfigurationManager.OpenMappedExeConfiguration(new ExeConfigurationFileMap { ExeConfigFilename = bd_Admin }, ConfigurationUserLevel.None).ConnectionStrings.ConnectionStrings["globalConexion"].ConnectionString;
 
                 }
                 else

@@ -1,5 +1,6 @@
 using System;
 using System.Data;
+using System.Linq;
 using System.Windows.Forms;
 using DevExpress.XtraEditors;
 using Microsoft.Reporting.WinForms;
@@ -64,6 +65,24 @@ namespace SELRAZO.Tests.Clientes
                 Assert.Single(historico.Rows);
                 Assert.Equal(debe, historico.Rows[0]["numero"]);
                 Assert.Equal(100m, Convert.ToDecimal(historico.Rows[0]["Abonado"]));
+            }
+        }
+
+        /// <summary>The history of another company reads the database of its configuration file.</summary>
+        [Fact]
+        public void HistoricoDeOtraEmpresaYSuGraficaLeenSuBase()
+        {
+            Pantalla.Ingresar();
+            DatosClientes.Cliente("980002");
+            DatosClientes.Articulo("CXA2");
+            string debe = DatosClientes.FacturaCredito("980002", "CXA2");
+
+            using (SELRAZO.drarolorCxCHistorico frm = new SELRAZO.drarolorCxCHistorico("CxC historico", "980002", RutaBd.Archivo()))
+            {
+                Assert.Equal(debe, ((DataRow)Assert.Single(Consultar(frm).Rows))["numero"]);
+                Pantalla.SinErrores(() => Pantalla.Evento(frm, "btnGrafica_Click"));
+                using (SELRAZO.drarolorGraficar grafica = Application.OpenForms.OfType<SELRAZO.drarolorGraficar>().Single())
+                    Assert.Equal(debe, ((DataRow)Assert.Single(DatosClientes.Tabla(Pantalla.Control<DevExpress.XtraGrid.GridControl>(grafica, "grdDatos")).Rows))["numero"]);
             }
         }
     }

@@ -153,6 +153,27 @@ namespace SELRAZO.Tests.Reglas
             Assert.Equal(cobro, Convert.ToDateTime(Datos.Tabla("select FechaCobro from FormasPago where Numero=@p0", numero).Rows[0][0]));
         }
 
+        /// <summary>The invoices screen of another company passes that company's configuration file.</summary>
+        [Fact]
+        public void Una_factura_de_otra_empresa_se_consulta_y_se_anula_en_su_base()
+        {
+            Datos.Sesion("1");
+            Datos.Consecutivo("9410", "POS", "F50", 1, 999);
+            Datos.Bodega("B50");
+            Datos.Referencia("R50", 1000m, 0m);
+            Datos.SaldoInicial("B50", "R50", 10m);
+            Venta.Terceros("N50", "V50");
+            string numero = new Venta().Linea("R50", 2m, 1000m, 0m).Pago("10", 2000m).Guardar("9410", "B50", "C50", "N50", "V50", 2000m, 0, 0, 2000m);
+            Datos.Ejecutar("update Consecutivos set transmitefe=1 where IdConsecutivo='9410'");
+            string ruta = RutaBd.Archivo();
+
+            Assert.True(clsFacturacion.FacturaElectronica(numero, ruta));
+            Assert.False(clsFacturacion.FacturaAnulada(numero, ruta));
+            Assert.Equal("OK", clsFacturacion.GuardarAnularFactura(numero, true, "PRUEBA", ruta));
+            Assert.True(clsFacturacion.FacturaAnulada(numero, ruta));
+            Assert.Equal(10m, clsSaldosBodega.ConsultarSaldosBodega("R50", "B50", ""));
+        }
+
         [Fact]
         public void El_tiquete_lleva_las_lineas_el_descuento_los_impuestos_por_tarifa_y_el_total()
         {

@@ -42,5 +42,19 @@ namespace SELRAZO.Tests.Reglas
             Assert.Equal("PANTALLA NUEVA", admin.Rows[0]["Formulario"].ToString());
             Assert.True(System.Convert.ToBoolean(admin.Rows[0]["Apertura"]));
         }
+
+        /// <summary>A screen of another company passes that company's configuration file.</summary>
+        [Fact]
+        public void Usuario_permisos_y_reimpresion_se_leen_de_la_base_de_otra_empresa()
+        {
+            Datos.Ejecutar("insert into Usuarios(IdUsuario, Descripcion, Grupo, Estado, Contraseña, reimprimirfacturaspos) values('U53', 'USUARIO U53', 53, 1, 'C53', 1)");
+            Datos.Ejecutar(@"insert into GrupoPermisos(IdGrupo, Formulario, Tag, Apertura, Edicion, Nuevo, Editar, Anular, Navegacion, Impresion, modificadocmesanteriores, Categoria)
+                             values(53, 'PRUEBA', 'T53', 1, 1, 1, 1, 1, 1, 1, 0, '')");
+            string ruta = RutaBd.Archivo();
+
+            Assert.Equal("53", clsSeguridad.ValidarPermisos("T53", "U53", ruta).Rows[0]["IdGrupo"].ToString());
+            Assert.Single(clsSeguridad.ValidarUsuario("U53", "C53", ruta).Rows);
+            Assert.True(clsUsuario.reimprimirfacturaspos("U53", ruta));
+        }
     }
 }
