@@ -410,7 +410,7 @@ namespace SELRAZO.Formularios
                         return;
                     }
 
-                    DataTable dtsql = clsSeguridad.ValidarUsuario(drarolorLogin2.IdUsuario, drarolorLogin2.ClaveUsuario);
+                    DataTable dtsql = clsSeguridad.ValidarUsuario(drarolorLogin2.IdUsuario, drarolorLogin2.ClaveUsuario, bd_Admin);
                     if (dtsql.Rows.Count == 0)
                     {
 
@@ -419,7 +419,7 @@ namespace SELRAZO.Formularios
                         dtsql.Dispose();
                         return;
                     }
-                    if (!clsUsuario.reimprimirfacturaspos(drarolorLogin2.IdUsuario, ""))
+                    if (!clsUsuario.reimprimirfacturaspos(drarolorLogin2.IdUsuario, bd_Admin))
                     {
                         MessageBox.Show("Señor usuario usted no tiene permisos para reimprimir facturas!", this.Text, MessageBoxButtons.OK, MessageBoxIcon.Information);
                         drarolorLogin2.Dispose();
@@ -734,7 +734,7 @@ namespace SELRAZO.Formularios
                         return;
                     }
 
-                    DataTable dtsql = clsSeguridad.ValidarUsuario(drarolorLogin2.IdUsuario, drarolorLogin2.ClaveUsuario);
+                    DataTable dtsql = clsSeguridad.ValidarUsuario(drarolorLogin2.IdUsuario, drarolorLogin2.ClaveUsuario, bd_Admin);
                     if (dtsql.Rows.Count == 0)
                     {
 
