@@ -1358,6 +1358,7 @@ namespace SELRAZO.ReglasNegocio
 
                                                   where numero=@numero");
 
+                        sqlAdapt.SelectCommand.CommandText = lngConsulta;
                         sqlAdapt.SelectCommand.Parameters.AddWithValue("idbodega", IdBodega);
                         sqlAdapt.SelectCommand.Parameters.AddWithValue("idcaja", IdCaja);
                         sqlAdapt.SelectCommand.Parameters.AddWithValue("idusuario", IdUsuario);

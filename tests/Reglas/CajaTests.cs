@@ -1,12 +1,17 @@
+using System;
+using System.Data;
+using System.Windows.Forms;
 using SELRAZO.Formularios;
 using SELRAZO.ReglasNegocio;
+using SELRAZO.Tests.Pos;
 using Xunit;
 
 namespace SELRAZO.Tests.Reglas
 {
     /// <summary>
     /// The cash a box must hold when it is closed (clsCajas.EfectivoCaja): its opening base, the
-    /// cash taken by its sales less the change given, and its other incomes less its expenses.
+    /// cash taken by its sales less the change given, and its other incomes less its expenses;
+    /// and the closing of a session left open on an earlier day (clsCajas.CerrarCaja).
     /// </summary>
     [Collection("Reglas")]
     public class CajaTests
@@ -55,6 +60,41 @@ namespace SELRAZO.Tests.Reglas
                 texto = General.GenerarTextoCierreCaja(apertura, false, "0");
 
             Assert.Contains("TOTAL PROPINAS:           $ " + 5000m.ToString("c0"), texto);
+        }
+
+        /// <summary>
+        /// The closing screen set to close earlier days closes a session left open yesterday, as
+        /// its cashier logs in, with the day of its opening as its closing date.
+        /// </summary>
+        [Fact]
+        public void El_cierre_de_dias_anteriores_cierra_la_caja_abierta_ayer()
+        {
+            Datos.Bodega("B33");
+            Datos.Ejecutar("insert into Cajas(idcaja, Caja, IdBodega, Estado) values('C33', 'CAJA C33', 'B33', 1)");
+            Datos.Ejecutar("insert into Usuarios(IdUsuario, Contraseña, Descripcion, Grupo, Estado, cierrecajaciegassinimprimir) values('U33', 'CLAVE33', 'CAJERO U33', '1', 1, 1)");
+            clsCajas.AbrirCaja("B33", "C33", 0, 0, "U33", "CAJERO");
+            string apertura = clsCajas.ConsultarIdCajaApertura("U33", "C33");
+            DateTime ayer = DateTime.Today.AddDays(-1).AddHours(8);
+            Datos.Ejecutar("update CajasAperturas set FechaApertura=@p0 where Numero=@p1", ayer, apertura);
+
+            Dialogos ventanas;
+            using (ventanas = new Dialogos((ventana, titulo) =>
+            {
+                if (!(ventana is drarolorLogin2)) return DialogResult.OK;
+                Pantalla.Escribir(ventana, "txtUsuario", "U33");
+                Pantalla.Escribir(ventana, "txtClave", "CLAVE33");
+                Pantalla.Clic(ventana, "btnAceptar");
+                return DialogResult.None;
+            }))
+            using (drarolorCajaCierre cierre = new drarolorCajaCierre(ayer.Year.ToString(), ayer.Month.ToString(), ayer.Day.ToString(), false, true))
+            {
+                cierre.Show();
+                Application.DoEvents();
+            }
+
+            Assert.Contains("La caja C33 ha sido cerrada exitosamente!", ventanas.Textos);
+            DataRow cerrada = Datos.Tabla("select FechaCierre from CajasAperturas where Numero=@p0", apertura).Rows[0];
+            Assert.Equal(ayer.Date, Convert.ToDateTime(cerrada["FechaCierre"]).Date);
         }
     }
 }
