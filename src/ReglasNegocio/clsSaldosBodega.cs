@@ -237,6 +237,10 @@ namespace SELRAZO.ReglasNegocio
                     
                     switch (paratiposaldo)
                     {
+                        case enmtipoSaldo.Ventas:
+                            parasqladapt.SelectCommand.CommandText += @"select @idbodega, @mes, @idreferencia, 0, @cantidad, 0, 0, 0, 0, @lote
+                                                                             where NOT EXISTS(select IdBodega from SaldosBodega where Mes=@mes AND IdBodega=@idbodega AND IdReferencia=@idreferencia  AND ISNULL(lote,'')=@lote );";
+                            break;
                         case enmtipoSaldo.Compras:
                             // NOT EXISTS inserts a row only when the UPDATE found none, so the
                             // quantity is never counted twice. This check is limited to the same
@@ -278,6 +282,10 @@ namespace SELRAZO.ReglasNegocio
                                                                                     insert into SaldosBodega(idbodega, mes, idreferencia, saldoinicial, ventas, compras, entradas, salidas, costoponderado, lote)", paratiposaldo);
                         switch (paratiposaldo)
                         {
+                            case enmtipoSaldo.Ventas:
+                                parasqladapt.SelectCommand.CommandText += @"select @idbodega, @mes, @idreferencia, 0, @cantidad, 0, 0, 0, 0, @lote
+                                                                             where NOT EXISTS(select IdBodega from SaldosBodega where Mes=@mes AND IdBodega=@idbodega AND IdReferencia=@idreferencia  AND ISNULL(lote,'')=@lote );";
+                                break;
                             case enmtipoSaldo.Compras:
                                 parasqladapt.SelectCommand.CommandText += @"select @idbodega, @mes, @idreferencia, 0, 0, @cantidad, 0, 0, 0, @lote
                                                                              where NOT EXISTS(select IdBodega from SaldosBodega where Mes=@mes AND IdBodega=@idbodega AND IdReferencia=@idreferencia  AND ISNULL(lote,'')=@lote );";
@@ -318,6 +326,10 @@ namespace SELRAZO.ReglasNegocio
                                                                                         insert into SaldosBodega(idbodega, mes, idreferencia, saldoinicial, ventas, compras, entradas, salidas, costoponderado, lote)", paratiposaldo);
                             switch (paratiposaldo)
                             {
+                                case enmtipoSaldo.Ventas:
+                                    parasqladapt.SelectCommand.CommandText += @"select @idbodega, @mes, @idreferencia, 0, @cantidad, 0, 0, 0, 0, @lote
+                                                                             where NOT EXISTS(select IdBodega from SaldosBodega where Mes=@mes AND IdBodega=@idbodega AND IdReferencia=@idreferencia  AND ISNULL(lote,'')=@lote );";
+                                    break;
                                 case enmtipoSaldo.Compras:
                                     parasqladapt.SelectCommand.CommandText += @"select @idbodega, @mes, @idreferencia, 0, 0, @cantidad, 0, 0, 0, @lote
                                                                              where NOT EXISTS(select IdBodega from SaldosBodega where Mes=@mes AND IdBodega=@idbodega AND IdReferencia=@idreferencia  AND ISNULL(lote,'')=@lote );";
