@@ -128,7 +128,9 @@ namespace SELRAZO.ReglasNegocio
             try
             {
                 string strBD = System.Configuration.ConfigurationManager.AppSettings["bdAdmitivo"];
-                dt = Acceso.EjecutarQry(string.Format(@"select ID, Numero, IdReferencia, Descripcion, CantidadEntregada, Valor, Descuento, Iva, NumOrdenCompra, idfuente, IdCentroCosto
+                // EntradasMercancia2 keeps no lot, so the lines come back with an empty one: the
+                // lot-less balance an edit takes their quantity back from.
+                dt = Acceso.EjecutarQry(string.Format(@"select ID, Numero, IdReferencia, Descripcion, CantidadEntregada, Valor, Descuento, Iva, NumOrdenCompra, idfuente, IdCentroCosto, '' AS lote
                                                              from EntradasMercancia2 
                                                              where numero=@numero", strBD),
                     new SqlParameter("numero", Numero));

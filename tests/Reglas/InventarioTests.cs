@@ -1,5 +1,6 @@
 using System;
 using System.Data;
+using System.Data.SqlClient;
 using SELRAZO.Formularios;
 using SELRAZO.ReglasNegocio;
 using Xunit;
@@ -9,7 +10,8 @@ namespace SELRAZO.Tests.Reglas
     /// <summary>
     /// Stock per warehouse through the exits document (clsSalidas.Guardar, as the exits screen
     /// saves it): the document takes its number from its sequence, and each product line moves
-    /// the balance of its warehouse.
+    /// the balance of its warehouse; likewise a goods receipt (clsEntradasMercancia.Guardar) and
+    /// its edit, and a sale's move of the balance (clsSaldosBodega.moversaldosinventario).
     /// </summary>
     [Collection("Reglas")]
     public class InventarioTests
@@ -121,6 +123,51 @@ namespace SELRAZO.Tests.Reglas
             Assert.Contains("Q25 no tiene inventario disponible", error.Message);
             Assert.Equal(10m, clsSaldosBodega.ConsultarSaldosBodega("P25", "B25", ""));
             Assert.Equal(10m, clsSaldosBodega.ConsultarSaldosBodega("Q25", "B26", ""));
+        }
+
+        /// <summary>A goods receipt of one line (clsEntradasMercancia.Guardar): new when numero is blank, else an edit of it.</summary>
+        private static string EntradaMercancia(string numero, string consecutivo, string bodega, string referencia, decimal cantidad)
+        {
+            DataTable dt = new DataTable();
+            foreach (string c in new[] { "ID", "IdReferencia", "Descripcion", "lote", "NumOrdenCompra", "idfuente", "IdCentroCosto" })
+                dt.Columns.Add(c, typeof(string));
+            foreach (string c in new[] { "CantidadEntregada", "Valor", "Descuento", "IVA" })
+                dt.Columns.Add(c, typeof(decimal));
+            dt.Rows.Add("", referencia, "ARTICULO " + referencia, "", "", "", "", cantidad, 1000m, 0m, 0m);
+            string hoy = DateTime.Today.ToString("yyyy-MM-dd");
+            return clsEntradasMercancia.Guardar(numero, false, "PROV", "", "", 0, "", hoy, hoy, dt, bodega, "", "", DateTime.Now, "", consecutivo, null, "", null, null);
+        }
+
+        [Fact]
+        public void Editar_una_entrada_de_mercancia_devuelve_su_cantidad_y_entra_la_nueva()
+        {
+            Datos.Sesion("1");
+            Datos.Consecutivo("9206", "EM", "EMA", 1, 999);
+            Datos.Bodega("B27");
+            Datos.Referencia("R27", 1000m, 0m);
+
+            string numero = EntradaMercancia("", "9206", "B27", "R27", 5m);
+            EntradaMercancia(numero, "9206", "B27", "R27", 3m);
+
+            Assert.Equal(3m, Datos.Numero("select Entradas from SaldosBodega where IdBodega='B27' and IdReferencia='R27'"));
+            Assert.Equal(3m, Datos.Numero("select CantidadEntregada from EntradasMercancia2 where Numero=@p0", numero));
+        }
+
+        [Fact]
+        public void Mover_el_saldo_de_una_venta_lo_suma_a_las_ventas_de_su_bodega()
+        {
+            Datos.Sesion("1");
+            Datos.Bodega("B28");
+            Datos.Referencia("R28", 1000m, 0m);
+
+            using (SqlConnection cn = new SqlConnection(Datos.Cadena))
+            using (SqlDataAdapter da = new SqlDataAdapter(new SqlCommand("", cn)))
+            {
+                cn.Open();
+                clsSaldosBodega.moversaldosinventario("B28", "R28", "", 2m, clsSaldosBodega.enmtipoSaldo.Ventas, da, DateTime.Now);
+            }
+
+            Assert.Equal(2m, Datos.Numero("select Ventas from SaldosBodega where IdBodega='B28' and IdReferencia='R28'"));
         }
     }
 }
