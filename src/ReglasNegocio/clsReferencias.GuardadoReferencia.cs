@@ -104,11 +104,12 @@ namespace SELRAZO.ReglasNegocio
                 /*ESTABLECEMOS EL CONSECUTIVO*/
                 if (bdSelrazoSistem.IdReferencia == "")
                 {
-                    Qry = string.Format("select Prefijo, Actual from Consecutivos where Formulario='I'");
+                    Qry = string.Format("select Prefijo, Actual from Consecutivos WITH (UPDLOCK, HOLDLOCK) where Formulario='I'");
                     sqlDA.SelectCommand.CommandText = Qry;
                     // The counter is read and advanced inside the same transaction as the product
                     // insert. A failure later in the save therefore rolls back the number too, so
-                    // no code is used up for a product that was never stored.
+                    // no code is used up for a product that was never stored. The read locks the
+                    // counter until the commit, so a second save waits and takes the next number.
                     sqlDA.Fill(dtConsecutivo);
                     if (dtConsecutivo.Rows.Count > 0)
                     {
