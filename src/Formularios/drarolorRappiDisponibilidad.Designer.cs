@@ -106,8 +106,8 @@ namespace SELRAZO.Formularios
             // panelMain
             // 
             this.panelMain.BackColor = System.Drawing.Color.FromArgb(248, 249, 250);
-            this.panelMain.Controls.Add(this.panelControles);
             this.panelMain.Controls.Add(this.panelLogs);
+            this.panelMain.Controls.Add(this.panelControles);
             this.panelMain.Dock = System.Windows.Forms.DockStyle.Fill;
             this.panelMain.Location = new System.Drawing.Point(0, 60);
             this.panelMain.Name = "panelMain";

@@ -90,6 +90,20 @@ namespace SELRAZO.Tests.Rappi
         }
 
         [Fact]
+        public void El_registro_de_disponibilidad_queda_debajo_de_los_controles()
+        {
+            Sesion();
+
+            Pantalla.Ejecutar(pantalla =>
+            {
+                var disponibilidad = new drarolorRappiDisponibilidad();
+                disponibilidad.Show();
+                pantalla.Esperar(() => Pantalla.Campo<Label>(disponibilidad, "lblEstadoActual").Text == "ENCENDIDA", "el estado de la tienda");
+                Assert.True(Pantalla.Campo<Panel>(disponibilidad, "panelLogs").Top >= Pantalla.Campo<Panel>(disponibilidad, "panelControles").Bottom);
+            }, Pantalla.Afirmativo);
+        }
+
+        [Fact]
         public void El_horario_los_festivos_y_los_dias_especiales_quedan_en_Rappi()
         {
             Sesion();
