@@ -11,8 +11,8 @@ namespace SELRAZO.Formularios
     {
         /// <summary>
         /// Set while facturar or BtnListo_Click is running, so a second click or Enter during that
-        /// time returns at once. Both handlers reset it in their finally blocks, early returns
-        /// included.
+        /// time returns at once, before the try whose finally clears it. Both handlers reset it in
+        /// their finally blocks, their later early returns included.
         /// </summary>
         private bool guardaractivado = false;
         /// <summary>
@@ -120,11 +120,11 @@ namespace SELRAZO.Formularios
         /// </summary>
         private async void BtnListo_Click(object sender, EventArgs e)
         {
+            if (guardaractivado)
+                return;
+
             try
             {
-                if (guardaractivado)
-                    return;
-
                 guardaractivado = true;
 
                 DataRow drInfo = vwPedidos.GetDataRow(vwPedidos.FocusedRowHandle);
@@ -225,11 +225,11 @@ namespace SELRAZO.Formularios
             DataRow drInfo = null;
             DataTable dtInforme = new DataTable();
             DataTable dtDetalle = new DataTable();
+            if (guardaractivado)
+                return;
+
             try
             {
-                if (guardaractivado)
-                    return;
-
                 guardaractivado = true;
 
                 drInfo = vwPedidos.GetDataRow(vwPedidos.FocusedRowHandle);

@@ -64,6 +64,31 @@ namespace SELRAZO.Tests.Rappi
         }
 
         [Fact]
+        public void Mientras_se_marca_listo_otro_clic_no_entrega_el_pedido_al_POS()
+        {
+            string orderId = PedidoTomado("RAP10", "Ana");
+            string numero = Ticket(orderId);
+            string retornado = null;
+
+            Pantalla.Ejecutar(pantalla =>
+            {
+                var pedidos = new drarolorFacturasRappi();
+                pedidos.Show();
+                Enfocar(pantalla, pedidos, numero);
+                Pantalla.Llamar(pedidos, "BtnListo_Click", null, EventArgs.Empty);
+                // The ready request is still awaited: its reply is handled when the screen pumps again.
+                Pantalla.Llamar(pedidos, "BtnListo_Click", null, EventArgs.Empty);
+                Pantalla.Llamar(pedidos, "DrarolorListaPedidos_Click", null, EventArgs.Empty);
+                Pantalla.Llamar(pedidos, "DrarolorListaPedidos_Click", null, EventArgs.Empty);
+                retornado = pedidos.CodigoRetornado;
+                pantalla.Esperar(() => pantalla.Mostro("Éxito"), "el mensaje de pedido listo");
+            }, Pantalla.Afirmativo);
+
+            Assert.Equal("", retornado);
+            Assert.Equal("READY_FOR_PICKUP", Plataforma.Pedido(orderId)["state"].ToString());
+        }
+
+        [Fact]
         public void Un_pedido_de_un_producto_que_no_esta_en_el_catalogo_guarda_su_linea()
         {
             Datos.Sesion("1");
