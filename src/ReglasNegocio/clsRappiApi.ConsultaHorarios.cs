@@ -54,13 +54,15 @@ public partial class clsRappiApi
                 }
 
                 // 3. Configurar headers
-                _httpClient.DefaultRequestHeaders.Clear();
-                _httpClient.DefaultRequestHeaders.Accept.Add(new MediaTypeWithQualityHeaderValue("application/json"));
-                _httpClient.DefaultRequestHeaders.Add("User-Agent", "Mozilla/5.0");
+                // The headers go on this request alone (a new request is a GET), not on the
+                // client the instance's other calls share, so calls at once keep their own token.
+                var request = new HttpRequestMessage();
+                request.Headers.Accept.Add(new MediaTypeWithQualityHeaderValue("application/json"));
+                request.Headers.Add("User-Agent", "Mozilla/5.0");
                 // Content-Type is a content header and is rejected in the request header
                 // collection unless validation is skipped. A GET sends no body here.
-                _httpClient.DefaultRequestHeaders.TryAddWithoutValidation("Content-Type", "application/json");
-                _httpClient.DefaultRequestHeaders.Add("x-authorization", $"Bearer {token}");
+                request.Headers.TryAddWithoutValidation("Content-Type", "application/json");
+                request.Headers.Add("x-authorization", $"Bearer {token}");
 
                 // 4. Enviar solicitud
                 string url = $"{UrlRappi}/api/rest-ops-utils/store/schedule/{storeId}/holiday";
@@ -68,7 +70,8 @@ public partial class clsRappiApi
 
                 // This awaits the whole body before the status is checked, so error bodies are
                 // logged and parsed too.
-                HttpResponseMessage response = await _httpClient.GetAsync(url);
+                request.RequestUri = new Uri(url);
+                HttpResponseMessage response = await _httpClient.SendAsync(request);
                 string responseContent = await response.Content.ReadAsStringAsync();
 
                 Console.WriteLine($"Respuesta de consultar horario festivos tienda {storeId}: Código {response.StatusCode}");
@@ -168,18 +171,21 @@ public partial class clsRappiApi
                 }
 
                 // 3. Configurar headers
-                _httpClient.DefaultRequestHeaders.Clear();
-                _httpClient.DefaultRequestHeaders.Accept.Add(new MediaTypeWithQualityHeaderValue("application/json"));
-                _httpClient.DefaultRequestHeaders.Add("User-Agent", "Mozilla/5.0");
-                _httpClient.DefaultRequestHeaders.TryAddWithoutValidation("Content-Type", "application/json");
+                // The headers go on this request alone (a new request is a GET), not on the
+                // client the instance's other calls share, so calls at once keep their own token.
+                var request = new HttpRequestMessage();
+                request.Headers.Accept.Add(new MediaTypeWithQualityHeaderValue("application/json"));
+                request.Headers.Add("User-Agent", "Mozilla/5.0");
+                request.Headers.TryAddWithoutValidation("Content-Type", "application/json");
                 // The token goes in x-authorization, not the standard Authorization header.
-                _httpClient.DefaultRequestHeaders.Add("x-authorization", $"Bearer {token}");
+                request.Headers.Add("x-authorization", $"Bearer {token}");
 
                 // 4. Enviar solicitud
                 string url = $"{UrlRappi}/api/rest-ops-utils/store/schedule/{storeId}/special";
                 Console.WriteLine($"URL: {url}");
 
-                HttpResponseMessage response = await _httpClient.GetAsync(url);
+                request.RequestUri = new Uri(url);
+                HttpResponseMessage response = await _httpClient.SendAsync(request);
                 string responseContent = await response.Content.ReadAsStringAsync();
 
                 Console.WriteLine($"Respuesta de consultar horario especial tienda {storeId}: Código {response.StatusCode}");
