@@ -42,9 +42,10 @@ namespace SELRAZO.Formularios
     {
 		/// <summary>
 		/// Adds a new line to the open ticket, or overwrites the line whose ID is in
-		/// LecturaItems_ID. It then appends the reference's mandatory components, asks for its
-		/// optional components level by level, and opens the characteristics dialog. The item and
-		/// all its components share one idregistro, which groups them as one sale.
+		/// LecturaItems_ID. For a new line it then appends the reference's mandatory components
+		/// and asks for its optional components level by level; it then opens the characteristics
+		/// dialog. The item and all its components share one idregistro, which groups them as one
+		/// sale.
 		/// </summary>
 		private void btnAgregar_Modifica_Ref_Click(object sender, EventArgs e)
         {
@@ -87,10 +88,11 @@ namespace SELRAZO.Formularios
                 drNuevoRenglon["costo"] = LecturaItems_Costo;
                 drNuevoRenglon["idbodega"] = LecturaItems_IdBodega;
 
-                // Both new and edited lines get a fresh idregistro, and it is stored in
-                // LecturaItems_IdRegistro. Every component row below reuses this value, so it
-                // links them to this item.
-                string gidregistro = "_" + System.Guid.NewGuid().ToString("N").Substring(0, 15);
+                // A new line gets a fresh idregistro; an edited line keeps its own, so the
+                // component rows it already has stay linked to it. It is stored in
+                // LecturaItems_IdRegistro, and every component row below reuses this value.
+                bool esNuevo = LecturaItems_ID.Trim() == "";
+                string gidregistro = esNuevo ? "_" + System.Guid.NewGuid().ToString("N").Substring(0, 15) : drNuevoRenglon["idregistro"].ToString();
                 drNuevoRenglon["idregistro"] = gidregistro;
                 LecturaItems_IdRegistro = gidregistro;
 
@@ -134,11 +136,12 @@ namespace SELRAZO.Formularios
                     if (!GuardarFactura()) return;
                 }
 
-                // Mandatory components are added without asking the user. They have a zero
-                // discount, are hidden and unprinted, and take this item's idregistro. Each row
-                // must provide cantidad, valor, impoconsumo, iva, costoreal and idbodega;
-                // decimal.Parse throws on an empty value.
-                dtAux = clsReferencias.ConsultarObligatorios(gidReferencia);
+                // Mandatory components are added without asking the user, only to a new line: an
+                // edited line already has them. They have a zero discount, are hidden and
+                // unprinted, and take this item's idregistro. Each row must provide cantidad,
+                // valor, impoconsumo, iva, costoreal and idbodega; decimal.Parse throws on an
+                // empty value.
+                if (esNuevo) dtAux = clsReferencias.ConsultarObligatorios(gidReferencia);
 
                 for (int k = 0; k < dtAux.Rows.Count; k++)
                 {
@@ -176,7 +179,8 @@ namespace SELRAZO.Formularios
                 dtAux.Columns.Clear();
                 dtAux.Reset();
 
-                dtAux = clsReferencias.ConsultarOpcionales(gidReferencia);
+                // Optional components too are asked for a new line only.
+                if (esNuevo) dtAux = clsReferencias.ConsultarOpcionales(gidReferencia);
 
                 if (dtAux.Rows.Count > 0)
                 {

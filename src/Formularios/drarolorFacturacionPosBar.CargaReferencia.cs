@@ -362,8 +362,10 @@ namespace SELRAZO.Formularios
                 drNuevo["ibua"] = LecturaItems_IBUA;
                 drNuevo["idbodega"] = LecturaItems_IdBodega;
                 // idregistro links the main row with every required and optional component row and
-                // with the feature dialog, so all of them must get the same value.
-                idregistro = "_" + System.Guid.NewGuid().ToString("N").Substring(0, 15);
+                // with the feature dialog, so all of them must get the same value. An edited row
+                // keeps its own, so the components it already has stay linked to it.
+                bool esNuevo = LecturaItems_ID.Trim() == "";
+                idregistro = esNuevo ? "_" + System.Guid.NewGuid().ToString("N").Substring(0, 15) : drNuevo["idregistro"].ToString();
                 drNuevo["idregistro"] = idregistro;
                 LecturaItems_IdRegistro = idregistro;
 
@@ -400,10 +402,11 @@ namespace SELRAZO.Formularios
                         return false;
                 }
 
-                dtTemporal2 = clsReferencias.ConsultarObligatorios(id);
+                if (esNuevo) dtTemporal2 = clsReferencias.ConsultarObligatorios(id);
 
-                // Required components are added as hidden, non-printing rows with no discount,
-                // priced from the component data rather than from the price lists.
+                // Required components are added, to a new row only, as hidden, non-printing rows
+                // with no discount, priced from the component data rather than from the price
+                // lists. An edited row already has its components.
                 for (int i = 0; i < dtTemporal2.Rows.Count; i++)
                 {
                     drNuevo2 = dtTemporal.NewRow();
@@ -439,7 +442,7 @@ namespace SELRAZO.Formularios
                 dtTemporal2.Columns.Clear();
                 dtTemporal2.Reset();
 
-                dtTemporal2 = clsReferencias.ConsultarOpcionales(id);
+                if (esNuevo) dtTemporal2 = clsReferencias.ConsultarOpcionales(id);
 
                 if (dtTemporal2.Rows.Count > 0)
                 {

@@ -317,8 +317,10 @@ namespace SELRAZO.Formularios
                 dtwDatos["idbodega"] = LecturaItems_IdBodega;
                 // This key is stored as "idregistro" on the main line and on every mandatory and
                 // optional extra below. That links the whole group, and the dialogs receive it to
-                // attach their choices. It is "_" plus 15 hex characters, 16 in all.
-                var guid = '_' + System.Guid.NewGuid().ToString("N").Substring(0, 15);
+                // attach their choices. It is "_" plus 15 hex characters, 16 in all. An edited
+                // line keeps its own, so the extras it already has stay linked to it.
+                bool esNuevo = LecturaItems_ID.Trim() == "";
+                var guid = esNuevo ? '_' + System.Guid.NewGuid().ToString("N").Substring(0, 15) : dtwDatos["idregistro"].ToString();
                 dtwDatos["idregistro"] = guid;
                 LecturaItems_IdRegistro = guid;
 
@@ -358,10 +360,11 @@ namespace SELRAZO.Formularios
                         return false;
                 }
 
-                // Mandatory extras are added as hidden, non-printing lines with no discount. They
-                // carry their own price, taxes, cost and warehouse, and their IVA is set to 0 when
-                // they carry impoconsumo, as for the main line.
-                dttInfArticulos = SELRAZO.ReglasNegocio.clsReferencias.ConsultarObligatorios(referencia);
+                // Mandatory extras are added, to a new line only (an edited line already has them),
+                // as hidden, non-printing lines with no discount. They carry their own price,
+                // taxes, cost and warehouse, and their IVA is set to 0 when they carry
+                // impoconsumo, as for the main line.
+                if (esNuevo) dttInfArticulos = SELRAZO.ReglasNegocio.clsReferencias.ConsultarObligatorios(referencia);
 
                 for (int i = 0; i < dttInfArticulos.Rows.Count; i++)
                 {
@@ -397,7 +400,7 @@ namespace SELRAZO.Formularios
                 dttInfArticulos.Columns.Clear();
                 dttInfArticulos.Reset();
 
-                dttInfArticulos = SELRAZO.ReglasNegocio.clsReferencias.ConsultarOpcionales(referencia);
+                if (esNuevo) dttInfArticulos = SELRAZO.ReglasNegocio.clsReferencias.ConsultarOpcionales(referencia);
 
                 if (dttInfArticulos.Rows.Count > 0)
                 {

@@ -526,9 +526,11 @@ namespace SELRAZO.Formularios
                 Fila["idbodega"] = LecturaItems_IdBodega;
 
                 // Each new line gets a fresh idregistro of "_" plus the first 15 hex digits of a
-                // GUID, 16 characters in all. The required and optional component rows added below
-                // reuse this same value, which ties them to their parent line.
-                string strregistro = "_" + Guid.NewGuid().ToString("N").Substring(0, 15);
+                // GUID, 16 characters in all; an edited line keeps its own. The required and
+                // optional component rows added below reuse this same value, which ties them to
+                // their parent line.
+                bool esNuevo = LecturaItems_ID.Trim() == "";
+                string strregistro = esNuevo ? "_" + Guid.NewGuid().ToString("N").Substring(0, 15) : Fila["idregistro"].ToString();
 
                 Fila["idregistro"] = strregistro;
                 LecturaItems_IdRegistro = strregistro;
@@ -541,7 +543,7 @@ namespace SELRAZO.Formularios
                     Fila["Descuento"] = LecturaItems_DescuentoRef;
 
                 // Only a new row gets an ID and is added to the table. An edited row is already in
-                // the table, so it keeps its ID but still gets a new idregistro.
+                // the table, so it keeps its ID and its idregistro.
                 if (LecturaItems_ID == "")
                 {
                     Fila["ID"] = "_" + Guid.NewGuid().ToString("N").Substring(0, 15);
@@ -573,7 +575,8 @@ namespace SELRAZO.Formularios
 
                 Int32 i;
 
-                dtbCarac = SELRAZO.ReglasNegocio.clsReferencias.ConsultarObligatorios(strrecurso);
+                // Components are added to a new line only; an edited line already has them.
+                if (esNuevo) dtbCarac = SELRAZO.ReglasNegocio.clsReferencias.ConsultarObligatorios(strrecurso);
 
                 for (i = 0; i < dtbCarac.Rows.Count; i++)
                 {
@@ -616,7 +619,7 @@ namespace SELRAZO.Formularios
                 dtbCarac.Reset();
 
 
-                dtbCarac = SELRAZO.ReglasNegocio.clsReferencias.ConsultarOpcionales(strrecurso);
+                if (esNuevo) dtbCarac = SELRAZO.ReglasNegocio.clsReferencias.ConsultarOpcionales(strrecurso);
 
                 if (dtbCarac.Rows.Count > 0)
                 {

@@ -115,9 +115,10 @@ namespace SELRAZO.Formularios {
                 dr["idbodega"] = LecturaItems_IdBodega;
                 // One registro id links the main item to every mandatory and optional component
                 // added below it, so they travel together. Format: "_" plus the first 15 hex
-                // digits of a new GUID, 16 characters in all. It is regenerated even when an
-                // existing row is edited.
-                string pIdRegistro = "_" + Guid.NewGuid().ToString("N").Substring(0, 15);
+                // digits of a new GUID, 16 characters in all. An edited row keeps its own, so the
+                // components it already has stay linked to it.
+                bool esNuevo = LecturaItems_ID.Trim() == "";
+                string pIdRegistro = esNuevo ? "_" + Guid.NewGuid().ToString("N").Substring(0, 15) : dr["idregistro"].ToString();
                 dr["idregistro"] = pIdRegistro;
                 LecturaItems_IdRegistro = pIdRegistro;
 
@@ -166,7 +167,8 @@ namespace SELRAZO.Formularios {
                     if (!GuardarFactura()) return;
                 }
 
-                dtOpcionales = clsReferencias.ConsultarObligatorios(pIdref);
+                // Components are added to a new row only; an edited row already has them.
+                if (esNuevo) dtOpcionales = clsReferencias.ConsultarObligatorios(pIdref);
                 for (int k = 0; k < dtOpcionales.Rows.Count; k++)
                 {
                     dr = dtFinal.NewRow();
@@ -200,7 +202,7 @@ namespace SELRAZO.Formularios {
                 dtOpcionales.Columns.Clear();
                 dtOpcionales.Reset();
 
-                dtOpcionales = clsReferencias.ConsultarOpcionales(pIdref);
+                if (esNuevo) dtOpcionales = clsReferencias.ConsultarOpcionales(pIdref);
                 if (dtOpcionales.Rows.Count > 0)
                 {
                     DataTable dtOpcionData = dtOpcionales.Clone();

@@ -353,8 +353,10 @@ namespace SELRAZO.Formularios
 
                 // idregistro ties the main line to every component and option row added below, so
                 // they can be treated as one group. The value is an underscore followed by the
-                // first 15 hex characters of a GUID.
-                string Registro = "_" + Guid.NewGuid().ToString("N").Substring(0, 15);
+                // first 15 hex characters of a GUID. An edited line keeps its own, so the rows it
+                // already has stay linked to it.
+                bool esNuevo = LecturaItems_ID.Trim() == "";
+                string Registro = esNuevo ? "_" + Guid.NewGuid().ToString("N").Substring(0, 15) : MyRow["idregistro"].ToString();
                 MyRow["idregistro"] = Registro;
                 LecturaItems_IdRegistro = Registro;
 
@@ -409,9 +411,10 @@ namespace SELRAZO.Formularios
 
                 #region COMPONENTES
 
-                // Required components are added as hidden, non-printing rows with zero discount
-                // and estado "0". Each uses its own stored price, cost and warehouse.
-                dtRetorno = ReglasNegocio.clsReferencias.ConsultarObligatorios(rReferencia);
+                // Required components are added, to a new line only (an edited line already has
+                // them), as hidden, non-printing rows with zero discount and estado "0". Each uses
+                // its own stored price, cost and warehouse.
+                if (esNuevo) dtRetorno = ReglasNegocio.clsReferencias.ConsultarObligatorios(rReferencia);
                 for (int i = 0; i < dtRetorno.Rows.Count; i++)
                 {
                     MyRow = dtDetalle.NewRow();
@@ -445,7 +448,7 @@ namespace SELRAZO.Formularios
                 dtRetorno.Reset();
 
                 #region COMBOS 
-                dtRetorno = ReglasNegocio.clsReferencias.ConsultarOpcionales(rReferencia);
+                if (esNuevo) dtRetorno = ReglasNegocio.clsReferencias.ConsultarOpcionales(rReferencia);
                 if (dtRetorno.Rows.Count > 0)
                 {
                     // copio las columnas de la tabla al datatable retorno
