@@ -18,8 +18,8 @@ namespace SELRAZO.ReglasNegocio
         /// <summary>
         /// Builds the consumption receipt for ticket strNumero and prints it. Returns "OK" once the
         /// print call returns; on any exception it shows the error form modally and returns "".
-        /// When bd_Admin is set, it names the folder that holds the database file; otherwise the
-        /// "globalConexion" connection string is used.
+        /// When bd_Admin is set, it is the path of a .config file whose "globalConexion" connection
+        /// string is used; otherwise the program's own "globalConexion" connection string is used.
         /// </summary>
         public static string ImprimirComprobanteConsumo(string strNumero, string bd_Admin)
         {
@@ -49,7 +49,7 @@ namespace SELRAZO.ReglasNegocio
             {
                 if (!string.IsNullOrEmpty(bd_Admin))
                 {
-                    cone.ConnectionString = "Data Source=" + bd_Admin + "\\Restaurante.db;Version=3;PRAGMA journal_mode=WAL;";
+                    cone.ConnectionString = ConfigurationManager.OpenMappedExeConfiguration(new ExeConfigurationFileMap { ExeConfigFilename = bd_Admin }, ConfigurationUserLevel.None).ConnectionStrings.ConnectionStrings["globalConexion"].ConnectionString;
                 }
                 else
                 {

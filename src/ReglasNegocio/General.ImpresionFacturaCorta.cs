@@ -28,8 +28,8 @@ namespace SELRAZO.ReglasNegocio
         #region Fctura Texto
         /// <summary>
         /// Builds the short receipt for one invoice number as plain text and sends it to the
-        /// receipt printer. When bd_Admin is not empty, the connection string is built from that
-        /// folder; otherwise the "globalConexion" entry from configuration is used. Any exception,
+        /// receipt printer. When bd_Admin is not empty, the connection string is the "globalConexion"
+        /// entry of the .config file it names; otherwise the program's own entry is used. Any exception,
         /// including a parse failure on data, is shown in the error dialog and nothing more is
         /// printed. The finally block always closes the connection and disposes the adapter and
         /// tables.
@@ -62,7 +62,7 @@ namespace SELRAZO.ReglasNegocio
                 // A non-empty bd_Admin takes precedence over the configured connection string.
                 if (!string.IsNullOrEmpty(bd_Admin))
                 {
-                    Conect.ConnectionString = "Data Source=" + bd_Admin + @"\Restaurante.db;Version=3;PRAGMA journal_mode=WAL;";
+                    Conect.ConnectionString = ConfigurationManager.OpenMappedExeConfiguration(new ExeConfigurationFileMap { ExeConfigFilename = bd_Admin }, ConfigurationUserLevel.None).ConnectionStrings.ConnectionStrings["globalConexion"].ConnectionString;
                 }
                 else
                 {

@@ -66,11 +66,11 @@ namespace SELRAZO.ReglasNegocio
             try
             {              
 
-                // A non-empty bd_Admin selects a connection string built from that value;
-                // otherwise the globalConexion entry is used.
+                // A non-empty bd_Admin is the path of a .config file whose globalConexion entry is
+                // used; otherwise the program's own globalConexion entry is used.
                 if (!String.IsNullOrEmpty(bd_Admin))
                 {
-                    DECConeccionLocal.ConnectionString = "Data Source=" + bd_Admin + "\\Restaurante.db;Version=3;" + "PRAGMA journal_mode=WAL;";
+                    DECConeccionLocal.ConnectionString = ConfigurationManager.OpenMappedExeConfiguration(new ExeConfigurationFileMap { ExeConfigFilename = bd_Admin }, ConfigurationUserLevel.None).ConnectionStrings.ConnectionStrings["globalConexion"].ConnectionString;
                 }
                 else
                 {

@@ -43,10 +43,10 @@ namespace SELRAZO.ReglasNegocio
             {
                 if (!string.IsNullOrEmpty(bd_Admin))
                 {
-                    // A non-empty bd_Admin is treated as a folder and becomes the data source
-                    // path. Otherwise the "globalConexion" connection string from the config file
-                    // is used.
-                    Conexion.ConnectionString = @"Data Source=" + bd_Admin + @"\Restaurante.db;Version=3;PRAGMA journal_mode=WAL;";
+                    // A non-empty bd_Admin is the path of a .config file whose "globalConexion"
+                    // connection string is used. Otherwise the program's own "globalConexion"
+                    // connection string is used.
+                    Conexion.ConnectionString = System.Configuration.ConfigurationManager.OpenMappedExeConfiguration(new System.Configuration.ExeConfigurationFileMap { ExeConfigFilename = bd_Admin }, System.Configuration.ConfigurationUserLevel.None).ConnectionStrings.ConnectionStrings["globalConexion"].ConnectionString;
                 }
                 else
                 {

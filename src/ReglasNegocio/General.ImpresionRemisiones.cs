@@ -19,8 +19,8 @@ namespace SELRAZO.ReglasNegocio
     {
         /// <summary>
         /// Builds the plain-text delivery note for strNumero, prints it, and returns the text. A
-        /// non-empty bd_Admin selects a connection string built from that path; otherwise the
-        /// "globalConexion" connection string is used.
+        /// non-empty bd_Admin is the path of a .config file whose "globalConexion" connection string
+        /// is used; otherwise the program's own "globalConexion" connection string is used.
         /// </summary>
         public static string ImprimirRemisionesTexto(string strNumero, string bd_Admin)
         {
@@ -40,7 +40,7 @@ namespace SELRAZO.ReglasNegocio
             {
                 if (!string.IsNullOrEmpty(bd_Admin))
                 {
-                    connection.ConnectionString = "Data Source=" + bd_Admin + "\\Restaurante.db;Version=3;PRAGMA journal_mode=WAL;";
+                    connection.ConnectionString = ConfigurationManager.OpenMappedExeConfiguration(new ExeConfigurationFileMap { ExeConfigFilename = bd_Admin }, ConfigurationUserLevel.None).ConnectionStrings.ConnectionStrings["globalConexion"].ConnectionString;
                 }
                 else
                 {
