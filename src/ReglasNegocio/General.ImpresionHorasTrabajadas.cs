@@ -64,19 +64,19 @@ namespace SELRAZO.ReglasNegocio
                 
 
                 //DATOS DEL DETALLE
-                sqlDataAdapter1.SelectCommand.CommandText = string.Format(@"select codigo, nombres, datetime(fechaingreso) as fechaingreso, datetime(fechasalida) as fechasalida ,
+                sqlDataAdapter1.SelectCommand.CommandText = string.Format(@"select codigo, nombres, CONVERT(varchar(19), fechaingreso, 120) as fechaingreso, CONVERT(varchar(19), fechasalida, 120) as fechasalida ,
                                                                             Cast ((
-                                                                                julianday(fechasalida) - JulianDay(fechaingreso)
+                                                                                DATEDIFF(SECOND, fechaingreso, fechasalida) / 86400.0
                                                                             )  As Integer) as Dias, 
-                                                                            ABS(strftime('%H',fechasalida) - strftime('%H',fechaingreso)) as Horas, 
-                                                                            ABS(strftime('%M',fechasalida) - strftime('%M',fechaingreso)) as Minutos,
+                                                                            ABS(DATEPART(HOUR, fechasalida) - DATEPART(HOUR, fechaingreso)) as Horas, 
+                                                                            ABS(DATEPART(MINUTE, fechasalida) - DATEPART(MINUTE, fechaingreso)) as Minutos,
                                                                                 (Cast ((
-                                                                                julianday(fechasalida) - JulianDay(fechaingreso)
-                                                                            )  As Integer) * 24) + ABS(strftime('%H',fechasalida) - strftime('%H',fechaingreso)) as HorasTrabajadas
+                                                                                DATEDIFF(SECOND, fechaingreso, fechasalida) / 86400.0
+                                                                            )  As Integer) * 24) + ABS(DATEPART(HOUR, fechasalida) - DATEPART(HOUR, fechaingreso)) as HorasTrabajadas
                                                                             from controlempleados                                                                          
                                                                         where fechaingreso >= @inicio 
                                                                             AND fechaingreso <= @fin and codigo=@codigo
-                                                                        order by date(fechaingreso) asc");
+                                                                        order by CONVERT(date, fechaingreso) asc");
                                                                         
 
 

@@ -79,5 +79,24 @@ namespace SELRAZO.Tests.Informes
             Assert.Contains("AGUA", Impreso(config => General.ImprimirComprobanteConsumo("IMPT1", config)));
         }
 
+        [Fact]
+        public void Las_horas_trabajadas_de_un_empleado_se_imprimen()
+        {
+            DateTime ingreso = new DateTime(2025, 4, 12, 8, 0, 0);
+            Reglas.Datos.Ejecutar("delete from controlempleados where codigo='IMPE1'");
+            Reglas.Datos.Ejecutar("insert into controlempleados(codigo, nombres, fechaingreso, fechasalida) values('IMPE1', 'ANA IMP', @p0, @p1)", ingreso, ingreso.AddHours(8).AddMinutes(30));
+            Directory.CreateDirectory(AppDomain.CurrentDomain.BaseDirectory + "temp\\");
+            // The slip is printed as a PDF on the POS queue of the tests' CUPS scheduler, whose
+            // page log lists each job.
+            string log = Path.Combine(Path.GetDirectoryName(Environment.GetEnvironmentVariable("CUPS_SERVER")), "page_log");
+            Func<int> trabajos = () => File.Exists(log) ? File.ReadAllLines(log).Length : 0;
+            int antes = trabajos();
+            Errores.Clear();
+
+            En(() => { General.ImprimirHorasTrabajadas("IMPE1", ingreso.Date, ingreso.Date.AddDays(1), "POS"); return 0; });
+
+            Assert.Empty(Errores);
+            Assert.True(System.Threading.SpinWait.SpinUntil(() => trabajos() > antes, 10000));
+        }
     }
 }
