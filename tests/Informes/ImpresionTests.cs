@@ -10,9 +10,10 @@ using static SELRAZO.Tests.Informes.Pantalla;
 namespace SELRAZO.Tests.Informes
 {
     /// <summary>
-    /// The receipts and slips the program prints as text or through a report, for another
-    /// company's database: bd_Admin is then the path of that company's .config file, whose
-    /// globalConexion the print reads (here one naming the tests' own database).
+    /// The receipts and slips the program prints as text or through a report. The text receipts
+    /// are printed here for another company's database: bd_Admin is then the path of that
+    /// company's .config file, whose globalConexion the print reads (here one naming the tests'
+    /// own database).
     /// </summary>
     [Collection("Informes")]
     public class ImpresionTests
