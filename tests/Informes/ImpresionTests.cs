@@ -1,7 +1,5 @@
 using System;
-using System.Configuration;
 using System.IO;
-using System.Security;
 using SELRAZO.ReglasNegocio;
 using Xunit;
 using static SELRAZO.Tests.Informes.Movimientos;
@@ -27,12 +25,8 @@ namespace SELRAZO.Tests.Informes
         /// <summary>What the receipt printers received while imprimir ran with such a .config path.</summary>
         static string Impreso(Action<string> imprimir)
         {
-            string config = Path.Combine(Path.GetTempPath(), Guid.NewGuid() + ".config");
-            File.WriteAllText(config, "<configuration><connectionStrings><add name=\"globalConexion\" connectionString=\""
-                + SecurityElement.Escape(ConfigurationManager.ConnectionStrings["globalConexion"].ConnectionString) + "\" /></connectionStrings></configuration>");
             string[] antes = Pos.Pantalla.Trabajos();
-            try { En(() => { imprimir(config); return 0; }); }
-            finally { File.Delete(config); }
+            En(() => { imprimir(Reglas.RutaBd.Archivo()); return 0; });
             return Pos.Pantalla.Impreso(antes);
         }
 
