@@ -132,6 +132,13 @@ namespace SELRAZO.Tests.Informes
         }
 
         [Fact]
+        public void La_grafica_de_propinas_de_otra_empresa_lee_su_base()
+        {
+            DataTable grafica = Ver(() => new drarolorVentasPropinas(Reporte, Reglas.RutaBd.Archivo()), Inicio, Fin, "btnGrafica", f => Grilla(Ventana<drarolorGraficar>(), "grdDatos"));
+            Assert.Equal(10m, (decimal)Fila(grafica, "codigo", "10")["ValorPropina"]);
+        }
+
+        [Fact]
         public void Ventas_propinas_por_vendedor_y_su_grafica_dan_la_propina_de_cada_vendedor()
         {
             DataTable dt = Informe(() => new drarolorVentasPropinasVendedores(Reporte, ""), "Ventas", Inicio, Fin);

@@ -2,6 +2,8 @@ using System;
 using System.Configuration;
 using System.Data;
 using System.Data.SqlClient;
+using System.IO;
+using System.Security;
 using SELRAZO.Formularios;
 using SELRAZO.ReglasNegocio;
 
@@ -95,6 +97,24 @@ namespace SELRAZO.Tests.Reglas
         {
             Ejecutar(@"insert into SaldosBodega(IdBodega, Mes, IdReferencia, SaldoInicial, Ventas, Compras, Entradas, Salidas, costoponderado, lote)
                        values(@p0, @p1, @p2, @p3, 0, 0, 0, 0, 0, '')", bodega, mes ?? drarolorLogin.Mes.Substring(0, 6), referencia, cantidad);
+        }
+    }
+
+    /// <summary>
+    /// The path of another company's configuration file, as the screens and rules take it in
+    /// bd_Admin: its connection string globalConexion is used. Here it names the tests' database.
+    /// </summary>
+    static class RutaBd
+    {
+        static string archivo;
+
+        public static string Archivo()
+        {
+            if (archivo != null) return archivo;
+            archivo = Path.Combine(Path.GetTempPath(), "selrazo-ruta-" + System.Guid.NewGuid().ToString("N") + ".config");
+            File.WriteAllText(archivo, "<?xml version=\"1.0\" encoding=\"utf-8\"?><configuration><connectionStrings><add name=\"globalConexion\" connectionString=\""
+                + SecurityElement.Escape(Datos.Cadena) + "\"/></connectionStrings></configuration>");
+            return archivo;
         }
     }
 }
