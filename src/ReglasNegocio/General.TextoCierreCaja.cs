@@ -579,9 +579,8 @@ namespace SELRAZO.ReglasNegocio
 
 				// This is the counted cash total from the denomination counts, with each count
 				// multiplied by its face value. For example, 3 × 100,000 + 4 × 50 = 300,200. A
-				// NULL in any count makes the whole expression NULL, and the ISNULL then reports
-				// 0.
-				da.SelectCommand.CommandText = $@"select  ISNULL((Billete100*100000)+(Billete50*50000)+(Billete20*20000)+(Billete10*10000)+(Billete5*5000)+(Billete2*2000)+(Billete1*1000)+(Moneda1000*1000)+(Moneda500*500)+(Moneda200*200)+(Moneda100*100)+(Moneda50*50),0) as TotalReportadoCajero
+				// NULL count is taken as 0.
+				da.SelectCommand.CommandText = $@"select  ISNULL((ISNULL(Billete100,0)*100000)+(ISNULL(Billete50,0)*50000)+(ISNULL(Billete20,0)*20000)+(ISNULL(Billete10,0)*10000)+(ISNULL(Billete5,0)*5000)+(ISNULL(Billete2,0)*2000)+(ISNULL(Billete1,0)*1000)+(ISNULL(Moneda1000,0)*1000)+(ISNULL(Moneda500,0)*500)+(ISNULL(Moneda200,0)*200)+(ISNULL(Moneda100,0)*100)+(ISNULL(Moneda50,0)*50),0) as TotalReportadoCajero
 	                                                                        from CajasAperturas
 	                                                                        where numero=@numero";
 				da.SelectCommand.Parameters.AddWithValue("numero", strNumero);
@@ -1072,9 +1071,7 @@ namespace SELRAZO.ReglasNegocio
 					$"{string.Format(@"{0,-40}", string.Format("{0," + ((40 + nombre.Length) / 2).ToString() + "}", nombre))}" +
 					Environment.NewLine;
 
-				// Each denomination line shows count × face value. Empty counts are read as 0 for
-				// notes and for the thousand coin. The smaller coin counts are parsed directly: their
-				// columns default to 0, also on a cash box still open.
+				// Each denomination line shows count × face value. Empty counts are read as 0.
 				if (dtbilletes.Rows.Count > 0)
 					texto += "CIEN MIL X: ".PadLeft(18) + decimal.Parse((dtbilletes.Rows[0]["Billete100"].ToString() == "") ? "0" : dtbilletes.Rows[0]["Billete100"].ToString()).ToString("c0").PadRight(10) +
 						(decimal.Parse((dtbilletes.Rows[0]["Billete100"].ToString() == "") ? "0" : dtbilletes.Rows[0]["Billete100"].ToString()) * 100000).ToString("c0") +
@@ -1109,20 +1106,20 @@ namespace SELRAZO.ReglasNegocio
 					(decimal.Parse((dtbilletes.Rows[0]["Moneda1000"].ToString() == "") ? "0" : dtbilletes.Rows[0]["Moneda1000"].ToString()) * 1000).ToString("c0") + Environment.NewLine;
 
 				if (dtbilletes.Rows.Count > 0)
-					texto += "QUINIENTOS X: ".PadLeft(18) + decimal.Parse(dtbilletes.Rows[0]["Moneda500"].ToString()).ToString("c0").PadRight(10) +
-					(decimal.Parse(dtbilletes.Rows[0]["Moneda500"].ToString()) * 500).ToString("c0") + Environment.NewLine;
+					texto += "QUINIENTOS X: ".PadLeft(18) + decimal.Parse((dtbilletes.Rows[0]["Moneda500"].ToString() == "") ? "0" : dtbilletes.Rows[0]["Moneda500"].ToString()).ToString("c0").PadRight(10) +
+					(decimal.Parse((dtbilletes.Rows[0]["Moneda500"].ToString() == "") ? "0" : dtbilletes.Rows[0]["Moneda500"].ToString()) * 500).ToString("c0") + Environment.NewLine;
 
 				if (dtbilletes.Rows.Count > 0)
-					texto += "DOCIENTOS X: ".PadLeft(18) + decimal.Parse(dtbilletes.Rows[0]["Moneda200"].ToString()).ToString("c0").PadRight(10) +
-					(decimal.Parse(dtbilletes.Rows[0]["Moneda200"].ToString()) * 200).ToString("c0") + Environment.NewLine;
+					texto += "DOCIENTOS X: ".PadLeft(18) + decimal.Parse((dtbilletes.Rows[0]["Moneda200"].ToString() == "") ? "0" : dtbilletes.Rows[0]["Moneda200"].ToString()).ToString("c0").PadRight(10) +
+					(decimal.Parse((dtbilletes.Rows[0]["Moneda200"].ToString() == "") ? "0" : dtbilletes.Rows[0]["Moneda200"].ToString()) * 200).ToString("c0") + Environment.NewLine;
 
 				if (dtbilletes.Rows.Count > 0)
-					texto += "CIEN X: ".PadLeft(18) + decimal.Parse(dtbilletes.Rows[0]["Moneda100"].ToString()).ToString("c0").PadRight(10) +
-					(decimal.Parse(dtbilletes.Rows[0]["Moneda100"].ToString()) * 100).ToString("c0") + Environment.NewLine;
+					texto += "CIEN X: ".PadLeft(18) + decimal.Parse((dtbilletes.Rows[0]["Moneda100"].ToString() == "") ? "0" : dtbilletes.Rows[0]["Moneda100"].ToString()).ToString("c0").PadRight(10) +
+					(decimal.Parse((dtbilletes.Rows[0]["Moneda100"].ToString() == "") ? "0" : dtbilletes.Rows[0]["Moneda100"].ToString()) * 100).ToString("c0") + Environment.NewLine;
 
 				if (dtbilletes.Rows.Count > 0)
-					texto += "CINCUENTA X: ".PadLeft(18) + decimal.Parse(dtbilletes.Rows[0]["Moneda50"].ToString()).ToString("c0").PadRight(10) +
-					(decimal.Parse(dtbilletes.Rows[0]["Moneda50"].ToString()) * 50).ToString("c0") + Environment.NewLine;
+					texto += "CINCUENTA X: ".PadLeft(18) + decimal.Parse((dtbilletes.Rows[0]["Moneda50"].ToString() == "") ? "0" : dtbilletes.Rows[0]["Moneda50"].ToString()).ToString("c0").PadRight(10) +
+					(decimal.Parse((dtbilletes.Rows[0]["Moneda50"].ToString() == "") ? "0" : dtbilletes.Rows[0]["Moneda50"].ToString()) * 50).ToString("c0") + Environment.NewLine;
 
 				texto += "======".PadRight(40, '=') + Environment.NewLine;
 

@@ -76,6 +76,17 @@ namespace SELRAZO.Tests.Informes
             Assert.Equal(107m, (decimal)Fila(grafica, "Cierre", "0000090001")["CREDITO"]);
         }
 
+        /// <summary>The closing slip of an opening whose counts are partly NULL reads those as 0.</summary>
+        [Fact]
+        public void Cierre_en_texto_toma_como_cero_la_moneda_sin_contar()
+        {
+            Reglas.Datos.Ejecutar(@"if not exists(select numero from CajasAperturas where numero='0000080042')
+                insert into CajasAperturas(ID, IdBodega, Caja, FechaApertura, FechaCierre, Base, IdUsuario, numero, Consecutivo, turno, horacierre, Billete10, Moneda500)
+                values('0000080042', '01', '01', @p0, @p0, 0, 'admin', '0000080042', 1, '1', @p0, 2, NULL)", Inicio.AddYears(-20));
+            string texto = Ver(() => new Formularios.drarolorTirillaCierreCajaTexto("0000080042"), null, null, null, f => Campo<System.Windows.Forms.Control>(f, "txtTirilla").Text);
+            Assert.Contains("REPORTADO POR CAJERO      $ " + 20000m.ToString("c0"), texto);
+        }
+
         [Fact]
         public void Aperturas_del_cajon_monedero_lista_cada_apertura()
         {
