@@ -68,11 +68,11 @@ namespace SELRAZO.ReglasNegocio
                                                                             Cast ((
                                                                                 DATEDIFF(SECOND, fechaingreso, fechasalida) / 86400.0
                                                                             )  As Integer) as Dias, 
-                                                                            ABS(DATEPART(HOUR, fechasalida) - DATEPART(HOUR, fechaingreso)) as Horas, 
-                                                                            ABS(DATEPART(MINUTE, fechasalida) - DATEPART(MINUTE, fechaingreso)) as Minutos,
+                                                                            (DATEDIFF(SECOND, fechaingreso, fechasalida) / 3600 % 24) as Horas, 
+                                                                            (DATEDIFF(SECOND, fechaingreso, fechasalida) / 60 % 60) as Minutos,
                                                                                 (Cast ((
                                                                                 DATEDIFF(SECOND, fechaingreso, fechasalida) / 86400.0
-                                                                            )  As Integer) * 24) + ABS(DATEPART(HOUR, fechasalida) - DATEPART(HOUR, fechaingreso)) as HorasTrabajadas
+                                                                            )  As Integer) * 24) + (DATEDIFF(SECOND, fechaingreso, fechasalida) / 3600 % 24) as HorasTrabajadas
                                                                             from controlempleados                                                                          
                                                                         where fechaingreso >= @inicio 
                                                                             AND fechaingreso <= @fin and codigo=@codigo
