@@ -97,9 +97,8 @@ namespace SELRAZO.Informes
 
             try
             {
-                // The receipt always reads from the application's own globalConexion, whatever
-                // bd_Admin holds.
-                sqlconexion.ConnectionString = System.Configuration.ConfigurationManager.ConnectionStrings["globalConexion"].ConnectionString;
+                // The receipt reads the database of bd_Admin when it is set, as the report does.
+                ConfigurarConexion(sqlconexion);
                 sqlconexion.Open();
 
                 sqlcomando.SelectCommand = new SqlCommand();
