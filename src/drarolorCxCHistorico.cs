@@ -402,7 +402,7 @@ namespace SELRAZO
                                                                         FROM cxc 
                                                                         left join facturas1 en ON cxc.numero=en.Numero
                                                                         INNER JOIN Clientes c ON c.IdCliente=cxc.Nit 
-                                                                        WHERE en.Anulado=0 and saldoinicial+Debitos-Creditos<>0 and cxc.nit=ISNULL(@nit,cxc.nit)
+                                                                        WHERE ISNULL(en.Anulado,0)=0 and saldoinicial+Debitos-Creditos<>0 and cxc.nit=ISNULL(@nit,cxc.nit)
                                                                         order by cxc.nit");
                     adapter.SelectCommand.Parameters.AddWithValue("nit", txtNit.Text);
                     adapter.Fill(ds);
@@ -414,7 +414,7 @@ namespace SELRAZO
                                                                         FROM cxc 
                                                                         left join facturas1 en ON cxc.numero=en.Numero
                                                                         INNER JOIN Clientes c ON c.IdCliente=cxc.Nit 
-                                                                        WHERE en.Anulado=0 and saldoinicial+Debitos-Creditos<>0 
+                                                                        WHERE ISNULL(en.Anulado,0)=0 and saldoinicial+Debitos-Creditos<>0 
                                                                         order by cxc.nit");
                     adapter.Fill(ds);
                     adapter.SelectCommand.Parameters.Clear();

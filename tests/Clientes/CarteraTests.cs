@@ -68,6 +68,27 @@ namespace SELRAZO.Tests.Clientes
             }
         }
 
+        /// <summary>A debt with no invoice behind it (an opening balance) is charted with an invoice value of 0.</summary>
+        [Fact]
+        public void LaGraficaDelHistoricoMuestraLaDeudaSinFactura()
+        {
+            Pantalla.Ingresar();
+            DatosClientes.Cliente("980003");
+            SELRAZO.Tests.Reglas.Datos.Ejecutar("insert into CxC(Numero, Mes, Nit, Anulado, Fecha, Vencimiento, SaldoInicial) values('CXH980003', '202501', '980003', 0, @p0, @p0, 500)", DateTime.Today);
+
+            using (SELRAZO.drarolorCxCHistorico frm = new SELRAZO.drarolorCxCHistorico("CxC historico", "980003", ""))
+            {
+                Pantalla.Abrir(frm);
+                Pantalla.SinErrores(() => Pantalla.Evento(frm, "btnGrafica_Click"));
+                using (SELRAZO.drarolorGraficar grafica = Application.OpenForms.OfType<SELRAZO.drarolorGraficar>().Single())
+                {
+                    DataRow fila = (DataRow)Assert.Single(DatosClientes.Tabla(Pantalla.Control<DevExpress.XtraGrid.GridControl>(grafica, "grdDatos")).Rows);
+                    Assert.Equal(0m, Convert.ToDecimal(fila["ValorFactura"]));
+                    Assert.Equal(500m, Convert.ToDecimal(fila["DeudaPendiente"]));
+                }
+            }
+        }
+
         /// <summary>The history of another company reads the database of its configuration file.</summary>
         [Fact]
         public void HistoricoDeOtraEmpresaYSuGraficaLeenSuBase()
