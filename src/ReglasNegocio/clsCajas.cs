@@ -209,11 +209,11 @@ namespace SELRAZO.ReglasNegocio
 
                 // Contingency and normal sessions are numbered in separate series, told apart by
                 // whether the number contains "CT". The filter chooses the series whose maximum is
-                // incremented.
+                // incremented, a contingency one without its "CT".
                 if (!string.IsNullOrEmpty(ConfigurationManager.AppSettings["contingenciaactiva"]))
                 {
                     if (ConfigurationManager.AppSettings["contingenciaactiva"].ToString() == "1")
-                        sqlAdapt.SelectCommand = new SqlCommand(String.Format("select ISNULL(MAX(Numero),0)+1 AS Numero from CajasAperturas  where numero like '%CT%'"), sqlConexion, sqlTrans);
+                        sqlAdapt.SelectCommand = new SqlCommand(String.Format("select ISNULL(MAX(REPLACE(Numero,'CT','')),0)+1 AS Numero from CajasAperturas  where numero like '%CT%'"), sqlConexion, sqlTrans);
                     else
                         sqlAdapt.SelectCommand = new SqlCommand(String.Format("select ISNULL(MAX(Numero),0)+1 AS Numero from CajasAperturas  where numero not like '%CT%'"), sqlConexion, sqlTrans);
                 }

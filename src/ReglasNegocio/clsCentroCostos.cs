@@ -390,17 +390,16 @@ namespace SELRAZO.ReglasNegocio
                 {
                     // The UPDATE runs first and matches zero rows for a new id. The INSERT then
                     // adds the row only if it is still missing, so an existing id is never
-                    // inserted twice. New rows always get CostoManoObra 0, and the UPDATE never
-                    // changes that column.
+                    // inserted twice. Both write the CostoManoObra given.
                     cadena = string.Format(" update CentroCostos" +
                                                 "	                                                set CentroCosto=@centrocosto," +
                                                 "		                                            IdPadre=@idpadre,        " +
-                                                "                                                    Estado=@estado" +
-                                                "" +
+                                                "                                                    Estado=@estado," +
+                                                "                                                    CostoManoObra=@costomanoobra" +
                                                 "	                                            where IdCentroCosto=@idcentrocosto;" +
                                                 "                                               " +
                                                 "	                                insert into CentroCostos(idcentrocosto, centrocosto,  Estado,  IdPadre, CostoManoObra) " +
-                                                "	                                select @idcentrocosto, @centrocosto, @estado,  @idpadre, 0" +
+                                                "	                                select @idcentrocosto, @centrocosto, @estado,  @idpadre, @costomanoobra" +
                                                 "                                    where NOT EXISTS(select IdCentroCosto from CentroCostos where IdCentroCosto=@idcentrocosto)");
 
 
@@ -409,24 +408,26 @@ namespace SELRAZO.ReglasNegocio
                     accesoDatos.EjecutarQry(cadena, new SqlParameter("idcentrocosto", IdCentroCosto),
                                                     new SqlParameter("centrocosto", CentroCosto),
                                                     new SqlParameter("idpadre", cmbIdPadre.SelectedValue.ToString()),
-                                                    new SqlParameter("estado", Estado));
+                                                    new SqlParameter("estado", Estado),
+                                                    new SqlParameter("costomanoobra", CostoManoObra));
                 }
                 else
                 {
                     cadena = string.Format(" update CentroCostos" +
                                                 "	                                                set CentroCosto=@centrocosto, " +
-                                                "                                                    Estado=@estado" +
-                                                "" +
+                                                "                                                    Estado=@estado," +
+                                                "                                                    CostoManoObra=@costomanoobra" +
                                                 "	                                            where IdCentroCosto=@idcentrocosto;" +
                                                 "                                               " +
                                                 "	                                insert into CentroCostos(idcentrocosto, centrocosto,  Estado, CostoManoObra) " +
-                                                "	                                select @idcentrocosto, @centrocosto, @estado, 0" +
+                                                "	                                select @idcentrocosto, @centrocosto, @estado, @costomanoobra" +
                                                 "                                    where NOT EXISTS(select IdCentroCosto from CentroCostos where IdCentroCosto=@idcentrocosto)");
 
 
                     accesoDatos.EjecutarQry(cadena, new SqlParameter("idcentrocosto", IdCentroCosto),
                                                     new SqlParameter("centrocosto", CentroCosto),
-                                                    new SqlParameter("estado", Estado));
+                                                    new SqlParameter("estado", Estado),
+                                                    new SqlParameter("costomanoobra", CostoManoObra));
                 }
             }
             catch (Exception ex)

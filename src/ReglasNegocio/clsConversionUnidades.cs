@@ -183,7 +183,7 @@ namespace SELRAZO.ReglasNegocio
             DataTable tabla = new DataTable();
             try
             {
-                tabla = manejadatos.EjecutarQry(@"select top 1 * from dbo.ConversionUnidades order by IdUnidadDe");
+                tabla = manejadatos.EjecutarQry(@"select top 1 * from dbo.ConversionUnidades order by IdUnidadDe, IdUnidadA");
 
                 return tabla;
             }
@@ -206,7 +206,7 @@ namespace SELRAZO.ReglasNegocio
             DataTable tabla = new DataTable();
             try
             {
-                tabla = manejadatos.EjecutarQry(@"select top 1 * from dbo.ConversionUnidades order by IdUnidadDe desc");
+                tabla = manejadatos.EjecutarQry(@"select top 1 * from dbo.ConversionUnidades order by IdUnidadDe desc, IdUnidadA desc");
 
                 return tabla;
             }
@@ -223,14 +223,15 @@ namespace SELRAZO.ReglasNegocio
 
 
         //Seleccionar el siguiente registro
-        public static DataTable SeleccionarSiguienteRegistro(string IdUnidadDe)
+        public static DataTable SeleccionarSiguienteRegistro(string IdUnidadDe, string IdUnidadA)
         {
             SELRAZO.AccesoDatos.clsAccesoDatos manejadatos = new SELRAZO.AccesoDatos.clsAccesoDatos();
             DataTable tabla = new DataTable();
             try
             {
-                tabla = manejadatos.EjecutarQry("select top 1 * from dbo.ConversionUnidades where IdUnidadDe>@idunidadde order by IdUnidadDe"
-                                                , new System.Data.SqlClient.SqlParameter("idunidadde", IdUnidadDe ?? ""));
+                tabla = manejadatos.EjecutarQry("select top 1 * from dbo.ConversionUnidades where IdUnidadDe>@idunidadde Or (IdUnidadDe=@idunidadde And IdUnidadA>@idunidada) order by IdUnidadDe, IdUnidadA"
+                                                , new System.Data.SqlClient.SqlParameter("idunidadde", IdUnidadDe ?? "")
+                                                , new System.Data.SqlClient.SqlParameter("idunidada", IdUnidadA ?? ""));
 
                 return tabla;
             }
@@ -247,14 +248,15 @@ namespace SELRAZO.ReglasNegocio
 
 
         //Seleccionar el anterior registro
-        public static DataTable SeleccionarAnteriorRegistro(string IdUnidadDe)
+        public static DataTable SeleccionarAnteriorRegistro(string IdUnidadDe, string IdUnidadA)
         {
             SELRAZO.AccesoDatos.clsAccesoDatos manejadatos = new SELRAZO.AccesoDatos.clsAccesoDatos();
             DataTable tabla = new DataTable();
             try
             {
-                tabla = manejadatos.EjecutarQry("select top 1 * from dbo.ConversionUnidades where IdUnidadDe<@idunidadde order by IdUnidadDe desc"
-                                                , new System.Data.SqlClient.SqlParameter("idunidadde", IdUnidadDe ?? ""));
+                tabla = manejadatos.EjecutarQry("select top 1 * from dbo.ConversionUnidades where IdUnidadDe<@idunidadde Or (IdUnidadDe=@idunidadde And IdUnidadA<@idunidada) order by IdUnidadDe desc, IdUnidadA desc"
+                                                , new System.Data.SqlClient.SqlParameter("idunidadde", IdUnidadDe ?? "")
+                                                , new System.Data.SqlClient.SqlParameter("idunidada", IdUnidadA ?? ""));
 
                 return tabla;
             }

@@ -303,8 +303,8 @@ namespace SELRAZO.ReglasNegocio
             {
                 filtro = filtro.Replace("CedulaPropietario", "v.idcliente");
                 filtro = filtro.Replace("NombrePropietario", "c.Nombres");
-                filtro = filtro.Replace("TipoVehiculo", "v.Modelo");
                 filtro = filtro.Replace("Modelo", "Mod.Descripcion");
+                filtro = filtro.Replace("TipoVehiculo", "v.Modelo");
                 filtro = filtro.Replace("Marca", "Marc.Descripcion");
 
                 Registro = objAccesoDatos.EjecutarQry(string.Format(@"select  Placa, v.idcliente AS CedulaPropietario,

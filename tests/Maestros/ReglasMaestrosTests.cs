@@ -3,26 +3,37 @@ using System.Windows.Forms;
 using DevExpress.XtraGrid;
 using DevExpress.XtraGrid.Views.Grid;
 using SELRAZO.Formularios;
+using SELRAZO.ReglasNegocio;
 using SELRAZO.Tests.Reglas;
 using Xunit;
 
 namespace SELRAZO.Tests.Maestros
 {
     /// <summary>
-    /// The rules the master screens apply while a row is entered or removed.
+    /// The rules the master screens and their rule classes apply while a row is entered, found or
+    /// removed.
     /// </summary>
     public class ReglasMaestrosTests
     {
-        /// <summary>The sugary-drinks tax of a product: the rate (pesos per 100 ml) times its millilitres.</summary>
+        /// <summary>
+        /// The sugary-drinks tax of a product: the rate (pesos per 100 ml) times its millilitres,
+        /// stored with the new product.
+        /// </summary>
         [Fact]
         public void El_IBUA_de_un_producto_es_la_tarifa_por_cada_100_ml()
         {
             using (Pantalla p = Base.Abrir(new drarolorMaestroReferencias()))
             {
                 p.Clic("bbNuevo");
+                p.Escribir("txtDescripcion", "GASEOSA IBUA");
+                p.Escribir("cmbIdGrupo", "01");
+                p.Escribir("cmbIdUnidad", "UND");
                 p.Escribir("rdgTarifaIBUA", 28);
                 p.Escribir("txtCantidadML_IBUA", 350m);
                 Assert.Equal(98m, Convert.ToDecimal(p.Campo<DevExpress.XtraEditors.TextEdit>("txtIBUA").EditValue));
+                p.Clic("bbGuardar");
+                Assert.Empty(p.Errores);
+                Assert.Equal(98m, Datos.Numero("select imp_ibua from Referencias where IdReferencia=@p0", p.Campo<Control>("txtIdReferencia").Text));
             }
         }
 
@@ -70,6 +81,35 @@ namespace SELRAZO.Tests.Maestros
                 Assert.Equal(1, Base.Filas("select IdCentroCosto from CentroCostos where IdCentroCosto='C9'"));
                 Assert.False(Base.Verdadero("select Estado from CentroCostos where IdCentroCosto='C9'"));
             }
+        }
+
+        /// <summary>A cost centre keeps the labour cost it is saved with, new or changed.</summary>
+        [Fact]
+        public void Un_centro_de_costos_guarda_su_costo_de_mano_de_obra()
+        {
+            ComboBox padre = new ComboBox();
+            clsCentroCostos.Guardar("CMO58", "ENSAMBLE", padre, true, 1500);
+            Assert.Equal(1500m, Datos.Numero("select CostoManoObra from CentroCostos where IdCentroCosto='CMO58'"));
+            clsCentroCostos.Guardar("CMO58", "ENSAMBLE", padre, true, 2500);
+            Assert.Equal(2500m, Datos.Numero("select CostoManoObra from CentroCostos where IdCentroCosto='CMO58'"));
+        }
+
+        /// <summary>Unit conversions from one unit to several are each reached by next and previous.</summary>
+        [Fact]
+        public void Las_conversiones_de_una_misma_unidad_se_recorren_una_a_una()
+        {
+            clsConversionUnidades.Guardar("UCV59", "A59", 10);
+            clsConversionUnidades.Guardar("UCV59", "B59", 20);
+            Assert.Equal("B59", clsConversionUnidades.SeleccionarSiguienteRegistro("UCV59", "A59").Rows[0]["IdUnidadA"].ToString());
+            Assert.Equal("A59", clsConversionUnidades.SeleccionarAnteriorRegistro("UCV59", "B59").Rows[0]["IdUnidadA"].ToString());
+        }
+
+        /// <summary>Vehicles filtered by their type.</summary>
+        [Fact]
+        public void Los_vehiculos_se_filtran_por_su_tipo()
+        {
+            Datos.Ejecutar("insert into Vehiculos(placa, idcliente, modelo, estado) values('VH63', '222222222222', 'TIPO63', 1)");
+            Assert.Equal("VH63", clsVehiculos.SeleccionarFiltrado("TipoVehiculo='TIPO63'").Rows[0]["Placa"].ToString());
         }
 
         /// <summary>A new row with a code that exists overwrites it only when the user agrees.</summary>

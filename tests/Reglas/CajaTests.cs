@@ -1,5 +1,7 @@
 using System;
+using System.Configuration;
 using System.Data;
+using System.Reflection;
 using System.Windows.Forms;
 using SELRAZO.Formularios;
 using SELRAZO.ReglasNegocio;
@@ -11,7 +13,8 @@ namespace SELRAZO.Tests.Reglas
     /// <summary>
     /// The cash a box must hold when it is closed (clsCajas.EfectivoCaja): its opening base, the
     /// cash taken by its sales less the change given, and its other incomes less its expenses;
-    /// and the closing of a session left open on an earlier day (clsCajas.CerrarCaja).
+    /// the numbering of openings in contingency (clsCajas.AbrirCaja); and the closing of a
+    /// session left open on an earlier day (clsCajas.CerrarCaja).
     /// </summary>
     [Collection("Reglas")]
     public class CajaTests
@@ -60,6 +63,27 @@ namespace SELRAZO.Tests.Reglas
                 texto = General.GenerarTextoCierreCaja(apertura, false, "0");
 
             Assert.Contains("TOTAL PROPINAS:           $ " + 5000m.ToString("c0"), texto);
+        }
+
+        /// <summary>In contingency each opening takes the next number of the "CT" series.</summary>
+        [Fact]
+        public void En_contingencia_cada_apertura_toma_el_siguiente_numero_CT()
+        {
+            // The settings the program reads, as Mono's configuration system keeps them.
+            object sistema = typeof(ConfigurationManager).GetField("configSystem", BindingFlags.NonPublic | BindingFlags.Static).GetValue(null);
+            KeyValueConfigurationCollection ajustes = ((Configuration)sistema.GetType().GetProperty("Configuration", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(sistema)).AppSettings.Settings;
+            string antes = ajustes["contingenciaactiva"].Value;
+            ajustes["contingenciaactiva"].Value = "1";
+            try
+            {
+                clsCajas.AbrirCaja("01", "C34", 0, 0, "U34", "CAJERO");
+                clsCajas.AbrirCaja("01", "C34", 0, 0, "U34", "CAJERO");
+            }
+            finally
+            {
+                ajustes["contingenciaactiva"].Value = antes;
+            }
+            Assert.Equal(2m, Datos.Numero("select count(distinct numero) from CajasAperturas where caja='C34' and numero like 'CT%'"));
         }
 
         /// <summary>
