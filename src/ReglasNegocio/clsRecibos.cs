@@ -429,6 +429,21 @@ namespace SELRAZO.ReglasNegocio
                         sqlAdapt.SelectCommand.ExecuteNonQuery();
                         sqlAdapt.SelectCommand.Parameters.Clear();
                     }
+
+                    ////RESTAR BANCOS
+                    for (int i = 0; i < dtFormasPagoAux.Rows.Count; i++)
+                    {
+                        if (dtFormasPagoAux.Rows[i]["Anulado"].Equals(true) || !Convert.ToBoolean(dtFormasPagoAux.Rows[i]["muevebancos"]))
+                            continue;
+
+                        sqlAdapt.SelectCommand.CommandText = string.Format(@"update saldosbancos
+                                                                             set recibos=recibos-@valor
+                                                                             where idbanco=@idbanco");
+                        sqlAdapt.SelectCommand.Parameters.AddWithValue("idbanco", dtFormasPagoAux.Rows[i]["Entidad"].ToString());
+                        sqlAdapt.SelectCommand.Parameters.AddWithValue("valor", decimal.Parse(dtFormasPagoAux.Rows[i]["Valor"].ToString()));
+                        sqlAdapt.SelectCommand.ExecuteNonQuery();
+                        sqlAdapt.SelectCommand.Parameters.Clear();
+                    }
                 }
 
                 string numerocajaapertura = clsCajas.ConsultarIdCajaApertura(paraIdUsuario, Caja);
