@@ -1345,7 +1345,7 @@ namespace SELRAZO.Formularios
                 {
                     for (int j = 0; j < dt.Columns.Count; j++)
                     {
-                        guion = guion + dt.Rows[i][j].ToString() + "!";
+                        guion = guion + (dt.Rows[i][j] is DateTime ? dt.Rows[i][j].ToString() : Convert.ToString(dt.Rows[i][j], System.Globalization.CultureInfo.InvariantCulture)) + "!";
                     }
                     guion = guion.Substring(0, guion.Length - 1);
                     build.AppendLine(guion.Replace(",", ""));
