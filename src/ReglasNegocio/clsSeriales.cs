@@ -578,10 +578,10 @@ namespace SELRAZO.ReglasNegocio
             }
         }
         /// <summary>
-        /// Like the two-argument overload, but it also returns the serials already recorded on
-        /// movement document numero, with 0 entries and 0 exits. This keeps them selectable while
-        /// that document is being edited even though its exits have already taken them out of
-        /// stock.
+        /// Like the two-argument overload, but it also returns the serials of the reference that
+        /// the exits of movement document numero took, with 0 entries and 0 exits. This keeps them
+        /// selectable while that document is being edited even though its exits have already taken
+        /// them out of stock.
         /// </summary>
         public static DataTable seleccionarserialesbodega(string paranumero, string paraidbodega, string paraidreferencia)
         {
@@ -616,7 +616,8 @@ namespace SELRAZO.ReglasNegocio
                                                             UNION
                                                             select idreferencia, serial, 0, 0
                                                             from seriales 
-                                                            where numero=@numero");
+                                                            where numero=@numero
+                                                                AND idreferencia=@idreferencia AND tipo IN('SA', 'TBS', 'M', 'F')");
 
                 dt = CdCnx.EjecutarQry(qry,
                                         new SqlParameter("idreferencia", paraidreferencia),
@@ -671,7 +672,8 @@ namespace SELRAZO.ReglasNegocio
                                                             select idreferencia, serial, 0, 0
                                                             from seriales 
                                                             where numero=@numero
-                                                                AND ID=@id");
+                                                                AND ID=@id
+                                                                AND idreferencia=@idreferencia AND tipo IN('SA', 'TBS', 'M', 'F')");
 
                 dt = CdCnx.EjecutarQry(qry,
                                         new SqlParameter("idreferencia", paraidreferencia),
