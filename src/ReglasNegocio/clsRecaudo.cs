@@ -227,7 +227,7 @@ namespace SELRAZO.ReglasNegocio
         /// Inserts one entry for the warehouse and stamps it with the current server time. It
         /// returns true once the insert has run.
         /// </summary>
-        public static Boolean Guardar(string idbodega,float recaudo,string observaciones)
+        public static Boolean Guardar(string idbodega,decimal recaudo,string observaciones)
         {
             SqlConnection myConnection = new SqlConnection();
             SqlDataAdapter myRes = new SqlDataAdapter();
@@ -246,7 +246,7 @@ namespace SELRAZO.ReglasNegocio
 	                                        values (@idbodega, GETDATE(), @recaudo, @observaciones)", baseDeDatosAdmitivo);
 
                 myRes.SelectCommand.Parameters.AddWithValue("idbodega", idbodega);
-                // AddWithValue infers the SQL type from the .NET type. A float is sent as a real.
+                // AddWithValue infers the SQL type from the .NET type. A decimal is sent as a decimal.
                 myRes.SelectCommand.Parameters.AddWithValue("recaudo", recaudo);
                 myRes.SelectCommand.Parameters.AddWithValue("observaciones", observaciones);
 
