@@ -1,6 +1,9 @@
 using System;
 using System.Data;
+using System.Globalization;
+using System.IO;
 using System.Linq;
+using System.Threading;
 using System.Windows.Forms;
 using DevExpress.XtraGrid;
 using DevExpress.XtraGrid.Views.Grid;
@@ -126,6 +129,34 @@ namespace SELRAZO.Tests.Clientes
         }
 
         [Fact]
+        public void EditarOAnularUnReciboDevuelveAlBancoLoQueLeSumo()
+        {
+            Datos.Consecutivo("9275", "R75", "RBZ", 1, 999);
+            Datos.Ejecutar("insert into MediosPago(Codigo, descripcion, estado, muevebancos) values('M75', 'CONSIGNACION 75', 0, 1)");
+            Datos.Ejecutar("insert into saldosbancos(idbanco, saldoinicial, recibos, egresos, ventas) values('BK75', 0, 0, 0, 0)");
+            DataTable detalle = new DataTable();
+            foreach (string c in new[] { "Factura", "Valor", "Descripcion", "Naturaleza", "Anulado", "IdConceptoContable", "Documento", "porcentaje", "base" })
+                detalle.Columns.Add(c);
+            detalle.Rows.Add("", "100", "CONSIGNACION", "C", "False", "", "", "", "");
+            Func<DataTable> pago = () =>
+            {
+                DataTable t = new DataTable();
+                foreach (string c in new[] { "ID", "Codigo", "Cheque", "Entidad", "FechaCobro", "Valor", "Devuelta", "Anulado" })
+                    t.Columns.Add(c);
+                t.Rows.Add("", "M75", "", "BK75", DateTime.Today.ToString(), "100", "0", "False");
+                return t;
+            };
+
+            string recibo = SELRAZO.ReglasNegocio.clsRecibos.Guardar("9275", "", false, "920006", "", "", detalle, pago(), "", DateTime.Now, "1");
+            SELRAZO.ReglasNegocio.clsRecibos.Guardar("9275", recibo, false, "920006", "", "", detalle, pago(), "", DateTime.Now, "1");
+            Assert.Equal(100m, Datos.Numero("select recibos from saldosbancos where idbanco='BK75'"));
+
+            // Annulled as the screen does it, with no payment methods.
+            SELRAZO.ReglasNegocio.clsRecibos.Guardar("9275", recibo, true, "920006", "", "", detalle, null, "", DateTime.Now, "1");
+            Assert.Equal(0m, Datos.Numero("select recibos from saldosbancos where idbanco='BK75'"));
+        }
+
+        [Fact]
         public void LaRetencionAplicadaSeDescuentaDelPagoYNoDelSaldo()
         {
             DatosClientes.Cliente("920002");
@@ -156,6 +187,35 @@ namespace SELRAZO.Tests.Clientes
             Assert.Equal("135515", retencion.Rows[0]["IdConceptoContable"]);
             Assert.Equal("", retencion.Rows[0]["Factura"].ToString());
             Assert.Equal(0m, DatosClientes.SaldoCliente("920002"));
+        }
+
+        [Fact]
+        public void LaExportacionContableConservaLosDecimalesConComaDecimal()
+        {
+            CultureInfo cultura = Thread.CurrentThread.CurrentCulture;
+            string ruta = Exportes.Pantalla.Temporal(".txt");
+            using (drarolorRecibos frm = new drarolorRecibos())
+            {
+                Pantalla.Abrir(frm);
+                string consecutivo = Miembros.Campo<string>(frm, "IdConsecutivo");
+                foreach (string fecha in new[] { "dtmfechainicio", "dtmfechafin" })
+                    Pantalla.Control<DevExpress.XtraEditors.DateEdit>(frm, fecha).DateTime = DateTime.Today;
+                Datos.Ejecutar("update Consecutivos set querycontabilidad=@p0 where IdConsecutivo=@p1",
+                    "select cast(1234.56 as decimal(18,2)) as Valor, 'CAJA, GENERAL' as Detalle", consecutivo);
+                try
+                {
+                    Thread.CurrentThread.CurrentCulture = new CultureInfo("es-CO");
+                    Exportes.Pantalla.Archivo = ruta;
+                    Exportes.Pantalla.Llamar(frm, "btnaceptarexportarmega_Click");
+                }
+                finally
+                {
+                    Thread.CurrentThread.CurrentCulture = cultura;
+                    Datos.Ejecutar("update Consecutivos set querycontabilidad=null where IdConsecutivo=@p0", consecutivo);
+                }
+            }
+            Assert.Equal("1234.56!CAJA GENERAL", File.ReadAllText(ruta).Trim());
+            File.Delete(ruta);
         }
 
         [Fact]

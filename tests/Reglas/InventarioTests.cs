@@ -11,7 +11,8 @@ namespace SELRAZO.Tests.Reglas
     /// Stock per warehouse through the exits document (clsSalidas.Guardar, as the exits screen
     /// saves it): the document takes its number from its sequence, and each product line moves
     /// the balance of its warehouse; likewise a goods receipt (clsEntradasMercancia.Guardar) and
-    /// its edit, and a sale's move of the balance (clsSaldosBodega.moversaldosinventario).
+    /// its edit, a sale's move of the balance (clsSaldosBodega.moversaldosinventario), and the
+    /// serials offered while a document is edited (clsSeriales.seleccionarserialesbodega).
     /// </summary>
     [Collection("Reglas")]
     public class InventarioTests
@@ -151,6 +152,21 @@ namespace SELRAZO.Tests.Reglas
 
             Assert.Equal(3m, Datos.Numero("select Entradas from SaldosBodega where IdBodega='B27' and IdReferencia='R27'"));
             Assert.Equal(3m, Datos.Numero("select CantidadEntregada from EntradasMercancia2 where Numero=@p0", numero));
+        }
+
+        [Fact]
+        public void Los_seriales_del_documento_que_se_edita_son_solo_los_que_sacaron_su_referencia()
+        {
+            string sql = "insert into seriales(numero, ID, idreferencia, serial, tipo, idbodega, cantidad) values(@p0, @p1, @p2, @p3, @p4, 'B74', 1)";
+            Datos.Ejecutar(sql, "OC74", "1", "R74", "S74A", "EN");
+            Datos.Ejecutar(sql, "DX74", "1", "R74", "S74A", "F");
+            Datos.Ejecutar(sql, "DX74", "2", "T74", "S74B", "F");
+            Datos.Ejecutar(sql, "DX74", "1", "R74", "S74C", "EN");
+            Datos.Ejecutar(sql, "OC74", "2", "R74", "S74C", "F");
+
+            DataTable seriales = clsSeriales.seleccionarserialesbodega("DX74", "B74", "R74");
+
+            Assert.Equal("S74A", ((DataRow)Assert.Single(seriales.Rows))["serial"]);
         }
 
         [Fact]
