@@ -771,9 +771,9 @@ namespace SELRAZO.Formularios
                 else
                     cmbIdCiudad.EditValue = Datos.Rows[0]["IdCiudad"].ToString();
 
-                // Setting SelectedValue fires SelectedIndexChanged, which binds the option list
-                // for that classification. The loop below relies on that list already being in
-                // place.
+                // Setting SelectedValue to another classification fires SelectedIndexChanged,
+                // which binds the option list for it; the same classification leaves the list as
+                // it is. The loop below relies on that list already being in place.
                 if (Datos.Rows[0]["clasificacion"].ToString() == "")
                 {
                     cmbclasificacion.SelectedIndex = -1;
@@ -783,16 +783,15 @@ namespace SELRAZO.Formularios
                     cmbclasificacion.SelectedValue =
                         Datos.Rows[0]["clasificacion"].ToString();
                 Listado = clsProveedoresClasificacion.SeleccionarClasificacionesOpcionesProveedor(txtNit.Text);
-                // Items are only ever checked here, never unchecked. The list was just rebound for
-                // this classification, so it starts out empty of checks.
+                // Each item is checked or unchecked here, as a list left from the previous
+                // supplier still holds that supplier's checks.
                 for (var j = 0; j < lstclasificacion.ItemCount; j++)
                 {
                     var id = int.Parse(lstclasificacion.GetItemValue(j).ToString());
                     // This expects an int column "idclasificacion". Field<int> throws on any other
                     // type or on null.
                     var exists = Listado.AsEnumerable().Any(row => id == row.Field<int>("idclasificacion"));
-                    if (exists)
-                        lstclasificacion.SetItemChecked(j, true);
+                    lstclasificacion.SetItemChecked(j, exists);
                 }
 
 

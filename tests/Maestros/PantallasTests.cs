@@ -250,6 +250,33 @@ namespace SELRAZO.Tests.Maestros
             }
         }
 
+        /// <summary>Of two suppliers with one classification, the second, picked after the first, shows none of the first's options checked.</summary>
+        [Fact]
+        public void Proveedores_de_la_misma_clasificacion()
+        {
+            Datos.Ejecutar("insert into ProveedoresClasificacionMaestro(Estado, id, descripcion) values(1, 951, 'CLASE 951')");
+            Datos.Ejecutar("insert into ProveedoresClasificacionOpciones(idclasificacion, id, descripcion) values(951, 9511, 'OPCION 9511')");
+            using (Pantalla p = Base.Abrir(new drarolorMaestroProveedores()))
+            {
+                DevExpress.XtraEditors.CheckedListBoxControl opciones = p.Campo<DevExpress.XtraEditors.CheckedListBoxControl>("lstclasificacion");
+                foreach (string nit in new[] { "900951", "900952" })
+                {
+                    p.Clic("bbNuevo");
+                    p.Escribir("txtNit", nit);
+                    p.Escribir("txtRazonSocial", "DISTRIBUIDORA " + nit);
+                    p.Escribir("cmbIdTipoDocumento", "31");
+                    p.Escribir("cmbclasificacion", 951);
+                    opciones.SetItemChecked(0, nit == "900951");
+                    p.Clic("bbGuardar");
+                }
+                p.DobleClic("grdProveedor", "Nit", "900951");
+                Assert.Equal(1, opciones.CheckedItems.Count);
+                p.DobleClic("grdProveedor", "Nit", "900952");
+                Assert.Empty(p.Errores);
+                Assert.Empty(opciones.CheckedItems);
+            }
+        }
+
         [Fact]
         public void Correos()
         {
