@@ -396,8 +396,10 @@ namespace SELRAZO.Formularios
                 drModifica_Ref["costo"] = LecturaItems_Costo;
                 drModifica_Ref["idbodega"] = LecturaItems_IdBodega;
 
-                // identificador unico - linea detalle
-                string Registro = "_" + System.Guid.NewGuid().ToString("N").Substring(0, 15);
+                // identificador unico - linea detalle. An edited line keeps its own, so the
+                // components it already has stay linked to it.
+                bool esNuevo = LecturaItems_ID.Trim() == "";
+                string Registro = esNuevo ? "_" + System.Guid.NewGuid().ToString("N").Substring(0, 15) : drModifica_Ref["idregistro"].ToString();
                 drModifica_Ref["idregistro"] = Registro;
                 LecturaItems_IdRegistro = Registro;
 
@@ -438,9 +440,10 @@ namespace SELRAZO.Formularios
                         return;
                 }
 
-                // Required components are added without asking, marked oculto = true and imprimir
-                // = false. The grid shows these rows in blue bold.
-                dtbObligatorios = clsReferencias.ConsultarObligatorios(strcodigoref);
+                // Required components are added without asking, to a new line only (an edited line
+                // already has them), marked oculto = true and imprimir = false. The grid shows
+                // these rows in blue bold.
+                if (esNuevo) dtbObligatorios = clsReferencias.ConsultarObligatorios(strcodigoref);
 
                 for (int intFila = 0; intFila < dtbObligatorios.Rows.Count; intFila++)
                 {
@@ -473,7 +476,7 @@ namespace SELRAZO.Formularios
                 dtbObligatorios.Rows.Clear();
                 dtbObligatorios.Columns.Clear();
                 dtbObligatorios.Reset();
-                dtbObligatorios = clsReferencias.ConsultarOpcionales(strcodigoref);
+                if (esNuevo) dtbObligatorios = clsReferencias.ConsultarOpcionales(strcodigoref);
 
                 DataTable dtbOpcionalesAgrupados;
                 drarolorReferenciasArticulos frmOpcionales;

@@ -22,10 +22,10 @@ namespace SELRAZO.Formularios
     {
         /// <summary>
         /// Looks up the typed code or barcode, checks that the product exists, is active and is in
-        /// stock, and picks its price. It then adds the product line, its mandatory components and
-        /// the optional components the user picks to the detail grid. Returns true when the line
-        /// was added or when the price-edit fields were opened, and false on a rejection, a failed
-        /// save or an exception.
+        /// stock, and picks its price. It then adds the product line and, to a new line, its
+        /// mandatory components and the optional components the user picks to the detail grid
+        /// (an edited line keeps its own). Returns true when the line was added or when the
+        /// price-edit fields were opened, and false on a rejection, a failed save or an exception.
         /// </summary>
         public bool CargarInfoReferencia()
         {
@@ -403,8 +403,10 @@ namespace SELRAZO.Formularios
 
                 // The registration id is "_" plus the first 15 hex characters of a GUID. The main
                 // line and every component added below share it, which ties them together as one
-                // group.
-                gIdRegistro = "_" + Guid.NewGuid().ToString("N").Substring(0, 15);
+                // group. An edited line keeps its own, so the components it already has stay
+                // linked to it.
+                bool esNuevo = LecturaItems_ID.Trim() == "";
+                gIdRegistro = esNuevo ? "_" + Guid.NewGuid().ToString("N").Substring(0, 15) : newRow["idregistro"].ToString();
 
                 newRow["idregistro"] = gIdRegistro;
                 LecturaItems_IdRegistro = gIdRegistro;
@@ -452,10 +454,10 @@ namespace SELRAZO.Formularios
                     }
                 }
 
-                // Mandatory components are added as hidden, non-printing lines with zero discount.
-                // Their price and tax come from the component query, and ICUI, IBUA and IPC are
-                // looked up per component.
-                dtResultado = clsReferencias.ConsultarObligatorios(gIdReferencia);
+                // Mandatory components are added, to a new line only (an edited line already has
+                // them), as hidden, non-printing lines with zero discount. Their price and tax come
+                // from the component query, and ICUI, IBUA and IPC are looked up per component.
+                if (esNuevo) dtResultado = clsReferencias.ConsultarObligatorios(gIdReferencia);
 
                 for (int t = 0; t < dtResultado.Rows.Count; t++)
                 {
@@ -494,7 +496,7 @@ namespace SELRAZO.Formularios
                 dtResultado.Columns.Clear();
                 dtResultado.Reset();
 
-                dtResultado = clsReferencias.ConsultarOpcionales(gIdReferencia);
+                if (esNuevo) dtResultado = clsReferencias.ConsultarOpcionales(gIdReferencia);
 
                 if (dtResultado.Rows.Count > 0)
                 {

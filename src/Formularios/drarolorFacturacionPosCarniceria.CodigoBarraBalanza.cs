@@ -758,9 +758,11 @@ namespace SELRAZO.Formularios
                 vFilaItem["idbodega"] = LecturaItems_IdBodega;
 
                 // id de registro
-                var vidregistro = "_" + Guid.NewGuid().ToString("N").Substring(0, 15);
+                bool esNuevo = LecturaItems_ID.Trim() == "";
+                var vidregistro = esNuevo ? "_" + Guid.NewGuid().ToString("N").Substring(0, 15) : vFilaItem["idregistro"].ToString();
                 // The same idregistro is given to the parent row and to every component and option
-                // row, which ties them together as one sale line.
+                // row, which ties them together as one sale line. An edited row keeps its own, so
+                // the components it already has stay linked to it.
                 vFilaItem["idregistro"] = vidregistro;
                 LecturaItems_IdRegistro = vidregistro;
 
@@ -818,13 +820,13 @@ namespace SELRAZO.Formularios
 
 
                 // Consultamos si la referencia maneja InventarioDetallado o Componentes
-                ItemsPromocionales = clsReferencias.ConsultarObligatorios(vBuscarIdReferencia);
+                if (esNuevo) ItemsPromocionales = clsReferencias.ConsultarObligatorios(vBuscarIdReferencia);
 
                 // Recorremos los items
                 for (int i = 0; i < ItemsPromocionales.Rows.Count; i++)
                 {
-                    // Required components are always added as hidden, non-printing rows with zero
-                    // discount. They share the parent's idregistro.
+                    // Required components are added, to a new row only, as hidden, non-printing
+                    // rows with zero discount. They share the parent's idregistro.
                     vFilaItem = vTable.NewRow();
                     // ID de Registro
                     vFilaItem["ID"] = "_" + Guid.NewGuid().ToString("N").Substring(0, 15);
@@ -902,7 +904,7 @@ namespace SELRAZO.Formularios
 
 
                 // Consultamos los accesorios
-                ItemsPromocionales = clsReferencias.ConsultarOpcionales(vBuscarIdReferencia);
+                if (esNuevo) ItemsPromocionales = clsReferencias.ConsultarOpcionales(vBuscarIdReferencia);
                 if (ItemsPromocionales.Rows.Count > 0)
                 {
 
