@@ -42,20 +42,20 @@ namespace SELRAZO.ReglasNegocio
                     throw new Exception("No se pudo obtener el token de autenticación de Rappi");
 
                 // Configurar headers
-                _httpClient.DefaultRequestHeaders.Clear();
-                // The shared client's default headers are cleared and rebuilt on every call, so
-                // any other request made through the same client at the same time sees these
-                // headers.
-                _httpClient.DefaultRequestHeaders.Accept.Add(new System.Net.Http.Headers.MediaTypeWithQualityHeaderValue("application/json"));
-                _httpClient.DefaultRequestHeaders.Add("User-Agent", "Mozilla/5.0");
-                _httpClient.DefaultRequestHeaders.Add("x-authorization", $"Bearer {token}");
+                // The headers go on this request alone (a new request is a GET), not on the
+                // client the instance's other calls share, so calls at once keep their own token.
+                var request = new HttpRequestMessage();
+                request.Headers.Accept.Add(new System.Net.Http.Headers.MediaTypeWithQualityHeaderValue("application/json"));
+                request.Headers.Add("User-Agent", "Mozilla/5.0");
+                request.Headers.Add("x-authorization", $"Bearer {token}");
 
                 // orderId is put into the path as given, without escaping.
                 string url = $"{UrlRappi}/api/v2/restaurants-integrations-public-api/orders/{orderId}/events";
                 Console.WriteLine($"URL: {url}");
 
                 // Hacer la petición GET
-                var response = await _httpClient.GetAsync(url);
+                request.RequestUri = new Uri(url);
+                var response = await _httpClient.SendAsync(request);
                 var responseContent = await response.Content.ReadAsStringAsync();
 
                 Console.WriteLine($"Respuesta de consultar eventos orden {orderId}: Código {response.StatusCode}");
