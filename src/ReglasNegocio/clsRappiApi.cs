@@ -453,6 +453,7 @@ namespace SELRAZO.ReglasNegocio
             catch (Exception ex)
             {
                 Console.WriteLine($"Error al guardar pedido en base de datos: {ex.Message}");
+                throw;
             }
         }
     }
