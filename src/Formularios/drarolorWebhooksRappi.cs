@@ -663,6 +663,10 @@ namespace SELRAZO.Formularios
             }
         }
 
+        /// <summary>
+        /// Not attached to the box: it is optional and Agregar Tiendas sends any text in it as the
+        /// new URL, so a scheme filled in by merely passing through the box would be sent.
+        /// </summary>
         private void txtNuevaUrl_Enter(object sender, EventArgs e)
         {
             if (string.IsNullOrEmpty(txtNuevaUrl.Text))
@@ -1056,6 +1060,7 @@ namespace SELRAZO.Formularios
             txtTiendas.ScrollBars = ScrollBars.Vertical;
             txtTiendas.Size = new Size(560, 60);
             txtTiendas.TabIndex = 1;
+            txtTiendas.KeyPress += new KeyPressEventHandler(txtTiendas_KeyPress);
 
             lblTiendasInfo.AutoSize = true;
             lblTiendasInfo.Font = new Font("Segoe UI", 8F, FontStyle.Regular, GraphicsUnit.Point, (byte)0);
@@ -1083,6 +1088,8 @@ namespace SELRAZO.Formularios
             txtWebhookUrl.Name = "txtWebhookUrl";
             txtWebhookUrl.Size = new Size(560, 23);
             txtWebhookUrl.TabIndex = 3;
+            txtWebhookUrl.Enter += new EventHandler(txtWebhookUrl_Enter);
+            txtWebhookUrl.Leave += new EventHandler(txtWebhookUrl_Leave);
 
             lblWebhookUrl.AutoSize = true;
             lblWebhookUrl.Font = new Font("Segoe UI", 9F, FontStyle.Regular, GraphicsUnit.Point, (byte)0);
@@ -1250,6 +1257,7 @@ namespace SELRAZO.Formularios
             txtNuevaUrl.Name = "txtNuevaUrl";
             txtNuevaUrl.Size = new Size(750, 23);
             txtNuevaUrl.TabIndex = 5;
+            txtNuevaUrl.Leave += new EventHandler(txtNuevaUrl_Leave);
 
             lblNuevaUrl.AutoSize = true;
             lblNuevaUrl.Font = new Font("Segoe UI", 9F, FontStyle.Regular, GraphicsUnit.Point, (byte)0);
@@ -1264,6 +1272,7 @@ namespace SELRAZO.Formularios
             txtTiendasGestion.Name = "txtTiendasGestion";
             txtTiendasGestion.Size = new Size(750, 23);
             txtTiendasGestion.TabIndex = 3;
+            txtTiendasGestion.KeyPress += new KeyPressEventHandler(txtTiendasGestion_KeyPress);
 
             lblTiendasGestion.AutoSize = true;
             lblTiendasGestion.Font = new Font("Segoe UI", 9F, FontStyle.Regular, GraphicsUnit.Point, (byte)0);

@@ -85,6 +85,39 @@ namespace SELRAZO.Tests.Rappi
         }
 
         [Fact]
+        public void Las_cajas_de_tiendas_no_admiten_letras_ni_saltos_y_la_url_se_revisa_al_salir()
+        {
+            Datos.Sesion("1");
+            Pantalla.Ejecutar(pantalla =>
+            {
+                var webhooks = new drarolorWebhooksRappi();
+                webhooks.Show();
+                foreach (string caja in new[] { "txtTiendas", "txtTiendasGestion" })
+                    foreach (char tecla in "a\r")
+                    {
+                        var e = new KeyPressEventArgs(tecla);
+                        Evento(webhooks, caja, "OnKeyPress", e);
+                        Assert.True(e.Handled, caja + " admitió el carácter " + (int)tecla);
+                    }
+                TextBox url = Pantalla.Campo<TextBox>(webhooks, "txtWebhookUrl");
+                Evento(webhooks, "txtWebhookUrl", "OnEnter", EventArgs.Empty);
+                Assert.Equal("https://", url.Text);
+                foreach (string caja in new[] { "txtWebhookUrl", "txtNuevaUrl" })
+                {
+                    Pantalla.Campo<TextBox>(webhooks, caja).Text = "rappi.com/pedidos";
+                    Evento(webhooks, caja, "OnLeave", EventArgs.Empty);
+                    Assert.Equal(System.Drawing.Color.LightPink, Pantalla.Campo<TextBox>(webhooks, caja).BackColor);
+                }
+            }, Pantalla.Afirmativo);
+        }
+
+        private static void Evento(Form pantalla, string control, string metodo, EventArgs e)
+        {
+            typeof(Control).GetMethod(metodo, System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic)
+                .Invoke(Pantalla.Campo<Control>(pantalla, control), new object[] { e });
+        }
+
+        [Fact]
         public void El_reporte_lista_los_pedidos_recibidos_en_las_fechas_dadas_con_su_estado_y_total()
         {
             Datos.Sesion("1");
