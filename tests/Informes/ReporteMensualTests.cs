@@ -1,6 +1,5 @@
 using System;
 using System.Configuration;
-using System.Reflection;
 using SELRAZO.Reportes;
 using SELRAZO.Tests.Reglas;
 using Xunit;
@@ -25,9 +24,7 @@ namespace SELRAZO.Tests.Informes
                     if ($"{año}-{mes:D2}" != periodo)
                         Datos.Ejecutar("insert into Control_Reportes (Periodo, FechaEnvio, Enviado, Observaciones) values (@p0, GETDATE(), 1, 'prueba')", $"{año}-{mes:D2}");
 
-            // The settings the program reads, as Mono's configuration system keeps them.
-            object sistema = typeof(ConfigurationManager).GetField("configSystem", BindingFlags.NonPublic | BindingFlags.Static).GetValue(null);
-            KeyValueConfigurationCollection ajustes = ((Configuration)sistema.GetType().GetProperty("Configuration", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(sistema)).AppSettings.Settings;
+            KeyValueConfigurationCollection ajustes = Datos.Ajustes;
             string puerto = ajustes["puertosmtp"].Value, web = ajustes["WebReportesURL"].Value;
             try
             {

@@ -96,25 +96,19 @@ namespace SELRAZO.Tests.Rappi
                     foreach (char tecla in "a\r")
                     {
                         var e = new KeyPressEventArgs(tecla);
-                        Evento(webhooks, caja, "OnKeyPress", e);
+                        Pantalla.Llamar(Pantalla.Campo<Control>(webhooks, caja), "OnKeyPress", e);
                         Assert.True(e.Handled, caja + " admitió el carácter " + (int)tecla);
                     }
                 TextBox url = Pantalla.Campo<TextBox>(webhooks, "txtWebhookUrl");
-                Evento(webhooks, "txtWebhookUrl", "OnEnter", EventArgs.Empty);
+                Pantalla.Llamar(url, "OnEnter", EventArgs.Empty);
                 Assert.Equal("https://", url.Text);
                 foreach (string caja in new[] { "txtWebhookUrl", "txtNuevaUrl" })
                 {
                     Pantalla.Campo<TextBox>(webhooks, caja).Text = "rappi.com/pedidos";
-                    Evento(webhooks, caja, "OnLeave", EventArgs.Empty);
+                    Pantalla.Llamar(Pantalla.Campo<TextBox>(webhooks, caja), "OnLeave", EventArgs.Empty);
                     Assert.Equal(System.Drawing.Color.LightPink, Pantalla.Campo<TextBox>(webhooks, caja).BackColor);
                 }
             }, Pantalla.Afirmativo);
-        }
-
-        private static void Evento(Form pantalla, string control, string metodo, EventArgs e)
-        {
-            typeof(Control).GetMethod(metodo, System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic)
-                .Invoke(Pantalla.Campo<Control>(pantalla, control), new object[] { e });
         }
 
         [Fact]

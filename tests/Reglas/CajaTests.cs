@@ -1,7 +1,6 @@
 using System;
 using System.Configuration;
 using System.Data;
-using System.Reflection;
 using System.Windows.Forms;
 using SELRAZO.Formularios;
 using SELRAZO.ReglasNegocio;
@@ -69,9 +68,7 @@ namespace SELRAZO.Tests.Reglas
         [Fact]
         public void En_contingencia_cada_apertura_toma_el_siguiente_numero_CT()
         {
-            // The settings the program reads, as Mono's configuration system keeps them.
-            object sistema = typeof(ConfigurationManager).GetField("configSystem", BindingFlags.NonPublic | BindingFlags.Static).GetValue(null);
-            KeyValueConfigurationCollection ajustes = ((Configuration)sistema.GetType().GetProperty("Configuration", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(sistema)).AppSettings.Settings;
+            KeyValueConfigurationCollection ajustes = Datos.Ajustes;
             string antes = ajustes["contingenciaactiva"].Value;
             ajustes["contingenciaactiva"].Value = "1";
             try

@@ -3,6 +3,7 @@ using System.Configuration;
 using System.Data;
 using System.Data.SqlClient;
 using System.IO;
+using System.Reflection;
 using System.Security;
 using SELRAZO.Formularios;
 using SELRAZO.ReglasNegocio;
@@ -18,6 +19,16 @@ namespace SELRAZO.Tests.Reglas
         public static string Cadena
         {
             get { return ConfigurationManager.ConnectionStrings["globalConexion"].ConnectionString; }
+        }
+
+        /// <summary>The settings the program reads, as Mono's configuration system keeps them.</summary>
+        public static KeyValueConfigurationCollection Ajustes
+        {
+            get
+            {
+                object sistema = typeof(ConfigurationManager).GetField("configSystem", BindingFlags.NonPublic | BindingFlags.Static).GetValue(null);
+                return ((Configuration)sistema.GetType().GetProperty("Configuration", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(sistema)).AppSettings.Settings;
+            }
         }
 
         /// <summary>Runs sql with its values as @p0, @p1, ...</summary>
