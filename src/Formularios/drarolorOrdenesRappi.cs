@@ -331,7 +331,7 @@ namespace SELRAZO.Formularios
                     var newOrders = _rappiApi.GetPendingOrdersFromWatcher();
                     Console.WriteLine($"ActualizarOrdenes - Recibido de API: {newOrders?.Count ?? 0} órdenes");
 
-                    _ordenesActuales = newOrders ?? new List<OrdenRappi>();
+                    _ordenesActuales = newOrders?.Where(o => o != null).ToList() ?? new List<OrdenRappi>();
                     _ultimaActualizacion = DateTime.Now;
 
                     // Actualizar IDs de órdenes pendientes
@@ -508,7 +508,13 @@ namespace SELRAZO.Formularios
                 Width = 700
             };
 
-            // Limpiar y agregar nuevo label
+            // Limpiar y agregar nuevo label; the previous label and its font are released, not only removed
+            foreach (Control anterior in panelInferior.Controls.Cast<Control>().ToList())
+            {
+                Font fuente = anterior.Font;
+                anterior.Dispose();
+                fuente.Dispose();
+            }
             panelInferior.Controls.Clear();
             panelInferior.Controls.Add(lblStats);
         }

@@ -488,8 +488,8 @@ namespace SELRAZO.ReglasNegocio
 
         /// <summary>
         /// Imports one deposit from an .xls sheet named Hoja1, read through Jet 4.0 and matched by
-        /// the column headers. The first row supplies the number, Anulado and Observaciones for the
-        /// header. Every row, the first included, becomes a line with Consignado false. Returns the
+        /// the column headers. The first row supplies the number (padded to ten digits, as the
+        /// numbers the program gives), Anulado and Observaciones for the header. Every row, the first included, becomes a line with Consignado false. Returns the
         /// number used.
         /// </summary>
         public static string ImportarConsignaciones(string IdBodega, string RutaArchivoExcel)
@@ -570,7 +570,7 @@ namespace SELRAZO.ReglasNegocio
                     }
                 }
                 else
-                    Consecutivo = dtArchivoExcel.Rows[0]["Numero"].ToString().Trim();
+                    Consecutivo = dtArchivoExcel.Rows[0]["Numero"].ToString().Trim().PadLeft(10, '0');
 
                 Anulado = dtArchivoExcel.Rows[0]["Anulado"].ToString().Trim();
                 Observaciones = dtArchivoExcel.Rows[0]["Observaciones"].ToString().Trim();

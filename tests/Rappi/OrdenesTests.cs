@@ -180,11 +180,21 @@ namespace SELRAZO.Tests.Rappi
             Plataforma.Producto("RAP9", 5000m);
             string orderId = Plataforma.NuevoPedido("RAP9", 5000m, 1, "Nora");
             string texto = null;
+            Control estadisticas = null;
 
             Pantalla.Ejecutar(pantalla =>
-                texto = Pantalla.Campo<DevExpress.XtraEditors.LabelControl>(Abrir(pantalla, orderId), "lblTotalPendientes").Text, Pantalla.Afirmativo);
+            {
+                drarolorOrdenesRappi ordenes = Abrir(pantalla, orderId);
+                texto = Pantalla.Campo<DevExpress.XtraEditors.LabelControl>(ordenes, "lblTotalPendientes").Text;
+                // Each refresh replaces the statistics label: the one it replaces is released.
+                Control panel = Pantalla.Campo<Control>(ordenes, "panelInferior");
+                estadisticas = panel.Controls[0];
+                Pantalla.Llamar(ordenes, "ActualizarEstadisticas");
+                Assert.NotSame(estadisticas, panel.Controls[0]);
+            }, Pantalla.Afirmativo);
 
             Assert.NotEqual("Pendientes: 0", texto);
+            Assert.True(estadisticas.IsDisposed);
         }
 
         [Fact]
