@@ -489,8 +489,8 @@ namespace SELRAZO.ReglasNegocio
         /// <summary>
         /// Imports one deposit from an .xls sheet named Hoja1, read through Jet 4.0 and matched by
         /// the column headers. The first row supplies the number (padded to ten digits, as the
-        /// numbers the program gives), Anulado and Observaciones for the header. Every row, the first included, becomes a line with Consignado false. Returns the
-        /// number used.
+        /// numbers the program gives), Anulado and Observaciones for the header. Every row, the
+        /// first included, becomes a line with Consignado false. Returns the number used.
         /// </summary>
         public static string ImportarConsignaciones(string IdBodega, string RutaArchivoExcel)
         {
