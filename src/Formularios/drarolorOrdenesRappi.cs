@@ -508,7 +508,8 @@ namespace SELRAZO.Formularios
                 Width = 700
             };
 
-            // Limpiar y agregar nuevo label; the previous label and its font are released, not only removed
+            // Limpiar y agregar nuevo label. The previous label and the font made for it are
+            // released, not only removed from the panel.
             foreach (Control anterior in panelInferior.Controls.Cast<Control>().ToList())
             {
                 Font fuente = anterior.Font;
